@@ -1,0 +1,18 @@
+using System.Runtime.InteropServices;
+using Galdalin.CommonLibrary.Tracing;
+
+namespace Galdalin.TrialBalance.ComServer32
+{
+	/// <summary>
+	/// Hidden from COM; base for objects whose creation must keep the server process alive.
+	/// </summary>
+	[ComVisible(false)]
+	public class ReferenceCountedObject
+	{
+		public ReferenceCountedObject()
+		{
+			// Every constructed instance takes a server lock.
+			ExeComServer.Instance.Lock();
+		}
+	}
+}

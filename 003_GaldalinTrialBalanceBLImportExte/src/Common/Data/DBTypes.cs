@@ -1,0 +1,80 @@
+namespace Galdalin.TrialBalance.BL.ImportExternal.Common.Data
+{
+  /// <summary>
+  /// Values are implicit after None, so Client is 0 and JournalEntry is 44. Inserting or reordering
+  /// members shifts every later value.
+  /// </summary>
+  internal enum DBTypes
+  {
+    None = -1,
+    Client,
+    AccountType,
+    Class,
+    Group,
+    SubGroup,
+    Account,
+    Transaction,
+    Customer,
+    Vendor,
+    Employee,
+    Name,
+    Bank,
+    Category,
+    TransactionJournal,
+    CatalogLookUp,
+    UserOptions,
+    TaxLine,
+    PayrollItem,
+    Employer,
+    CashFlowLine,
+    Admin,
+    Firm,
+    EquityStatement,
+    CommonDBProperties,
+    TaxJournal,
+    ClientSettings,
+    Reconciliation,
+    EquityCaption,
+    ConvertClient,
+    LiveCheck,
+    LiveCheckPrintOptions,
+    Department,
+    Threshold1099,
+    Year,
+    BalanceCache,
+    GeneralJournal,
+    CashDisbursement,
+    AccountsReceivable,
+    CashReceipts,
+    AccountsPayable,
+    ImportTemplate,
+    ImportTemplateLookUp,
+    GST,
+    Subtotal,
+    JournalEntry,
+    /// <summary>
+    /// This starts a second numbered range: ElectronicFilingContact is 1004 and SecurityGroups is
+    /// 1022. New members added here continue that range.
+    /// </summary>
+    ElectronicFiling = 1003,
+    ElectronicFilingContact,
+    ImportMappingInfo,
+    PrintCheckOptions,
+    PRLocality,
+    PREarnDedType,
+    PayrollChecks,
+    Memos,
+    PRPayments,
+    FormEdit,
+    PRCodeType,
+    PaymentTerms,
+    DBUpdate,
+    MemorizedInvoices,
+    PeriodYear,
+    Period,
+    Budget,
+    APClientOptions,
+    ClientAuditLog,
+    SecurityGroups
+  }
+}

@@ -1,0 +1,58 @@
+namespace Galdalin.TrialBalance.BL.ImportExternal.Common
+{
+    /// <summary>
+    /// Container class for records in the TB_PERIOD template.
+    /// </summary>
+    internal class PeriodInfo
+    {
+        internal string m_ComputedFrom;
+        internal string m_Description;
+        internal int m_NumPeriodsPerYear;
+        internal string m_Type;
+
+        internal PeriodInfo(string type, string description)
+        {
+            this.m_Type = type;
+            this.m_NumPeriodsPerYear = GetNumPeriodsForSequence(type);
+            this.m_Description = description;
+        }
+
+        /// <summary>
+        /// Maps a period code to periods per year: Y 1, S 2, T 3, Q 4, B 6, M 12, F 13. Any other
+        /// code, including null, yields 1.
+        /// </summary>
+        internal static int GetNumPeriodsForSequence(string seq)
+        {
+            int num = 1;
+            if (seq == "Y")
+            {
+                num = 1;
+            }
+            else if (seq == "S")
+            {
+                num = 2;
+            }
+            else if (seq == "T")
+            {
+                num = 3;
+            }
+            else if (seq == "Q")
+            {
+                num = 4;
+            }
+            else if (seq == "B")
+            {
+                num = 6;
+            }
+            else if (seq == "M")
+            {
+                num = 12;
+            }
+            else if (seq == "F")
+            {
+                num = 13;
+            }
+            return num;
+        }
+    }
+}

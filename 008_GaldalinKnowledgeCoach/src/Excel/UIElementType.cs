@@ -1,0 +1,16 @@
+namespace Galdalin.KnowledgeCoach.Excel
+{
+    public enum UIElementType
+    {
+        /// <summary>
+        /// None is the zero value, so an unset field of this type reads as None.
+        /// </summary>
+        None,
+        Table,
+        TableHeader,
+        Row,
+        Paragraph,
+        EmptyRow,
+        Tip
+    }   
+}

@@ -1,0 +1,7 @@
+namespace Galdalin.KnowledgeCoach.Word.BusinessLogic
+{
+    /// <summary>
+    /// Raised with the paragraph that was just added to the workpaper.
+    /// </summary>
+    public delegate void ParagraphAdded(WordParagraph paragraph);
+}

@@ -1,0 +1,47 @@
+namespace Galdalin.KnowledgeCoach.Word
+{
+        /// <summary>
+        /// Тип строки шаг программы
+        /// </summary>
+        public enum ProgramStepType
+        {
+                /// <summary>
+                /// Не определен
+                /// </summary>
+                None = 0,
+                /// <summary>
+                /// сам Шаг программы
+                /// </summary>
+                ProgramStep = 1,
+                /// <summary>
+                /// подстрока шага программы в программе (характеристики, цели процедуры)
+                /// </summary>
+                ProgramSubStep = 2,
+        }
+
+	/// <summary>
+	/// Тип хендлера
+	/// </summary>
+	public enum MessageHelperType
+	{
+		/// <summary>
+		/// The values must equal the Win32 SetWindowsHookEx hook ids, because they are passed to
+		/// that API as numbers; 0 to 14 are consecutive.
+		/// </summary>
+		WH_JOURNALRECORD = 0,
+		WH_JOURNALPLAYBACK = 1,
+		WH_KEYBOARD = 2,
+		WH_GETMESSAGE = 3,
+		WH_CALLWNDPROC = 4,
+		WH_CBT = 5,
+		WH_SYSMSGFILTER = 6,
+		WH_MOUSE = 7,
+		WH_HARDWARE = 8,
+		WH_DEBUG = 9,
+		WH_SHELL = 10,
+		WH_FOREGROUNDIDLE = 11,
+		WH_CALLWNDPROCRET = 12,
+		WH_KEYBOARD_LL = 13,
+		WH_MOUSE_LL = 14
+	}
+}

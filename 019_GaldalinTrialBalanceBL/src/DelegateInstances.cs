@@ -1,0 +1,27 @@
+using Galdalin.TrialBalance.BL.Entities;
+using Galdalin.TrialBalance.BL.Entities.ImportProperties;
+using PostSharp.Patterns.Contracts;
+using static Galdalin.TrialBalance.BL.Delegates;
+
+namespace Galdalin.TrialBalance.BL
+{
+    /// <summary>
+    /// Holds the data-import hook; it stays null until some caller assigns it.
+    /// </summary>
+    public static class DelegateInstances
+    {
+        private static DelegateGetImportProperties _delegateGetImportProperties;
+        public static DelegateGetImportProperties GetImportProperties
+        {
+            get
+            {
+                return _delegateGetImportProperties;
+            }
+            set
+            {
+                // Assigning replaces the hook for all callers, since the field is static.
+                _delegateGetImportProperties = value;
+            }
+        }
+    }
+}

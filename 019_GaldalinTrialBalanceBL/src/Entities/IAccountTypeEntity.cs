@@ -1,0 +1,9 @@
+namespace Galdalin.TrialBalance.BL.Entities
+{
+    public interface IAccountTypeEntity
+    {
+        short Id { get; }
+        string Name { get; }
+        string Description { get; }
+    }
+}

@@ -1,0 +1,11 @@
+using System;
+
+namespace Galdalin.TrialBalance.BL.Entities
+{
+    public interface IJournalEntryTypeEntity
+    {
+        int JournalEntryTypeIntId { get; }
+        string JournalEntryTypeName { get; }
+        DateTime LastUpdatedDtTm { get; }
+    }
+}

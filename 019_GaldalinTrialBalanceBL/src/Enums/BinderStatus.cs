@@ -1,0 +1,12 @@
+namespace Galdalin.TrialBalance.BL.Enums
+{
+  /// <summary>
+  /// Lifecycle state of a binder.
+  /// </summary>
+  public enum BinderStatus
+  {
+    Inprogress,
+    SignedOff,
+    Archived,
+  }
+}

@@ -1,0 +1,33 @@
+namespace Galdalin.TrialBalance.BL.Enums
+{
+    /// <summary>
+    /// Fixed column ids; numbering starts at 1 and Undefined is -1, so 0 is never a valid id.
+    /// </summary>
+    public enum ColumnId
+    {
+        Undefined = -1,
+        Begin = 1,
+        Cje = 2,
+        Unadj = 3,
+        Aje = 4,
+        Adj = 5,
+        Rje = 6,
+        Final = 7,
+        FTje = 8,
+        FTax = 9,
+        STje = 10,
+        STax = 11,
+        /// <summary>
+        /// Other journal entry and balance columns come in pairs numbered 1 to 3.
+        /// </summary>
+        Oje1 = 12,
+        OBal1 = 13,
+        Oje2 = 14,
+        OBal2 = 15,
+        Oje3 = 16,
+        OBal3 = 17,
+        IBal1 = 18,
+        IBal2 = 19,
+        IBal3 = 20,
+    }
+}

@@ -1,0 +1,90 @@
+namespace Galdalin.TrialBalance.BL.Enums
+{
+    /// <summary>
+    /// Formatting and calculation options for inserted trial balance links.
+    /// </summary>
+    public static class TBLinkInsert
+    {
+        public enum FundLevelType
+        {
+            None,
+            FundType,
+            FundSubType,
+            Fund,
+        }
+
+        /// <summary>
+        /// Values are negative, and 0 means Undefined.
+        /// </summary>
+        public enum LinkType
+        {
+            AccountDetail = -12,
+            RatioClass = -11,
+            AccountClass = -10,
+            AccountGroup = -8,
+            AccountType = -7,
+            Undefined = 0,
+        }
+
+        public enum NegativeStyle
+        {
+            Undefined = 0,
+            Paranthesis = 1,
+            SignBeforeNumber = 2,
+            SignAfterNumber = 3,
+        }
+
+        public enum NumericStyle
+        {
+            Undefined = 0,
+            Thousands = 1,
+            Currency = 2,
+            Percent = 3,
+        }
+
+        public enum OperatorOptions
+        {
+            None = 0,
+            Add = 1,
+            Subtract = 2,
+            Multiply = 3,
+            Divide = 4,
+        }
+
+        public enum PasteOptions
+        {
+            Undefined = 0,
+            Paste = 1,
+            PasteSum = 2,
+        }
+
+        public enum SignOptions
+        {
+            Undefined = 0,
+            Actual = 1,
+            Reverse = 2,
+            Absolute = 3,
+        }
+
+        /// <summary>
+        /// The value is the number of digits truncated, for example 3 for thousands; only 0, 1, 3,
+        /// 6 and 9 are allowed.
+        /// </summary>
+        public enum TruncateOptions
+        {
+            Truncate0 = 0,
+            Truncate1 = 1,
+            Truncate3 = 3,
+            Truncate6 = 6,
+            Truncate9 = 9,
+        }
+
+        public enum ZeroStyle
+        {
+            Undefined = 0,
+            Hyphen = 1,
+            Comma = 2,
+            Blank = 3,
+        }
+    }
+}

@@ -1,0 +1,45 @@
+using Galdalin.TrialBalance.BL.Entities;
+
+namespace Galdalin.TrialBalance.BL.TBLink
+{
+    /// <summary>
+    /// Link to a group, whose target is kept in a TBLinkTarget object.
+    /// </summary>
+    public class GroupTBLink : TBLink
+    {
+        private readonly TBLinkTarget _groupIndex;
+
+        public GroupTBLink(IBinderEntity binder) : base(binder)
+        {
+            _groupIndex = new TBLinkTarget();
+        }
+
+        /// <summary>
+        /// The copy starts with an empty target; the source's group index is not carried over.
+        /// </summary>
+        public GroupTBLink(GroupTBLink copy) : base(copy)
+        {
+            _groupIndex = new TBLinkTarget();
+        }
+
+        /// <summary>
+        /// Read-only reference, so callers change the target through this object rather than by
+        /// replacing it.
+        /// </summary>
+        public TBLinkTarget GroupIndex
+        {
+            get { return _groupIndex; }
+        }
+
+        public override string Target
+        {
+            get { return _groupIndex.Target; }
+            set { _groupIndex.Target = value; }
+        }
+
+        public override TBLinkType LinkType
+        {
+            get { return TBLinkType.Group; }
+        }
+    }
+}

@@ -1,0 +1,25 @@
+namespace Galdalin.TrialBalance.BL.TaxGroupingUpdate
+{
+    public enum TaxGroupingUpdateResultCode
+    {
+        /// <summary>
+        /// Negative codes are errors that stop the update; zero and above report the outcome.
+        /// </summary>
+        BinderNotFound = -7,
+        ErrorOldMdbTrialBalance = -6,
+        ErrorNotCheckedInCentralFileRoom = -5,
+        ErrorIncrementWorkpaperVersion = -4,
+        ErrorCannotAccessWorkpaperLocation = -3,
+        ErrorBinderInUse = -2,
+        ErrorNotCurrentEditor = -1,
+        NotUpdatedForUnspecifiedReason = 0,
+        Updated,
+        PreviouslyUpdated,
+        NotUpdatedNonGaldalinTaxGrouping,
+        NotUpdatedNoTaxGrouping,
+        PreviouslyUpdatedNotAllSubgroupsUpdated,
+        UpdatedNotAllSubgroupsUpdated,
+        UpdatedSubgroupsUpdated,
+        PreviouslyUpdatedSubgroupsUpdated
+    }
+}

@@ -1,0 +1,13 @@
+using System;
+using System.Collections.Generic;
+using Galdalin.Engagement.Data.DataModels.WmAdmin;
+
+namespace Galdalin.Engagement.Data.Queries.WmAdmin;
+
+/// <summary>
+/// Reads tip of the day rows by tip guid.
+/// </summary>
+public interface ITipOfTheDayDataQueries
+{
+    List<TipOfTheDayDataModel> GetAll(Guid tipId);
+}

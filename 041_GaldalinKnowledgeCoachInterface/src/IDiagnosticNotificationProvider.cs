@@ -1,0 +1,19 @@
+namespace Galdalin.KnowledgeCoach.Interface
+{
+    /// <summary>
+    /// Raised with the diagnostic arguments when a drilldown happens.
+    /// </summary>
+    public delegate void DiagnosticNotificationHandler(DiagnosticArgs args);
+
+    /// <summary>
+    /// Pushes workpaper drilldown events to subscribers.
+    /// </summary>
+    public interface IDiagnosticNotificationProvider
+    {
+        event DiagnosticNotificationHandler OnWorkpaperDrilldown;
+        /// <summary>
+        /// Attaches the provider to one workpaper's events.
+        /// </summary>
+        void Subscribe(IWorkpaper workpaper);
+    }
+}

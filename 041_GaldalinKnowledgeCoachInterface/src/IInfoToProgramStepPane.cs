@@ -1,0 +1,10 @@
+namespace Galdalin.KnowledgeCoach.Interface
+{
+    public interface IInfoToProgramStepPane: IInfoToPane
+    {
+        /// <summary>
+        /// Identifies the bound program step.
+        /// </summary>
+        string DataBindingKey { set; get;}
+    }
+}

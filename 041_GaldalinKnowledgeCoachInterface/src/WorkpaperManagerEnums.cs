@@ -1,0 +1,367 @@
+using System;
+using System.Linq;
+using System.Xml.XPath;
+using System.ComponentModel;
+using System.ServiceModel;
+
+namespace Galdalin.KnowledgeCoach.Interface
+{
+    public enum ObjectPropertyType
+    {
+        Answer,
+        Comment,
+        Description,
+        SignOff,
+        DynamicText,
+        None
+    }
+    public enum ObjectCollectionType
+    {
+        Normal,
+        ReadOnly,
+        Form,
+    }
+    /// <summary>
+    /// RecreateConditional and IncrementalConditional are numbered implicitly as 2 and 3.
+    /// </summary>
+    public enum TableCreationMode
+    {
+        RecreateTable = 0,
+        Incremental = 1,
+        RecreateConditional,
+        IncrementalConditional
+    }
+    /// <summary>
+    /// None is 0, so a default State is None.
+    /// </summary>
+    public enum State
+    {
+        None = 0,
+        Added,
+        Updated,
+        Deleted,
+        NotFound,
+    }
+    public enum WorkpaperRenderState
+    {
+        NotYetOpen = 0,
+        OpenForFirstTime = 1,
+        AlreadyOpen = 2
+    }
+    /// <summary>
+    /// Members are numbered implicitly from 0, with None as 0. Inserting or moving a member
+    /// renumbers every member after it.
+    /// </summary>
+    public enum KCLicenceCheckModule
+    {
+        None,
+        ViewKCGuidance,
+        ViewTips,
+        ViewContentUpdates,
+        ViweAnswerEffets,
+        AnswerQuestionInFloatieCell,
+        AddEditClearComments,
+        ResetAnswer,
+        DrillDownToSourceTarget,
+        ViewDiagnostics,
+        DrillDownToDiagnostic,
+        DeleteDiagnostic,
+        PublishWorkpaper,
+        SetResponseCellRollForward,
+        InsertDeleteRowColumn,
+        DeleteTables,
+        ViewARMLinks,
+        OpenWorkpaperReference,
+        InsertWrokpaperReference,
+        AddEditDeleteRisk,
+        ViewRiskPane,
+        AddCustomProgramStep,
+        EditProgramStep,
+        DeleteProgramStep,
+        ProgramStepSignOff,
+        MarkProgramStepNA,
+        ConfigureProgramStepSignOff,
+        RemoveProgramStepSignOff,
+        ViewProgramStepPane,
+        SelectProgramStep,
+        DeselectProgramStep,
+        ViewFilterList,
+        SelectItemFromFilterList,
+        AddKCTitle,
+        ReleaseKCTitle
+    }
+    /// <summary>
+    /// None is last, at 16, so a default value is UpdateSelectedProgramStep, not None.
+    /// </summary>
+    public enum NotificationTransactionType
+    {
+        UpdateSelectedProgramStep = 0,
+        InsertCustomProgramStep,
+        DeleteProgramStep,
+        RefreshRisk,
+        DeleteRisk,
+        UpdateCell,
+        UpdateBinderInfo,
+        InsertRowInTable,
+        DeleteRowInTable,
+        UpdateWorkpaper,
+        SignOff,
+        DeleteDiagnostic,
+        Undo,
+        RejectChanges,
+        AcceptChanges,
+        ModifyList,
+        None
+    }
+    /// <summary>
+    /// The default, 0, is Installed; None is 2.
+    /// </summary>
+    public enum TitleStatus
+    {
+        Installed = 0,
+        Released,
+        None
+    }
+    /// <summary>
+    /// Plain sequential values 0 to 5, not bit flags. Each value names a single right, and values
+    /// cannot be combined with OR.
+    /// </summary>
+    public enum UserRights
+    {
+        CanUserAcceptReject,
+        CanUserSignoff,
+        CanUserDeleteDiagnostics,
+        CanUserOverrideRollForwardSettings,
+        CanKeepProgramStepSignOff,
+        CanUserCreateWP
+    }
+    public enum RFRetainData
+    {
+        Nuetral,
+        KeepAnswer,
+        ResetAnswer,
+    }
+    /// <summary>
+    /// None is 4, so a default RiskType is AssertionLevel.
+    /// </summary>
+    public enum RiskType
+    {
+        AssertionLevel = 0,
+        FinancialLevel,
+        MajorProgramLevel,
+        ComplianceRequirementLevel,
+        None
+    }
+    //This enum declares the different types of Properties
+    public enum PropertyState
+    {
+        NoCustomization,//property is not customized
+        NotAvailable,
+        System,//property is system PROPERTIES
+        User//property is created bby user
+    }
+    public enum ServicePerBinder
+    {
+        Unknown,
+        Yes,
+        No,
+    }
+
+    /// <summary>
+    /// this enum declares the Tip category like Practice Points,Auditors alerts etc.
+    /// </summary>
+    public enum TipCategory
+    {
+        /// <summary>
+        /// None is -1, which makes PracticePoints 0 and so the default value.
+        /// </summary>
+        None = -1,
+        PracticePoints,
+        AuditAlerts,
+        Examples,
+        OptionalWPs,
+        Resources,
+        ViewRules,
+        ViewUpdates,
+        ViewAnswerEffects
+    }
+
+    //This enum declares the different types of Rollforward GCustomization
+    public enum RollForwardCustomizationCommand
+    {
+        None,
+        Accept,
+        Reject
+    }
+    /// <summary>
+    /// This enum describes Workpaper state's discrete values.
+    /// </summary>
+    public enum WorkpaperState
+    {
+        /// <summary>
+        /// Values are explicit. The initial states are 1 to 3 and the matching pending states are 4
+        /// to 6, so each pending value equals its initial value plus 3 (InitialPaste 2,
+        /// PendingPaste 5).
+        /// </summary>
+        None = 0,
+        InitialRollForward = 1,
+        InitialPaste = 2,
+        InitialUpdateWorkpaper = 3,
+        /// <summary>
+        /// Pending Rollfroward Accept eg. Edit Existing Workpaper
+        /// </summary>
+        PendingRollForward = 4,
+        /// <summary>
+        /// Pending Paste Accept/Reject eg. Image not Copied from source on RF
+        /// </summary>
+        PendingPaste = 5,
+        /// <summary>
+        /// Pending Update Workpaper Accept/Reject eg. Title Not Found or TitleID Not Found.
+        /// </summary>
+        PendingUpdateWorkpaper = 6
+    }
+
+
+    public enum ValidTargetType
+    {
+        None,
+        ForInsertWpReference,
+        ForInsertTickMark,
+        /// <summary>
+        /// Jumps to 5, so the values 3 and 4 name no member.
+        /// </summary>
+        ForPasteTBLink = 5
+    }
+
+    public enum TitleType
+    {
+        None = 0,
+        Financial = 1,
+        SingleAudit = 2,
+    }
+
+    /// <summary>
+    /// Shares member names with WordElementType but not their numbers. Row is 3 here and 2 there,
+    /// and Paragraph is 4 here and 3 there, so values cannot be cast between the two types.
+    /// </summary>
+    public enum UIElementType
+    {
+        None = 0,
+        Table = 1,
+        TableHeader = 2,
+        Row = 3,
+        Paragraph = 4,
+        EmptyRow = 5,
+
+        Tip = 6,
+    }
+
+    public enum WordElementType
+    {
+        None = 0,
+        Table = 1,
+        Row = 2,
+        Paragraph = 3,
+        Image = 4,
+    }
+
+    public enum ReferenceLinkType
+    {
+        None,
+        Workpaper,
+        ARMLink,
+    }
+
+    public enum WorkpaperRenderType
+    {
+        Word = 0,
+        Excel,
+        NotIdentified,
+    }
+
+    /// <summary>
+    /// Starts at 1, so default(TemplateCellType), which is 0, names no member. TemplateRowType
+    /// below does the same.
+    /// </summary>
+    public enum TemplateCellType
+    {
+        Text = 1,
+        Tip = 2,//text property
+        DynamicAnswerField = 3,//for Workpaper answer
+        Blank = 4,//text property
+        Radio = 5,//Unused
+        CheckBox = 6,//Unused
+        /// <summary>
+        /// For the SignOff table cells, as defined in the kcTemplate
+        /// </summary>
+        SignOff = 7,
+        /// <summary>
+        /// For Engagement level Client Info Tables
+        /// </summary>
+        DropDownField = 8
+    }
+
+    /// <summary>
+    /// No member is 0, so default(TemplateTableType) matches no name.
+    /// </summary>
+    public enum TemplateTableType
+    {
+        /// <summary>
+        /// The Obsolete attribute applies only to RiskSummary; the members after it are not marked.
+        /// </summary>
+        [Obsolete("Following enums are not required.")]
+        RiskSummary = 1,
+        ProgramStep = 2,
+        TailoringQuestion = 3,
+        Scoping = 4,
+        Mapping = 5,
+        StandardQuestionAnswer = 6,
+        AssertionRisk = 7,
+        FianacialRisk = 8,
+        AssertionRiskSummary = 9,
+        FinancialRiskSummary = 10,
+        RelevaltAssertion = 11,
+        ListofFinancialStatementAssertions = 12,
+        ListofAuditObjectivesTable = 13,
+        OperatingEffectivenessofControls = 14,
+        SubstantiveAnalyticalProcedures = 15,
+        IssuesorFindings = 16,
+        ResultsSectionModified = 17,
+        ClientName = 18,
+        RiskofMaterialMisstatement = 19,
+        /// <summary>
+        /// None is 20, not the lowest or the last value. From here down the values are not in
+        /// numeric order.
+        /// </summary>
+        None = 20,
+        SignificantMatters = 82,
+        ControlDeficiency = 23,
+        OtherMatters = 22,
+        /// <summary>
+        /// Specialist and ServiceOrg are both 85, so they are the same value at runtime. ToString
+        /// gives one name for either, and a switch cannot have a case for each.
+        /// </summary>
+        Specialist = 85,
+        KBA101Specialist = 90,
+        ServiceOrg = 85,
+        KBA101ServiceOrg = 92,
+        BasicITcontrols = 93,
+        OtherAuditorQualification = 94,
+        IntervieweeInfo = 95,
+        GovernanceIntervieweeInfo = 96,
+        OthersIntervieweeInfo = 97,
+        NonCompliance = 66,
+        OperatingEffectiveness = 67,
+    }
+
+    public enum TemplateRowType
+    {
+        TableHeader = 1,
+        Question = 2,
+        ProgramStep = 3,
+        Text = 4,
+        TableSectionHeader = 5,
+        Generic = 6
+    }
+
+}

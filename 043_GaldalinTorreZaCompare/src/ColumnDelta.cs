@@ -1,0 +1,19 @@
+using System;
+using Galdalin.CommonLibrary.Tracing;
+using Galdalin.TorreZa.DataAccess;
+
+namespace Galdalin.TorreZa.Compare
+{
+    public class ColumnDelta : BaseDelta
+    {
+        /// <summary>
+        /// Type starts as Unknown until ReadColumnTypes sets it from the columnType attribute.
+        /// </summary>
+        public ColumnDelta(IObjectCreator objObjectCreator)
+            :base(objObjectCreator)
+        {
+            Type = ColumnType.Unknown;
+        }
+        public ColumnType Type { get; set; }
+    }
+}

@@ -1,0 +1,6 @@
+namespace Galdalin.CommonLibrary.Office.Word
+{
+    public static partial class WordTracer
+    {
+    }
+}

@@ -1,0 +1,12 @@
+namespace Galdalin.TorreZa.DataAccess
+{
+	/// <summary>
+	/// The mode a work paper is opened in.
+	/// </summary>
+	public enum WorkpaperMode
+	{
+		Build,
+		Use,
+		Template
+	}
+}

@@ -1,0 +1,3 @@
+namespace MELRILIX.CommonUIFramework.Controls.DataGrid.Export
+{
+}

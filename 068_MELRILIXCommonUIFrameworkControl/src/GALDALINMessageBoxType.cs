@@ -1,0 +1,18 @@
+namespace MELRILIX.CommonUIFramework.Controls
+{
+    /// <summary>
+    /// Kind of message box. The first member, SaveConfirmation, is the default value of an
+    /// uninitialized field.
+    /// </summary>
+    public enum GALDALINMessageBoxType
+    {
+        SaveConfirmation,
+        DeleteConfirmation,
+        DefaultConfirmtion,
+        Error,
+        Custom,
+        Warning,
+        Information,
+        RemoveItemConfirmation
+    }
+}

@@ -1,0 +1,11 @@
+using DevComponents.WpfRibbon;
+
+namespace MELRILIX.CommonUIFramework.Controls.RibbonControls
+{
+    /// <summary>
+    /// Adds nothing to the library collapsed ribbon bar control, so markup can refer to this type.
+    /// </summary>
+    public class GaldalinCollapsedRibbonBarControl : CollapsedRibbonBarControl
+    {
+    }
+}

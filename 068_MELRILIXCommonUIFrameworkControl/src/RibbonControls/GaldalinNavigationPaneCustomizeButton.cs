@@ -1,0 +1,16 @@
+using DevComponents.WpfRibbon;
+
+namespace MELRILIX.CommonUIFramework.Controls.RibbonControls
+{
+    /// <summary>
+    /// Adds nothing to the library customize button, so markup can refer to this type in place of
+    /// the library one.
+    /// </summary>
+    public class GaldalinNavigationPaneCustomizeButton : NavigationPaneCustomizeButton
+    {
+        public GaldalinNavigationPaneCustomizeButton()
+            : base()
+        {
+        }
+    }
+}

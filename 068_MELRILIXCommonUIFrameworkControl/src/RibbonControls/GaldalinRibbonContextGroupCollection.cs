@@ -1,0 +1,14 @@
+using DevComponents.WpfRibbon;
+using System.Windows;
+
+namespace MELRILIX.CommonUIFramework.Controls.RibbonControls
+{
+    /// <exclude/>
+    public class GaldalinRibbonContextGroupCollection : ContextGroupCollection
+    {
+        public GaldalinRibbonContextGroupCollection()
+        {
+            
+        }
+    }
+}

@@ -1,0 +1,15 @@
+using DevComponents.WpfRibbon;
+using System.Windows;
+
+namespace MELRILIX.CommonUIFramework.Controls.RibbonControls
+{
+    /// <exclude/>
+    public class GaldalinRibbonGalleryWrapPanel : GalleryWrapPanel
+    {
+        public GaldalinRibbonGalleryWrapPanel()
+        {
+
+        }
+
+    }
+}

@@ -1,0 +1,13 @@
+namespace Galdalin.Engagement.UI.Annotations
+{
+	/// <summary>
+	/// Explicit values keep the numbering fixed if members are reordered.
+	/// </summary>
+	public enum AssertionConditionType
+	{
+		IS_TRUE = 0,
+		IS_FALSE = 1,
+		IS_NULL = 2,
+		IS_NOT_NULL = 3
+	}
+}

@@ -1,0 +1,10 @@
+namespace Galdalin.Engagement.UI.PasswordRules
+{
+	/// <summary>
+	/// Runs the password rules dialog.
+	/// </summary>
+	public interface IPasswordRulesOrchestrator
+	{
+		void Run();
+	}
+}

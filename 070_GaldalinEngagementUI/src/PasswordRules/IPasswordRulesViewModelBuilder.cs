@@ -1,0 +1,10 @@
+namespace Galdalin.Engagement.UI.PasswordRules
+{
+	/// <summary>
+	/// Builds the view model from the current rules.
+	/// </summary>
+	public interface IPasswordRulesViewModelBuilder
+	{
+		PasswordRulesViewModel Build();
+	}
+}

@@ -1,0 +1,38 @@
+using System;
+
+namespace Galdalin.TrialBalance.Reports.Interfaces
+{
+    /// <summary>
+    /// Type of Cell
+    /// </summary>
+    public enum CellRenderType {
+        /// <summary>
+        /// Function
+        /// </summary>
+        Function, 
+        /// <summary>
+        /// String value
+        /// </summary>
+        StringValue, 
+        /// <summary>
+        /// Number value
+        /// </summary>
+        NumberValue,
+        /// <summary>
+        /// Blank cell
+        /// </summary>
+        None
+    };
+
+
+    /// <summary>
+    /// Constants for excel mapping
+    /// </summary>
+    public static class ExcelConstants
+    {
+        /// <summary>
+        /// Protect the structure
+        /// </summary>
+        public const string ProtectStructure = "NoSystem";
+    }
+}

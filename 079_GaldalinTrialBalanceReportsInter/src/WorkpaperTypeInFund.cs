@@ -1,0 +1,56 @@
+using System;
+
+namespace Galdalin.TrialBalance.Reports.Interfaces
+{
+    #region WorkpaperType Enum
+
+    /// <summary>
+    /// RST- W130007 : TB Workpapers by Fund Enhancements
+    /// Enum of the Workpaper Type in the Workpaper tree in fund
+    /// </summary>
+    public enum WorkpaperTypeInFund
+    {        
+        /// <summary>
+        /// Values are explicit and not in declaration order, so each member keeps its number if
+        /// members are reordered. Any value stored or compared elsewhere depends on these numbers
+        /// staying fixed.
+        /// </summary>
+        TB = 0,
+        WriteupTB = 2,
+        ConsolidatedTB = 1,
+        FundTB = 3,
+        FundTBInWM = 24,
+        TBReport = 10,
+        TBView = 7,
+        JEReport = 11,
+        ConsolidatedReport = 14,
+        /// <summary>
+        /// None is 15, not 0; a default-initialized value is TB.
+        /// </summary>
+        None = 15
+    }
+
+    /// <summary>
+    /// Help topic ids
+    /// </summary>
+    public enum Help_Report_TopicId : int
+    {
+        /// <summary>
+        /// Help topic for Create TB Workpaper
+        /// </summary>
+        CreateTrialBalanceReport = 267,
+        /// <summary>
+        /// Help topic for Create TB Fund Workpaper
+        /// </summary>
+        CreateTrialBalanceFundReport = 670,
+        /// <summary>
+        /// Help topic for JE Report
+        /// </summary>
+        JEReport = 671,
+        /// <summary>
+        /// Help topic for Fund Selection
+        /// </summary>
+        SelectFunds = 672
+    }
+    #endregion
+}

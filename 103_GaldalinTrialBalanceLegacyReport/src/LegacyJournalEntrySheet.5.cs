@@ -1,0 +1,101 @@
+namespace Galdalin.TrialBalance.LegacyReports
+{
+    using System;
+    using System.Data;
+    using System.Linq;
+    using System.Windows.Forms;
+    using Microsoft.Office.Interop.Excel;
+    using Microsoft.VisualBasic;
+    using Microsoft.VisualBasic.CompilerServices;
+    using Galdalin.Common.UpgradeHelpers.VB6;
+    using Galdalin.TrialBalance.LegacyReports;
+
+    public partial class LegacyJournalEntrySheet : Object, ILegacyJournalEntrySheet
+    {
+        // Methods
+        private static void Delete_Rest(Int32 myRow)
+        {
+            // myRow must be at least 2, since the row above it is read first and Excel rows start
+            // at 1.
+            Object obj2;
+            Object obj3;
+            // A blank row above the start is deleted. myRow is then decremented because every row
+            // below moves up by one. For example, start 10 becomes 9.
+            if (((Range)LegacyReportsGlobalVariables.oxlAPP.Cells[myRow - 1, 1]).Value == null)
+            {
+                ((Range)LegacyReportsGlobalVariables.oxlAPP.Rows[myRow - 1]).Select();
+                ((Range)LegacyReportsGlobalVariables.oxlAPP.Selection).Delete(XlDirection.xlUp);
+                myRow--;
+            }
+            else
+            {
+                // The cell is compared as text, so a numeric -4 and the string "-4" both count as
+                // the end marker.
+                obj2 = Convert.ToString(((Range)LegacyReportsGlobalVariables.oxlAPP.Cells[myRow - 1, 1]).Value) == "-4";
+                if (!((!Conversions.ToBoolean(obj2))))
+                {
+                    ((Range)LegacyReportsGlobalVariables.oxlAPP.Rows[myRow - 1]).Hidden = true;
+                    // When the marker is directly above the start, it is only hidden and nothing
+                    // below it is touched.
+                    return;
+                }
+            }
+            // Rows are checked only while myRow is below 2000.
+            while ((myRow < 2000))
+            {
+                // Each deletion shifts the next row into myRow, so myRow is not advanced after a
+                // delete and the same index is checked again.
+                obj3 = ((Range)LegacyReportsGlobalVariables.oxlAPP.Cells[myRow, 1]).Value == null;
+                if (!((!Conversions.ToBoolean(obj3))))
+                {
+                    ((Range)LegacyReportsGlobalVariables.oxlAPP.Rows[myRow]).Select();
+                    ((Range)LegacyReportsGlobalVariables.oxlAPP.Selection).Delete(XlDirection.xlUp);
+                }
+                else
+                {
+                    Object obj4;
+                    obj4 = Convert.ToString(((Range)LegacyReportsGlobalVariables.oxlAPP.Cells[myRow, 1]).Value) == JE_ROW;
+                    if (!((!Conversions.ToBoolean(obj4))))
+                    {
+                        ((Range)LegacyReportsGlobalVariables.oxlAPP.Rows[myRow]).Select();
+                        ((Range)LegacyReportsGlobalVariables.oxlAPP.Selection).Delete(XlDirection.xlUp);
+                    }
+                    else
+                    {
+                        Object obj5;
+                        // The marker test must come before the subtotal and catch-all checks,
+                        // because the catch-all would otherwise delete the marker row.
+                        obj5 = Convert.ToString(((Range)LegacyReportsGlobalVariables.oxlAPP.Cells[myRow, 1]).Value) == "-4";
+                        if (!((!Conversions.ToBoolean(obj5))))
+                        {
+                            ((Range)LegacyReportsGlobalVariables.oxlAPP.Rows[myRow]).Hidden = true;
+                            // Rows below the hidden marker are kept.
+                            break;
+                        }
+                        Object obj6;
+                        obj6 = Convert.ToString(((Range)LegacyReportsGlobalVariables.oxlAPP.Cells[myRow, 1]).Value) == SUBTOTAL_ROW;
+                        if (!((!Conversions.ToBoolean(obj6))))
+                        {
+                            ((Range)LegacyReportsGlobalVariables.oxlAPP.Rows[myRow]).Select();
+                            ((Range)LegacyReportsGlobalVariables.oxlAPP.Selection).Delete(XlDirection.xlUp);
+                        }
+                        else
+                        {
+                            Object obj7;
+                            obj7 = ((Range)LegacyReportsGlobalVariables.oxlAPP.Cells[myRow, 1]).Value != null;
+                            if (!((!Conversions.ToBoolean(obj7))))
+                            {
+                                ((Range)LegacyReportsGlobalVariables.oxlAPP.Rows[myRow]).Select();
+                                ((Range)LegacyReportsGlobalVariables.oxlAPP.Selection).Delete(XlDirection.xlUp);
+                            }
+                            else
+                            {
+                                myRow++;
+                            }
+                        }
+                    }
+                }
+            }
+        }
+    }
+}

@@ -1,0 +1,80 @@
+using System;
+using PostSharp.Aspects;
+using PostSharp.ImplementationDetails_32e75173;
+using Galdalin.CommonLibrary.Infrastructure.Requests;
+using Galdalin.TrialBalance.Data.Queries.TbBin;
+using Galdalin.TrialBalance.Data.Requests;
+
+namespace Galdalin.TrialBalance.Data.RequestHandlers
+{
+	/// <summary>
+	/// Updates a workpaper reference through the data queries.
+	/// </summary>
+	public class WpRefUpdateDataRequestHandler : IRequestHandler
+	{
+		private readonly IWorkpaperReferenceDataQueries _dataQueries;
+
+		public WpRefUpdateDataRequestHandler(IWorkpaperReferenceDataQueries dataQueries)
+		{
+			try
+			{
+				_dataQueries = dataQueries;
+			}
+			catch (Exception __ex)
+			{
+				MethodExecutionArgs __args = new MethodExecutionArgs((object)null, null)
+				{
+					Exception = __ex
+				};
+				TraceAspectsBlock1929To1931.TraceAspect1929.OnException(__args);
+				throw;
+			}
+		}
+
+		public RequestResult Handle(object request)
+		{
+			RequestResult req;
+			try
+			{
+				// A request of the wrong type becomes null here and is rejected with
+				// ArgumentNullException.
+				req = Handle(request as WpRefUpdateDataRequest);
+			}
+			catch (Exception __ex)
+			{
+				MethodExecutionArgs __args = new MethodExecutionArgs((object)null, null)
+				{
+					Exception = __ex
+				};
+				TraceAspectsBlock1929To1931.TraceAspect1930.OnException(__args);
+				throw;
+			}
+			return req;
+		}
+
+		public RequestResult Handle(WpRefUpdateDataRequest request)
+		{
+			RequestResult req;
+			try
+			{
+				if (request == null)
+				{
+					throw new ArgumentNullException("request");
+				}
+				// Only DataModel is passed to Update, and this handler does not check it for null.
+				_dataQueries.Update(request.DataModel);
+				req = RequestResult.Success;
+			}
+			catch (Exception __ex)
+			{
+				MethodExecutionArgs __args = new MethodExecutionArgs((object)null, null)
+				{
+					Exception = __ex
+				};
+				TraceAspectsBlock1929To1931.TraceAspect1931.OnException(__args);
+				throw;
+			}
+			return req;
+		}
+	}
+}

@@ -1,0 +1,38 @@
+using System;
+using MELRILIX.Galdalin.PSI.Infrastructure.Consumer.Common;
+using MELRILIX.Galdalin.PSI.Infrastructure.Constants.Workstream;
+
+// Disabling Documentation warnings
+#pragma warning disable 1591
+
+namespace MELRILIX.Galdalin.PSI.Infrastructure.Interfaces.Workstream.Consumer
+{
+    /// <summary>
+    /// Route sheet request that adds metadata and an optional prior-year work object.
+    /// </summary>
+    public interface IRoutesheetInExDC : IRoutesheetInDC20
+    {
+
+        /// <summary>
+        /// Gets or sets the Metadata.
+        /// </summary>
+        MetadataBaseDataContract Metadata
+        {
+            get;
+            set;
+        }
+
+        /// <summary>
+        /// Gets or sets the PriorYearWorkObjectId.
+        /// </summary>
+        Guid? PriorYearWorkObjectId
+        {
+            // A null value means there is no prior-year work object.
+            get;
+            set;
+        }
+     
+    }
+
+#pragma warning restore 
+}

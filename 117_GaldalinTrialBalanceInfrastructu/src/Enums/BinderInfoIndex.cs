@@ -1,0 +1,70 @@
+namespace Galdalin.TrialBalance.Infrastructure.Enums
+{
+  /// <summary>
+  /// Binder info index must not change!
+  /// </summary>
+  public enum BinderInfoIndex
+  {
+    /// <summary>
+    /// The undefined
+    /// </summary>
+    Undefined = -1,
+    /// <summary>
+    /// Several names are aliases sharing one value, so switch statements cannot list both an
+    /// original and its alias.
+    /// </summary>
+    BINDERNAME = 1,
+    PJNAME = BINDERNAME,
+    BINDERDESC = 2,
+    BINDERDESCRIPTION = BINDERDESC,
+    BINDERDELIVDT = 3,
+    BINDERYEDATE = 4,
+    BINDERPDSEQ = 5,
+    BINDERBEGDT = 6,
+    BINDERENDDT = 7,
+    /// <summary>
+    /// Due date is the same code as end date; setting either reads back as both.
+    /// </summary>
+    BINDERDUEDATE = BINDERENDDT,
+    BINDERCHRGCODE = 8,
+    BINDERCHARGECODE = BINDERCHRGCODE,
+    BINDERSTATUS = 9,
+    BINDERCONSOLID = 10,
+    BINDERCREATEDT = 11,
+    BINDERWRITEUP = 12,
+    BINDERBINDERID = 13,
+    BINDERCREATEBY = 14,
+    BINDERLEAD = 15,
+    BINDERLEADPARTNER = BINDERLEAD,
+    BINDERARCDT = 16,
+    BINDERTYPE = 17,
+    BINDERFINALIZEDT = 18,
+    BINDERFINALIZEBY = 19,
+    BINDERID = 20,
+    /// <summary>
+    /// Not used
+    /// </summary>
+    BINDERCLIENTGUID_Unreferenced = 21,
+    /// <summary>
+    /// Not used
+    /// </summary>
+    BINDERCLIENTID_Unreferenced = 22,
+    /// <summary>
+    /// Not used
+    /// </summary>
+    BINDERCLIENTNAME_Unreferenced = 23,
+    /// <summary>
+    /// New entries go after 25 and must keep numbers already stored.
+    /// </summary>
+    BINDERDATEOFREPORT = 24,
+    BINDERREPORTRELEASEDATE = 25,
+    /// <summary>
+    /// FINAL_DATE corresponds to Finish button click. And will be sent (if changed) to Audit Manager
+    /// </summary>
+    BINDERFINALIZEDATE_IMPORTTB = 26,
+    /// <summary>
+    /// The binder status name
+    /// </summary>
+    BINDERSTATUSNAME = 27
+  }
+}

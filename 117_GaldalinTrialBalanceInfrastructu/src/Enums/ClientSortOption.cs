@@ -1,0 +1,14 @@
+namespace Galdalin.TrialBalance.Infrastructure.Enums
+{
+  /// <summary>
+  /// Client sort option.
+  /// </summary>
+  public enum ClientSortOption
+  {
+    /// <summary>
+    /// Starts at 1, so a default zero value matches no member.
+    /// </summary>
+    SortByClientId = 1,
+    SortByClientName = 2
+  }
+}

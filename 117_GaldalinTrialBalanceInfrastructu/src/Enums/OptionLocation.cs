@@ -1,0 +1,21 @@
+namespace Galdalin.TrialBalance.Infrastructure.Enums
+{
+  /// <summary>
+  /// Option location.
+  /// </summary>
+  public enum OptionLocation : int
+  {
+    /// <summary>
+    /// The machine
+    /// </summary>
+    eOptionMachine = 0,
+    /// <summary>
+    /// The TB options file(PFXTB.INI)
+    /// </summary>
+    eOptionLFR = 1,
+    /// <summary>
+    /// The binder options table (OUTLFRBD.MDB)
+    /// </summary>
+    eOptionBinder = 2
+  }
+}

@@ -1,0 +1,9 @@
+namespace Galdalin.TrialBalance.Infrastructure.Requests
+{
+    public enum RequestResult
+    {
+        Continue,
+        Abort,
+        Completed
+    }
+}

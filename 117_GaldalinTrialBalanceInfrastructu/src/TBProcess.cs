@@ -1,0 +1,74 @@
+using System.Runtime.InteropServices;
+namespace Galdalin.TrialBalance.Infrastructure
+{
+  /// <summary>
+  /// Trial balance process.
+  /// </summary>
+  [ComVisible(false)]
+  public enum TBProcess : int
+  {
+    /// <summary>
+    /// Values up to 33 and from 101 upward form two separate blocks; new entries should not reuse a
+    /// gap number another block may claim.
+    /// </summary>
+    eNoProcess = 0,
+    ePasteTBLink = 1,
+    eInsertTBLink = 2,
+    eDrillDownTBLink = 3,
+    eQuickView = 4,
+    eOpenWPReference = 5,
+    eDateFunction = 6,
+    eReplaceTBLinkName = 7,
+    ePasteTBImport = 8,
+    eTBColumnSetup = 9,
+    eAccountGrouping = 10,
+    eImportWizard = 11,
+    eChartOfAccounts = 12,
+    eConsolidateTB = 13,
+    eJESummary = 14,
+    eAddJE = 15,
+    eWriteUpJE = 16,
+    eProperties = 17,
+    eCreateTBReport = 18,
+    eCreateConsolidateReport = 19,
+    eCreateWUReport = 20,
+    eCreateJEReport = 21,
+    eRefresh = 22,
+    eFreezeUnfreeze = 23,
+    eTickmarkDefinition = 24,
+    eTBEditMode = 25,
+    eQuickLinkActivate = 26,
+    eQuickLinkJump = 27,
+    eQuickLinkUpdate = 28,
+    eModifyClassification = 29,
+    eImportTB = 30,
+    eCheckSourceTB = 31,
+    ePasteFundsImport = 32,
+    eFundsSetup = 33,
+    eNewExcelWPFromTemplate = 101,
+    eNewExcelWPFromFile = 102,
+    eNewTB = 103,
+    eNewMillerExcelWP = 104,
+    eNewMPExcelWP = 105,
+    eOpenExcelWP = 106,
+    eOpenTB = 107,
+    eCloseBinder = 108,
+    ePrintExcelWP = 109,
+    ePrintGroup = 110,
+    eExit = 111,
+    eTakeOverAllWPs = 112,
+    eViewInsideExcelWP = 113,
+    eViewOutsideExcelWP = 114,
+    eCloseExcelWP = 115,
+    eCloseAllWPs = 116,
+    ePublishExcelWP = 117,
+    eLockUnlockExcelWP = 118,
+    eDeleteExcelWP = 119,
+    eSaveAsTemplateExcelWP = 120,
+    eSaveAsTemplateTB = 121,
+    /// <summary>
+    /// Breaks the e prefix naming but continues the numbering at 122.
+    /// </summary>
+    BinderSync = 122
+  }
+}

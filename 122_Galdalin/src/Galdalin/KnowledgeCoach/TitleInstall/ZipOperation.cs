@@ -1,0 +1,44 @@
+using System;
+using System.Data.SqlClient;
+using System.Windows.Forms;
+using System.Runtime.InteropServices;
+
+namespace Galdalin.KnowledgeCoach.TitleInstall
+{
+    public class ZipOperation
+    {
+        #region Declaration
+
+        private ZipUnZipObjLib.EpZipUnZip _zipProcess;
+
+        #endregion
+
+        #region Constructors
+
+        public ZipOperation()
+        {
+            _zipProcess = GetZipObject();
+        }
+
+        #endregion
+
+        #region Methods
+
+        public void UnZip(string zipFileName, string zipFileSpec, string destination, bool recurse, bool preservePath, string password, out string errorMsg)
+        {
+            errorMsg = string.Empty;
+
+            _zipProcess.UnZip(zipFileName, zipFileSpec, destination, recurse, preservePath, password, out errorMsg);
+        }
+
+        public ZipUnZipObjLib.EpZipUnZip GetZipObject()
+        {
+            Guid guid = new Guid("6F6A17E7-033E-4AB6-8869-83C04926847E");
+            Type type = System.Runtime.InteropServices.Marshal.GetTypeFromCLSID(guid);
+            ZipUnZipObjLib.EpZipUnZip zipObject = (ZipUnZipObjLib.EpZipUnZip)Activator.CreateInstance(type);
+            return zipObject;
+        }
+
+        #endregion
+    }
+}

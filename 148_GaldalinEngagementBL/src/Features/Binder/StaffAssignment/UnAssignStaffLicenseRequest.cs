@@ -1,0 +1,9 @@
+namespace Galdalin.Engagement.BL.Features.Binder.StaffAssignment
+{
+    /// <summary>
+    /// Has no members.
+    /// </summary>
+    internal class UnAssignStaffLicenseRequest
+    {
+    }
+}

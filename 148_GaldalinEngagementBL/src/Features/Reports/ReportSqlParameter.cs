@@ -1,0 +1,8 @@
+namespace Galdalin.Engagement.BL.Features.Reports
+{
+    public class ReportSqlParameter
+    {
+        public string ParameterName { get; set; }
+        public string PreFilterName { get; set; }
+    }
+}
