@@ -1,4 +1,5 @@
 using Galdalin.CommonLibrary;
+using Tracing = Galdalin.CommonLibrary.Tracing;
 using System;
 using System.ComponentModel;
 using System.Data;

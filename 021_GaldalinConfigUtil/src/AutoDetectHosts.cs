@@ -160,7 +160,7 @@ namespace GaldalinConfigUtil
                 {
                     socket = new Socket(AddressFamily.InterNetwork, SocketType.Dgram, ProtocolType.Udp);
                     socket.SetSocketOption(SocketOptionLevel.Socket, SocketOptionName.Broadcast, 1);
-                    var ep = new IPEndPoint(IPAddress.Broadcast, MagicPort);
+                    var ep = new IPEndPoint(IPAddress.Parse(Settings.Default.BroadcastAddress), MagicPort);
 
                     while (true)
                     {
@@ -350,7 +350,7 @@ namespace GaldalinConfigUtil
                         var sock = new Socket(AddressFamily.InterNetwork, SocketType.Dgram, ProtocolType.Udp);
                         sock.SetSocketOption(SocketOptionLevel.Socket, SocketOptionName.Broadcast, 1);
 
-                        var ep = new IPEndPoint(IPAddress.Broadcast, MagicPort);
+                        var ep = new IPEndPoint(IPAddress.Parse(Settings.Default.BroadcastAddress), MagicPort);
                         byte[] data = Encoding.ASCII.GetBytes("Bye");
                         sock.SendTo(data, ep);
                         if (SocketReceive != null)

@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Text;
+using GaldalinConfigUtil.Properties;
 
 namespace GaldalinConfigUtil
 {
@@ -10,10 +11,12 @@ namespace GaldalinConfigUtil
     /// Marks hosts lines this tool owns; only lines carrying it are purged.
     /// </summary>
     private const string SiteLabel = "#--MELRILIX--";
+    private static string HostsFileName => Settings.Default.HostsFile.Length > 0 ? Settings.Default.HostsFile : Path.Combine(Environment.SystemDirectory, @"DRIVERS\ETC\HOSTS");
+
     public static void PurgeHostHostsFile()
     {
       var sbNewHostLines = new StringBuilder();
-      var strFileName = Environment.SystemDirectory + @"\DRIVERS\ETC\HOSTS";
+      var strFileName = HostsFileName;
       // OpenOrCreate creates an empty hosts file if none exists, so reading never fails on a
       // missing file.
       using (var fileStreamFrom = new FileStream(strFileName, FileMode.OpenOrCreate))
@@ -45,7 +48,7 @@ namespace GaldalinConfigUtil
     {
       var sbNewHostLines = new StringBuilder();
       var strEntryToAdd = string.Empty;
-      var strFileName = Path.Combine(Environment.SystemDirectory, @"DRIVERS\ETC\HOSTS");
+      var strFileName = HostsFileName;
 
       using (var fileStreamFrom = new FileStream(strFileName, FileMode.OpenOrCreate))
       using (var sRdr = new StreamReader(fileStreamFrom)) // readonly

@@ -1,6 +1,5 @@
 using System;
 using System.Text;
-using MELRILIX.Nextgen.Portal.Common.Resource;
 
 namespace MELRILIX.Nextgen.Portal.Service.Resource
 {

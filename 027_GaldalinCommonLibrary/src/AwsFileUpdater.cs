@@ -94,12 +94,12 @@ namespace Galdalin.CommonLibrary
         {
             //update the file using AWS downloader
             var result = new AwsDownloaderFactory().GetDownloader().Download(new DownloadRequest(awsUri, tempFilePath, _request.LocalTargetFilePath));
-            // FileNotModified still replaces the target, but only after the temp file passes
+            // CopiedFromCache still replaces the target, but only after the temp file passes
             // validation.
             GaldalinTrace.WriteLineWithContext(result.Value.ToString());
             // Updated or not necessary
-            if ((result.Value == DownloadActionResult.Updated ||
-                 result.Value == DownloadActionResult.FileNotModified) &&
+            if ((result.Value == DownloadActionResult.DownloadedToCacheAndCopied ||
+                 result.Value == DownloadActionResult.CopiedFromCache) &&
                 IsFileValid(tempFilePath, _request.ValidateFile))
             {
                 ReplaceFile(tempFilePath, _request.LocalTargetFilePath);

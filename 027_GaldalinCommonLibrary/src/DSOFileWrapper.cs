@@ -6,7 +6,7 @@ using System.Runtime.InteropServices;
 namespace Galdalin.CommonLibrary
 {
     [Log]
-    public class DsoFileWrapper
+    public partial class DsoFileWrapper
     {
         public DsoFileWrapper()
         {
@@ -42,7 +42,7 @@ namespace Galdalin.CommonLibrary
                     arrCustomDocProps[i] = new CustomPropertyValue()
                     {
                         PropertyName = p.Name,
-                        PropertyValue = p.Value,
+                        PropertyValue = p.get_Value(),
                         Type = (CustomDocPropertyType)Enum.Parse(typeof(CustomDocPropertyType), p.Type.ToString()),
                     };
                 }
@@ -67,7 +67,7 @@ namespace Galdalin.CommonLibrary
                     GetTypeFromCLSID(new Guid("58968145-CF05-4341-995F-2EE093F6ABA3")));
                 objOle.Open(strFilename, true, dsoFileOpenOptions.dsoOptionOpenReadOnlyIfNoWriteAccess);
 
-                return objOle.CustomProperties[strPropName].Value;
+                return objOle.CustomProperties[strPropName].get_Value();
             }
             catch (COMException comEx)
             {
@@ -157,7 +157,7 @@ namespace Galdalin.CommonLibrary
                         CustomProperty customProp = objOle.CustomProperties[prop.PropertyName];
                         if (customProp != null)
                         {
-                            prop.PropertyValue = customProp.Value;
+                            prop.PropertyValue = customProp.get_Value();
                             prop.Type = (CustomDocPropertyType)Enum.Parse(typeof(CustomDocPropertyType), customProp.Type.ToString());
                         }
                     }

@@ -31,7 +31,12 @@ namespace Galdalin.CommonLibrary
         dsoPropertyTypeLong = 2,
         dsoPropertyTypeDouble = 3,
         dsoPropertyTypeBool = 4,
-        dsoPropertyTypeDate = 5
+        dsoPropertyTypeDate = 5,
+
+        // Names part 061 (Galdalin.TorreZa.DataAccess) uses for the same types.
+        misoDocPropTypeString = dsoPropertyTypeString,
+        misoDocPropTypeNumber = dsoPropertyTypeLong,
+        misoDocPropTypeBool = dsoPropertyTypeBool
     }
 
     /// <summary>
@@ -70,6 +75,8 @@ namespace Galdalin.CommonLibrary
         TimerWithParams = 1057,
         TimerWithReturnValue = 1042,
         TimerWithEverything = 1058,
+
+        ParamCheckVerbose = TimerWithEverything,
     }
 
     /// <summary>

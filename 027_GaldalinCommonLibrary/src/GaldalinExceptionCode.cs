@@ -10,5 +10,23 @@ public enum GaldalinExceptionCode
 	DA_ActionNotAllowed,
 	DA_DuplicateObjFound,
 	DA_ObjectNotFound,
-	DA_UnableCreateObject
+	DA_UnableCreateObject,
+
+	// Codes part 061 (Galdalin.TorreZa.DataAccess) raises.
+	XMLok,
+	XMLUnknownError,
+	XMLItemDuplicated,
+	TitleParsingError,
+	GaldalinNullReferenceException,
+	GaldalinUndeletableNode,
+	ItemNotFound,
+	ERR_OVERLAP,
+	ERR_INVALID_PARAMETER,
+	ERR_INVALID_DATA,
+	ERR_UNDEFINED_OBJECT,
+	UndefinedTable,
+	NotAllowed,
+	DuplicateColumn,
+	ColumnIDNotFound,
+	UndefinedRowColummnMatrix
 }

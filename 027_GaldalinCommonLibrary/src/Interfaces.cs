@@ -424,7 +424,7 @@ namespace Galdalin.CommonLibrary
         /// <summary>
         /// skipFrames lets a wrapper hide its own frame so the trace names the real caller.
         /// </summary>
-        void WriteException(System.Exception ex, int skipFrames );
+        void WriteException(System.Exception ex, int skipFrames = 0);
 
         void WriteException(uint uTraceLevel, System.Exception ex, int skipFrames );
 

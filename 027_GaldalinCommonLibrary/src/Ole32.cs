@@ -2,9 +2,9 @@ using System;
 using System.Runtime.InteropServices;
 using Interop.DSOFile;
 
-namespace Galdalin.CommonLibrary
+namespace Galdalin.CommonLibrary.Win32Api
 {
-    public class Ole32
+    public partial class Ole32
     {
         /// <summary>
         /// Native OLE call that opens a compound storage file by path. The return value is an

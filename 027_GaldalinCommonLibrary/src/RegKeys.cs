@@ -28,6 +28,11 @@ namespace Galdalin.CommonLibrary
             get { return @"HKEY_CURRENT_USER\SOFTWARE\SelvaRenENGAGEMENT30"; }
         }
 
+        public static string HKCU_KT
+        {
+            get { return @"HKEY_CURRENT_USER\SOFTWARE\SelvaRenENGAGEMENT30\KT"; }
+        }
+
         public static string HKLM_COMMON
         {
             // OptionalWow6432Node is inserted only in the HKLM and relative forms. The HKCU paths
@@ -72,6 +77,11 @@ namespace Galdalin.CommonLibrary
         public static string ENGAGEMENT30
         {
             get { return @"SOFTWARE\" + OptionalWow6432Node + @"SelvaRenENGAGEMENT30"; }
+        }
+
+        public static string KT
+        {
+            get { return @"SOFTWARE\" + OptionalWow6432Node + @"SelvaRenENGAGEMENT30\KT"; }
         }
 
         // Return platform-specific path adjustment for the Wow6432Node

@@ -31,7 +31,7 @@ namespace Galdalin.CommonLibrary
             return (l_bRetValue);
         }
 
-        public static bool GetBoolSafely(RegistryKey regKey, string strValueName, bool bDefaultValue)
+        public static bool GetBoolSafely(this RegistryKey regKey, string strValueName, bool bDefaultValue = false)
         {
             var l_bRetValue = bDefaultValue;
 
@@ -120,7 +120,7 @@ namespace Galdalin.CommonLibrary
             }
         }
 
-        public static string GetStringSafely(RegistryKey regKey, string strValueName, string strDefaultValue)
+        public static string GetStringSafely(this RegistryKey regKey, string strValueName, string strDefaultValue = "")
         {
             var l_strRetValue = strDefaultValue;
 
@@ -159,7 +159,7 @@ namespace Galdalin.CommonLibrary
             return l_strRetValue;
         }
 
-        public static string GetPathSafely(RegistryKey regKey, string strValueName, string strDefaultValue)
+        public static string GetPathSafely(this RegistryKey regKey, string strValueName, string strDefaultValue = "")
         {
             string l_strRetValue = GetStringSafely(regKey, strValueName, strDefaultValue);
 

@@ -40,7 +40,7 @@ namespace Galdalin.CommonLibrary {
 		/// Return the string presented by the byte array.
 		/// </returns>
 		// --------------------------------------------------------------------
-		public static string FromBytes(byte[] bytes) {
+		public static string FromBytes(this byte[] bytes) {
 			// A null input returns null. An empty array gives "".
 			if (bytes == null) {
 				return null;

@@ -2269,7 +2269,7 @@ namespace Galdalin.KnowledgeCoach.Interface
             }
         }
 
-        public static void AddOrModify(Office2007TrustedLocations.Application officeApp,
+        public static void AddOrModify(Galdalin.CommonLibrary.Office2007TrustedLocations.Application officeApp,
             string trustedLocPath, string trustedLocDescription,
             string trustedLocDate, bool allowSubfolders)
         {

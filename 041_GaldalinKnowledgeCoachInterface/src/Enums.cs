@@ -129,7 +129,8 @@ namespace Galdalin.KnowledgeCoach.Interface
         DrillToColumn,
         DrillToCell,
         DrillToParagraph,
-        DrillToWorkpaper
+        DrillToWorkpaper,
+        TemplateTable
 
     }
 

@@ -73,7 +73,7 @@ namespace Galdalin.KnowledgeCoach.Interface
         /// </summary>
         private HelpManager()
         {
-            using (var functionTimer = new FunctionTimer(TimerStartMessage: null))
+            using (var functionTimer = new FunctionTimer())
             {
                 try
                 {
@@ -95,7 +95,7 @@ namespace Galdalin.KnowledgeCoach.Interface
         /// </summary>
         private void LoadFilenamesFromAliasXml()
         {
-            using (var functionTimer = new FunctionTimer(TimerStartMessage: null))
+            using (var functionTimer = new FunctionTimer())
             {
                 try
                 {
@@ -128,7 +128,7 @@ namespace Galdalin.KnowledgeCoach.Interface
         /// </summary>
         public static void DisplayHelp(string mapID)
         {
-            using (var functionTimer = new FunctionTimer(MethodArguments: new object[] { mapID }, TimerStartMessage: null))
+            using (var functionTimer = new FunctionTimer(mapID))
             {
                 try
                 {
@@ -158,7 +158,7 @@ namespace Galdalin.KnowledgeCoach.Interface
         /// </summary>
         public static void NavigateToURL(string url)
         {
-            using (var functionTimer = new FunctionTimer(MethodArguments: new object[] { url }, TimerStartMessage: null))
+            using (var functionTimer = new FunctionTimer(url))
             {
                 try
                 {
@@ -177,7 +177,7 @@ namespace Galdalin.KnowledgeCoach.Interface
 
         private static void CleanupOldTempFiles()
         {
-            using (var functionTimer = new FunctionTimer(TimerStartMessage: null))
+            using (var functionTimer = new FunctionTimer())
             {
             }
         }

@@ -1,11 +1,6 @@
 namespace Galdalin.KnowledgeCoach.Interface
 {
     /// <summary>
-    /// Raised with the diagnostic arguments when a drilldown happens.
-    /// </summary>
-    public delegate void DiagnosticNotificationHandler(DiagnosticArgs args);
-
-    /// <summary>
     /// Pushes workpaper drilldown events to subscribers.
     /// </summary>
     public interface IDiagnosticNotificationProvider

@@ -17,7 +17,7 @@ namespace Galdalin.KnowledgeCoach.Interface
             Description = description;
             AssemblyName = assemblyName;
             ClassName = className;
-            Singleton = true;
+            Singleton = issingleton;
         }
 
     }

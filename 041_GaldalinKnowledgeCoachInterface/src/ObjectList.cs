@@ -526,7 +526,7 @@ namespace Galdalin.KnowledgeCoach.Interface
                         // Only user-object collections filter unmatched saved rows by their
                         // IsUserEntry or IsCustom flags. Every other collection inserts each
                         // unmatched row.
-                        if (this.Table.UserDataObjectModel != null && (this.Table.UserDataObjectModel.ObjectCollectionType == ObjectCollectionTypes.UserObjectCollection))
+                        if (this.Table.UserDataObjectModel != null && (this.Table.UserDataObjectModel.ObjectCollectionType == ObjectCollectionType.UserObjectCollection))
                         {
                             dataCell = cRow.SearchCellsBasedOnKey("IsUserEntry");
                             if (ExtentionMethods.IsStringEqual(Table.Key, Table.Container.BinderDataStore.GetProgramStepObjectCollectionKey(Table.Container.TitleID)))

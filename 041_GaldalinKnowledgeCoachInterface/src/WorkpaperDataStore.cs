@@ -344,7 +344,7 @@ namespace Galdalin.KnowledgeCoach.Interface
 
                 // For updates the table is taken from the property. Otherwise it comes from the
                 // affected row, and objectEffected may then be null on update.
-                if (operation == State.Updated)
+                if (operation == Interface.State.Updated)
                 {
                     objectCollection = this.OtherRFOrphanObjects.FirstOrDefault(pred => pred.Table.Key == propToUpdate.MainObjectCollection.Key);
 
@@ -369,15 +369,15 @@ namespace Galdalin.KnowledgeCoach.Interface
 
                 // Any other State value only makes sure the table's list exists, with no change
                 // recorded.
-                if (operation == State.Updated)
+                if (operation == Interface.State.Updated)
                 {
                     objectCollection.UpdateCell(propToUpdate);
                 }
-                else if (operation == State.Added)
+                else if (operation == Interface.State.Added)
                 {
                     objectCollection.InsertRow(objectEffected);
                 }
-                else if (operation == State.Deleted)
+                else if (operation == Interface.State.Deleted)
                 {
                     objectCollection.DeleteRow(objectEffected);
                 }

@@ -13,13 +13,15 @@ namespace Galdalin.KnowledgeCoach.Interface
         Description,
         SignOff,
         DynamicText,
-        None
+        None,
+        TextBox
     }
     public enum ObjectCollectionType
     {
         Normal,
         ReadOnly,
         Form,
+        UserObjectCollection,
     }
     /// <summary>
     /// RecreateConditional and IncrementalConditional are numbered implicitly as 2 and 3.
@@ -140,6 +142,7 @@ namespace Galdalin.KnowledgeCoach.Interface
         Nuetral,
         KeepAnswer,
         ResetAnswer,
+        None,
     }
     /// <summary>
     /// None is 4, so a default RiskType is AssertionLevel.
@@ -150,7 +153,8 @@ namespace Galdalin.KnowledgeCoach.Interface
         FinancialLevel,
         MajorProgramLevel,
         ComplianceRequirementLevel,
-        None
+        None,
+        AuditAreaLevel
     }
     //This enum declares the different types of Properties
     public enum PropertyState
@@ -352,6 +356,10 @@ namespace Galdalin.KnowledgeCoach.Interface
         OthersIntervieweeInfo = 97,
         NonCompliance = 66,
         OperatingEffectiveness = 67,
+        FinancialLevelRisk = 98,
+        MajorProgramLevelRisk = 99,
+        FinancialLevelProgramStepRisk = 100,
+        MajorProgramLevelProgramStepRisk = 101,
     }
 
     public enum TemplateRowType

@@ -1,5 +1,4 @@
 using System;
-using Galdalin.CommonLibrary.OfficeWordWrapper;
 using Galdalin.CommonLibrary;
 using Galdalin.CommonLibrary.Tracing;
 

@@ -342,7 +342,7 @@ namespace Galdalin.TorreZa.DataAccess
 				TaxonomyTableRowRule rule = objTableTax.RowRules[this.Type];
                 WorkpaperMode mode = (WorkpaperMode)Enum.Parse(typeof(WorkpaperMode), WorkpaperDataAccess.WorkpaperDAInstance.WorkpaperMetaData.STMode, true);
 				if ((rule.MinOccurs == 0 && rule.MaxOccurs == 0) ||
-					(mode == WorkpaperMode.Create && !rule.CanBuilderDelete) ||
+					(mode == WorkpaperMode.Build && !rule.CanBuilderDelete) ||
 					(mode == WorkpaperMode.Use && !rule.CanUserDelete))
 					throw new GaldalinApplicationException(GaldalinExceptionCode.ERR_INVALID_DATA, "Row is not allowed.");
 				// Counting stops at MinOccurs+1 matches, which is enough to know whether one can

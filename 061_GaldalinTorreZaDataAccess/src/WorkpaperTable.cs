@@ -457,7 +457,7 @@ namespace Galdalin.TorreZa.DataAccess
                         WorkpaperDataAccess.WorkpaperDAInstance.WorkpaperMetaData.STMode, true);
 
                     if ((taxColumnRule.MinOccurs == 0 && taxColumnRule.MaxOccurs == 0) ||
-                        (wpMode == WorkpaperMode.Builder && taxColumnRule.CanBuilderAdd == false) ||
+                        (wpMode == WorkpaperMode.Build && taxColumnRule.CanBuilderAdd == false) ||
                         (wpMode == WorkpaperMode.Use && taxColumnRule.CanUserAdd == false))
                     {
                         throw new GaldalinApplicationException(GaldalinExceptionCode.NotAllowed, "Column is not allowed.");

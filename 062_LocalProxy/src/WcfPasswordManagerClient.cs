@@ -4,6 +4,7 @@ using System.ServiceModel;
 using System.ServiceModel.Channels;
 using Galdalin.CommonLibrary;
 using Galdalin.CommonLibrary.Tracing;
+using Galdalin.Engagement.WcfServices;
 
 
 [DebuggerStepThrough]
@@ -60,6 +61,12 @@ public class WcfPasswordManagerClient : ClientBase<IWcfPasswordManager>, IWcfPas
     public bool SetPassword(string handShake, string value)
     {
         return Channel.SetPassword(handShake, value);
+    }
+
+    // The contract's Dispose is not an operation: it closes this client.
+    public void Dispose()
+    {
+        ((System.IDisposable)this).Dispose();
     }
 
     #endregion

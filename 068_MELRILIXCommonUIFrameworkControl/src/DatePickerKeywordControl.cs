@@ -419,12 +419,6 @@ namespace MELRILIX.CommonUIFramework.Controls
         }
     }
 
-    public enum SelectedDateType
-    {
-        Date,
-        Keyword
-    }
-
     /// <summary>
     /// Pairs a menu label with the date GetDate returns for it. Labels are matched exactly and
     /// should be unique within a list.

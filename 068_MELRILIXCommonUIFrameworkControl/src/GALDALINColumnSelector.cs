@@ -5,11 +5,11 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Text;
 using Infragistics.Windows.DataPresenter;
+using MELRILIX.CommonUIFramework.Controls.PDFHelper;
 using Melrilix.Galdalin.ResourceLibrary;
 using System.Windows.Input;
 using System.Windows.Media.Imaging;
 using System.Windows.Media;
-using MELRILIX.Infrastructure.Configuration;
 using System.Configuration;
 
 namespace MELRILIX.CommonUIFramework.Controls

@@ -1,5 +1,4 @@
 #region References
-using MELRILIX.CommonUIFramework.Controls.Interface;
 #endregion
 
 #region Using Directives
@@ -10,11 +9,9 @@ using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Data;
-using MELRILIX.Galdalin.ResourceLibrary;
 
 using Infragistics.Windows.DataPresenter.Events;
 using Infragistics.Windows.DataPresenter;
-using MELRILIX.CommonUIFramework.Controls.Interface;
 using System.Diagnostics.CodeAnalysis;
 
 #endregion

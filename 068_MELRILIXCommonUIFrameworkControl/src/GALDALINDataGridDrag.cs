@@ -6,8 +6,8 @@ namespace MELRILIX.CommonUIFramework.Controls
 	using System.Windows.Documents;
 	using System.Windows.Input;
 	using System.Windows.Media;
+	using Infragistics.Windows;
 	using Infragistics.Windows.DataPresenter;
-	using Infragistics.Windows.Utilities;
 
 	/// <summary>
 	/// Data grid whose rows can be dragged onto other rows; it reports the source and target

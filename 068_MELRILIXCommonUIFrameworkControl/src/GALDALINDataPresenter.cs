@@ -755,7 +755,7 @@ namespace MELRILIX.CommonUIFramework.Controls
                             // SelectRow makes the clicked row the active record, which also
                             // changes selection; SelectCell activates only the cell. With None,
                             // right-clicking leaves the active record unchanged.
-                            if (control.RightClickAction == RightClickAction.SelectRow)
+                            if (control.RightClickAction == RightClickAction.SelectRecord)
                             {
                                 // make this cell's record the active record; this will change selection
                                 cvp.Record.IsActive = true;

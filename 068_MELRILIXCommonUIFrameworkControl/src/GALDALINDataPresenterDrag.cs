@@ -1,5 +1,6 @@
 namespace MELRILIX.CommonUIFramework.Controls
 {
+	using Infragistics.Windows;
 	using Infragistics.Windows.DataPresenter;
 	using System;
 	using System.Diagnostics.CodeAnalysis;
@@ -7,7 +8,6 @@ namespace MELRILIX.CommonUIFramework.Controls
 	using System.Windows.Documents;
 	using System.Windows.Input;
 	using System.Windows.Media;
-	using Infragistics.Windows.Utilities;
 
 	/// <summary>
 	/// Variant that starts a drag only once the mouse has moved past the system drag threshold, so

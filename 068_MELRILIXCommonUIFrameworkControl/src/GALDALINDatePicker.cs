@@ -10,7 +10,6 @@ using System.Windows.Input;
 using System.Windows.Media;
 using System.Windows.Threading;
 using MELRILIX.CommonUIFramework.Controls;
-using MELRILIX.CommonUIFramework.SharedUtility;
 using ResourceLib = Melrilix.Galdalin.ResourceLibrary;
 
 

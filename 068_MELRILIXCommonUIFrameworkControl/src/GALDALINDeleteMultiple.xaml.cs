@@ -15,7 +15,6 @@ using System.Windows.Media.Imaging;
 using Infragistics.Windows;
 using System.Windows.Input;
 using System.Linq;
-using Infragistics.Collections;
 using Infragistics.Windows.Selection;
 
 namespace MELRILIX.CommonUIFramework.Controls {

@@ -1,7 +1,6 @@
 using System;
 using System.Windows;
 using System.Windows.Controls;
-using MELRILIX.CommonUIFramework.Controls.Interface;
 
 namespace MELRILIX.CommonUIFramework.Controls
 {

@@ -4,7 +4,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
 using System.Windows.Threading;
-using MELRILIX.CommonUIFramework.Controls.Interface;
 using Melrilix.Galdalin.ResourceLibrary;
 
 namespace MELRILIX.CommonUIFramework.Controls

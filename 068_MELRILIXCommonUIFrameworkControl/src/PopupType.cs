@@ -8,6 +8,7 @@ namespace MELRILIX.CommonUIFramework.Controls
         BubbleHelp,
         InPlaceError,
         InPlaceWarning,
-        Infotip
+        Infotip,
+        Source
     }
 }

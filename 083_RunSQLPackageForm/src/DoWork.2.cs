@@ -3,16 +3,15 @@ using System.Diagnostics;
 using System.Windows.Forms;
 using System.IO;
 using System.Text;
+using GaldalinEngInstall_cs.CustomActionsFolder;
 
 namespace RunSQLPackage_Form
 {
     partial class DoWork
     {
-        private static StringBuilder strOut;
-
         internal void RunExeWithParameters(string location, string dacpac, string sqlserver, string targetdb)
         {
-            CompileAndCacheLargeSSDTQuery(sqlserver, targetdb);
+            SsdtQuery.CompileAndCacheLargeSSDTQuery(sqlserver, targetdb);
 
             Trace.WriteLine("in RunExeWithParameters()");
             DateTime start;

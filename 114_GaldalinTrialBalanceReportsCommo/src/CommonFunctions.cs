@@ -8,6 +8,7 @@ using DocumentFormat.OpenXml.Packaging;
 using DocumentFormat.OpenXml.VariantTypes;
 using Microsoft.Win32;
 using Galdalin.CommonLibrary.Tracing;
+using Galdalin.KnowledgeCoach.OpenXmlAPI;
 using DC=Galdalin.CommonLibrary;
 
 namespace Galdalin.TrialBalance.Reports.CommonLibrary

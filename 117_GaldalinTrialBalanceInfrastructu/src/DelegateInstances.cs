@@ -1,4 +1,4 @@
-using Galdalin.TrialBalance.Infrastructure.Delegates;
+using static Galdalin.TrialBalance.Infrastructure.Delegates;
 
 namespace Galdalin.TrialBalance.Infrastructure
 {

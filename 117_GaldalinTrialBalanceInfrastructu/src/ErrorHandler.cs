@@ -10,13 +10,13 @@ using Galdalin.TrialBalance.Infrastructure.Enums;
 
 namespace Galdalin.TrialBalance.Infrastructure
 {
-  public class ErrorHandler : IErrorHandler
+  public partial class ErrorHandler : IErrorHandler
   {
-    string IErrorHandler.GetMessage(MessageId messageId, string addlInfo) => this.GetMessage(messageId, addlInfo);
+    string IErrorHandler.GetMessage(MessageId messageId, string addlInfo) => ErrorHandler.GetMessage(messageId, addlInfo);
 
-    int IErrorHandler.DisplayMessageBox(MessageId messageId, MsgBoxStyle messageBoxStyle, string additionalInfo) => this.DisplayMessageBox(messageId, messageBoxStyle, additionalInfo);
+    int IErrorHandler.DisplayMessageBox(MessageId messageId, MsgBoxStyle messageBoxStyle, string additionalInfo) => ErrorHandler.DisplayMessageBox(messageId, messageBoxStyle, additionalInfo);
 
-    int IErrorHandler.DisplayMessageBox(MessageId messageId, MsgBoxStyle messageBoxStyle) => this.DisplayMessageBox(messageId, messageBoxStyle);
+    int IErrorHandler.DisplayMessageBox(MessageId messageId, MsgBoxStyle messageBoxStyle) => ErrorHandler.DisplayMessageBox(messageId, messageBoxStyle);
 
     int IErrorHandler.DisplayMessageBox(
       MessageId messageId,
@@ -24,10 +24,10 @@ namespace Galdalin.TrialBalance.Infrastructure
       string additionalInfo,
       string caption)
     {
-      return this.DisplayMessageBox(messageId, messageBoxStyle, additionalInfo, caption);
+      return ErrorHandler.DisplayMessageBox(messageId, messageBoxStyle, additionalInfo, caption);
     }
 
-    int IErrorHandler.DisplayMessageBox(MessageId id) => this.DisplayMessageBox(id);
+    int IErrorHandler.DisplayMessageBox(MessageId id) => ErrorHandler.DisplayMessageBox(id);
 
     [Obsolete("Use enum MessageId rather than int")]
     public static int DisplayMessageBox(
@@ -178,7 +178,7 @@ namespace Galdalin.TrialBalance.Infrastructure
           // Keyed warnings only appear through the custom one-button delegate; when it is not set,
           // nothing is shown and 0 is returned.
           if (DelegateInstances.Custom1ButtonError != null)
-            return DelegateInstances.Custom1ButtonError(caption, message, msgBoxStyle, optionKey, parentWindow);
+            return (int) DelegateInstances.Custom1ButtonError(caption, message, msgBoxStyle, optionKey, parentWindow);
         }
       }
       catch (Exception ex)
@@ -203,11 +203,11 @@ namespace Galdalin.TrialBalance.Infrastructure
       {
         case 2:
           if (DelegateInstances.Custom2ButtonError != null)
-            return DelegateInstances.Custom2ButtonError(caption, message);
+            return (int) DelegateInstances.Custom2ButtonError(caption, message);
           break;
         case 3:
           if (DelegateInstances.Custom3ButtonError != null)
-            return DelegateInstances.Custom3ButtonError(caption, message);
+            return (int) DelegateInstances.Custom3ButtonError(caption, message);
           break;
       }
       return 0;

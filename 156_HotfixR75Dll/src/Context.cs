@@ -5,7 +5,7 @@ namespace Hotfix.R75.Dll
     /// <summary>
     /// Carries the signature and the detected scenario together to the shared installer.
     /// </summary>
-    public class Context : IContext
+    public class Context : IContext<ICustomDeploymentSignature, Scenario>
     {
         private Context(ICustomDeploymentSignature signature, Scenario scenario)
         {

@@ -162,9 +162,8 @@ namespace Hotfix.R75.Dll
                 return Scenario.R72;
             if (productVersionWMorAdmin.Major == 7 && productVersionWMorAdmin.Minor == 1)
                 return Scenario.R71;
-            // 7.0 is reported as R71.
             if (productVersionWMorAdmin.Major == 7 && productVersionWMorAdmin.Minor == 0)
-                return Scenario.R71;
+                return Scenario.R70;
             if (productVersionWMorAdmin.Major == 6)
                 return Scenario.R6X;
             if (productVersionWMorAdmin.Major == 2017)

@@ -108,10 +108,10 @@ namespace Hotfix.R75.Dll
             {
                 // Uses the same role filter as the WM subpackage. Some TrialBalance assemblies are
                 // versioned 75.100.5.x rather than 7.5.100.x, so each version string must be
-                // copied exactly as it appears on that file. The BL library also requests Wisabi
-                // COM registration.
+                // copied exactly as it appears on that file. The BL library also requests RegAsm COM
+                // registration with a type library.
                 return CreateSpec(GetCaller(), x => _suppressFiltersForTesting || x.Flags.WMWorkstation || x.Flags.TSClient,
-                    FileSpecFactory.ToGac(Resources_R75Q3.Galdalin_TrialBalance_BL_dll, "Galdalin.TrialBalance.BL.dll", "75.100.5.1192", "75.100.5.1207", "03/10/2017", "18:39", ComRegistration.Wisabi),
+                    FileSpecFactory.ToGac(Resources_R75Q3.Galdalin_TrialBalance_BL_dll, "Galdalin.TrialBalance.BL.dll", "75.100.5.1192", "75.100.5.1207", "03/10/2017", "18:39", ComRegistration.RegAsm32Tlb),
                     FileSpecFactory.ToGac(Resources_R75Q3.Galdalin_TrialBalance_BL_ImportExternal_dll, "Galdalin.TrialBalance.BL.ImportExternal.dll", "7.5.100.1192", "7.5.100.1204", "01/25/2017", "22:52"),
                     FileSpecFactory.ToGac(Resources_R75Q3.Galdalin_TrialBalance_Infrastructure_dll, "Galdalin.TrialBalance.Infrastructure.dll", "75.100.5.1192", "75.100.5.1202", "03/27/2017", "14:48"),
                     FileSpecFactory.ToGac(Resources_R75Q3.Galdalin_TrialBalance_BL_Office_dll, "Galdalin.TrialBalance.BL.Office.dll", "7.5.100.1192", "7.5.100.1203", "03/20/2017", "14:20"),
@@ -128,14 +128,14 @@ namespace Hotfix.R75.Dll
                 // The Q4 set adds the Excel COM reports engine, which is registered with RegAsm;
                 // the other files need no COM registration except BL.
                 return CreateSpec(GetCaller(), x => _suppressFiltersForTesting || x.Flags.WMWorkstation || x.Flags.TSClient,
-                    FileSpecFactory.ToGac(Resources_R75Q4.Galdalin_TrialBalance_BL_dll, "Galdalin.TrialBalance.BL.dll", "75.100.5.1220", "75.100.5.1225", "03/10/2017", "18:06", ComRegistration.Wisabi),
+                    FileSpecFactory.ToGac(Resources_R75Q4.Galdalin_TrialBalance_BL_dll, "Galdalin.TrialBalance.BL.dll", "75.100.5.1220", "75.100.5.1225", "03/10/2017", "18:06", ComRegistration.RegAsm32Tlb),
                     FileSpecFactory.ToGac(Resources_R75Q4.Galdalin_TrialBalance_BL_ImportExternal_dll, "Galdalin.TrialBalance.BL.ImportExternal.dll", "7.5.100.1220", "7.5.100.1223", "12/12/2016", "18:49"),
                     FileSpecFactory.ToGac(Resources_R75Q4.Galdalin_TrialBalance_BL_Office_dll, "Galdalin.TrialBalance.BL.Office.dll", "7.5.100.1220", "7.5.100.1223", "03/20/2017", "14:45"),
                     FileSpecFactory.ToGac(Resources_R75Q4.Galdalin_TrialBalance_Commands_Office_dll, "Galdalin.TrialBalance.Commands.Office.dll", "7.5.100.1220", "7.5.100.1223", "03/20/2017", "14:46"),
                     FileSpecFactory.ToGac(Resources_R75Q4.Galdalin_TrialBalance_Infrastructure_dll, "Galdalin.TrialBalance.Infrastructure.dll", "75.100.5.1220", "75.100.5.1222", "03/27/2017", "15:26"),
                     FileSpecFactory.ToGac(Resources_R75Q4.Galdalin_TrialBalance_LegacyReports_dll, "Galdalin.TrialBalance.LegacyReports.dll", "7.5.100.1220", "7.5.100.1221", "03/13/2017", "17:06"),
                     FileSpecFactory.ToGac(Resources_R75Q4.Galdalin_TrialBalance_UI_dll, "Galdalin.TrialBalance.UI.dll", "75.100.5.1220", "75.100.5.1227", "02/28/2017", "22:38"),
-                    FileSpecFactory.ToGac(Resources_R75Q4.Galdalin_TrialBalance_Reports_Engine_Excel_COM_dll, "Galdalin.TrialBalance.Reports.Engine.Excel.COM.dll", "7.5.100.1220", "7.5.100.1222", "03/23/2017", "16:07", ComRegistration.RegAsm));
+                    FileSpecFactory.ToGac(Resources_R75Q4.Galdalin_TrialBalance_Reports_Engine_Excel_COM_dll, "Galdalin.TrialBalance.Reports.Engine.Excel.COM.dll", "7.5.100.1220", "7.5.100.1222", "03/23/2017", "16:07", ComRegistration.RegAsm32));
             }
         }
 

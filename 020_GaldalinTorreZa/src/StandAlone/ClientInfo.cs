@@ -8,8 +8,6 @@ using System.Security.AccessControl;
 
 using Galdalin.CommonLibrary;
 using Galdalin.CommonLibrary.Tracing;
-using Galdalin.CommonLibrary.Interfaces;
-using Galdalin.CommonLibrary.UI;
 using Galdalin.TorreZa.Model;
 
 namespace Galdalin.TorreZa.StandAlone

@@ -34,7 +34,7 @@ namespace Galdalin.CommonLibrary.CommonUI
         /// runs in turn: message box, legacy form, then support notice. Each hop adds one to
         /// skipFrames so frame lookups ignore this helper.
         /// </summary>
-        public static void DisplayException(Exception ex, int skipFrames)
+        public static void DisplayException(Exception ex, int skipFrames = 0)
         {
             if (ex is IDisplayableException displayableException)
             {

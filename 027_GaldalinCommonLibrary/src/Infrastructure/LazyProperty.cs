@@ -32,7 +32,7 @@ namespace Galdalin.CommonLibrary.Infrastructure
             }
         }
 
-        public T Get(Func<T> func, T valueIfError)
+        public T Get(Func<T> func, T valueIfError = default(T))
         {
             try
             {

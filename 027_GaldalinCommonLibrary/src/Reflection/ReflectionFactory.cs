@@ -36,7 +36,7 @@ namespace Galdalin.CommonLibrary.Reflection
         /// <summary>
         /// The arguments are matched against the type's public constructors.
         /// </summary>
-        public static object CreateObject(Assembly assembly, string className, object[] constructorArgs)
+        public static object CreateObject(Assembly assembly, string className, params object[] constructorArgs)
         {
             return Activator.CreateInstance(GetType(assembly, className), constructorArgs);
         }

@@ -120,7 +120,7 @@ namespace Galdalin.CommonLibrary.Task_Scheduler
                         GaldalinTaskProperties properties = new GaldalinTaskProperties()
                         {
                             RegistrationInfo = registrationInfo,
-                            State = task.State,
+                            State = (State)task.State,
                             Settings = settings,
                             Trigger = triggerModlel,
                             HostName = Environment.MachineName,

@@ -102,7 +102,7 @@ namespace Galdalin.CommonLibrary.Zip
                 // description.
                 xcdError result = _xceedZip.Zip();
 
-                if (result != xcdError.xerrSuccess)
+                if (result != xcdError.xerSuccess)
                 {
                     throw new Exception(
                         string.Format(
@@ -162,7 +162,7 @@ namespace Galdalin.CommonLibrary.Zip
 
                 // Anything other than success becomes an exception carrying the component's
                 // description of the error.
-                if (result == xcdError.xerrSuccess) return;
+                if (result == xcdError.xerSuccess) return;
 
                 throw new Exception(
                     string.Format(
@@ -219,7 +219,7 @@ namespace Galdalin.CommonLibrary.Zip
                 // without writing any output, so no destination is set.
                 xcdError result = ((IXceedZip)_xceedZip).TestZipFile(true);
 
-                if (result == xcdError.xerrSuccess) return;
+                if (result == xcdError.xerSuccess) return;
 
                 throw new Exception(
                     string.Format(

@@ -42,7 +42,7 @@ namespace Galdalin.KnowledgeCoach.Interface.HelperClasses
         /// </summary>
         private static object GetElevatedFileAccessLayer()
         {
-            using (var functionTimer = new FunctionTimer(TimerStartMessage: null))
+            using (var functionTimer = new FunctionTimer())
             {
 
                 const string cstElevatedFileAccessLayerAssemblyName = "Galdalin.Engagement.BL";

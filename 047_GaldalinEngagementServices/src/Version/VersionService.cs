@@ -42,10 +42,12 @@ namespace Galdalin.Engagement.Services.Version
         {
             switch (versionOf)
             {
-                case VersionDatabaseType.Data: return "7.50.06.08";
-                case VersionDatabaseType.Shared:
-                case VersionDatabaseType.Documents:
-                case VersionDatabaseType.Workpaper: return "0.0.0.0";
+                case VersionDatabaseType.WorkpaperManagementAdmin:
+                case VersionDatabaseType.WorkpaperManagementBin: return "7.50.06.08";
+                case VersionDatabaseType.TrialBalanceAdmin:
+                case VersionDatabaseType.TrialBalanceBin:
+                case VersionDatabaseType.KnowledgeCoachAdmin:
+                case VersionDatabaseType.KnowledgeCoachBin: return "0.0.0.0";
                 // An unknown database type throws; on the socket server this ends the client's
                 // connection loop.
                 default: throw new ArgumentOutOfRangeException("versionOf", versionOf, null);
@@ -71,10 +73,12 @@ namespace Galdalin.Engagement.Services.Version
         {
             switch (minimumSupportedVersionOf)
             {
-                case VersionDatabaseType.Data: return "7.50.06.08";
-                case VersionDatabaseType.Shared:
-                case VersionDatabaseType.Documents:
-                case VersionDatabaseType.Workpaper: return "0.0.0.0";
+                case VersionDatabaseType.WorkpaperManagementAdmin:
+                case VersionDatabaseType.WorkpaperManagementBin: return "7.50.06.08";
+                case VersionDatabaseType.TrialBalanceAdmin:
+                case VersionDatabaseType.TrialBalanceBin:
+                case VersionDatabaseType.KnowledgeCoachAdmin:
+                case VersionDatabaseType.KnowledgeCoachBin: return "0.0.0.0";
                 default: throw new ArgumentOutOfRangeException("minimumSupportedVersionOf", minimumSupportedVersionOf, null);
             }
         }

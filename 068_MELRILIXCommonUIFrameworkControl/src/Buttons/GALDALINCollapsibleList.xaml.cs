@@ -4,7 +4,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
 using System.Windows.Automation.Peers;
-using Infragistics.Windows.Helpers;
 using MELRILIX.CommonUIFramework.Controls;
 namespace MELRILIX.CommonUIFramework.Controls.Buttons
 {

@@ -1,4 +1,3 @@
-using MELRILIX.CommonUIFramework.Controls.ExceptionHandling;
 using Infragistics.Controls.Charts;
 using Infragistics.Windows.DataPresenter;
 using Microsoft.Win32;

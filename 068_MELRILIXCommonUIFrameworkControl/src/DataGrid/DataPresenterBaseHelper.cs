@@ -2,10 +2,8 @@ using System.Windows;
 using System.Windows.Threading;
 using Infragistics.Windows.DataPresenter;
 using Infragistics.Windows.DataPresenter.Events;
-using Infragistics.Windows.Helpers;
 using Infragistics.Windows.Controls;
 using Infragistics.Windows.Selection;
-using Infragistics.Collections;
 using System.Windows.Automation.Peers;
 using System.Windows.Controls.Primitives;
 

@@ -3,7 +3,6 @@ using System.Globalization;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
-using MELRILIX.CommonUIFramework.Models;
 using System.Diagnostics;
 using MELRILIX.CommonUIFramework.WeakEvents;
 using System.Windows.Threading;

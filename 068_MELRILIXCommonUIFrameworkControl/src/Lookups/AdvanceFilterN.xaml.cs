@@ -17,7 +17,6 @@ namespace MELRILIX.CommonUIFramework.Controls.Lookups
     using System.Windows.Threading;
     using System.Xml;
 
-    using Infragistics.Windows.Controls.Events;
     using Infragistics.Windows.DataPresenter;
     using Infragistics.Windows.DataPresenter.Events;
     using Infragistics.Windows.Editors;

@@ -1807,7 +1807,7 @@ namespace MELRILIX.CommonUIFramework.Controls.Lookups
             // names (the loop stops after i reaches 4). For example,
             // "lkp,Id,Name,Code,Office,Status". Two lookups that share a name but have different
             // columns keep separate stored filters.
-            if (Type == Lookups.ComplexLookup.m_EntityTypes.None)
+            if (Type == LookupType.None)
             {
                 thisKey = this.Name;
 

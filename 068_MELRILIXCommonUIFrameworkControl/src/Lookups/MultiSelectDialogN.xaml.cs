@@ -19,14 +19,10 @@ using Infragistics.Windows.DataPresenter;
 using Infragistics.Windows.DataPresenter.Events;
 using Infragistics.Windows.Editors;
 using Infragistics.Windows.Selection;
-using Infragistics.Windows.Themes;
 using System.Windows.Documents;
-using MELRILIX.CommonUIFramework.Controls.Lookups.BaseUI;
 using System.Windows.Threading;
 
 using Melrilix.Galdalin.ResourceLibrary;
-using MELRILIX.CommonUIFramework.CSLAViewBase;
-using Microsoft.Practices.CompositeUI.BaseComponents;
 using GALDALIN = Melrilix.Galdalin.ResourceLibrary;
 
 #endregion Namespace Declarations

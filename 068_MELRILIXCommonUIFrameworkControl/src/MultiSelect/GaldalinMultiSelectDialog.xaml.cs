@@ -7,10 +7,10 @@ using System.Windows.Controls;
 using System.Windows.Documents;
 using System.Windows.Input;
 using System.ComponentModel;
-using Melrilix.CommonUIFramework.Controls.PaginationControl;
+using MELRILIX.CommonUIFramework.Controls.PaginationControl;
 using Melrilix.CommonUIFramework.Controls.Interface;
 using Melrilix.Galdalin.ResourceLibrary;
-using Melrilix.COMMONUIFRAMEWORK.CONTROLS;
+using MELRILIX.CommonUIFramework.Controls;
 
 namespace MELRILIX.CommonUIFramework.Controls.MultiSelect
 {

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using Infragistics.Windows.DataPresenter;
-using MELRILIX.CommonUIFramework.Controls.Helpers;
 
 namespace MELRILIX.CommonUIFramework.Controls.MultiSelection
 {

@@ -1,5 +1,4 @@
 using System.ComponentModel;
-using MELRILIX.CommonUIFramework.Controls.Helpers;
 using System;
 
 namespace MELRILIX.CommonUIFramework.Controls.MultiSelection

@@ -11,7 +11,6 @@ using System.Windows.Input;
 using System.Windows.Threading;
 
 using Melrilix.Galdalin.ResourceLibrary;
-using Melrilix.Galdalin.WpfControlLibrary.GALDALINDataPresenter.NonVisualClasses;
 
 using DataGrid = System.Windows.Controls.DataGrid;
 using DataGridCell = System.Windows.Controls.DataGridCell;

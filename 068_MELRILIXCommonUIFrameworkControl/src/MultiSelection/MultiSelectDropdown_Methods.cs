@@ -6,7 +6,6 @@ using System.Windows;
 using System.Windows.Input;
 using System.Windows.Controls;
 using System.Windows.Threading;
-using Melrilix.Galdalin.WpfControlLibrary.GALDALINDataPresenter.NonVisualClasses;
 using Infragistics.Windows.DataPresenter;
 using Melrilix.Galdalin.ResourceLibrary;
 

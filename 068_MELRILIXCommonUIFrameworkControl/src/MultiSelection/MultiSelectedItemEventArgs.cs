@@ -1,5 +1,4 @@
 using System;
-using MELRILIX.CommonUIFramework.Controls.Helpers;
 
 namespace MELRILIX.CommonUIFramework.Controls.MultiSelection
 {

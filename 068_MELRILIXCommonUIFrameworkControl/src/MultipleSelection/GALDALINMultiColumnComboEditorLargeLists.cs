@@ -6,7 +6,6 @@ using System.Windows.Controls;
 using System.Windows.Input;
 using System.Windows.Media;
 using Melrilix.Galdalin.ResourceLibrary;
-using Infragistics.Collections;
 using Infragistics.Controls.Editors;
 using System.Linq;
 using Infragistics.Controls.Editors.Primitives;

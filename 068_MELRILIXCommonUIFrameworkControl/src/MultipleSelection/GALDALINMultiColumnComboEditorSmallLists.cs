@@ -1,4 +1,3 @@
-using Infragistics.Collections;
 using Infragistics.Controls.Editors;
 using Infragistics.Controls.Editors.Primitives;
 using System;

@@ -6,12 +6,10 @@ using System.Windows.Controls;
 using System.Windows.Data;
 using System.Windows.Input;
 using Infragistics.Windows;
-using Infragistics.Windows.Themes;
 using Infragistics.Windows.Controls;
 using Infragistics.Windows.DataPresenter;
 using Infragistics.Windows.Editors;
 using Infragistics.Windows.DataPresenter.Events;
-using Infragistics.Windows.Commanding;
 using System.Configuration;
 
 using System.ComponentModel;

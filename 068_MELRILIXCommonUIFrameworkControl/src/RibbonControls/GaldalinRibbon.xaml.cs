@@ -1186,7 +1186,7 @@ namespace MELRILIX.CommonUIFramework.Controls.RibbonControls
                             }
                             // A Run hit means the text of a header; Source is still the button, so
                             // it is cast from Source.
-                            if (e.OriginalSource is Run)
+                            if (e.OriginalSource is System.Windows.Documents.Run)
                             {
                                 FrameworkElement elem = (FrameworkElement)e.Source;
                                 EnableDisableContextMenuItems(elem, true);

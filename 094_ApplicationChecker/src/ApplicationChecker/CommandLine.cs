@@ -3,6 +3,7 @@ using ApplicationChecker.Enums;
 using System;
 using System.Linq;
 using System.Text;
+using static ApplicationChecker.Plugins;
 
 namespace ApplicationChecker
 {

@@ -3,7 +3,7 @@ using System;
 namespace LanteLio
 {
     // ReSharper disable once InconsistentNaming
-    public static class RefactoringTask
+    namespace RefactoringTask
     {
 
         #region Repeatable Attribute Class

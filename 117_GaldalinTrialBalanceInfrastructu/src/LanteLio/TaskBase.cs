@@ -3,12 +3,6 @@ using System;
 namespace LanteLio
 {
     /// <summary>
-    /// Progress of a task marker. Every TaskBaseAttribute starts at NotStarted unless the usage
-    /// sets Status.
-    /// </summary>
-    public enum TaskStatus { NotStarted, InProgress, Done }
-
-    /// <summary>
     /// LanteLio.TaskBaseAttribute, being an attribute, 
     /// applies only to compile-time programmer decisions. It is up to the developer to decide at 
     /// run-time how to use these attributes, if at all. They could be ignored at run-time, or 

@@ -70,7 +70,6 @@ namespace Hotfix.Infrastructure.Messages
   {
     public static string Format(Exception ex)
     {
-      // TargetSite is null for an exception that was never thrown, and Format would then fail.
       var errorMessage = $"{ex.GetType()} in {Format(ex.TargetSite)}" + Environment.NewLine;
       errorMessage = errorMessage + ex.Message + Environment.NewLine;
       if (!string.IsNullOrEmpty(ex.HelpLink))
@@ -83,6 +82,8 @@ namespace Hotfix.Infrastructure.Messages
 
     private static string Format(MethodBase method)
     {
+      // TargetSite is null for an exception that was never thrown (or one that crossed domains).
+      if (method == null) return string.Empty;
       var type = method.ReflectedType != null ? method.ReflectedType.FullName : string.Empty;
       // ReflectedType is null for global methods, which are shown by name alone.
       if (type != string.Empty)

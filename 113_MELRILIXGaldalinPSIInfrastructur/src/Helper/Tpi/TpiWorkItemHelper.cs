@@ -169,7 +169,7 @@ namespace MELRILIX.Galdalin.PSI.Infrastructure.Helper.Tpi
             if (string.IsNullOrEmpty(feature))
                 return;
             
-            if (entityType == TpiEntityType.Client)
+            if (entityType == TpiEntityType.Clients)
             {
                 // The value is replaced only when the key already exists, so a first call never
                 // adds it; the feature must be seeded elsewhere.

@@ -1,7 +1,7 @@
 using System;
 using System.Linq;
 using Galdalin.CommonLibrary.Hash;
-using Galdalin.CommonLibrary.Hash.HashRenderer;
+using static Galdalin.CommonLibrary.Hash.HashRenderer;
 
 namespace Galdalin.CommonLibrary.Instrumentation.ErrorFormatter.Elements
 {

@@ -1,6 +1,6 @@
 using System;
 using Galdalin.CommonLibrary.Hash;
-using Galdalin.CommonLibrary.Hash.HashRenderer;
+using static Galdalin.CommonLibrary.Hash.HashRenderer;
 
 namespace Galdalin.CommonLibrary.Instrumentation.ErrorFormatter.Elements
 {

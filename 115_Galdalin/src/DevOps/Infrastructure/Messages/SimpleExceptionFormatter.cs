@@ -21,11 +21,12 @@ namespace Galdalin.DevOps.Infrastructure.Messages
         }
 
         /// <summary>
-        /// Requires a thrown exception: TargetSite is null for one never thrown, and method is
-        /// dereferenced here.
+        /// TargetSite is null for an exception never thrown (or one that crossed domains): no method
+        /// is then named.
         /// </summary>
         private static string Format(MethodBase method)
         {
+            if (method == null) return string.Empty;
             var typeName = method.ReflectedType != null ? method.ReflectedType.FullName : string.Empty;
             return typeName != string.Empty ? typeName + "." + method.Name : method.Name;
         }

@@ -167,7 +167,7 @@ namespace Galdalin.KnowledgeCoach.TitleInstall
         /// </summary>
         /// <param name="valueString">The value string.</param>
         /// <param name="defaultValue">if set to <c>true</c> [default value].</param>
-        public static bool GetBoolSafely(string valueString, bool defaultValue = false)
+        public static bool GetBoolSafely(this string valueString, bool defaultValue = false)
         {
             try
             {
@@ -212,7 +212,7 @@ namespace Galdalin.KnowledgeCoach.TitleInstall
         /// </summary>
         /// <param name="valueString">The value string.</param>
         /// <param name="defaultValue">The default value.</param>
-        public static int GetIntSafely(string valueString, int defaultValue = 0)
+        public static int GetIntSafely(this string valueString, int defaultValue = 0)
         {
             try
             {
@@ -555,7 +555,7 @@ namespace Galdalin.KnowledgeCoach.TitleInstall
         /// Cleanups the name of the file.
         /// </summary>
         /// <param name="fileName">Name of the file.</param>
-        public static string CleanupFileName(string fileName)
+        public static string CleanupFileName(this string fileName)
         {
             fileName = fileName.Replace(":", "_");
             fileName = fileName.Replace(".", "_");

@@ -33,6 +33,8 @@ namespace Galdalin.KnowledgeCoach.TitleInstall
 
         public ZipUnZipObjLib.EpZipUnZip GetZipObject()
         {
+            // Mono has no COM activation: there the zip library's class is created directly.
+            if (Type.GetType("Mono.Runtime") != null) return new ZipUnZipObjLib.EpZipUnZipClass();
             Guid guid = new Guid("6F6A17E7-033E-4AB6-8869-83C04926847E");
             Type type = System.Runtime.InteropServices.Marshal.GetTypeFromCLSID(guid);
             ZipUnZipObjLib.EpZipUnZip zipObject = (ZipUnZipObjLib.EpZipUnZip)Activator.CreateInstance(type);

@@ -80,7 +80,7 @@ namespace Galdalin.Engagement.WcfServices
         /// <param name="pwd">The PWD.</param>
         public void CacheThePassword(string machineName, string pwd)
         {
-            using (var ft = new FunctionTimer(GaldalinTrace.Info, machineName))
+            using (var ft = new FunctionTimer(TraceLevel.Info, machineName))
             {
                 try
                 {
@@ -110,7 +110,7 @@ namespace Galdalin.Engagement.WcfServices
         /// </summary>
         private void Initialize()
         {
-            using (new FunctionTimer(GaldalinTrace.Info))
+            using (new FunctionTimer(TraceLevel.Info))
             {
                 try
                 {
@@ -268,7 +268,7 @@ namespace Galdalin.Engagement.WcfServices
         /// <returns></returns>
         public static SocketEx Listen(System.Net.IPAddress ipAddress, int port)
         {
-            using (new FunctionTimer(GaldalinTrace.Info, port.ToString()))
+            using (new FunctionTimer(TraceLevel.Info, port.ToString()))
             {
                 // create server
                 try
@@ -306,7 +306,7 @@ namespace Galdalin.Engagement.WcfServices
                 {
                     if (socket != null)
                     {
-                        using (new FunctionTimer(GaldalinTrace.Info))
+                        using (new FunctionTimer(TraceLevel.Info))
                         {
                             System.Net.Sockets.Socket acceptedSocket = socket.Accept();
                             acceptedSocket.Blocking = false;
@@ -332,7 +332,7 @@ namespace Galdalin.Engagement.WcfServices
         /// <returns></returns>
         public static SocketEx Connect(System.Net.EndPoint endPoint)
         {
-            using (new FunctionTimer(GaldalinTrace.Info))
+            using (new FunctionTimer(TraceLevel.Info))
             {
                 SocketEx socketEx = null;
                 try
@@ -361,7 +361,7 @@ namespace Galdalin.Engagement.WcfServices
         public static SocketEx Connect(string computerName, int port)
         {
             using (new 
-                FunctionTimer(GaldalinTrace.Info, 
+                FunctionTimer(TraceLevel.Info, 
                               string.Format("ComputerName: {0} - Port: {1}", computerName, port)))
             {
                 SocketEx socketEx = null;
@@ -370,7 +370,7 @@ namespace Galdalin.Engagement.WcfServices
                 {
                     System.Net.IPHostEntry hostEntry = System.Net.Dns.GetHostEntry(computerName);
 
-                    GaldalinTrace.WriteLine(GaldalinTrace.Info,
+                    GaldalinTrace.WriteLine(TraceLevel.Info,
                                        string.Format("Host Address List count: {0}",
                                        hostEntry.AddressList.Length));
                     int i = 1;
@@ -379,7 +379,7 @@ namespace Galdalin.Engagement.WcfServices
                     {
                         try
                         {
-                            GaldalinTrace.WriteLine(GaldalinTrace.Info,
+                            GaldalinTrace.WriteLine(TraceLevel.Info,
                                                string.Format("Address : {0}; Order: {1}",
                                                ipAddress.ToString(), i++));
                             socketEx = Connect(new System.Net.IPEndPoint(ipAddress, port));
@@ -840,7 +840,7 @@ namespace Galdalin.Engagement.WcfServices
         /// <returns></returns>
         public string GetPassword(string handShake)
         {
-            using (new FunctionTimer(GaldalinTrace.Info, LocalMachineName))
+            using (new FunctionTimer(TraceLevel.Info, LocalMachineName))
             {
                 if (!ShakeHands(handShake))
                 {
@@ -888,7 +888,7 @@ namespace Galdalin.Engagement.WcfServices
         /// <returns></returns>
         public byte[] GetEncryptedPassword(string handShake)
         {
-            using (new FunctionTimer(GaldalinTrace.Info))
+            using (new FunctionTimer(TraceLevel.Info))
             {
                 if (!ShakeHands(handShake))
                 {
@@ -916,7 +916,7 @@ namespace Galdalin.Engagement.WcfServices
         /// <returns></returns>
         public string GetRemotePassword(string handShake, string strComputerName)
         {
-            using (new FunctionTimer(GaldalinTrace.Info, strComputerName))
+            using (new FunctionTimer(TraceLevel.Info, strComputerName))
             {
                 if (!ShakeHands(handShake))
                 {
@@ -965,7 +965,7 @@ namespace Galdalin.Engagement.WcfServices
         /// <returns></returns>
         public bool SetPassword(string handShake, string value)
         {
-            using (new FunctionTimer(GaldalinTrace.Info))
+            using (new FunctionTimer(TraceLevel.Info))
             {
                 if (!ShakeHands(handShake))
                 {
@@ -1237,7 +1237,7 @@ namespace Galdalin.Engagement.WcfServices
             SqlTransaction sqlTrans = null;
            
             string SQLServerInstance = "(local)";
-            using (new FunctionTimer(GaldalinTrace.Info))
+            using (new FunctionTimer(TraceLevel.Info))
             {
                 try
                 {
@@ -1319,7 +1319,7 @@ namespace Galdalin.Engagement.WcfServices
         }
         private void Initialize()
         {
-            using (new FunctionTimer(GaldalinTrace.Info))
+            using (new FunctionTimer(TraceLevel.Info))
             {
                 try
                 {

@@ -178,6 +178,7 @@ namespace ELDETEC.LORDETRA.Web.SRM.Client.Impl
 
                                 deserizedData = serializer.ReadObject(memstream) as ClientConfigResponseEntity;
                                 memstream.Close();
+                                clientConfigResponseEntity = deserizedData;
 
                                 // GetItem is asked for the token by name. A null result means the
                                 // server's payload does not contain that token.
@@ -327,6 +328,16 @@ namespace ELDETEC.LORDETRA.Web.SRM.Client.Impl
         public virtual ReleasesValidityEntityCollection ReleaseCollection
         {
             get { return this._ReleaseEntityCollection; }
+        }
+
+        /// <summary>
+        /// The client configuration last read by GetTokenValueFromSSP; null before the first answer.
+        /// </summary>
+        public ClientConfigResponseEntity clientConfigResponseEntity { get; private set; }
+
+        public virtual ReleaseValidityEntity GetStatusByUnit(string Unitcode)
+        {
+            return GetReleaseEntityByUnit(Unitcode);
         }
 
         // connect using already stored and obtained values from Web-Services
