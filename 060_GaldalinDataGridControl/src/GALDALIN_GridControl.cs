@@ -199,8 +199,9 @@ namespace Galdalin.DataGridControl
                     gridColumnTab.OptionsFilter.AllowAutoFilter = AllowColumnFilter;   
                     gridColumnTab.OptionsFilter.AllowFilter = AllowColumnFilter;
                     gridColumnTab.OptionsColumn.ShowInCustomizationForm = false;
-                    // Hidden columns get no visible index, so their ColumnIndex is ignored.
-                    if (column.ColumnVisible)
+                    // Hidden columns, and columns whose ColumnIndex is not set (-1, which would hide
+                    // them), get no visible index.
+                    if (column.ColumnVisible && column.ColumnIndex != -1)
                     {
                         gridColumnTab.VisibleIndex = column.ColumnIndex;
                     }

@@ -1,6 +1,6 @@
 using Galdalin.CommonLibrary;
 using Galdalin.CommonLibrary.Tracing;
-using Galdalin.TrialBalance.Enums;
+using Galdalin.TrialBalance.Infrastructure.Enums;
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -1670,7 +1670,7 @@ namespace Galdalin.TrialBalance.ServicesDAL
                 string strProcName = "USP_TB_Admin_RFCalculateBalanceCurrentPeriodFromTEMP";
                 // Consolidated trial balances use a separate procedure. Both procedures take the
                 // same parameter set.
-                if (iTrialBalanceType == (int)TrialBalanceTypeEnum.ConsolidatedTrialBalance)
+                if (iTrialBalanceType == (int)TrialBalanceType.Consolidated)
                 {
                     strProcName = "USP_TB_Admin_RFCalculateBalanceCPConsolidateFromTEMP";
                 }

@@ -27,7 +27,7 @@ namespace DevExpress.XtraGrid
     }
 
     /// <summary>The grid: holds views and shows the main view's rows.</summary>
-    public class GridControl : UserControl, ISupportInitialize
+    public partial class GridControl : UserControl, ISupportInitialize
     {
         private readonly DataGridView _table;
         private BaseView _mainView;
@@ -166,21 +166,21 @@ namespace DevExpress.XtraGrid
 
 namespace DevExpress.XtraGrid.Columns
 {
-    public class OptionsColumn
+    public partial class OptionsColumn
     {
         public OptionsColumn() { AllowEdit = true; AllowShowHide = true; }
         public bool AllowEdit { get; set; }
         public bool AllowShowHide { get; set; }
     }
 
-    public class OptionsColumnFilter
+    public partial class OptionsColumnFilter
     {
         public AutoFilterCondition AutoFilterCondition { get; set; }
         public ColumnFilterMode FilterMode { get; set; }
     }
 
     /// <summary>A grid column bound to one field of the view's data.</summary>
-    public class GridColumn
+    public partial class GridColumn
     {
         private bool _visible = true;
         private int _width;

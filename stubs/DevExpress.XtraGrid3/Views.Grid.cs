@@ -168,7 +168,7 @@ namespace DevExpress.XtraGrid.Views.Grid
         public bool AllowZoomDetail { get; set; }
         public void ConvertFromFlags(BehaviorOptionsFlags flags) { AllowZoomDetail = (flags & BehaviorOptionsFlags.AllowZoomDetail) != 0; }
     }
-    public class GridOptionsNavigation : BaseOptions
+    public partial class GridOptionsNavigation : BaseOptions
     {
         public bool AllowExpandCollapse { get; set; }
         public void ConvertFromFlags(BehaviorOptionsFlags flags) { AllowExpandCollapse = (flags & BehaviorOptionsFlags.AllowExpandCollapse) != 0; }

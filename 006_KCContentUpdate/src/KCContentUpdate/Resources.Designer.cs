@@ -1,4 +1,4 @@
-namespace KCContentUpdate {
+namespace KCContentUpdate.Properties {
     using System;
     
     

@@ -1,5 +1,4 @@
-// Types of the TPI SDK (MELRILIX.Galdalin.TPI.SDK.*) that this part names but that are not in the tree: only
-// what the part uses. Enum members are those the part names; their order is the one the part lists them in.
+// Stand-in for the TPI SDK (MELRILIX.Galdalin.TPI.SDK.*), which is not in the tree: only what part 113 uses. Enum members are those the part names; their order is the one the part lists them in.
 namespace MELRILIX.Galdalin.TPI.SDK.Client
 {
     public enum ClientImportType
@@ -106,5 +105,21 @@ namespace MELRILIX.Galdalin.TPI.SDK.Common
 {
     public class IntegratorInfo
     {
+        public string IntegratorKey { get; set; }
+    }
+
+    public static class Constants
+    {
+        /// <summary>File name of the SDK's licence key file.</summary>
+        public const string SDKLICFILENAME = "TPISDK.lic";
+    }
+
+    /// <summary>The SDK's licence key writer. Its key-file format is not here, so it always refuses.</summary>
+    public static class KeyUtility
+    {
+        public static void WriteKeyFile(string filePath, IntegratorInfo integratorInfo)
+        {
+            throw new System.NotSupportedException("The TPI SDK's licensing is not available: no key file is written.");
+        }
     }
 }
