@@ -8,6 +8,26 @@ namespace ADODB
 {
     internal static class AdoErrors
     {
+        /// <summary>A collection item by ordinal or by name (names compare without regard to case, as in ADO).</summary>
+        internal static T Item<T>(System.Collections.Generic.List<T> items, object index, Func<T, string> nameOf)
+        {
+            if (index is string name)
+            {
+                var found = items.Find(item => string.Equals(nameOf(item), name, StringComparison.OrdinalIgnoreCase));
+                if (found == null)
+                {
+                    throw ItemNotFound();
+                }
+                return found;
+            }
+            int ordinal = Convert.ToInt32(index);
+            if (ordinal < 0 || ordinal >= items.Count)
+            {
+                throw ItemNotFound();
+            }
+            return items[ordinal];
+        }
+
         internal static COMException ProviderNotFound()
         {
             return new COMException("Provider cannot be found. It may not be properly installed.", unchecked((int)0x800A0E7A));
@@ -100,24 +120,7 @@ namespace ADODB
         /// <summary>By ordinal or by name (names compare without regard to case, as in ADO).</summary>
         public Parameter this[object Index]
         {
-            get
-            {
-                if (Index is string name)
-                {
-                    var found = _items.Find(p => string.Equals(p.Name, name, StringComparison.OrdinalIgnoreCase));
-                    if (found == null)
-                    {
-                        throw AdoErrors.ItemNotFound();
-                    }
-                    return found;
-                }
-                int ordinal = Convert.ToInt32(Index);
-                if (ordinal < 0 || ordinal >= _items.Count)
-                {
-                    throw AdoErrors.ItemNotFound();
-                }
-                return _items[ordinal];
-            }
+            get { return AdoErrors.Item(_items, Index, p => p.Name); }
         }
 
         /// <summary>Asks the provider for the procedure's parameters, which needs an open connection.</summary>

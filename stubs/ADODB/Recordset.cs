@@ -150,24 +150,7 @@ namespace ADODB
 
         public Field this[object Index]
         {
-            get
-            {
-                if (Index is string name)
-                {
-                    var found = _items.Find(f => string.Equals(f.Name, name, StringComparison.OrdinalIgnoreCase));
-                    if (found == null)
-                    {
-                        throw AdoErrors.ItemNotFound();
-                    }
-                    return found;
-                }
-                int ordinal = Convert.ToInt32(Index);
-                if (ordinal < 0 || ordinal >= _items.Count)
-                {
-                    throw AdoErrors.ItemNotFound();
-                }
-                return _items[ordinal];
-            }
+            get { return AdoErrors.Item(_items, Index, f => f.Name); }
         }
 
         public void Append(string Name, DataTypeEnum Type, int DefinedSize = 0, FieldAttributeEnum Attrib = FieldAttributeEnum.adFldUnspecified, object FieldValue = null)
