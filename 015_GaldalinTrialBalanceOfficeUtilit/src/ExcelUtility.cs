@@ -837,10 +837,10 @@ namespace Galdalin.TrialBalance.OfficeUtility
                 if (m_bSignoffReviewer)
                 {
                     StringBuilder _sMessage = new StringBuilder();
-                    _sMessage.Append(m_bWPClosing == true ? Localizer.GetMessage(MessageId.Message7021) : Localizer.GetMessage(MessageId.Message7020));
+                    _sMessage.Append(m_bWPClosing == true ? Localizer.GetMessage(MessageId.ReviewerSignOffReduceStylesOrClose) : Localizer.GetMessage(MessageId.ReviewerSignOffReduceStylesOrReturn));
 
                     DialogResult _ResultBtnOK_Cancel =
-                         System.Windows.Forms.MessageBox.Show(_sMessage.ToString(), Localizer.GetMessage(MessageId.Warning3823),
+                         System.Windows.Forms.MessageBox.Show(_sMessage.ToString(), Localizer.GetMessage(MessageId.SyvaLorfxEngagement),
                          MessageBoxButtons.OKCancel, MessageBoxIcon.Warning, MessageBoxDefaultButton.Button1);
 
                     if (_ResultBtnOK_Cancel == DialogResult.OK)
@@ -881,7 +881,7 @@ namespace Galdalin.TrialBalance.OfficeUtility
                 {
 
                     StringBuilder _sWarningMessage = new StringBuilder();
-                    _sWarningMessage.Append(Localizer.GetMessage(MessageId.Message7001));
+                    _sWarningMessage.Append(Localizer.GetMessage(MessageId.Excel2007TooManyStyles));
                     try
                     {
                         // Puts the live style count into the "[#of styles]" placeholder of the
@@ -893,14 +893,14 @@ namespace Galdalin.TrialBalance.OfficeUtility
                     catch
                     {
                         _sWarningMessage.Remove(0, _sWarningMessage.Length);
-                        _sWarningMessage.Append(Localizer.GetMessage(MessageId.Message7001));
+                        _sWarningMessage.Append(Localizer.GetMessage(MessageId.Excel2007TooManyStyles));
                     }
 
-                    MsgBoxTMS moMsgBoxTMS = new MsgBoxTMS(Localizer.GetMessage(MessageId.Warning3823), _sWarningMessage.ToString(),
-                                        Localizer.GetMessage(MessageId.MessageHs7005), Localizer.GetMessage(MessageId.MessageHs7011),
-                                        Localizer.GetMessage(MessageId.MessageHs7012), Localizer.GetMessage(MessageId.MessageHs7013),
-                                        Localizer.GetMessage(MessageId.MessageHs7014), Localizer.GetMessage(MessageId.MessageHs7015),
-                                        Localizer.GetMessage(MessageId.MessageHs7016), m_bWPClosing);
+                    MsgBoxTMS moMsgBoxTMS = new MsgBoxTMS(Localizer.GetMessage(MessageId.SyvaLorfxEngagement), _sWarningMessage.ToString(),
+                                        Localizer.GetMessage(MessageId.ReferToMicrosoftForReducingStyles), Localizer.GetMessage(MessageId.ReturnToDocument),
+                                        Localizer.GetMessage(MessageId.ReviewStylesManuallyReduce), Localizer.GetMessage(MessageId.ReduceNumberOfStyles),
+                                        Localizer.GetMessage(MessageId.ForEngagementToRemoveUniqueDuplicateStyles), Localizer.GetMessage(MessageId.SaveWithoutReducing),
+                                        Localizer.GetMessage(MessageId.SaveDocWithoutReducingStyles), m_bWPClosing);
                     moMsgBoxTMS.ShowDialog();
 
                     // Any action other than 1, 2 or 3, such as closing the dialog without a
@@ -963,11 +963,11 @@ namespace Galdalin.TrialBalance.OfficeUtility
                     if (m_bWPClosing == false)
                     {
 
-                        MsgBoxTMS moMsgBoxTMS = new MsgBoxTMS(Localizer.GetMessage(MessageId.Warning3823), Localizer.GetMessage(MessageId.Message7002),
-                                            Localizer.GetMessage(MessageId.Warning3823), Localizer.GetMessage(MessageId.Message7001),
-                                            Localizer.GetMessage(MessageId.MessageHs7005), Localizer.GetMessage(MessageId.MessageHs7011),
-                                            Localizer.GetMessage(MessageId.MessageHs7012), Localizer.GetMessage(MessageId.MessageHs7015),
-                                            Localizer.GetMessage(MessageId.MessageHs7016), m_bWPClosing);
+                        MsgBoxTMS moMsgBoxTMS = new MsgBoxTMS(Localizer.GetMessage(MessageId.SyvaLorfxEngagement), Localizer.GetMessage(MessageId.UnableToReduceStylesBelow4000),
+                                            Localizer.GetMessage(MessageId.SyvaLorfxEngagement), Localizer.GetMessage(MessageId.Excel2007TooManyStyles),
+                                            Localizer.GetMessage(MessageId.ReferToMicrosoftForReducingStyles), Localizer.GetMessage(MessageId.ReturnToDocument),
+                                            Localizer.GetMessage(MessageId.ReviewStylesManuallyReduce), Localizer.GetMessage(MessageId.SaveWithoutReducing),
+                                            Localizer.GetMessage(MessageId.SaveDocWithoutReducingStyles), m_bWPClosing);
                         moMsgBoxTMS.ShowDialog();
 
                         // Actions other than 1 and 2 fall through to the eReturnWP return after
@@ -982,7 +982,7 @@ namespace Galdalin.TrialBalance.OfficeUtility
 
                                 // save as is (no reduce of styles)
 
-                                DialogResult _dlgResult = System.Windows.Forms.MessageBox.Show(Localizer.GetMessage(MessageId.Message7003), Localizer.GetMessage(MessageId.Warning3823)
+                                DialogResult _dlgResult = System.Windows.Forms.MessageBox.Show(Localizer.GetMessage(MessageId.DocumentContains4000Styles), Localizer.GetMessage(MessageId.SyvaLorfxEngagement)
                                              , MessageBoxButtons.YesNo, MessageBoxIcon.Warning, MessageBoxDefaultButton.Button2);
 
                                 if (_dlgResult == DialogResult.Yes)
@@ -1000,7 +1000,7 @@ namespace Galdalin.TrialBalance.OfficeUtility
                     else
                     {
 
-                        MessageBox.Show("Engagement was unable to reduce the number of styles below a critical limit of 4000. This document runs a risk of becoming corrupt. Please reopen this document, manually reduce the number of styles below 4000 and resave the document.", Localizer.GetMessage(MessageId.Warning3823), System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Warning);
+                        MessageBox.Show("Engagement was unable to reduce the number of styles below a critical limit of 4000. This document runs a risk of becoming corrupt. Please reopen this document, manually reduce the number of styles below 4000 and resave the document.", Localizer.GetMessage(MessageId.SyvaLorfxEngagement), System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Warning);
 
                         return TMSStatus.eSaveNoReduce;
                     }
@@ -1036,11 +1036,11 @@ namespace Galdalin.TrialBalance.OfficeUtility
                     if (m_bWPClosing == false)
                     {
 
-                        MsgBoxTMS moMsgBoxTMS = new MsgBoxTMS(Localizer.GetMessage(MessageId.Warning3823), Localizer.GetMessage(MessageId.Message7006),
-                                            Localizer.GetMessage(MessageId.Warning3823), Localizer.GetMessage(MessageId.Message7001),
-                                            Localizer.GetMessage(MessageId.MessageHs7005), Localizer.GetMessage(MessageId.MessageHs7011),
-                                            Localizer.GetMessage(MessageId.MessageHs7012), Localizer.GetMessage(MessageId.MessageHs7015),
-                                            Localizer.GetMessage(MessageId.MessageHs7016), m_bWPClosing);
+                        MsgBoxTMS moMsgBoxTMS = new MsgBoxTMS(Localizer.GetMessage(MessageId.SyvaLorfxEngagement), Localizer.GetMessage(MessageId.UnableToReduceStylesBelow2000),
+                                            Localizer.GetMessage(MessageId.SyvaLorfxEngagement), Localizer.GetMessage(MessageId.Excel2007TooManyStyles),
+                                            Localizer.GetMessage(MessageId.ReferToMicrosoftForReducingStyles), Localizer.GetMessage(MessageId.ReturnToDocument),
+                                            Localizer.GetMessage(MessageId.ReviewStylesManuallyReduce), Localizer.GetMessage(MessageId.SaveWithoutReducing),
+                                            Localizer.GetMessage(MessageId.SaveDocWithoutReducingStyles), m_bWPClosing);
                         moMsgBoxTMS.ShowDialog();
 
                         switch (moMsgBoxTMS.Action)
@@ -1053,7 +1053,7 @@ namespace Galdalin.TrialBalance.OfficeUtility
 
 
                                 // save as is (no reduce of styles)
-                                DialogResult _dlgResult = System.Windows.Forms.MessageBox.Show(Localizer.GetMessage(MessageId.Message7007), Localizer.GetMessage(MessageId.Warning3823)
+                                DialogResult _dlgResult = System.Windows.Forms.MessageBox.Show(Localizer.GetMessage(MessageId.DocumentContains2000Styles), Localizer.GetMessage(MessageId.SyvaLorfxEngagement)
                                             , MessageBoxButtons.YesNo, MessageBoxIcon.Warning, MessageBoxDefaultButton.Button2);
 
                                 if (_dlgResult == DialogResult.Yes)
@@ -1073,7 +1073,7 @@ namespace Galdalin.TrialBalance.OfficeUtility
 
                         // The 2000 in this text repeats MaxStylesCountDefault and has to be
                         // changed together with it.
-                        MessageBox.Show("Engagement was unable to reduce the number of styles below a recommended maximum limit of 2000.  Please reopen this document, manually reduce the number of styles and resave the document.", Localizer.GetMessage(MessageId.Warning3823), System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Warning);
+                        MessageBox.Show("Engagement was unable to reduce the number of styles below a recommended maximum limit of 2000.  Please reopen this document, manually reduce the number of styles and resave the document.", Localizer.GetMessage(MessageId.SyvaLorfxEngagement), System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Warning);
 
                         return TMSStatus.eSaveNoReduce;
                     }
@@ -1255,7 +1255,7 @@ namespace Galdalin.TrialBalance.OfficeUtility
                                 }
                                 else
                                 {
-                                    MessageBox.Show(Localizer.GetMessage(MessageId.Message7004), Localizer.GetMessage(MessageId.Warning3823),
+                                    MessageBox.Show(Localizer.GetMessage(MessageId.EngagementReducedStylesBelow2000), Localizer.GetMessage(MessageId.SyvaLorfxEngagement),
                                        MessageBoxButtons.OK, MessageBoxIcon.Warning, MessageBoxDefaultButton.Button2);
                                 }
 

@@ -264,9 +264,9 @@ namespace Galdalin.TickMarkModel
                 // The fourth argument gives column order: Image 0, Name 1, Description 2, FileName
                 // 3, hidden UID 4.
                 dtRowList.Add(new GridColumnParameters("Image", GridColumnType.Image, true, 0, "", 20));
-                dtRowList.Add(new GridColumnParameters("UID", GridColumnType.TEXT, false, 4, ""));
-                dtRowList.Add(new GridColumnParameters("Name", GridColumnType.TEXT, true, 1, "Name"));
-                dtRowList.Add(new GridColumnParameters("Description", GridColumnType.TEXT, true, 2, "Description"));
+                dtRowList.Add(new GridColumnParameters("UID", GridColumnType.Text, false, 4, ""));
+                dtRowList.Add(new GridColumnParameters("Name", GridColumnType.Text, true, 1, "Name"));
+                dtRowList.Add(new GridColumnParameters("Description", GridColumnType.Text, true, 2, "Description"));
                 dtRowList.Add(new GridColumnParameters("FileName", GridColumnType.Button, true, 3, "File Name"));
                 return dtRowList;
             }

@@ -25,8 +25,8 @@ namespace Galdalin.TorreZa.Compare
             OriginalData = null;
             ModifiedData = null;
             Type = CellType.Text;
-            Kind = CellKind.Undefined;
-            ColumnType = ColumnType.NotApplicable;
+            Kind = CellKind.None;
+            ColumnType = ColumnType.Undefined;
             // Rich text is kept apart from the plain value and is swapped with it on reversal, but
             // it never takes part in IsValueSame.
             OriginalRtf = string.Empty;
@@ -72,7 +72,7 @@ namespace Galdalin.TorreZa.Compare
                     int i;
                     switch (Type)
                     {
-                        case CellType.List:
+                        case CellType.CheckboxField:
                             {
                                 // List cells must hold an ArrayList on both sides; order matters,
                                 // so the lists ["a","b"] and ["b","a"] differ.
@@ -85,7 +85,7 @@ namespace Galdalin.TorreZa.Compare
                                         return false;
                             }
                             break;
-                        case CellType.SignOff:
+                        case CellType.SignoffField:
                             {
                                 // Sign-offs compare field by field and position by position; dates
                                 // compare by their ToString text, so they follow the current
@@ -168,8 +168,8 @@ namespace Galdalin.TorreZa.Compare
                     {
                         switch (this.Type)
                         {
-                            case CellType.List:
-                            case CellType.SignOff:
+                            case CellType.CheckboxField:
+                            case CellType.SignoffField:
                                 objValue = new ArrayList();
                                 break;
                             default:
@@ -230,7 +230,7 @@ namespace Galdalin.TorreZa.Compare
                     XmlNode xmlData = xmlMain.CreateElement("Data");
                     switch (this.Type)
                     {
-                        case CellType.List:
+                        case CellType.CheckboxField:
                             {
                                 ArrayList lstOriginalData = OriginalData as ArrayList;
                                 XmlNode xmlOriginalValue = xmlMain.CreateElement("OriginalValue");
@@ -275,7 +275,7 @@ namespace Galdalin.TorreZa.Compare
                                 xmlData.AppendChild(xmlModifiedValue);
                             }
                             break;
-                        case CellType.SignOff:
+                        case CellType.SignoffField:
                             {
                                 ArrayList lstOriginalData = OriginalData as ArrayList;
                                 XmlNode xmlOriginalValue = xmlMain.CreateElement("OriginalValue");
@@ -356,7 +356,7 @@ namespace Galdalin.TorreZa.Compare
                 {
                     switch (Type)
                     {
-                        case CellType.List:
+                        case CellType.CheckboxField:
                             {
                                 XmlNodeList nodelstVal = xmlData.SelectSingleNode("OriginalValue").SelectNodes("Val");
                                 ArrayList lstList = new ArrayList();
@@ -371,7 +371,7 @@ namespace Galdalin.TorreZa.Compare
                                 ModifiedData = lstList;
                             }
                             break;
-                        case CellType.SignOff:
+                        case CellType.SignoffField:
                             {
                                 XmlNodeList nodelstVal = xmlData.SelectSingleNode("OriginalValue").SelectNodes("Val");
                                 ArrayList lstList = new ArrayList();

@@ -12,7 +12,7 @@ namespace Galdalin.TorreZa.Compare
         public ColumnDelta(IObjectCreator objObjectCreator)
             :base(objObjectCreator)
         {
-            Type = ColumnType.Unknown;
+            Type = ColumnType.Undefined;
         }
         public ColumnType Type { get; set; }
     }

@@ -245,7 +245,7 @@ namespace Galdalin.TorreZa.Compare
 
                         // Unchanged tables are left out so the stored delta holds only
                         // differences.
-                        if (tableDelta.DeltaStatus != DeltaStatus.None)
+                        if (tableDelta.DeltaStatus != DeltaStatus.Unchanged)
                             TableDeltaList.Add(tableDelta);
 
                         #endregion

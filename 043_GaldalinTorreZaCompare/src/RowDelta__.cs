@@ -24,7 +24,7 @@ namespace Galdalin.TorreZa.Compare
             DeltaStatus = Compare.DeltaStatus.Unchanged;
             // -1 marks a position that has not been set.
             AbsolutePositionIndex = -1;
-            RowType = RowType.None;
+            RowType = RowType.Undefined;
             PreviousRowIdentifier = null;
             NextRowIdentifier = null;
             HasFormatCustomization = false;
@@ -71,7 +71,7 @@ namespace Galdalin.TorreZa.Compare
                 {
                     CellDelta objCellData = null;
                     bool bSkip = false;
-                    ColumnType colType = ColumnType.NotApplicable;
+                    ColumnType colType = ColumnType.Undefined;
 
                     foreach (XmlNode xmlCellNode in xmlCellList)
                     {
@@ -110,7 +110,7 @@ namespace Galdalin.TorreZa.Compare
                             objCellData.ReadCellValue(xmlCellNode, bIsOriginal, RowType, colType);
                             switch (objCellData.Kind)
                             {
-                                case CellKind.Question:
+                                case CellKind.Answer:
                                     // An inserted row keeps every cell, whatever the keep flags
                                     // say; in other rows, answers, comments and formatting are
                                     // dropped unless asked for, and Undefined cells are always
@@ -122,13 +122,13 @@ namespace Galdalin.TorreZa.Compare
                                     if (!bKeepComment && DeltaStatus != Compare.DeltaStatus.Inserted)
                                         bSkip = true;
                                     break;
-                                case CellKind.Formatting:
+                                case CellKind.Customized:
                                     if (!bKeepCustomization && DeltaStatus != Compare.DeltaStatus.Inserted)
                                         bSkip = true;
                                     else
                                         HasFormatCustomization = true;
                                     break;
-                                case CellKind.Undefined:
+                                case CellKind.None:
                                     bSkip = (DeltaStatus != Compare.DeltaStatus.Inserted);
                                     break;
                             }

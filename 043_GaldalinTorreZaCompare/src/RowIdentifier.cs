@@ -18,7 +18,7 @@ namespace Galdalin.TorreZa.Compare
 			// neighbour in this state when an inserted row has no previous or next row.
 			this.GUID = string.Empty;
 			this.ID = string.Empty;
-			this.RowType = RowType.Unknown;
+			this.RowType = RowType.Undefined;
 			// -1 is the "no position" value, because valid row positions start at 0.
 			this.Index = -1;
 		}

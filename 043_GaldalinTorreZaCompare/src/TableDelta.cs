@@ -241,7 +241,7 @@ namespace Galdalin.TorreZa.Compare
                     RowDelta RowDelta = null;
                     string rowGUID = string.Empty;
                     string rowID = string.Empty;
-                    RowType rowType = RowType.Unknown;
+                    RowType rowType = RowType.Undefined;
                     RowIdentifier PreviousRowIdentifier = ObjectCreator.CreateRowIdentifier();
                     RowIdentifier NextRowIdentifier = ObjectCreator.CreateRowIdentifier();
                     int iNextRowindex = 0;

@@ -6,6 +6,7 @@ using Galdalin.TrialBalance.AccessDAL;
 using Galdalin.TrialBalance.ServicesDAL;
 using Galdalin.CommonLibrary;
 using Galdalin.CommonLibrary.Tracing;
+using Galdalin.TrialBalance.Infrastructure.Enums;
 using PostSharp.Aspects;
 
 namespace Galdalin.TrialBalance.Conversion
@@ -1176,7 +1177,7 @@ namespace Galdalin.TrialBalance.Conversion
                     }
 
                     // In a single trial balance, lead sheet columns 1 and 2 are left out.
-                    if (!(m_iTrialBalanceType == (int)TrialBalanceType.Single && (iColUID == 1 || iColUID == 2)))
+                    if (!(m_iTrialBalanceType == (int)TrialBalanceType.Standard && (iColUID == 1 || iColUID == 2)))
                     {
                         int iColBalType = (int)GaldalinConvert.ToInt16(dr["Type"].ToString());
 

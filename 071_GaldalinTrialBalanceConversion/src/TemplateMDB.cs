@@ -6,13 +6,8 @@ namespace Galdalin.TrialBalance.Conversion
 
 	using Galdalin.CommonLibrary;
 	using Galdalin.CommonLibrary.Tracing;
-	using Galdalin.CommonLibrary.UI;
 	using Galdalin.TrialBalance.AccessDAL;
-	using Galdalin.TrialBalance.ConversionCommon;
-	using Galdalin.TrialBalance.ConversionCommon.Enumerations;
 	using Galdalin.TrialBalance.ServicesDAL;
-	using Galdalin.TrialBalance.ServicesDAL.Entities;
-	using Galdalin.TrialBalance.SqlConstants;
 
 	/// <summary>
 	///Main conversion worker for template (Access brand new template)

@@ -92,7 +92,7 @@ namespace Galdalin.TrialBalance.Reports.Engine
             // Spaces are encoded before splitting, so a shard may end partway through the
             // placeholder; the reader joins shards before decoding.
             singleReportParameterXml = singleReportParameterXml.Replace(" ", NonBreakingSpace);
-            result.AddRange(singleReportParameterXml.Partition(ShardLength).Select(s => new string(s.ToArray())).ToArray());
+            result.AddRange(LinqHelper.Partition(singleReportParameterXml, ShardLength).Select(s => new string(s.ToArray())).ToArray());
             return result;
         }
     }

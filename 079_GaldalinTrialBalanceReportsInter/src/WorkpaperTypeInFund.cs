@@ -27,7 +27,12 @@ namespace Galdalin.TrialBalance.Reports.Interfaces
         /// <summary>
         /// None is 15, not 0; a default-initialized value is TB.
         /// </summary>
-        None = 15
+        None = 15,
+        /// <summary>
+        /// A trial balance template (declared nowhere in the first commit; 030's WMManager sends it to the
+        /// engagement program as TB).
+        /// </summary>
+        TBTemplate = 16
     }
 
     /// <summary>

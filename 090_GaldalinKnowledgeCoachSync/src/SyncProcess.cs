@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using Galdalin.CommonLibrary;
 using Galdalin.CommonLibrary.DataTypes;
 using Galdalin.CommonLibrary.Tracing;
+using PostSharp.Patterns.Diagnostics;
 using Galdalin.KnowledgeCoach.Sync.DataAccessLayer;
 
 namespace Galdalin.KnowledgeCoach.Sync

@@ -9,7 +9,6 @@ namespace Galdalin.Ribbon.Common
 	using System.Reflection;
 	using Microsoft.Win32;
 	using Microsoft.Office.Core;
-	using Galdalin.CommonLibrary;
 	using Galdalin.CommonLibrary.ComInterfaces;
 	using stdole;
 	using System.Windows.Forms;
@@ -2221,7 +2220,7 @@ namespace Galdalin.Ribbon.Common
 							// The communicator may cancel the built-in command. With no
 							// communicator for this document the command is not cancelled, and
 							// with no list at all bCancel is left as passed.
-							this.CommunicateRibbonToOfficeList[documentName].ExecuteCommand(ribbonControl.Id, ref isCancel);
+							this.CommunicateRibbonToOfficeList[documentName].ExecuteCommand(ribbonControl.Id, out isCancel);
 							bCancel = isCancel;
 						}
 						else

@@ -300,8 +300,8 @@ namespace Galdalin.KnowledgeCoach.WordWorkPaperManager
 
                         // The copy is stamped with the target binder and the target instance id,
                         // so it does not keep identifying itself as the source workpaper.
-                        OpenXMLLibrary.SetCustomProperty(targetWorkpaperPath, CustomDocProperties.CDP_BinderID, targetBinderInfo.ID, PropertyTypes.TEXT);
-                        OpenXMLLibrary.SetCustomProperty(targetWorkpaperPath, CustomDocProperties.CDP_WorkpaperInstanceID, targetWorkpaperInstanceID, PropertyTypes.TEXT);
+                        OpenXMLLibrary.SetCustomProperty(targetWorkpaperPath, CustomDocProperties.CDP_BinderID, targetBinderInfo.ID, PropertyTypes.Text);
+                        OpenXMLLibrary.SetCustomProperty(targetWorkpaperPath, CustomDocProperties.CDP_WorkpaperInstanceID, targetWorkpaperInstanceID, PropertyTypes.Text);
                     }
                 }
                 catch (Exception ex)
@@ -543,7 +543,7 @@ namespace Galdalin.KnowledgeCoach.WordWorkPaperManager
         {
             try
             {
-                object value = OpenXMLLibrary.GetCustomProperty(GetFileName(binderPath, workPaperInstanceID), cdpName, PropertyTypes.TEXT);
+                object value = OpenXMLLibrary.GetCustomProperty(GetFileName(binderPath, workPaperInstanceID), cdpName, PropertyTypes.Text);
                 if (value != null)
                 {
                     return value.ToString();
@@ -568,7 +568,7 @@ namespace Galdalin.KnowledgeCoach.WordWorkPaperManager
         {
             try
             {
-                OpenXMLLibrary.SetCustomProperty(GetFileName(binderPath, workPaperInstanceID), cdpName, cdpValue, PropertyTypes.TEXT);
+                OpenXMLLibrary.SetCustomProperty(GetFileName(binderPath, workPaperInstanceID), cdpName, cdpValue, PropertyTypes.Text);
             }
             catch (Exception exp)
             {
@@ -704,7 +704,7 @@ namespace Galdalin.KnowledgeCoach.WordWorkPaperManager
                         string assemblyVersion = currentName.Version.ToString();
                         string assemblyURL = uri.AbsolutePath + "|" + assemblyVersion.ToString();
                         GaldalinTrace.WriteLine(" Setting Custom Document Property (CDP_CustomizationAssembly) : " + assemblyURL);
-                        OpenXMLLibrary.SetCustomProperty(wpPath, "CDP_CustomizationAssembly", assemblyURL, PropertyTypes.TEXT);
+                        OpenXMLLibrary.SetCustomProperty(wpPath, "CDP_CustomizationAssembly", assemblyURL, PropertyTypes.Text);
                     }
                 }
                 catch (Exception ex)
@@ -733,7 +733,7 @@ namespace Galdalin.KnowledgeCoach.WordWorkPaperManager
                 try
                 {
                     //'Check if the file has CDP_CustomizationAssembly CDP
-                    object preCDPValue = OpenXMLLibrary.GetCustomProperty(wpPath, "CDP_CustomizationAssembly", PropertyTypes.TEXT);
+                    object preCDPValue = OpenXMLLibrary.GetCustomProperty(wpPath, "CDP_CustomizationAssembly", PropertyTypes.Text);
                     if (preCDPValue == null || preCDPValue.ToString().Trim().Length <= 0)
                     {
                         GaldalinTrace.WriteLine(" Customization Assembly CDP not found! ");
@@ -887,7 +887,7 @@ namespace Galdalin.KnowledgeCoach.WordWorkPaperManager
                 {
                     // The refresh runs only for files that carry the CDP_WorkpaperInstanceID
                     // property. A file without it is left as it is.
-                    if (OpenXMLLibrary.GetCustomProperty(fileName, "CDP_WorkpaperInstanceID", PropertyTypes.TEXT) != null
+                    if (OpenXMLLibrary.GetCustomProperty(fileName, "CDP_WorkpaperInstanceID", PropertyTypes.Text) != null
                                 && binderInfo != null)
                     {
                         // The roll-forward view state is read from the cache before the refresh,

@@ -108,7 +108,7 @@ namespace Galdalin.KnowledgeCoach.KCPermissions
 
                     m_licenceAvailable = licenceAvailable;
                     XmlDocument licenceModelDOM = new XmlDocument();
-                    KCLicenceCheckModule moduleID = KCLicenceCheckModule.KC_AgingReceivables;
+                    KCLicenceCheckModule moduleID = KCLicenceCheckModule.None;
                     KCLicense onlyLicenceToCheck = new KCLicense();
                     bool bCheckKBALicence = false;
 
@@ -355,17 +355,17 @@ namespace Galdalin.KnowledgeCoach.KCPermissions
             {
                 switch (userRight)
                 {
-                    case UserRights.UserAcceptReject:
+                    case UserRights.CanUserAcceptReject:
                         return m_licenceAvailable.CanUserAcceptReject;
-                    case UserRights.UserDeleteDiagnostics:
+                    case UserRights.CanUserDeleteDiagnostics:
                         return m_licenceAvailable.CanUserDeleteDiagnostics;
-                    case UserRights.UserOverrideRollForwardSettings:
+                    case UserRights.CanUserOverrideRollForwardSettings:
                         return m_licenceAvailable.CanUserOverrideRollForwardSettings;
-                    case UserRights.UserSignOff:
+                    case UserRights.CanUserSignoff:
                         return m_licenceAvailable.CanUserSignOff;
-                    case UserRights.UserKeepProgramStepSignOff:
+                    case UserRights.CanKeepProgramStepSignOff:
                         return m_licenceAvailable.CanKeepProgramStepSignOff;
-                    case UserRights.UserCreateWP:
+                    case UserRights.CanUserCreateWP:
                         return m_licenceAvailable.CanUserCreateWP;
                     default:
                         return false;

@@ -651,7 +651,7 @@ namespace Galdalin.KnowledgeCoach.ContentLibrary
                 string newUnformattedText = wholeText;
                 if (wholeText.Contains("OPENXML#"))
                 {
-                    CommonFunctions.ProcessFormattedText(wholeText, ref oldormatting, ref newUnformattedText);
+                    CommonFunctions.ProcessFormattedText(wholeText, out oldormatting, out newUnformattedText);
                 }
 
                 return ContentLibrary.ReplaceWPRefKeyWords(newUnformattedText, titleVersionID);

@@ -14,7 +14,7 @@ namespace DorraVia
 {
     #region ConstValues
     [System.Runtime.InteropServices.Guid("50A2A1E3-D2A7-4c12-B1F7-60640DF74349")]
-    public class ConstValues
+    public partial class ConstValues
     {
         /// <summary>
         /// These limits match the 8 and 64 quoted in the too-long messages.

@@ -195,7 +195,7 @@ namespace DorraVia
                     TreeNode tempNode = new TreeNode();
 
                     GaldalinTrace.WriteLine("Execute USP_Admin_BinSelByBinder");
-                    if (!(m_dbAccessMgr.ExecuteGenericSQL(m_dbAccessMgr.LocalDBServer, "LocalAdmin", strSQL, ref m_TabDataSet, ref strErrorMsg)))
+                    if (!(m_dbAccessMgr.ExecuteGenericSQL(m_dbAccessMgr.LocalDBServer, "LocalAdmin", strSQL, ref m_TabDataSet, out strErrorMsg)))
                     {
                         string str = string.Format("Unable to execute USP_Admin_BinSelByBinder.  {0}", strErrorMsg);
                         GaldalinTrace.WriteLine(str);
@@ -218,7 +218,7 @@ namespace DorraVia
                     //2. get the tab information
                     strSQL = string.Format("USP_TabInfo '{0}','{1}'", QuoteSqlValue(m_strBinderGUID), QuoteSqlValue(m_strLFRGUID));
                     GaldalinTrace.WriteLine("Execute USP_TabInfo");
-                    if (!m_dbAccessMgr.ExecuteGenericSQL(m_dbAccessMgr.LocalDBServer, m_strBinDBName, strSQL, ref m_TabDataSet, ref strErrorMsg))
+                    if (!m_dbAccessMgr.ExecuteGenericSQL(m_dbAccessMgr.LocalDBServer, m_strBinDBName, strSQL, ref m_TabDataSet, out strErrorMsg))
                     {
                         string str = string.Format("Unable to execute USP_TabInfo.  {0}", strErrorMsg);
                         GaldalinTrace.WriteLine(str);
@@ -246,7 +246,7 @@ namespace DorraVia
                     GaldalinTrace.WriteLine("Execute USP_Doc_Info");
                     // m_dataSetWPsInBinder holds the binder's existing documents, which
                     // ValidateWPIndexAndName checks for index and name clashes on OK.
-                    if (!m_dbAccessMgr.ExecuteGenericSQL(m_dbAccessMgr.LocalDBServer, m_strBinDBName, strSQL, ref m_dataSetWPsInBinder, ref strErrorMsg))
+                    if (!m_dbAccessMgr.ExecuteGenericSQL(m_dbAccessMgr.LocalDBServer, m_strBinDBName, strSQL, ref m_dataSetWPsInBinder, out strErrorMsg))
                     {
                         string str = string.Format("Unable to execute USP_Doc_Info.  {0}", strErrorMsg);
                         GaldalinTrace.WriteLine(str);

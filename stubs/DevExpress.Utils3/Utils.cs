@@ -15,7 +15,7 @@ namespace DevExpress.Utils
     }
 
     /// <summary>Appearance settings of a view element.</summary>
-    public class AppearanceObject : ICloneable
+    public partial class AppearanceObject : ICloneable
     {
         public Color BackColor { get; set; }
         public Color ForeColor { get; set; }

@@ -19,7 +19,7 @@ namespace DevExpress.XtraEditors.Repository
     public class RepositoryItemPictureEdit : RepositoryItem { }
 
     /// <summary>A text editor with buttons; a click on one of its buttons raises ButtonClick.</summary>
-    public class RepositoryItemButtonEdit : RepositoryItem
+    public partial class RepositoryItemButtonEdit : RepositoryItem
     {
         public RepositoryItemButtonEdit() { Buttons = new EditorButtonCollection(); }
         public EditorButtonCollection Buttons { get; private set; }
@@ -38,14 +38,14 @@ namespace DevExpress.XtraEditors.Controls
 {
     public enum ButtonPredefines { Glyph, Close, Right, Left, Up, Down, Ellipsis, Undo, Redo, Combo, Delete, Search, OK, Plus, Minus }
 
-    public class EditorButton
+    public partial class EditorButton
     {
         public EditorButton() : this(ButtonPredefines.Ellipsis) { }
         public EditorButton(ButtonPredefines kind) { Kind = kind; }
         public ButtonPredefines Kind { get; set; }
     }
 
-    public class EditorButtonCollection : CollectionBase
+    public partial class EditorButtonCollection : CollectionBase
     {
         public EditorButton this[int index] { get { return (EditorButton)List[index]; } }
         public int Add(EditorButton button) { return List.Add(button); }

@@ -14,11 +14,11 @@ namespace DevExpress.XtraEditors
 namespace DevExpress.XtraEditors.Repository
 {
     /// <summary>The settings of an in-place editor of a grid column.</summary>
-    public class RepositoryItem
+    public partial class RepositoryItem
     {
     }
 
-    public class RepositoryItemCheckEdit : RepositoryItem
+    public partial class RepositoryItemCheckEdit : RepositoryItem
     {
         public event EventHandler CheckedChanged;
 
@@ -32,7 +32,7 @@ namespace DevExpress.XtraEditors.Repository
 
     public class RepositoryItemDateEdit : RepositoryItem { }
     public class RepositoryItemLookUpEdit : RepositoryItem { }
-    public class RepositoryItemImageComboBox : RepositoryItem { }
+    public partial class RepositoryItemImageComboBox : RepositoryItem { }
 }
 
 namespace DevExpress.XtraEditors.Controls

@@ -210,7 +210,7 @@ namespace DevExpress.XtraGrid.Columns
         private void Changed() { if (View != null) View.OnColumnChanged(this); }
     }
 
-    public class GridColumnCollection : CollectionBase
+    public partial class GridColumnCollection : CollectionBase
     {
         private readonly ColumnView _view;
         public GridColumnCollection(ColumnView view) { _view = view; }

@@ -70,7 +70,7 @@ namespace DevExpress.XtraGrid.Views.Grid
 
         public GridViewInfo ViewInfo { get; private set; }
         public GridState State { get; protected set; }
-        public int TopRowIndex { get { return topRowIndex; } }
+        public int TopRowIndex { get { return topRowIndex; } set { VisualClientUpdateRowIndexes(value); } }
 
         /// <summary>The appearance of a shown row: the plain one as the RowStyle handlers leave it.</summary>
         internal AppearanceObject GetRowAppearance(int rowHandle) { return RaiseGetRowStyle(rowHandle, rowAppearance); }
@@ -299,7 +299,7 @@ namespace DevExpress.XtraGrid.Views.Grid
     public delegate void GridMenuItemClickEventHandler(object sender, GridMenuItemClickEventArgs e);
     public class GridMenuEventArgs : EventArgs { public Point Point { get; set; } public bool Allow { get; set; } }
     public delegate void GridMenuEventHandler(object sender, GridMenuEventArgs e);
-    public class CustomRowCellEditEventArgs : RowEventArgs { public CustomRowCellEditEventArgs(int rowHandle) : base(rowHandle) { } public GridColumn Column { get; set; } }
+    public partial class CustomRowCellEditEventArgs : RowEventArgs { public CustomRowCellEditEventArgs(int rowHandle) : base(rowHandle) { } public GridColumn Column { get; set; } }
     public delegate void CustomRowCellEditEventHandler(object sender, CustomRowCellEditEventArgs e);
     public class FooterCellCustomDrawEventArgs : CustomDrawEventArgs { public GridColumn Column { get; set; } }
     public delegate void FooterCellCustomDrawEventHandler(object sender, FooterCellCustomDrawEventArgs e);

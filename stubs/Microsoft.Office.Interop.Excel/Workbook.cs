@@ -2,7 +2,7 @@
 // (Galdalin.TorreZa.CCW) only holds one. Excel does not run here, so nothing implements it.
 namespace Microsoft.Office.Interop.Excel
 {
-    public interface Workbook
+    public partial interface Workbook
     {
     }
 }

@@ -4,7 +4,7 @@ using System.Collections;
 
 namespace Microsoft.Office.Interop.Word
 {
-    public interface Document
+    public partial interface Document
     {
         Application Application { get; }
 

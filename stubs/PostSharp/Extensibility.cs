@@ -46,7 +46,8 @@ namespace PostSharp.Extensibility
         Static = 64,
         Instance = 128,
         AnyScope = 192,
-        All = -1
+        All = -1,
+        AnySuitable = All
     }
 
     /// <summary>Attribute the weaver copies onto the members it targets.</summary>

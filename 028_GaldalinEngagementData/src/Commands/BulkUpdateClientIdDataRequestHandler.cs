@@ -55,7 +55,7 @@ namespace Galdalin.Engagement.Data.Commands
 
         public RequestResult Handle(BulkUpdateClientIdDataRequest request)
         {
-            if (request == null) return RequestResult.Success; // do nothing
+            if (request == null) return RequestResult.Completed; // do nothing
 
             using (var context = _dataContextFactory())
             {
@@ -78,7 +78,7 @@ namespace Galdalin.Engagement.Data.Commands
                 FailedToUpdate(dbConnection, request, batchDate);
                 DropTempTable(dbConnection);
 
-                return RequestResult.Success;
+                return RequestResult.Completed;
             }
         }
 

@@ -70,7 +70,7 @@ namespace Galdalin.Engagement.Data.Commands
                     }
                 }
             }
-            return RequestResult.Success;
+            return RequestResult.Completed;
         }
 
         private void CreateTempTable(SqlConnection connection)

@@ -63,7 +63,7 @@ namespace Galdalin.Engagement.Data.Commands
                 // treated as a successful no-op.
                 if (request == null)
                 {
-                    return RequestResult.Ok;
+                    return RequestResult.Completed;
                 }
 
                 using (var dataContext = _dataContextFactory())
@@ -88,7 +88,7 @@ namespace Galdalin.Engagement.Data.Commands
                     // Skipped if an earlier step throws; the table then goes when the session
                     // ends, and the next run drops any leftover copy first.
                     DropTempTable(connection);
-                    return RequestResult.Ok;
+                    return RequestResult.Completed;
                 }
             }
             catch

@@ -42,7 +42,7 @@ namespace Galdalin.Engagement.Data.Commands
             {
                 UpdateOption(dataRequest, option);
             }
-            return RequestResult.Success;
+            return RequestResult.Completed;
         }
 
         /// <summary>

@@ -129,7 +129,7 @@ namespace Galdalin.Engagement.Data.Commands
                         throw new Exception(errMsg);
                     }
                 }
-                return RequestResult.Success;
+                return RequestResult.Completed;
             }
         }
 

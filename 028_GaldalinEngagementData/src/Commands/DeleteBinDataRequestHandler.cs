@@ -117,7 +117,7 @@ namespace Galdalin.Engagement.Data.Commands
                 }
             }
 
-            return RequestResult.Success;
+            return RequestResult.Completed;
         }
     }
 }

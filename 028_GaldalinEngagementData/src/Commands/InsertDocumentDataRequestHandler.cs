@@ -81,7 +81,7 @@ namespace Galdalin.Engagement.Data.Commands
             InsertDocument(dataModel);
             InsertInitialDocHistSyncRecordIfCentral(dataModel);
 
-            return RequestResult.Success;
+            return RequestResult.Completed;
         }
 
         private void SetWorkpaperDocTypeValues(InsertDocumentDataRequest request, DocDataModel dataModel)

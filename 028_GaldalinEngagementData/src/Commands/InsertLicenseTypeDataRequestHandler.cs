@@ -43,7 +43,7 @@ namespace Galdalin.Engagement.Data.Commands
 
             InsertLicenses(request);
 
-            return RequestResult.Success;
+            return RequestResult.Completed;
         }
 
         private void InsertLicenses(InsertLicenseTypeDataRequest dataRequest)

@@ -36,7 +36,7 @@ namespace Galdalin.Engagement.Data.Commands
                 throw new ArgumentNullException("dataRequest");
 
             // Always returns Pass. A failed insert surfaces only as an exception.
-            var result = RequestResult.Pass;
+            var result = RequestResult.Completed;
             InsertSchTaskHistory(dataRequest);
             return result;
         }

@@ -90,7 +90,7 @@ WHERE Doc.bid = @i_bid
                     command2.ExecuteNonQuery();
                 }
             }
-            return RequestResult.Success;
+            return RequestResult.Completed;
         }
     }
 }

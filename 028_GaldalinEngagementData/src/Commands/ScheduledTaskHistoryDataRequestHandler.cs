@@ -35,7 +35,7 @@ namespace Galdalin.Engagement.Data.Commands
                 throw new ArgumentException("Scheduled task history data models cannot be null or empty.", nameof(request.SchTaskHistoryDataModels));
             }
 
-            var result = RequestResult.Pass;
+            var result = RequestResult.Completed;
             GetScheduledTaskHistory(request);
             return result;
         }

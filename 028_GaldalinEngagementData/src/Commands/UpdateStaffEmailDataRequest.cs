@@ -54,7 +54,7 @@ namespace Galdalin.Engagement.Data.Commands
             }
 
             // Always returns Pass. Failures surface only as exceptions.
-            return RequestResult.Pass;
+            return RequestResult.Completed;
         }
     }
 }

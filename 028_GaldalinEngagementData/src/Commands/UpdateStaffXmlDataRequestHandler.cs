@@ -56,7 +56,7 @@ where
                     cmd.ExecuteNonQuery();
                 }
             }
-            return RequestResult.Pass;
+            return RequestResult.Completed;
         }
 
         public RequestResult Handle(object request)

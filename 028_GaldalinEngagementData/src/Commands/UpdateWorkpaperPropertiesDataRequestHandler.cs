@@ -40,7 +40,7 @@ namespace Galdalin.Engagement.Data.Commands
             {
                 // The connection is chosen per file room and binder, so LfrGuid and bid both pick
                 // the database and narrow the WHERE clause.
-                var conn = dataContext.GetBinConnection((FileRoomGuid)request.DataModel.LfrGuid, (BinderGuid)request.DataModel.bid);
+                var conn = dataContext.GetBinConnection((FileRoomGuid)request.DataModel.LfrGuid, (BinderGuid)request.DataModel.ItemId);
                 if (conn == null)
                 {
                     throw new Exception("unable to acquire db connection");
@@ -95,8 +95,8 @@ WHERE lfrguid = @lfrguid
 
                     command.CommandType = System.Data.CommandType.Text;
                     command.Parameters.AddWithValue("@lfrguid", request.DataModel.LfrGuid);
-                    command.Parameters.AddWithValue("@bid", request.DataModel.bid);
-                    command.Parameters.AddWithValue("@did", request.DataModel.did);
+                    command.Parameters.AddWithValue("@bid", request.DataModel.ItemId);
+                    command.Parameters.AddWithValue("@did", request.DataModel.DocumentId);
 
                     command.Parameters.AddWithValue("@dbflag", request.DataModel.dbflag);
                     command.Parameters.AddWithValue("@title", request.DataModel.title);
@@ -124,9 +124,9 @@ WHERE lfrguid = @lfrguid
                     command.Parameters.AddWithValue("@dtmodified", request.DataModel.dtmodified ?? (object)DBNull.Value);
                     command.Parameters.AddWithValue("@ee_fileext", request.DataModel.ee_fileext);
                     command.Parameters.AddWithValue("@ee_rffilepath", request.DataModel.ee_rffilepath);
-                    command.Parameters.AddWithValue("@ee_tbguid", request.DataModel.ee_tbguid);
+                    command.Parameters.AddWithValue("@ee_tbguid", request.DataModel.TableGuid);
                     command.Parameters.AddWithValue("@freeze", request.DataModel.freeze ?? (object)DBNull.Value);
-                    command.Parameters.AddWithValue("@indx", request.DataModel.indx);
+                    command.Parameters.AddWithValue("@indx", request.DataModel.IndexKey);
                     command.Parameters.AddWithValue("@locked", request.DataModel.locked);
                     command.Parameters.AddWithValue("@modifiedby", request.DataModel.modifiedby);
                     command.Parameters.AddWithValue("@rollforward", request.DataModel.rollforward);
@@ -136,7 +136,7 @@ WHERE lfrguid = @lfrguid
                     command.Parameters.AddWithValue("@se_seq", request.DataModel.se_seq);
                     command.Parameters.AddWithValue("@se_status", request.DataModel.se_status);
                     command.Parameters.AddWithValue("@signature", request.DataModel.signature);
-                    command.Parameters.AddWithValue("@tab", request.DataModel.tab);
+                    command.Parameters.AddWithValue("@tab", request.DataModel.TableId);
 
                     // If no row matches the three keys this updates nothing and raises no error,
                     // and the history insert below still runs.
@@ -175,11 +175,11 @@ VALUES (
 
                         command.CommandType = System.Data.CommandType.Text;
                         command.Parameters.AddWithValue("@lfrguid", request.DataModel.LfrGuid);
-                        command.Parameters.AddWithValue("@bid", request.DataModel.bid);
-                        command.Parameters.AddWithValue("@did", request.DataModel.did);
+                        command.Parameters.AddWithValue("@bid", request.DataModel.ItemId);
+                        command.Parameters.AddWithValue("@did", request.DataModel.DocumentId);
 
                         command.Parameters.AddWithValue("@trantype", request.WorkpaperHistoryTransactionType);
-                        command.Parameters.AddWithValue("@indx", request.DataModel.indx);
+                        command.Parameters.AddWithValue("@indx", request.DataModel.IndexKey);
                         command.Parameters.AddWithValue("@name", request.DataModel.name);
                         command.Parameters.AddWithValue("@modifiedby", request.DataModel.modifiedby);
 
@@ -187,7 +187,7 @@ VALUES (
                     }
                 }
 
-                return RequestResult.Succeeded;
+                return RequestResult.Completed;
             }
         }
     }

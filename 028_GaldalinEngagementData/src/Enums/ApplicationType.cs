@@ -12,6 +12,7 @@ namespace Galdalin.Engagement.Data.Enums
         /// number.
         /// </summary>
         TrialBalance = 1,
-        KnowledgeCoach = 2
+        KnowledgeCoach = 2,
+        PBCManagement = 3
     }
 }

@@ -11,5 +11,8 @@ namespace Galdalin.Engagement.Data.Queries
         protected SortHint()
         {
         }
+
+        /// <summary>The column a derived hint sorts by; null where it names none.</summary>
+        public string Column { get; protected set; }
     }
 }

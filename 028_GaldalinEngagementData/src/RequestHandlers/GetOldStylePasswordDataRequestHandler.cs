@@ -28,7 +28,7 @@ namespace Galdalin.Engagement.Data.RequestHandlers
 			var password = _staffQueries.GetOldStyleDecryptedPassword(request.StaffGuid);
 			request.Results.Password = password;
 			
-			return RequestResult.Success;
+			return RequestResult.Completed;
 		}
 
 		/// <summary>

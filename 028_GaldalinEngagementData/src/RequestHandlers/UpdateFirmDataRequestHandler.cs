@@ -36,7 +36,7 @@ namespace Galdalin.Engagement.Data.RequestHandlers
             // commit.
             UpdateDatabase(request);
                 
-            return RequestResult.Success;
+            return RequestResult.Completed;
             
         }
 

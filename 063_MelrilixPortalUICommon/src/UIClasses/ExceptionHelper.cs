@@ -13,7 +13,7 @@ namespace Melrilix.Portal.UI.Common.UIClasses
 
         public static void DisplayInformationMessage(string messageTitle, string message)
         {
-            MELRILIX.CommonUIFramework.Controls.GALDALINMessageBox.Show(MELRILIX.CommonUIFramework.Controls.GALDALINMessageBoxType.Message, messageTitle, message, null, false, MELRILIX.CommonUIFramework.Controls.GALDALINMessageBoxImage.Information);
+            MELRILIX.CommonUIFramework.Controls.GALDALINMessageBox.Show(MELRILIX.CommonUIFramework.Controls.GALDALINMessageBoxType.Information, messageTitle, message, null, false, MELRILIX.CommonUIFramework.Controls.GALDALINMessageBoxImage.Information);
         }
 
 
@@ -22,7 +22,7 @@ namespace Melrilix.Portal.UI.Common.UIClasses
         /// </summary>
         public static MELRILIX.CommonUIFramework.Controls.GALDALINMessageBoxResult DisplayYesNoMessage(string messageTitle, string message)
         {
-            return MELRILIX.CommonUIFramework.Controls.GALDALINMessageBox.Show(MELRILIX.CommonUIFramework.Controls.GALDALINMessageBoxType.IconQuestion, messageTitle, message, false);
+            return MELRILIX.CommonUIFramework.Controls.GALDALINMessageBox.Show(MELRILIX.CommonUIFramework.Controls.GALDALINMessageBoxType.DefaultConfirmtion, messageTitle, message, false);
         }
 
 

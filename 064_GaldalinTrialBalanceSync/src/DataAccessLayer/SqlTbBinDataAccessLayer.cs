@@ -23,7 +23,7 @@ namespace Galdalin.TrialBalance.Sync.DataAccessLayer
 		protected override string VersionCompatibilityKey
 		{
 			[ExceptionTrace]
-			[FunctionTrace(true)]
+			[FunctionTrace(Timer = true)]
 			get
 			{
 				return "Tb_Bin_Sync";

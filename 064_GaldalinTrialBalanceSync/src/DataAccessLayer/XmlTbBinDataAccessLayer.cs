@@ -18,7 +18,7 @@ namespace Galdalin.TrialBalance.Sync.DataAccessLayer
 		#region ITbBinDataAccessLayer Members
 
 		[ExceptionTrace]
-		[FunctionTrace(runTime: -1)]
+		[FunctionTrace]
 		public bool CheckMinimumVersionsForSync(out string errorMessage)
 		{
 			// XML files carry no version data, so the check always passes.

@@ -8,6 +8,7 @@ using System.Xml;
 
 using Galdalin.CommonLibrary;
 using PostSharp.Aspects;
+using PostSharp.Patterns.Diagnostics;
 
 namespace Galdalin.KnowledgeCoach.Sync.DataAccessLayer
 {
@@ -106,7 +107,7 @@ namespace Galdalin.KnowledgeCoach.Sync.DataAccessLayer
 			}
 			catch (Exception ex)
 			{
-				GaldalinTrace.WriteLine(ex);
+				GaldalinTrace.WriteException(ex);
 			}
 		}
 
@@ -185,7 +186,7 @@ namespace Galdalin.KnowledgeCoach.Sync.DataAccessLayer
 
 		Guid GetPackageTitleVersion()
 		{
-			DataTable dt = base.GetData("Ecosystem.TitleVersion", new CommonLibrary.Infrastructure.Sync.Pattern.SubsetPattern());
+			DataTable dt = base.GetData("Ecosystem.TitleVersion", new CommonLibrary.Infrastructure.Sync.Pattern.SubsetPattern(), null, null);
 
 			// Anything other than exactly one title version row, including none or several, gives
 			// Guid.Empty.
@@ -216,7 +217,7 @@ namespace Galdalin.KnowledgeCoach.Sync.DataAccessLayer
 
 			CommonLibrary.Infrastructure.Sync.Pattern.ISubsetPattern pattern = new CommonLibrary.Infrastructure.Sync.Pattern.SubsetPattern();
 			pattern.AddColumnValue("TitleVersionID", titleVersionId);
-			DataTable dt = base.GetData("Ecosystem.TitleVersion", pattern);
+			DataTable dt = base.GetData("Ecosystem.TitleVersion", pattern, null, null);
 
 			if ((dt != null) &&
 				(dt.Rows.Count > 0))
@@ -240,7 +241,7 @@ namespace Galdalin.KnowledgeCoach.Sync.DataAccessLayer
 		{
 			CommonLibrary.Infrastructure.Sync.Pattern.ISubsetPattern pattern = new CommonLibrary.Infrastructure.Sync.Pattern.SubsetPattern();
 			pattern.AddColumnValue("TitleVersionID", titleVersionId);
-			DataTable dt = base.GetData("Ecosystem.TitleVersion", pattern);
+			DataTable dt = base.GetData("Ecosystem.TitleVersion", pattern, null, null);
 
 			if ((dt != null) &&
 				(dt.Rows.Count > 0))
@@ -265,11 +266,11 @@ namespace Galdalin.KnowledgeCoach.Sync.DataAccessLayer
 			CommonLibrary.Infrastructure.Sync.Pattern.ISubsetPattern pattern = new CommonLibrary.Infrastructure.Sync.Pattern.SubsetPattern();
 			pattern.AddColumnValue("TitleVersionID", titleVersionAncestor);
 
-			DataTable dtAncestor = base.GetData("Ecosystem.TitleVersion", pattern);
+			DataTable dtAncestor = base.GetData("Ecosystem.TitleVersion", pattern, null, null);
 
 			CommonLibrary.Infrastructure.Sync.Pattern.ISubsetPattern patternDescendent = new CommonLibrary.Infrastructure.Sync.Pattern.SubsetPattern();
 			patternDescendent.AddColumnValue("TitleVersionID", titleVersionDescendent);
-			DataTable dtDescendent = base.GetData("Ecosystem.TitleVersion", patternDescendent);
+			DataTable dtDescendent = base.GetData("Ecosystem.TitleVersion", patternDescendent, null, null);
 
 			if ((dtAncestor != null) &&
 				(dtAncestor.Rows.Count > 0) &&
@@ -299,7 +300,7 @@ namespace Galdalin.KnowledgeCoach.Sync.DataAccessLayer
 		{
 			CommonLibrary.Infrastructure.Sync.Pattern.ISubsetPattern pattern = new CommonLibrary.Infrastructure.Sync.Pattern.SubsetPattern();
 			pattern.AddColumnValue("TitleVersionID", titleVersionId);
-			DataTable dt = base.GetData("Ecosystem.TitleVersion",pattern);
+			DataTable dt = base.GetData("Ecosystem.TitleVersion", pattern, null, null);
 
 			// Unlike the other lookups, this does not check for a null table.
 			return dt.Rows.Count > 0;

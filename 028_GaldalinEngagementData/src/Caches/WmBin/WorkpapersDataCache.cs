@@ -11,7 +11,7 @@ public class WorkpapersDataCache : DataCache<(FileRoomGuid FileRoomGuid, BinderG
     private readonly Dictionary<Tuple<Guid, Guid>, List<WorkpaperDataModels>> _workpapersByFileRoomAndBinder = new Dictionary<Tuple<Guid, Guid>, List<WorkpaperDataModels>>();
 
     public WorkpapersDataCache(Func<IDataQueries<(FileRoomGuid FileRoomGuid, BinderGuid BinderGuid, WorkpaperGuid WorkpaperGuid), WorkpaperDataModels>> modelQueriesFactory, bool eagerLoad = false)
-        : base(modelQueriesFactory, dm => (dm.Doc.LfrGuid, dm.Doc.bid, dm.Doc.did), eagerLoad)
+        : base(modelQueriesFactory, dm => (dm.Doc.LfrGuid, dm.Doc.ItemId, dm.Doc.DocumentId), eagerLoad)
     {
     }
 
@@ -19,11 +19,11 @@ public class WorkpapersDataCache : DataCache<(FileRoomGuid FileRoomGuid, BinderG
     {
         // Groups workpapers by the document's file room and binder, the same values that form the
         // first two parts of the base key.
-        if (!_workpapersByFileRoomAndBinder.ContainsKey(Tuple.Create(model.Doc.LfrGuid, model.Doc.bid)))
+        if (!_workpapersByFileRoomAndBinder.ContainsKey(Tuple.Create(model.Doc.LfrGuid, model.Doc.ItemId)))
         {
-            _workpapersByFileRoomAndBinder[Tuple.Create(model.Doc.LfrGuid, model.Doc.bid)] = new List<WorkpaperDataModels>();
+            _workpapersByFileRoomAndBinder[Tuple.Create(model.Doc.LfrGuid, model.Doc.ItemId)] = new List<WorkpaperDataModels>();
         }
-        _workpapersByFileRoomAndBinder[Tuple.Create(model.Doc.LfrGuid, model.Doc.bid)].Add(model);
+        _workpapersByFileRoomAndBinder[Tuple.Create(model.Doc.LfrGuid, model.Doc.ItemId)].Add(model);
         // Called after grouping so that lookups by key and by binder agree.
         base.Cache(model);
     }

@@ -203,7 +203,7 @@ VALUES(@Bid, @StaffGuid, GETUTCDATE(), 64)";
                     }
                 }
             }
-            return RequestResult.Success;
+            return RequestResult.Completed;
         }
     }
 }

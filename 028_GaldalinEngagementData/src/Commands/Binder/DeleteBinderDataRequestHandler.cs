@@ -45,7 +45,7 @@ namespace Galdalin.Engagement.Data.Commands.Binder
                 }
             }
             // Success is returned whenever the procedure does not throw, even if no row matched.
-            return RequestResult.Success;
+            return RequestResult.Completed;
         }
     }
 }

@@ -61,7 +61,7 @@ namespace Galdalin.Engagement.Data.Commands.Binder
 
             InsertDocument(request);
 
-            return RequestResult.Success;
+            return RequestResult.Completed;
         }
 
         /// <summary>

@@ -129,7 +129,7 @@ VALUES(@Bid, @LfrGuid, @Did, @TrialBalanceGuid)";
 
             // Success is returned whenever no exception was thrown; the affected row count is not
             // checked.
-            return RequestResult.Success;
+            return RequestResult.Completed;
         }
     }
 }

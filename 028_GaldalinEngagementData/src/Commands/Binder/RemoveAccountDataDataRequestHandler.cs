@@ -146,7 +146,7 @@ namespace Galdalin.Engagement.Data.Commands.Binder
                     deleteCmd3.ExecuteNonQuery();
                 }
 
-                return RequestResult.Success;
+                return RequestResult.Completed;
             }
         }
 

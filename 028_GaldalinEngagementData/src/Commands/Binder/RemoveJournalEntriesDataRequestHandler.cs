@@ -155,7 +155,7 @@ namespace Galdalin.Engagement.Data.Commands.Binder
                     deleteCmd4.ExecuteNonQuery();
                 }
 
-                return RequestResult.Success;
+                return RequestResult.Completed;
             }
         }
 

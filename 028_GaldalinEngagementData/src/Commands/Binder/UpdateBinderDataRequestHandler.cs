@@ -111,7 +111,7 @@ AND lfrguid = @lfrguid";
             // raised; the result is still Succeeded.
             updateCommand.ExecuteNonQuery();
             }
-            return RequestResult.Succeeded;
+            return RequestResult.Completed;
         }
     }
 }

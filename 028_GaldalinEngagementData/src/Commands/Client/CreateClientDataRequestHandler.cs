@@ -216,7 +216,7 @@ VALUES(
                     }
                 }
                 // Failures always surface as exceptions, so the method only ever returns Success.
-                return RequestResult.Success;
+                return RequestResult.Completed;
             }
         }
     }

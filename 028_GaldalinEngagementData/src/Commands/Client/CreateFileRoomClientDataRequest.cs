@@ -100,7 +100,7 @@ ELSE
                         command.ExecuteNonQuery();
                     }
                 }
-                return RequestResult.Success;
+                return RequestResult.Completed;
             }
         }
     }

@@ -206,7 +206,7 @@ WHERE phoneguid = @phoneguid";
 
                 throw;
             }
-            return RequestResult.Success;
+            return RequestResult.Completed;
         }
     }
 }

@@ -1,5 +1,6 @@
 using System;
 using System.Data.SqlClient;
+using Galdalin.CommonLibrary;
 using Galdalin.CommonLibrary.Infrastructure;
 using Galdalin.CommonLibrary.Infrastructure.Requests;
 
@@ -45,7 +46,7 @@ namespace Galdalin.Engagement.Data.Commands.DatabaseSettings
                     cmd.ExecuteNonQuery();
                 }
 
-                return RequestResult.Success;
+                return RequestResult.Completed;
             }
         }
     }

@@ -129,7 +129,7 @@ GETUTCDATE(),
                     }
                 }
             }
-            return RequestResult.Success;
+            return RequestResult.Completed;
         }
     }
 }

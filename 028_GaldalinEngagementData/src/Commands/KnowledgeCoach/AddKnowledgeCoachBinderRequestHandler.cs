@@ -52,7 +52,7 @@ VALUES(@Bid, @LfrGuid, @KCBid)";
                         command.ExecuteNonQuery();
                     }
 
-                    return RequestResult.Success;
+                    return RequestResult.Completed;
                 }
             }
         }

@@ -46,7 +46,7 @@ namespace Galdalin.Engagement.Data.Commands.KnowledgeCoach
 
             //Copy Workpaper
             CopyKCWorkpapers(request);
-            return RequestResult.Success;
+            return RequestResult.Completed;
 
         }
 

@@ -55,7 +55,7 @@ namespace Galdalin.Engagement.Data.Commands.KnowledgeCoach
                         command.ExecuteNonQuery();
                     }
                 }
-                return RequestResult.Success;
+                return RequestResult.Completed;
             }
         }
 

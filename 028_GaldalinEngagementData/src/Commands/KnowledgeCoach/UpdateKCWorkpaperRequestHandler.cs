@@ -91,7 +91,7 @@ namespace Galdalin.Engagement.Data.Commands.KnowledgeCoach
                     cmd.ExecuteNonQuery();
                 }
 
-                return RequestResult.Success;
+                return RequestResult.Completed;
             }
         }
     }

@@ -308,7 +308,7 @@ ELSE
 
                 // Success is returned only after the commit; every failure path leaves through the
                 // rethrow.
-                return RequestResult.Success;
+                return RequestResult.Completed;
             }
         }
 

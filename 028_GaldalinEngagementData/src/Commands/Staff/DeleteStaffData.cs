@@ -89,7 +89,7 @@ namespace Galdalin.Engagement.Data.Commands.Staff
                 }
 
                 // Success is returned only after the commit; a failure leaves through the rethrow.
-                return RequestResult.Success;
+                return RequestResult.Completed;
             }
         }
 

@@ -58,7 +58,7 @@ namespace Galdalin.Engagement.Data.Commands.Staff
                 request.DateOfAction = lastKnownUseDateDataModel.DateOfAction;
             }
 
-            return RequestResult.Success;
+            return RequestResult.Completed;
         }
 
         /// <summary>

@@ -192,7 +192,7 @@ AND   [rights_no]       = @rights_no";
 						throw;
 					}
 				}
-				return Galdalin.CommonLibrary.Infrastructure.Requests.RequestResult.Succeeded;
+				return Galdalin.CommonLibrary.Infrastructure.Requests.RequestResult.Completed;
 			}
 		}
 	}

@@ -63,7 +63,7 @@ namespace Galdalin.Engagement.Data.Commands.Tab
                 }
             }
 
-            return RequestResult.Success;
+            return RequestResult.Completed;
         }
 
         /// <summary>

@@ -76,7 +76,7 @@ namespace Galdalin.Engagement.Data.Commands.Tab
                 }
             }
 
-            return RequestResult.Success;
+            return RequestResult.Completed;
         }
     }
 }

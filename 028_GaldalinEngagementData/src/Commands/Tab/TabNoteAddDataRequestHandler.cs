@@ -105,7 +105,7 @@ VALUES
                     }
                 }
             }
-            return RequestResult.Success;
+            return RequestResult.Completed;
         }
     }
 }

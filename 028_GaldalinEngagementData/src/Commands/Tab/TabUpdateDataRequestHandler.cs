@@ -81,7 +81,7 @@ WHERE
                     }
                 }
             }
-            return RequestResult.Success;
+            return RequestResult.Completed;
         }
     }
 }

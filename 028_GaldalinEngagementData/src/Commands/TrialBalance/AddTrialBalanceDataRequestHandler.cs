@@ -61,7 +61,7 @@ VALUES (
                 }
             }
 
-            return RequestResult.Success;
+            return RequestResult.Completed;
         }
     }
 }

@@ -125,7 +125,7 @@ VALUES
 
             }
 
-            return RequestResult.Success;
+            return RequestResult.Completed;
         }
         /// <summary>
         /// Does nothing and still returns Success when the list is null or empty.
@@ -165,7 +165,7 @@ VALUES
                     }
                 }
             }
-            return RequestResult.Success;
+            return RequestResult.Completed;
         }
 
         /// <summary>

@@ -251,7 +251,7 @@ WHERE lfrguid = @i_LfrGuid
                 throw;
             }
 
-            return RequestResult.Succeeded;
+            return RequestResult.Completed;
         }
     }
 }

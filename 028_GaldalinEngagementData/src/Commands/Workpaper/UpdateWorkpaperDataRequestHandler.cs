@@ -221,7 +221,7 @@ WHERE Doc.bid = @i_bid
                 throw;
             }
 
-            return RequestResult.Success;
+            return RequestResult.Completed;
         }
     }
 }

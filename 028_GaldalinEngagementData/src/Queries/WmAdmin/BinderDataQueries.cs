@@ -15,7 +15,7 @@ namespace Galdalin.Engagement.Data.Queries.WmAdmin
     /// Read-only queries over the admin binder tables. Every load method also caches each
     /// BinderDataModels it builds through the data context.
     /// </summary>
-    public class BinderDataQueries: IBinderDataQueries, IDataQueries<(FileRoomGuid, BinderGuid), BinderDataModels>
+    public class BinderDataQueries: IBinderDataQueries, IDataQueries<(FileRoomGuid lfrguid, BinderGuid bid), BinderDataModels>
     {
         /// <summary>
         /// Called once per method call. Each call gets its own context and admin connection and

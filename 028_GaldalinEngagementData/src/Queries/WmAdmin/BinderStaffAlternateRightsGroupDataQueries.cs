@@ -17,7 +17,7 @@ namespace Galdalin.Engagement.Data.Queries.WmAdmin
     /// no connection is held between calls.
     /// </summary>
     public class BinderStaffAlternateRightsGroupDataQueries : IBinderStaffAlternateRightsGroupDataQueries,
-        IDataQueries<(BinderGuid, StaffGuid), Binder_Staff_AltRightsGroupDataModel>
+        IDataQueries<(BinderGuid bid, StaffGuid staffguid), Binder_Staff_AltRightsGroupDataModel>
     {
         private readonly Func<ISqlDataContext> _dataContextFactory;
 

@@ -8,7 +8,7 @@ namespace Galdalin.Engagement.Data.Queries.WmAdmin
     /// A binder's key is the pair of file room and binder guid, so the binder guid alone does not
     /// identify it.
     /// </summary>
-    public interface IBinderDataQueries : IDataQueries<(FileRoomGuid fileRoomGuid, BinderGuid binderGuid), BinderDataModels>
+    public interface IBinderDataQueries : IDataQueries<(FileRoomGuid lfrguid, BinderGuid bid), BinderDataModels>
     {
         BinderDataModels Get(FileRoomGuid lfrGuid, BinderGuid id);
 
@@ -26,6 +26,6 @@ namespace Galdalin.Engagement.Data.Queries.WmAdmin
         /// Returns one page of composite keys in the order the hint gives. Feed them to
         /// GetAll(keys) to load the models.
         /// </summary>
-        List<(FileRoomGuid fileRoomGuid, BinderGuid binderGuid)> GetPageKeys(int pageNumber, int pageSize, SortHint hint);
+        List<(FileRoomGuid lfrguid, BinderGuid bid)> GetPageKeys(int pageNumber, int pageSize, SortHint hint);
     }
 }

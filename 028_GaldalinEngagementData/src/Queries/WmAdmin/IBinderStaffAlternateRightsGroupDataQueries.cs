@@ -8,7 +8,7 @@ namespace Galdalin.Engagement.Data.Queries.WmAdmin
     /// Rows are keyed by binder and staff, so one staff member has one alternate rights group per
     /// binder.
     /// </summary>
-    public interface IBinderStaffAlternateRightsGroupDataQueries : IDataQueries<(BinderGuid binderGuid, StaffGuid staffGuid), Binder_Staff_AltRightsGroupDataModel>
+    public interface IBinderStaffAlternateRightsGroupDataQueries : IDataQueries<(BinderGuid bid, StaffGuid staffguid), Binder_Staff_AltRightsGroupDataModel>
     {
 
         List<Binder_Staff_AltRightsGroupDataModel> GetAll(BinderGuid binderGuid);

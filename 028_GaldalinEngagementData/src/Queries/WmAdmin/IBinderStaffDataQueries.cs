@@ -7,7 +7,7 @@ namespace Galdalin.Engagement.Data.Queries.WmAdmin
     /// <summary>
     /// Staff assignments are keyed by binder and staff.
     /// </summary>
-    public interface IBinderStaffDataQueries : IDataQueries<(BinderGuid binderGuid, StaffGuid staffGuid), Binder_Staff_AssignedDataModel>
+    public interface IBinderStaffDataQueries : IDataQueries<(BinderGuid BinderGuid, StaffGuid StaffGuid), Binder_Staff_AssignedDataModel>
     {
         List<Binder_Staff_AssignedDataModel> GetAll(BinderGuid binderGuid);
         /// <summary>

@@ -7,7 +7,7 @@ namespace Galdalin.Engagement.Data.Queries.WmAdmin
     /// <summary>
     /// Team links are keyed by binder and team, so a team appears at most once per binder.
     /// </summary>
-    public interface IBinderTeamDataQueries : IDataQueries<(BinderGuid binderGuid, TeamGuid teamGuid), Binder_TeamDataModel>
+    public interface IBinderTeamDataQueries : IDataQueries<(BinderGuid, TeamGuid), Binder_TeamDataModel>
     {
         List<Binder_TeamDataModel> GetAll(BinderGuid binderGuid);
     }

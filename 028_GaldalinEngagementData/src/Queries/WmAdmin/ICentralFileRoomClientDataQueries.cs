@@ -8,7 +8,7 @@ namespace Galdalin.Engagement.Data.Queries.WmAdmin
     /// A client is keyed within its central file room, so the same client guid can appear once per
     /// file room.
     /// </summary>
-    public interface ICentralFileRoomClientDataQueries : IDataQueries<(FileRoomGuid fileRoomGuid, ClientGuid clientGuid), CFR_ClientDataModel>
+    public interface ICentralFileRoomClientDataQueries : IDataQueries<(FileRoomGuid cfrGuid, ClientGuid clientGuid), CFR_ClientDataModel>
     {
         /// <summary>
         /// Returns every client of one central file room.

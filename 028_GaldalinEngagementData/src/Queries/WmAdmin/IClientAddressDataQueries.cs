@@ -7,7 +7,7 @@ namespace Galdalin.Engagement.Data.Queries.WmAdmin
     /// <summary>
     /// The key pairs the client with the address guid, so a client can have several addresses.
     /// </summary>
-    public interface IClientAddressDataQueries : IDataQueries<(ClientGuid clientGuid, Guid clientAddressGuid), ClientAddressDataModel>
+    public interface IClientAddressDataQueries : IDataQueries<(ClientGuid ClientGuid, Guid ClientAddressGuid), ClientAddressDataModel>
     {
         /// <summary>
         /// Takes a client guid even though the parameter is named for an address.

@@ -8,7 +8,7 @@ namespace Galdalin.Engagement.Data.Queries.WmAdmin
     /// <summary>
     /// The key is the client plus the phone guid, so a client can have several phones.
     /// </summary>
-    public interface IClientPhoneDataQueries : IDataQueries<(ClientGuid clientGuid, Guid clientPhoneGuid), ClientPhoneDataModel>
+    public interface IClientPhoneDataQueries : IDataQueries<(ClientGuid clientGuid, Guid phoneGuid), ClientPhoneDataModel>
     {
         List<ClientPhoneDataModel> GetAll(ClientGuid clientGuid);
     }

@@ -7,7 +7,7 @@ namespace Galdalin.Engagement.Data.Queries.WmAdmin;
 /// <summary>
 /// Keyed by the pair of file room and client guid, since a client row belongs to one file room.
 /// </summary>
-public interface ILocalFileRoomClientDataQueries: IDataQueries<(FileRoomGuid, ClientGuid), LFR_ClientDataModel>
+public interface ILocalFileRoomClientDataQueries: IDataQueries<(FileRoomGuid lfrGuid, ClientGuid clientGuid), LFR_ClientDataModel>
 {
     /// <summary>
     /// Returns every client row for one file room.

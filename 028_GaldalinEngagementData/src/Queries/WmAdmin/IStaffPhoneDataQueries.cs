@@ -8,7 +8,7 @@ namespace Galdalin.Engagement.Data.Queries.WmAdmin;
 /// <summary>
 /// Phone rows are keyed by staff guid and phone guid together.
 /// </summary>
-public interface IStaffPhoneDataQueries: IDataQueries<(StaffGuid staffGuid, Guid phoneGuid), StaffPhoneDataModel>
+public interface IStaffPhoneDataQueries: IDataQueries<(StaffGuid, Guid), StaffPhoneDataModel>
 {
     /// <summary>
     /// Looks up by phone guid alone, without the staff guid.

@@ -7,7 +7,7 @@ namespace Galdalin.Engagement.Data.Queries.WmAdmin;
 /// <summary>
 /// Assignment key pairs a staff guid with a rights group id.
 /// </summary>
-public interface IStaffRightsGroupAssignmentDataQueries: IDataQueries<(StaffGuid, short), Staff_RightsGroupDataModel>
+public interface IStaffRightsGroupAssignmentDataQueries: IDataQueries<(StaffGuid StaffGuid, short RightsGroupId), Staff_RightsGroupDataModel>
 {
     /// <summary>
     /// Lists the members of one rights group.

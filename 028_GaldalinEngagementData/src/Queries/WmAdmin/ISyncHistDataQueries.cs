@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using Galdalin.Engagement.Data.DataModels.WmAdmin;
+using Galdalin.Engagement.Data.DataModels.WmBin;
 
 namespace Galdalin.Engagement.Data.Queries.WmAdmin;
 

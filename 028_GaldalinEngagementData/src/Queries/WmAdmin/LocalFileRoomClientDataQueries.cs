@@ -13,7 +13,7 @@ namespace Galdalin.Engagement.Data.Queries.WmAdmin
     /// Every query reads through the admin connection of a data context obtained from the injected
     /// factory; each call disposes its context before returning.
     /// </summary>
-    public class LocalFileRoomClientDataQueries : ILocalFileRoomClientDataQueries, IDataQueries<(FileRoomGuid, ClientGuid), LFR_ClientDataModel>
+    public class LocalFileRoomClientDataQueries : ILocalFileRoomClientDataQueries, IDataQueries<(FileRoomGuid lfrGuid, ClientGuid clientGuid), LFR_ClientDataModel>
     {
         #region Construction
 

@@ -1,4 +1,5 @@
 using System;
+using PostSharp.Patterns.Diagnostics;
 using System.Collections.Generic;
 using System.Data.SqlClient;
 using Galdalin.CommonLibrary.Data.SqlClient;

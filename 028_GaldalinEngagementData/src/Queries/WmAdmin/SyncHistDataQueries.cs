@@ -6,6 +6,7 @@ using System.Data.SqlClient;
 using Galdalin.CommonLibrary.Data;
 using Galdalin.CommonLibrary.Data.SqlClient;
 using Galdalin.Engagement.Data.DataModels.WmAdmin;
+using Galdalin.Engagement.Data.DataModels.WmBin;
 
 namespace Galdalin.Engagement.Data.Queries.WmAdmin
 {

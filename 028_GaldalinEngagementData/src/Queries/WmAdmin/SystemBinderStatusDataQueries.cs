@@ -1,4 +1,5 @@
 using System;
+using PostSharp.Patterns.Diagnostics;
 using System.Collections.Generic;
 using System.Data;
 using System.Data.SqlClient;

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Data.SqlClient;
+using Galdalin.CommonLibrary.Data;
 using Galdalin.CommonLibrary.Data.SqlClient;
 using Galdalin.CommonLibrary.Diagnostics;
 using Galdalin.Engagement.Data.DataModels.WmBin;

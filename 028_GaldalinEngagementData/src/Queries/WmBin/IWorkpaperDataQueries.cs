@@ -9,7 +9,7 @@ namespace Galdalin.Engagement.Data.Queries.WmBin;
 /// Workpapers are keyed by file room, binder and workpaper guid; the value is a WorkpaperDataModels
 /// aggregate.
 /// </summary>
-public interface IWorkpaperDataQueries: IDataQueries<(FileRoomGuid fileRoomGuid, BinderGuid binderGuid, WorkpaperGuid workpaperGuid), WorkpaperDataModels>
+public interface IWorkpaperDataQueries: IDataQueries<(FileRoomGuid, BinderGuid, WorkpaperGuid), WorkpaperDataModels>
 {
     WorkpaperDataModels Get(FileRoomGuid fileRoomGuid, BinderGuid binderGuid, WorkpaperGuid workpaperGuid);
     /// <summary>

@@ -134,7 +134,7 @@ namespace Galdalin.Engagement.Data.Commands.Binder.StaffAssignment
                 PopulateTempTable(connection, request);
                 UpdateDatabase(connection);
 
-                return RequestResult.Success;
+                return RequestResult.Completed;
             }
         }
     }

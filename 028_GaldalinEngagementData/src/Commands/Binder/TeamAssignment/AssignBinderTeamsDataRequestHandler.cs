@@ -160,7 +160,7 @@ DROP TABLE #binder_team_to_assign";
             PopulateTeamTempTable(connection, request.TeamGuids);
             UpdateDatabase(connection);
 
-            return RequestResult.Succeeded;
+            return RequestResult.Completed;
         }
     }
 }

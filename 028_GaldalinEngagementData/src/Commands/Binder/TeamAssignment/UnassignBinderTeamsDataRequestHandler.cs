@@ -44,7 +44,7 @@ namespace Galdalin.Engagement.Data.Commands.Binder.TeamAssignment
                 PopulateTempTable(connection, request);
                 UpdateDatabase(connection);
 
-                return RequestResult.Success;
+                return RequestResult.Completed;
             }
         }
 

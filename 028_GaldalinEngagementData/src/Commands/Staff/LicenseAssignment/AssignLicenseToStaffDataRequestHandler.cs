@@ -129,7 +129,7 @@ DROP TABLE #assign_license_to_staff
             PopulateTempTable(adminConnection, request);
             UpdateDatabase(adminConnection);
 
-            return RequestResult.OK;
+            return RequestResult.Completed;
         }
     }
 }

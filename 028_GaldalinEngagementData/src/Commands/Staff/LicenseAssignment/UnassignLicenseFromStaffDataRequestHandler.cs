@@ -105,7 +105,7 @@ DROP TABLE #staff_licenses_to_unassign", connection))
             PopulateTempTable(adminConnection, request);
             UpdateDatabase(adminConnection);
 
-            return RequestResult.OK;
+            return RequestResult.Completed;
         }
     }
 }

@@ -26,7 +26,7 @@ namespace Galdalin.Engagement.Data.Commands.Staff.TeamAssignment {
 				this.PopulateTempTable(connection, request);
 				this.UpdateDatabase(connection);
 
-				return Galdalin.CommonLibrary.Infrastructure.Requests.RequestResult.Succeeded;
+				return Galdalin.CommonLibrary.Infrastructure.Requests.RequestResult.Completed;
 			}
 		}
 		/// <summary>

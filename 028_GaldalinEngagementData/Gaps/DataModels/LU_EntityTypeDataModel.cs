@@ -1,0 +1,18 @@
+// LU_EntityTypeDataModel: a row of the LU_EntityType table as 028's queries read and write it; declared nowhere in the tree.
+// Properties: the ones the queries set and read, typed as they read them. Plain data holder, no checks.
+using System;
+
+namespace Galdalin.Engagement.Data.DataModels.WmAdmin
+{
+    public class LU_EntityTypeDataModel
+    {
+        public short ProductID { get; set; }
+        public string accams_acctnum { get; set; }
+        public short? dbflag { get; set; }
+        public string description { get; set; }
+        public short entitytypeid { get; set; }
+        public DateTime? lastchangeddate { get; set; }
+        public string name { get; set; }
+        public double? version { get; set; }
+    }
+}

@@ -1,0 +1,16 @@
+// LU_IndustryTypeDataModel: a row of the LU_IndustryType table as 028's queries read and write it; declared nowhere in the tree.
+// Properties: the ones the queries set and read, typed as they read them. Plain data holder, no checks.
+using System;
+
+namespace Galdalin.Engagement.Data.DataModels.WmAdmin
+{
+    public class LU_IndustryTypeDataModel
+    {
+        public short ProductID { get; set; }
+        public short? dbflag { get; set; }
+        public string description { get; set; }
+        public short industryid { get; set; }
+        public DateTime? lastchangeddate { get; set; }
+        public string title { get; set; }
+    }
+}
