@@ -11,7 +11,7 @@ namespace WMToKCAPILib
     /// the interface identity used by registered clients.
     /// </summary>
     [ComVisible(true), Guid("591A9A64-217C-4aa4-85EC-EE0E0ED10A88"), InterfaceType(ComInterfaceType.InterfaceIsDual)]
-    public interface IGaldalinWMtoKCAPI
+    public partial interface IGaldalinWMtoKCAPI
     {
         /// <summary>
         /// Kept first in the vtable. Moving it changes the slot of every member after it.

@@ -453,10 +453,8 @@ namespace WMToKCAPILib
       {
         try
         {
-          // Starts as Guid.Empty, so if SyncProcess leaves the ref untouched the caller receives
-          // "00000000-0000-0000-0000-000000000000" with the result.
           Guid target = new Guid();
-          bool result = _syncProcess.DoesWorkpaperInstanceExist(new Guid(sourceWorkpaper), new Guid(sourceBinder), new Guid(targetBinder), isLocal, ref target);
+          bool result = _syncProcess.DoesWorkpaperInstanceExist(new Guid(sourceWorkpaper), new Guid(sourceBinder), new Guid(targetBinder), isLocal, out target);
           // Guid.ToString uses the "D" format, for example "9470eae1-f1e8-40a2-96cd-d6671aee3acb",
           // in lower case and without braces.
           targetWorkpaper = target.ToString();

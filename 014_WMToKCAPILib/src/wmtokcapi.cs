@@ -2196,31 +2196,31 @@ namespace WMToKCAPILib
                 // A missing file gives an empty dictionary, so the restore step writes nothing.
                 if (File.Exists(fileName))
                 {
-                    result.Add("Version", m_binderServices.GetCustomDataProperty(fileName, "Version", CDPTypes.CDP_INT).ToString());
-                    result.Add("Solution ID", m_binderServices.GetCustomDataProperty(fileName, "Solution ID", CDPTypes.CDP_STRING).ToString());
+                    result.Add("Version", m_binderServices.GetCustomDataProperty(fileName, "Version", CDPTypes.NumberInteger).ToString());
+                    result.Add("Solution ID", m_binderServices.GetCustomDataProperty(fileName, "Solution ID", CDPTypes.Text).ToString());
 
                     // This property gets its own try block, so its absence does not stop the rest
                     // from being read. A failure on any other property ends reading and keeps only
                     // the entries gathered so far.
                     try
                     {
-                        result.Add("_KCRefreshContent", m_binderServices.GetCustomDataProperty(fileName, "_KCRefreshContent", CDPTypes.CDP_INT).ToString());
+                        result.Add("_KCRefreshContent", m_binderServices.GetCustomDataProperty(fileName, "_KCRefreshContent", CDPTypes.NumberInteger).ToString());
                     }
                     catch (Exception e)
                     {
                         GaldalinTrace.WriteException(e);
                     }
 
-                    result.Add("_HasBeenSignedOff", m_binderServices.GetCustomDataProperty(fileName, "_HasBeenSignedOff", CDPTypes.CDP_STRING).ToString());
-                    result.Add("UseRFSetting", m_binderServices.GetCustomDataProperty(fileName, "UseRFSetting", CDPTypes.CDP_STRING).ToString());
-                    result.Add("keepResponses", m_binderServices.GetCustomDataProperty(fileName, "keepResponses", CDPTypes.CDP_STRING).ToString());
-                    result.Add("ResetResponses", m_binderServices.GetCustomDataProperty(fileName, "ResetResponses", CDPTypes.CDP_STRING).ToString());
-                    result.Add("mergePriorRowCustomization", m_binderServices.GetCustomDataProperty(fileName, "mergePriorRowCustomization", CDPTypes.CDP_STRING).ToString());
-                    result.Add("KeepAuditProgam", m_binderServices.GetCustomDataProperty(fileName, "KeepAuditProgam", CDPTypes.CDP_STRING).ToString());
-                    result.Add("KeepCustomProgram", m_binderServices.GetCustomDataProperty(fileName, "KeepCustomProgram", CDPTypes.CDP_STRING).ToString());
-                    result.Add("KeepModifications", m_binderServices.GetCustomDataProperty(fileName, "KeepModifications", CDPTypes.CDP_STRING).ToString());
-                    result.Add("_AssemblyName", m_binderServices.GetCustomDataProperty(fileName, "_AssemblyName", CDPTypes.CDP_STRING).ToString());
-                    result.Add("_AssemblyLocation", m_binderServices.GetCustomDataProperty(fileName, "_AssemblyLocation", CDPTypes.CDP_STRING).ToString());
+                    result.Add("_HasBeenSignedOff", m_binderServices.GetCustomDataProperty(fileName, "_HasBeenSignedOff", CDPTypes.Text).ToString());
+                    result.Add("UseRFSetting", m_binderServices.GetCustomDataProperty(fileName, "UseRFSetting", CDPTypes.Text).ToString());
+                    result.Add("keepResponses", m_binderServices.GetCustomDataProperty(fileName, "keepResponses", CDPTypes.Text).ToString());
+                    result.Add("ResetResponses", m_binderServices.GetCustomDataProperty(fileName, "ResetResponses", CDPTypes.Text).ToString());
+                    result.Add("mergePriorRowCustomization", m_binderServices.GetCustomDataProperty(fileName, "mergePriorRowCustomization", CDPTypes.Text).ToString());
+                    result.Add("KeepAuditProgam", m_binderServices.GetCustomDataProperty(fileName, "KeepAuditProgam", CDPTypes.Text).ToString());
+                    result.Add("KeepCustomProgram", m_binderServices.GetCustomDataProperty(fileName, "KeepCustomProgram", CDPTypes.Text).ToString());
+                    result.Add("KeepModifications", m_binderServices.GetCustomDataProperty(fileName, "KeepModifications", CDPTypes.Text).ToString());
+                    result.Add("_AssemblyName", m_binderServices.GetCustomDataProperty(fileName, "_AssemblyName", CDPTypes.Text).ToString());
+                    result.Add("_AssemblyLocation", m_binderServices.GetCustomDataProperty(fileName, "_AssemblyLocation", CDPTypes.Text).ToString());
                 }
             }
             catch (Exception e)
@@ -2245,9 +2245,9 @@ namespace WMToKCAPILib
                         // read; all others are written as strings.
                         if (cdpTypeKey == "VERSION" ||
                             cdpTypeKey == "_KCREFRESHCONTENT")
-                            m_binderServices.SetCustomDataProperty(fileName, cdp.Key, Convert.ToInt32(cdp.Value), CDPTypes.CDP_INT);
+                            m_binderServices.SetCustomDataProperty(fileName, cdp.Key, Convert.ToInt32(cdp.Value), CDPTypes.NumberInteger);
                         else
-                            m_binderServices.SetCustomDataProperty(fileName, cdp.Key, cdp.Value, CDPTypes.CDP_STRING);
+                            m_binderServices.SetCustomDataProperty(fileName, cdp.Key, cdp.Value, CDPTypes.Text);
                     }
                 }
             }
@@ -3129,7 +3129,7 @@ namespace WMToKCAPILib
                         {
                             XmlDocument xmlDocument = new XmlDocument();
                             xmlDocument.LoadXml(xmlLicense);
-                            string titleID = m_binderServices.GetCustomDataProperty(file, "CDP_TitleID", CDPTypes.CDP_STRING) as string;
+                            string titleID = m_binderServices.GetCustomDataProperty(file, "CDP_TitleID", CDPTypes.Text) as string;
 
                             if (xmlDocument.DocumentElement != null)
                             {

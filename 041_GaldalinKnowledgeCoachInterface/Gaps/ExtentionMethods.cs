@@ -5,7 +5,7 @@ using System.Xml.Linq;
 
 namespace Galdalin.KnowledgeCoach.Interface
 {
-    public static class ExtentionMethods
+    public static partial class ExtentionMethods
     {
         /// <summary>
         /// Equal after trimming, ignoring case (the code's own "a.Trim().ToUpper() == b.Trim().ToUpper()").

@@ -50,7 +50,11 @@ namespace Galdalin.KnowledgeCoach.Interface
         None,
         FinancialAudit,
         FinancialWithSingleAudit,
-        SingleAudit
+        SingleAudit,
+        Unknown,
+        Private,
+        Independent,
+        Public
     }
 
     public enum CustomizeStatus
@@ -88,7 +92,8 @@ namespace Galdalin.KnowledgeCoach.Interface
         /// </summary>
         [Obsolete]
         AuditArea = 1,
-
+        ExpertContainer = 12,
+        SpecialistContainer = 14,
     }
     /// <summary>
     /// Enum defines the data source model (direct call or reflection)

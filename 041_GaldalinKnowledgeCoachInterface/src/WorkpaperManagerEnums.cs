@@ -22,6 +22,7 @@ namespace Galdalin.KnowledgeCoach.Interface
         ReadOnly,
         Form,
         UserObjectCollection,
+        None,
     }
     /// <summary>
     /// RecreateConditional and IncrementalConditional are numbered implicitly as 2 and 3.
@@ -122,7 +123,8 @@ namespace Galdalin.KnowledgeCoach.Interface
     {
         Installed = 0,
         Released,
-        None
+        None,
+        NotinKCCatalouge
     }
     /// <summary>
     /// Plain sequential values 0 to 5, not bit flags. Each value names a single right, and values
@@ -143,6 +145,7 @@ namespace Galdalin.KnowledgeCoach.Interface
         KeepAnswer,
         ResetAnswer,
         None,
+        Retain_Always,
     }
     /// <summary>
     /// None is 4, so a default RiskType is AssertionLevel.
@@ -242,6 +245,10 @@ namespace Galdalin.KnowledgeCoach.Interface
         None = 0,
         Financial = 1,
         SingleAudit = 2,
+        Commercial = 3,
+        Standard_Binder = 4,
+        Public_Binder = 5,
+        ServiceTemplate = 6,
     }
 
     /// <summary>
@@ -360,6 +367,7 @@ namespace Galdalin.KnowledgeCoach.Interface
         MajorProgramLevelRisk = 99,
         FinancialLevelProgramStepRisk = 100,
         MajorProgramLevelProgramStepRisk = 101,
+        UserDefined = 21,
     }
 
     public enum TemplateRowType

@@ -5,7 +5,6 @@ using System.Windows;
 using System.Windows.Controls;
 using Microsoft.Practices.CompositeUI.Utility;
 using MELRILIX.CommonUIFramework.Infrastructure.Interface;
-using MELRILIX.CommonUIFramework.Model;
 using Microsoft.Practices.ObjectBuilder;
 using Melrilix.Portal.UI.Common.UIClasses;
 using System.Diagnostics.CodeAnalysis;
@@ -204,7 +203,7 @@ namespace Melrilix.Portal.UI.UserOptions
                 }
                 string messageText = Resources.UIResource.UserOption_Msg_ErrorUpdateUseroptions;
                 string messageTitle = Resources.UIResource.UserOption_Title_UpdateUseroptions;
-                GALDALINMessageBox.Show(GALDALINMessageBoxType.OK, messageTitle, messageText, null, false, GALDALINMessageBoxImage.Warning);
+                GALDALINMessageBox.Show(GALDALINMessageBoxType.Warning, messageTitle, messageText, null, false, GALDALINMessageBoxImage.Warning);
                 return;
             }
             if (_errorsInPortalOption)

@@ -21,7 +21,12 @@ namespace Galdalin.TrialBalance.Reports.Interfaces
         /// <summary>
         /// Blank cell
         /// </summary>
-        None
+        None,
+        // The names 092's Open XML renderer uses for the same kinds.
+        InlineCellFormula = Function,
+        InlineString = StringValue,
+        Number = NumberValue,
+        IgnoreRender = None
     };
 
 

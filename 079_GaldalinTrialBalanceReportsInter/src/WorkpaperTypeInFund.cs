@@ -32,7 +32,13 @@ namespace Galdalin.TrialBalance.Reports.Interfaces
         /// A trial balance template (declared nowhere in the first commit; 030's WMManager sends it to the
         /// engagement program as TB).
         /// </summary>
-        TBTemplate = 16
+        TBTemplate = 16,
+        /// <summary>
+        /// A firm's TB template and an account-only trial balance: 092's renderer parses them by name from the
+        /// parameter XML "type" (declared nowhere in the first commit; their numbers are free ones).
+        /// </summary>
+        FirmTemplate = 17,
+        AccountOnlyTrialBalance = 18
     }
 
     /// <summary>

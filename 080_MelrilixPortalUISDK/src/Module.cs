@@ -9,8 +9,6 @@ namespace Melrilix.Portal.UI.SDK
     using Microsoft.Practices.CompositeUI.EventBroker;
     using Microsoft.Practices.CompositeUI.SmartParts;
     using Microsoft.Practices.CompositeUI.UIElements;
-    using Microsoft.Practices.CompositeUI.WinForms;
-    using Microsoft.Practices.CompositeUI.Commands;
 
     using MELRILIX.CommonUIFramework.Infrastructure.Interface;
     using Microsoft.Practices.CompositeUI.Utility;

@@ -16,7 +16,7 @@ namespace Galdalin.Ribbon.ExcelAddIn
     [ComVisible(true),
     // NOTE: Generate new GUID with Tools, Create GUID
    Guid("41706152-07F9-4DAF-95F0-D9C0C987FACA")]
-    public class ExcelRibbon : RibbonManager
+    public partial class ExcelRibbon : RibbonManager
     {
         #region Constructor
 

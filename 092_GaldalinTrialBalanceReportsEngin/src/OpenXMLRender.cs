@@ -18,6 +18,7 @@ using Galdalin.CommonLibrary.Tracing;
 using Galdalin.TrialBalance.Reports.Interfaces;
 using Galdalin.TrialBalance.Reports.Engine;
 using Galdalin.TrialBalance.Reports.CommonLibrary;
+using PropertyTypes = Galdalin.KnowledgeCoach.OpenXmlAPI.PropertyTypes;
 using Galdalin.TrialBalance.Reports.Resources;
 
 namespace Galdalin.TrialBalance.Reports.Engine.Excel
@@ -1394,7 +1395,7 @@ namespace Galdalin.TrialBalance.Reports.Engine.Excel
                     ExcelCommonFunctions.CopyCellFormats(excelFilePath);
                     using (SpreadsheetDocument document = SpreadsheetDocument.Open(excelFilePath, true))
                     {
-                        CommonFunctions.SetCustomProperty("EmptyReport", true, PropertyTypes.Boolean, document);
+                        CommonFunctions.SetCustomProperty("EmptyReport", true, PropertyTypes.YesNo, document);
 
 
 
@@ -1519,12 +1520,12 @@ namespace Galdalin.TrialBalance.Reports.Engine.Excel
                     wpguid = "{" + wpguidParameterNode.Attribute("value").Value + "}";
                 }
 
-                CommonFunctions.SetCustomProperty("TBGUID", currentDBName, PropertyTypes.String, document);
-                CommonFunctions.SetCustomProperty("Workpaper GUID", wpguid, PropertyTypes.String, document);
-                CommonFunctions.SetCustomProperty("Workpaper Type", type, PropertyTypes.String, document);
-                CommonFunctions.SetCustomProperty("Version", version, PropertyTypes.String, document);
-                CommonFunctions.SetCustomProperty("EmptyReport", false, PropertyTypes.Boolean, document);
-                CommonFunctions.SetCustomProperty("EnhancedReport", true, PropertyTypes.Boolean, document);
+                CommonFunctions.SetCustomProperty("TBGUID", currentDBName, PropertyTypes.Text, document);
+                CommonFunctions.SetCustomProperty("Workpaper GUID", wpguid, PropertyTypes.Text, document);
+                CommonFunctions.SetCustomProperty("Workpaper Type", type, PropertyTypes.Text, document);
+                CommonFunctions.SetCustomProperty("Version", version, PropertyTypes.Text, document);
+                CommonFunctions.SetCustomProperty("EmptyReport", false, PropertyTypes.YesNo, document);
+                CommonFunctions.SetCustomProperty("EnhancedReport", true, PropertyTypes.YesNo, document);
             }
             catch (Exception ex)
             {
@@ -2043,12 +2044,12 @@ namespace Galdalin.TrialBalance.Reports.Engine.Excel
                     {
                         // An EnhancedReport property that is already present means the workbook
                         // was rendered before, and nothing is redone.
-                        if (CommonFunctions.GetCustomProperty("EnhancedReport", PropertyTypes.Boolean, spDoc) == null)
+                        if (CommonFunctions.GetCustomProperty("EnhancedReport", PropertyTypes.YesNo, spDoc) == null)
                         {
                             //Apply number formats
                             ExcelCommonFunctions.SetNumberFormatStyle(spDoc);
 
-                            CommonFunctions.SetCustomProperty("EnhancedReport", true, PropertyTypes.Boolean, spDoc);
+                            CommonFunctions.SetCustomProperty("EnhancedReport", true, PropertyTypes.YesNo, spDoc);
 
                             if (insertDefaultCDP)
                             {

@@ -5,6 +5,7 @@ using DocumentFormat.OpenXml;
 using DocumentFormat.OpenXml.Packaging;
 using DocumentFormat.OpenXml.Spreadsheet;
 using PostSharp.Patterns.Diagnostics;
+using Galdalin.CommonLibrary;
 
 namespace Galdalin.TrialBalance.Reports.Engine.Excel
 {

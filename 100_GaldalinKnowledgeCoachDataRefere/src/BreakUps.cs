@@ -46,7 +46,7 @@ namespace Galdalin.KnowledgeCoach.DataReferenceEngine
                 ExpressionNameAndIndex bnsi = null;
      
                 // Walking right to left makes the last segment the property for value lookups. For
-                // "A.B.C" with Value, C is Property, B is Collection and A is Container; with any
+                // "A.B.C" with Data, C is Property, B is Collection and A is Container; with any
                 // other return type C is Collection and B is Container.
                 for (int i = items.Length - 1; i >= 0; i--)
                 {
@@ -76,9 +76,9 @@ namespace Galdalin.KnowledgeCoach.DataReferenceEngine
                             continue;
 
                     }
-                    // Property is taken only for Value lookups. Segments beyond the fourth
+                    // Property is taken only for Data lookups. Segments beyond the fourth
                     // non-step one fall through every branch and are dropped.
-                    if (dataSourceReturnType == DataSourceReturnType.Value && exprbreakups.Property == null)
+                    if (dataSourceReturnType == DataSourceReturnType.Data && exprbreakups.Property == null)
                     {
                         exprbreakups.Property = bnsi;
                     }

@@ -283,7 +283,7 @@ namespace Galdalin.KnowledgeCoach.DataReferenceEngine
                         // did not take the call.
                         if (!BackwardCompatible.CheckForBackwardCompatibility(strDataExpression, binderDataSource, workPaperInfo, parameters))
                         {
-                            returnValue = titleExtensionObject.ExecuteMethod(strDataExpression, parameters);
+                            returnValue = CommonFunctions.ExecuteMethod(titleExtensionObject, strDataExpression, parameters);
                         }
                     }
                     else
@@ -981,7 +981,7 @@ namespace Galdalin.KnowledgeCoach.DataReferenceEngine
                     IKnowledgeCoachTitleExtension titleExtensionObject = this.binderDataSource.GetTitleExtensionObject(workPaperInfo.TitleID);
                     if (titleExtensionObject != null)
                     {
-                        return titleExtensionObject.ExecuteMethod(itemsBreakup.Property.Name,
+                        return CommonFunctions.ExecuteMethod(titleExtensionObject, itemsBreakup.Property.Name,
                             new object[] { workPaperInfo.DataBindingInfo.DataBindingKey, workPaperInfo.DataBindingInfo.MajorContainerList });
                     }
                 }
@@ -1599,7 +1599,7 @@ namespace Galdalin.KnowledgeCoach.DataReferenceEngine
                     {
                         case DataSourceModelType.DirectCall:
                             return GetDirectCallData(dreParemeters, dataSource, parameters);
-                        case DataSourceModelType.Reflection:
+                        case DataSourceModelType.ReflectionCall:
                             return GetDataFromReflection(dreParemeters, dataSource, parameters);
                     }
                 }

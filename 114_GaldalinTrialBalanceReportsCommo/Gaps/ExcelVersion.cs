@@ -6,6 +6,11 @@ namespace Galdalin.TrialBalance.Reports.CommonLibrary
     {
         Office2007,
         Office2010,
-        Office2013AndAbove
+        Office2013AndAbove,
+
+        // The names 092 (the Open XML report engine) compares against.
+        Excel2007 = Office2007,
+        Excel2010Over = Office2010,
+        Excel2013Over = Office2013AndAbove
     }
 }

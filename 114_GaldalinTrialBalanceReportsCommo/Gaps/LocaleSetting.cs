@@ -10,6 +10,10 @@ namespace Galdalin.TrialBalance.Reports.CommonLibrary
         EnglishAUS,
         EngilshCanada,
         CanadaFrench,
-        Portugese
+        Portugese,
+
+        // The names 018 and 092 test the French (Canada) locale by.
+        French = CanadaFrench,
+        France = CanadaFrench
     }
 }

@@ -387,7 +387,7 @@ namespace Galdalin.TrialBalance.TBServicesAPILib
                // Each ExcelStatus value is mapped by name onto the TBStatus value with the same
                // name. A new ExcelStatus case needs a matching TBStatus member and a case here, or
                // it reports Success.
-               switch(new Services.Services().CleanUpOpenExcelWorkbook(sExcelFileName,bWPClosing,bSignoffReviewer))
+               switch((Services.ExcelStatus)new Services.Services().CleanUpOpenExcelWorkbook(sExcelFileName,bWPClosing,bSignoffReviewer))
                 {
                     case Services.ExcelStatus.ReturnWP:
                         status = TBStatus.ReturnWP;
@@ -428,9 +428,9 @@ namespace Galdalin.TrialBalance.TBServicesAPILib
                 try
                 {
                     string msg = string.Empty;
-                    // Services fills msg only through the ref parameter. msg is copied out only
+                    // Services fills msg only through the out parameter. msg is copied out only
                     // when the result is false.
-                    bool bRTN = new Services.Services().ValidateTBDatabaseVersions(ServerLocation, bValidateCentralDatabases, ref msg);
+                    bool bRTN = new Services.Services().ValidateTBDatabaseVersions(ServerLocation, bValidateCentralDatabases, out msg);
                     IsDatabaseVersionValide = bRTN;
                     if (!bRTN)
                     {

@@ -1,6 +1,4 @@
 using Galdalin.CommonLibrary.Tracing;
-using Galdalin.CommonUtil;
-using Galdalin.DataManager;
 using Galdalin.Engagement.DataAccess;
 using Galdalin.Wizard.Lib;
 using DalnoNix.Resources;

@@ -1,4 +1,3 @@
-using Galdalin.CommonUtil;
 using Galdalin.Engagement.DataAccess;
 using Galdalin.Wizard.Lib;
 using System;

@@ -9,6 +9,7 @@ using System.Drawing;
 using Galdalin.CommonLibrary;
 using System.ComponentModel;
 using WorkpaperType = Galdalin.Engagement.DataAccess.DBAccessMgr.WorkpaperType;
+using Enums = Galdalin.CommonLibrary.Enums;
 
 namespace DalnoNix
 {

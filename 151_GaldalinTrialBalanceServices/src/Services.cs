@@ -115,7 +115,7 @@ namespace Galdalin.TrialBalance.Services
 					if (strAcctDB != string.Empty)
 					{
 					    var i = new TemplateIO.TemplateIO(strTBGuid, lTBUID, admin, strAcctDB,
-					                                      TemplateIO.TBPackageTYPE.TEMPLATE);
+					                                      TemplateIO.TBPackageTYPE.eTB_Template);
 						i.SaveTrialBalanceAsTemplate(bConsolidated, (!bSaveJE), true, true, bClearAccountData,
 						                             bClearAccountData, strTemplateName, strTemplatePath);
 					}
@@ -157,7 +157,7 @@ namespace Galdalin.TrialBalance.Services
 					admin.CreateTrialBalance(strTBGuid, out lTBUID, out strAcctDB);
 
 				    var i = new TemplateIO.TemplateIO(strTBGuid, lTBUID, admin, strAcctDB,
-                                                      TemplateIO.TBPackageTYPE.TEMPLATE);
+                                                      TemplateIO.TBPackageTYPE.eTB_Template);
 					// The template is received into the account database that CreateTrialBalance
 					// just returned.
 					i.ReceiveTrialBalancePackage(strTemplatePathFile);
@@ -192,7 +192,7 @@ namespace Galdalin.TrialBalance.Services
                     throw new Exception("ERROR CreateTrialBalanceFromMDB: null or empty string provided for required string parameters.");
 
                 AdminDAL admin = null;
-                AccessDAL db = null;
+                AccessDAL.AccessDAL db = null;
 
                 var sError = string.Empty;
                 try
@@ -227,7 +227,7 @@ namespace Galdalin.TrialBalance.Services
                     var accessFileInfo = new FileInfo(sChkFile);
                     DateTime dtUpdated = accessFileInfo.LastWriteTimeUtc;
 
-                    db = new AccessDAL(strMDBName, strMDBPath);
+                    db = new AccessDAL.AccessDAL(strMDBName, strMDBPath);
                     db.dbConnect();
 
 
@@ -274,7 +274,7 @@ namespace Galdalin.TrialBalance.Services
                     throw new Exception("ERROR CreateTrialBalanceFromTemplateMDB: null or empty string provided for required string parameters.");
 
                 AdminDAL admin = null;
-                AccessDAL db = null;
+                AccessDAL.AccessDAL db = null;
 
                 try
                 {
@@ -286,7 +286,7 @@ namespace Galdalin.TrialBalance.Services
                     admin.BeginTransaction();
                     admin.CreateTrialBalance(strTBGuid, out lTBUID, out strAcctDB);
 
-                    db = new AccessDAL(strMDBName, strMDBPath);
+                    db = new AccessDAL.AccessDAL(strMDBName, strMDBPath);
                     db.dbConnect();
 
                     // Template files are always converted with the local-file-room flag set to
@@ -324,7 +324,7 @@ namespace Galdalin.TrialBalance.Services
                     throw new Exception("ERROR ConvertAccountGroupingTemplateMDB: null or empty string provided for required string parameters.");
 
                 AdminDAL admin = null;
-                AccessDAL db = null;
+                AccessDAL.AccessDAL db = null;
 
                 try
                 {
@@ -338,7 +338,7 @@ namespace Galdalin.TrialBalance.Services
                     admin.BeginTransaction();
                     admin.CreateTrialBalance(strTBGuid, out lTBUID, out strAcctDB);
 
-                    db = new AccessDAL(strMDBFile, strMDBPath);
+                    db = new AccessDAL.AccessDAL(strMDBFile, strMDBPath);
                     db.dbConnect();
 
                     // A value of -1 means no grouping list. In that case nothing is converted and
@@ -467,7 +467,7 @@ namespace Galdalin.TrialBalance.Services
                     throw new Exception("ERROR ConvertTrialBalanceTemplateMDB: null or empty string provided for required string parameters.");
 
                 AdminDAL admin = null;
-                AccessDAL db = null;
+                AccessDAL.AccessDAL db = null;
                 var sError = string.Empty;
                 try
                 {
@@ -482,7 +482,7 @@ namespace Galdalin.TrialBalance.Services
                     admin.CreateTrialBalance(strTBGuid, out lTBUID, out strAcctDB);
 
                     sError = "ESTABLISH Access connection. ";
-                    db = new AccessDAL(strMDBName, strMDBPath);
+                    db = new AccessDAL.AccessDAL(strMDBName, strMDBPath);
                     db.dbConnect();
 
                     sError = "CONVERT Access to SQL. ";
@@ -529,7 +529,7 @@ namespace Galdalin.TrialBalance.Services
                         strMDBName = strMDBName.Replace(".mdb", string.Empty);
                         strMDBName = strMDBName.Replace(".MDB", string.Empty);
                         var i = new TemplateIO.TemplateIO(strTBGuid, lTBUID, admin, strAcctDB,
-                                                          TemplateIO.TBPackageTYPE.TEMPLATE);
+                                                          TemplateIO.TBPackageTYPE.eTB_Template);
                         i.SaveTrialBalanceAsTemplate(bIsTBFinal, bIsJEEmpty, true, true, bIsAcctEmpty, bIsAcctEmpty,
                                                      strMDBName, strMDBPath);
                     }
@@ -576,7 +576,7 @@ namespace Galdalin.TrialBalance.Services
                     throw new Exception("ERROR ConvertFullTrialBalanceMDB: null or empty string provided for required string parameters.");
 
                 AdminDAL admin = null;
-                AccessDAL db = null;
+                AccessDAL.AccessDAL db = null;
                 var sError = string.Empty;
                 try
                 {
@@ -591,7 +591,7 @@ namespace Galdalin.TrialBalance.Services
                     admin.CreateTrialBalance(strTBGuid, out lTBUID, out strAcctDB);
 
                     sError = "ESTABLISH Access connection. ";
-                    db = new AccessDAL(sMDBName, sMDBPath);
+                    db = new AccessDAL.AccessDAL(sMDBName, sMDBPath);
                     db.dbConnect();
 
                     sError = "CONVERT Access to SQL. ";
@@ -615,7 +615,7 @@ namespace Galdalin.TrialBalance.Services
                         sMDBName = sMDBName.ToLower();
                         sMDBName = sMDBName.Replace(".mdb", string.Empty);
                         var i = new TemplateIO.TemplateIO(strTBGuid, lTBUID, admin, strAcctDB,
-                                                          TemplateIO.TBPackageTYPE.PACKAGE);   //Note: 5x Access MDB conversion is always full file
+                                                          TemplateIO.TBPackageTYPE.eTB_Full);   //Note: 5x Access MDB conversion is always full file
                         i.CreateFullTrialBalance(sMDBName, sMDBPath, false);
                     }
                     catch (Exception ex)
@@ -670,7 +670,7 @@ namespace Galdalin.TrialBalance.Services
 
                     sError = "RECEIVE TrialBalance package (ADD to SQL database). ";
                     var i = new TemplateIO.TemplateIO(tbGuid, lTBUID, admin, strAcctDB,
-                                                      TemplateIO.TBPackageTYPE.PACKAGE);
+                                                      TemplateIO.TBPackageTYPE.eTB_Full);
                     i.ReceiveTrialBalancePackage(sTBPathFile);
 
                     admin.CommitTransaction();
@@ -709,7 +709,7 @@ namespace Galdalin.TrialBalance.Services
                     if (strDBName != string.Empty)
                     {
                         var i = new TemplateIO.TemplateIO(strTBGuid, lTBUID, admin, strDBName,
-                                                          TemplateIO.TBPackageTYPE.PACKAGE);
+                                                          TemplateIO.TBPackageTYPE.eTB_Full);
                         i.CreateFullTrialBalance(strFileName, strFilePath, bClearAccounts);
                     }
 
@@ -835,7 +835,7 @@ namespace Galdalin.TrialBalance.Services
                             sqlDataAccess.Connect();
                             // Returns false at the first database below the minimum sync version.
                             // strMessage carries the explanation from CheckMinimumVersionsForSync.
-                            if (!sqlDataAccess.CheckMinimumVersionsForSync(ref strMessage, "Tb_Admin_Login"))
+                            if (!sqlDataAccess.CheckMinimumVersionsForSync(out strMessage, "Tb_Admin_Login"))
                                 return false;
 
                             // Each row of the Bin table names one bin database, and each of those
@@ -846,7 +846,7 @@ namespace Galdalin.TrialBalance.Services
                                 using (var sqlSecondaryDataAccess = new SqlTbBinDataAccessLayer(SQLInstanceMachineName, binDb))
                                 {
                                     sqlSecondaryDataAccess.Connect();
-                                    if (!sqlSecondaryDataAccess.CheckMinimumVersionsForSync(ref strMessage, "Tb_Bin_Login"))
+                                    if (!sqlSecondaryDataAccess.CheckMinimumVersionsForSync(out strMessage, "Tb_Bin_Login"))
                                         return false;
                                 }
                             }
@@ -881,18 +881,18 @@ namespace Galdalin.TrialBalance.Services
                     // The workpaper info must be set before CleanUpStyles runs.
                     cleanUpStyle.SetWPInfo(bSignoffReviewer, bWPClosing);
 
-                    // Ok, BAD_HASH and BAD_CELL_COL pass through unchanged. Any other status is
-                    // reported as BAD_CELL_ROW.
+                    // eSaveNoReduce, eReturnWP and eSignoffReduceCancel pass through unchanged. Any other status is
+                    // reported as eReduceStyles.
                     switch (cleanUpStyle.CleanUpStyles(sExcelFileName))
                     {
-                        case TMSStatus.Ok:
-                            return (int) TMSStatus.Ok;
-                        case TMSStatus.BAD_HASH:
-                            return (int) TMSStatus.BAD_HASH;
-                        case TMSStatus.BAD_CELL_COL:
-                            return (int) TMSStatus.BAD_CELL_COL;
+                        case TMSStatus.eSaveNoReduce:
+                            return (int) TMSStatus.eSaveNoReduce;
+                        case TMSStatus.eReturnWP:
+                            return (int) TMSStatus.eReturnWP;
+                        case TMSStatus.eSignoffReduceCancel:
+                            return (int) TMSStatus.eSignoffReduceCancel;
                         default:
-                            return (int) TMSStatus.BAD_CELL_ROW;
+                            return (int) TMSStatus.eReduceStyles;
                     }
                 }
                 catch (Exception ex)

@@ -10,7 +10,6 @@ using Galdalin.KnowledgeCoach.OpenXmlAPI;
 using Galdalin.CommonLibrary;
 using System.Linq.Expressions;
 using Galdalin.CommonLibrary.IO;
-using Galdalin.CommonLibrary.Utilities.Common;
 using System.Reflection;
 using Galdalin.KnowledgeCoach.DAL.Resources;
 using System.Data.Linq;
@@ -736,13 +735,13 @@ namespace Galdalin.KnowledgeCoach.DAL
                             switch (record.Status)
                             {
                                 case 0:
-                                    titledata.Status = TitleStatus.UnReleased;
+                                    titledata.Status = TitleStatus.Installed;
                                     break;
                                 case 1:
                                     titledata.Status = TitleStatus.Released;
                                     break;
                                 default:
-                                    titledata.Status = TitleStatus.UnReleased;
+                                    titledata.Status = TitleStatus.Installed;
                                     break;
                             }
 
@@ -957,17 +956,17 @@ namespace Galdalin.KnowledgeCoach.DAL
                                 titleVersion.MELRILIXReleaseDate = String.Empty;
                             }
 
-                            titleVersion.Status = TitleStatus.UnReleased;
+                            titleVersion.Status = TitleStatus.Installed;
                             switch (titleVersionQuery.Status)
                             {
                                 case 0:
-                                    titleVersion.Status = TitleStatus.UnReleased;
+                                    titleVersion.Status = TitleStatus.Installed;
                                     break;
                                 case 1:
                                     titleVersion.Status = TitleStatus.Released;
                                     break;
                                 default:
-                                    titleVersion.Status = TitleStatus.UnReleased;
+                                    titleVersion.Status = TitleStatus.Installed;
                                     break;
                             }
 
@@ -1186,7 +1185,7 @@ namespace Galdalin.KnowledgeCoach.DAL
                         var titleVersions = objCTX.TitleVersions.Where(e => e.TitleVersionID == TitleVersionID);
                         foreach (TitleVersion tv in titleVersions)
                         {
-                            tv.Status = ((int)TitleStatus.UnReleased);
+                            tv.Status = ((int)TitleStatus.Installed);
                             tv.DateModified = DateTime.Now;
                             tv.DateReleasedToStaff = preDate;
                         }
@@ -1267,7 +1266,7 @@ namespace Galdalin.KnowledgeCoach.DAL
         /// <param name="tipRefTag"></param>
         /// <param name="titleVersionID"></param>
         /// <returns></returns>
-        public Tip GetTipByRefTag(string tipRefTag, string titleVersionID)
+        public Galdalin.KnowledgeCoach.Interface.Tip GetTipByRefTag(string tipRefTag, string titleVersionID)
         {
             try
             {
@@ -1277,11 +1276,11 @@ namespace Galdalin.KnowledgeCoach.DAL
                 Galdalin_KnowledgeCoach_KCDataContext objCTX = new Galdalin_KnowledgeCoach_KCDataContext(GetDBConnection());
                 ISingleResult<USP_KC_TipSelByNameResult> psSet = objCTX.USP_KC_TipSelByName(titleVersionCID, tipRefTag);
 
-                Tip tip = null;
+                Galdalin.KnowledgeCoach.Interface.Tip tip = null;
                 // Only the first row is used.
                 foreach (var record in psSet)
                 {
-                    tip = new Tip();
+                    tip = new Galdalin.KnowledgeCoach.Interface.Tip();
                     tip.Name = record.TipName;
                     tip.Source = record.Source;
                     tip.TipCategory = (TipCategory)(int)(record.TipCategory);

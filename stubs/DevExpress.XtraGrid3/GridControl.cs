@@ -143,7 +143,7 @@ namespace DevExpress.XtraGrid
     public enum ColumnFilterMode { Value, DisplayText }
 
     /// <summary>A column's filter: the criteria text, the caption shown for it and the value it was made from.</summary>
-    public class ColumnFilterInfo
+    public partial class ColumnFilterInfo
     {
         public static readonly ColumnFilterInfo Empty = new ColumnFilterInfo(string.Empty, string.Empty, null, ColumnFilterType.None);
         public ColumnFilterInfo(string filterString, string displayText, object value, ColumnFilterType type)

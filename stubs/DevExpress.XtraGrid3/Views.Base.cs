@@ -22,7 +22,7 @@ namespace DevExpress.XtraGrid.Views.Base
     }
 
     /// <summary>The base of all views of a grid.</summary>
-    public abstract class BaseView : Component, ISupportInitialize
+    public abstract partial class BaseView : Component, ISupportInitialize
     {
         public const int InvalidRowHandle = int.MinValue;
         private GridControl _gridControl;

@@ -138,8 +138,8 @@ namespace DevExpress.XtraGrid.Views.Grid
             AutoExpandAllGroups = (flags & BehaviorOptionsFlags.AutoExpandAllGroups) != 0;
         }
     }
-    public class GridOptionsSelection : ColumnViewOptionsSelection { }
-    public class GridOptionsView : ColumnViewOptionsView
+    public partial class GridOptionsSelection : ColumnViewOptionsSelection { }
+    public partial class GridOptionsView : ColumnViewOptionsView
     {
         public GridOptionsView() { ShowGroupPanel = true; ShowIndicator = true; ShowColumnHeaders = true; ShowDetailButtons = true; ColumnAutoWidth = true; }
         public bool RowAutoHeight { get; set; }

@@ -5,13 +5,13 @@ using System.Collections;
 
 namespace Microsoft.Office.Interop.Excel
 {
-    public interface _Application
+    public partial interface _Application
     {
         string Version { get; }
         Workbooks Workbooks { get; }
     }
 
-    public interface Application : _Application
+    public partial interface Application : _Application
     {
     }
 
@@ -32,7 +32,7 @@ namespace Microsoft.Office.Interop.Excel
     {
     }
 
-    public interface Worksheet
+    public partial interface Worksheet
     {
         Range UsedRange { get; }
     }

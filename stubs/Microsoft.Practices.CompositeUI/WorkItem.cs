@@ -6,7 +6,7 @@ using System.Collections.Generic;
 namespace Microsoft.Practices.CompositeUI
 {
     /// <summary>A container of services and named items; a child work item sees its parent's services.</summary>
-    public class WorkItem
+    public partial class WorkItem
     {
         private WorkItem parent;
 
@@ -44,7 +44,7 @@ namespace Microsoft.Practices.CompositeUI
         }
     }
 
-    public class ServiceCollection
+    public partial class ServiceCollection
     {
         private readonly WorkItem owner;
         private readonly Dictionary<Type, object> services = new Dictionary<Type, object>();
@@ -100,7 +100,7 @@ namespace Microsoft.Practices.CompositeUI
     }
 
     /// <summary>Objects kept by id.</summary>
-    public class ManagedObjectCollection<TItem>
+    public partial class ManagedObjectCollection<TItem>
     {
         private readonly Dictionary<string, TItem> items = new Dictionary<string, TItem>();
 

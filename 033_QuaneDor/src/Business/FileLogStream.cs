@@ -17,7 +17,7 @@ namespace QuaneDor.Business
             m_tw = null;
         }
         #region "ILogStream"
-        [ExceptionDiscard]
+        [ExceptionDiscard(false)]
         public virtual bool Open()
         {
             if (m_tw == null)

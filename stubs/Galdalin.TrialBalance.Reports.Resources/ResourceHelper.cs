@@ -1,0 +1,23 @@
+// Stands in for Galdalin.TrialBalance.Reports.Resources.ResourceHelper, the lookup class of the report engine's
+// resource library (not in the tree; its strings and workbook templates are missing, so each lookup fails as for an
+// absent resource set with MissingManifestResourceException): the members the report engine (092) calls.
+using System.Resources;
+
+namespace Galdalin.TrialBalance.Reports.Resources
+{
+    public static class ResourceHelper
+    {
+        private static readonly ResourceManager m_ResourceManager =
+            new ResourceManager("Galdalin.TrialBalance.Reports.Resources.Resources", typeof(ResourceHelper).Assembly);
+
+        public static string GetString(string name)
+        {
+            return m_ResourceManager.GetString(name);
+        }
+
+        public static byte[] GetStream(string name)
+        {
+            return (byte[])m_ResourceManager.GetObject(name);
+        }
+    }
+}
