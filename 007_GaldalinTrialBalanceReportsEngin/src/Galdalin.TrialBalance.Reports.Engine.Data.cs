@@ -64,7 +64,7 @@ namespace Galdalin.TrialBalance.Reports.Engine.Data
                 "WHERE ag.GroupingListIntID = " + this.groupinglistintid + " and ag.TrialBalanceIntID = " + tbIntID + " ) subNone on  (x.FirstLevelIndex= subNone.FirstLevelIndex "+
                 "AND  x.accountclassabb = subNone.accountclassabb AND x.SecondLevelIndex IS NULL  )  where x.AccountTypeIntID IS NOT NULL order by AccountTypeSequence,accountclassseq,Sequence ";
 
-                DataTable oTypesDt = base.GetDataSet(new QueryReturn(sql, "TYPES")).Tables[0];
+                DataTable oTypesDt = this.GetDataSet(new QueryReturn(sql, "TYPES")).Tables[0];
                 foreach (DataRow oTypesDr in oTypesDt.Rows)
                 {
                     oTypeDS.AddItem(oTypesDr, true, "CountAccount,0", "accounttypedesc|accounttypeabb", "accountclassdesc|accountclassabb", "FirstLevelIndex", "SubGroupingIntID");
@@ -78,7 +78,7 @@ namespace Galdalin.TrialBalance.Reports.Engine.Data
                        "from Grouping a INNER JOIN AccountClass b ON (\tb.AccountClassIntID = a.AccountClassIntID AND\tb.TrialBalanceIntID = a.TrialBalanceIntID) " +
                        "inner JOIN AccountType c ON (\tb.AccountTypeIntID = c.AccountTypeIntID AND\tb.TrialBalanceIntID = c.TrialBalanceIntID) LEFT OUTER JOIN dbo.MapAccountGrouping d ON (\td.TrialBalanceIntID = a.TrialBalanceIntID AND\td.GroupingIntID = a.GroupingIntID) LEFT OUTER JOIN dbo.account e ON (\te.TrialBalanceIntID = a.TrialBalanceIntID AND\te.AccountIntID = d.AccountIntID) left outer join Fund f on (f.TrialBalanceIntID =a.TrialBalanceIntID and f.FundIntID = e.FundIntID) WHERE a.GroupingListIntID = " + this.groupinglistintid + " and a.TrialBalanceIntID = " + tbIntID + " order by a.Sequence,AccountCharNo";
 
-                DataTable Acts = base.GetDataSet(new QueryReturn(sql, "ACCOUNTS")).Tables[0];
+                DataTable Acts = this.GetDataSet(new QueryReturn(sql, "ACCOUNTS")).Tables[0];
                 this.SetFundAccounts(Acts);
                 this.SetGroupAccounts(Acts);
                 this.SetSubGroupAccounts(Acts);
@@ -109,7 +109,7 @@ namespace Galdalin.TrialBalance.Reports.Engine.Data
             sqlParam10
                 };
                 QueryReturn queryReturn = new QueryReturn(procName, "BALANCE", sqlParams);
-                DataTable balDt = base.GetDataSetUsingStoredProcedure(queryReturn).Tables[0];
+                DataTable balDt = this.GetDataSetUsingStoredProcedure(queryReturn).Tables[0];
 
                 DataColumn[] keys = new DataColumn[3];
                 keys[0] = balDt.Columns["FirstLevelIndex"];
@@ -157,7 +157,7 @@ namespace Galdalin.TrialBalance.Reports.Engine.Data
                 };
 
                 queryReturn = new QueryReturn(prcname, "NETINCOME", param);
-                var netincDt = base.GetDataSetUsingStoredProcedure(queryReturn).Tables[0];
+                var netincDt = this.GetDataSetUsingStoredProcedure(queryReturn).Tables[0];
 
             }
             catch (Exception ex)
@@ -207,7 +207,7 @@ namespace Galdalin.TrialBalance.Reports.Engine.Data
                 " group by Firstlevelindex) g " +
                 " on (x.FirstLevelIndex= g.FirstLevelIndex) order by AccountTypeSequence,accountclassseq,Sequence";
 
-                DataTable types = base.GetDataSet(new QueryReturn(sql, "TYPES")).Tables[0];
+                DataTable types = this.GetDataSet(new QueryReturn(sql, "TYPES")).Tables[0];
                 foreach (DataRow typesRow in types.Rows)
                 {
                     dataStore.AddItem(typesRow, false, string.Empty, "accounttypedesc|accounttypeabb", "accountclassdesc|accountclassabb", "FirstLevelIndex", "SubGroupingIntID");
@@ -241,7 +241,7 @@ namespace Galdalin.TrialBalance.Reports.Engine.Data
             sqlParam10
                 };
                 QueryReturn queryReturn = new QueryReturn(procName, "BALANCE", sqlParams);
-                DataTable balDt = base.GetDataSetUsingStoredProcedure(queryReturn).Tables[0];
+                DataTable balDt = this.GetDataSetUsingStoredProcedure(queryReturn).Tables[0];
                 DataColumn[] keys = new DataColumn[4];
                 keys[0] = balDt.Columns["GroupingIntID"];
                 keys[1] = balDt.Columns["AccoutTypeDescription"];
@@ -281,7 +281,7 @@ namespace Galdalin.TrialBalance.Reports.Engine.Data
             sqlParam12
                 };
                 queryReturn = new QueryReturn(prcname, "NETINCOME", param);
-                DataTable netincDt = base.GetDataSetUsingStoredProcedure(queryReturn).Tables[0];
+                DataTable netincDt = this.GetDataSetUsingStoredProcedure(queryReturn).Tables[0];
             }
             catch (Exception ex)
             {

@@ -132,7 +132,7 @@ namespace Galdalin.TrialBalance.Reports.Engine.Data
                         case "TRIAL BALANCE CLASSIFIED SUMMARY BY GROUP":
                         case "TRIAL BALANCE CLASSIFIED SUMMARY BY GROUP BY FUND IN COLUMN":
                             {
-                                int index = CommonFunctions.GetIntSafely(currentRow["GroupingIntID"].ToString());
+                                int index = CommonFunctions.GetIntSafely(currentRow["GroupingIntID"].ToString(), 0);
                                 var accounttypedesc = currentRow["accounttypedesc"].ToString();
                                 var accountclassdesc = currentRow["accountclassdesc"].ToString();
                                 // Example: grouping 7, type "Asset", class "Current" gives the
@@ -354,7 +354,7 @@ namespace Galdalin.TrialBalance.Reports.Engine.Data
 
                         case "TRIAL BALANCE CLASSIFIED SUMMARY BY GROUP BY FUND":
                             {
-                                int index = CommonFunctions.GetIntSafely(currentRow["GroupingIntID"].ToString());
+                                int index = CommonFunctions.GetIntSafely(currentRow["GroupingIntID"].ToString(), 0);
                                 var accounttypedesc = currentRow["accounttypedesc"].ToString();
                                 var accountclassdesc = currentRow["accountclassdesc"].ToString();
                                 var fundcharid = currentRow["fundcharid"].ToString();
@@ -386,7 +386,7 @@ namespace Galdalin.TrialBalance.Reports.Engine.Data
                         case "TRIAL BALANCE UNCLASSIFIED SUMMARY BY GROUP":                        
                         case "TRIAL BALANCE UNCLASSIFIED SUMMARY BY GROUP BY FUND IN COLUMN":
                             {
-                                int index = CommonFunctions.GetIntSafely(currentRow["GroupingIntID"].ToString());
+                                int index = CommonFunctions.GetIntSafely(currentRow["GroupingIntID"].ToString(), 0);
                           
                                 // Group-only layouts key on the grouping id as a string.
                                 // GetIntSafely has already normalised it, and the Find passes it
@@ -485,7 +485,7 @@ namespace Galdalin.TrialBalance.Reports.Engine.Data
                             }                      
                         case "TRIAL BALANCE UNCLASSIFIED SUMMARY BY GROUP BY FUND":
                             {
-                                int index = CommonFunctions.GetIntSafely(currentRow["GroupingIntID"].ToString());
+                                int index = CommonFunctions.GetIntSafely(currentRow["GroupingIntID"].ToString(), 0);
                                 var fundcharid = currentRow["fundcharid"].ToString();
                                 var key = index.ToString() + fundcharid;
 

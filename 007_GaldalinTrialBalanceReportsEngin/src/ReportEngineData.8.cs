@@ -21,7 +21,7 @@ namespace Galdalin.TrialBalance.Reports.Engine.Data
                 string str5 = this.GetBalanceTypeInString();
                 string strSQLCmd = string.Empty;
                 strSQLCmd = string.Concat(new object[] { "select GroupingIntID, Name, x.FirstLevelIndex, x.SecondLevelIndex ,COALESCE(CountAccount, 0) AS CountAccount, CAST((CASE WHEN x.SecondLevelIndex IS NULL THEN NULL ELSE GroupingIntID END) AS VarChar(Max)) as SubGroupingIntID,funddesc, CAST(fundintid AS VarChar(Max)) as fundintid,  fundcharid from ( select  a.GroupingIntID, a.Name, a.FirstLevelIndex, a.SecondLevelIndex, a.Sequence , f.Description as funddesc, f.FundIntID as fundintid, f.FundCharID as fundcharid from Grouping a left outer  join MapAccountGrouping m1 on (a.TrialBalanceIntID = m1.TrialBalanceIntID and a.GroupingIntID = m1.GroupingIntID ) left outer  join Account act on (act.TrialBalanceIntID = m1.TrialBalanceIntID and act.AccountIntID = m1.AccountIntID ) Left outer join Fund f on ( f.TrialBalanceIntID = act.TrialBalanceIntID and f.FundIntID = act.FundIntID and f.FundIntID IN  ", str2, ") where a.TrialBalanceIntID = ", this.tbIntID, " and a.GroupingListIntID = ", this.groupinglistintid, "  and FirstLevelIndex in ", str4, " GROUP BY a.GroupingIntID, a.Name, a.FirstLevelIndex, a.SecondLevelIndex, a.Sequence ,  f.Description , f.FundIntID , fundcharid union select  a.GroupingIntID, a.Name, a.FirstLevelIndex, a.SecondLevelIndex, a.Sequence , NULL as funddesc, NULL as fundintid, NULL as fundcharid from Grouping a where a.FirstLevelIndex in ", str4, " and a.TrialBalanceIntID = ", this.tbIntID, " and a.GroupingListIntID = ", this.groupinglistintid, " GROUP BY a.GroupingIntID, a.Name, a.FirstLevelIndex, a.SecondLevelIndex, a.Sequence  ) x left outer join ( select Firstlevelindex, ag.SecondLevelIndex,  SUM(CASE WHEN m.AccountIntID IS NULL THEN 0 ELSE 1 END) AS CountAccount from Grouping ag left outer join MapAccountGrouping m on (ag.TrialBalanceIntID = m.TrialBalanceIntID and ag.GroupingIntID = m.GroupingIntID ) where FirstLevelIndex in ", str4, " and ag.TrialBalanceIntID = ", this.tbIntID, " and ag.GroupingListIntID = ", this.groupinglistintid, " group by Firstlevelindex, ag.SecondLevelIndex ) g on (x.FirstLevelIndex= g.FirstLevelIndex AND COALESCE(x.SecondLevelIndex, '') = COALESCE(g.SecondLevelIndex, '') )  order by Sequence " });
-                DataTable tableBalance = base.GetDataSet(new QueryReturn(strSQLCmd, "GROUPS")).Tables[0];
+                DataTable tableBalance = this.GetDataSet(new QueryReturn(strSQLCmd, "GROUPS")).Tables[0];
                 this.SetGroupSubGroups(tableBalance);
                 this.SetGroupFunds(tableBalance);
                 this.SetSubGroupFunds(tableBalance);
@@ -37,7 +37,7 @@ namespace Galdalin.TrialBalance.Reports.Engine.Data
                 SqlParameter parameter9 = new SqlParameter("i_sFundIntIDs", str2);
                 SqlParameter parameter10 = new SqlParameter("i_sHideFundColumns", this.showTotalColumnOnly ? 'T' : 'F');
                 SqlParameter[] parameters = new SqlParameter[] { parameter, parameter2, parameter3, parameter4, parameter5, parameter6, parameter7, parameter8, parameter9, parameter10 };
-                tableBalance = base.GetDataSetUsingStoredProcedure(new QueryReturn(strSQLCmd, "BALANCE", parameters)).Tables[0];
+                tableBalance = this.GetDataSetUsingStoredProcedure(new QueryReturn(strSQLCmd, "BALANCE", parameters)).Tables[0];
                 DataColumn[] columnArray = new DataColumn[] { tableBalance.Columns["FirstLevelIndex"], tableBalance.Columns["SecondLevelIndex"], tableBalance.Columns["SubGroupFundCharID"] };
                 tableBalance.PrimaryKey = columnArray;
                 strSQLCmd = "USP_TB_Bin_TBReportSelectNetIncome";
@@ -54,7 +54,7 @@ namespace Galdalin.TrialBalance.Reports.Engine.Data
                 SqlParameter parameter11 = new SqlParameter("i_cIncludeFundType", 'F');
                 SqlParameter parameter12 = new SqlParameter("i_cIncludeFundSubType", 'F');
                 parameters = new SqlParameter[] { parameter, parameter2, parameter3, parameter4, parameter5, parameter6, parameter7, parameter8, parameter9, parameter10, parameter11, parameter12 };
-                tableBalance = base.GetDataSetUsingStoredProcedure(new QueryReturn(strSQLCmd, "NETINCOME", parameters)).Tables[0];
+                tableBalance = this.GetDataSetUsingStoredProcedure(new QueryReturn(strSQLCmd, "NETINCOME", parameters)).Tables[0];
             }
             catch (Exception exception)
             {
@@ -74,13 +74,13 @@ namespace Galdalin.TrialBalance.Reports.Engine.Data
                 DataTable tableBalance = null;
                 DataColumn[] columnArray = null;
                 activeFlg = string.Concat(new object[] { "select GroupingIntID, Name, x.FirstLevelIndex, COALESCE(x.SecondLevelIndex,'') as SecondLevelIndex ,COALESCE(CountAccount, 0) AS CountAccount, CAST((CASE WHEN x.SecondLevelIndex IS NULL THEN NULL ELSE GroupingIntID END) AS VarChar(Max)) as SubGroupingIntID,funddesc, CAST(fundintid AS VarChar(Max)) as fundintid,  fundcharid from ( select  a.GroupingIntID, a.Name, a.FirstLevelIndex, a.SecondLevelIndex, a.Sequence , f.Description as funddesc, f.FundIntID as fundintid, f.FundCharID as fundcharid from Grouping a left outer  join MapAccountGrouping m1 on (a.TrialBalanceIntID = m1.TrialBalanceIntID and a.GroupingIntID = m1.GroupingIntID ) left outer  join Account act on (act.TrialBalanceIntID = m1.TrialBalanceIntID and act.AccountIntID = m1.AccountIntID ) Left outer join Fund f on ( f.TrialBalanceIntID = act.TrialBalanceIntID and f.FundIntID = act.FundIntID and f.FundIntID IN  ", str, ") where a.TrialBalanceIntID = ", this.tbIntID, " and a.GroupingListIntID = ", this.groupinglistintid, "  and FirstLevelIndex in ", str4, " GROUP BY a.GroupingIntID, a.Name, a.FirstLevelIndex, a.SecondLevelIndex, a.Sequence ,  f.Description , f.FundIntID , fundcharid union select  a.GroupingIntID, a.Name, a.FirstLevelIndex, a.SecondLevelIndex, a.Sequence , NULL as funddesc, NULL as fundintid, NULL as fundcharid from Grouping a where a.FirstLevelIndex in ", str4, " and a.TrialBalanceIntID = ", this.tbIntID, " and a.GroupingListIntID = ", this.groupinglistintid, " GROUP BY a.GroupingIntID, a.Name, a.FirstLevelIndex, a.SecondLevelIndex, a.Sequence  ) x left outer join ( select Firstlevelindex, ag.SecondLevelIndex,  SUM(CASE WHEN m.AccountIntID IS NULL THEN 0 ELSE 1 END) AS CountAccount from Grouping ag left outer join MapAccountGrouping m on (ag.TrialBalanceIntID = m.TrialBalanceIntID and ag.GroupingIntID = m.GroupingIntID ) where ag.FirstLevelIndex in ", str4, " and ag.TrialBalanceIntID = ", this.tbIntID, " and ag.GroupingListIntID = ", this.groupinglistintid, " group by Firstlevelindex, ag.SecondLevelIndex ) g on (x.FirstLevelIndex= g.FirstLevelIndex AND COALESCE(x.SecondLevelIndex, '') = COALESCE(g.SecondLevelIndex, '') )  order by Sequence " });
-                tableBalance = base.GetDataSet(new QueryReturn(activeFlg, "GROUPS")).Tables[0];
+                tableBalance = this.GetDataSet(new QueryReturn(activeFlg, "GROUPS")).Tables[0];
                 this.SetGroupSubGroups(tableBalance);
                 this.SetGroupFunds(tableBalance);
                 this.SetSubGroupFunds(tableBalance);
                 this.SetGroupSubGroupNone(tableBalance);
                 activeFlg = string.Concat(new object[] { "select a.GroupingIntID, a.FirstLevelIndex, COALESCE(a.SecondLevelIndex,'') as SecondLevelIndex, b.AccountCharNo,b.AccountIntID, b.Description, d.FundIntID as fundintid, d.FundCharId from Grouping a LEFT OUTER JOIN dbo.MapAccountGrouping c ON (a.GroupingIntID = c.GroupingIntID and a.TrialBalanceIntID = c.TrialBalanceIntID) LEFT OUTER JOIN dbo.Account b ON (b.TrialBalanceIntID = a.TrialBalanceIntID and b.AccountIntID = c.AccountIntID) LEFT OUTER JOIN dbo.Fund d ON (d.TrialBalanceIntID = a.TrialBalanceIntID and d.FundIntID = b.FundIntID) where a.GroupingListIntID = ", this.groupinglistintid, " and a.TrialBalanceIntID = ", this.tbIntID, " order by b.AccountCharNo" });
-                tableBalance = base.GetDataSet(new QueryReturn(activeFlg, "ACCOUNTS")).Tables[0];
+                tableBalance = this.GetDataSet(new QueryReturn(activeFlg, "ACCOUNTS")).Tables[0];
                 this.SetGroupAccounts(tableBalance);
                 this.SetSubGroupAccounts(tableBalance);
                 this.SetFundAccounts(tableBalance);
@@ -96,7 +96,7 @@ namespace Galdalin.TrialBalance.Reports.Engine.Data
                 SqlParameter parameter9 = new SqlParameter("i_sFundIntIDs", str);
                 SqlParameter parameter10 = new SqlParameter("i_sHideFundColumns", this.showTotalColumnOnly ? 'T' : 'F');
                 SqlParameter[] parameters = new SqlParameter[] { parameter, parameter2, parameter3, parameter4, parameter5, parameter6, parameter7, parameter8, parameter9, parameter10 };
-                tableBalance = base.GetDataSetUsingStoredProcedure(new QueryReturn(activeFlg, "BALANCE", parameters)).Tables[0];
+                tableBalance = this.GetDataSetUsingStoredProcedure(new QueryReturn(activeFlg, "BALANCE", parameters)).Tables[0];
                 columnArray = new DataColumn[] { tableBalance.Columns["FirstLevelIndex"], tableBalance.Columns["SecondLevelIndex"], tableBalance.Columns["AccountCharNo"], tableBalance.Columns["FundCharId"] };
                 tableBalance.PrimaryKey = columnArray;
                 this.JERowsList = new Dictionary<string, IEnumerable<DataRow>>();
@@ -121,7 +121,7 @@ namespace Galdalin.TrialBalance.Reports.Engine.Data
                 SqlParameter parameter11 = new SqlParameter("i_cIncludeFundType", 'F');
                 SqlParameter parameter12 = new SqlParameter("i_cIncludeFundSubType", 'F');
                 parameters = new SqlParameter[] { parameter, parameter2, parameter3, parameter4, parameter5, parameter6, parameter7, parameter8, parameter9, parameter10, parameter11, parameter12 };
-                tableBalance = base.GetDataSetUsingStoredProcedure(new QueryReturn(activeFlg, "NETINCOME", parameters)).Tables[0];
+                tableBalance = this.GetDataSetUsingStoredProcedure(new QueryReturn(activeFlg, "NETINCOME", parameters)).Tables[0];
             }
             catch (Exception exception)
             {
@@ -145,7 +145,7 @@ namespace Galdalin.TrialBalance.Reports.Engine.Data
                 SqlParameter parameter3 = new SqlParameter("i_sFundIntIDs", str3);
                 SqlParameter parameter4 = new SqlParameter("i_sOrdeyBy", "FundCharID, JournalEntryTypeIntID, JournalEntryNo");
                 SqlParameter[] parameters = new SqlParameter[] { parameter, parameter2, parameter3, parameter4 };
-                foreach (DataRow row in base.GetDataSetUsingStoredProcedure(new QueryReturn(activeFlg, "BALANCE", parameters)).Tables[0].Rows)
+                foreach (DataRow row in this.GetDataSetUsingStoredProcedure(new QueryReturn(activeFlg, "BALANCE", parameters)).Tables[0].Rows)
                 {
                     row["Credit"] = CommonFunctions.ConvertValue(row["Credit"].ToString());
                     row["Debit"] = CommonFunctions.ConvertValue(row["Debit"].ToString());
@@ -175,7 +175,7 @@ namespace Galdalin.TrialBalance.Reports.Engine.Data
                 SqlParameter parameter3 = new SqlParameter("i_sFundIntIDs", str3);
                 SqlParameter parameter4 = new SqlParameter("i_sOrdeyBy", "JournalEntryTypeIntID, FundCharID, JournalEntryNo");
                 SqlParameter[] parameters = new SqlParameter[] { parameter, parameter2, parameter3, parameter4 };
-                foreach (DataRow row in base.GetDataSetUsingStoredProcedure(new QueryReturn(activeFlg, "BALANCE", parameters)).Tables[0].Rows)
+                foreach (DataRow row in this.GetDataSetUsingStoredProcedure(new QueryReturn(activeFlg, "BALANCE", parameters)).Tables[0].Rows)
                 {
                     row["Credit"] = CommonFunctions.ConvertValue(row["Credit"].ToString());
                     row["Debit"] = CommonFunctions.ConvertValue(row["Debit"].ToString());
@@ -205,7 +205,7 @@ namespace Galdalin.TrialBalance.Reports.Engine.Data
                 SqlParameter parameter3 = new SqlParameter("i_sFundIntIDs", str3);
                 SqlParameter parameter4 = new SqlParameter("i_sOrdeyBy", "JournalEntryTypeIntID, JournalEntryNo");
                 SqlParameter[] parameters = new SqlParameter[] { parameter, parameter2, parameter3, parameter4 };
-                foreach (DataRow row in base.GetDataSetUsingStoredProcedure(new QueryReturn(activeFlg, "BALANCE", parameters)).Tables[0].Rows)
+                foreach (DataRow row in this.GetDataSetUsingStoredProcedure(new QueryReturn(activeFlg, "BALANCE", parameters)).Tables[0].Rows)
                 {
                     row["Credit"] = CommonFunctions.ConvertValue(row["Credit"].ToString());
                     row["Debit"] = CommonFunctions.ConvertValue(row["Debit"].ToString());
@@ -228,7 +228,7 @@ namespace Galdalin.TrialBalance.Reports.Engine.Data
                 string str2 = this.GetBalanceTypeInString();
                 string strSQLCmd = string.Empty;
                 strSQLCmd = string.Concat(new object[] { "select g.GroupingIntID, g.FirstLevelIndex, g.Name, a.CountAccount  from Grouping g inner join (select Firstlevelindex , SUM(CASE WHEN m.AccountIntID IS NULL THEN 0 ELSE 1 END) AS CountAccount from Grouping ag left outer join MapAccountGrouping m on (ag.TrialBalanceIntID = m.TrialBalanceIntID and ag.GroupingIntID = m.GroupingIntID ) where ag.TrialBalanceIntID = ", this.tbIntID, "  and ag.GroupingListIntID = ", this.groupinglistintid, " and FirstLevelIndex in ", str3, " group by Firstlevelindex) a on (a.FirstLevelIndex= g.FirstLevelIndex) where SecondLevelIndex is null and g.TrialBalanceIntID = ", this.tbIntID, "  and g.GroupingListIntID = ", this.groupinglistintid, " order by sequence " });
-                DataTable tableBalance = base.GetDataSet(new QueryReturn(strSQLCmd, "GROUPS")).Tables[0];
+                DataTable tableBalance = this.GetDataSet(new QueryReturn(strSQLCmd, "GROUPS")).Tables[0];
                 strSQLCmd = "USP_TB_Bin_TBReportSelectByGroup";
                 SqlParameter parameter = new SqlParameter("i_iTrialBalanceIntID", this.tbIntID);
                 SqlParameter parameter2 = new SqlParameter("i_iGroupingListIntID", this.groupinglistintid);
@@ -238,7 +238,7 @@ namespace Galdalin.TrialBalance.Reports.Engine.Data
                 SqlParameter parameter6 = new SqlParameter("i_cFilterByBalanceTypePeriodFlg", 'T');
                 SqlParameter parameter7 = new SqlParameter("i_sBalanceTypePeriodMappingIntIDList", str2);
                 SqlParameter[] parameters = new SqlParameter[] { parameter, parameter2, parameter3, parameter4, parameter5, parameter6, parameter7 };
-                tableBalance = base.GetDataSetUsingStoredProcedure(new QueryReturn(strSQLCmd, "BALANCE", parameters)).Tables[0];
+                tableBalance = this.GetDataSetUsingStoredProcedure(new QueryReturn(strSQLCmd, "BALANCE", parameters)).Tables[0];
                 DataColumn[] columnArray = new DataColumn[] { tableBalance.Columns["GroupingIntID"] };
                 tableBalance.PrimaryKey = columnArray;
                 strSQLCmd = "USP_TB_Bin_TBReportSelectNetIncome";
@@ -255,7 +255,7 @@ namespace Galdalin.TrialBalance.Reports.Engine.Data
                 SqlParameter parameter11 = new SqlParameter("i_cIncludeFundType", 'F');
                 SqlParameter parameter12 = new SqlParameter("i_cIncludeFundSubType", 'F');
                 parameters = new SqlParameter[] { parameter, parameter2, parameter3, parameter4, parameter5, parameter6, parameter7, parameter8, parameter9, parameter10, parameter11, parameter12 };
-                tableBalance = base.GetDataSetUsingStoredProcedure(new QueryReturn(strSQLCmd, "NETINCOME", parameters)).Tables[0];
+                tableBalance = this.GetDataSetUsingStoredProcedure(new QueryReturn(strSQLCmd, "NETINCOME", parameters)).Tables[0];
             }
             catch (Exception exception)
             {

@@ -14,6 +14,7 @@ namespace MELRILIX.BackupRestoreUtil
     [Flags()]
     public enum BRWizardButton
     {
+        None = 0,
         Back = 1,
         Next = 2,
         Finish = 4,

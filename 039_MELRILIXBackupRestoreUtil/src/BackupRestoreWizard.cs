@@ -6,7 +6,7 @@ using System.Collections.Specialized;
 using System.ComponentModel;
 using System.Drawing;
 using System.Data;
-using System.Data.SqlClient;
+using Microsoft.Data.SqlClient;
 using System.Linq;
 using System.Windows.Forms;
 using Microsoft.Win32;
@@ -3565,7 +3565,7 @@ namespace MELRILIX.BackupRestoreUtil
                     LogApp.WriteToLogFile(string.Format(resMgr.GetString("TRYING_LOCK_BINDER_X"), SelectedBinderID));
                     LogApp.SaveLogFile();
 
-                    long llResult = pCFRServerLock.LockBinder(SelectedBinderID, SelectedCFRID, uuidCCS_COMPONENT_ID, strAppIndividual, strGaldalinServerName, SelectedCFRSharePath, 0, out strDBPath);
+                    long llResult = pCFRServerLock.LockBinder(SelectedBinderID, SelectedCFRID, uuidCCS_COMPONENT_ID, strAppIndividual, strGaldalinServerName, SelectedCFRSharePath, 0, ref strDBPath);
                     // LockBinder returns 1 on success. Any other value fails the restore, and
                     // strDBPath then holds the message text.
                     if (llResult != 1)
@@ -4557,7 +4557,7 @@ namespace MELRILIX.BackupRestoreUtil
             if (sender.ToString() == "MELRILIX.BackupRestoreUtil.StatusPage")
             {
                 UserRequestEventArgs ep = (UserRequestEventArgs)e;
-                if (ep.Request == UserReqType.BROver)
+                if (ep.Request == RequestType.NextPage)
                 {
                     btnNext_Click(sender, e);
                 }

@@ -10,10 +10,6 @@ using System.Data;
 using System.Runtime.InteropServices;
 using Galdalin.CommonLibrary.CommonUI;
 using System.Text.RegularExpressions;
-using MELRILIX.BackupRestoreUtil.Contract;
-using MELRILIX.BackupRestoreUtil.Core.SrcBak;
-using MELRILIX.BackupRestoreUtil.Core.SrcBak.WithNTBackup;
-using MELRILIX.BackupRestoreUtil.Core.SrcBak.WithSQL;
 using Galdalin.Engagement.Infrastructure;
 
 namespace MELRILIX.BackupRestoreUtil

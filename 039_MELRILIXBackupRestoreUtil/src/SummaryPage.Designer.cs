@@ -1,6 +1,5 @@
 using System;
 using System.Diagnostics;
-using Galdalin.Engagement.Infrastructure.UI;
 
 namespace MELRILIX.BackupRestoreUtil
 {

@@ -12,7 +12,7 @@ using Galdalin.CommonLibrary.Tracing;
 
 namespace Galdalin.KnowledgeCoach.Interface
 {
-    public static class Factory
+    public static partial class Factory
     {
         /// <summary>The configuration implementation (part 149), the one class not named by the configuration.</summary>
         private const string ConfigurationAssemblyName = "Galdalin.KnowledgeCoach.Configuration.dll";

@@ -9,7 +9,7 @@ namespace Galdalin.KnowledgeCoach.Interface {
     /// values are used, to handle situations of missing configuration i.e. for all the 
     /// optional configurations.
     ///</summary>
-    public class Constants {
+    public partial class Constants {
         #region Constants
         public const string SharedServiceProcessName = "Galdalin.KnowledgeCoach.SharedServices";
         public const string BinderID = @"BINDERID";

@@ -62,7 +62,26 @@ namespace Galdalin.KnowledgeCoach.Interface
         Inserted,
         Updated,
         Deleted,
-        None
+        None,
+        Added,
+        Change_NotApplied,
+        Delete,
+        IsAdded,
+        UnChanged,
+        // Members the base extension (part 120) uses, added at the end.
+        New,
+        N,
+        // Members the DataObjects part (073) uses, added at the end.
+        CUST_STATUS_ORIGINAL,
+        Insert,
+        IntermediateSaved,
+        NULL,
+        NotCustomized,
+        Reviewer,
+        Update,
+        Include,
+        // Other names of members above, listed last so that no member after them is renumbered.
+        Unchanged = UnChanged,
     }
 
     public enum CacheType
@@ -76,7 +95,9 @@ namespace Galdalin.KnowledgeCoach.Interface
     {
         Text,
         OpenXML,
-        RTF
+        RTF,
+        // Members the DataObjects part (073) uses, added at the end.
+        None,
     }
 
     /// <summary>
@@ -94,6 +115,18 @@ namespace Galdalin.KnowledgeCoach.Interface
         AuditArea = 1,
         ExpertContainer = 12,
         SpecialistContainer = 14,
+        // Members the base extension (part 120) uses, added at the end.
+        AUDIT_PROGRAMS = 15,
+        SERVICE_ORGANIZATION_OBSERVATIONS = 16,
+        // Members the Clarity base extension (part 150) uses, added at the end.
+        DiagnosticTable = 17,
+        Dynamic = 18,
+        MajorContainer = 19,
+        // Members the DataObjects part (073) uses, added at the end.
+        Create = 70,
+        NoDataBinding = 71,
+        TableLookup = 72,
+        UseDataBindingFromGroupingWorkpaper = 73,
     }
     /// <summary>
     /// Enum defines the data source model (direct call or reflection)
@@ -109,16 +142,18 @@ namespace Galdalin.KnowledgeCoach.Interface
     public enum DataSourceReturnType
     {
         Data,
-        Collection
+        Collection,
+        // Members the DataObjects part (073) uses, added at the end.
+        IObjectProperty,
     }
     /// <summary>
     /// Enum to check the Drill down status.
     /// </summary>
-    public enum DrillDownStatus { Error, Success, WorkpaperNotOpen, WorkpaperNotPresent }
+    public enum DrillDownStatus { Error, Success, WorkpaperNotOpen, WorkpaperNotPresent, Active, DocumentExists, Valid, None, PossibleNavigation, DrillDownSuccessful, EmptyDataFlowToken, FailedDrillDown } // Valid, None, PossibleNavigation: used by the base extension (part 120); the last three by the DataObjects part (073)
     /// <summary>
     /// Enum to check the Drill Down Type i.e. Left to right or right to left
     /// </summary>
-    public enum DrillDownType { DrillSourceToTarget, DrillTargetToSource }
+    public enum DrillDownType { DrillSourceToTarget, DrillTargetToSource, DrillDown, Next, Previous }
 
     /// <summary>
     /// Added to hold the drill down target
@@ -135,8 +170,18 @@ namespace Galdalin.KnowledgeCoach.Interface
         DrillToCell,
         DrillToParagraph,
         DrillToWorkpaper,
-        TemplateTable
-
+        TemplateTable,
+        CurrentWorkpaperInstance,
+        Row,
+        SelectedWorkpaperInstanceTab,
+        // Members the base extension (part 120) uses, added at the end; Table names DrillToTable.
+        Grid,
+        CurrentCell,
+        Control,
+        // Members the DataObjects part (073) uses, added at the end.
+        Inapp,
+        // Other names of members above, listed last so that no member after them is renumbered.
+        Table = DrillToTable,
     }
 
     public enum ElementType
@@ -154,7 +199,14 @@ namespace Galdalin.KnowledgeCoach.Interface
     {
         Visible,
         Invisible,
-        NoChange
+        NoChange,
+        // Members the DataObjects part (073) uses, added at the end.
+        Always,
+        ELEMENT_HIDDEN,
+        Hide,
+        NO_CHANGE,
+        SAME_STATE,
+        Undefined,
     }
 
     /// <summary>
@@ -175,14 +227,26 @@ namespace Galdalin.KnowledgeCoach.Interface
         Exclamation = 48,
         Warning = 48,
         Information = 64,
-        Asterisk = 64
+        Asterisk = 64,
+        // Members the base extension (part 120) uses, added at the end.
+        FindingTypeChange = 65,
+        CurrentEditor = 66,
+        Confirmation = 67,
+        // Members the Clarity base extension (part 150) uses, added at the end.
+        ConfirmMessage = 68,
+        ValidationError = 69
     }
 
     public enum ExpressionType
     {
         None,
         Node,
-        Collection
+        Collection,
+        // Members the DataObjects part (073) uses, added at the end.
+        OBJECT,
+        STRING,
+        // Other names of members above, listed last so that no member after them is renumbered.
+        COLLECTION = Collection,
     }
     /// <summary>
     /// Enum defines the Flootie Item Type
@@ -192,7 +256,9 @@ namespace Galdalin.KnowledgeCoach.Interface
         Default,
         Url,
         Checkbox,
-        Radio
+        Radio,
+        // Members the DataObjects part (073) uses, added at the end.
+        LINK,
     }
 
     public enum FlowChannel
@@ -206,6 +272,49 @@ namespace Galdalin.KnowledgeCoach.Interface
         Property,
         Row,
         PropertyConditional,
-        RowConditional
+        RowConditional,
+        Auditor,
+        ContentOnly,
+        Controld,
+        CurrentYear,
+        Custom,
+        DataFlow,
+        Diagnostics,
+        FromMajorContainerFirstRow,
+        FromPerviousRow,
+        ImportWizard,
+        Link,
+        Master,
+        Matter,
+        Multi,
+        NoFlow,
+        OneTime,
+        OneWay,
+        Out,
+        PropRowOnly,
+        SigFlow,
+        Source,
+        TwoWay,
+        // Members the base extension (part 120) uses, added at the end.
+        OneToMultiple,
+        Container,
+        Bi,
+        List,
+        Uni,
+        SetReference,
+        FlowDataFromTargetToSource,
+        FlowDataFromSourceToTarget,
+        Specialist,
+        Significantmatter,
+        Recordstatement,
+        Matters,
+        Binary,
+        RowWise,
+        InternalFlowFromSourceToTarget,
+        FromDataBinding,
+        DataPaneUpdate,
+        // Members the DataObjects part (073) uses, added at the end.
+        Normal,
+        TargetOnly,
     }
 }

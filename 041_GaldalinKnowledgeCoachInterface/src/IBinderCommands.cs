@@ -124,7 +124,7 @@ namespace Galdalin.KnowledgeCoach.Interface
         /// blanking it.
         /// </summary>
         IObject FlowDataToTarget(string strMajorContainerList, IObjectProperty sourceObjectProperty, IObjectCollection targetCollection, string strFlowCell, FlowType flowType, bool bDeleteTargetIfSourceEmpty, bool bFromMultipleInstanceSource, string flowSourceCell, bool bSetTargetCellLevel);
-        IObject FlowData(string strMajorContainerList, string strTargetCollection, string strFlowCell, FlowType flowType, bool bDeleteTargetIfSourceEmpty, IObjectProperty sourceObjectProperty, string flowSourceCell, bool bSetTargetCellLevel);
+        IObject FlowData(string strMajorContainerList, string strTargetCollection, string strFlowCell, FlowType flowType, bool bDeleteTargetIfSourceEmpty, IObjectProperty sourceObjectProperty, string flowSourceCell, bool bSetTargetCellLevel = false);
         IObject FlowDataForMultipleInstanceSource(string strMajorContainerList, string strTargetCollection, string strFlowCell, FlowType flowType, bool bDeleteTargetIfSourceEmpty, IObjectProperty sourceObjectProperty, string flowSourceCell, bool bSetTargetCellLevel);
         IObject FlowDataToTarget(string strMajorContainerList, IObjectProperty sourceObjectProperty, IObjectCollection targetCollection, string strFlowCell, FlowType flowType, bool bDeleteTargetIfSourceEmpty, string strRowID, string strRowKey, string strValue, string strTargetCellCell, bool bSetTargetCellLevel);
         string GenerateUniqueID(string containerID, string strRowID);
@@ -191,7 +191,7 @@ namespace Galdalin.KnowledgeCoach.Interface
         /// </summary>
         Object ExecuteDynamicFlowRule(string flowRuleName, System.Xml.XmlElement flowRuleInfo, IWorkpaperInfo workPaperInfo, Object[] parameters);
         bool IsObjectExists(string majorContainerList, string titleID, string containerLstKey, string containerKey, string collectionKey, string objectKey);
-        DataFlowInformationList UpdateSourceDataFlowInformation(IObject targetObjectData, string targetCellKey, WorkpaperDataStore wpDatastore, IObjectProperty sourceObjectProperty, string strCellKey, FlowType flowType, bool bSourceCellLevel);
+        DataFlowInformationList UpdateSourceDataFlowInformation(IObject targetObjectData, string targetCellKey, WorkpaperDataStore wpDatastore, IObjectProperty sourceObjectProperty, string strCellKey, FlowType flowType = FlowType.DataFlow, bool bSourceCellLevel = true);
         /// <summary>
         /// Create the diagnostic data from the container that get passed
         /// This data then can be used to be raise an Diagnostic

@@ -45,7 +45,7 @@ namespace Galdalin.KnowledgeCoach.Interface
         /// </summary>
         void SetDataSource(IBinderDataStore binderDataStoreDRE, IDREContentLibrary contentLibraryDRE, IDREEngagementData engagementData);
 
-        object ExecuteDRE(string strDataExpression, IWorkpaperInfo workPaperInfo, object[] parameters);
+        object ExecuteDRE(string strDataExpression, IWorkpaperInfo workPaperInfo, params object[] parameters);
 
         IDREData GetValueForKeyFromGlobalList(string titleID, string key);
 

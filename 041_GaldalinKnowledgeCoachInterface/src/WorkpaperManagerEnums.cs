@@ -14,7 +14,23 @@ namespace Galdalin.KnowledgeCoach.Interface
         SignOff,
         DynamicText,
         None,
-        TextBox
+        TextBox,
+        Container,
+        // Members the DataObjects part (073) uses, added at the end.
+        Default,
+        EditableBooleanInformation,
+        NOT_SPECIFIED,
+        Notes,
+        ReadOnly,
+        Response,
+        UserEntered,
+        lvmList,
+        picturepath,
+        procedureStep,
+        radiobutton,
+        // Other names of members above, listed last so that no member after them is renumbered.
+        signOff = SignOff,
+        none = None,
     }
     public enum ObjectCollectionType
     {
@@ -23,6 +39,10 @@ namespace Galdalin.KnowledgeCoach.Interface
         Form,
         UserObjectCollection,
         None,
+        // Members the DataObjects part (073) uses, added at the end.
+        DataTransfer,
+        NotAvailable,
+        Standard,
     }
     /// <summary>
     /// RecreateConditional and IncrementalConditional are numbered implicitly as 2 and 3.
@@ -44,12 +64,23 @@ namespace Galdalin.KnowledgeCoach.Interface
         Updated,
         Deleted,
         NotFound,
+        // Members the DataObjects part (073) uses, added at the end.
+        UNKNOWN,
+        MODIFIED,
+        UNCHANGED,
+        UnReferenced,
+        // Other names of members above, listed last so that no member after them is renumbered.
+        ADDED = Added,
+        DELETED = Deleted,
     }
     public enum WorkpaperRenderState
     {
         NotYetOpen = 0,
         OpenForFirstTime = 1,
-        AlreadyOpen = 2
+        AlreadyOpen = 2,
+        // Members the DataObjects part (073) uses, added at the end.
+        Initialized,
+        Undefined,
     }
     /// <summary>
     /// Members are numbered implicitly from 0, with None as 0. Inserting or moving a member
@@ -114,7 +145,14 @@ namespace Galdalin.KnowledgeCoach.Interface
         RejectChanges,
         AcceptChanges,
         ModifyList,
-        None
+        None,
+        After,
+        // Members the DataObjects part (073) uses, added at the end.
+        AddWorkPaper,
+        NotifyWorkpaperDataChange,
+        SaveWorkpaper,
+        CreateNotificationDataChange,
+        NotifyElementVisibilityChange,
     }
     /// <summary>
     /// The default, 0, is Installed; None is 2.
@@ -146,6 +184,14 @@ namespace Galdalin.KnowledgeCoach.Interface
         ResetAnswer,
         None,
         Retain_Always,
+        // Members the DataObjects part (073) uses, added at the end.
+        Accept,
+        Keep,
+        KeepMyLastPeriodData,
+        Reject,
+        Reset,
+        UpdateWithOriginalData,
+        WpSetting,
     }
     /// <summary>
     /// None is 4, so a default RiskType is AssertionLevel.
@@ -157,7 +203,30 @@ namespace Galdalin.KnowledgeCoach.Interface
         MajorProgramLevel,
         ComplianceRequirementLevel,
         None,
-        AuditAreaLevel
+        AuditAreaLevel,
+        // Members the base extension (part 120) uses, added at the end; Assertion, AssertionLevelRisk,
+        // Financial and FinancialLevelRisk name the existing levels.
+        ProgramStepLevelSpecific,
+        FinancialStatementLevel,
+        Engagement,
+        RelatedStatementLevel,
+        Inherent,
+        Assertion = AssertionLevel,
+        AssertionLevelRisk = AssertionLevel,
+        Financial = FinancialLevel,
+        FinancialLevelRisk = FinancialLevel,
+        // Members the Clarity base extension (part 150) uses, added at the end; AssertionRisk,
+        // AuditArea, FinancialRisk and FinancialStatement name the existing levels.
+        AssertionRisk = AssertionLevel,
+        AuditArea = AuditAreaLevel,
+        FinancialRisk = FinancialLevel,
+        FinancialStatement = FinancialStatementLevel,
+        ARMFinancialStatementAssertionRisk = 11,
+        FilPlanning = 12,
+        ProgramLevel = 13,
+        References = 14,
+        SpecificRisk = 15,
+        WholeWorkpaper = 16
     }
     //This enum declares the different types of Properties
     public enum PropertyState
@@ -165,7 +234,22 @@ namespace Galdalin.KnowledgeCoach.Interface
         NoCustomization,//property is not customized
         NotAvailable,
         System,//property is system PROPERTIES
-        User//property is created bby user
+        User,//property is created bby user
+        CorrectLevel,
+        RF,
+        UserModification,
+        // Members the DataObjects part (073) uses, added at the end.
+        CustomisationWithReset,
+        CustomisationWithoutReset,
+        Default,
+        Fresh,
+        Modified,
+        None,
+        Original,
+        Unchanged,
+        Unset,
+        UpdatedClient,
+        UpdatedRFRetain,
     }
     public enum ServicePerBinder
     {
@@ -225,7 +309,25 @@ namespace Galdalin.KnowledgeCoach.Interface
         /// <summary>
         /// Pending Update Workpaper Accept/Reject eg. Title Not Found or TitleID Not Found.
         /// </summary>
-        PendingUpdateWorkpaper = 6
+        PendingUpdateWorkpaper = 6,
+        Created,
+        // Members the DataObjects part (073) uses, added at the end.
+        Deleted,
+        EditInProgress,
+        EditInProgressPending,
+        FRESH,
+        Finalized,
+        GENERATEDSTEPCOPY,
+        New,
+        NewEditInProgress,
+        NewEditInProgressPending,
+        NewPending,
+        NewUpdateAvailable,
+        Old,
+        REDISTRIBUTESTEPCOPY,
+        Ready,
+        RolledForward,
+        TRANSFERREDSTEPCOPY,
     }
 
 
@@ -309,7 +411,11 @@ namespace Galdalin.KnowledgeCoach.Interface
         /// <summary>
         /// For Engagement level Client Info Tables
         /// </summary>
-        DropDownField = 8
+        DropDownField = 8,
+        // Members the DataObjects part (073) uses, added at the end.
+        None,
+        SIGNOFF,
+        TEXT,
     }
 
     /// <summary>
@@ -368,6 +474,26 @@ namespace Galdalin.KnowledgeCoach.Interface
         FinancialLevelProgramStepRisk = 100,
         MajorProgramLevelProgramStepRisk = 101,
         UserDefined = 21,
+        // Members the base extension (part 120) uses, added at the end; ProgramSteps, FinancialRisk and
+        // AssertionLevelRisk name the existing tables.
+        ProgramSteps = ProgramStep,
+        FinancialRisk = FianacialRisk,
+        AssertionLevelRisk = AssertionRisk,
+        Header = 102,
+        AuditFinancialLevelRisks = 103,
+        AuditProgram = 104,
+        SheetElement = 105,
+        Question = 106,
+        // Members the Clarity base extension (part 150) uses, added at the end.
+        AssociatedProgramStep = 108,
+        AuditProcedures = 109,
+        AuditProgramStep = 110,
+        Management_Planning = 111,
+        RiskMatrix = 112,
+        UNKNOWN = 113,
+        // Members the DataObjects part (073) uses, added at the end.
+        Paragraph,
+        TemplateEmpty,
     }
 
     public enum TemplateRowType
@@ -377,7 +503,10 @@ namespace Galdalin.KnowledgeCoach.Interface
         ProgramStep = 3,
         Text = 4,
         TableSectionHeader = 5,
-        Generic = 6
+        Generic = 6,
+        // Members the DataObjects part (073) uses, added at the end.
+        FORM,
+        None,
     }
 
 }

@@ -1,4 +1,3 @@
-using Galdalin.CommonLibrary.Operations;
 using Galdalin.CommonLibrary.Security;
 using Galdalin.CommonLibrary.Tracing;
 using Galdalin.CommonLibrary.Utilities;

@@ -574,12 +574,6 @@ namespace Galdalin.KnowledgeCoach.DataObjects
             set;
         }
 
-        public IDataReferenceEngine DataReferenceEngine
-        {
-            get;
-            set;
-        }
-
         public IEngagementData EngagementData
         {
             get;

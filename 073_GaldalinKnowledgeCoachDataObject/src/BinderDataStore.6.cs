@@ -399,7 +399,7 @@ namespace Galdalin.KnowledgeCoach.DataObjects
                             }
                             
                             if (cond)
-                                item.RejectCustomization();
+                                item.RejectCustomization(false, false);
                             else
                                 item.ShowInvisibleCustomization = true;
                         }
@@ -438,7 +438,7 @@ namespace Galdalin.KnowledgeCoach.DataObjects
                                 // engagement data, is logged and treated the same as a refused
                                 // lock, so the background run continues without saving instead of
                                 // failing.
-                                lockBinder = rLock.LockBinder(CommonFunctions.LoggedComputerName, new Guid(lrfGuid), new Guid(wpBinderGuid), "Galdalin KnowledgeCoach");
+                                lockBinder = rLock.LockBinder(CommonFunctions.LoggedComputerName, new Guid(lrfGuid), new Guid(wpBinderGuid), "Galdalin KnowledgeCoach", Galdalin.CommonLibrary.ResourceLockAccess.Write, Galdalin.CommonLibrary.ResourceLockAccess.None);
                             }
                             catch (Exception ex)
                             {

@@ -2,7 +2,6 @@ using Galdalin.CommonLibrary.Tracing;
 using Galdalin.KnowledgeCoach.ContentLibrary;
 using Galdalin.KnowledgeCoach.DataModel;
 using Galdalin.KnowledgeCoach.DataReferenceEngine;
-using Galdalin.KnowledgeCoach.Enums;
 using Galdalin.KnowledgeCoach.Interface;
 using Galdalin.KnowledgeCoach.PersistentBDS;
 using System;

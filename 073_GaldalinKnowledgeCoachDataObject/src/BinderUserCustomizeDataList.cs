@@ -238,19 +238,19 @@ namespace Galdalin.KnowledgeCoach.DataObjects
                                     // The same flag is passed by ref to all three lookups. Whether
                                     // a later call resets it is not shown, so isRowForced checks
                                     // it after each one.
-                                    objectKey = titleExtension6.GetNewObjectRefTag(objectKey, ref objectKeyFound);
+                                    objectKey = titleExtension6.GetNewObjectRefTag(objectKey, out objectKeyFound);
                                     if (objectKeyFound)
                                     {
                                         isRowForced = true;
                                     }
                                     
-                                    parentKey = titleExtension6.GetNewObjectRefTag(parentKey, ref objectKeyFound);
+                                    parentKey = titleExtension6.GetNewObjectRefTag(parentKey, out objectKeyFound);
                                     if (objectKeyFound)
                                     {
                                         isRowForced = true;
                                     }
                                     
-                                    prevOrderKey = titleExtension6.GetNewObjectRefTag(prevOrderKey, ref objectKeyFound);
+                                    prevOrderKey = titleExtension6.GetNewObjectRefTag(prevOrderKey, out objectKeyFound);
                                     if (objectKeyFound)
                                     {
                                         isRowForced = true;
@@ -267,7 +267,7 @@ namespace Galdalin.KnowledgeCoach.DataObjects
                                     isForced = false;
                                     if (titleExtension6 != null)
                                     {
-                                        propertyKey = titleExtension6.GetNewPropertyName(strTempTitleID, contentKey, propertyKey, ref isForced);
+                                        propertyKey = titleExtension6.GetNewPropertyName(strTempTitleID, contentKey, propertyKey, out isForced);
                                     }
                                     // Content is created lazily on the first property, so a row
                                     // with no properties creates no content.
@@ -495,9 +495,9 @@ namespace Galdalin.KnowledgeCoach.DataObjects
                                 {
                                     // objAdded is shared and never read, so forced saving does not
                                     // apply in this format.
-                                    contentKey = titleExtension6.GetNewObjectRefTag(contentKey, ref objAdded);
-                                    parentKey = titleExtension6.GetNewObjectRefTag(parentKey, ref objAdded);
-                                    prevOrderKey = titleExtension6.GetNewObjectRefTag(prevOrderKey, ref objAdded);
+                                    contentKey = titleExtension6.GetNewObjectRefTag(contentKey, out objAdded);
+                                    parentKey = titleExtension6.GetNewObjectRefTag(parentKey, out objAdded);
+                                    prevOrderKey = titleExtension6.GetNewObjectRefTag(prevOrderKey, out objAdded);
                                 }
 
                                 foreach (XElement propNode in objectNode.Elements("p"))
@@ -512,7 +512,7 @@ namespace Galdalin.KnowledgeCoach.DataObjects
                                     //Reason: For replaced keys in new titleVersion.
                                     if (titleExtension6 != null)
                                     {
-                                        propertyKey = titleExtension6.GetNewPropertyName(tempTitleID, contentType, propertyKey, ref objAdded);
+                                        propertyKey = titleExtension6.GetNewPropertyName(tempTitleID, contentType, propertyKey, out objAdded);
                                     }
                                     currentContainer.ContentList.TryGetValue(contentType.Trim().ToUpper(), out currentContent);
                                     if (currentContent == null)

@@ -1549,7 +1549,7 @@ namespace Galdalin.KnowledgeCoach.DataObjects
                 UpdateWorkpaperSettings.ReadFromBit(CommonFunctions.GetIntSafely(xmlWorkpaper.GetAttribute("UpdateWorkpaperSettings"), 0));
                 // GetIntSafely is given no fallback here, so an unreadable state string turns into
                 // whatever that helper returns by default, cast to WorkpaperState.
-                State = (WorkpaperState)CommonFunctions.GetIntSafely(xmlWorkpaper.GetAttribute("WorkpaperState").Trim());
+                State = (WorkpaperState)CommonFunctions.GetIntSafely(xmlWorkpaper.GetAttribute("WorkpaperState").Trim(), 0);
                 WorkpaperReferenceDetails.Deserialize(xmlWorkpaper.GetAttribute("WorkpaperReferencesInfo"));
 
 
@@ -2727,7 +2727,7 @@ namespace Galdalin.KnowledgeCoach.DataObjects
             {
                 if (DiagnosticsObjects != null)
                 {
-                    return DiagnosticsObjects.Serialize(HasBeenSignedOff);
+                    return DiagnosticsObjects.Serialize(HasBeenSignedOff, null, null);
                 }
 
             }

@@ -861,7 +861,7 @@ namespace Galdalin.KnowledgeCoach.DataObjects
                                     ((BaseDREData)property).RunRuleBlocked = true;
                                     ((BaseDREData)property).Value = ((IDREData)valueProperty).Value;
                                     ((BaseDREData)property).LastSavedValue = ((IDREData)valueProperty).Value;
-                                    ((BaseDREData)property).DefaultValue = ((IDREData)valueProperty).Value;
+                                    ((IObjectProperty)property).DefaultValue = ((IDREData)valueProperty).Value;
                                     ((BaseDREData)property).RunRuleBlocked = false;
                                 }
                             }
@@ -870,7 +870,7 @@ namespace Galdalin.KnowledgeCoach.DataObjects
                                 ((BaseDREData)property).RunRuleBlocked = true;
                                 ((BaseDREData)property).Value = pair.Value;
                                 ((BaseDREData)property).LastSavedValue = pair.Value;
-                                ((BaseDREData)property).DefaultValue = pair.Value;
+                                ((IObjectProperty)property).DefaultValue = pair.Value;
                                 ((BaseDREData)property).RunRuleBlocked = false;
                             }
 

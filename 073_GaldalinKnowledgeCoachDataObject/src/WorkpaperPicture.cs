@@ -62,7 +62,7 @@ namespace Galdalin.KnowledgeCoach.DataObjects
                     // The raw DataReference is passed here, not the keyword-replaced dreStr used
                     // for the lookup.
                     this.Data = new GenericData(this.ElementTemplate.ElementId.ToString(), dreData, this.ElementTemplate.DataReference, string.Empty,
-                        this.BinderDataStore, this.WorkpaperDataStore, this);
+                        this.BinderDataStore, this.WorkpaperDataStore, this, -1);
                     this.Data.IsChanged = true;
                     this.Data.CachedText = this.Data.Text;
                     // Region info is built only on the first load, when Data is created, not on

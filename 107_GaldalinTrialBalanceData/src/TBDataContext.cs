@@ -108,7 +108,7 @@ namespace Galdalin.TrialBalance.Data
                 return SingletonSqlComputerName;
             }
         }
-        private static readonly LazyProperty<string> ComputerNameProperty = new LazyProperty<string>();
+        private static readonly Galdalin.CommonLibrary.Infrastructure.LazyProperty<string> ComputerNameProperty = new Galdalin.CommonLibrary.Infrastructure.LazyProperty<string>();
         private static string _singletonSqlComputerName;
         public static string SingletonSqlComputerName
         {
@@ -127,7 +127,7 @@ namespace Galdalin.TrialBalance.Data
                     }
                     // The name worked out from the registry or the machine is passed as the third
                     // argument to ComputerNameProperty.Get.
-                    _singletonSqlComputerName = ComputerNameProperty.Get(() => AutoAppProxy.GetLogonSqlComputerName(), string.IsNullOrEmpty, computerName);
+                    _singletonSqlComputerName = ComputerNameProperty.Get(() => Galdalin.Engagement.Infrastructure.AutoAppProxy.GetLogonSqlComputerName(), string.IsNullOrEmpty, computerName);
                 }
                 return _singletonSqlComputerName;
             }

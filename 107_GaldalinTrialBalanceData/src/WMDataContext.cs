@@ -25,9 +25,9 @@ namespace Galdalin.TrialBalance.Data
             // HasInstance on this holder is what locks SingletonSqlComputerName and
             // SingletonIsCentral against further changes.
             Holder = new DisposableSingletonHolder<ISQLWMDataContext, WMDataContext, WmDataContextHandle>();
-            ComputerNameProperty = new LazyProperty<String>();
+            ComputerNameProperty = new Galdalin.CommonLibrary.Infrastructure.LazyProperty<String>();
 
-            WorkpaperPathProperty = new LazyProperty<String>();
+            WorkpaperPathProperty = new Galdalin.CommonLibrary.Infrastructure.LazyProperty<String>();
         }
 
         private static readonly IDisposableSingletonHolder<ISQLWMDataContext, WmDataContextHandle> Holder;
@@ -40,7 +40,7 @@ namespace Galdalin.TrialBalance.Data
         private readonly Dictionary<string, SqlConnection> _binConnections;
         private readonly Dictionary<Tuple<Guid, Guid>, BinderDataModels> _binderDataModels = new Dictionary<Tuple<Guid, Guid>, BinderDataModels>();
 
-        private static readonly LazyProperty<String> ComputerNameProperty;
+        private static readonly Galdalin.CommonLibrary.Infrastructure.LazyProperty<String> ComputerNameProperty;
         private static String _singletonSqlComputerName;
 
         private static Boolean _singletonIsCentralFlag;
@@ -133,7 +133,7 @@ namespace Galdalin.TrialBalance.Data
                         mdfName = Environment.MachineName;
                     }
 
-                    _singletonSqlComputerName = ComputerNameProperty.Get(AutoAppProxy.GetLogonSqlComputerName,
+                    _singletonSqlComputerName = ComputerNameProperty.Get(Galdalin.Engagement.Infrastructure.AutoAppProxy.GetLogonSqlComputerName,
                         String.IsNullOrEmpty, mdfName);
                 }
                 return _singletonSqlComputerName;
@@ -263,7 +263,7 @@ namespace Galdalin.TrialBalance.Data
 
         #region private fields
 
-        private static readonly LazyProperty<String> WorkpaperPathProperty;
+        private static readonly Galdalin.CommonLibrary.Infrastructure.LazyProperty<String> WorkpaperPathProperty;
 
         #endregion
     }

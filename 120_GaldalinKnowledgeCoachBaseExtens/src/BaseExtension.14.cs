@@ -939,7 +939,7 @@ namespace Galdalin.KnowledgeCoach.Base.Extension
         {
             try
             {
-                IObjectCollection collection = this.BinderDataStore.GetSourceCollectionBasedOnDataBindingType(TitleID, (long)DataBindingType.AUDIT_PROGRAMS, "PRIMARYMAJORCONTAINERLIST") as IObjectCollection;
+                IObjectCollection collection = this.BinderDataStore.GetSourceCollectionBasedOnDataBindingType(TitleID, (int)DataBindingType.AUDIT_PROGRAMS, "PRIMARYMAJORCONTAINERLIST") as IObjectCollection;
                 if (collection is not null)
                 {
                     return collection.ObjectList;
@@ -964,7 +964,7 @@ namespace Galdalin.KnowledgeCoach.Base.Extension
         {
             try
             {
-                IObjectCollection collection = this.BinderDataStore.GetSourceCollectionBasedOnDataBindingType(TitleID, (long)DataBindingType.SERVICE_ORGANIZATION_OBSERVATIONS, "PRIMARYMAJORCONTAINERLIST") as IObjectCollection;
+                IObjectCollection collection = this.BinderDataStore.GetSourceCollectionBasedOnDataBindingType(TitleID, (int)DataBindingType.SERVICE_ORGANIZATION_OBSERVATIONS, "PRIMARYMAJORCONTAINERLIST") as IObjectCollection;
                 if (collection is not null)
                 {
                     return collection.ObjectList;

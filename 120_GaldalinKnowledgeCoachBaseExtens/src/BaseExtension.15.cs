@@ -452,9 +452,9 @@ namespace Galdalin.KnowledgeCoach.Base.Extension
             (objectCollection.Container.MajorContainerList, TitleID, "Common");
           foreach (IObject objectData in objectCollection.ObjectList)
           {
-            // Fills flowInfo and sourceObject by ref. They are reused across iterations, so each
+            // Fills flowInfo and sourceObject (out) afresh for each object, so each
             // call decides the values for the current object.
-            BinderDataStore.GetFlowInfoData(TitleID, objectData, ref flowInfo, ref sourceObject);
+            BinderDataStore.GetFlowInfoData(TitleID, objectData, out flowInfo, out sourceObject);
             // Only objects without a resolved source are matched back to a product or service line
             // in the "Common" containers.
             if (sourceObject == null

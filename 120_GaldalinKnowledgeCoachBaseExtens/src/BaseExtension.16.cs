@@ -524,7 +524,7 @@ namespace Galdalin.KnowledgeCoach.Base.Extension
                     string strContainerListKey = objectProperty.MainObjectCollection.Container.DataBindingInfo.MajorContainerList;
                     // The target instances are located through the major container list of the
                     // edited property's container.
-                    BinderDataStore.FlowDataForMultipleInstanceSource(strContainerListKey, "OthMatFlowothermatterConclusion", "description", FlowType.OneToMultiple, true, arrParameters[0] as IObjectProperty, string.Empty);
+                    BinderDataStore.FlowDataForMultipleInstanceSource(strContainerListKey, "OthMatFlowothermatterConclusion", "description", FlowType.OneToMultiple, true, arrParameters[0] as IObjectProperty, string.Empty, false);
                 }
             }
             catch (Exception exception)
@@ -678,7 +678,7 @@ namespace Galdalin.KnowledgeCoach.Base.Extension
                     string strContainerListKey = objectProperty.MainObjectCollection.Container.DataBindingInfo.MajorContainerList;
                     // Pushes the PriorYearSignificantChange list into each instance's
                     // prioryearchange column.
-                    BinderDataStore.FlowDataForMultipleInstanceSource(strContainerListKey, "PriorYearSignificantChange", "prioryearchange", FlowType.List, true, objectProperty, string.Empty);
+                    BinderDataStore.FlowDataForMultipleInstanceSource(strContainerListKey, "PriorYearSignificantChange", "prioryearchange", FlowType.List, true, objectProperty, string.Empty, false);
                 }
             }
             catch (Exception exception)

@@ -3,7 +3,7 @@ using System.Data;
 using System.Linq;
 
 using Galdalin.CommonLibrary.Tracing;
-using Galdalin.CommonLibrary.StringExtensions;
+using Galdalin.CommonLibrary;
 using Galdalin.CommonLibrary.XML;
 using Galdalin.KnowledgeCoach.Interface;
 

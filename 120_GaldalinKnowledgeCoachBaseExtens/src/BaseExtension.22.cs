@@ -270,7 +270,7 @@ namespace Galdalin.KnowledgeCoach.Base.Extension
         /// <summary>
         /// Refresh Program Step Association
         /// </summary>
-        protected virtual void RefreshProgramStepAssociation(WorkpaperDataStore sourceWPDataStore, IObject sourcePSObj, IObjectProperty targetObjProp, bool delete)
+        protected virtual void RefreshProgramStepAssociation(WorkpaperDataStore sourceWPDataStore, IObject sourcePSObj, IObjectProperty targetObjProp, bool delete = false)
         {
             try
             {

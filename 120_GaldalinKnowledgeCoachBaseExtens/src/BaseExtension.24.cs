@@ -147,7 +147,7 @@ namespace Galdalin.KnowledgeCoach.Base.Extension
             return false;
         }
 
-        protected virtual void FlowRiskLinkToSummary(IObjectProperty sourceProperty, IObject riskRow, WorkpaperDataStore wpDataStore, bool delete)
+        protected virtual void FlowRiskLinkToSummary(IObjectProperty sourceProperty, IObject riskRow, WorkpaperDataStore wpDataStore, bool delete = false)
         {
             try
             {

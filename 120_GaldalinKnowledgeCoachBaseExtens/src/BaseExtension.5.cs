@@ -5,6 +5,7 @@ using System.Linq;
 using Galdalin.KnowledgeCoach.Interface;
 using Galdalin.CommonLibrary.Tracing;
 using System.ComponentModel;
+using Container = Galdalin.KnowledgeCoach.Interface.Container;
 
 namespace Galdalin.KnowledgeCoach.Base.Extension
 {

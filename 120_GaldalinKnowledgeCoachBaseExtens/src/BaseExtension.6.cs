@@ -627,7 +627,7 @@ namespace Galdalin.KnowledgeCoach.Base.Extension
                         // When the target refresh returns false, the row is replaced. Its data is
                         // first copied onto the row whose key is rebuilt from the flow's container
                         // key and row ID, so answers carry over before removal.
-                        if (!BinderDataStore.RefreshTargets(TitleID, pObject, pObject.Key, ref pFlowInfo))
+                        if (!BinderDataStore.RefreshTargets(TitleID, pObject, pObject.Key, out pFlowInfo))
                         {
                             string strKey = BinderDataStore.GenerateUniqueID(pFlowInfo.ContainerKey, pFlowInfo.RowID);
                             IObject pResultObject = pObjectCollection.ObjectList.SearchBasedOnKey(strKey);

@@ -7,10 +7,6 @@ namespace Galdalin.KnowledgeCoach.Base.Clarity.Extension
 {
     public partial class BaseExtension : IKnowledgeCoachTitleExtension4
     {
-        public IBinderDataStore BinderDataStore { get; set; }
-
-        public string TitleID { get; set; }
-
         #region Helper Methods
 
         /// <summary>
@@ -152,7 +148,7 @@ namespace Galdalin.KnowledgeCoach.Base.Clarity.Extension
 
                     foreach (IObject iFlowData in objectCollection.ObjectList)
                     {
-                        BinderDataStore.GetFlowInfoData(TitleID, iFlowData, ref objFlowInfo, ref objFlowData);
+                        BinderDataStore.GetFlowInfoData(TitleID, iFlowData, out objFlowInfo, out objFlowData);
                         // Only rows for which no flow data was found are processed.
                         if (objFlowData == null && pcList != null && pcList.Count > 0)
                         {

@@ -446,7 +446,7 @@ namespace Galdalin.KnowledgeCoach.Base.Clarity.Extension
                         // A row is dropped when BinderDataStore.RefreshTargets returns false for
                         // it; flowInfo is passed by ref so UpdatePropertyForOldCollection receives
                         // the flow data filled in by that call before the row is removed.
-                        if (BinderDataStore.RefreshTargets(TitleID, currentChildObject, currentChildObject.Key, ref flowInfo) == false)
+                        if (BinderDataStore.RefreshTargets(TitleID, currentChildObject, currentChildObject.Key, out flowInfo) == false)
                         {
                             if (updatePropertyForOldCollection == true && string.IsNullOrEmpty(contentKeyToUpdateProperty) == false)
                                 BinderDataStore.UpdatePropertyForOldCollection(TitleID, dataBindingInfo.MajorContainerList

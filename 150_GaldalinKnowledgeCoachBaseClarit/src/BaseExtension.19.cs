@@ -69,7 +69,7 @@ namespace Galdalin.KnowledgeCoach.Base.Clarity.Extension
                         }
                         else
                         {
-                            BinderDataStore.GetFlowInfoData(TitleID, mAudit, "AuditAreaName", ref fInfoMajorArea, ref mAuditSource);
+                            BinderDataStore.GetFlowInfoData(TitleID, mAudit, "AuditAreaName", out fInfoMajorArea, out mAuditSource);
                         }
 
                         if (mAuditSource != null)
@@ -156,7 +156,7 @@ namespace Galdalin.KnowledgeCoach.Base.Clarity.Extension
                             uFinding = tempFindingCol.ObjectList[i - 1];
                             // Refreshes the finding's target first, so the container check uses
                             // its current destination.
-                            BinderDataStore.RefreshTargets(TitleID, uFinding, uFinding.Key, ref targetFlowInfo);
+                            BinderDataStore.RefreshTargets(TitleID, uFinding, uFinding.Key, out targetFlowInfo);
                             if (targetFlowInfo != null && targetFlowInfo.ContainerKey.Trim().ToUpper() == kba202ContainerKey)
                             {
 
@@ -171,7 +171,7 @@ namespace Galdalin.KnowledgeCoach.Base.Clarity.Extension
                         for (int i = tempFindingCol.ObjectList.Count; i > 0; i--)
                         {
                             uFinding = tempFindingCol.ObjectList[i - 1];
-                            BinderDataStore.RefreshTargets(TitleID, uFinding, uFinding.Key, ref targetFlowInfo);
+                            BinderDataStore.RefreshTargets(TitleID, uFinding, uFinding.Key, out targetFlowInfo);
                             if (targetFlowInfo != null && targetFlowInfo.ContainerKey.Trim().ToUpper() == kba202ContainerKey)
                             {
 

@@ -185,7 +185,7 @@ namespace Galdalin.KnowledgeCoach.Base.Clarity.Extension
                         {
                             #region Reset Workpaper Data
 
-                            IContainer containers = this.BinderDataStore.GetContainer("PRIMARYMAJORCONTAINERLIST",
+                            IObjectContainer containers = this.BinderDataStore.GetContainer("PRIMARYMAJORCONTAINERLIST",
                                 this.TitleID, "AUDITAREA", auditAreaObject.Key);
                             IList<IObjectCollection> volatileCollections = containers.ContentListToList();
                             foreach (IObjectCollection volatileCollection in volatileCollections)

@@ -71,7 +71,7 @@ namespace Galdalin.KnowledgeCoach.Base.Clarity.Extension
         /// <summary>
         /// Set Value "Significant change from Previous year/Similar to Previous Year/Increase/Decrease" based on compared to prior year or not.(FD3972)
         /// </summary>
-        protected virtual void SetCorrectValueForPriorYearText(IObjectCollection cutomizeCol, string cellKey, bool comparetoPy)
+        protected virtual void SetCorrectValueForPriorYearText(IObjectCollection cutomizeCol, string cellKey, bool applyToGC = true)
         {
             try
             {
@@ -87,7 +87,7 @@ namespace Galdalin.KnowledgeCoach.Base.Clarity.Extension
                             // When comparing to prior year the wording uses "Previous Year";
                             // otherwise it drops the year reference entirely ("No change" or
                             // "Significant change").
-                            if (comparetoPy)
+                            if (applyToGC)
                             {
                                 // Values that match none of the listed phrases are left as they
                                 // are.

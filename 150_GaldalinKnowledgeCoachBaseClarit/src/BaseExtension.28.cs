@@ -45,7 +45,7 @@ namespace Galdalin.KnowledgeCoach.Base.Clarity.Extension
                                 // Risks are held as one floatie string and split into names here.
                                 // An empty or null Risks cell skips all of the work, including the
                                 // flag update.
-                                List<string> riskNames = CommonFunctions.ConvertFloatieStringToList(sRiskNames);
+                                List<string> riskNames = CommonFunctions.ConvertFloatieStringToList(sRiskNames).ToList();
                                 
                                 foreach (string riskName in riskNames)
                                 {

@@ -345,7 +345,7 @@ namespace Galdalin.KnowledgeCoach.Base.Clarity.Extension
                 // Repeats the same map for every audit area container. Source and target share the
                 // container key, so each area's assertions are filled from that area's own
                 // persisted customizations.
-                foreach (Container container in BinderDataStore.GetContainerList("PRIMARYMAJORCONTAINERLIST", TitleID, "AUDITAREA"))
+                foreach (Galdalin.KnowledgeCoach.Interface.Container container in BinderDataStore.GetContainerList("PRIMARYMAJORCONTAINERLIST", TitleID, "AUDITAREA"))
                 {
                     IObjectCollection sourceCol = BinderDataStore.UserCustomizeDataList.GetObjectCollectionFromPersistent("PRIMARYMAJORCONTAINERLIST", container.Key, TitleID, sourceMap.SourceCollection);
                     IObjectCollection targetCol = BinderDataStore.GetCollection("PRIMARYMAJORCONTAINERLIST", TitleID, "AUDITAREA", container.Key, sourceMap.TargetCollection);

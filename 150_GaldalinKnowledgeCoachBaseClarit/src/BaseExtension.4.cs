@@ -534,7 +534,7 @@ namespace Galdalin.KnowledgeCoach.Base.Clarity.Extension
                         // starts from what the previous call left. The source row is removed
                         // whenever this returns false, even when no row exists under the generated
                         // key; the property update runs only when that row is found.
-                        if (!this.BinderDataStore.RefreshTargets(this.TitleID, sourceObj, sourceObj.Key, ref flowInfo))
+                        if (!this.BinderDataStore.RefreshTargets(this.TitleID, sourceObj, sourceObj.Key, out flowInfo))
                         {
                             //This indicates we found atleast one target that is connected to this source
 

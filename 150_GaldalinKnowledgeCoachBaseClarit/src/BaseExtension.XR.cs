@@ -35,7 +35,7 @@ namespace Galdalin.KnowledgeCoach.Base.Clarity.Extension
                     string strTargetMeeting = string.Empty;
                     strTargetMeeting = objectProperty.MainObjectCollection.Container.DataBindingInfo.MajorContainerList;
                     IObjectCollection objTargetCollection = BinderDataStore.GetCollection(strTargetMeeting,
-                        objectProperty.MainObjectCollection.Container.DataBindingInfo.TitleID,
+                        objectProperty.MainObjectCollection.Container.TitleID,
                         strContainerListKey, strTargetCollection, strContentKey);
 
                     workPaperDataStore = BinderDataStore.WorkpaperDataStores.GetWorkPaperByObjectCollection(objectProperty.MainObjectCollection);
@@ -181,7 +181,7 @@ namespace Galdalin.KnowledgeCoach.Base.Clarity.Extension
                         strTargetMeeting = objectData.MainObjectCollection.Container.DataBindingInfo.MajorContainerList;
                     }
                     objTargetCollection = BinderDataStore.GetCollection(strTargetMeeting,
-                        objectData.MainObjectCollection.Container.DataBindingInfo.TitleID,
+                        objectData.MainObjectCollection.Container.TitleID,
                         "COMMON", strContainerKey, "productserviceline");
                     if (objTargetCollection != null)
                     {
@@ -204,7 +204,7 @@ namespace Galdalin.KnowledgeCoach.Base.Clarity.Extension
 
                     //Reset productservicelineconclusion target
                     objConclusionTargetCollection = BinderDataStore.GetCollection(strTargetMeeting,
-                        objectData.MainObjectCollection.Container.DataBindingInfo.TitleID,
+                        objectData.MainObjectCollection.Container.TitleID,
                         "COMMON", strContainerKey, "productservicelineconclusion");
                     if (objConclusionTargetCollection != null)
                     {

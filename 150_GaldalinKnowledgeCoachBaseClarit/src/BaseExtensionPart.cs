@@ -493,7 +493,7 @@ namespace Galdalin.KnowledgeCoach.Base.Clarity.Extension
                                 this.BinderDataStore.GetIndexAndNameOfKBA502(BinderDataStore.ID) + " in order to modify a risk." };
                         }
 
-                        RiskDetail oldData = GetRiskDetail(op.ParentPropertyList.ParentRow.Key);
+                        RiskDetail oldData = GetRiskDetail(op.ParentPropertyList.ParentRow.Key) as RiskDetail;
                         // The confirmation question is only asked when a risk detail already
                         // exists for this row's key.
                         if (oldData is RiskDetail)

@@ -362,7 +362,8 @@ namespace Galdalin.KnowledgeCoach.Base.Clarity.Extension
         MutipleInstanceAuto = 4,
         OtherAuditors = 10,
         MSExpert = 12,
-        TransactionCycle = 13
+        TransactionCycle = 13,
+        NonRepeatingInstance = 15
     }
 
 }

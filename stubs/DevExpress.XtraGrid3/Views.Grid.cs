@@ -324,7 +324,7 @@ namespace DevExpress.XtraGrid.Views.Grid.ViewInfo
         public int ColumnPanelWidth { get { return _view.GridControl == null ? 0 : Math.Max(0, _view.GridControl.ClientSize.Width - (_view.IndicatorWidth > 0 ? _view.IndicatorWidth : 0)); } }
     }
     /// <summary>The laid-out elements of a grid view.</summary>
-    public class GridViewInfo
+    public partial class GridViewInfo
     {
         public GridViewInfo(GridView view)
         {
@@ -343,7 +343,7 @@ namespace DevExpress.XtraGrid.Views.Grid.ViewInfo
         public int TopRowIndex { get; private set; }
         public void UpdateRowIndexes(int newTopRowIndex) { TopRowIndex = newTopRowIndex; }
     }
-    public class GridHitInfo
+    public partial class GridHitInfo
     {
         public GridColumn Column { get; set; }
         public int RowHandle { get; set; }

@@ -5,14 +5,14 @@ using System.Runtime.InteropServices;
 
 namespace PFXPPROXYLib
 {
-    public interface IPFXLock
+    public partial interface IPFXLock
     {
         /// <summary>Locks the binder for the user; answers 1 when the lock is held, else the holder's name comes back.</summary>
         int LockBinder(string binderGuid, string cfrGuid, string staffGuid, string userName, string machineName, string remark, int flags, ref string lockedBy);
         void UnlockBinder();
     }
 
-    public class CPFXLock : IPFXLock
+    public partial class CPFXLock : IPFXLock
     {
         public CPFXLock()
         {

@@ -18,7 +18,7 @@ namespace PostSharp.Patterns.Diagnostics
 
     /// <summary>Logs entry and exit of the methods it is put on.</summary>
     [Serializable]
-    [AttributeUsage(AttributeTargets.Assembly | AttributeTargets.Class | AttributeTargets.Struct | AttributeTargets.Method | AttributeTargets.Constructor | AttributeTargets.Property | AttributeTargets.Event, AllowMultiple = true)]
+    [AttributeUsage(AttributeTargets.Assembly | AttributeTargets.Class | AttributeTargets.Struct | AttributeTargets.Method | AttributeTargets.Constructor | AttributeTargets.Property | AttributeTargets.Field | AttributeTargets.Event, AllowMultiple = true)]
     public class LogAttribute : MulticastAttribute
     {
         public LogAttribute() { }

@@ -3,6 +3,7 @@ using System.Text;
 using Microsoft.SqlServer.Management.Common;
 using Microsoft.SqlServer.Management.Smo;
 using MELRILIX.BackupRestoreUtil.BL.Restore;
+using BackupSet = MELRILIX.BackupRestoreUtil.BL.Restore.BackupSet;
 using System.Data;
 using System.IO;
 using System.Windows.Forms;

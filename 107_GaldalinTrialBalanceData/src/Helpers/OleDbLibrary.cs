@@ -127,7 +127,7 @@ namespace Galdalin.TrialBalance.Data.Helpers
                 int totalcount = rows.Count;
                 if (totalcount > 0)
                 {
-                    var batches = rows.Partition(100);
+                    var batches = LinqHelper.Partition(rows, 100);
                     foreach (var batch in batches)
                     {
                         var sb = new StringBuilder();

@@ -179,7 +179,7 @@ namespace Galdalin.TrialBalance.Data.Helpers
                     {
                         // Rows are written in chunks of at most maxchunk per trace call, so one
                         // huge table does not end up as one huge trace string.
-                        foreach (var chunk in rows.Partition(maxchunk))
+                        foreach (var chunk in LinqHelper.Partition(rows, maxchunk))
                         {
                             StringBuilder sb = new StringBuilder();
 

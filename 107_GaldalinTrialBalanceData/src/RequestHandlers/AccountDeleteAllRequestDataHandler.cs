@@ -52,9 +52,7 @@ namespace Galdalin.TrialBalance.Data.RequestHandlers
 				// NullReferenceException on TrialBalanceId. The delete is scoped to that single
 				// trial balance.
 				_dataQueries.DeleteAllAccounts(request.TrialBalanceId);
-				// Reported as Handled, where the update handlers report Success; callers comparing
-				// results must accept both values.
-				req = RequestResult.Handled;
+				req = RequestResult.Completed;
 			}
 			catch (Exception __ex)
 			{

@@ -42,7 +42,7 @@ namespace Galdalin.TrialBalance.Data.RequestHandlers
                 request.Model.FundIntId = null;
             }
             _dataQueries.InsertAccount(request.Model);
-            return RequestResult.Success;
+            return RequestResult.Completed;
         }
 
         public RequestResult Handle(AccountBulkInsertDataRequest request)
@@ -54,7 +54,7 @@ namespace Galdalin.TrialBalance.Data.RequestHandlers
             // The bulk path passes the whole request and applies no zero-to-null step to
             // FundIntId.
             _dataQueries.InsertAccounts(request);
-            return RequestResult.Success;
+            return RequestResult.Completed;
         }
     }
 }

@@ -75,7 +75,7 @@ namespace Galdalin.TrialBalance.Data.RequestHandlers
 				// Only the Account property is sent on, and it is not checked here, so a null
 				// Account reaches the query as it stands.
 				_dataQueries.UpdateAccount(request.Account);
-				req = RequestResult.Success;
+				req = RequestResult.Completed;
 			}
 			catch (Exception __ex)
 			{
@@ -100,7 +100,7 @@ namespace Galdalin.TrialBalance.Data.RequestHandlers
 				}
 				// Unlike the account update, the whole fund request is passed to the query.
 				_dataQueries.UpdateAccountFund(request);
-				req = RequestResult.Success;
+				req = RequestResult.Completed;
 			}
 			catch (Exception __ex)
 			{

@@ -59,7 +59,7 @@ namespace Galdalin.TrialBalance.Data.RequestHandlers
                     _docHistDataQueries.UpdateDocHistTable(request.FileRoomGuid.Guid, request.BinderGuid.Guid, request.WorkpaperGuid.Guid);
                 }
             }
-            return RequestResult.Success;
+            return RequestResult.Completed;
         }
 
         private void UpdateBalanceTable(BalanceBulkInsertUpdateDataRequest request, SqlConnection connection, short periodIntNo)

@@ -87,7 +87,7 @@ namespace Galdalin.TrialBalance.Data.RequestHandlers
 				// The file is deleted only after a successful update. If the query throws, this
 				// line is skipped and the file stays in the workpaper folder.
 				File.Delete(importFile);
-				req = RequestResult.Success;
+				req = RequestResult.Completed;
 			}
 			catch (Exception __ex)
 			{

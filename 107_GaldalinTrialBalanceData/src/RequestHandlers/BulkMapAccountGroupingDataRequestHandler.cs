@@ -8,7 +8,7 @@ using Galdalin.TrialBalance.Data.Requests.MapAccountGrouping;
 namespace Galdalin.TrialBalance.Data.RequestHandlers
 {
 	/// <summary>
-	/// Passes a grouping request to the data queries and reports Handled when they return.
+	/// Passes a grouping request to the data queries and reports Completed when they return.
 	/// </summary>
 	public class BulkMapAccountGroupingDataRequestHandler : IRequestHandler
 	{
@@ -67,7 +67,7 @@ namespace Galdalin.TrialBalance.Data.RequestHandlers
 				}
 				// The whole request object is passed on; this handler reads none of its fields.
 				_dataQueries.MapAccountGroupings(request);
-				req = RequestResult.Handled;
+				req = RequestResult.Completed;
 			}
 			catch (Exception __ex)
 			{

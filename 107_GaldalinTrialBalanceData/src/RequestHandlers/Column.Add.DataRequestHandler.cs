@@ -23,8 +23,7 @@ namespace Galdalin.TrialBalance.Data.RequestHandlers
 
             UpdateDatabase(columnAddDataRequest);
 
-            // Returns Create rather than Success.
-            return RequestResult.Create;
+            return RequestResult.Completed;
         }
 
         private void UpdateDatabase(ColumnAddDataRequest request)

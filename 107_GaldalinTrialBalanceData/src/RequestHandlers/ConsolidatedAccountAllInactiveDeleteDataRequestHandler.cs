@@ -37,7 +37,7 @@ namespace Galdalin.TrialBalance.Data.RequestHandlers
 			};
 			_dataQueries.DeleteInactiveAccounts(model);
 
-			return RequestResult.Success;
+			return RequestResult.Completed;
 		}
 	}
 }

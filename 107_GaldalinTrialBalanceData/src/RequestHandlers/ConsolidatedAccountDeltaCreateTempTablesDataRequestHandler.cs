@@ -31,15 +31,15 @@ namespace Galdalin.TrialBalance.Data.RequestHandlers
             }
 
             // Tables are only set up when the request is marked DynaLink and not Canada. Every
-            // other case returns Success without touching the database.
+            // other case returns Completed without touching the database.
             if (!request.IsDynaLink || request.IsCanada)
             {
-                return RequestResult.Success;
+                return RequestResult.Completed;
             }
 
             _dataQueries.SetupAccountDeltaTempTables(request);
 
-            return RequestResult.Success;
+            return RequestResult.Completed;
         }
 
         private readonly IConsolidationDataQueries _dataQueries;

@@ -30,7 +30,7 @@ namespace Galdalin.TrialBalance.Data.RequestHandlers
 
             // The whole request goes to the query layer, which reads whatever fields it needs.
             _dataQueries.DropAccountDeltaTempTables(request);
-            return RequestResult.Success;
+            return RequestResult.Completed;
         }
     }
 }

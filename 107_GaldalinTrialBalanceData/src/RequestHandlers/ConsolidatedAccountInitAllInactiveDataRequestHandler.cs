@@ -36,7 +36,7 @@ namespace Galdalin.TrialBalance.Data.RequestHandlers
 			// bool.
 			_dataQueries.InitAllInactiveAccounts(model);
 
-			return RequestResult.Success;
+			return RequestResult.Completed;
 		}
 	}
 }

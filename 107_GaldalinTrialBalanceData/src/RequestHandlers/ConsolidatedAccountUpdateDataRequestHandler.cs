@@ -32,7 +32,7 @@ namespace Galdalin.TrialBalance.Data.RequestHandlers
             // Only request.Model is passed on; a null Model is not checked here and goes straight
             // to UpdateAccount.
             _dataQueries.UpdateAccount(request.Model);
-            return RequestResult.Success;
+            return RequestResult.Completed;
         }
     }
 }

@@ -55,7 +55,7 @@ namespace Galdalin.TrialBalance.Data.RequestHandlers {
 			// The journal entry is found by its number within the trial balance, not by a guid.
 			_journalEntryQueries.DeleteJournalEntry(model);
 
-			return RequestResult.Success;
+			return RequestResult.Completed;
 		}
 	}
 }

@@ -31,7 +31,7 @@ namespace Galdalin.TrialBalance.Data.RequestHandlers
             // The full request is handed to the store unchanged; success means only that the call
             // did not throw.
             _dataQueries.ConsolidateCalculateBalance(request);
-            return RequestResult.Success;
+            return RequestResult.Completed;
         }
     }
 }

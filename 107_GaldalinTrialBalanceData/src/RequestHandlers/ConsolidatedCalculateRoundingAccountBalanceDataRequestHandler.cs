@@ -30,7 +30,7 @@ namespace Galdalin.TrialBalance.Data.RequestHandlers
             // The request is passed whole to CalculateRoundAccountBalance; no fields are checked
             // or altered here.
             _dataQueries.CalculateRoundAccountBalance(request);
-            return RequestResult.Success;
+            return RequestResult.Completed;
         }
     }
 }

@@ -31,7 +31,7 @@ namespace Galdalin.TrialBalance.Data.RequestHandlers
             // The whole request goes to the store as is; this handler does no checking of its
             // contents beyond null.
             _dataQueries.CalculateSubsidiaryAccountBalance(request);
-            return RequestResult.Success;
+            return RequestResult.Completed;
         }
     }
 }

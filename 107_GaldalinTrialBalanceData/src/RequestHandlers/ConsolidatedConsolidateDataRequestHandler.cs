@@ -36,7 +36,7 @@ namespace Galdalin.TrialBalance.Data.RequestHandlers
 			// The same request object goes to every step, so each query reads the fields it needs.
 			_dataQueries.Consolidate(request);
 
-			return RequestResult.Success;
+			return RequestResult.Completed;
 		}
 	}
 }

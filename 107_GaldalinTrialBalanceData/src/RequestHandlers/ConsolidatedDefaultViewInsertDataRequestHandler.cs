@@ -31,7 +31,7 @@ namespace Galdalin.TrialBalance.Data.RequestHandlers
             // The view is inserted with the Id it already carries; none is generated here.
             _dataQueries.InsertViewWithId(request.Tbview);
             
-            return RequestResult.Success;
+            return RequestResult.Completed;
         }
     }
 }

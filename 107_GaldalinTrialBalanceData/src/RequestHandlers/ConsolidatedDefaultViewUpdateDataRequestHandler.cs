@@ -31,7 +31,7 @@ namespace Galdalin.TrialBalance.Data.RequestHandlers
             // Only request.Tbview is passed on; a null Tbview is not checked here before
             // UpdateView.
             _dataQueries.UpdateView(request.Tbview);
-            return RequestResult.Success;
+            return RequestResult.Completed;
         }
     }
 }

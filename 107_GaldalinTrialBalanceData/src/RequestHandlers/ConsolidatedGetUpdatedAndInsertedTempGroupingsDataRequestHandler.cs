@@ -30,7 +30,7 @@ namespace Galdalin.TrialBalance.Data.RequestHandlers
             // Nothing is returned here, so any collected groupings reach the caller only through
             // the request object.
             _dataQueries.GetDynaLinkUpdatedAndInsertedTempGroupings(request);
-            return RequestResult.Success;
+            return RequestResult.Completed;
         }
     }
 }

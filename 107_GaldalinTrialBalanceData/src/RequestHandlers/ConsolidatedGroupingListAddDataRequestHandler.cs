@@ -47,7 +47,7 @@ namespace Galdalin.TrialBalance.Data.RequestHandlers
             // Unlike the update handler, a zero vendor type is passed on as zero rather than
             // turned into null.
             _dataQueries.NewConsolidatedGroupingList(dataModel);
-            return RequestResult.Success;
+            return RequestResult.Completed;
         }
     }
 }

@@ -37,7 +37,7 @@ namespace Galdalin.TrialBalance.Data.RequestHandlers
                 GroupingListId = request.GroupingListId
             };
             _dataQueries.ResortGroupings(model);
-            return RequestResult.Success;
+            return RequestResult.Completed;
         }
     }
 }

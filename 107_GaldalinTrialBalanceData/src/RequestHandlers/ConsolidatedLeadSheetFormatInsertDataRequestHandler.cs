@@ -56,7 +56,7 @@ namespace Galdalin.TrialBalance.Data.RequestHandlers
                 FormatIntId = request.FormatIntId
             };
             _dataQueries.Insert(rptLeadSheetFormatDataModel);
-            return RequestResult.Success;
+            return RequestResult.Completed;
         }
     }
 }

@@ -36,7 +36,7 @@ namespace Galdalin.TrialBalance.Data.RequestHandlers
 			};
 			_dataQueries.DeleteMapAccountGrouping(model);
 
-			return RequestResult.Success;
+			return RequestResult.Completed;
 		}
 	}
 }

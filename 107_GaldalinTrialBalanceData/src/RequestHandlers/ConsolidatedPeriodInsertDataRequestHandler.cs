@@ -30,7 +30,7 @@ namespace Galdalin.TrialBalance.Data.RequestHandlers
             }
             // Only request.Model is inserted; a null Model is not checked by this handler.
             _dataQueries.Insert(request.Model);
-            return RequestResult.Success;
+            return RequestResult.Completed;
         }
     }
 }

@@ -34,7 +34,7 @@ namespace Galdalin.TrialBalance.Data.RequestHandlers
             // period's rows go.
             _dataQueries.PreconsolAndConsulDelete(request);
 
-            return RequestResult.Success;
+            return RequestResult.Completed;
         }
 
         private readonly IConsolidationDataQueries _dataQueries;

@@ -34,7 +34,7 @@ namespace Galdalin.TrialBalance.Data.RequestHandlers
             // The whole request is handed to the query layer, which decides what range to delete.
             _dataQueries.PreconsolAndConsulRangeDelete(request);
 
-            return RequestResult.Success;
+            return RequestResult.Completed;
         }
 
         private readonly IConsolidationDataQueries _dataQueries;

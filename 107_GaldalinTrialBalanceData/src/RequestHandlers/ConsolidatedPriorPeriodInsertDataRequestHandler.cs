@@ -34,7 +34,7 @@ namespace Galdalin.TrialBalance.Data.RequestHandlers
             // layer.
             _dataQueries.Insert(request.Model);
 
-            return RequestResult.Success;
+            return RequestResult.Completed;
         }
 
         private readonly IPriorPeriodDataQueries _dataQueries;

@@ -41,7 +41,7 @@ namespace Galdalin.TrialBalance.Data.RequestHandlers
 
             _dataQueries.DeleteSubsidiaries(consolidationDataModel);
 
-            return RequestResult.Success;
+            return RequestResult.Completed;
         }
 
         private readonly IConsolidationDataQueries _dataQueries;

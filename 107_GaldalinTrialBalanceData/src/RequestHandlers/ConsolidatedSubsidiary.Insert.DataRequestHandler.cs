@@ -50,7 +50,7 @@ namespace Galdalin.TrialBalance.Data.RequestHandlers
 
             _dataQueries.InsertSubsidiary(consolidationDataModel);
 
-            return RequestResult.Success;
+            return RequestResult.Completed;
         }
 
         private readonly IConsolidationDataQueries _dataQueries;

@@ -50,7 +50,7 @@ namespace Galdalin.TrialBalance.Data.RequestHandlers
             };
 
             _dataQueries.DeleteSubsidiary(dataModel);
-            return RequestResult.Success;
+            return RequestResult.Completed;
         }
     }
 }

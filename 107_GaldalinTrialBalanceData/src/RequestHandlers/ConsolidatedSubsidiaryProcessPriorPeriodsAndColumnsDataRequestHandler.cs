@@ -29,7 +29,7 @@ namespace Galdalin.TrialBalance.Data.RequestHandlers
 
             // The whole request goes to the query layer, which reads whatever fields it needs.
             _dataQueries.ProcessSubsidiaryPriorPeriodsAndColumns(request);
-            return RequestResult.Success;
+            return RequestResult.Completed;
         }
     }
 }

@@ -58,7 +58,7 @@ namespace Galdalin.TrialBalance.Data.RequestHandlers
             // sees the nulls too.
             _dataQueries.AddSubsidiarySourceColumn(request.Model);
 
-            return RequestResult.Success;
+            return RequestResult.Completed;
         }
 
         private readonly IColumnDataQueries _dataQueries;

@@ -42,7 +42,7 @@ namespace Galdalin.TrialBalance.Data.RequestHandlers
 
             _dataQueries.DeleteSubsidiarySourceColumn(columnDataModel);
 
-            return RequestResult.Success;
+            return RequestResult.Completed;
         }
 
         private readonly IColumnDataQueries _dataQueries;

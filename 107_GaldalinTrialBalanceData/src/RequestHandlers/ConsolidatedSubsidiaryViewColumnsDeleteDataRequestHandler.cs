@@ -33,7 +33,7 @@ namespace Galdalin.TrialBalance.Data.RequestHandlers
             }
 
             _dataQueries.DeleteViewColumns(dataRequest);
-            return RequestResult.Success;
+            return RequestResult.Completed;
         }
     }
 }

@@ -32,7 +32,7 @@ namespace Galdalin.TrialBalance.Data.RequestHandlers
 
             // The request is checked for null, but its Model is not.
             _dataQueries.Update(request.Model);
-            return RequestResult.Success;
+            return RequestResult.Completed;
         }
     }
 }

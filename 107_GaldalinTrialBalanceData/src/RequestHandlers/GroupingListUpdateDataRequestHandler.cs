@@ -42,7 +42,7 @@ namespace Galdalin.TrialBalance.Data.RequestHandlers
                 VendorTypeId = request.VendorTypeId == 0 ? (short?)null : request.VendorTypeId
             };
             _dataQueries.UpdateGroupingList(dataModel);
-            return RequestResult.Success;
+            return RequestResult.Completed;
         }
     }
 }

@@ -86,9 +86,7 @@ namespace Galdalin.TrialBalance.Data.RequestHandlers
 				// TrialBalance, ColumnId, AccountId and Amount are passed as they stand, with no
 				// validation in this handler.
 				_dataQueries.InsertAccountBalance(request.TrialBalance, request.ColumnId, request.AccountId, request.Amount);
-				// Reported as Handled, where the workpaper and account update handlers report
-				// Success.
-				requestResult = RequestResult.Handled;
+				requestResult = RequestResult.Completed;
 				return requestResult;
 			}
 			catch (Exception __ex)

@@ -73,7 +73,7 @@ namespace Galdalin.TrialBalance.Data.RequestHandlers
 				// What happens when no header matches these keys is decided by the query, not by
 				// this handler.
 				_journalEntryDataQueries.DeleteJournalEntryHeader(dataModel);
-				req = RequestResult.Success;
+				req = RequestResult.Completed;
 			}
 			catch (Exception __ex)
 			{

@@ -52,7 +52,7 @@ namespace Galdalin.TrialBalance.Data.RequestHandlers
             // Callers read the new header's Guid from here, for example to add lines to the entry.
             // Without this they could not find what was inserted.
             request.Results.JournalEntryGuid = insertedGuid;
-            return RequestResult.Success;
+            return RequestResult.Completed;
         }
     }
 }

@@ -47,7 +47,7 @@ namespace Galdalin.TrialBalance.Data.RequestHandlers {
 			};
 			_dataQueries.UpdateJournalEntry(model);
 
-			return RequestResult.Success;
+			return RequestResult.Completed;
 		}
 	}
 }

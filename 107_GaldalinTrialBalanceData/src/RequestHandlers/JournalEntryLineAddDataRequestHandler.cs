@@ -46,7 +46,7 @@ namespace Galdalin.TrialBalance.Data.RequestHandlers
             // fill in JournalEntryDetailIntId. Results must not be null.
             request.Results.JournalEntryDetailIntId = detail.JournalEntryDetailIntId;
 
-            return RequestResult.Success;
+            return RequestResult.Completed;
         }
     }
 }

@@ -38,7 +38,7 @@ namespace Galdalin.TrialBalance.Data.RequestHandlers
 			// Only the line is deleted; the header and the other lines are not touched here.
 			_journalEntryDataQueries.DeleteJournalEntryLine(model);
 
-			return RequestResult.Success;
+			return RequestResult.Completed;
 		}
 	}
 }

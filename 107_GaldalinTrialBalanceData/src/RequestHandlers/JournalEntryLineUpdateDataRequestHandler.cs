@@ -43,7 +43,7 @@ namespace Galdalin.TrialBalance.Data.RequestHandlers
             };
             // Debit and credit are passed as given. No balancing or sign check happens here.
             _journalEntryDataQueries.UpdateJournalEntryLine(dataModel);
-            return RequestResult.Success;
+            return RequestResult.Completed;
         }
     }
 }

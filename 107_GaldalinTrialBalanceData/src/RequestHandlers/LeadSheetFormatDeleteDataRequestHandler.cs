@@ -34,7 +34,7 @@ namespace Galdalin.TrialBalance.Data.RequestHandlers
                 TrialBalanceIntId = request.TrialBalanceId
             };
             _dataQueries.Delete(dataModel);
-            return RequestResult.Success;
+            return RequestResult.Completed;
         }
     }
 }

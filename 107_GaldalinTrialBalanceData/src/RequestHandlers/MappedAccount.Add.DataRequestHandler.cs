@@ -43,7 +43,7 @@ namespace Galdalin.TrialBalance.Data.RequestHandlers
 
             _dataQueries.AddMappedAccount(mapAccountGroupingDataModel);
 
-            return RequestResult.Success;
+            return RequestResult.Completed;
         }
 
         private readonly IMapAccountGroupDataQueries _dataQueries;

@@ -32,7 +32,7 @@ namespace Galdalin.TrialBalance.Data.RequestHandlers {
             // unlike the other handlers.
             _dataCommands.Add(request);
 
-            return RequestResult.Success;
+            return RequestResult.Completed;
         }
     }
 }

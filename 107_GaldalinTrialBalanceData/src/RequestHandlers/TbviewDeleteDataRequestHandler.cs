@@ -31,7 +31,7 @@ namespace Galdalin.TrialBalance.Data.RequestHandlers
                 throw new ArgumentOutOfRangeException("request");
             }
             _dataCommands.Delete(request);
-            return RequestResult.Success;
+            return RequestResult.Completed;
         }
     }
 }

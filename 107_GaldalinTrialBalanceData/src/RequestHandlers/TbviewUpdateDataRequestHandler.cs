@@ -28,10 +28,10 @@ namespace Galdalin.TrialBalance.Data.RequestHandlers
             {
                 throw new ArgumentOutOfRangeException("request");
             }
-            // Success is returned only when Update finishes without throwing; no result from the
+            // Completed is returned only when Update finishes without throwing; no result from the
             // store is inspected.
             _dataCommands.Update(request);
-            return RequestResult.Success;
+            return RequestResult.Completed;
         }
 
     }

@@ -31,8 +31,7 @@ namespace Galdalin.TrialBalance.Data.RequestHandlers
         {
             if(request == null) throw new ArgumentNullException("request");
             _dataQueries.UpdateAllAccountBalancesForColumn(request.TrialBalance, request.ColumnId, request.Amount);
-            // Reports RecordAdded, not Success, although balances are updated rather than added.
-            return RequestResult.RecordAdded;
+            return RequestResult.Completed;
         }
     }
 }

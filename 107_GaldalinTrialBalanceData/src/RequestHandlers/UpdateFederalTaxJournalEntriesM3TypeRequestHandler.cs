@@ -46,12 +46,12 @@ namespace Galdalin.TrialBalance.Data.RequestHandlers
 		/// <param name="request">The request.</param>
 		public RequestResult Handle(UpdateFederalTaxJournalEntriesM3TypeRequest request)
 		{
-			// Set only after the query returns, so a failing update never reports Handled.
+			// Set only after the query returns, so a failing update never reports Completed.
 			RequestResult req;
 			try
 			{
 				_queries.UpdateFederalTaxJournalEntriesM3Type(request);
-				req = RequestResult.Handled;
+				req = RequestResult.Completed;
 			}
 			catch (Exception __ex)
 			{

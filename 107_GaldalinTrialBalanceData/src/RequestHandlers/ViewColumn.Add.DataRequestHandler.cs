@@ -33,8 +33,7 @@ namespace Galdalin.TrialBalance.Data.RequestHandlers
 
             UpdateDatabase(request);
 
-            // Returns Create, as the column add handler does, rather than Success.
-            return RequestResult.Create;
+            return RequestResult.Completed;
         }
 
         private void UpdateDatabase(ViewColumnAddDataRequest request)

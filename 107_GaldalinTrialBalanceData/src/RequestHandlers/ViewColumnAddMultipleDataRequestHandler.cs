@@ -41,8 +41,7 @@ namespace Galdalin.TrialBalance.Data.RequestHandlers
 			var viewColumnModel = request;
 			UpdateDatabase(viewColumnModel);
 
-			// Reports RecordAdded, not Success, whichever columns were in the list.
-			return RequestResult.RecordAdded;
+			return RequestResult.Completed;
 		}
 
 		void UpdateDatabase(ViewColumnAddMultipleDataRequest request)

@@ -21,7 +21,7 @@ namespace Galdalin.TrialBalance.Data.RequestHandlers
 
             UpdateDatabase(request1);
 
-            return RequestResult.Success;
+            return RequestResult.Completed;
         }
 
         private void UpdateDatabase(ViewColumnDeleteDataRequest request)

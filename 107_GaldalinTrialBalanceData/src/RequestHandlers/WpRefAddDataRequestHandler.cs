@@ -63,7 +63,7 @@ namespace Galdalin.TrialBalance.Data.RequestHandlers
 				}
 				// Only DataModel is sent on, and it is not checked for null here.
 				_dataQueries.Add(request.DataModel);
-				req = RequestResult.Success;
+				req = RequestResult.Completed;
 			}
 			catch (Exception __ex)
 			{

@@ -63,7 +63,7 @@ namespace Galdalin.TrialBalance.Data.RequestHandlers
 				}
 				// Only DataModel is passed to Delete, and this handler does not check it for null.
 				_dataQueries.Delete(request.DataModel);
-				req = RequestResult.Success;
+				req = RequestResult.Completed;
 			}
 			catch (Exception __ex)
 			{

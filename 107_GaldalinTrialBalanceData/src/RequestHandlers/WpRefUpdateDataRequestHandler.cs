@@ -63,7 +63,7 @@ namespace Galdalin.TrialBalance.Data.RequestHandlers
 				}
 				// Only DataModel is passed to Update, and this handler does not check it for null.
 				_dataQueries.Update(request.DataModel);
-				req = RequestResult.Success;
+				req = RequestResult.Completed;
 			}
 			catch (Exception __ex)
 			{

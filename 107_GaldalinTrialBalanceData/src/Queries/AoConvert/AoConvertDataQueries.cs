@@ -6,7 +6,7 @@ using Galdalin.CommonLibrary.Data;
 using Galdalin.TrialBalance.Data.DataModels.AoConvert;
 using Galdalin.TrialBalance.Infrastructure;
 using Galdalin.TrialBalance.Infrastructure.Enums;
-using Trace = Galdalin.TrialBalance.Diagnostics.Trace;
+using Trace = Galdalin.CommonLibrary.Tracing.GaldalinTrace;
 
 namespace Galdalin.TrialBalance.Data.Queries.AoConvert
 {

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using Galdalin.CommonLibrary.Data;
 using Galdalin.TrialBalance.Data.DataModels.TbAdmin;
 using Galdalin.TrialBalance.Data.DataModels.TbBin;
-using ISQLTBDataContext = Galdalin.TrialBalance.Data.SQLInfrastructure.Interfaces.ISQLTBDataContext;
+using ISQLTBDataContext = Galdalin.TrialBalance.Data.ISQLTBDataContext;
 
 namespace Galdalin.TrialBalance.Data.Queries.TbBin
 {

@@ -6,7 +6,7 @@ using System.Data.SqlClient;
 using Galdalin.CommonLibrary.Data.SqlClient;
 using Galdalin.TrialBalance.Data.DataModels.WmBin;
 using Galdalin.TrialBalance.Infrastructure;
-using Trace = Galdalin.TrialBalance.Diagnostics.Trace;
+using Trace = Galdalin.CommonLibrary.Tracing.GaldalinTrace;
 
 namespace Galdalin.TrialBalance.Data.Queries.WmBin
 {

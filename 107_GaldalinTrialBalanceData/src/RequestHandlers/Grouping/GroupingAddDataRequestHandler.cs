@@ -22,7 +22,7 @@ namespace Galdalin.TrialBalance.Data.RequestHandlers.Grouping
       GroupingAddDataRequest dataRequest = (GroupingAddDataRequest)request;
       this.UpdateDatabase(dataRequest);
 
-      return RequestResult.Success;
+      return RequestResult.Completed;
     }
 
     private void UpdateDatabase(GroupingAddDataRequest request)

@@ -22,7 +22,7 @@ namespace Galdalin.TrialBalance.Data.RequestHandlers.Grouping
       GroupingDeleteDataRequest dataRequest = (GroupingDeleteDataRequest)request;
       this.UpdateDatabase(dataRequest);
       
-      return RequestResult.Success;
+      return RequestResult.Completed;
     }
 
     private void UpdateDatabase(GroupingDeleteDataRequest request)

@@ -22,7 +22,7 @@ namespace Galdalin.TrialBalance.Data.RequestHandlers.Grouping
             GroupingUngroupAccountsDataRequest dataRequest = (GroupingUngroupAccountsDataRequest)request;
             this.UpdateDatabase(dataRequest);
             
-            return RequestResult.Success;
+            return RequestResult.Completed;
         }
 
         private void UpdateDatabase(GroupingUngroupAccountsDataRequest request)

@@ -22,7 +22,7 @@ namespace Galdalin.TrialBalance.Data.RequestHandlers.Grouping
       ResequenceTaxGroupingDataRequest dataRequest = (ResequenceTaxGroupingDataRequest)request;
       this.UpdateDatabase(dataRequest);
 
-      return RequestResult.Success;
+      return RequestResult.Completed;
     }
 
     private void UpdateDatabase(ResequenceTaxGroupingDataRequest request)

@@ -28,7 +28,7 @@ namespace Galdalin.TrialBalance.Data.RequestHandlers.ImportEngagementTb
             // The query object does all the work; this handler reports success whenever no
             // exception escapes.
             _queries.Handle(dataRequest);
-            return RequestResult.Success;
+            return RequestResult.Completed;
         }
     }
 }

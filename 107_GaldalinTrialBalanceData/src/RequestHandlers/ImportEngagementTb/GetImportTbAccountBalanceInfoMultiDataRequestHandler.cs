@@ -34,10 +34,10 @@ namespace Galdalin.TrialBalance.Data.RequestHandlers.ImportEngagementTb
             if (request == null)
                 throw new ArgumentNullException(nameof (request));
 
-            // Nothing from the query call is kept here, and callers receive RequestResult.Ok
+            // Nothing from the query call is kept here, and callers receive RequestResult.Completed
             // whenever the call returns without throwing.
             _queries.Handle(request);
-            return RequestResult.Ok;
+            return RequestResult.Completed;
         }
     }
 }

@@ -28,7 +28,7 @@ namespace Galdalin.TrialBalance.Data.RequestHandlers.ImportEngagementTb
             // The query result is not inspected; success is returned whenever the query call does
             // not throw.
             _queries.Handle(dataRequest);
-            return RequestResult.Success;
+            return RequestResult.Completed;
         }
     }
 }

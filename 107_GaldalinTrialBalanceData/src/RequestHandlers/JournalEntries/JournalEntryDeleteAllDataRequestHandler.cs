@@ -31,7 +31,7 @@ namespace Galdalin.TrialBalance.Data.RequestHandlers.JournalEntries
       var tbModel = new TrialBalanceDataModel() { TrialBalanceIntId = request.TrialBalanceIntId };
       _journalEntryDataQueries.DeleteAllJournalEntries(tbModel);
 
-      return RequestResult.Success;
+      return RequestResult.Completed;
     }
   }
 }

@@ -39,7 +39,7 @@ namespace Galdalin.TrialBalance.Data.RequestHandlers.WriteupJournal
 
             // The whole request goes to the command, which inserts a single entry.
             _commands.InsertWriteUpJournalEntrySingle(request);
-            return RequestResult.Processed;
+            return RequestResult.Completed;
         }
     }
 }

@@ -34,10 +34,10 @@ namespace Galdalin.TrialBalance.Data.RequestHandlers.WriteupJournal
             if (request == null)
                 throw new ArgumentNullException(nameof (request));
 
-            // Any exception from the settings delete propagates, and Ok is returned only after it
+            // Any exception from the settings delete propagates, and Completed is returned only after it
             // completes.
             _commands.DeleteWriteUpJournalSetting(request);
-            return RequestResult.Ok;
+            return RequestResult.Completed;
         }
     }
 }

@@ -33,10 +33,10 @@ namespace Galdalin.TrialBalance.Data.RequestHandlers.WriteupJournal
             if (request == null)
                 throw new ArgumentNullException(nameof (request));
 
-            // Any exception from the type delete propagates, and Ok is returned only after it
+            // Any exception from the type delete propagates, and Completed is returned only after it
             // completes.
             _commands.DeleteWriteUpJournalType(request);
-            return RequestResult.Ok;
+            return RequestResult.Completed;
         }
     }
 }

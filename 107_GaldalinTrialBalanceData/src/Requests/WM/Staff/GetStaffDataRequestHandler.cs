@@ -39,7 +39,7 @@ namespace Galdalin.TrialBalance.Data.Requests.WM.Staff
         request.Results.Succeeded = false;
       }
       // Returned even when the query failed; the real outcome is Results.Succeeded.
-      return RequestResult.Success;
+      return RequestResult.Completed;
     }
 
     public RequestResult Handle(object request)

@@ -85,7 +85,7 @@ namespace Galdalin.TrialBalance.Data.Requests.WM.Workpapers
                 // the same as a failed load but with Exception null.
                 if ((dataModels == null) || !dataModels.Any())
                 {
-                    return CommonLibrary.Infrastructure.Requests.RequestResult.Succeeded;
+                    return CommonLibrary.Infrastructure.Requests.RequestResult.Completed;
                 }
                 request.Add(dataModels);
                 request.Results.Succeeded = true;
@@ -98,7 +98,7 @@ namespace Galdalin.TrialBalance.Data.Requests.WM.Workpapers
                 request.Results.Exception = exception;
             }
 
-            return CommonLibrary.Infrastructure.Requests.RequestResult.Succeeded;
+            return CommonLibrary.Infrastructure.Requests.RequestResult.Completed;
         }
 
         public CommonLibrary.Infrastructure.Requests.RequestResult Handle(object request)
