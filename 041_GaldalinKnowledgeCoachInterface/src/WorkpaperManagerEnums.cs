@@ -390,6 +390,12 @@ namespace Galdalin.KnowledgeCoach.Interface
         Word = 0,
         Excel,
         NotIdentified,
+        Invalid,
+        DOCX,
+        XLSX,
+        WORD,
+        EXCEL,
+        Native,
     }
 
     /// <summary>

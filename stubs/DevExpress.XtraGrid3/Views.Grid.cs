@@ -303,7 +303,7 @@ namespace DevExpress.XtraGrid.Views.Grid
     public delegate void CustomRowCellEditEventHandler(object sender, CustomRowCellEditEventArgs e);
     public class FooterCellCustomDrawEventArgs : CustomDrawEventArgs { public GridColumn Column { get; set; } }
     public delegate void FooterCellCustomDrawEventHandler(object sender, FooterCellCustomDrawEventArgs e);
-    public class ColumnHeaderCustomDrawEventArgs : CustomDrawEventArgs { public GridColumn Column { get; set; } }
+    public partial class ColumnHeaderCustomDrawEventArgs : CustomDrawEventArgs { public GridColumn Column { get; set; } }
     public delegate void ColumnHeaderCustomDrawEventHandler(object sender, ColumnHeaderCustomDrawEventArgs e);
     public class RowIndicatorCustomDrawEventArgs : CustomDrawEventArgs { public int RowHandle { get; set; } }
     public delegate void RowIndicatorCustomDrawEventHandler(object sender, RowIndicatorCustomDrawEventArgs e);

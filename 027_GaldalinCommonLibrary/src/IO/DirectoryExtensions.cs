@@ -14,7 +14,7 @@ namespace Galdalin.CommonLibrary.IO
         /// Deletes the folder and everything below it, clearing the read-only attribute on files
         /// when a plain recursive delete is refused.
         /// </summary>
-        public static void DeleteReadOnly(string path)
+        public static void DeleteReadOnly(this string path)
         {
             try
             {
