@@ -16,7 +16,11 @@ namespace GaldalinEngInstall_cs.Tests
 
             Assert.Equal("s3cret pw", PasswordManager.Decrypt(cipher, "phrase-1"));
             Assert.NotEqual(cipher, PasswordManager.Encrypt("s3cret pw", "phrase-1"));
-            Assert.ThrowsAny<Exception>(() => PasswordManager.Decrypt(cipher, "phrase-2"));
+            // Another pass phrase never gives the password back: mostly the padding check throws, and where a wrong
+            // key happens to leave valid padding the text that comes out is not the password.
+            string other = null;
+            try { other = PasswordManager.Decrypt(cipher, "phrase-2"); } catch (Exception) { }
+            Assert.NotEqual("s3cret pw", other);
         }
 
         [Fact]
