@@ -1,4 +1,4 @@
-// GetIntSafely on a string, as ReportEngineData calls it (value.GetIntSafely()); declared nowhere the part can see.
+// GetIntSafely on a string, as ReportEngineData calls it (value.GetIntSafely()); the rule is 114's CommonFunctions.GetIntSafely.
 namespace Galdalin.TrialBalance.Reports.Engine.Data
 {
     internal static class StringExtensions
@@ -6,8 +6,7 @@ namespace Galdalin.TrialBalance.Reports.Engine.Data
         /// <summary>The string as an int, or defaultValue when it is null or not a number.</summary>
         public static int GetIntSafely(this string valueString, int defaultValue = 0)
         {
-            int value;
-            return int.TryParse(valueString, out value) ? value : defaultValue;
+            return Galdalin.TrialBalance.Reports.CommonLibrary.CommonFunctions.GetIntSafely(valueString, defaultValue);
         }
     }
 }

@@ -12,6 +12,7 @@ namespace Galdalin.CommonLibrary.Data
         public static byte GetByte(this IDataRecord record, string name) { return record.GetByte(record.GetOrdinal(name)); }
         public static DateTime GetDateTime(this IDataRecord record, string name) { return record.GetDateTime(record.GetOrdinal(name)); }
         public static DateTime GetDateTimeUtc(this IDataRecord record, string name) { return DateTime.SpecifyKind(GetDateTime(record, name), DateTimeKind.Utc); }
+        public static decimal GetDecimal(this IDataRecord record, string name) { return record.GetDecimal(record.GetOrdinal(name)); }
         public static double GetDouble(this IDataRecord record, string name) { return record.GetDouble(record.GetOrdinal(name)); }
         public static Guid GetGuid(this IDataRecord record, string name) { return record.GetGuid(record.GetOrdinal(name)); }
         public static int GetInt(this IDataRecord record, string name) { return record.GetInt32(record.GetOrdinal(name)); }
@@ -34,6 +35,7 @@ namespace Galdalin.CommonLibrary.Data
 
         public static bool? GetNullableBool(this IDataRecord record, string name) { return GetNullable<bool>(record, name); }
         public static DateTime? GetNullableDateTime(this IDataRecord record, string name) { return GetNullable<DateTime>(record, name); }
+        public static decimal? GetNullableDecimal(this IDataRecord record, string name) { return GetNullable<decimal>(record, name); }
         public static double? GetNullableDouble(this IDataRecord record, string name) { return GetNullable<double>(record, name); }
         public static Guid? GetNullableGuid(this IDataRecord record, string name) { return GetNullable<Guid>(record, name); }
         public static int? GetNullableInt(this IDataRecord record, string name) { return GetNullable<int>(record, name); }
