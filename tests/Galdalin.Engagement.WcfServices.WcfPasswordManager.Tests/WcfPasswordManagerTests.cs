@@ -1,6 +1,9 @@
 using System;
 using System.Net.Security;
+using System.Reflection;
 using System.ServiceModel;
+using System.ServiceModel.Description;
+using Galdalin.Engagement.WcfServices.LocalProxy;
 using Galdalin.Engagement.WcfServices;
 using Xunit;
 
@@ -15,24 +18,29 @@ namespace PasswordService.Tests
         }
 
         [Fact]
-        public void ServiceIsHostedOnTheNamedPipeTheLocalProxyCalls()
+        public void ServiceEndpointIsTheNamedPipeAndBindingTheLocalProxyCalls()
         {
+            EndpointAddress proxyAddress;
+            NetNamedPipeBinding proxyBinding;
+            using (var proxy = new WcfPwdMgrLocalProxy())
+            {
+                proxyAddress = (EndpointAddress)ProxyField(proxy, "_endPoint");
+                proxyBinding = (NetNamedPipeBinding)ProxyField(proxy, "_netNamedPipeBinding");
+            }
+            // The host is described, not opened: an opened net.pipe listener leaves a thread that Mono aborts on.
             var host = new ServiceHost(typeof(Galdalin.Engagement.WcfServices.WcfPasswordManager),
                 new Uri("net.pipe://localhost/Galdalin.Engagement.WcfServices"));
-            var binding = new NetNamedPipeBinding(NetNamedPipeSecurityMode.Transport);
-            binding.Security.Transport.ProtectionLevel = ProtectionLevel.EncryptAndSign;
-            host.AddServiceEndpoint(typeof(IWcfPasswordManager), binding, "WcfPasswordManager");
-            try
-            {
-                host.Open();
-                Assert.Equal(CommunicationState.Opened, host.State);
-                Assert.Equal("net.pipe://localhost/Galdalin.Engagement.WcfServices/WcfPasswordManager",
-                    host.Description.Endpoints[0].Address.Uri.ToString());
-            }
-            finally
-            {
-                host.Close();
-            }
+            var endpoint = host.AddServiceEndpoint(typeof(IWcfPasswordManager), proxyBinding, "WcfPasswordManager");
+            Assert.Equal(proxyAddress.Uri, endpoint.Address.Uri);
+            Assert.Equal(NetNamedPipeSecurityMode.Transport, proxyBinding.Security.Mode);
+            Assert.Equal(ProtectionLevel.EncryptAndSign, proxyBinding.Security.Transport.ProtectionLevel);
+            Assert.Equal(endpoint.Contract.Operations.Count,
+                ContractDescription.GetContract(typeof(IWcfPasswordManager), typeof(WcfPasswordManagerClient)).Operations.Count);
+        }
+
+        private static object ProxyField(WcfPwdMgrLocalProxy proxy, string name)
+        {
+            return typeof(WcfPwdMgrLocalProxy).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(proxy);
         }
 
         [Fact]
@@ -53,7 +61,7 @@ namespace PasswordService.Tests
             // With the right handshake the service changes the se login on the local SQL instance
             // first; no SQL Server is here, so it reports failure.
             var service = CreateService();
-            Assert.False(service.SetPassword(new StringObfuscator().GetHandshake(), "new"));
+            Assert.False(service.SetPassword(new Galdalin.Engagement.WcfServices.StringObfuscator().GetHandshake(), "new"));
         }
 
         [Fact]
