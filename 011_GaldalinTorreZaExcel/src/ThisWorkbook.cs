@@ -681,13 +681,13 @@ namespace Galdalin.TorreZa.Excel
                     }
                     else if (KtMutexHelper.IsEngagementRunning())
                     {
-                        Guid BinderGuid;
+                        Guid BinderGuid = Guid.Empty;
                         string binderName;
                         Galdalin.Engagement.DataAccess.DBAccessMgr localMgr = new Galdalin.Engagement.DataAccess.DBAccessMgr();
 
                         // If we failed to get the binder Guid from the docID, just break out of the function,
                         // no help file is possible then.
-                        if (!localMgr.GetBinderGuidFromDocPath(this.FullName, out BinderGuid, out binderName))
+                        if (!localMgr.GetBinderGuidFromDocPath(this.FullName, ref BinderGuid, out binderName))
                         {
                             return;
                         }
@@ -1131,7 +1131,7 @@ namespace Galdalin.TorreZa.Excel
                         Guid binderGuid = Guid.Empty;
 
                         Galdalin.Engagement.DataAccess.DBAccessMgr localMgr = new Galdalin.Engagement.DataAccess.DBAccessMgr();
-                        localMgr.GetBinderGuidFromDocPath(this.FullName, out binderGuid, out strEngagementGuid);
+                        localMgr.GetBinderGuidFromDocPath(this.FullName, ref binderGuid, out strEngagementGuid);
 
                         if (Name.Length > 37)
                         {

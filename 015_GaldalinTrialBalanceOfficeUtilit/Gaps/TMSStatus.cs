@@ -14,6 +14,13 @@ namespace Galdalin.TrialBalance.OfficeUtility
         /// <summary>The signoff reviewer cancelled the reduction.</summary>
         eSignoffReduceCancel = 3,
         /// <summary>Styles were reduced.</summary>
-        eReduceStyles = 4
+        eReduceStyles = 4,
+        // Aliases by which 037's ExcelTooManyStylesHelper names the statuses above: it maps FAIL to ReturnWp,
+        // CANCEL to SignoffReduceStylesCancel, SUCCESS to Success and ALREADYOK to ReduceStyles, the COM statuses
+        // 2, 3, 0 and 4 that the members above carry.
+        FAIL = eReturnWP,
+        CANCEL = eSignoffReduceCancel,
+        SUCCESS = eSaveNoReduce,
+        ALREADYOK = eReduceStyles
     }
 }

@@ -277,22 +277,22 @@
                       {
                           switch ((ServiceCommandType)client.ReadInt32(-1))
                           {
-                              case ServiceCommandType.VERSION:
+                              case ServiceCommandType.Version:
                                   _versionService.HandleClient(client);
                                   break;
-                              case ServiceCommandType.BROKER:
+                              case ServiceCommandType.Broker:
                                   _engagementBrokerService.HandleClient(client);
                                   break;
-                              case ServiceCommandType.BINMANAGER:
+                              case ServiceCommandType.BinManager:
                                   _binManagerService.HandleClient(client);
                                   break;
-                              case ServiceCommandType.TASK_SCHEDULER:
+                              case ServiceCommandType.TaskScheduler:
                                   _taskSchedulerService.HandleClient(client);
                                   break;
-                              case ServiceCommandType.DATABASE_SETTINGS:
+                              case ServiceCommandType.DatabaseSettings:
                                   _databaseSettingsService.HandleClient(client);
                                   break;
-                              case ServiceCommandType.ELEVATION:
+                              case ServiceCommandType.ElevatedFileAccess:
                                   _elevationService.HandleClient(client);
                                   break;
                               default:

@@ -11,7 +11,7 @@ namespace Galdalin.TrialBalance.Reports.UI
     /// </summary>
     [Serializable]
     [Common.LoggerAspect(Category = "Galdalin.TrialBalance.Refresh.FundsInfo")]
-    public class FundsInfo
+    public partial class FundsInfo
     {
         /// <summary>
         /// Every CheckState option starts Unchecked and every string starts empty. Only ListFunds

@@ -10,7 +10,6 @@ using Galdalin.TrialBalance.BL.Entities;
 using Galdalin.TrialBalance.BL.Entities.ProductBridges;
 using Galdalin.TrialBalance.BL.Queries;
 using Galdalin.TrialBalance.BL.RequestHandlers;
-using Galdalin.TrialBalance.BL.RequestHandlers.Requests;
 using Galdalin.TrialBalance.Data;
 using Galdalin.TrialBalance.Infrastructure;
 

@@ -23,5 +23,12 @@ namespace Galdalin.TrialBalance.BL
                 _delegateGetImportProperties = value;
             }
         }
+
+        // The progress bar hook by which 037 (in this namespace) reaches the one 117's DelegateInstances holds.
+        public static Infrastructure.Delegates.DelegateProgressBarFactory ProgressBarFactory
+        {
+            get { return Infrastructure.DelegateInstances.ProgressBarFactory; }
+            set { Infrastructure.DelegateInstances.ProgressBarFactory = value; }
+        }
     }
 }

@@ -1,7 +1,7 @@
 using Autofac;
 using Galdalin.TrialBalance.BL.Entities;
 using Galdalin.TrialBalance.Infrastructure;
-using static Galdalin.TrialBalance.BL.Enums;
+using Galdalin.TrialBalance.BL.Enums;
 
 namespace Galdalin.TrialBalance.BL
 {

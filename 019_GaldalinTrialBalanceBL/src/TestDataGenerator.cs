@@ -41,7 +41,7 @@ namespace Galdalin.TrialBalance.BL
 
         public static WorkpaperGuidList GenerateWorkpaperGuidList(int count)
         {
-            var list = new WorkpaperGuidList();
+            var list = new WorkpaperGuidList(new string[0]);
 
             // Each generated Guid is cast to WorkpaperGuid, so the list holds count fresh, random
             // values.

@@ -85,7 +85,7 @@ namespace Galdalin.TrialBalance.BL
 
             // The guids are stored only after AoDB.Configure returns, so a failing call leaves
             // them unset.
-            AoDB.Configure(binderGuid, trialBalanceWorkpaperGuid, out _trialBalanceIntId, out _accessDataLayer);
+            AoDB.Configure(binderGuid, trialBalanceWorkpaperGuid, ref _trialBalanceIntId, ref _accessDataLayer);
 
             _binderGuid = binderGuid;
             _trialBalanceWorkpaperGuid = trialBalanceWorkpaperGuid;
@@ -109,7 +109,7 @@ namespace Galdalin.TrialBalance.BL
             _sqlComputerName = sqlComputerName;
             _trialBalanceGuid = trialBalanceGuid;
 
-            AoDB.ConfigureByTrialBalanceGuid(_sqlComputerName, _trialBalanceGuid, out _trialBalanceIntId, out _accessDataLayer);
+            AoDB.ConfigureByTrialBalanceGuid(_sqlComputerName, _trialBalanceGuid, ref _trialBalanceIntId, ref _accessDataLayer);
         }
 
         public void Release()

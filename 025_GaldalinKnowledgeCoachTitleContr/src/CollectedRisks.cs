@@ -309,7 +309,7 @@ namespace Galdalin.KnowledgeCoach.TitleControlLibrary
                                     GaldalinTrace.WriteLine("Title ID Exists in the list");
                                 }
 
-                                if (collectedRiskDetail.Type == RiskType.Specific)
+                                if (collectedRiskDetail.Type == RiskType.SpecificRisk)
                                 {
                                     specificLevelRiskList.Add(collectedRiskDetail);
                                 }
@@ -1150,7 +1150,7 @@ namespace Galdalin.KnowledgeCoach.TitleControlLibrary
                     {
                         RowId = riskDetail.Id;
                     }
-                    else if (riskDetail.RiskLevelType == RiskType.Specific &&
+                    else if (riskDetail.RiskLevelType == RiskType.SpecificRisk &&
                              riskDetail.AuditAreaReleventAssertionList.Count > 0)
                     {
                         RowId = riskDetail.AuditAreaReleventAssertionList[0].AssociatedRiskId;
@@ -1214,7 +1214,7 @@ namespace Galdalin.KnowledgeCoach.TitleControlLibrary
                             case RiskType.Financial:
                                 RowId = riskDetail.Id;
                                 break;
-                            case RiskType.Specific:
+                            case RiskType.SpecificRisk:
                                 RowId = riskDetail.Id;
                                 break;
                             case RiskType.MajorProgram:
@@ -1225,7 +1225,7 @@ namespace Galdalin.KnowledgeCoach.TitleControlLibrary
                                 break;
                         }
 
-                        if (riskDetail.RiskLevelType == RiskType.Financial || riskDetail.RiskLevelType == RiskType.Specific)
+                        if (riskDetail.RiskLevelType == RiskType.Financial || riskDetail.RiskLevelType == RiskType.SpecificRisk)
                         {
                             foreach (Node parentNode in tvwCollectedRisks.Nodes)
                             {
@@ -1379,7 +1379,7 @@ namespace Galdalin.KnowledgeCoach.TitleControlLibrary
                     // shows a message and returns false, as does any error.
                     switch (riskType)
                     {
-                        case RiskType.Specific:
+                        case RiskType.SpecificRisk:
                         case RiskType.Financial:
                             if (m_infoToRiskPane.TitleType != TitleType.Current)
                             {

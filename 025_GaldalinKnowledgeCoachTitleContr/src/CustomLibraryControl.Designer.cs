@@ -1,6 +1,4 @@
 using Galdalin.KnowledgeCoach.Interface;
-using Galdalin.KnowledgeCoach.UserControlPackage;
-using Galdalin.KnowledgeCoach.UserControlPackage.UserControlHelpers;
 
 namespace Galdalin.KnowledgeCoach.TitleControlLibrary
 {

@@ -6,8 +6,6 @@ using Galdalin.KnowledgeCoach.Interface;
 using Galdalin.KnowledgeCoach.DataObjects;
 using Galdalin.KnowledgeCoach.PersistentBDS;
 using Galdalin.KnowledgeCoach.ContentLibrary;
-using Galdalin.KnowledgeCoach.UserControlPackage;
-using Galdalin.KnowledgeCoach.UserControlPackage.UserControlHelpers;
 
 using System;
 using System.Linq;

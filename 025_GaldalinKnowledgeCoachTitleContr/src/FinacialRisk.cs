@@ -12,7 +12,6 @@ using Galdalin.KnowledgeCoach.ContentLibrary;
 using Galdalin.KnowledgeCoach.Interface;
 using Galdalin.KnowledgeCoach.PersistentBDS;
 using Galdalin.KnowledgeCoach.Services;
-using Galdalin.KnowledgeCoach.UserControl;
 
 namespace Galdalin.KnowledgeCoach.TitleControlLibrary
 {
@@ -654,7 +653,7 @@ namespace Galdalin.KnowledgeCoach.TitleControlLibrary
                             }
                             break;
                         case BinderType.PCAOBObjective:
-                            if (RiskDetailData.RiskLevelType == RiskType.Specific || RiskDetailData.RiskLevelType == RiskType.Financial)
+                            if (RiskDetailData.RiskLevelType == RiskType.SpecificRisk || RiskDetailData.RiskLevelType == RiskType.Financial)
                             {
                                 return;
                             }
@@ -814,7 +813,7 @@ namespace Galdalin.KnowledgeCoach.TitleControlLibrary
             {
                 // Help is shown only for specific and financial-statement risks. Other risk types
                 // show nothing.
-                if (m_InfoToRiskPane.RiskType == RiskType.Specific)
+                if (m_InfoToRiskPane.RiskType == RiskType.SpecificRisk)
                 {
                     HelpManager.DisplayHelp("ADD_SPECIFIC_RISK");
                 }

@@ -5,7 +5,6 @@ using Galdalin.KnowledgeCoach.Interface;
 using System.Xml;
 using Galdalin.KnowledgeCoach.Services;
 using System.Windows.Forms;
-using Galdalin.KnowledgeCoach.UserControl;
 using Galdalin.KnowledgeCoach.DataObjects;
 using Galdalin.KnowledgeCoach.ContentLibrary;
 using System.Drawing;
@@ -496,7 +495,7 @@ namespace Galdalin.KnowledgeCoach.TitleControlLibrary
             Galdalin.KnowledgeCoach.Interface.IAuditArea auditArea = null;
             try
             {
-                Galdalin.KnowledgeCoach.Interface.IAuditArea InheritingAuditArea = ClientServices.GetAllAppendedAuditArea(this.m_InfoToProgramStepPane.BinderID, m_InfoToProgramStepPane.WorkpaperInstanceID);
+                Galdalin.KnowledgeCoach.Interface.AuditAreaDataList InheritingAuditArea = ClientServices.GetAllAppendedAuditArea(this.m_InfoToProgramStepPane.BinderID, m_InfoToProgramStepPane.WorkpaperInstanceID);
                 auditArea = InheritingAuditArea.GetAuditAreaById(m_InfoToProgramStepPane.DataBindingKey);
 
                 if (auditArea != null)
@@ -735,11 +734,11 @@ namespace Galdalin.KnowledgeCoach.TitleControlLibrary
                 {
                     if (isExpandClick)
                     {
-                        if (isExpanded == ExpandState.Expanded)
+                        if (isExpanded == ExpandState.Expand)
                         {
                             ProgramPane.TreeViewControl.ExpandAll();
                         }
-                        else if (isExpanded == ExpandState.Collapsed)
+                        else if (isExpanded == ExpandState.Collapse)
                         {
                             ProgramPane.TreeViewControl.CollapseAll();
                         }
@@ -757,7 +756,7 @@ namespace Galdalin.KnowledgeCoach.TitleControlLibrary
             
             /// <summary>
             /// The expand and collapse button state comes from the rows: all expanded, all
-            /// collapsed, or Mixed. NotSet is used when there are no rows.
+            /// collapsed, or Intermediate. None is used when there are no rows.
             /// </summary>
             public void GetNodeExpandStatus()
             {
@@ -767,7 +766,7 @@ namespace Galdalin.KnowledgeCoach.TitleControlLibrary
                     bool anyVisibleExpanded = false;
 
                     // By default, Assume all collapsed
-                    ExpandState isExpanded = ExpandState.Collapsed;
+                    ExpandState isExpanded = ExpandState.Collapse;
 
                     List<INodeRowData> programStepList = ProgramPane.TreeViewControl.GetProgramStepNodes();
                     if (programStepList != null && programStepList.Count > 0)
@@ -790,20 +789,20 @@ namespace Galdalin.KnowledgeCoach.TitleControlLibrary
 
                         if (anyVisibleExpanded == true && anyVisibleCollapsed == false)
                         {
-                            isExpanded = ExpandState.Expanded;
+                            isExpanded = ExpandState.Expand;
                         }
                         else if (anyVisibleCollapsed == true && anyVisibleExpanded == false)
                         {
-                            isExpanded = ExpandState.Collapsed;
+                            isExpanded = ExpandState.Collapse;
                         }
                         else
                         {
-                            isExpanded = ExpandState.Mixed;
+                            isExpanded = ExpandState.Intermediate;
                         }
                     }
                     else
                     {
-                        isExpanded = ExpandState.NotSet;
+                        isExpanded = ExpandState.None;
                     }
                     
                     ProgramPane.SetExpandCollapseState(isExpanded);

@@ -209,17 +209,17 @@ namespace Galdalin.KnowledgeCoach.TitleControlLibrary
                 // Each button is enabled only when its action would change the state: fully
                 // expanded leaves only Collapse, fully collapsed leaves only Expand, and partially
                 // expanded leaves both.
-                if (expandState == ExpandState.Expanded)
+                if (expandState == ExpandState.Expand)
                 {
                     btnCollapse.Enabled = true;
                     btnExpandAll.Enabled = false;
                 }
-                else if (expandState == ExpandState.Collapsed)
+                else if (expandState == ExpandState.Collapse)
                 {
                     btnCollapse.Enabled = false;
                     btnExpandAll.Enabled = true;
                 }
-                else if (expandState == ExpandState.PartiallyExpanded)
+                else if (expandState == ExpandState.Intermediate)
                 {
                     btnCollapse.Enabled = true;
                     btnExpandAll.Enabled = true;
@@ -411,7 +411,7 @@ namespace Galdalin.KnowledgeCoach.TitleControlLibrary
             try
             {
                 //// Then expand all child nodes
-                OnViewExpandedCollapsed(ExpandState.Expanded, true);
+                OnViewExpandedCollapsed(ExpandState.Expand, true);
 
                 //// Set state of the buttons
                 btnExpandAll.Enabled = false;
@@ -435,7 +435,7 @@ namespace Galdalin.KnowledgeCoach.TitleControlLibrary
             {
                 // The event is raised first, and the buttons are then set to the fully collapsed
                 // pattern.
-                OnViewExpandedCollapsed(ExpandState.Collapsed, true);
+                OnViewExpandedCollapsed(ExpandState.Collapse, true);
 
                 //// Set state of the buttons
                 btnExpandAll.Enabled = true;
@@ -468,7 +468,7 @@ namespace Galdalin.KnowledgeCoach.TitleControlLibrary
                 if (OnViewExpandedCollapsed != null)
                 {
                     ////// collapse all the nodes
-                    OnViewExpandedCollapsed(ExpandState.Collapsed, false);
+                    OnViewExpandedCollapsed(ExpandState.Collapse, false);
                 }
             }
             catch (Exception exception)

@@ -28,7 +28,7 @@ namespace Galdalin.KnowledgeCoach.TitleControlLibrary
 																 "Resources","ViewRules","View Content Updates", "Answer Effects"
                                                               };								
 		
-		private TipCategory		    m_eCategorySelected = TipCategory.TC_NONE;		
+		private TipCategory		    m_eCategorySelected = TipCategory.None;		
         private IInfoToTipPane		m_InfoForTipPane = null;
         private string               m_strLastHtml = "";
         private bool				m_bCanNavigate = true;
@@ -240,14 +240,14 @@ namespace Galdalin.KnowledgeCoach.TitleControlLibrary
         /// <summary>
         /// Rebuilds the tip list from ref tags and returns the category to select. The list keeps
         /// at most one tip per category, and a later tag replaces an earlier one of the same
-        /// category. Tags that resolve to no tip are skipped. Returns TC_NONE when nothing
+        /// category. Tags that resolve to no tip are skipped. Returns None when nothing
         /// qualifies or an exception is logged.
         /// </summary>
         public TipCategory SetTipProperties(List<string> tipNameList)
         {
             using (new FunctionTimer(tipNameList.Count.ToString() + " tips"))
             {
-                TipCategory bestChoice = TipCategory.TC_NONE;
+                TipCategory bestChoice = TipCategory.None;
 
                 try
                 {
@@ -273,18 +273,18 @@ namespace Galdalin.KnowledgeCoach.TitleControlLibrary
                     // A practice point whose Source is "NO" is only a placeholder. It is dropped
                     // when any other tab category (not answer effects or content updates) has a
                     // tip, so the placeholder never claims the first tab beside real tips.
-                    Tip noTipAvailable = m_InfoForTipPane.TipList[TipCategory.TC_PRACTICE_POINT];
+                    Tip noTipAvailable = m_InfoForTipPane.TipList[TipCategory.PracticePoints];
                     if (noTipAvailable != null) {
                         if (noTipAvailable.Source.Trim().ToUpper() == "NO") {
-                            if (m_InfoForTipPane.TipList.Find(delegate (Tip pred) { return (pred.TipCategory != TipCategory.TC_ANSWER_EFFECTS && pred.TipCategory != TipCategory.TC_VIEW_CONTENT_UPDATES) && (pred.TipCategory != TipCategory.TC_PRACTICE_POINT); }) != null) {
+                            if (m_InfoForTipPane.TipList.Find(delegate (Tip pred) { return (pred.TipCategory != TipCategory.ViewAnswerEffects && pred.TipCategory != TipCategory.ViewUpdates) && (pred.TipCategory != TipCategory.PracticePoints); }) != null) {
                                 m_InfoForTipPane.TipList.Remove(noTipAvailable);
                             }
                         }
                     }
 
                     //Give priority to View Content Updates and Answer Effects tips over everything else
-                    if (m_InfoForTipPane.TipCategrory == TipCategory.TC_VIEW_CONTENT_UPDATES ||
-                        m_InfoForTipPane.TipCategrory == TipCategory.TC_ANSWER_EFFECTS)
+                    if (m_InfoForTipPane.TipCategrory == TipCategory.ViewUpdates ||
+                        m_InfoForTipPane.TipCategrory == TipCategory.ViewAnswerEffects)
                     {
                         bestChoice = m_InfoForTipPane.TipCategrory;
                         return bestChoice;
@@ -293,8 +293,8 @@ namespace Galdalin.KnowledgeCoach.TitleControlLibrary
                     // The first list entry in list order wins, not the first in tab order, so the
                     // result depends on the order of the tags in the expression.
                     Tip tip2 = m_InfoForTipPane.TipList.Find(delegate(Tip pred) {
-                        return (pred.TipCategory != TipCategory.TC_ANSWER_EFFECTS &&
-                            pred.TipCategory != TipCategory.TC_VIEW_CONTENT_UPDATES &&
+                        return (pred.TipCategory != TipCategory.ViewAnswerEffects &&
+                            pred.TipCategory != TipCategory.ViewUpdates &&
                             pred.Source.Trim().ToUpper() != "NO");
                     });
 
@@ -303,7 +303,7 @@ namespace Galdalin.KnowledgeCoach.TitleControlLibrary
                     else {
                         //Don't have one with any tabs.  So pick the first Answer Effect suggestion.
                         Tip tip3 = m_InfoForTipPane.TipList.Find(delegate(Tip pred) {
-                            return (pred.TipCategory == TipCategory.TC_ANSWER_EFFECTS &&
+                            return (pred.TipCategory == TipCategory.ViewAnswerEffects &&
                             pred.Source.Trim().ToUpper() != "NO");
                         });
 
@@ -322,13 +322,13 @@ namespace Galdalin.KnowledgeCoach.TitleControlLibrary
         }
 
         /// <summary>
-        /// Returns TC_PRACTICE_POINT when there is no tip expression, and the tip list is then left
+        /// Returns PracticePoints when there is no tip expression, and the tip list is then left
         /// unchanged.
         /// </summary>
         public TipCategory Refresh()
 		{
             using (new FunctionTimer()) {
-                TipCategory   eBestFitCategory = TipCategory.TC_PRACTICE_POINT;
+                TipCategory   eBestFitCategory = TipCategory.PracticePoints;
                 
                 try 
                 {
@@ -350,8 +350,8 @@ namespace Galdalin.KnowledgeCoach.TitleControlLibrary
             using (new FunctionTimer()) {
                 try {
                     // Tag holds a TipCategory once SetTabImages has run; unused and bottom
-                    // pictures carry TC_NONE and are ignored.
-                    if ((TipCategory)((PictureBox)sender).Tag != TipCategory.TC_NONE)
+                    // pictures carry None and are ignored.
+                    if ((TipCategory)((PictureBox)sender).Tag != TipCategory.None)
                     {
                         //Tab Category Clicked
                         this.m_eCategorySelected = (TipCategory)(System.Convert.ToInt32(((PictureBox)sender).Tag));
@@ -385,7 +385,7 @@ namespace Galdalin.KnowledgeCoach.TitleControlLibrary
                         string strTab = tipcategory.ToString();
                         //Select the Tab if the user has clicked it OR If this is the first card
                         if (this.m_eCategorySelected == tipcategory ||
-                    (bFirstTab && this.m_eCategorySelected == TipCategory.TC_NONE))
+                    (bFirstTab && this.m_eCategorySelected == TipCategory.None))
                         {
                             strTab += ".Selected";
                             bPreviousTabSelected = true;
@@ -433,43 +433,43 @@ namespace Galdalin.KnowledgeCoach.TitleControlLibrary
 
                     if (m_InfoForTipPane != null && m_InfoForTipPane.TipList != null)
                     {
-                        SetTabImage(m_InfoForTipPane.TipList[TipCategory.TC_PRACTICE_POINT], 
-                               TipCategory.TC_PRACTICE_POINT, 
+                        SetTabImage(m_InfoForTipPane.TipList[TipCategory.PracticePoints], 
+                               TipCategory.PracticePoints, 
                                ref nPosition,  
                                ref bFirstTab, 
                                ref bPreviousTabSelected);               
-                        SetTabImage(m_InfoForTipPane.TipList[TipCategory.TC_AUDIT_ALERTS], 
-                               TipCategory.TC_AUDIT_ALERTS, 
+                        SetTabImage(m_InfoForTipPane.TipList[TipCategory.AuditAlerts], 
+                               TipCategory.AuditAlerts, 
                                ref nPosition,  
                                ref bFirstTab,  
                                ref bPreviousTabSelected);
-                        SetTabImage(m_InfoForTipPane.TipList[TipCategory.TC_EXAMPLES], 
-                               TipCategory.TC_EXAMPLES,
+                        SetTabImage(m_InfoForTipPane.TipList[TipCategory.Examples], 
+                               TipCategory.Examples,
                                ref nPosition, 
                                ref bFirstTab, 
                                ref bPreviousTabSelected);        
-                        SetTabImage(m_InfoForTipPane.TipList[TipCategory.TC_OPTIONAL_WORKPAPERS], 
-                               TipCategory.TC_OPTIONAL_WORKPAPERS, 
+                        SetTabImage(m_InfoForTipPane.TipList[TipCategory.OptionalWPs], 
+                               TipCategory.OptionalWPs, 
                                ref nPosition,
                                ref bFirstTab, 
                                ref bPreviousTabSelected);
-                        SetTabImage(m_InfoForTipPane.TipList[TipCategory.TC_RESOURCES], 
-                               TipCategory.TC_RESOURCES, 
+                        SetTabImage(m_InfoForTipPane.TipList[TipCategory.Resources], 
+                               TipCategory.Resources, 
                                ref nPosition, 
                                ref bFirstTab, 
                                ref bPreviousTabSelected);
-                        SetTabImage(m_InfoForTipPane.TipList[TipCategory.TC_VIEW_RULES], 
-                               TipCategory.TC_VIEW_RULES,
+                        SetTabImage(m_InfoForTipPane.TipList[TipCategory.ViewRules], 
+                               TipCategory.ViewRules,
                                ref nPosition,  
                                ref bFirstTab,   
                                ref bPreviousTabSelected);
-                        SetTabImage(m_InfoForTipPane.TipList[TipCategory.TC_ANSWER_EFFECTS], 
-                            TipCategory.TC_ANSWER_EFFECTS, 
+                        SetTabImage(m_InfoForTipPane.TipList[TipCategory.ViewAnswerEffects], 
+                            TipCategory.ViewAnswerEffects, 
                             ref nPosition,  
                             ref bFirstTab,  
                             ref bPreviousTabSelected);
-                        SetTabImage(m_InfoForTipPane.TipList[TipCategory.TC_VIEW_CONTENT_UPDATES], 
-                          TipCategory.TC_VIEW_CONTENT_UPDATES, 
+                        SetTabImage(m_InfoForTipPane.TipList[TipCategory.ViewUpdates], 
+                          TipCategory.ViewUpdates, 
                           ref nPosition,
                           ref bFirstTab,
                           ref bPreviousTabSelected);
@@ -480,7 +480,7 @@ namespace Galdalin.KnowledgeCoach.TitleControlLibrary
                     {
                         if (this.m_panelTab.Width != 0)
                             this.m_panelTab.Width = 0;
-                        this.m_eCategorySelected = TipCategory.TC_NONE;
+                        this.m_eCategorySelected = TipCategory.None;
                     }
                     else
                     { 
@@ -493,7 +493,7 @@ namespace Galdalin.KnowledgeCoach.TitleControlLibrary
                         else
                             ((PictureBox)(this.m_panelTab.Controls["m_picTab" + nPosition.ToString()])).Image = m_ImageList.Images["TabBottom.Bottom"];
 
-                        ((PictureBox)(this.m_panelTab.Controls["m_picTab" + nPosition.ToString()])).Tag = TipCategory.TC_NONE;
+                        ((PictureBox)(this.m_panelTab.Controls["m_picTab" + nPosition.ToString()])).Tag = TipCategory.None;
                         ((PictureBox)(this.m_panelTab.Controls["m_picTab" + nPosition.ToString()])).Enabled = false;
                         nPosition++;
 
@@ -501,7 +501,7 @@ namespace Galdalin.KnowledgeCoach.TitleControlLibrary
                         while (nPosition < 9)
                         {
                             ((PictureBox)(this.m_panelTab.Controls["m_picTab" + nPosition.ToString()])).Image = m_ImageList.Images["NoTab"];
-                            ((PictureBox)(this.m_panelTab.Controls["m_picTab" + nPosition.ToString()])).Tag = TipCategory.TC_NONE;
+                            ((PictureBox)(this.m_panelTab.Controls["m_picTab" + nPosition.ToString()])).Tag = TipCategory.None;
                             ((PictureBox)(this.m_panelTab.Controls["m_picTab" + nPosition.ToString()])).Enabled = false;
                             nPosition++;
                         }
@@ -538,9 +538,9 @@ namespace Galdalin.KnowledgeCoach.TitleControlLibrary
                         // the same help file.
                         if (String.IsNullOrEmpty(strUrlToNavigateTo) || strUrlToNavigateTo.Trim().ToUpper() == "NO")
                         {
-                            if (m_eCategorySelected == TipCategory.TC_VIEW_CONTENT_UPDATES)
+                            if (m_eCategorySelected == TipCategory.ViewUpdates)
                                 strUrlToNavigateTo = "/" + ResourceHelper.GetString("File_No_ViewContentUpdate");
-                            else if (m_eCategorySelected == TipCategory.TC_ANSWER_EFFECTS)
+                            else if (m_eCategorySelected == TipCategory.ViewAnswerEffects)
                                 strUrlToNavigateTo = "/" + ResourceHelper.GetString("File_No_AnswerEffect");
                             else
                                 strUrlToNavigateTo = "/" + ResourceHelper.GetString("File_No_Tip");
@@ -564,7 +564,7 @@ namespace Galdalin.KnowledgeCoach.TitleControlLibrary
                         // though ShowTip runs on every refresh.
                         m_wbTip.NewWindow -= new System.ComponentModel.CancelEventHandler(m_wbTip_NewWindow);
                         m_wbTip.NewWindow += new System.ComponentModel.CancelEventHandler(m_wbTip_NewWindow);
-                        // The caption comes from m_strCategories by enum value. For TC_NONE it
+                        // The caption comes from m_strCategories by enum value. For None it
                         // depends on how that value indexes the array.
                         this.m_lblTop.Text = m_strCategories[Convert.ToInt32(m_eCategorySelected)];
                         this.m_lblTop.Visible = true;
@@ -791,10 +791,10 @@ namespace Galdalin.KnowledgeCoach.TitleControlLibrary
                 try {
                     switch (this.m_eCategorySelected)
                     {
-                        case TipCategory.TC_VIEW_CONTENT_UPDATES:
+                        case TipCategory.ViewUpdates:
                             HelpManager.DisplayHelp("VIEW_CONTENT_UPDATES");
                             break;
-                        case TipCategory.TC_ANSWER_EFFECTS:
+                        case TipCategory.ViewAnswerEffects:
                             HelpManager.DisplayHelp("ANSWER_EFFECTS");
                             break;
                         default:

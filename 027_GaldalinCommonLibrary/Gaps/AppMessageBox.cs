@@ -7,7 +7,7 @@ using System.Windows.Forms;
 namespace Galdalin.CommonLibrary
 {
     /// <summary>The product's message boxes.</summary>
-    public static class AppMessageBox
+    public static partial class AppMessageBox
     {
         public static DialogResult Show(string text, string caption, MessageBoxButtons buttons, MessageBoxIcon icon)
         {

@@ -13,14 +13,17 @@ namespace Galdalin.CommonLibrary.Win32Api
         [Flags]
         public enum CLSCTX : uint
         {
-            LOCAL_SERVER = 0x4
+            LOCAL_SERVER = 0x4,
+            CLSCTX_LOCAL_SERVER = LOCAL_SERVER // alias named by 002
         }
 
         [Flags]
         public enum REGCLS : uint
         {
             MULTIPLEUSE = 1,
-            SUSPENDED = 4
+            SUSPENDED = 4,
+            REGCLS_MULTIPLEUSE = MULTIPLEUSE, // aliases named by 002
+            REGCLS_SUSPENDED = SUSPENDED
         }
 
         [DllImport("ole32.dll")]

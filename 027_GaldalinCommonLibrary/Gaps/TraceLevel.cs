@@ -2,7 +2,7 @@
 // tree. Level 1 is where exceptions are written and 3 where ordinary function calls are (GaldalinTraceLevel).
 namespace Galdalin.CommonLibrary.Tracing
 {
-    public static class TraceLevel
+    public static partial class TraceLevel
     {
         public const uint Error = 1;
         public const uint Info = 2;

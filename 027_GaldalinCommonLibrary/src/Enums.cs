@@ -36,7 +36,21 @@ namespace Galdalin.CommonLibrary
         // Names part 061 (Galdalin.TorreZa.DataAccess) uses for the same types.
         misoDocPropTypeString = dsoPropertyTypeString,
         misoDocPropTypeNumber = dsoPropertyTypeLong,
-        misoDocPropTypeBool = dsoPropertyTypeBool
+        misoDocPropTypeBool = dsoPropertyTypeBool,
+        // The name part 022 (GenerateTemplates) uses for the 4-byte integer (VT_I4) type.
+        TYPE_I4 = dsoPropertyTypeLong,
+        // The names the TorreZa Excel workbook (011) maps Office's document property types to.
+        CustomDocPropertyTypeString = dsoPropertyTypeString,
+        CustomDocPropertyTypeNumber = dsoPropertyTypeLong,
+        CustomDocPropertyTypeFloat = dsoPropertyTypeDouble,
+        CustomDocPropertyTypeBoolean = dsoPropertyTypeBool,
+        CustomDocPropertyTypeDate = dsoPropertyTypeDate,
+        // And the names the TorreZa Word document (118) maps them to.
+        PropertyTypeString = dsoPropertyTypeString,
+        PropertyTypeNumber = dsoPropertyTypeLong,
+        PropertyTypeFloat = dsoPropertyTypeDouble,
+        PropertyTypeBoolean = dsoPropertyTypeBool,
+        PropertyTypeDate = dsoPropertyTypeDate
     }
 
     /// <summary>
@@ -49,7 +63,11 @@ namespace Galdalin.CommonLibrary
         Text,
         DateTime,
         NumberInteger,
-        NumberDouble
+        NumberDouble,
+        // Other names of members above, used by the knowledge-coach services part (036).
+        Bool = YesNo,
+        BoolType = YesNo,
+        IntType = NumberInteger,
     }
 
     /// <summary>

@@ -73,7 +73,7 @@ namespace Galdalin.CommonLibrary
     /// </summary>
     [Serializable]
     [DebuggerStepThrough]
-    public sealed class ExceptionTraceAttribute : OnExceptionAspect
+    public sealed partial class ExceptionTraceAttribute : OnExceptionAspect
     {
         [DebuggerHidden]
         public ExceptionTraceAttribute()
@@ -94,6 +94,8 @@ namespace Galdalin.CommonLibrary
             {
                 GaldalinTrace.WriteException(e);
             }
+            if (Disposition == ExceptionDisposition.Handled)
+                args.FlowBehavior = FlowBehavior.Return;
         }
     }
 }

@@ -28,5 +28,8 @@ public enum GaldalinExceptionCode
 	NotAllowed,
 	DuplicateColumn,
 	ColumnIDNotFound,
-	UndefinedRowColummnMatrix
+	UndefinedRowColummnMatrix,
+
+	// The code 118 (TorreZa Word) gives when nothing failed; listed last so that no code is renumbered.
+	None
 }

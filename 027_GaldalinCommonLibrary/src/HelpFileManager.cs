@@ -47,7 +47,42 @@ namespace Galdalin.CommonLibrary
             MergeSummary_Dialog = 642,
 
             Edit_Multiple_Options_KC = 653,
-            Edit_Multiple_Options_KT = 654
+            Edit_Multiple_Options_KT = 654,
+
+            // Names by which the TorreZa Excel workbook (011) opens topics above: its workpaper properties (Excel;
+            // stand-alone), and the stand-alone shared client data.
+            KT_HH_PAGE_TITLEWPProperties = Workpaper_Properties_Excel,
+            kxlKTWorkpaperPropertiesDialog = Workpaper_Properties_Excel,
+            ksEFTWorkpaperPropertiesDialog = StandAlone_Workpaper_Properties_Excel,
+            KT_HH_HELP_STANDALONE = StandAlone_Shared_ClientData,
+            // And by which 022's insert-workpaper dialogs open theirs: new KT workpapers, editing several workpapers'
+            // options, the selected workpapers' properties.
+            KT_HH_InsertMultiWorkpaper = New_KT_Workpaper,
+            KT_IMCreateNewWP = Edit_Multiple_Options_KT,
+            wm_dlg_insert_multiple_wps = Selected_Workpaper_Properties,
+            // And by which the TorreZa Word document (118) opens its topics: the smart tips and their kinds, inserting
+            // a row, configuring sign-off, the workpaper properties (Word; stand-alone).
+            KT_WORD_SMART_TIPS_INTRO_TOPIC = Using_Tips,
+            KT_WORD_SMARTTIPS_USING_AUDIT_ALERTS_TOPIC = Audit_Alerts,
+            KT_WORD_WHAT_ARE_AUDIT_ALERTS_TOPIC = Audit_Alerts,
+            KT_WORD_SMARTTIPS_USING_EXAMPLES_TOPIC = Examples,
+            KT_WORD_USING_EXAMPLES_TOPIC = Examples,
+            KT_WORD_SMARTTIPS_USING_OPT_WPS_TOPIC = Optional_Workpapers,
+            KT_WORD_WHAT_ARE_OPTIONAL_WPS_TOPIC = Optional_Workpapers,
+            KT_WORD_SMARTTIPS_USING_PRACTICE_POINT_TOPIC = Practice_Points,
+            KT_WORD_USING_PRACTICE_POINTS_TOPIC = Practice_Points,
+            KT_WORD_SMARTTIPS_USING_RESOURCE_TOPIC = Resources,
+            KT_WORD_USING_RESOURCES_TOPIC = Resources,
+            KT_Topic_InsertNewRow = Insert_Row,
+            SignOffSettings = Configure_Sign_Off,
+            KT_HH_WP_PROPERTIES_TAB = Workpaper_Properties_Word,
+            StandAloneDocumentInfo = StandAlone_Workpaper_Properties_Word,
+            // Topics 118 opens that the tree never numbers: each takes a number that collides with no other (KT_NONE,
+            // no topic, takes 0).
+            KT_NONE = 0,
+            KT_HH_STANDALONE_ADD_BOOKMARK_INSERT = 1015,
+            TOC_StandAlone_KT_for_Word = 1016,
+            TorreZa_Binder_How_Tos_Sign_off_and_unsign_off_a_workpaper_or_section = 1017
         }
 
         /// <summary>
@@ -64,6 +99,12 @@ namespace Galdalin.CommonLibrary
         }
 
         string m_strHelpFilePath;
+
+        /// <summary>
+        /// The engagement program's help file in the program folder (011's workpaper properties open it). Its name
+        /// is not in the tree: "WM.chm", after the program's WM key (HKLM\SOFTWARE\SelvaRenENGAGEMENT30\WM).
+        /// </summary>
+        public static readonly string m_strWMHelpFile = "WM.chm";
 
 
         /// <summary>

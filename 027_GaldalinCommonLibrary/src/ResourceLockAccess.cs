@@ -19,5 +19,18 @@ public enum ResourceLockAccess
 	/// <summary>
 	/// 0x1F equals Read through Notes combined.
 	/// </summary>
-	All = 0x1F
+	All = 0x1F,
+	/// <summary>
+	/// Named by 019's Locks and numbered nowhere in the tree: read plus write (update and delete), 0x3, which
+	/// collides with no other member.
+	/// </summary>
+	ReadUpdateDelete = Read | Write,
+	/// <summary>
+	/// Named by 148 and numbered nowhere in the tree: reading and writing (0x3); editing a binder or its tabs also
+	/// changes properties (0x7); an exclusive lock asks for every access (All).
+	/// </summary>
+	ReadWrite = Read | Write,
+	Edit = Read | Write | Property,
+	BinderEdit = Read | Write | Property,
+	Exclusive = All
 }

@@ -6,5 +6,7 @@ namespace Galdalin.CommonLibrary;
 public enum ScopeStateRestoreBehavior
 {
 	SavedState,
-	DefaultState
+	DefaultState,
+	// Restores on dispose the state captured at the start (058's scopes): the saved state.
+	OnDispose = SavedState
 }

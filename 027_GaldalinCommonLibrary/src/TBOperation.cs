@@ -93,5 +93,14 @@ namespace Galdalin.CommonLibrary
         /// </summary>
         con_DeleteCommnet = 0x0015,
 
+        // The names by which the TorreZa Word document (118) checks its insert targets for the operations above
+        // (listed last, so nothing is renumbered): its stand-alone client name and dates pass 1 and 2 (the name/date
+        // sign-off message), tick marks, TB links and workpaper references.
+        SignOff = con_Name,
+        SignOffDivider = con_Date,
+        InsertTBLink = con_PasteTBLink,
+        InsertTickmark = con_InsertTM,
+        InsertRWRef = con_InsertWPRef,
+
     }
 }

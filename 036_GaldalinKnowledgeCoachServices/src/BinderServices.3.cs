@@ -9,7 +9,7 @@ using System.Xml;
 using Galdalin.CommonLibrary;
 using Galdalin.CommonLibrary.BdsProxy;
 using Galdalin.CommonLibrary.EventManagement;
-using Galdalin.CommonLibrary.ExceptionHandler;
+using static Galdalin.CommonLibrary.ExceptionHandler;
 using Galdalin.CommonLibrary.Tracing;
 using Galdalin.KnowledgeCoach.ContentLibrary;
 using Galdalin.KnowledgeCoach.DataModel.DataTable;

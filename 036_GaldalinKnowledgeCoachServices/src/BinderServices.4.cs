@@ -805,7 +805,7 @@ namespace Galdalin.KnowledgeCoach.Services
                 try
                 {
                     bool requiredSaveForcefullyDueToOldFormat = false;
-                    DataStorage.SaveBinder(new BinderInfo() { ID = newBinderID }, binderTemplatePath, ref requiredSaveForcefullyDueToOldFormat);
+                    DataStorage.SaveBinder(new BinderInfo() { ID = newBinderID }, binderTemplatePath, out requiredSaveForcefullyDueToOldFormat);
                     // The flag from loading the template is kept on the service so a later save
                     // can be forced for old-format data; the exception is rethrown so the caller
                     // knows creation failed.

@@ -44,7 +44,7 @@ namespace Galdalin.KnowledgeCoach.Services
           Galdalin.KnowledgeCoach.Interface.BinderInfo objBinderInfo = new global::Galdalin.KnowledgeCoach.Interface.BinderInfo(binderID, string.Empty, binderPath, string.Empty);
 
           //Get the RF relational setting (Update Remote Files Option) from Application Data
-          String updateRFSetting = DataRetentionSettings.GetUpdateWorkpaperDefaultRFSettings();
+          String updateRFSetting = DataRetentionSettings.GetUpdateWorkpaperDefaultRFSettings().ToString();
 
           // Get the titles that needs compatibility check.
           GetBinderWorkpaperCompatibility(binderID, addOnWorkpapers, out workpapers, latestTitlesList);

@@ -96,7 +96,7 @@ namespace Galdalin.KnowledgeCoach.Services
                         new Guid(selectedWorkPaperInstanceID));
                     if (oWpInfo != null)
                     {
-                        string titleID = this.GetPrimaryTitleAmongTitleFamily(binderID, oWpInfo.TitleID);
+                        string titleID = GetPrimaryTitleAmongTitleFamily(binderID, oWpInfo.TitleID);
                         this.InsertMissingWorkpaper(binderID, wpRefTag, titleID);
                     }
                 }

@@ -789,7 +789,7 @@ namespace Galdalin.KnowledgeCoach.Services
         {
             try
             {
-                LicenceCheck lobjLicence = Factory.GetLicenceCheck();
+                ILicenceCheck lobjLicence = Factory.GetLicenceCheck();
                 if (lobjLicence.IsLicenseSetup() == false)
                 {
                     var licenseDetails = ClientServices.GetWorkpaperLicence(binderID);

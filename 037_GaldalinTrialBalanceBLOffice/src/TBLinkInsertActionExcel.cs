@@ -5,7 +5,7 @@ using Microsoft.VisualBasic;
 using Galdalin.CommonLibrary;
 using Galdalin.CommonLibrary.Office.Excel;
 using Galdalin.CommonLibrary.Tracing;
-using Galdalin.TrialBalance.BL.Enums.TBLinkInsert;
+using static Galdalin.TrialBalance.BL.Enums.TBLinkInsert;
 using Galdalin.TrialBalance.BL.Office.Excel;
 using Galdalin.TrialBalance.BL.TBLink;
 using Galdalin.TrialBalance.Infrastructure;

@@ -9,7 +9,7 @@ using Galdalin.CommonLibrary.Tracing;
 using Galdalin.TrialBalance.TransferObjects;
 using MsWord = Microsoft.Office.Interop.Word;
 using Galdalin.TrialBalance.Infrastructure;
-using Galdalin.TrialBalance.BL.Enums.TBLinkInsert;
+using static Galdalin.TrialBalance.BL.Enums.TBLinkInsert;
 using Galdalin.TrialBalance.BL.TBLink;
 using Galdalin.TrialBalance.BL;
 using Galdalin.TrialBalance.BL.Office.Word;

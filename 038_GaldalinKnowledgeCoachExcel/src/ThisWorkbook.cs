@@ -803,7 +803,7 @@ namespace Galdalin.KnowledgeCoach.Excel
         internal Microsoft.Office.Tools.ActionsPane ActionsPane;
 
         [System.CodeDom.Compiler.GeneratedCode("Microsoft.VisualStudio.Tools.Office.ProgrammingModel.dll", "12.0.0.0")]
-        internal Excel.Application ThisApplication;
+        internal Microsoft.Office.Interop.Excel.Application ThisApplication;
 
         [System.CodeDom.Compiler.GeneratedCode("Microsoft.VisualStudio.Tools.Office.ProgrammingModel.dll", "12.0.0.0")]
         private object missing;
@@ -813,7 +813,7 @@ namespace Galdalin.KnowledgeCoach.Excel
         protected override void Initialize()
         {
             base.Initialize();
-            this.ThisApplication = this.GetHostItem<Excel.Application>(typeof(Excel.Application), "Application");
+            this.ThisApplication = this.GetHostItem<Microsoft.Office.Interop.Excel.Application>(typeof(Microsoft.Office.Interop.Excel.Application), "Application");
             Globals.ThisWorkbook = this;
             System.Windows.Forms.Application.EnableVisualStyles();
             this.InitializeCachedData();

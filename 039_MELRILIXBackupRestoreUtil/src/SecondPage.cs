@@ -742,8 +742,10 @@ namespace MELRILIX.BackupRestoreUtil
                 }
 
             }
-            tbFileNameValue.Text = null;
-            tbFullFileNameValue.Text = null;
+            // Emptied with "" rather than null: Mono raises TextChanged for null on an empty box (.NET does not), and the
+            // constructor comes here before the page is in the wizard that the handlers call.
+            tbFileNameValue.Text = "";
+            tbFullFileNameValue.Text = "";
             pbBackupRestore.Value = 0;
             lblFullBackupFileName.Visible = false;
             tbFullFileNameValue.Visible = false;

@@ -138,10 +138,16 @@ namespace Galdalin.KnowledgeCoach.Interface
             }
         }
 
+        /// <summary>
+        /// The class is named in full or, as the title version data's pane defaults do (e.g. "TipControl"), by its
+        /// name alone: then the assembly's public class of that name.
+        /// </summary>
         private static object CreateObject(string assemblyName, string className)
         {
             Assembly assembly = LoadAssembly(assemblyName);
-            Type type = assembly.GetType(className, true, true);
+            Type type = assembly.GetType(className, false, true)
+                ?? assembly.GetExportedTypes().FirstOrDefault(t => t.Name.Equals(className, StringComparison.OrdinalIgnoreCase))
+                ?? assembly.GetType(className, true, true);
             return Activator.CreateInstance(type);
         }
 

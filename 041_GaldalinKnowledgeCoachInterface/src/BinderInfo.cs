@@ -3,7 +3,7 @@ namespace Galdalin.KnowledgeCoach.Interface
     /// <summary>
     /// Binder identity: id, name, path and title, which default to empty strings.
     /// </summary>
-    public class BinderInfo : IBinderInfo
+    public partial class BinderInfo : IBinderInfo
     {
         #region Constructors
 

@@ -1254,7 +1254,7 @@ namespace Galdalin.KnowledgeCoach.Interface
         /// <param name="valueString"></param>
         /// <param name="defaultValue"></param>
         /// <returns></returns>
-        public static bool GetBoolSafely(string valueString, bool defaultValue)
+        public static bool GetBoolSafely(string valueString, bool defaultValue = false)
         {
             try
             {

@@ -42,7 +42,13 @@ namespace Galdalin.KnowledgeCoach.Interface
         DrillDown,
         TipInfo,
         KeepCustomization,
-        ResetCustomization
+        ResetCustomization,
+        // Members the OpenXML Word renderer (part 152) uses, added at the end; their names go into content control tags.
+        Tip,
+        TIP,
+        DoubleClick,
+        zOOM,
+        Customize,
     }
 
     public enum BinderType
@@ -54,7 +60,25 @@ namespace Galdalin.KnowledgeCoach.Interface
         Unknown,
         Private,
         Independent,
-        Public
+        Public,
+        // A member the knowledge-coach services part (036) uses, added at the end (8: no number stands for it).
+        EngagementBinder,
+        // A member the title controls (025) use, added at the end (9: no number stands for it).
+        PCAOBObjective,
+        // Members the knowledge-coach Excel workbook (038) uses, added at the end (10 and 11: no number stands for
+        // them): the single-entity and group binders whose risk kinds it limits.
+        SINGLE,
+        GROUP,
+        // Members the VSTO facade (012) uses (100 onward: no number stands for them in the tree, and these collide with no other).
+        Audit = 100,
+        BriefIndividualTax = 101,
+        // The names the collected-risks pane (025) gives binders above: Title shows financial and specific risks,
+        // MajorPrgmComReq major-program and compliance risks, Engagement all four. KBAScanTemplate (102: no
+        // number stands for it in the tree, and it collides with no other).
+        Title = FinancialAudit,
+        Engagement = FinancialWithSingleAudit,
+        MajorPrgmComReq = SingleAudit,
+        KBAScanTemplate = 102,
     }
 
     public enum CustomizeStatus
@@ -80,6 +104,12 @@ namespace Galdalin.KnowledgeCoach.Interface
         Reviewer,
         Update,
         Include,
+        // Members the OpenXML Word renderer (part 152) uses, added at the end.
+        Customized,
+        NoCustomization,
+        taggedByUser,
+        addedByUser,
+        removedByUser,
         // Other names of members above, listed last so that no member after them is renumbered.
         Unchanged = UnChanged,
     }
@@ -98,6 +128,12 @@ namespace Galdalin.KnowledgeCoach.Interface
         RTF,
         // Members the DataObjects part (073) uses, added at the end.
         None,
+        // Members the OpenXML Word renderer (part 152) uses, added at the end.
+        OpenXMLText,
+        // Members the VSTO facade (012) uses (100 onward: no number stands for them in the tree, and these collide with no other).
+        Table = 100,
+        // Names that the same part gives members above.
+        OPENXML = OpenXML,
     }
 
     /// <summary>
@@ -127,6 +163,9 @@ namespace Galdalin.KnowledgeCoach.Interface
         NoDataBinding = 71,
         TableLookup = 72,
         UseDataBindingFromGroupingWorkpaper = 73,
+        // Members the knowledge-coach services part (036) uses; 74 and 75 collide with no other.
+        None = 74,
+        StandAlone = 75,
     }
     /// <summary>
     /// Enum defines the data source model (direct call or reflection)
@@ -149,7 +188,7 @@ namespace Galdalin.KnowledgeCoach.Interface
     /// <summary>
     /// Enum to check the Drill down status.
     /// </summary>
-    public enum DrillDownStatus { Error, Success, WorkpaperNotOpen, WorkpaperNotPresent, Active, DocumentExists, Valid, None, PossibleNavigation, DrillDownSuccessful, EmptyDataFlowToken, FailedDrillDown } // Valid, None, PossibleNavigation: used by the base extension (part 120); the last three by the DataObjects part (073)
+    public enum DrillDownStatus { Error, Success, WorkpaperNotOpen, WorkpaperNotPresent, Active, DocumentExists, Valid, None, PossibleNavigation, DrillDownSuccessful, EmptyDataFlowToken, FailedDrillDown, DrillDownRequired } // Valid, None, PossibleNavigation: used by the base extension (part 120); the last three by the DataObjects part (073); DrillDownRequired by the VSTO facade (012)
     /// <summary>
     /// Enum to check the Drill Down Type i.e. Left to right or right to left
     /// </summary>
@@ -180,8 +219,20 @@ namespace Galdalin.KnowledgeCoach.Interface
         Control,
         // Members the DataObjects part (073) uses, added at the end.
         Inapp,
+        // A member the roll-forward summary (008) drills down to, added at the end.
+        TemplateCell,
         // Other names of members above, listed last so that no member after them is renumbered.
         Table = DrillToTable,
+        Cell = DrillToCell,
+        Paragraph = DrillToParagraph,
+        // Members the VSTO facade (012) uses (100 onward: no number stands for them in the tree, and these collide with no other).
+        Parameter = 100,
+        TableRow = 101,
+        Tickmark = 102,
+        WPRow = 103,
+        // The names the diagnostic grid (025) gives the cell and the table (header) targets above.
+        SingleCell = DrillToCell,
+        Header = DrillToTable,
     }
 
     public enum ElementType
@@ -192,7 +243,14 @@ namespace Galdalin.KnowledgeCoach.Interface
         Table = 1,
         Paragraph = 2,
         Picture = 3,
-        None = 0
+        None = 0,
+        // Other names of members above, used by the OpenXML Word renderer (part 152).
+        TABLE = Table,
+        PARAGRAPH = Paragraph,
+        PICTURE = Picture,
+        // Members the roll-forward summary (008) tells apart (4 and 5: no number stands for them in the tree).
+        TextSection = 4,
+        Checklist = 5,
     }
 
     public enum ElementVisibleState
@@ -207,6 +265,14 @@ namespace Galdalin.KnowledgeCoach.Interface
         NO_CHANGE,
         SAME_STATE,
         Undefined,
+        // Other names of members above, listed last so that no member after them is renumbered: the OpenXML Word
+        // renderer (part 152) hides what the DataObjects part (073) marks Hide.
+        Hidden = Hide,
+        // Members the VSTO facade (012) uses (100 onward: no number stands for them in the tree, and these collide with no other).
+        DELETED = 100,
+        NEW = 101,
+        // Names that the same part gives members above.
+        VISIBLE = Visible,
     }
 
     /// <summary>
@@ -234,7 +300,11 @@ namespace Galdalin.KnowledgeCoach.Interface
         Confirmation = 67,
         // Members the Clarity base extension (part 150) uses, added at the end.
         ConfirmMessage = 68,
-        ValidationError = 69
+        ValidationError = 69,
+        // Members the VSTO facade (012) uses (100 onward: no number stands for them in the tree, and these collide with no other).
+        NoError = 100,
+        RangeInError = 101,
+        RangeOutOfError = 102,
     }
 
     public enum ExpressionType
@@ -259,6 +329,18 @@ namespace Galdalin.KnowledgeCoach.Interface
         Radio,
         // Members the DataObjects part (073) uses, added at the end.
         LINK,
+        // Members the OpenXML Word renderer (part 152) uses, added at the end.
+        None,
+        // Members the control library (008), the VSTO facade (012) and the workpaper document (013) use, added at the end.
+        Control,
+        OptionData,
+        ActiveOption,
+        Select,
+        Project,
+        RiskLink,
+        ProgramStepPane,
+        // 008's name for the "Add custom value" link item that 073 makes as LINK: the same member.
+        Link = LINK,
     }
 
     public enum FlowChannel

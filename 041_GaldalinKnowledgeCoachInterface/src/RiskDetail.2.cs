@@ -11,7 +11,7 @@ namespace Galdalin.KnowledgeCoach.Interface
     /// Defines the Risk library data
     /// </summary>
     [Serializable]
-    public class RiskDetail : IRiskDetails, IDisposable
+    public partial class RiskDetail : IRiskDetails, IDisposable
     {
         /// <summary>
         /// Constructor

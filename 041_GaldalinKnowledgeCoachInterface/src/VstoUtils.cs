@@ -12,7 +12,7 @@ namespace Galdalin.KnowledgeCoach.Interface
         /// the top-left pixel becomes transparent everywhere in a copy, and the caller's image is
         /// left untouched.
         /// </summary>
-        public static stdole.IPictureDisp ImageToPictureDisp(Image image, bool doMaketransparent)
+        public static stdole.IPictureDisp ImageToPictureDisp(Image image, bool doMaketransparent = false)
         {
             try
             {

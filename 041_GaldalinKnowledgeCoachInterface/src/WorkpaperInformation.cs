@@ -9,7 +9,7 @@ namespace Galdalin.KnowledgeCoach.Interface
     /// <summary>
     /// Contains all the workpaper related information
     /// </summary>
-    public class WorkpaperInformation : Interface.IWorkpaperInformation
+    public partial class WorkpaperInformation : Interface.IWorkpaperInformation
     {
         // Constructor
         public WorkpaperInformation() 

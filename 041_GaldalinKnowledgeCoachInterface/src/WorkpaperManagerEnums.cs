@@ -72,6 +72,12 @@ namespace Galdalin.KnowledgeCoach.Interface
         // Other names of members above, listed last so that no member after them is renumbered.
         ADDED = Added,
         DELETED = Deleted,
+        // The names the OpenXML Word renderer (part 152) gives the row states the DataObjects part (073) sets.
+        New = Added,
+        Removed = Deleted,
+        Customized = MODIFIED,
+        Modified = MODIFIED,
+        Unchanged = UNCHANGED,
     }
     public enum WorkpaperRenderState
     {
@@ -122,7 +128,56 @@ namespace Galdalin.KnowledgeCoach.Interface
         ViewFilterList,
         SelectItemFromFilterList,
         AddKCTitle,
-        ReleaseKCTitle
+        ReleaseKCTitle,
+        // Members the knowledge-coach services part (036) uses, added at the end (InsertWorkpaper is 34: no
+        // number stands for it in the tree); Diagnostic names DeleteDiagnostic, which its caller guards.
+        InsertWorkpaper,
+        // A member the title controls (025) use, added at the end (35: no number stands for it in the tree).
+        WorkingTitle,
+        Diagnostic = DeleteDiagnostic,
+        // Members the knowledge-coach Excel workbook (038) uses (36 and 37: no number stands for them in the tree);
+        // AddRisks and AnswerEffects name the existing modules.
+        RiskSummary = 36,
+        Core = 37,
+        AddRisks = AddEditDeleteRisk,
+        AnswerEffects = ViweAnswerEffets,
+        // Members the VSTO facade (012) uses (100 onward: no number stands for them in the tree, and these collide with no other).
+        AddNewStep = 100,
+        AllowProgramStepSuggestions = 101,
+        CCHCAMPAIGNNAME = 102,
+        Floatie = 103,
+        RemoveStep = 104,
+        Render = 105,
+        SignOff = 106,
+        Validate_PublicLogic = 107,
+        WPRefernce = 108,
+        others = 109,
+        KBA500_EffectsOfAnswers = 110,
+        KBA501_27KBA_Npane = 111,
+        KBA502_27KBA_Edit_Modify = 112,
+        KBA504_26KBA_Programs = 113,
+        KBA505_EditingResponses = 114,
+        KBA506_25_Diagnostics = 115,
+        KBA506_26KBA_Diagnostics = 116,
+        KBA507_25_Diagnostics = 117,
+        KBA508_AddingRisks = 118,
+        KBA509_27KBA_Risk_Manager = 119,
+        KBA512_ProgramStepNA = 120,
+        KBA514_ProgramStepSignoff = 121,
+        KBA800_800Help = 122,
+        KBA802_ContentUpdateDrawer = 123,
+        // Names that the same part gives members above.
+        KC174Module = AddRisks,
+        KC299Module = RiskSummary,
+        KC268Module = Core,
+        ViewContextModule = AnswerEffects,
+        // Names the title controls' risk, diagnostic and program-step panes (025) give modules above; GenerateExe
+        // (124: no number stands for it in the tree, and it collides with no other) guards saving a specific risk.
+        ManageRisks = AddEditDeleteRisk,
+        AuditPlanSelectedDiagnosticDelete = DeleteDiagnostic,
+        AddingProgramStepTouseControl = SelectProgramStep,
+        RemovingProgramStepTouseControl = DeselectProgramStep,
+        GenerateExe = 124,
     }
     /// <summary>
     /// None is last, at 16, so a default value is UpdateSelectedProgramStep, not None.
@@ -162,7 +217,13 @@ namespace Galdalin.KnowledgeCoach.Interface
         Installed = 0,
         Released,
         None,
-        NotinKCCatalouge
+        NotinKCCatalouge,
+        // Members the knowledge-coach services part (036) uses, added at the end (Unknown is 4: no number stands for
+        // it in the tree). Course (not yet released) and Production/ACTIVE (released) name the existing states.
+        Unknown,
+        Course = Installed,
+        Production = Released,
+        ACTIVE = Released,
     }
     /// <summary>
     /// Plain sequential values 0 to 5, not bit flags. Each value names a single right, and values
@@ -175,7 +236,11 @@ namespace Galdalin.KnowledgeCoach.Interface
         CanUserDeleteDiagnostics,
         CanUserOverrideRollForwardSettings,
         CanKeepProgramStepSignOff,
-        CanUserCreateWP
+        CanUserCreateWP,
+        // Other names of members above, used by the knowledge-coach services part (036).
+        Manager = CanUserCreateWP,
+        ChangeSignOff = CanKeepProgramStepSignOff,
+        ChangeResponse = CanUserOverrideRollForwardSettings,
     }
     public enum RFRetainData
     {
@@ -192,6 +257,9 @@ namespace Galdalin.KnowledgeCoach.Interface
         Reset,
         UpdateWithOriginalData,
         WpSetting,
+        // Other names of members above, used by the knowledge-coach services part (036).
+        RetainAllData = KeepAnswer,
+        ResetResponses = ResetAnswer,
     }
     /// <summary>
     /// None is 4, so a default RiskType is AssertionLevel.
@@ -226,7 +294,48 @@ namespace Galdalin.KnowledgeCoach.Interface
         ProgramLevel = 13,
         References = 14,
         SpecificRisk = 15,
-        WholeWorkpaper = 16
+        WholeWorkpaper = 16,
+        // Members the title controls (025) use (17 and 18: no number stands for them in the tree).
+        Synthesis = 17,
+        AssertionIssue = 18,
+        // Members the knowledge-coach Excel workbook (038) uses (19 to 24: no number stands for them in the tree, and
+        // these collide with no other); SpecificLevel and ComplianceRequirements name the existing levels (012 calls
+        // them SpecificRisk and ComplianceRequirementRisk).
+        Cumulative = 19,
+        Individual = 20,
+        Account = 21,
+        Location = 22,
+        LocationAndAccount = 23,
+        RiskSummary = 24,
+        SpecificLevel = SpecificRisk,
+        ComplianceRequirements = ComplianceRequirementLevel,
+        // Members the VSTO facade (012) uses (100 onward: no number stands for them in the tree, and these collide with no other).
+        AcceptTitle = 100,
+        CancelOut = 101,
+        IndividualTaxRisk = 102,
+        KBComplianceRequirement = 103,
+        KBFinancialStatement = 104,
+        KBMajorProgram = 105,
+        KBRiskSummary = 106,
+        KBSpecific = 107,
+        MajorProgramCommonReqRisk = 108,
+        MajorProgramRisk = 109,
+        SummaryOfEngagement = 110,
+        SummaryOfIndividualTaxRisk = 111,
+        // Names that the same part gives members above.
+        FinancialStatementLevelRisk = FinancialStatementLevel,
+        MajorProgramLevelRisk = MajorProgramLevel,
+        ComplianceRequirementRisk = ComplianceRequirementLevel,
+        SummaryOfRisk = RiskSummary,
+        // Members the title controls' risk panes (025) use: GeneralRisk and TransactionCycle (112 and 113: no number
+        // stands for them in the tree, and these collide with no other); the others name levels above.
+        GeneralRisk = 112,
+        TransactionCycle = 113,
+        MajorProgram = MajorProgramLevel,
+        Compliance = ComplianceRequirementLevel,
+        ComplianceRequirement = ComplianceRequirementLevel,
+        FSLevelRisk = FinancialStatementLevel,
+        CollectedRisks = RiskSummary,
     }
     //This enum declares the different types of Properties
     public enum PropertyState
@@ -256,6 +365,13 @@ namespace Galdalin.KnowledgeCoach.Interface
         Unknown,
         Yes,
         No,
+        // Other names of members above, used by the knowledge-coach services part (036): one service per binder
+        // (Yes) or one shared service for all binders (No).
+        UnKnown = Unknown,
+        PerBinder = Yes,
+        OneServicePerBinder = Yes,
+        KB = No,
+        OneService = No,
     }
 
     /// <summary>
@@ -274,7 +390,18 @@ namespace Galdalin.KnowledgeCoach.Interface
         Resources,
         ViewRules,
         ViewUpdates,
-        ViewAnswerEffects
+        ViewAnswerEffects,
+        // The names the knowledge-coach Excel workbook (038) gives these categories, listed last.
+        unknown = None,
+        UpdatesForTopic = ViewUpdates,
+        AnswerAffectsForTopic = ViewAnswerEffects,
+        // Members the VSTO facade (012) uses (100 onward: no number stands for them in the tree, and these collide with no other).
+        ContentChange = 100,
+        Default = 101,
+        IfExpression = 102,
+        Main = 103,
+        Rule = 104,
+        Text = 105,
     }
 
     //This enum declares the different types of Rollforward GCustomization
@@ -328,6 +455,11 @@ namespace Galdalin.KnowledgeCoach.Interface
         Ready,
         RolledForward,
         TRANSFERREDSTEPCOPY,
+        // Members the knowledge-coach services part (036) uses, added at the end (24 to 26: no number stands for
+        // them in the tree).
+        NotCreatedInExtendedView,
+        Normal,
+        LinkTransversalNotProvided,
     }
 
 
@@ -339,7 +471,11 @@ namespace Galdalin.KnowledgeCoach.Interface
         /// <summary>
         /// Jumps to 5, so the values 3 and 4 name no member.
         /// </summary>
-        ForPasteTBLink = 5
+        ForPasteTBLink = 5,
+        // Members the VSTO facade (012) uses (100 onward: no number stands for them in the tree, and these collide with no other).
+        ActionTable = 100,
+        WholeRow = 101,
+        WholeTable = 102,
     }
 
     public enum TitleType
@@ -351,6 +487,22 @@ namespace Galdalin.KnowledgeCoach.Interface
         Standard_Binder = 4,
         Public_Binder = 5,
         ServiceTemplate = 6,
+        // A member the knowledge-coach services part (036) uses; 7 collides with no other.
+        PPC = 7,
+        // The names the knowledge-coach Excel workbook (038) gives the financial-statement and single-audit titles.
+        FSAudit = Financial,
+        Single = SingleAudit,
+        // Members the VSTO facade (012) uses (100 onward: no number stands for them in the tree, and these collide with no other).
+        Lor = 100,
+        Risk = 101,
+        // Names that the same part gives members above.
+        FinancialStatementTitle = Financial,
+        SingleAuditTitle = SingleAudit,
+        // The names the title controls' risk panes (025) give the titles whose financial and specific risks
+        // (Current, Financial) or major-program and compliance risks (MultiState, MajorProgram) they show.
+        Current = Financial,
+        MultiState = SingleAudit,
+        MajorProgram = SingleAudit,
     }
 
     /// <summary>
@@ -367,6 +519,21 @@ namespace Galdalin.KnowledgeCoach.Interface
         EmptyRow = 5,
 
         Tip = 6,
+        // Members the VSTO facade (012) uses (100 onward: no number stands for them in the tree, and these collide with no other).
+        CellData = 100,
+        ExcelRange = 101,
+        LineItem = 102,
+        TableCell = 103,
+        TableRow = 104,
+        TipTableElement = 105,
+        TitlePage = 106,
+        WorkPaperPicture = 107,
+        WorkpaperParagraphElement = 108,
+        WorkpaperRow = 109,
+        WorkpaperTable = 110,
+        WorkpaperThTable = 111,
+        // Names that the same part gives members above.
+        TABLE = Table,
     }
 
     public enum WordElementType
@@ -376,6 +543,8 @@ namespace Galdalin.KnowledgeCoach.Interface
         Row = 2,
         Paragraph = 3,
         Image = 4,
+        // Names that the same part gives members above.
+        NONE = None,
     }
 
     public enum ReferenceLinkType
@@ -383,6 +552,14 @@ namespace Galdalin.KnowledgeCoach.Interface
         None,
         Workpaper,
         ARMLink,
+        // Other names of members above, used by the OpenXML Word renderer (part 152).
+        WorkPaper = Workpaper,
+        ARM = ARMLink,
+        // Other names used by the knowledge-coach services part (036).
+        WPRefTable = Workpaper,
+        ARMTable = ARMLink,
+        // Members the VSTO facade (012) uses (100 onward: no number stands for them in the tree, and these collide with no other).
+        ARM_WP_REFERENCE = 100,
     }
 
     public enum WorkpaperRenderType
@@ -396,6 +573,8 @@ namespace Galdalin.KnowledgeCoach.Interface
         WORD,
         EXCEL,
         Native,
+        // A member the collected-risks pane (025) uses (9: no number stands for it in the tree).
+        SWE = 9,
     }
 
     /// <summary>
@@ -422,6 +601,25 @@ namespace Galdalin.KnowledgeCoach.Interface
         None,
         SIGNOFF,
         TEXT,
+        // Members the OpenXML Word renderer (part 152) uses, added at the end.
+        DECORATIVE,
+        LABEL_HEADER,
+        LABEL,
+        ROWINDEX_HEADER,
+        ROWINDEX,
+        UNCONSTRAINED_INPUT,
+        UNCONSTRAINED_INPUT_HEADER,
+        VALUE,
+        // Members the VSTO facade (012) uses (100 onward: no number stands for them in the tree, and these collide with no other).
+        Checkbox = 100,
+        Currency = 101,
+        DataEntry = 102,
+        Dropdown = 103,
+        NaCheckBox = 104,
+        NumericDataEntry = 105,
+        Signoff = 106,
+        TextBox = 107,
+        Unknown = 108,
     }
 
     /// <summary>
@@ -500,6 +698,29 @@ namespace Galdalin.KnowledgeCoach.Interface
         // Members the DataObjects part (073) uses, added at the end.
         Paragraph,
         TemplateEmpty,
+        // Members the OpenXML Word renderer (part 152) uses, added at the end (116 to 119: no number stands for
+        // them in the tree, and these collide with no other).
+        Grid,
+        Chart,
+        Rollforward,
+        RollforwardHistorical,
+        // Member the control library (008) uses, added at the end (120: no number stands for it in the tree, and it
+        // collides with no other).
+        ExcelLike = 120,
+        // A member the roll-forward summary (008) starts from before it knows an element's table type (121: no number
+        // stands for it in the tree).
+        InvalideTable = 121,
+        // Other names of members above, listed last so that no member after them is renumbered.
+        Unknown = UNKNOWN,
+        // Members the VSTO facade (012) uses (130 onward: no number stands for them in the tree, and these collide with no other).
+        ContentRKATable = 130,
+        Custom = 131,
+        Detail = 132,
+        MajorProgramComRiskTable = 133,
+        MajorProgramRiskTable = 134,
+        NotFound = 135,
+        PerformanceStandards = 136,
+        ProgramsTable = 137,
     }
 
     public enum TemplateRowType
@@ -513,6 +734,11 @@ namespace Galdalin.KnowledgeCoach.Interface
         // Members the DataObjects part (073) uses, added at the end.
         FORM,
         None,
+        // Members the OpenXML Word renderer (part 152) uses, added at the end.
+        COLUMN_HEADER,
+        // Other names of members above, listed last so that no member after them is renumbered.
+        Header = TableHeader,
+        HeaderRow = TableHeader,
     }
 
 }

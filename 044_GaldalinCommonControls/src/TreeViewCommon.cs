@@ -74,7 +74,12 @@ namespace Galdalin.CommonControls
 		MultilineTextBox,
 		RichTextBox,
 		Image,
-		None
+		None,
+		// The names the program-step pane (025) gives the columns above.
+		TextColumn = Label,
+		ToolTipTextColumn = Label,
+		ImageColumn = Image,
+		NodeTextButtonColumn = Button
 	}
 	#endregion" ColumnType"
 	#region" ControlAlignment"

@@ -174,8 +174,8 @@ namespace BinMaintenanceMgr
                 IGlobalOptionEntity sendAlertOnDBMaintenanceGO = null;
                 using (var context = Context.Instance)
                 {
-                    globalOption = context.GetGlobalOption(GlobalOptionIds.DAYS_UNTIL_BACKUP_NEEDED);
-                    sendAlertOnDBMaintenanceGO = context.GetGlobalOption(GlobalOptionIds.SEND_ALERT_ON_DATABSE_MAINTENANCE);
+                    globalOption = context.GetGlobalOption(GlobalOptionIds.SendAlertForDatabaseMaintenanceReport);
+                    sendAlertOnDBMaintenanceGO = context.GetGlobalOption(GlobalOptionIds.SendAlertWhenDatabaseBackupsOlderThanThreshold);
                 }
                 // The assignment inside the condition records whether a start row was attempted,
                 // so finally writes an end row only in that case. An exception before this line
@@ -277,8 +277,8 @@ namespace BinMaintenanceMgr
                     IGlobalOptionEntity sendAlertOnDBMaintenanceGO = null;
                     using (var context = Context.Instance)
                     {
-                        globalOption = context.GetGlobalOption(GlobalOptionIds.DAYS_UNTIL_BACKUP_NEEDED);
-                        sendAlertOnDBMaintenanceGO = context.GetGlobalOption(GlobalOptionIds.SEND_ALERT_ON_DATABSE_MAINTENANCE);
+                        globalOption = context.GetGlobalOption(GlobalOptionIds.SendAlertForDatabaseMaintenanceReport);
+                        sendAlertOnDBMaintenanceGO = context.GetGlobalOption(GlobalOptionIds.SendAlertWhenDatabaseBackupsOlderThanThreshold);
                     }
                     if (isCheckSizeTreshold = (globalOption.Value == "1"))
                     {

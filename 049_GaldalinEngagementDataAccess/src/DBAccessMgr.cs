@@ -15,7 +15,7 @@ namespace Galdalin.Engagement.DataAccess
     /// <summary>
     /// The main wrapper for galdalin functionality
     /// </summary>
-    public class DBAccessMgr
+    public partial class DBAccessMgr
     {
         /// <summary>
         /// Resource manager
@@ -619,7 +619,18 @@ namespace Galdalin.Engagement.DataAccess
             /// <summary>
             /// Count is the number of categories (8), not a real category.
             /// </summary>
-            Count
+            Count,
+            // Another name of a member above, listed last so that no member is renumbered: DorraVia (145) asks
+            // for its binder-import rights under this category, whose rights are the WP category's.
+            BindersMetaData = WP,
+            // The name by which 022's selected-workpapers dialog asks for the same rights (roll-forward setting,
+            // retaining previous answers).
+            PrivilegesBinder = WP,
+            // The names by which the TorreZa Word document (118) asks for workpaper rights (new workpapers; reviewing
+            // customizations and keeping answers and comments) and for the sign-off right.
+            eWorkpaper = WP,
+            EngagementDocument = WP,
+            Misc = SignOff
         };
 
         /// <summary>
@@ -739,7 +750,20 @@ namespace Galdalin.Engagement.DataAccess
             TB_ConsolidateRpt_Create = 0x00800000,
             TB_GLRpt_Create = 0x01000000,
             TB_GroupTemplate_Import = 0x02000000,
-            TB_GroupTemplate_Expor = 0x04000000
+            TB_GroupTemplate_Expor = 0x04000000,
+
+            // Other names of members above, listed last: the rights DorraVia (145) checks when selected
+            // workpapers are imported (set roll-forward options; keep answers and comments of KT workpapers).
+            BindersAllow_UpdateRollforwardOptionsOnImport = WP_SetRFOptions,
+            BindersAllow_UpdateKeepAnswerAndCommentOptionForKTWPOnImport = WP_KT_KEEP_ANSWER_COMMENT,
+            // The names 022's selected-workpapers dialog checks for the same two rights.
+            OverrideRollForwardSetting = WP_SetRFOptions,
+            RetainPreviousAnswers = WP_KT_KEEP_ANSWER_COMMENT,
+            // The names the TorreZa Word document (118) checks for them, for new workpapers and for signing off.
+            eWorkpaper_New = WP_Create,
+            ReviewCustomization = WP_KT_ACCEPT_REJECT_CHANGE,
+            SyncAnswerComment = WP_KT_KEEP_ANSWER_COMMENT,
+            SignOff = SignOff_Preparer
         };
 
         /// <summary>
@@ -748,7 +772,9 @@ namespace Galdalin.Engagement.DataAccess
         public enum AdminDBType
         {
             LocalAdmin,
-            CentralAdmin
+            CentralAdmin,
+            // The name by which the TorreZa Word document (118) asks for the engagement's own (local) admin database.
+            Engagement = LocalAdmin
         };
 
         /// <summary>
@@ -799,6 +825,105 @@ namespace Galdalin.Engagement.DataAccess
             /// -1 stands for a type that could not be determined.
             /// </summary>
             UnknownType = -1,
+
+            // Members that DorraVia (145) and DalnoNix (146) use and whose stored numbers the tree does not give:
+            // each takes a number that collides with no other. Query and Generic bound the range that DalnoNix's
+            // PortfolioDataManager.Initialize walks (every stored code from Tab to WriteUpTB_6 lies within it).
+            Query = 0,
+            Generic = 26,
+            URL = 3001,
+            External = 3002,
+            QBSummary = 3003,
+            QBCompact = 3004,
+            QBDetail = 3005,
+            QBBudgetComparison = 3006,
+            Form = 3007,
+            PBCSummary = 3008,
+            PBCDetail = 3009,
+            PBCCompact = 3010,
+            PBCReport = 3011,
+            LinkedAsset = 3012,
+            LinkedPBC = 3013,
+            QBCrossClient = 3014,
+            LinkedReport = 3015,
+            ProductionUP = 3016,
+            LegalCurrYear = 3017,
+            LegalPerm = 3018,
+            ProductionNonUP = 3019,
+            TorontoTax = 3020,
+            TorontoLegal = 3021,
+            CapitalTracking = 3022,
+            Md5 = 3023,
+            CIPriorYear = 3024,
+            UserTrialBalState = 3025,
+            ProductionTrialBalance = 3026,
+            AJE = 3027,
+            RJE = 3028,
+            None = 3029,
+            WorkingPapers = 3030,
+            TabItem = 3031,
+            Device = 3032,
+            ServiceWorkpaper = 3033,
+            SingleTBMaint = 3034,
+            ConsolidatedTBMaint = 3035,
+            FundTBMaint = 3036,
+            WriteUpTBMaint = 3037,
+            MillerTBMaint = 3038,
+            JournalEntryReport = 3039,
+            HeaderMasterFormat = 3040,
+            MillerConsolidatedReport = 3041,
+            DocumentWithoutSmartLinks = 3042,
+            Leadsheet = 3043,
+            AcrobatPDF = 3044,
+            AcrobatPDFWS = 3045,
+            AcrobatPDFAF = 3046,
+            PlaceHolder = 3047,
+            SingleTB = 3048,
+            WorkpaperOther = 3049,
+            WorkpaperManual = 3050,
+            Basket = 3051,
+
+            // Knowledge-tools workpaper types that 022's insert-workpaper dialogs (InsertMultipleWPsLib) test and whose
+            // stored numbers the tree does not give: each takes a number that collides with no other.
+            CustomSchedule = 4001,
+            ExcelPivotTable = 4002,
+            KTWordForm = 4003,
+            ManualList = 4004,
+            ManualReport = 4005,
+            ManualSchedule = 4006,
+            Document = 4007,
+            Folder = 4008,
+            GridSpreadsheet = 4009,
+            Spreadsheet = 4010,
+            Printout = 4011,
+            ExcelDownload = 4012,
+            DownloadTemplate = 4013,
+            PrintoutTemplate = 4014,
+            StandardGenerated = 4015,
+            CustomDocumentWithPrsTags = 4016,
+            CustomReport = 4017,
+            CustomReportTemplate = 4018,
+            GeneratedCrossReference = 4019,
+            GeneratedTODCrossReference = 4020,
+            GeneratedBalanceSheetCrossReference = 4021,
+
+            // Other names of members above, listed last so that no member after them is renumbered. KT is the
+            // knowledge-tools type (117's KT_WP = 1000), which EditMutipleOptions tests as Standard; DalnoNix maps
+            // the stored codes 999, 1000 and 2000 to kcSpreadsheet, WPDocument and kcGroupDoc.
+            KCWP = KC_WP,
+            KT = SmartTools,
+            Standard = SmartTools,
+            Placeholders = Placeholder,
+            Unknown = UnknownType,
+            kcSpreadsheet = SystemHiddenWP,
+            WPDocument = SmartTools,
+            kcGroupDoc = KC_WP,
+            // Names by which 022's insert-workpaper dialogs test the types above: a KT worksheet is the
+            // knowledge-tools type, a standard workpaper the plain one, UnTapped a type not set yet.
+            KTWorksheet = SmartTools,
+            StandardWorkpaper = Workpaper,
+            LeadSheet = Leadsheet,
+            UnTapped = UnknownType,
         };
         #endregion
 

@@ -5,7 +5,8 @@ using Microsoft.Win32;
 using Galdalin.CommonLibrary;
 using Galdalin.CommonLibrary.Tracing;
 using Galdalin.CommonLibrary.IO;
-using Excel = Microsoft.Office.Interop.Excel;
+// Named ExcelInterop: Excel alone names this part's Galdalin.CommonLibrary.Office.Excel namespace here.
+using ExcelInterop = Microsoft.Office.Interop.Excel;
 using Core = Microsoft.Office.Core;
 
 namespace Galdalin.CommonLibrary.Office
@@ -19,7 +20,7 @@ namespace Galdalin.CommonLibrary.Office
 		/// Safely quits the application.
 		/// </summary>
 		/// <param name="appExcel">The APP excel.</param>
-		public static void QuitCleanly(this Excel._Application appExcel)
+		public static void QuitCleanly(this ExcelInterop._Application appExcel)
 		{
 			// Failures outside the Quit call are traced and rethrown; only errors from Quit itself
 			// are swallowed.
@@ -52,13 +53,13 @@ namespace Galdalin.CommonLibrary.Office
 			}
 		}
 
-		public static bool IsSelectionProtected(this Excel._Application excelApp)
+		public static bool IsSelectionProtected(this ExcelInterop._Application excelApp)
 		{
 			try
 			{
 				// Locked on a multi-area or mixed selection comes back as a variant rather than a
 				// bool, so the cast can throw here; the exception is traced and rethrown.
-				return (bool)(((Excel.Range)excelApp.Selection).Locked &&
+				return (bool)(((ExcelInterop.Range)excelApp.Selection).Locked &&
 					ExcelWorkbook.IsActiveSheetProtected(excelApp.ActiveWorkbook));
 			}
 
@@ -75,7 +76,7 @@ namespace Galdalin.CommonLibrary.Office
 		/// </summary>
 		/// <param name="excelApp">The extended excel app.</param>
 		/// <returns><c>true</c> is language is French, <c>false</c> otherwise.</returns>
-		public static bool IsFrenchLanguageID(this Excel._Application excelApp)
+		public static bool IsFrenchLanguageID(this ExcelInterop._Application excelApp)
 		{
 			try
 			{
@@ -95,7 +96,7 @@ namespace Galdalin.CommonLibrary.Office
 		/// </summary>
 		/// <param name="name">The name.</param>
 		/// <returns></returns>
-		public static Microsoft.Office.Core.CommandBar GetCommandBarSafely(this Excel._Application application, string name)
+		public static Microsoft.Office.Core.CommandBar GetCommandBarSafely(this ExcelInterop._Application application, string name)
 		{
 			try
 			{
@@ -119,7 +120,7 @@ namespace Galdalin.CommonLibrary.Office
 		/// </summary>
 		/// <param name="index">The 1-based index.</param>
 		/// <returns></returns>
-		public static Microsoft.Office.Core.CommandBar GetCommandBarSafely(this Excel._Application application, int index)
+		public static Microsoft.Office.Core.CommandBar GetCommandBarSafely(this ExcelInterop._Application application, int index)
 		{
 			try
 			{
@@ -141,7 +142,7 @@ namespace Galdalin.CommonLibrary.Office
 		/// <param name="application">The application.</param>
 		/// <param name="caption">The caption.</param>
 		/// <param name="enabled">if set to <c>true</c> [enabled].</param>
-		public static void EnableCommandBarSafely(this Excel._Application application, string caption, bool enabled)
+		public static void EnableCommandBarSafely(this ExcelInterop._Application application, string caption, bool enabled)
 		{
 			try
 			{
@@ -175,7 +176,7 @@ namespace Galdalin.CommonLibrary.Office
 		/// <param name="application">The application.</param>
 		/// <param name="caption">The caption.</param>
 		/// <param name="show">if set to <c>true</c> [show].</param>
-		public static void ShowCommandBarSafely(this Excel._Application application, string caption, bool show)
+		public static void ShowCommandBarSafely(this ExcelInterop._Application application, string caption, bool show)
 		{
 			try
 			{
@@ -202,7 +203,7 @@ namespace Galdalin.CommonLibrary.Office
 		/// </summary>
 		/// <param name="application">The application.</param>
 		/// <param name="caption">The caption.</param>
-		public static void ResetCommandBarSafely(this Excel._Application application, string caption)
+		public static void ResetCommandBarSafely(this ExcelInterop._Application application, string caption)
 		{
 			try
 			{
@@ -229,7 +230,7 @@ namespace Galdalin.CommonLibrary.Office
 		/// </summary>
 		/// <param name="application">The application.</param>
 		/// <param name="index">The 1-based index.</param>
-		public static void ResetCommandBarSafely(this Excel._Application application, int index)
+		public static void ResetCommandBarSafely(this ExcelInterop._Application application, int index)
 		{
 			try
 			{
@@ -259,7 +260,7 @@ namespace Galdalin.CommonLibrary.Office
 		/// <param name="application">The application.</param>
 		/// <param name="caption">The caption.</param>
 		/// <returns>Return the added (or already existing) command bar.</returns>
-		public static Core.CommandBar AddCommandBarSafely(this Excel._Application application, string caption)
+		public static Core.CommandBar AddCommandBarSafely(this ExcelInterop._Application application, string caption)
 		{
 			try
 			{
@@ -288,7 +289,7 @@ namespace Galdalin.CommonLibrary.Office
 		/// </summary>
 		/// <param name="application">The application.</param>
 		/// <param name="caption">The caption.</param>
-		public static void DeleteCommandBarSafely(this Excel._Application application, string caption)
+		public static void DeleteCommandBarSafely(this ExcelInterop._Application application, string caption)
 		{
 			try
 			{
@@ -315,13 +316,13 @@ namespace Galdalin.CommonLibrary.Office
 		/// </summary>
 		/// <param name="name">The name.</param>
 		/// <returns></returns>
-		public static Microsoft.Office.Interop.Excel.Menu GetMenuSafely(this Excel._Application application, string name)
+		public static Microsoft.Office.Interop.Excel.Menu GetMenuSafely(this ExcelInterop._Application application, string name)
 		{
 			try
 			{
 				// Only the worksheet menu bar is searched, so menus on other menu bars are not
 				// found by this lookup.
-				return application.MenuBars[Excel.XlSheetType.xlWorksheet].Menus[name];
+				return application.MenuBars[ExcelInterop.XlSheetType.xlWorksheet].Menus[name];
 			}
 
 			catch (Exception ex)
@@ -337,7 +338,7 @@ namespace Galdalin.CommonLibrary.Office
 		/// <param name="application">The application.</param>
 		/// <param name="name">The name.</param>
 		/// <param name="enabled">if set to <c>true</c> [enabled].</param>
-		public static void EnableMenuSafely(this Excel._Application application, string name, bool enabled)
+		public static void EnableMenuSafely(this ExcelInterop._Application application, string name, bool enabled)
 		{
 			try
 			{

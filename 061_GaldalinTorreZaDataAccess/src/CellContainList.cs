@@ -7,6 +7,10 @@ namespace Galdalin.TorreZa.DataAccess
 	{
 		never,
 		optional,
-		required
+		required,
+		// Members that 118 (the TorreZa Word document) names and the tree never numbers: each takes a number that
+		// collides with no other.
+		BUILDERCHOICELIST = 3,
+		INPUT = 4
 	} 
 }

@@ -6,6 +6,11 @@ namespace Galdalin.TorreZa.DataAccess
 	public enum ResetBehavior
 	{
 		defaultValues,
-		unanswered
+		unanswered,
+		// Members that 118 (the TorreZa Word document) names and the tree never numbers: each takes a number that
+		// collides with no other.
+		DEFAULT_VALUES = 2,
+		NO_ANSWER = 3,
+		ORIGINAL = 4
 	}
 }

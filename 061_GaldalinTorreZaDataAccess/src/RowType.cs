@@ -15,6 +15,30 @@ namespace Galdalin.TorreZa.DataAccess
 		Generic = 7,
 		Spacer = 8,
 		TableBottom = 9,
-		Undefined = 10
+		Undefined = 10,
+		// Members that 118 (the TorreZa Word document) names and the tree never numbers: each takes a number that
+		// collides with no other.
+		Action = 11,
+		Comments = 12,
+		ContentDeleted = 13,
+		Contents = 14,
+		Footer = 15,
+		FooterBottom = 16,
+		Header = 17,
+		Heading = 18,
+		Host = 19,
+		InsertedRow = 20,
+		Item = 21,
+		Mixed = 22,
+		Normal = 23,
+		NothingFlow = 24,
+		Other = 25,
+		Regular = 26,
+		RelatedWorkpaper = 27,
+		SignOff = 28,
+		SingleRowAnswer = 29,
+		TableHeader = 30,
+		TableSectionHeader = 31,
+		Unknown = 32
 	}
 }

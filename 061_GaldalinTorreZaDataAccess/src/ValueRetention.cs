@@ -6,6 +6,12 @@ namespace Galdalin.TorreZa.DataAccess
 	public enum ValueRetention
 	{
 		retain,
-		reset 
+		reset,
+		// Members that 118 (the TorreZa Word document) names and the tree never numbers: each takes a number that
+		// collides with no other.
+		NO = 2,
+		RETAIN = 3,
+		YES = 4,
+		Yes = 5
 	}
 }

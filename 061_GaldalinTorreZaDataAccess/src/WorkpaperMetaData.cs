@@ -21,6 +21,12 @@ namespace Galdalin.TorreZa.DataAccess
         /// PopulateMetaData would throw when it reads that slot's PropertyValue.
         /// </summary>
         private const int m_nNumberOfCustomDocValues = 44;
+
+        /// <summary>
+        /// Length of the workpaper GUID ("{...}" form) at the start of an engagement workpaper's file name, which the
+        /// TorreZa workbooks read back (011 reads Name.Substring(0, 38)).
+        /// </summary>
+        public const int SIZE_OF_GUID_IN_FILENAME = 38;
         /// <summary>
         /// One slot per custom property, in the order InitializeMetaDataArray fills them. That
         /// order is independent of the matching in PopulateMetaData and PrepareToSave, which look

@@ -180,10 +180,10 @@ namespace Galdalin.TorreZa.DataAccess
                 //Create XML node data.
                 this.XmlNodeData = new XmlDocument().CreateElement("table");
 
-                XmlNode nodeColumns = new XmlDocument().CreateElement("columns");
+                XmlNode nodeColumns = this.XmlNodeData.OwnerDocument.CreateElement("columns");
                 this.XmlNodeData.AppendChild(nodeColumns);
 
-                XmlNode nodeRows = new XmlDocument().CreateElement("rows");
+                XmlNode nodeRows = this.XmlNodeData.OwnerDocument.CreateElement("rows");
                 this.XmlNodeData.AppendChild(nodeRows);
             }
         }

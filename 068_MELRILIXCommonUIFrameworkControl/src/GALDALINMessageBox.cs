@@ -24,7 +24,7 @@ namespace MELRILIX.CommonUIFramework.Controls
     [TemplatePart(Name = c_FirstButtonTemplateName, Type = typeof(GALDALINButton))]
     [TemplatePart(Name = c_SecondButtonTemplateName, Type = typeof(GALDALINButton))]
     [TemplatePart(Name = c_ThirdButtonTemplateName, Type = typeof(GALDALINButton))]
-    public class GALDALINMessageBox : Window
+    public partial class GALDALINMessageBox : Window
     {
         #region Constants
 

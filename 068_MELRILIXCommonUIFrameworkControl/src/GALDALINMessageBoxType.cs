@@ -13,6 +13,10 @@ namespace MELRILIX.CommonUIFramework.Controls
         Custom,
         Warning,
         Information,
-        RemoveItemConfirmation
+        RemoveItemConfirmation,
+
+        // Names the portal SDK (082) uses for the confirmation box; aliases, listed last.
+        Confirm = DefaultConfirmtion,
+        OkCancel = DefaultConfirmtion
     }
 }

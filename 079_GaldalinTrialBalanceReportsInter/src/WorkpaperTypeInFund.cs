@@ -38,7 +38,21 @@ namespace Galdalin.TrialBalance.Reports.Interfaces
         /// parameter XML "type" (declared nowhere in the first commit; their numbers are free ones).
         /// </summary>
         FirmTemplate = 17,
-        AccountOnlyTrialBalance = 18
+        AccountOnlyTrialBalance = 18,
+        /// <summary>
+        /// The report kinds that 018's setup forms write as the parameter XML "type": not yet chosen (NA), a
+        /// trial balance view, the trial balance itself, the binder print and Form A reports of a trial balance,
+        /// the fund statement of changes, the contribution report and the JE report (declared nowhere in the first
+        /// commit; their numbers are free ones).
+        /// </summary>
+        NA = 30,
+        TrialBalanceView = 31,
+        TrialBalance = 32,
+        BinderPrint = 33,
+        FormA = 34,
+        FundStatementofChanges = 35,
+        Contribution = 36,
+        rdlgJE = 37
     }
 
     /// <summary>

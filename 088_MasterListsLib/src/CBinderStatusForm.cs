@@ -137,14 +137,14 @@ namespace MasterListsLib
 				{
 					DataSet tempDS = new DataSet();
 					//Are we connected to the Main Office DB
-					m_bMainOfficeServer = m_dbAccessMgr.IsServerMOS(m_strServerName, m_dBName, m_strServerName, ref strErrMsg);
+					m_bMainOfficeServer = m_dbAccessMgr.IsServerMOS(m_strServerName, m_dBName, m_strServerName, out strErrMsg);
 					SetMaxSequence();
 
 					String sqlQuery;
 					sqlQuery = "USP_Admin_VW_LU_BinderStatus_Sel";
 					// The grid is filled only when the query returns at least one row. With an
 					// empty result the grid keeps no data source.
-					if (m_dbAccessMgr.ExecuteGenericSQL(m_strServerName, m_dBName, sqlQuery, ref m_dBdataSet, ref strErrMsg) && m_dBdataSet.Tables.Count > 0 && m_dBdataSet.Tables[0].Rows.Count > 0)
+					if (m_dbAccessMgr.ExecuteGenericSQL(m_strServerName, m_dBName, sqlQuery, ref m_dBdataSet, out strErrMsg) && m_dBdataSet.Tables.Count > 0 && m_dBdataSet.Tables[0].Rows.Count > 0)
 					{
 						// retrieved data from the DB, use this DS for the Grid
 						BinderTypeGridCtrl.DataSource = m_gridDataSetTbl;
@@ -159,7 +159,7 @@ namespace MasterListsLib
 						sqlQuery = "USP_Admin_LU_CustomBinderStatus_SelNotReferred";
 						// The list of unreferenced items must be set before rows are added,
 						// because the grid table uses it in CanShowInHideList.
-						if (m_dbAccessMgr.ExecuteGenericSQL(m_strServerName, m_dBName, sqlQuery, ref tempDS, ref strErrMsg) && tempDS.Tables.Count > 0)
+						if (m_dbAccessMgr.ExecuteGenericSQL(m_strServerName, m_dBName, sqlQuery, ref tempDS, out strErrMsg) && tempDS.Tables.Count > 0)
 						{
 							m_gridDataSetTbl.SetUnReferenceditems(tempDS.Tables[0]);
 						}
@@ -196,7 +196,7 @@ namespace MasterListsLib
 					adminCmd.Parameters.Add("@i_FiltorOption", SqlDbType.Bit);
 					adminCmd.Parameters["@i_FiltorOption"].Direction = ParameterDirection.Input;
 					adminCmd.Parameters["@i_FiltorOption"].Value = 1;
-					if (!m_dbAccessMgr.ExecuteCommandSQL(m_strServerName, m_dBName, ref adminCmd, ref m_dBDeletedRecDataSet, ref strErrMsg))
+					if (!m_dbAccessMgr.ExecuteCommandSQL(m_strServerName, m_dBName, ref adminCmd, ref m_dBDeletedRecDataSet, out strErrMsg))
 					{
 						ReportError(strErrMsg);
 					}
@@ -257,7 +257,7 @@ namespace MasterListsLib
 				try
 				{
 					sqlCon = new SqlConnection();
-					m_dbAccessMgr.ConnectToDB(m_strServerName, m_dBName, ref sqlCon, ref strErrMsg);
+					m_dbAccessMgr.ConnectToDB(m_strServerName, m_dBName, ref sqlCon, out strErrMsg);
 					// The connection from ConnectToDB must be open, because BeginTransaction needs
 					// an open connection.
 					SaveRecords(ref sqlCon, out strErrMsg);
@@ -644,7 +644,7 @@ namespace MasterListsLib
 				{
 					// Create and open SqlConnection object
 					sqlCon = new SqlConnection();
-					m_dbAccessMgr.ConnectToDB(m_strServerName, m_dBName, ref sqlCon, ref strErrMsg);
+					m_dbAccessMgr.ConnectToDB(m_strServerName, m_dBName, ref sqlCon, out strErrMsg);
 					sqlCmd = new SqlCommand();
 					sqlCmd.Connection = sqlCon;
 

@@ -363,7 +363,7 @@ namespace MasterListsLib
 					// This must run before anything enables buttons. DisableCtrls4SOS reads this
 					// flag to make the form read-only when the server is not the main office
 					// server.
-					m_bMainOfficeServer = m_dbAccessMgr.IsServerMOS(m_strServerName, m_dBName, m_strServerName, ref strErrMsg);
+					m_bMainOfficeServer = m_dbAccessMgr.IsServerMOS(m_strServerName, m_dBName, m_strServerName, out strErrMsg);
 
 					SetMaxSequence();
 										
@@ -372,7 +372,7 @@ namespace MasterListsLib
 					//
 					cmdText = "EXEC USP_LU_BinderType_MasterList_Sel";
 
-					if(m_dbAccessMgr.ExecuteGenericSQL(m_strServerName, m_dBName, cmdText, ref m_dBdataSet, ref strErrMsg))
+					if(m_dbAccessMgr.ExecuteGenericSQL(m_strServerName, m_dBName, cmdText, ref m_dBdataSet, out strErrMsg))
 					{
 						if (m_dBdataSet.Tables.Count > 0 && m_dBdataSet.Tables[0].Rows.Count > 0)
 						{
@@ -387,7 +387,7 @@ namespace MasterListsLib
 
 							cmdText = "USP_LU_BinderType_SelNotReferred";
 
-							if (m_dbAccessMgr.ExecuteGenericSQL(m_strServerName, m_dBName, cmdText, ref dSetTmp, ref strErrMsg) && dSetTmp.Tables.Count > 0)
+							if (m_dbAccessMgr.ExecuteGenericSQL(m_strServerName, m_dBName, cmdText, ref dSetTmp, out strErrMsg) && dSetTmp.Tables.Count > 0)
 							{
 								m_gridDataSetTbl.SetUnReferenceditems(dSetTmp.Tables[0]);
 							}
@@ -470,7 +470,7 @@ namespace MasterListsLib
 					sqlCmd.Parameters["@i_FiltorOption"].Direction = ParameterDirection.Input;
 					sqlCmd.Parameters["@i_FiltorOption"].Value = 1;
 
-					if (!m_dbAccessMgr.ExecuteCommandSQL(m_strServerName, m_dBName, ref sqlCmd, ref m_dBDeletedRecDataSet, ref strErrMsg))
+					if (!m_dbAccessMgr.ExecuteCommandSQL(m_strServerName, m_dBName, ref sqlCmd, ref m_dBDeletedRecDataSet, out strErrMsg))
 					{
 						ReportError(strErrMsg);
 					}
@@ -488,11 +488,11 @@ namespace MasterListsLib
 
 					//get Combobox-item-source for AssemblyAssemblyStartPeriod
 					cmdText = "USP_Admin_GetDCDPeriodStartDateTypes";
-					m_dbAccessMgr.ExecuteGenericSQL(m_strServerName, m_dBName, cmdText, ref m_assemblyDataSet, ref strErrMsg);
+					m_dbAccessMgr.ExecuteGenericSQL(m_strServerName, m_dBName, cmdText, ref m_assemblyDataSet, out strErrMsg);
 
 					//get Combobox-item-source for start retention period
 					cmdText = "USP_Admin_GetRetentionPeriodStartDateTypes";
-					m_dbAccessMgr.ExecuteGenericSQL(m_strServerName, m_dBName, cmdText, ref m_retentionDataSet, ref strErrMsg);
+					m_dbAccessMgr.ExecuteGenericSQL(m_strServerName, m_dBName, cmdText, ref m_retentionDataSet, out strErrMsg);
 				}
 				catch (Exception err)
 				{
@@ -548,7 +548,7 @@ namespace MasterListsLib
 				try
 				{
 					sqlCon = new System.Data.SqlClient.SqlConnection();
-					m_dbAccessMgr.ConnectToDB(m_strServerName, m_dBName, ref sqlCon, ref strErrMsg);
+					m_dbAccessMgr.ConnectToDB(m_strServerName, m_dBName, ref sqlCon, out strErrMsg);
 
 					SaveRecords(ref sqlCon, out strErrMsg);
 
@@ -1239,7 +1239,7 @@ namespace MasterListsLib
 			try
 			{
 				sqlCon = new System.Data.SqlClient.SqlConnection();
-				m_dbAccessMgr.ConnectToDB(m_strServerName, m_dBName, ref sqlCon, ref strErrMsg);
+				m_dbAccessMgr.ConnectToDB(m_strServerName, m_dBName, ref sqlCon, out strErrMsg);
 
 				sqlCmd = new System.Data.SqlClient.SqlCommand();
 				sqlCmd.Connection  = sqlCon;

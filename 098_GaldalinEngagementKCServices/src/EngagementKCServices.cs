@@ -218,7 +218,7 @@ namespace Galdalin.Engagement.KCServices
                     Guid binderguid = Guid.Empty;
                     string xmlResult = string.Empty;
                     //Get the Binder guid of the binder
-                    base.GetBinderGuidFromDocPath(binderPath, ref binderguid, ref xmlResult);
+                    base.GetBinderGuidFromDocPath(binderPath, ref binderguid, out xmlResult);
                     //Then get the Workpaperinfo
                     var wpWithNoAutoApp = this.GetAllWorkpaperInfoWithNoAutoApp(machineName, staffguid, binderguid);
 
@@ -260,7 +260,7 @@ namespace Galdalin.Engagement.KCServices
                     Guid binderguid = Guid.Empty;
                     string xmlResult = string.Empty;
                     //Get the Binder guid of the binder
-                    base.GetBinderGuidFromDocPath(binderPath, ref binderguid, ref xmlResult);
+                    base.GetBinderGuidFromDocPath(binderPath, ref binderguid, out xmlResult);
                     //Then get the Workpaperinfo
                     var wpWithNoAutoApp = this.GetAllWorkpaperInfoWithNoAutoApp(machineName, staffguid, binderguid);
 
@@ -291,7 +291,7 @@ namespace Galdalin.Engagement.KCServices
                     // Staff assigned to the binder are read from the Fileroom admin database.
                     // Their table is keyed next so each workpaper row can look up people with
                     // Rows.Find.
-                    dbMgr.GetStaffAssignedToBinder(machineName, DBAccessMgr.AdminDBType.Fileroom, binderGuid, ref staffList, ref xmlResult);
+                    dbMgr.GetStaffAssignedToBinder(machineName, DBAccessMgr.AdminDBType.LocalAdmin, binderGuid, ref staffList, out xmlResult);
 
                     DataColumn column = staffList.Tables[0].Columns["staffguid"];
                     DataColumn[] columns = new DataColumn[1];
@@ -304,7 +304,7 @@ namespace Galdalin.Engagement.KCServices
                     // The false argument and the fileroom guid are passed to the inherited query
                     // unchanged. Only a true result produces XML. A binder with no workpapers
                     // still gives a root element with no children.
-                    if (base.GetWorkpapersInBinder(machineName, binderGuid, fileroomGuid, false, ref workpaperList, ref xmlResult))
+                    if (base.GetWorkpapersInBinder(machineName, binderGuid, fileroomGuid, false, ref workpaperList, out xmlResult))
                     {
                         // Initialize the XML Document
                         XmlDocument workpapersXml = new XmlDocument();
@@ -1015,7 +1015,7 @@ namespace Galdalin.Engagement.KCServices
                 try
                 {
                     SqlConnection dbConn = new SqlConnection();
-                    this.ConnectToDB(machineName, DBAccessMgr.AdminDBType.Fileroom.ToString(), ref dbConn, ref ErrorMsg);
+                    this.ConnectToDB(machineName, DBAccessMgr.AdminDBType.LocalAdmin.ToString(), ref dbConn, out ErrorMsg);
                     var loginGuid = new Guid(currentUserId);
 
                     SqlCommand sqlComm = new SqlCommand("dbo.USP_LFRSelByStaffID", dbConn);

@@ -14,7 +14,10 @@ namespace DCDReportLib
     [System.Runtime.InteropServices.GuidAttribute("17049B7E-142C-4668-9C18-3CB4489A982F")]
     public enum GaldalinModule
     {
-        eAdmin, eWM
+        eAdmin, eWM,
+        // Alias (the tree never numbers it): the Handler runs CFR reports as eCFR, and the admin module is the
+        // central file room's, so it takes eAdmin's form states.
+        eCFR = eAdmin
     }
 
     /// <summary>
@@ -59,7 +62,15 @@ namespace DCDReportLib
         eYearEnd,
         ePeriodEnd,
         eRetentionPeriod,
-        eNoDateRange
+        eNoDateRange,
+        // The names 137 (DCDScheduledReport) reads the stored date range by: aliases of the members above.
+        DocCompletionDate = eDCD,
+        YearEnd = eYearEnd,
+        PeriodEnd = ePeriodEnd,
+        RetentionPeriod = eRetentionPeriod,
+        NoDateRange = eNoDateRange,
+        // The tree never numbers it: -1 collides with no other member (137 keeps -1 for "not loaded yet" too).
+        Undefined = -1
     }
 
     /// <summary>

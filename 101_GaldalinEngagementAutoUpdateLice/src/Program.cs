@@ -36,7 +36,7 @@ namespace Galdalin.Engagement.AutoUpdate.License
 
                 switch (ret)
                 {
-                    case PermKeyReturnCode.PermKeyLicenseDownloadFailedError:
+                    case PermKeyReturnCode.LicenseDownloadFailed:
                         notificationRequest.Reason = "License download failed.";
                         break;
                     case PermKeyReturnCode.ReadPermInfoFailed:
@@ -44,32 +44,32 @@ namespace Galdalin.Engagement.AutoUpdate.License
                         break;
                     // Mismatch warnings still leave LicenseUpdateFailed true, so they are notified
                     // and logged as failures.
-                    case PermKeyReturnCode.ProductIdMismatchWarning:
+                    case PermKeyReturnCode.ProductIdMismatch:
                         notificationRequest.Reason = "Product ID mismatch.";
                         break;
-                    case PermKeyReturnCode.BrandIdMismatchWarning:
+                    case PermKeyReturnCode.BrandIdMismatch:
                         notificationRequest.Reason = "Brand ID mismatch.";
                         break;
-                    case PermKeyReturnCode.AccountNumberMismatchError:
+                    case PermKeyReturnCode.AccountNumberMismatch:
                         notificationRequest.Reason = "Account number mismatch.";
                         break;
-                    case PermKeyReturnCode.PermKeyFailedError:
+                    case PermKeyReturnCode.UnknownError:
                         notificationRequest.Reason = "Unknown error occurred.";
                         break;
                     // Success leaves Reason empty, so the history message for a successful
                     // download is empty.
-                    case PermKeyReturnCode.PermKeyLicenseDownloadSucceeded:
+                    case PermKeyReturnCode.Success:
                         notificationRequest.LicenseUpdateFailed = false;
                         break;
-                    case PermKeyReturnCode.PermKeyLicenseDownloadSkipped:
-                    case PermKeyReturnCode.PermKeyLicenseDataHashSame:
+                    case PermKeyReturnCode.BypassUnlocked:
+                    case PermKeyReturnCode.NotMainOfficeServer:
                         // version lower, license data hash same
                         notificationRequest.LicenseUpdateFailed = false;
                         // Skipped and same-hash runs return before notifying admins and before the
                         // history write, so these runs leave no history record.
                         isEndProcessing = true;
                         break;
-                    case PermKeyReturnCode.PermKeyLicenseNotExisting:
+                    case PermKeyReturnCode.NoPermKeysFound:
                         notificationRequest.Reason = "No perm keys found.";
                         break;
                     default:

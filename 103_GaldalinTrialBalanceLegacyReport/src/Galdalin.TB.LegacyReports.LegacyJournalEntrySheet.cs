@@ -6,7 +6,6 @@ using Galdalin.TrialBalance.Infrastructure;
 using Galdalin.TrialBalance.Infrastructure.Interfaces;
 using UpgradeHelpers.VB6.DB;
 using UpgradeHelpers.VB6.DB.ADO;
-using IwColor = Galdalin.TrialBalance.Infrastructure.Enumerators.IwColor;
 using Galdalin.TrialBalance.Infrastructure.Utility.ExcelGeneration;
 
 namespace Galdalin.TrialBalance.LegacyReports

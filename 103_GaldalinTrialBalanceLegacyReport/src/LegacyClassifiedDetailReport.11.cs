@@ -13,9 +13,7 @@ using System.Collections.Specialized;
 using System.Data;
 using System.Linq;
 using System.Windows.Forms;
-using CGlobalFunctions = Galdalin.CommonLibrary.GlobalFunctions;
 using GlobalFunctions = Galdalin.TrialBalance.Infrastructure.GlobalFunctions ;
-using IGlobalFunctions = Galdalin.TrialBalance.Data.IGlobalFunctions;
 
 namespace Galdalin.TrialBalance.LegacyReports
 {

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using Galdalin.CommonLibrary;
-using dao = Microsoft.Office.Interop.Access.Dao;
 using Excel = Microsoft.Office.Interop.Excel;
 
 using PostSharp.Aspects;

@@ -17,7 +17,6 @@ using Galdalin.TrialBalance.Infrastructure;
 using Microsoft.Office.Interop.Excel;
 using Galdalin.TrialBalance.PeriodIndependent;
 using Galdalin.TrialBalance.Data;
-using Collections = Galdalin.CommonLibrary.Collections;
 using Constants = Microsoft.Office.Interop.Excel.Constants;
 using UpgradeHelpers.VB6.DB.ADO;
 namespace Galdalin.TrialBalance.LegacyReports

@@ -12,7 +12,6 @@ namespace Galdalin.TrialBalance.LegacyReports
     using Galdalin.TrialBalance.Resources;
     using Galdalin.CommonLibrary;
     using Galdalin.TrialBalance.Infrastructure;
-    using Structures = Galdalin.TrialBalance.LegacyReports.Structures;
     using Microsoft.Office.Interop.Excel;
 
     public partial class LegacyClassifiedDetailReport : LegacyReport

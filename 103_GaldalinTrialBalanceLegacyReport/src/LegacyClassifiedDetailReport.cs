@@ -33,7 +33,6 @@ using Galdalin.TrialBalance.ReportOffice.Data.PrintSelection;
 using Galdalin.TrialBalance.ReportOffice.Excel;
 using Galdalin.TrialBalance.DataModel.ReportDesign;
 using Galdalin.TrialBalance.FrameworkUI.Adapters.BusinessLogicSearch.Results;
-using DataColumn = Galdalin.TrialBalance.DataModel.DataColumn;
 
 namespace Galdalin.TrialBalance.LegacyReports
 {

@@ -36,7 +36,7 @@ namespace Galdalin.TrialBalance.LegacyReports
             using (new FunctionTimer((Func<string>)null)) {
                 try {
                     OrderedDictionary collGroup = null;
-                    LegacyReportsGlobalVariables.oxlAPP = myApp;
+                    LegacyReportsGlobalVariables.oxlAPP = (Microsoft.Office.Interop.Excel.Application)myApp;
 
                     UpgradeHelpers.VB6.DB.ADO.ADORecordSetHelper datBound = null;
 

@@ -10,14 +10,6 @@ using System.Globalization;
 using Galdalin.CommonLibrary;
 using Localizer = Galdalin.TrialBalance.Infrastructure.Localizer;
 using Microsoft.Office.Interop.Excel;
-using Alignment = Galdalin.TrialBalance.BL.Office.Alignment;
-using Address = Galdalin.TrialBalance.BL.Office.Address;
-using HorizontalAlignment = Galdalin.TrialBalance.BL.Office.HorizontalAlignment;
-using VerticalAlignment = Galdalin.TrialBalance.BL.Office.VerticalAlignment;
-using Borders = Galdalin.TrialBalance.BL.Office.Borders;
-using ExcelConstants = Galdalin.TrialBalance.BL.Office.ExcelConstants;
-using ExcelFormatCode = Galdalin.TrialBalance.LegacyReports.Enums.ExcelFormatCode;
-using Workbook = Galdalin.TrialBalance.BL.Office.Workbook;
 
 
 namespace Galdalin.TrialBalance.LegacyReports

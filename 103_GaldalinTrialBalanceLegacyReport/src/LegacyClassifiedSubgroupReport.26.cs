@@ -12,7 +12,6 @@ using Galdalin.TrialBalance.Infrastructure;
 using Galdalin.TrialBalance.Data;
 using Galdalin.TrialBalance.DAL;
 using DialogResult = System.Windows.Forms.DialogResult;
-using static Galdalin.TrialBalance.Infrastructure.ConstantsShared;
 using static Galdalin.TrialBalance.LegacyReports.LegacyReportsConstants;
 using Galdalin.TrialBalance.DAL.Services;
 

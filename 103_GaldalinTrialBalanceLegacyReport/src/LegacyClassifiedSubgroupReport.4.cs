@@ -12,7 +12,6 @@ using Galdalin.TrialBalance.BL.Office;
 using UpgradeHelpers.VB6.Interfaces;
 using UpgradeHelpers.VB6.Extensions;
 using Microsoft.Office.Interop.Excel;
-using Action = Microsoft.Office.Interop.Excel.Action;
 using Galdalin.TrialBalance.Data;
 using Galdalin.CommonLibrary;
 using Galdalin.TrialBalance.Framework;

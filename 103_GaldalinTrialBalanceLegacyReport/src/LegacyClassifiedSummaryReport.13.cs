@@ -8,8 +8,6 @@ using Galdalin.TrialBalance.BL.Excel;
 using Galdalin.TrialBalance.BL.Reporting;
 using Galdalin.TrialBalance.DAL;
 using Galdalin.TrialBalance.Data;
-using Galdalin.TrialBalance.Excel.Reports;
-using Galdalin.TrialBalance.Excel.Reports.ReportExcel;
 using System;
 using System.Collections.Generic;
 using UpgradeHelpers.VB6.Collections;

@@ -143,7 +143,7 @@ namespace Galdalin.TrialBalance.LegacyReports
 												LegacyReportsGlobalVariables.oxlAPP.Cells[10, num10].Value2 = text3;
 												LegacyReportsGlobalVariables.oxlAPP.Cells[11, num10].Activate();
 												LegacyReportsGlobalVariables.oxlAPP.ActiveCell.set_Item(Missing.Value, Missing.Value, "JE Ref#");
-												LegacyReportsGlobalVariables.oxlAPP.ActiveCell.Font.SetBoldSafely(val: true);
+												LegacyReportsGlobalVariables.oxlAPP.ActiveCell.Font.SetBoldSafely(bold: true);
 												LegacyReportsGlobalVariables.oxlAPP.ActiveCell.Font.SetColorIndexSafely(2);
 												LegacyReportsGlobalVariables.oxlAPP.Columns[num10, Missing.Value].Select();
 												LegacyReportsGlobalVariables.oxlAPP.Columns[num10, Missing.Value].ColumnWidth = 15;
@@ -169,7 +169,7 @@ namespace Galdalin.TrialBalance.LegacyReports
 												LegacyReportsGlobalVariables.oxlAPP.Cells[10, num9].Value2 = text2;
 												LegacyReportsGlobalVariables.oxlAPP.Cells[11, num9].Activate();
 												LegacyReportsGlobalVariables.oxlAPP.ActiveCell.set_Item(Missing.Value, Missing.Value, text2);
-												LegacyReportsGlobalVariables.oxlAPP.ActiveCell.Font.SetBoldSafely(val: true);
+												LegacyReportsGlobalVariables.oxlAPP.ActiveCell.Font.SetBoldSafely(bold: true);
 												LegacyReportsGlobalVariables.oxlAPP.ActiveCell.Font.SetColorIndexSafely(2);
 												for (int j = 1; j <= HeaderCollection.Count; j++)
 												{

@@ -9,7 +9,6 @@ using Galdalin.CommonLibrary.Data;
 using Galdalin.CommonLibrary.Tracing;
 using Galdalin.CommonLibrary.Types;
 using Galdalin.TrialBalance.Data;
-using Support = Galdalin.TrialBalance.Infrastructure.Support;
 using System;
 using UpgradeHelpers;
 using UpgradeHelpers.Helpers;
@@ -19,7 +18,6 @@ using Galdalin.TrialBalance.BL.ExportData;
 using Galdalin.TrialBalance.BL.ImportPMData;
 using Galdalin.CommonLibrary.Otl;
 using System.Data;
-using Galdalin.TrialBalance.Support;
 using System.Drawing;
 using static Galdalin.TrialBalance.LegacyReports.LegacyReportsGlobalVariables;
 

@@ -83,7 +83,7 @@ namespace Galdalin.TrialBalance.LegacyReports
 
                         // Reference columns are added or removed only for the classified sheet
                         // type, following the workbook's bShowWPRef property.
-                        if (sheetType == (int)Galdalin.TrialBalance.Infrastructure.Enums.SheetType.tbsClassified)
+                        if (sheetType == (int)Galdalin.TrialBalance.Infrastructure.Enums.SheetType.ClassifiedSummarySheet)
                         {
                             if (Convert.ToBoolean(LegacyReportsGlobalVariables.oxlAPP.ActiveWorkbook.CustomDocumentProperties["bShowWPRef"].Value))
                             {

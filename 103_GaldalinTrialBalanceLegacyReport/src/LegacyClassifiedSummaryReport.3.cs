@@ -9,9 +9,6 @@ using Microsoft.VisualBasic;
 using Microsoft.VisualBasic.CompilerServices;
 using Microsoft.Office;
 using Excel = Microsoft.Office.Interop.Excel;
-using VBStrings = Galdalin.Common.UpgradeHelpers.VB6.ConversionStrings;
-using VB6 = Galdalin.Common.UpgradeHelpers.VB6.VB6Helper;
-using RuntimeEnvironment = Galdalin.Common.UpgradeHelpers.VB6.VB6RuntimeEnvironment;
 using ADODB;
 using Galdalin.Common.UpgradeHelpers.VB6.DB;
 using Microsoft.Win32;
@@ -23,16 +20,7 @@ using PostSharp.Aspects.Internals;
 using Galdalin.CommonLibrary.Office;
 using Galdalin.Common.UpgradeHelpers.VB6.WinAPI;
 
-using static Galdalin.Common.UpgradeHelpers.VB6.VBMath;
-using static Galdalin.Common.UpgradeHelpers.VB6.ControlArray;
-using static Galdalin.Common.UpgradeHelpers.VB6.VBFixesUpgradeStubs;
-using static Galdalin.Common.UpgradeHelpers.VB6.VBFixesUpgradeStubsCore;
-using static Galdalin.Common.UpgradeHelpers.VB6.VB6APIConversionUpgradeStubs;
-using static Galdalin.Common.UpgradeHelpers.VB6.VB6APIConversionUpgradeStubsCore;
-using static Galdalin.Common.UpgradeHelpers.VB6.OptionalBuiltInConstants;
-using static Galdalin.Common.UpgradeHelpers.VB6.NullableWrapper;
 using static Galdalin.TrialBalance.LegacyReports.LegacyReportsGlobalVariables;
-using static Galdalin.TrialBalance.LegacyReports.LegacyReports_StaticStuff;
 using static Galdalin.TrialBalance.LegacyReports.LegacyReportsStaticFunctions;
 
 namespace Galdalin.TrialBalance.LegacyReports

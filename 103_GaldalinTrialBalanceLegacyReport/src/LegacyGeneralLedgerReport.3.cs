@@ -11,7 +11,6 @@ using Microsoft.VisualBasic;
 using Galdalin.TrialBalance.Infrastructure;
 using Galdalin.TrialBalance.Infrastructure.Logging;
 using Galdalin.TrialBalance.BL.Accounts;
-using BLLogger = Galdalin.TrialBalance.BL.Logger;
 
 namespace Galdalin.TrialBalance.LegacyReports
 {

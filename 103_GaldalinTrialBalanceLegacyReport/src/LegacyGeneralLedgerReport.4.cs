@@ -37,9 +37,9 @@ namespace Galdalin.TrialBalance.LegacyReports
                 // raw text is passed on and DateTime.Parse throws on it, so an unreadable date
                 // fails the whole count.
                 DateTime tempdate = DateTime.Parse(
-                    DateTime.TryParse(AutoAppProxy.PYEDATE(_binderGuid: _binderGuid, whichPeriod: 0), out pye)
+                    DateTime.TryParse(AutoAppProxy.PYEDATE(binderGuid: _binderGuid, period: 0), out pye)
                         ? pye.ToString("yyyy/MM/dd")
-                        : AutoAppProxy.PYEDATE(_binderGuid: _binderGuid, whichPeriod: 0));
+                        : AutoAppProxy.PYEDATE(binderGuid: _binderGuid, period: 0));
                 // The prior year end is moved back one year before periods are compared against
                 // it. Example: 2023/06/30 becomes 2022/06/30.
                 tempdate = tempdate.AddYears(-1);
@@ -59,19 +59,19 @@ namespace Galdalin.TrialBalance.LegacyReports
                 for (int x = 1; x <= 12; x++)
                 {
                     var dt = DateTime.FromOADate(0);
-                    var d = DateTime.TryParse(AutoAppProxy.PPEDATE(_binderGuid: _binderGuid, whichPeriod: x), out dt)
+                    var d = DateTime.TryParse(AutoAppProxy.PPEDATE(binderGuid: _binderGuid, period: x), out dt)
                         ? dt.ToString("yyyy/MM/dd")
-                        : AutoAppProxy.PPEDATE(_binderGuid: _binderGuid, whichPeriod: x);
+                        : AutoAppProxy.PPEDATE(binderGuid: _binderGuid, period: x);
                     // Dates are compared as yyyy/MM/dd strings, where ordinal order matches date
                     // order; a period date that failed to parse stays in its raw form and compares
                     // by its characters instead.
                     if (string.CompareOrdinal(PYE, d) <= 0)
                     {
                         var dt2 = DateTime.FromOADate(0);
-                        var d2 = DateTime.TryParse(AutoAppProxy.PPEDATE(_binderGuid: _binderGuid, whichPeriod: x),
+                        var d2 = DateTime.TryParse(AutoAppProxy.PPEDATE(binderGuid: _binderGuid, period: x),
                                      out dt2)
                             ? dt2.ToString("yyyy/MM/dd")
-                            : AutoAppProxy.PPEDATE(_binderGuid: _binderGuid, whichPeriod: x);
+                            : AutoAppProxy.PPEDATE(binderGuid: _binderGuid, period: x);
                         // A period counts only while its end is on or before the current period
                         // end; the first later period ends the loop.
                         if (string.CompareOrdinal(CPE, d2) >= 0)
@@ -130,10 +130,10 @@ namespace Galdalin.TrialBalance.LegacyReports
                 {
                     var dt = DateTime.FromOADate(0);
                     oDateArr[i] =
-                        DateTime.TryParse(AutoAppProxy.PPEDATE(_binderGuid: _binderGuid, whichPeriod: iPeriods - i),
+                        DateTime.TryParse(AutoAppProxy.PPEDATE(binderGuid: _binderGuid, period: iPeriods - i),
                             out dt)
                             ? dt.ToString("yyyy/MM/dd")
-                            : AutoAppProxy.PPEDATE(_binderGuid: _binderGuid, whichPeriod: iPeriods - i);
+                            : AutoAppProxy.PPEDATE(binderGuid: _binderGuid, period: iPeriods - i);
                 }
 
                 //Get the whole TB and WU data and pass it to the output subs to get the period
@@ -210,10 +210,10 @@ namespace Galdalin.TrialBalance.LegacyReports
                 {
                     var dt = DateTime.FromOADate(0);
                     oDateArr[i] =
-                        DateTime.TryParse(AutoAppProxy.PPEDATE(_binderGuid: _binderGuid, whichPeriod: iPeriods - i),
+                        DateTime.TryParse(AutoAppProxy.PPEDATE(binderGuid: _binderGuid, period: iPeriods - i),
                             out dt)
                             ? dt.ToString("yyyy/MM/dd")
-                            : AutoAppProxy.PPEDATE(_binderGuid: _binderGuid, whichPeriod: iPeriods - i);
+                            : AutoAppProxy.PPEDATE(binderGuid: _binderGuid, period: iPeriods - i);
                 }
 
                 while (!rsAcc.EOF)
@@ -288,10 +288,10 @@ namespace Galdalin.TrialBalance.LegacyReports
                 {
                     var dt = DateTime.FromOADate(0);
                     oDateArr[i] =
-                        DateTime.TryParse(AutoAppProxy.PPEDATE(_binderGuid: _binderGuid, whichPeriod: iPeriods - i),
+                        DateTime.TryParse(AutoAppProxy.PPEDATE(binderGuid: _binderGuid, period: iPeriods - i),
                             out dt)
                             ? dt.ToString("yyyy/MM/dd")
-                            : AutoAppProxy.PPEDATE(_binderGuid: _binderGuid, whichPeriod: iPeriods - i);
+                            : AutoAppProxy.PPEDATE(binderGuid: _binderGuid, period: iPeriods - i);
                 }
 
                 var rsAcc = new ADORecordSetHelper(string.Empty);

@@ -16,7 +16,6 @@ using Galdalin.CommonLibrary.Tracing;
 using Galdalin.CommonLibrary.Office;
 using Galdalin.CommonLibrary.Drawing;
 using Galdalin.CommonLibrary.Searching;
-using Galdalin.TrialBalance.LegacyReports.Office;
 using IDataReader = System.Data.IDataReader;
 
 namespace Galdalin.TrialBalance.LegacyReports

@@ -16,16 +16,6 @@ using ADODB;
 using System.Data;
 using Galdalin.CommonLibrary.Office.Excel;
 using Constants = Microsoft.Office.Interop.Excel.Constants;
-using DataColumn = Galdalin.TrialBalance.DataAccess.DataModel.DataColumn;
-using JournalEntry = Galdalin.TrialBalance.DataAccess.DataModel.JournalEntry;
-using Client = Galdalin.TrialBalance.DataAccess.DataModel.Client;
-using ReportDefinition = Galdalin.TrialBalance.DataAccess.DataModel.ReportDefinition;
-using Book = Galdalin.TrialBalance.DataAccess.DataModel.Book;
-using LedgerEntry = Galdalin.TrialBalance.DataAccess.DataModel.LedgerEntry;
-using User = Galdalin.TrialBalance.DataAccess.DataModel.User;
-using JournalEntryLine = Galdalin.TrialBalance.DataAccess.DataModel.JournalEntryLine;
-using Contact = Galdalin.TrialBalance.DataAccess.DataModel.Contact;
-using DataTable = Galdalin.TrialBalance.DataAccess.DataModel.DataTable;
 
 namespace Galdalin.TrialBalance.LegacyReports
 {

@@ -11,11 +11,11 @@ using Infrastructure.CrossCutting.Logging.Attributes;
 using Galdalin.TrialBalance.BL;
 using Galdalin.TrialBalance.Infrastructure.Interfaces;
 using System.Globalization;
-using static Galdalin.TrialBalance.LegacyReports.Enums;
+using Galdalin.TrialBalance.LegacyReports.Enums;
 
 namespace Galdalin.TrialBalance.LegacyReports
 {
-    public abstract class LegacyReport : ILegacyReport
+    public abstract partial class LegacyReport : ILegacyReport
     {
         protected const int con_ColUID = 1;
         protected const string CONST_TAG_DESC = "Sum of Account Groups";
@@ -101,7 +101,7 @@ namespace Galdalin.TrialBalance.LegacyReports
                 {
                     // The link is built against the binder named by the global binder guid, so
                     // that guid must be set before a report is refreshed.
-                    var tbLink = TrialBalance.BL.TBLink.TBLinkFactory.CreateTBLink(Galdalin.TrialBalance.BL.TBLink.TBLinkType.BalTypePeriodMappingIntId, dbBinder.GetBinder(LegacyReportsGlobalVariables.binderGuid));
+                    var tbLink = TrialBalance.BL.TBLink.TBLinkFactory.CreateTBLink(Galdalin.TrialBalance.BL.TBLink.TBLinkType.AccountClass, dbBinder.GetBinder(LegacyReportsGlobalVariables.binderGuid));
                     tbLink.TrialBalanceName = LegacyReportsGlobalVariables.TrialBalanceName;
                     tbLink.GroupingListIntID = groupingId;
                     // int.Parse throws on a name such as "3.5" that double.TryParse accepted, so

@@ -21,7 +21,7 @@ namespace Galdalin.TrialBalance.LegacyReports
 		/// here ties them to the same instance.
 		/// </summary>
 		internal static Excel.Application oApp = null;
-		internal static PInvoke.UnsafeNative.Structures.POINTAPI pFrmWidthHeight = new PInvoke.UnsafeNative.Structures.POINTAPI();
+		internal static UpgradeHelpers.WinAPI.PInvoke.UnsafeNative.Structures.POINTAPI pFrmWidthHeight = new UpgradeHelpers.WinAPI.PInvoke.UnsafeNative.Structures.POINTAPI();
 		internal static int lpPrevWndProc = 0;
 		internal static int iGReportType = 0;
 		

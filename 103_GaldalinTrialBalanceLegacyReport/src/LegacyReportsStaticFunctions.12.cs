@@ -6,8 +6,6 @@ using Microsoft.Office.Interop.Excel;
 using UpgradeHelpers.VB6.DB.ADO;
 
 using GaldalinTrace = Galdalin.CommonLibrary.Tracing.GaldalinTrace;
-using TraceLocation = Galdalin.CommonLibrary.Tracing.TraceLocation;
-using TraceErrorException = Galdalin.CommonLibrary.Tracing.TraceErrorException;
 using Reflector = Galdalin.CommonLibrary.Reflector;
 using Galdalin.TrialBalance.DAL.COMInterop;
 using Galdalin.TrialBalance.LegacyReports;

@@ -11,7 +11,7 @@ namespace Galdalin.TrialBalance.LegacyReports
     using PostSharp;
 
     
-    public static class LegacyReportsStaticFunctions
+    public static partial class LegacyReportsStaticFunctions
     {
         internal static object CopyFormColumn(int iTHSheet, int iSourceX, int iDestX, int iSourceY, int iDestY, bool bMinus, int lSheet1Bottom)
         {

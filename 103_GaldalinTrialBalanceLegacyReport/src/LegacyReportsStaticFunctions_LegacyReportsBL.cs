@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 using Office2010 = Microsoft.Office.Core;
-using Access = Microsoft.Office.Interop.Access;
 using Excel = Microsoft.Office.Interop.Excel;
 using Galdalin.CommonLibrary.Extensions;
 using Galdalin.TrialBalance.BL.Entities;

@@ -14,7 +14,6 @@ using Galdalin.TrialBalance.Data;
 using Galdalin.TrialBalance.Infrastructure;
 using Galdalin.Common.UpgradeHelpers.WinAPI;
 using Scripting;
-using static Galdalin.TrialBalance.Infrastructure.TrialBalanceGlobalVariables;
 using static Galdalin.TrialBalance.Infrastructure.GlobalFunctions;
 
 namespace Galdalin.TrialBalance.LegacyReports

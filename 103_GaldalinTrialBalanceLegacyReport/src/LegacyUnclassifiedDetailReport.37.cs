@@ -17,7 +17,6 @@ using Galdalin.TrialBalance.DAL;
 using Galdalin.TrialBalance.Infrastructure;
 using Galdalin.TrialBalance.Infrastructure.Interfaces;
 using Galdalin.TrialBalance.Infrastructure.DocumentProperties;
-using Galdalin.TrialBalance.LegacyReports.Infrastructure;
 using Galdalin.Common.UpgradeHelpers.VB6.Office;
 using PostSharp.Aspects;
 using Range = Microsoft.Office.Interop.Excel.Range;

@@ -15,12 +15,7 @@ using TBData;
 using Galdalin.CommonLibrary.Office.UpgradeHelpers;
 using Galdalin.TrialBalance.Data;
 using BLLib = Galdalin.TrialBalance.BusinessLogic;
-using DBUtil = Galdalin.TrialBalance.DataAccess.DBUtility;
-using Dph = Galdalin.TrialBalance.Data.DataParameterHelper;
-using Sh = Galdalin.TrialBalance.DataAccess.SQLHelper;
-using UH = Galdalin.TrialBalance.GUI.UpgradeHelpers;
 using Galdalin.CommonLibrary.UpgradeHelpers;
-using Output = Galdalin.TrialBalance.Output;
 using Galdalin.CommonLibrary;
 
 namespace Galdalin.TrialBalance.LegacyReports

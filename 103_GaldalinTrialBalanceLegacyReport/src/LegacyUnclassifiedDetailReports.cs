@@ -15,9 +15,7 @@ using Galdalin.TrialBalance.DAL;
 using Galdalin.TrialBalance.Data;
 using Galdalin.TrialBalance.Infrastructure;
 using static Galdalin.TrialBalance.LegacyReports.LegacyReportsGlobalVariables;
-using static Galdalin.TrialBalance.LegacyReports.LegacyReportsSubs;
 using static Galdalin.TrialBalance.LegacyReports.LegacyReportsStaticFunctions;
-using static Galdalin.TrialBalance.LegacyReports.LegacyReportCommonGlobalFunctions;
 using static Galdalin.TrialBalance.Infrastructure.GlobalFunctions;
 using PostSharp.Extensibility;
 

@@ -6,7 +6,6 @@ using System;
 using System.Collections.Specialized;
 using System.Windows.Forms;
 using UpgradeHelpers.VB6.DB.ADO;
-using UpTo = Galdalin.CommonLibrary.AppMessageBox.UnhandledErrorPromptType;
 using VB = Microsoft.VisualBasic;
 
 namespace Galdalin.TrialBalance.LegacyReports

@@ -12,7 +12,7 @@ namespace Galdalin.TrialBalance.LegacyReports
     using System.Data;
     using System.Globalization;
 
-    public class LegacyUnclassifiedSubgroupReport : LegacyReport
+    public partial class LegacyUnclassifiedSubgroupReport : LegacyReport
     {
         /// <summary>
         /// Formats columns iColStart through iColEnd inclusive on the active Excel sheet, using the

@@ -7,7 +7,6 @@ using Galdalin.CommonLibrary.Tracing;
 using Galdalin.Common.UpgradeHelpers.VB6;
 using Microsoft.VisualBasic;
 using String = System.String;
-using Collection = Galdalin.Common.UpgradeHelpers.VB6.UpgradeCollection;
 using Galdalin.CommonLibrary.Office;
 using PostSharp.Patterns.Diagnostics;
 using Galdalin.TrialBalance.BL;

@@ -75,7 +75,7 @@ namespace Galdalin.TrialBalance.LegacyReports
 						catch (Exception ex)
 						{
 							GaldalinTrace.WriteException(ex);
-							AppMessageBox.ShowError(Reflector.GetFunctionName(bFullQualified: true), ex);
+							AppMessageBox.ShowError(Reflector.GetFunctionName(fullName: true), ex);
 						}
 						try
 						{
@@ -106,7 +106,7 @@ namespace Galdalin.TrialBalance.LegacyReports
 								catch (Exception ex2)
 								{
 									GaldalinTrace.WriteException(ex2);
-									AppMessageBox.ShowError(Reflector.GetFunctionName(bFullQualified: true), ex2);
+									AppMessageBox.ShowError(Reflector.GetFunctionName(fullName: true), ex2);
 								}
 								switch (iType)
 								{
@@ -156,7 +156,7 @@ namespace Galdalin.TrialBalance.LegacyReports
 						catch (Exception ex3)
 						{
 							GaldalinTrace.WriteException(ex3);
-							AppMessageBox.ShowError(Reflector.GetFunctionName(bFullQualified: true), ex3);
+							AppMessageBox.ShowError(Reflector.GetFunctionName(fullName: true), ex3);
 						}
 						double parsedNumber2 = 0.0;
 						// Only numeric markers reach this second pass, which runs after the link
@@ -214,7 +214,7 @@ namespace Galdalin.TrialBalance.LegacyReports
 					catch (Exception ex4)
 					{
 						GaldalinTrace.WriteException(ex4);
-						AppMessageBox.ShowError(Reflector.GetFunctionName(bFullQualified: true), ex4);
+						AppMessageBox.ShowError(Reflector.GetFunctionName(fullName: true), ex4);
 					}
 				}
 				// Types 4 and 6 always hide column 7 after the scan.
@@ -226,7 +226,7 @@ namespace Galdalin.TrialBalance.LegacyReports
 			catch (Exception ex5)
 			{
 				GaldalinTrace.WriteException(ex5);
-				AppMessageBox.ShowError(Reflector.GetFunctionName(bFullQualified: true), ex5);
+				AppMessageBox.ShowError(Reflector.GetFunctionName(fullName: true), ex5);
 			}
 		}
     }

@@ -9,8 +9,6 @@ using UpgradeHelpers.VB6.DB.ADO;
 
 using UpgradeHelpers.WinAPI;
 
-using VB6 = UpgradeHelpers.VB6.VB6;
-using Constants = UpgradeHelpers.VB6.Constants;
 using Excel = Microsoft.Office.Interop.Excel;
 
 using static Galdalin.CommonLibrary.Tracing.GaldalinTrace;

@@ -8,11 +8,8 @@ using PostSharp.Aspects;
 
 namespace Galdalin.TrialBalance.LegacyReports
 {
-    public class LegacyUnclassifiedSummaryReport : LegacyReport
+    public partial class LegacyUnclassifiedSummaryReport : LegacyReport
     {
-        private int Sheet1Bottom;
-        private DAL.TBSearchResultDictionary g_oColumnsRS;
-		private DAL.TBSearchController g_GlobalTBSearch;
     	/// <summary>
     	/// Always returns null; failures are logged and rethrown.
     	/// </summary>

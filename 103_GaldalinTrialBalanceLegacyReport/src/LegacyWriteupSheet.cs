@@ -61,7 +61,7 @@ namespace Galdalin.TrialBalance.LegacyReports
 				// A zero base row means the journal layout was not found on the sheet.
 				if (iBaseRow == 0) //Base
 				{
-					ErrorHandler.DisplayMessageBox(MessageId.ErrDataLost);
+					ErrorHandler.DisplayMessageBox(MessageId.ErrorLossOfData);
 					return UpdateWUSheetRet;
 				}
 
@@ -70,13 +70,13 @@ namespace Galdalin.TrialBalance.LegacyReports
 				oxlAPP.Columns[iMinus1Col, Type.Missing].Hidden = true;
 				if (!(iMinus1Col > 0))
 				{
-					ErrorHandler.DisplayMessageBox(MessageId.ErrDataLost);
+					ErrorHandler.DisplayMessageBox(MessageId.ErrorLossOfData);
 					return UpdateWUSheetRet;
 				}
 
 				if (sFullDBPath == string.Empty)
 				{
-					ErrorHandler.DisplayMessageBox(MessageId.ErrDataLost);
+					ErrorHandler.DisplayMessageBox(MessageId.ErrorLossOfData);
 					return UpdateWUSheetRet;
 				}
 				else

@@ -27,6 +27,8 @@ namespace DBAccessLib
 		{
 			LocalAdmin = 0,
 			CentralAdmin = 1,
+			// 137 (DCDScheduledReport) names its admin database by this member; the tree never numbers it: 2 collides with no other.
+			AdminDB = 2,
 		}
 
 		private readonly GaldalinResManager resMgr;

@@ -8,7 +8,7 @@ namespace Galdalin.Engagement.Infrastructure
     /// ConfigurableExceptionHandler, which decides by Show and Rethrow whether to display and
     /// rethrow it.
     /// </summary>
-    public static class ApplicationEntryPoint
+    public static partial class ApplicationEntryPoint
     {
         /// <summary>
         /// Defaults to showing the error and never rethrowing, so the caller carries on after a

@@ -27,12 +27,12 @@ namespace Galdalin.Engagement.Commands
 					//-- RETRIEVE THE PATH
 					var fileRoomPath = contextInstance.GetFileRoomWorkpaperPath(fileRoomGuid);					
 					var selectedBinder = new SelectedBinder(
-						sqlComputerName: sqlComputerName,
-						fileRoomGuid: new FileRoomGuid(fileRoomId),
-						binderGuid: new BinderGuid(binderId),
-						staffGuid: new StaffGuid(staffId),
+						machineName: sqlComputerName,
+						fileRoomId: new FileRoomGuid(fileRoomId),
+						binderId: new BinderGuid(binderId),
+						staffId: new StaffGuid(staffId),
 						isCentral: isCentral,						
-						cfrPath: fileRoomPath);
+						workpapersPath: fileRoomPath);
 
 					var orchestrator = new DoubleClickCfrBinderMessageOrchestrator(selectedBinder);
 					orchestrator.Run();

@@ -12,7 +12,7 @@ namespace Galdalin.Engagement.Commands
 	/// Shows the login screen and returns the signed-in staff member. The data context is reset
 	/// afterwards, so callers must set the server again before any further data access.
 	/// </summary>
-	public static class LoginCommand
+	public static partial class LoginCommand
 	{
 		/// <summary>
 		/// Holds the server picked during the most recent login run. It keeps its value until the

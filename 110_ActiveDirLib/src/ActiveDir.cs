@@ -139,7 +139,8 @@ namespace ActiveDirLib
             try
             {
                 ds = new DirectorySearcher(de);
-                ds.Filter = "(&(objectClass=group))";
+                // DT_SECURITY: only security groups (groupType has the security bit 0x80000000 set).
+                ds.Filter = eDataType == AD_DATA_TYPE.DT_SECURITY ? "(&(objectClass=group)(groupType:1.2.840.113556.1.4.803:=2147483648))" : "(&(objectClass=group))";
                 ds.SearchScope = SearchScope.Subtree;
                 ds.ReferralChasing = System.DirectoryServices.ReferralChasingOption.None;
                 ds.PropertiesToLoad.Add(@"CN");
@@ -178,7 +179,7 @@ namespace ActiveDirLib
                                 dictGroupInfo.Add(obj.ToString(), deGroup);
                             }
                         }
-                        else if (eDataType == AD_DATA_TYPE.eDataTypeClassInfo)
+                        else if (eDataType == AD_DATA_TYPE.eDataTypeClassInfo || eDataType == AD_DATA_TYPE.DT_SECURITY)
                         {
                             AD_GroupInfo groupInfo = new AD_GroupInfo(ref deGroup);
                             // Keyed by GUID, so groups with the same name are kept apart.
@@ -950,7 +951,9 @@ namespace ActiveDirLib
     public enum AD_DATA_TYPE
     {
         eDataTypeClassInfo = 1,
-        eDataTypeDirectoryEntry = 2
+        eDataTypeDirectoryEntry = 2,
+        // 029 (EvteVio) lists the security groups by this member; the tree never numbers it: 3 collides with no other.
+        DT_SECURITY = 3
     }
     #endregion
 }

@@ -9,6 +9,9 @@ namespace Galdalin.TB.Conversion.Wizard
 		eUserNameError = 1,
 		ePasswordError = 2,
 		eAdminGroupError = 3,
-		eUnknownError = 4
+		eUnknownError = 4,
+		// Names the login page and TBConvertMgr use for the same results; aliases, listed last.
+		eOk = eNoError,
+		eCFRAdmin = eAdminGroupError
 	}
 }

@@ -191,12 +191,12 @@ namespace Galdalin.TB.Conversion.Wizard
                 // Set computerName with connection string value from registry
                 if(wizard.SelectedFileroom.Equals(Properties.Resources.STR_WIZARD_FORM_CFR))
                 {
-                    wizard.ConvertManager.DatabaseName = DBAccessMgr.AdminDBType.eBase.ToString();
+                    wizard.ConvertManager.DatabaseName = DBAccessMgr.AdminDBType.CentralAdmin.ToString();
                     wizard.ConvertManager.LocalFileRoom = false;
                 }
                 else
                 {
-                    wizard.ConvertManager.DatabaseName = DBAccessMgr.AdminDBType.eWMBase.ToString();
+                    wizard.ConvertManager.DatabaseName = DBAccessMgr.AdminDBType.LocalAdmin.ToString();
                     wizard.ConvertManager.LocalFileRoom = true;
                 }
 

@@ -373,7 +373,7 @@ namespace Galdalin.TB.Conversion.Wizard
             sql = parameters + ";";
           }
 
-          dbManager.ExecuteGenericSQL(ComputerName, databaseName, sql, ref dataset, ref errorMessage);
+          dbManager.ExecuteGenericSQL(ComputerName, databaseName, sql, ref dataset, out errorMessage);
           if (dataset.Tables != null && dataset.Tables.Count > 0)
           {
             numberOfRows = dataset.Tables[0].Rows.Count;
@@ -447,7 +447,7 @@ namespace Galdalin.TB.Conversion.Wizard
           dataSetPath.Clear();
 
           sql = String.Format("exec USP_Admin_BinSelByBinder @i_bid = '{0}', @i_lfrguid = '{1}';", binderGUID, lfrGUID);
-          dbManager.ExecuteGenericSQL(ComputerName, LocalFileRoom ? "LocalAdmin" : "CentralAdmin", sql, ref dataSetPath, ref errorMessage);
+          dbManager.ExecuteGenericSQL(ComputerName, LocalFileRoom ? "LocalAdmin" : "CentralAdmin", sql, ref dataSetPath, out errorMessage);
 
           string dbname = "";
           if (dataSetPath.Tables != null && dataSetPath.Tables.Count > 0)
@@ -458,11 +458,11 @@ namespace Galdalin.TB.Conversion.Wizard
 
           datasetdoc.Clear();
           sql = String.Format("select did, indx, name, doctype from doc where lfrguid = '{0}' and bid = '{1}'", lfrGUID, binderGUID);
-          dbManager.ExecuteGenericSQL(ComputerName, dbname, sql, ref datasetdoc, ref errorMessage);
+          dbManager.ExecuteGenericSQL(ComputerName, dbname, sql, ref datasetdoc, out errorMessage);
 
           datasetdocconflict.Clear();
           sql = String.Format("select newdocguid did, indx, name, doctype from docconflict where lfrguid = '{0}' and bid = '{1}'", lfrGUID, binderGUID);
-          dbManager.ExecuteGenericSQL(ComputerName, dbname, sql, ref datasetdocconflict, ref errorMessage);
+          dbManager.ExecuteGenericSQL(ComputerName, dbname, sql, ref datasetdocconflict, out errorMessage);
 
         }
         catch (Exception ex)
@@ -940,7 +940,7 @@ namespace Galdalin.TB.Conversion.Wizard
                             lfrguid.ToString(),
                             docuuid.ToString(),
                             uuid.ToString());
-                          if (!dbManager.ExecuteNonQuery(ComputerName, strBinDBName, sql, ref numberOfRows, ref errorMessage))
+                          if (!dbManager.ExecuteNonQuery(ComputerName, strBinDBName, sql, out numberOfRows, out errorMessage))
                           {
                             throw new Exception(String.Format("Failed to create new entry in TB table.\r\n{0}", errorMessage));
                           }
@@ -955,7 +955,7 @@ namespace Galdalin.TB.Conversion.Wizard
                           (int)(ConvertTBsDocTypeID(tbInfo.TBDocType)),
                           tbInfo.IsTBConflict ? "docconflict" : "doc",
                           tbInfo.IsTBConflict ? "newdocguid" : "did");
-                        if (!dbManager.ExecuteNonQuery(ComputerName, strBinDBName, sql, ref numberOfRows, ref errorMessage))
+                        if (!dbManager.ExecuteNonQuery(ComputerName, strBinDBName, sql, out numberOfRows, out errorMessage))
                         {
                           throw new Exception(String.Format("Failed to update the doc table.\r\n{0}", errorMessage));
                         }
@@ -1078,7 +1078,7 @@ namespace Galdalin.TB.Conversion.Wizard
               DataSet dataset = new DataSet(dataSetKey);
 
               string sql = "exec USP_Admin_VW_LU_BinderStatus_Sel";
-              success = dbManager.ExecuteGenericSQL(ComputerName, databaseName, sql, ref dataset, ref message);
+              success = dbManager.ExecuteGenericSQL(ComputerName, databaseName, sql, ref dataset, out message);
 
               dataset.Tables[0].DefaultView.Sort = "Name";
               for (int i = dataset.Tables[0].Rows.Count - 1; i >= 0; i--)
@@ -1099,7 +1099,7 @@ namespace Galdalin.TB.Conversion.Wizard
               DataSet dataset = new DataSet(dataSetKey);
 
               string sql = "exec USP_LU_BinderType_MasterList_Sel 2";
-              success = dbManager.ExecuteGenericSQL(ComputerName, databaseName, sql, ref dataset, ref message);
+              success = dbManager.ExecuteGenericSQL(ComputerName, databaseName, sql, ref dataset, out message);
 
               dataset.Tables[0].DefaultView.Sort = "description";
 
@@ -1114,7 +1114,7 @@ namespace Galdalin.TB.Conversion.Wizard
                            " s.lastname + ', ' + s.firstname AS fullname, b.lfrguid as lfrguid FROM Binder b (NOLOCK) INNER JOIN Staff s ON(b.leadpartner = s.staffguid)" +
                            " WHERE b.dbflagex & 0x1 = 0" +
                            " GROUP BY leadpartner, s.lastname, s.firstname, lfrguid ORDER BY s.lastname, s.firstname ";
-              success = dbManager.ExecuteGenericSQL(ComputerName, databaseName, sql, ref dataset, ref message);
+              success = dbManager.ExecuteGenericSQL(ComputerName, databaseName, sql, ref dataset, out message);
 
               dataset.Tables[0].DefaultView.Sort = "fullname";
 
@@ -1130,7 +1130,7 @@ namespace Galdalin.TB.Conversion.Wizard
               DataSet dataset = new DataSet(dataSetKey);
 
               string sql = "exec USP_CFRSelAllByLocalServer";
-              success = dbManager.ExecuteGenericSQL(ComputerName, databaseName, sql, ref dataset, ref message);
+              success = dbManager.ExecuteGenericSQL(ComputerName, databaseName, sql, ref dataset, out message);
 
               dataset.Tables[0].DefaultView.Sort = "cfrname";
 
@@ -1143,7 +1143,7 @@ namespace Galdalin.TB.Conversion.Wizard
               DataSet dataset = new DataSet(dataSetKey);
 
               string sql = "exec USP_ClientGroupSelAll";
-              success = dbManager.ExecuteGenericSQL(ComputerName, databaseName, sql, ref dataset, ref message);
+              success = dbManager.ExecuteGenericSQL(ComputerName, databaseName, sql, ref dataset, out message);
 
               dataset.Tables[0].DefaultView.Sort = "Name";
 
@@ -1156,7 +1156,7 @@ namespace Galdalin.TB.Conversion.Wizard
               DataSet dataset = new DataSet(dataSetKey);
 
               string sql = "SELECT distinct c.clientguid x, c.*, b.lfrguid lfrguid FROM Client c, binder b WHERE c.clientguid = b.clnt and c.DBFlag & 1 = 0 ORDER BY [name]";
-              success = dbManager.ExecuteGenericSQL(ComputerName, databaseName, sql, ref dataset, ref message);
+              success = dbManager.ExecuteGenericSQL(ComputerName, databaseName, sql, ref dataset, out message);
 
               InsertBlankRow(ref dataset);
               DataSetDictionary[dataSetKey] = dataset;
@@ -1334,7 +1334,7 @@ namespace Galdalin.TB.Conversion.Wizard
 
             sql = String.Format("EXEC USP_LFRSelByStaffID '{0}';", staffGuid.ToString());
 
-            dbManager.ExecuteGenericSQL(ComputerName, DatabaseName, sql, ref dataset, ref errorMessage);
+            dbManager.ExecuteGenericSQL(ComputerName, DatabaseName, sql, ref dataset, out errorMessage);
 
             if (dataset.Tables.Count > 0)
             {
@@ -1396,7 +1396,7 @@ namespace Galdalin.TB.Conversion.Wizard
           sql.AppendFormat(" {0}", "EXEC(@l_SQLCmd1) EXEC(@l_SQLCmd2) EXEC(@l_SQLCmd3)");
 
           string errorMessage = string.Empty;
-          if (dbManager.ExecuteGenericSQL(ComputerName, DatabaseName, sql.ToString(), ref dataSetOfStaffInfo, ref errorMessage))
+          if (dbManager.ExecuteGenericSQL(ComputerName, DatabaseName, sql.ToString(), ref dataSetOfStaffInfo, out errorMessage))
           {
             foreach (DataRow dr in dataSetOfStaffInfo.Tables[0].Rows)
             {

@@ -8,9 +8,9 @@ namespace Galdalin.TrialBalance.Infrastructure
     /// ConfigurableExceptionHandler instead of escaping. By default the action runs inside a
     /// context container scope.
     /// </summary>
-    public static class ApplicationEntryPoint
+    public static partial class ApplicationEntryPoint
     {
-        public enum UsingContextContainer { Using, NotUsing }
+        public enum UsingContextContainer { Using, NotUsing, Yes = Using /* alias named by 057 and 078 */ }
 
         /// <summary>
         /// With the default, 2 frames are skipped, then each call level adds one more.

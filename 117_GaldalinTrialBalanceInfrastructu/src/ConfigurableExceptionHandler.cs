@@ -14,7 +14,8 @@ namespace Galdalin.TrialBalance.Infrastructure
             /// </summary>
             IfErrorMessageException,    // Show only if the exception back traces to an ErrorMessageException
             Never, // Show no exceptions
-            Always // Always show the exception
+            Always, // Always show the exception
+            Yes = Always // alias named by 057 and 078
         }
 
         public enum Rethrow
@@ -29,7 +30,9 @@ namespace Galdalin.TrialBalance.Infrastructure
             /// </summary>
             IfNotErrorMessageException, // If the exception does not back trace to an error message exception
             Never, // Never rethrow the exception
-            Always // Always rethrow the exception
+            Always, // Always rethrow the exception
+            Yes = Always, // aliases named by 057 and 078
+            No = Never
         }
 
         public delegate bool DelegateShowException(Exception ex);

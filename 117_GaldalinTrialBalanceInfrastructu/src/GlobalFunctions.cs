@@ -472,7 +472,7 @@ namespace Galdalin.TrialBalance.Infrastructure
             return result;
         }
 
-		public static bool IsT(string value)
+		public static bool IsT(this string value)
 		{
 			// Throws on null; "t" and "T" both count as true.
 			return value.ToUpper() == "T";

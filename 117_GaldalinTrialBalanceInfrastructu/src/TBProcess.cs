@@ -69,6 +69,18 @@ namespace Galdalin.TrialBalance.Infrastructure
     /// <summary>
     /// Breaks the e prefix naming but continues the numbering at 122.
     /// </summary>
-    BinderSync = 122
+    BinderSync = 122,
+    // Numbered nowhere in the tree: 123 collides with no other member. 019's TBStateMgr runs binder-to-binder sync under it.
+    eTBSyncFromBinderToBinder = 123,
+    // Alias that 019's TBStateMgr names the idle state by.
+    eTBNoProcess = eNoProcess,
+    // Aliases by which 129's orchestrators name the paste and source-check processes.
+    TbLinkPaste = ePasteTBLink,
+    CheckForSourceChanges = eCheckSourceTB,
+    // Named by 037's edit mode (the binder sync that loading the engagement tools runs) and numbered nowhere in the tree:
+    // 124 collides with no other member.
+    EngagementToolsLoad = 124,
+    // Alias by which 037's trial balance workbook names the refresh process.
+    Refresh = eRefresh
   }
 }

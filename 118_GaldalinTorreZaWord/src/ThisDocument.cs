@@ -691,7 +691,7 @@ namespace Galdalin.TorreZa.Word
                         Guid docGuid = System.Guid.Empty;
 
                         DBAccessMgr dbAccessMgr = new DBAccessMgr();
-                        dbAccessMgr.GetBinderGuidFromDocPath(FullName, out docGuid, out strWPFullPath);
+                        dbAccessMgr.GetBinderGuidFromDocPath(FullName, ref docGuid, out strWPFullPath);
 
                         // The first SIZE_OF_GUID_IN_FILENAME characters of the name are read as
                         // the workpaper GUID. The constructor throws if they are not a GUID, and
@@ -725,7 +725,7 @@ namespace Galdalin.TorreZa.Word
                         Guid docGuid = System.Guid.Empty;
 
                         DBAccessMgr dbAccessMgr = new DBAccessMgr();
-                        dbAccessMgr.GetBinderGuidFromDocPath(FullName, out docGuid, out strWPFullPath);
+                        dbAccessMgr.GetBinderGuidFromDocPath(FullName, ref docGuid, out strWPFullPath);
 
                         if (Name.Length > WorkpaperMetaData.SIZE_OF_GUID_IN_FILENAME)
                         {
@@ -902,7 +902,7 @@ namespace Galdalin.TorreZa.Word
                             string strWPFullPath;
 
                             DBAccessMgr dbAccessMgr = new DBAccessMgr();
-                            dbAccessMgr.GetBinderGuidFromDocPath(FullName, out docGuid, out strWPFullPath);
+                            dbAccessMgr.GetBinderGuidFromDocPath(FullName, ref docGuid, out strWPFullPath);
 
                             // Workpaper file names start with the workpaper GUID. Names that are
                             // no longer than that GUID cannot hold one and are not looked up.
@@ -923,8 +923,8 @@ namespace Galdalin.TorreZa.Word
 
                                 if (bValidGuid)
                                 {
-                                    WorkpaperType wpType = dbAccessMgr.GetWorkpaperType(docGuid, guidWorkpaper);
-                                    if (wpType == WorkpaperType.Excel)
+                                    DBAccessMgr.WorkpaperType wpType = dbAccessMgr.GetWorkpaperType(docGuid, guidWorkpaper);
+                                    if (wpType == DBAccessMgr.WorkpaperType.SmartTools)
                                     {
                                         m_bIsThisDocumentKTDoc = true;
                                     }
@@ -2795,7 +2795,7 @@ namespace Galdalin.TorreZa.Word
                         string strChildPath = "";
                         // If the document is not found in the binder, the method returns without
                         // showing a message, and the help flag stays false.
-                        if (!dbAccessMgr.GetBinderGuidFromDocPath(FullName, out guidDoc, out strChildPath))
+                        if (!dbAccessMgr.GetBinderGuidFromDocPath(FullName, ref guidDoc, out strChildPath))
                         {
                             return;
                         }

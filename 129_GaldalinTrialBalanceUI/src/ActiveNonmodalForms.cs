@@ -8,6 +8,6 @@ public static class ActiveNonmodalForms
     /// <summary>
     /// Window handles of open non-modal dialogs, kept so other code can find them.
     /// </summary>
-    public static nint HwndInsertWPRef;
-    public static nint HwndTBLinkInsert;     // Trial balance link insert window handle
+    public static System.IntPtr HwndInsertWPRef;
+    public static System.IntPtr HwndTBLinkInsert;     // Trial balance link insert window handle
 }

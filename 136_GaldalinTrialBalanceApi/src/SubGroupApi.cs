@@ -6,7 +6,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using IContext = Galdalin.TrialBalance.BL.IContext;
-using RatioClass = Galdalin.TrialBalance.BL.Entities.RatioClass;
+using RatioClass = Galdalin.TrialBalance.Infrastructure.Enums.RatioClass;
 using Context = Galdalin.TrialBalance.BL.Context;
 using Resource = Galdalin.TrialBalance.Api.Properties.Resource;
 

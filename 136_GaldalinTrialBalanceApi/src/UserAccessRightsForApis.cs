@@ -78,7 +78,7 @@ namespace Galdalin.TrialBalance.Api
 
                 // From here on this follows the binder constructor, so the two must grant the same
                 // rights for the same binder.
-                var binderEntity = engEntityContext.GetBinder(dataModel.LfrGuid, dataModel.Bid);
+                var binderEntity = engEntityContext.GetBinder(dataModel.LfrGuid, dataModel.BatchId);
                 StaffRightsGroup = binderEntity.GetStaffRightsGroup(staffEntity);
                 IsStaffAssigned = (StaffRightsGroup != null);
                 HasTbLicense = apiContext.HasTbLicense;

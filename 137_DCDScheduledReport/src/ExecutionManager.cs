@@ -116,7 +116,7 @@ namespace DCDScheduledReport
                     sqlConn = new SqlConnection();
 
                     if (m_oReportMgr.DBAccessManager.ConnectToDB(m_oReportMgr.ServerName, m_oReportMgr.DBName,
-                                    ref sqlConn, ref sErrMsg))
+                                    ref sqlConn, out sErrMsg))
                     {
 
                         sqlCommand = new SqlCommand(sSqlQry, sqlConn);
@@ -201,7 +201,7 @@ namespace DCDScheduledReport
 
 
                     if (m_oReportMgr.DBAccessManager.ConnectToDB(m_oReportMgr.ServerName, m_oReportMgr.DBName,
-                                   ref sqlConn, ref sErrMsg))
+                                   ref sqlConn, out sErrMsg))
                     {
                         sqlCommand = new SqlCommand(sSqlQry, sqlConn);
                         sqlCommand.CommandType = CommandType.StoredProcedure;
@@ -291,7 +291,7 @@ namespace DCDScheduledReport
 
 
                     if (m_oReportMgr.DBAccessManager.ConnectToDB(m_oReportMgr.ServerName, m_oReportMgr.DBName,
-                                   ref sqlConn, ref sErrMsg))
+                                   ref sqlConn, out sErrMsg))
                     {
                         sqlCommand = new SqlCommand(sSqlQry, sqlConn);
                         sqlCommand.CommandType = CommandType.StoredProcedure;

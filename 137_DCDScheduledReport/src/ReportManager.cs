@@ -98,7 +98,7 @@ namespace DCDScheduledReport
 
                     // This is reset so the save below runs only when the path has to be defaulted.
                     UpdatePath = false;
-                    if (m_accessMgr.ConnectToDB(m_sServerName, m_sDBName, ref m_sqlConn, ref sMsg))
+                    if (m_accessMgr.ConnectToDB(m_sServerName, m_sDBName, ref m_sqlConn, out sMsg))
                     {
                         GaldalinTrace.WriteLine("DCDReport ConnectToDB ");
 
@@ -212,7 +212,7 @@ namespace DCDScheduledReport
 
                 try
                 {
-                    if (m_accessMgr.ConnectToDB(m_sServerName, m_sDBName, ref sqlConn, ref sMsg))
+                    if (m_accessMgr.ConnectToDB(m_sServerName, m_sDBName, ref sqlConn, out sMsg))
                     {
                         GaldalinTrace.WriteLine("DCDReport ConnectToDB 2");
 
@@ -324,7 +324,7 @@ namespace DCDScheduledReport
                 {
                     // Execute query
                     bOk = m_accessMgr.ExecuteGenericSQL(m_sServerName, m_sDBName,
-                                             sSqlQuery, ref m_cfrServerDataSet, ref sErrMsg);
+                                             sSqlQuery, ref m_cfrServerDataSet, out sErrMsg);
 
                     if (!bOk)
                         GaldalinTrace.WriteLine(sErrMsg);
@@ -362,7 +362,7 @@ namespace DCDScheduledReport
                     bOk = m_accessMgr.ExecuteGenericSQL(m_sServerName, m_sDBName,
                                             sSqlQuery,
                                             ref m_reportDataSet,
-                                            ref sErrMsg);
+                                            out sErrMsg);
 
                     // A failed query is rethrown rather than returned as false. GenerateReport's
                     // catch then sees the error message.
@@ -404,7 +404,7 @@ namespace DCDScheduledReport
                     sSqlQuery = "EXEC USP_GlobalOption_sel";
 
                     if (m_accessMgr.ExecuteGenericSQL(m_sServerName, m_sDBName, sSqlQuery,
-                                                ref filterOptions, ref sMsg))
+                                                ref filterOptions, out sMsg))
                     {
                         // Get the filters
                         if (filterOptions.Tables.Count > 0)

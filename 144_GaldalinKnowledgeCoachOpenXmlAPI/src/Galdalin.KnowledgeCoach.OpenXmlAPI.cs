@@ -13,7 +13,7 @@ using Galdalin.CommonLibrary.Tracing;
 
 namespace Galdalin.KnowledgeCoach.OpenXmlAPI
 {
-    public static class OpenXMLLibrary
+    public static partial class OpenXMLLibrary
     {
         /// <summary>
         /// Generates XDocuemnt from OpenXmlPart
@@ -1052,7 +1052,7 @@ namespace Galdalin.KnowledgeCoach.OpenXmlAPI
         /// <summary>
         /// Checks the image part exists with the given relationship ID
         /// </summary>
-        public static bool CheckImages(WordprocessingDocument doc, string relationShipID)
+        public static bool CheckImages(this WordprocessingDocument doc, string relationShipID)
         {
             bool relExists = false;
             if (doc != null)
@@ -1085,7 +1085,7 @@ namespace Galdalin.KnowledgeCoach.OpenXmlAPI
         /// <summary>
         /// Adds the Image Part to the WP document
         /// </summary>
-        public static void AddImagePart(WordprocessingDocument doc, string relationShipID, Image img)
+        public static void AddImagePart(this WordprocessingDocument doc, string relationShipID, Image img)
         {
             try
             {
@@ -1110,7 +1110,7 @@ namespace Galdalin.KnowledgeCoach.OpenXmlAPI
         /// <summary>
         /// Obtains the bookmark start for the given name
         /// </summary>
-        public static XElement FindBookmarkStart(XDocument mainPartDoc, string name)
+        public static XElement FindBookmarkStart(this XDocument mainPartDoc, string name)
         {
             try
             {
@@ -1506,7 +1506,7 @@ namespace Galdalin.KnowledgeCoach.OpenXmlAPI
         /// <summary>
         /// Removes any elements inbetween Bookmark Elements
         /// </summary>
-        public static void RemoveAllElementsInsideBookMark(XElement bkStart)
+        public static void RemoveAllElementsInsideBookMark(this XElement bkStart)
         {
             try
             {

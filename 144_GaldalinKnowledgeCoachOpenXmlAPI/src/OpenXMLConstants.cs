@@ -8,7 +8,12 @@ namespace Galdalin.KnowledgeCoach.OpenXmlAPI
         Text,
         DateTime,
         NumberInteger,
-        NumberDouble
+        NumberDouble,
+        // Other names of members above, after the document property variant types (vt:lpwstr, vt:i4) that the
+        // OpenXML Word renderer (part 152) names them by.
+        LPWSTR = Text,
+        I4 = NumberInteger,
+        Int32 = NumberInteger,
     }
     
     /// <summary>

@@ -17,7 +17,7 @@ namespace Galdalin.Engagement.BL
         private readonly List<ResourceLock> _binderLocks;
         public bool BinderLocksSuccessful;
 
-        public BulkBinderLock(string computer, IEnumerable<IBinderEntity> binders, string lockOwner, int access, int shareAccess)
+        public BulkBinderLock(string computer, IEnumerable<IBinderEntity> binders, string lockOwner, int access = (int)ResourceLockAccess.ReadUpdateDelete, int shareAccess = (int)ResourceLockAccess.ReadUpdateDelete)
         {
             _binderLocks = new List<ResourceLock>();
             BinderLocksSuccessful = LockBinders(computer, binders, lockOwner, access, shareAccess);

@@ -400,7 +400,7 @@ namespace Galdalin.KnowledgeCoach.OpenXMLWordRenderer
         /// cell of the row template, so the template must have at least as many cells as the list
         /// has entries.
         /// </summary>
-        public XElement AddCellDataToRow(XElement workpaperDataRow, TableCellDataList cellDataList, RowData rd, WorkpaperTable workpaperTable, Dictionary<string, string> imageDictionary)
+        public XElement AddCellDataToRow(XElement workpaperDataRow, TableCellDataList cellDataList, RowData rd, WorkpaperTable workpaperTable, Dictionary<string, string> imageDictionary = null)
         {
             try
             {
@@ -1668,7 +1668,7 @@ namespace Galdalin.KnowledgeCoach.OpenXMLWordRenderer
         /// Exceptions are traced and swallowed, so a failed paragraph leaves the document as it was
         /// and maxCount unchanged.
         /// </summary>
-        public void InsertParagraph(WorkpaperParagraph paragraph, XElement bkStart, bool isOpenedDocument, ref Dictionary<string, string> imageDictionary, ref int maxCount, List<XElement> bookmarkStartList)
+        public void InsertParagraph(WorkpaperParagraph paragraph, XElement bkStart, bool isOpenedDocument, ref Dictionary<string, string> imageDictionary, ref int maxCount, List<XElement> bookmarkStartList = null)
         {
             try
             {
@@ -2782,7 +2782,7 @@ namespace Galdalin.KnowledgeCoach.OpenXMLWordRenderer
 
                             if (tagValue != null && tagValue.Trim() == string.Empty)
                             {
-                                tagValue = BinderServices.GetWorkpaperName(ProcessingTitleID, out linkText, out workpaperId, true);
+                                tagValue = BinderServices.GetWorkpaperName(ProcessingTitleID, ref linkText, ref workpaperId, true);
                                 if (tagValue.Trim() == string.Empty)
                                 {
                                     tagValue = "Not found.";

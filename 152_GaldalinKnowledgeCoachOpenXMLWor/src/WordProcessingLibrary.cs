@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
 using System.Text;
-using Microsoft.VisualStudio.Tools.Applications.ServerDocument;
 using System.Xml;
 using System.Xml.XPath;
 using Galdalin.KnowledgeCoach.Interface;
@@ -1157,7 +1156,7 @@ namespace Galdalin.KnowledgeCoach.OpenXMLWordRenderer
         /// </summary>
         /// <param name="bookmarkName"></param>
         /// <param name="type"></param>
-        public static string GenerateBookmarkName(string bookmarkName, string type)
+        public static string GenerateBookmarkName(this string bookmarkName, string type)
         {
             try
             {

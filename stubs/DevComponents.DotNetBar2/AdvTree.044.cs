@@ -71,7 +71,7 @@ namespace DevComponents.AdvTree
     public delegate void TreeNodeMouseEventHandler(object sender, TreeNodeMouseEventArgs e);
     public delegate void TreeDragFeedbackEventHander(object sender, TreeDragFeedbackEventArgs e);
 
-    public class AdvTree : Control
+    public partial class AdvTree : Control
     {
         private Node m_SelectedNode;
 
@@ -103,7 +103,7 @@ namespace DevComponents.AdvTree
         public Node SelectedNode
         {
             get { return m_SelectedNode; }
-            set { m_SelectedNode = value; }
+            set { Node old = m_SelectedNode; m_SelectedNode = value; SelectedNodeChanged(old, value); }
         }
 
         public event AdvTreeCellEventHandler AfterCheck;
@@ -152,7 +152,7 @@ namespace DevComponents.AdvTree
         }
     }
 
-    public class Node : Component
+    public partial class Node : Component
     {
         private bool m_Expanded;
         private Cell m_SelectedCell;
@@ -236,7 +236,7 @@ namespace DevComponents.AdvTree
         }
     }
 
-    public class NodeCollection : IEnumerable
+    public partial class NodeCollection : IEnumerable
     {
         private readonly List<Node> m_List = new List<Node>();
 
@@ -287,6 +287,7 @@ namespace DevComponents.AdvTree
         public eCellPartAlignment CheckBoxAlignment { get; set; }
         public ElementStyle StyleNormal { get; set; }
         public Rectangle TextBounds { get; set; }
+        public Rectangle ImageBounds { get; set; }
 
         public bool Checked
         {

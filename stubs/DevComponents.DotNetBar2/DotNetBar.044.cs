@@ -81,19 +81,9 @@ namespace DevComponents.DotNetBar
     public class RoundRectangleShapeDescriptor : ShapeDescriptor { }
 
     /// <summary>A plain button with the vendor button's extra properties.</summary>
-    public class ButtonX : Button
+    public partial class ButtonX : Button
     {
         public ShapeDescriptor Shape { get; set; }
-    }
-
-    public static class GlobalManager
-    {
-        private static DevComponents.DotNetBar.Rendering.BaseRenderer m_Renderer = new DevComponents.DotNetBar.Rendering.Office2007Renderer();
-        public static DevComponents.DotNetBar.Rendering.BaseRenderer Renderer
-        {
-            get { return m_Renderer; }
-            set { m_Renderer = value; }
-        }
     }
 
     public static class RibbonPredefinedColorSchemes
@@ -115,6 +105,17 @@ namespace DevComponents.DotNetBar.Rendering
     using DevComponents.WinForms.Drawing;
 
     public abstract class BaseRenderer { }
+
+    // DotNetBar keeps GlobalManager in this namespace (008 names it DevComponents.DotNetBar.Rendering.GlobalManager).
+    public static class GlobalManager
+    {
+        private static BaseRenderer m_Renderer = new Office2007Renderer();
+        public static BaseRenderer Renderer
+        {
+            get { return m_Renderer; }
+            set { m_Renderer = value; }
+        }
+    }
 
     public class Office2007Renderer : BaseRenderer
     {

@@ -87,6 +87,12 @@ namespace DevExpress.Data.Helpers
 
 namespace DevExpress.Data.Summary
 {
+    /// <summary>Declared so that the namespace exists.</summary>
+    public static class SummaryNamespace { }
+}
+
+namespace DevExpress.Data
+{
     public enum SummaryItemType { Sum, Min, Max, Count, Average, Custom, None }
 }
 

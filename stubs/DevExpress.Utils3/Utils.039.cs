@@ -9,12 +9,12 @@ namespace DevExpress.Utils
 {
     public enum WordWrap { Default, Wrap, NoWrap }
 
-    public class TextOptions
+    public partial class TextOptions
     {
         public WordWrap WordWrap { get; set; }
     }
 
-    public class AppearanceOptions
+    public partial class AppearanceOptions
     {
         public bool UseTextOptions { get; set; }
         public bool UseBackColor { get; set; }

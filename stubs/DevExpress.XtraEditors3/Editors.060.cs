@@ -16,7 +16,7 @@ namespace DevExpress.XtraEditors
 
 namespace DevExpress.XtraEditors.Repository
 {
-    public class RepositoryItemPictureEdit : RepositoryItem { }
+    public partial class RepositoryItemPictureEdit : RepositoryItem { }
 
     /// <summary>A text editor with buttons; a click on one of its buttons raises ButtonClick.</summary>
     public partial class RepositoryItemButtonEdit : RepositoryItem

@@ -16,7 +16,7 @@ namespace DevExpress.XtraEditors
     public enum ImageLocation { Default, TopLeft, TopCenter, TopRight, MiddleLeft, MiddleCenter, MiddleRight, BottomLeft, BottomCenter, BottomRight }
 
     /// <summary>A label; its text may hold simple HTML tags.</summary>
-    public class LabelControl : Label
+    public partial class LabelControl : Label
     {
         public bool AllowHtmlString { get; set; }
         public new LabelAutoSizeMode AutoSizeMode { get; set; }
@@ -31,7 +31,7 @@ namespace DevExpress.XtraEditors
     }
 
     /// <summary>An editor that drops down a PopupContainerControl; closing the popup asks the item for the result value.</summary>
-    public class PopupContainerEdit : Control
+    public partial class PopupContainerEdit : Control
     {
         public PopupContainerEdit(RepositoryItemPopupContainerEdit properties) { Properties = properties; }
         public RepositoryItemPopupContainerEdit Properties { get; private set; }
@@ -49,6 +49,7 @@ namespace DevExpress.XtraEditors
         {
             EditValue = Properties.RaiseQueryResultValue(this, EditValue);
             if (Properties.PopupControl != null) Properties.PopupControl.OwnerEdit = null;
+            RaiseClosed(PopupCloseMode.Normal);
         }
     }
 
@@ -68,7 +69,7 @@ namespace DevExpress.XtraEditors.Repository
         public void EndInit() { }
     }
 
-    public class RepositoryItemCollection : CollectionBase
+    public partial class RepositoryItemCollection : CollectionBase
     {
         public RepositoryItem this[int index] { get { return (RepositoryItem)List[index]; } }
         public void AddRange(RepositoryItem[] items) { foreach (RepositoryItem item in items) List.Add(item); }
@@ -89,7 +90,7 @@ namespace DevExpress.XtraEditors.Repository
         }
     }
 
-    public class RepositoryItemPopupContainerEdit : RepositoryItem
+    public partial class RepositoryItemPopupContainerEdit : RepositoryItem
     {
         public RepositoryItemPopupContainerEdit() { Buttons = new EditorButtonCollection(); }
         public EditorButtonCollection Buttons { get; private set; }

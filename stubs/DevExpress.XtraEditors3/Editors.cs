@@ -6,7 +6,7 @@ using System.Windows.Forms;
 namespace DevExpress.XtraEditors
 {
     /// <summary>A check box editor; the grid hands one to the check edit's handlers as the sender.</summary>
-    public class CheckEdit : CheckBox
+    public partial class CheckEdit : CheckBox
     {
     }
 }
@@ -31,13 +31,13 @@ namespace DevExpress.XtraEditors.Repository
     }
 
     public class RepositoryItemDateEdit : RepositoryItem { }
-    public class RepositoryItemLookUpEdit : RepositoryItem { }
+    public partial class RepositoryItemLookUpEdit : RepositoryItemButtonEdit { }
     public partial class RepositoryItemImageComboBox : RepositoryItem { }
 }
 
 namespace DevExpress.XtraEditors.Controls
 {
-    public enum CheckStyles { Standard, Radio }
+    public enum CheckStyles { Standard, Radio, UserDefined }
 }
 
 namespace DevExpress.XtraEditors.ViewInfo

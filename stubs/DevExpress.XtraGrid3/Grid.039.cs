@@ -71,7 +71,7 @@ namespace DevExpress.XtraGrid.Views.Grid
 {
     public enum DrawFocusRectStyle { None, CellFocus, RowFocus, RowFullFocus }
 
-    public class GridViewAppearances
+    public partial class GridViewAppearances
     {
         public GridViewAppearances()
         {

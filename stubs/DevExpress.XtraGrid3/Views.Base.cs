@@ -86,7 +86,7 @@ namespace DevExpress.XtraGrid.Views.Base
     }
 
     /// <summary>The base of the views that show data in columns.</summary>
-    public abstract class ColumnView : BaseView
+    public abstract partial class ColumnView : BaseView
     {
         private readonly ColumnViewOptionsBehavior _optionsBehavior;
         private readonly ColumnViewOptionsSelection _optionsSelection;
@@ -118,7 +118,7 @@ namespace DevExpress.XtraGrid.Views.Base
 
         public virtual GridColumn FocusedColumn { get; set; }
         public virtual object EditingValue { get { return _editingValue; } set { _editingValue = value; } }
-        public Control ActiveEditor { get; protected set; }
+        public DevExpress.XtraEditors.BaseEdit ActiveEditor { get; protected set; }
 
         public int FocusedRowHandle
         {

@@ -127,7 +127,7 @@ namespace DevExpress.XtraGrid.Views.Grid
     public enum GroupFooterShowMode { Hidden, VisibleIfExpanded, VisibleAlways }
     public enum NewItemRowPosition { None, Top, Bottom }
 
-    public class GridOptionsBehavior : ColumnViewOptionsBehavior
+    public partial class GridOptionsBehavior : ColumnViewOptionsBehavior
     {
         public bool AllowIncrementalSearch { get; set; }
         public bool AutoExpandAllGroups { get; set; }
@@ -161,7 +161,7 @@ namespace DevExpress.XtraGrid.Views.Grid
         }
     }
     public class GridOptionsHint : BaseOptions { }
-    public class GridOptionsDetail : BaseOptions
+    public partial class GridOptionsDetail : BaseOptions
     {
         public GridOptionsDetail() { EnableMasterViewMode = true; }
         public bool EnableMasterViewMode { get; set; }
@@ -173,7 +173,7 @@ namespace DevExpress.XtraGrid.Views.Grid
         public bool AllowExpandCollapse { get; set; }
         public void ConvertFromFlags(BehaviorOptionsFlags flags) { AllowExpandCollapse = (flags & BehaviorOptionsFlags.AllowExpandCollapse) != 0; }
     }
-    public class GridOptionsCustomization : BaseOptions
+    public partial class GridOptionsCustomization : BaseOptions
     {
         public bool AllowFilter { get; set; }
         public bool AllowSort { get; set; }

@@ -39,7 +39,13 @@ namespace Galdalin.Wizard.Lib
             m_cancelButton.Click += (s, e) => Close();
             Controls.AddRange(new Control[] { panel1TopBanner, m_backButton, m_nextButton, m_cancelButton, m_finishButton, m_separator });
             CancelButton = m_cancelButton;
-            Load += (s, e) => { if (PagesList.Count > 0) ActivatePage(0); };
+        }
+
+        /// <summary>Shows the first page once every Load handler has run, so pages that a handler adds count.</summary>
+        protected override void OnLoad(EventArgs e)
+        {
+            base.OnLoad(e);
+            if (m_selectedIndex < 0 && PagesList.Count > 0) ActivatePage(0);
         }
 
         public Image BannerImage

@@ -9,6 +9,8 @@ namespace SMS.Windows.Forms
         Back = 1,
         Next = 2,
         DisabledFinish = 4,
-        Finish = 8
+        Finish = 8,
+        // 111 offers only Close while its conversion runs; the tree numbers it nowhere: 16 collides with no other flag.
+        Close = 16
     }
 }

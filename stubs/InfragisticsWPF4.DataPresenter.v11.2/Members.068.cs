@@ -200,7 +200,7 @@ namespace Infragistics.Windows.DataPresenter
 
     public enum CellContentAlignment { Default, LabelOnly, ValueOnly, LabelAboveValueAlignLeft, LabelAboveValueAlignCenter, LabelAboveValueAlignRight, LabelAboveValueStretch, LabelBelowValueAlignLeft, LabelBelowValueAlignCenter, LabelBelowValueAlignRight, LabelBelowValueStretch, LabelLeftOfValueAlignTop, LabelLeftOfValueAlignMiddle, LabelLeftOfValueAlignBottom, LabelLeftOfValueStretch, LabelRightOfValueAlignTop, LabelRightOfValueAlignMiddle, LabelRightOfValueAlignBottom, LabelRightOfValueStretch }
 
-    public static class DataPresenterCommands
+    public static partial class DataPresenterCommands
     {
         public static readonly RoutedCommand CellFirstOverall = new RoutedCommand("CellFirstOverall", typeof(DataPresenterCommands));
     }

@@ -10,7 +10,8 @@ namespace Infragistics.Windows.Editors
     public partial class ValueEditor : Control
     {
         public static readonly DependencyProperty ValueProperty = DependencyProperty.Register(
-            "Value", typeof(object), typeof(ValueEditor), new FrameworkPropertyMetadata(null));
+            "Value", typeof(object), typeof(ValueEditor),
+            new FrameworkPropertyMetadata(null, (d, e) => ((ValueEditor)d).OnValueChanged(e.OldValue, e.NewValue)));
 
         public object Value
         {

@@ -8,7 +8,8 @@ namespace Infragistics.Windows.Editors
     public partial class ValueEditor
     {
         public static readonly DependencyProperty TextProperty = DependencyProperty.Register(
-            "Text", typeof(string), typeof(ValueEditor), new FrameworkPropertyMetadata(null));
+            "Text", typeof(string), typeof(ValueEditor),
+            new FrameworkPropertyMetadata(null, (d, e) => ((ValueEditor)d).OnTextChanged((string)e.OldValue, (string)e.NewValue)));
 
         public static readonly DependencyProperty FormatProperty = DependencyProperty.Register(
             "Format", typeof(string), typeof(ValueEditor), new FrameworkPropertyMetadata(null));

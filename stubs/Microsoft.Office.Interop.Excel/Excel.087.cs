@@ -15,7 +15,7 @@ namespace Microsoft.Office.Interop.Excel
             object Arg29, object Arg30);
     }
 
-    public interface _Workbook
+    public partial interface _Workbook
     {
         string FullName { get; }
         dynamic ActiveSheet { get; }
@@ -28,6 +28,6 @@ namespace Microsoft.Office.Interop.Excel
 
     public partial interface Worksheet
     {
-        string Name { get; }
+        string Name { get; set; }
     }
 }

@@ -15,7 +15,7 @@ namespace Microsoft.Office.Interop.Excel
     {
     }
 
-    public interface Workbooks : IEnumerable
+    public partial interface Workbooks : IEnumerable
     {
     }
 
@@ -28,7 +28,7 @@ namespace Microsoft.Office.Interop.Excel
         Styles Styles { get; }
     }
 
-    public interface Sheets : IEnumerable
+    public partial interface Sheets : IEnumerable
     {
     }
 
@@ -37,13 +37,13 @@ namespace Microsoft.Office.Interop.Excel
         Range UsedRange { get; }
     }
 
-    public interface Range
+    public partial interface Range
     {
         int Count { get; }
         Range Cells { get; }
-        Range this[object RowIndex, object ColumnIndex] { get; }
+        dynamic this[object RowIndex, object ColumnIndex] { get; set; }
         object Style { get; set; }
-        object get_Value(object RangeValueDataType);
+        object get_Value([System.Runtime.InteropServices.Optional] object RangeValueDataType);
     }
 
     public interface Styles : IEnumerable
@@ -72,36 +72,36 @@ namespace Microsoft.Office.Interop.Excel
         object Delete();
     }
 
-    public interface Borders
+    public partial interface Borders
     {
         Border this[XlBordersIndex Index] { get; }
     }
 
-    public interface Border
+    public partial interface Border
     {
-        object LineStyle { get; }
-        object Weight { get; }
-        object Color { get; }
+        object LineStyle { get; set; }
+        object Weight { get; set; }
+        object Color { get; set; }
     }
 
-    public interface Interior
+    public partial interface Interior
     {
-        object Color { get; }
-        object Pattern { get; }
+        object Color { get; set; }
+        object Pattern { get; set; }
         object PatternColor { get; }
     }
 
-    public interface Font
+    public partial interface Font
     {
-        object Name { get; }
-        object Bold { get; }
-        object Italic { get; }
-        object Underline { get; }
-        object Color { get; }
-        object Strikethrough { get; }
-        object Superscript { get; }
-        object Subscript { get; }
-        object Size { get; }
+        dynamic Name { get; set; }
+        object Bold { get; set; }
+        object Italic { get; set; }
+        dynamic Underline { get; set; }
+        object Color { get; set; }
+        object Strikethrough { get; set; }
+        object Superscript { get; set; }
+        object Subscript { get; set; }
+        object Size { get; set; }
     }
 
     public enum XlBordersIndex

@@ -13,12 +13,12 @@ namespace Microsoft.Office.Interop.Word
         void Activate();
     }
 
-    public interface Variables : IEnumerable
+    public partial interface Variables : IEnumerable
     {
         Variable Add(string Name, ref object Value);
     }
 
-    public interface Variable
+    public partial interface Variable
     {
         string Name { get; }
 

@@ -9,7 +9,7 @@ namespace Microsoft.Office.Interop.Word
         Window ActiveWindow { get; }
     }
 
-    public interface Window
+    public partial interface Window
     {
         string Caption { get; set; }
     }

@@ -1,7 +1,7 @@
 // Stands in for Microsoft.Office.Tools.CustomTaskPane (VSTO, Microsoft.Office.Tools.Common.dll).
 namespace Microsoft.Office.Tools
 {
-    public interface CustomTaskPane
+    public partial interface CustomTaskPane
     {
     }
 }

@@ -1,7 +1,7 @@
 // Stands in for Microsoft.Office.Tools.Ribbon.RibbonFactory (VSTO, Microsoft.Office.Tools.Common.dll).
 namespace Microsoft.Office.Tools.Ribbon
 {
-    public interface RibbonFactory
+    public partial interface RibbonFactory
     {
     }
 }

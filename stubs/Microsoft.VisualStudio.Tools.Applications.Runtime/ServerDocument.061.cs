@@ -11,7 +11,7 @@ using System.Xml.Serialization;
 
 namespace Microsoft.VisualStudio.Tools.Applications.Runtime
 {
-    public class ServerDocument : IDisposable
+    public partial class ServerDocument : IDisposable
     {
         private readonly string m_documentPath;
         private readonly CachedData m_cachedData = new CachedData();
@@ -124,7 +124,7 @@ namespace Microsoft.VisualStudio.Tools.Applications.Runtime
 
         public string Id { get; private set; }
 
-        public string DataType { get; private set; }
+        public string DataType { get; set; }
 
         public string Xml { get; set; }
 

@@ -1,7 +1,7 @@
 // Stands in for Microsoft.VisualStudio.Tools.Applications.ServerDocument (VSTO 4 runtime): the members part 104
 // (Galdalin.KnowledgeCoach.WordWorkPaperManager) calls. A VSTO customization is held in an Office Open XML
 // document as the custom document properties _AssemblyName ("*") and _AssemblyLocation ("<manifest url>|vstolocal");
-// this stand-in reads and writes those two properties of a .docx with DocumentFormat.OpenXml.
+// this stand-in reads and writes those two properties of a .docx (or .xlsx) with DocumentFormat.OpenXml.
 using System;
 using System.IO;
 using System.Linq;
@@ -11,7 +11,7 @@ using DocumentFormat.OpenXml.VariantTypes;
 
 namespace Microsoft.VisualStudio.Tools.Applications
 {
-    public class ServerDocument : IDisposable
+    public partial class ServerDocument : IDisposable
     {
         private const string AssemblyNameProperty = "_AssemblyName";
         private const string AssemblyLocationProperty = "_AssemblyLocation";
@@ -81,9 +81,9 @@ namespace Microsoft.VisualStudio.Tools.Applications
         {
             if (!File.Exists(documentPath))
                 throw new FileNotFoundException("Document not found.", documentPath);
-            using (WordprocessingDocument document = WordprocessingDocument.Open(documentPath, false))
+            using (OpenXmlPackage document = OpenPackage(documentPath, false))
             {
-                CustomFilePropertiesPart part = document.CustomFilePropertiesPart;
+                CustomFilePropertiesPart part = document.GetPartsOfType<CustomFilePropertiesPart>().FirstOrDefault();
                 if (part == null || part.Properties == null)
                     return null;
                 CustomDocumentProperty property = part.Properties.Elements<CustomDocumentProperty>().FirstOrDefault(p => p.Name == name);
@@ -94,14 +94,14 @@ namespace Microsoft.VisualStudio.Tools.Applications
         /// <summary>Sets the text property, or removes it when value is null.</summary>
         private static void WriteProperty(string documentPath, string name, string value)
         {
-            using (WordprocessingDocument document = WordprocessingDocument.Open(documentPath, true))
+            using (OpenXmlPackage document = OpenPackage(documentPath, true))
             {
-                CustomFilePropertiesPart part = document.CustomFilePropertiesPart;
+                CustomFilePropertiesPart part = document.GetPartsOfType<CustomFilePropertiesPart>().FirstOrDefault();
                 if (part == null)
                 {
                     if (value == null)
                         return;
-                    part = document.AddCustomFilePropertiesPart();
+                    part = document.AddNewPart<CustomFilePropertiesPart>();
                     part.Properties = new Properties();
                 }
                 Properties properties = part.Properties;

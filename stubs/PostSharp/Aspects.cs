@@ -34,7 +34,9 @@ namespace PostSharp.Aspects
 
     /// <summary>Advices run before, after and on an exception of the method it is put on.</summary>
     [Serializable]
-    [AttributeUsage(AttributeTargets.Assembly | AttributeTargets.Class | AttributeTargets.Struct | AttributeTargets.Method | AttributeTargets.Constructor | AttributeTargets.Property | AttributeTargets.Event, AllowMultiple = true)]
+    // Interface and Enum too: PostSharp multicasts a type-level aspect to the members it can weave, and 066 puts
+    // [FunctionTrace] on interfaces and enums.
+    [AttributeUsage(AttributeTargets.Assembly | AttributeTargets.Class | AttributeTargets.Struct | AttributeTargets.Interface | AttributeTargets.Enum | AttributeTargets.Method | AttributeTargets.Constructor | AttributeTargets.Property | AttributeTargets.Event, AllowMultiple = true)]
     public abstract class OnMethodBoundaryAspect : MethodLevelAspect
     {
         public virtual void OnEntry(MethodExecutionArgs args) { }

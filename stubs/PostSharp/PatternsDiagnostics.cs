@@ -27,6 +27,10 @@ namespace PostSharp.Patterns.Diagnostics
         public string ProfileName { get; set; }
         public LogLevel Level { get; set; }
         public Type Backend { get; set; }
+        public Type[] SkipExceptions { get; set; }
+        public bool AttributeInherit { get; set; }
+        public bool CaptureBeforeInvocation { get; set; }
+        public string AttributeTargetTypeAttributeExclude { get; set; }
     }
 
     /// <summary>Logs the exceptions that leave the methods it is put on.</summary>

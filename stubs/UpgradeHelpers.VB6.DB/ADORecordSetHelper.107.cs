@@ -4,7 +4,7 @@ namespace UpgradeHelpers.VB6.DB.ADO
     public partial class ADORecordSetHelper
     {
         /// <summary>Goes back to the first row.</summary>
-        public void MoveFirst()
+        public override void MoveFirst()
         {
             _position = 0;
             CurrentRow = EOF ? null : Tables[0].Rows[0];

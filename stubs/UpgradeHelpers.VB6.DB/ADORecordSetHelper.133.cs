@@ -12,7 +12,7 @@ namespace UpgradeHelpers.VB6.DB.ADO
         adUseClient = 3
     }
 
-    public partial class ADORecordSetHelper : DataSet
+    public partial class ADORecordSetHelper : RecordSetHelper
     {
         private int _position;
 
@@ -21,12 +21,12 @@ namespace UpgradeHelpers.VB6.DB.ADO
 
         public CursorLocationEnum CursorLocation { get; set; } = CursorLocationEnum.adUseServer;
 
-        public int RecordCount
+        public override int RecordCount
         {
             get { return Tables.Count > 0 ? Tables[0].Rows.Count : 0; }
         }
 
-        public bool EOF
+        public override bool EOF
         {
             get { return _position >= RecordCount; }
         }
@@ -47,7 +47,7 @@ namespace UpgradeHelpers.VB6.DB.ADO
             Load(command);
         }
 
-        public void MoveNext()
+        public override void MoveNext()
         {
             _position++;
             CurrentRow = EOF ? null : Tables[0].Rows[_position];

@@ -10,12 +10,12 @@ namespace UpgradeHelpers.VB6.DB.ADO
         /// <summary>The current record.</summary>
         protected DataRow CurrentRow { get; set; }
 
-        public object this[int columnIndex]
+        public override object this[int columnIndex]
         {
             get { return CurrentRow[columnIndex]; }
         }
 
-        public object this[string columnName]
+        public override object this[string columnName]
         {
             get { return CurrentRow[columnName]; }
         }

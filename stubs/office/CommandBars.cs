@@ -7,21 +7,21 @@ namespace Microsoft.Office.Core
 {
     [ComImport, Guid("55F88893-7708-11D1-ACEB-006008961DA5")]
     [InterfaceType(ComInterfaceType.InterfaceIsIDispatch)]
-    public interface CommandBars
+    public partial interface CommandBars
     {
         CommandBar this[object Index] { get; }
     }
 
     [ComImport, Guid("000C0304-0000-0000-C000-000000000046")]
     [InterfaceType(ComInterfaceType.InterfaceIsIDispatch)]
-    public interface CommandBar
+    public partial interface CommandBar
     {
         CommandBarControl FindControl(object Type, object Id, object Tag, object Visible, object Recursive);
     }
 
     [ComImport, Guid("000C0308-0000-0000-C000-000000000046")]
     [InterfaceType(ComInterfaceType.InterfaceIsIDispatch)]
-    public interface CommandBarControl
+    public partial interface CommandBarControl
     {
         bool Enabled { get; set; }
     }

@@ -10,7 +10,7 @@ namespace Microsoft.Office.Core
 {
     [ComImport, Guid("000C0395-0000-0000-C000-000000000046")]
     [InterfaceType(ComInterfaceType.InterfaceIsIDispatch)]
-    public interface IRibbonControl
+    public partial interface IRibbonControl
     {
         [DispId(1)]
         string Id { get; }
@@ -18,7 +18,7 @@ namespace Microsoft.Office.Core
 
     [ComImport, Guid("000C0396-0000-0000-C000-000000000046")]
     [InterfaceType(ComInterfaceType.InterfaceIsIDispatch)]
-    public interface IRibbonExtensibility
+    public partial interface IRibbonExtensibility
     {
         [DispId(1)]
         string GetCustomUI(string RibbonID);
@@ -26,7 +26,7 @@ namespace Microsoft.Office.Core
 
     [ComImport, Guid("000C03A7-0000-0000-C000-000000000046")]
     [InterfaceType(ComInterfaceType.InterfaceIsIDispatch)]
-    public interface IRibbonUI
+    public partial interface IRibbonUI
     {
         [DispId(1)]
         void Invalidate();

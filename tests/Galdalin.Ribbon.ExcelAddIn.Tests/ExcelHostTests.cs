@@ -1,5 +1,8 @@
 using System;
 using System.Collections.Generic;
+using System.Reflection;
+using System.Runtime.Remoting.Messaging;
+using System.Runtime.Remoting.Proxies;
 using Galdalin.Ribbon.ExcelAddIn;
 using Microsoft.Office.Core;
 using Microsoft.VisualStudio.Tools.Applications.Runtime;
@@ -11,44 +14,61 @@ namespace Galdalin.Ribbon.ExcelAddIn.Tests
     // Plays Excel: starts the add-in the way the Office host does, then calls the ribbon's callbacks.
     public class ExcelHostTests
     {
-        private class Host : IServiceProvider, IHostItemProvider
+        // Excel's objects answer by member name; every member the test does not name gives its type's default, so
+        // the interop stand-in may grow without this test changing.
+        private class Fake<T> : RealProxy
         {
-            public readonly FakeExcel Excel = new FakeExcel();
-            public object GetService(Type serviceType) { return serviceType == typeof(IHostItemProvider) ? this : null; }
-            public object GetHostObject(Type primaryType, string primaryCookie) { return primaryCookie == "Application" ? Excel : null; }
-        }
+            private readonly Func<string, object[], object> m_answer;
+            private Fake(Func<string, object[], object> answer) : base(typeof(T)) { m_answer = answer; }
+            public static T Make(Func<string, object[], object> answer) { return (T)new Fake<T>(answer).GetTransparentProxy(); }
 
-        private class FakeExcel : Excel.Application, CommandBars, CommandBar
-        {
-            public Excel.Workbook Active;
-            public readonly List<object> MacrosRun = new List<object>();
-            public string Version { get { return "16.0"; } }
-            public Excel.Workbooks Workbooks { get { return null; } }
-            public Excel.Workbook ActiveWorkbook { get { return Active; } }
-            public CommandBars CommandBars { get { return this; } }
-            public CommandBar this[object Index] { get { return this; } }
-            public CommandBarControl FindControl(object Type, object Id, object Tag, object Visible, object Recursive) { return null; }
-            public object Run(object Macro, object Arg1, object Arg2, object Arg3, object Arg4, object Arg5, object Arg6,
-                object Arg7, object Arg8, object Arg9, object Arg10, object Arg11, object Arg12, object Arg13, object Arg14,
-                object Arg15, object Arg16, object Arg17, object Arg18, object Arg19, object Arg20, object Arg21,
-                object Arg22, object Arg23, object Arg24, object Arg25, object Arg26, object Arg27, object Arg28,
-                object Arg29, object Arg30)
+            public override IMessage Invoke(IMessage msg)
             {
-                MacrosRun.Add(Macro);
-                return "ran";
+                var call = (IMethodCallMessage)msg;
+                object result = m_answer(call.MethodName, call.InArgs);
+                Type type = ((MethodInfo)call.MethodBase).ReturnType;
+                if (result == null && type.IsValueType && type != typeof(void)) result = Activator.CreateInstance(type);
+                return new ReturnMessage(result, null, 0, call.LogicalCallContext, call);
             }
         }
 
-        private class FakeWorkbook : Excel.Workbook
+        private class Host : IServiceProvider, IHostItemProvider
         {
-            public FakeWorkbook(string fullName) { FullName = fullName; }
-            public Excel.Application Application { get { return null; } }
-            public string FullName { get; private set; }
-            public string Name { get { return System.IO.Path.GetFileName(FullName); } }
-            public Excel.Sheets Worksheets { get { return null; } }
-            public Excel.Styles Styles { get { return null; } }
-            public dynamic ActiveSheet { get { return null; } }
-            public dynamic CustomDocumentProperties { get { return new object[0]; } }
+            public Excel.Workbook Active;
+            public readonly List<object> MacrosRun = new List<object>();
+            public readonly Excel.Application Excel;
+            public Host() { Excel = Fake<Excel.Application>.Make(Answer); }
+            public object GetService(Type serviceType) { return serviceType == typeof(IHostItemProvider) ? this : null; }
+            public object GetHostObject(Type primaryType, string primaryCookie) { return primaryCookie == "Application" ? Excel : null; }
+
+            private object Answer(string member, object[] args)
+            {
+                switch (member)
+                {
+                    case "get_Version": return "16.0";
+                    case "get_ActiveWorkbook": return Active;
+                    case "get_CommandBars":
+                        return Fake<CommandBars>.Make((m, a) => m == "get_Item" || m == "Add" ? Fake<CommandBar>.Make((m2, a2) => null) : null);
+                    case "Run": MacrosRun.Add(args[0]); return "ran";
+                    default: return null;
+                }
+            }
+        }
+
+        private static Excel.Workbook Workbook(string fullName)
+        {
+            return Fake<Excel.Workbook>.Make((member, args) =>
+            {
+                switch (member)
+                {
+                    case "get_FullName": return fullName;
+                    case "get_Name": return System.IO.Path.GetFileName(fullName);
+                    case "get_Path": return System.IO.Path.GetDirectoryName(fullName);
+                    case "get_CustomDocumentProperties": return new object[0];
+                    case "ExclusiveAccess": return true;
+                    default: return null;
+                }
+            });
         }
 
         private static Host StartAddIn()
@@ -64,7 +84,7 @@ namespace Galdalin.Ribbon.ExcelAddIn.Tests
         public void RibbonNamesTheActiveWorkbookOfTheHost()
         {
             Host host = StartAddIn();
-            host.Excel.Active = new FakeWorkbook(" c:\\Binder\\Trial Balance.xlsx ");
+            host.Active = Workbook(" c:\\Binder\\Trial Balance.xlsx ");
 
             var ribbon = new ExcelRibbon();
 
@@ -79,7 +99,7 @@ namespace Galdalin.Ribbon.ExcelAddIn.Tests
             Host host = StartAddIn();
             var ribbon = new ExcelRibbon();
 
-            ribbon.CheckAddinLoaded(new FakeWorkbook(workbook));
+            ribbon.CheckAddinLoaded(Workbook(workbook));
 
             Assert.Equal(expected, ribbon.RunMacro("GetActiveWorkSheetName"));
         }

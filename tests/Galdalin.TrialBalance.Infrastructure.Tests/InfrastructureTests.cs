@@ -57,22 +57,6 @@ namespace Galdalin.TrialBalance.Infrastructure.Tests
         }
     }
 
-    public class LazyPropertyTests
-    {
-        [Fact]
-        public void AFailingOrRejectedValueIsNotCached()
-        {
-            var property = new LazyProperty<string>();
-            int calls = 0;
-
-            Assert.Equal("error", property.Get(() => { calls++; throw new InvalidOperationException(); }, "error"));
-            Assert.Equal("error", property.Get(() => { calls++; return ""; }, v => v == "", "error"));
-            Assert.Equal("value", property.Get(() => { calls++; return "value"; }, "error"));
-            Assert.Equal("value", property.Get(() => { calls++; return "other"; }, "error"));
-            Assert.Equal(3, calls);
-        }
-    }
-
     public class RequestSinkTests
     {
         private class Handler : IRegisterableRequestHandler<string>

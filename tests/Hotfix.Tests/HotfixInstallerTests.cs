@@ -47,8 +47,8 @@ namespace Hotfix.Tests
             };
         }
 
-        // Runs what HotfixAssemblies.Execute does for each spec (its own payload list is not in the
-        // tree): write every payload file to one temp folder, then run each facade in its own domain.
+        // Runs what HotfixAssemblies.Execute does for each spec (here with a recording facade instead of
+        // its own payload list): write every payload file to one temp folder, then run each facade in its own domain.
         private static void Install(string[] args, HotfixAssemblySpec[] specs)
         {
             using (var tempFolder = new Hotfix.Infrastructure.Helpers.SelfDeletingTempFolder())
@@ -69,6 +69,18 @@ namespace Hotfix.Tests
             Install(new[] { "/c", "/m" }, Specs(typeof(RecordingFacade).FullName));
 
             Assert.Equal("/c /m|True|False", File.ReadAllText(_out));
+        }
+
+        // Job: the installer carries the assemblies this solution builds, the R75 facade first, under the
+        // file names the facade's domain loads them by.
+        [Fact]
+        public void Payloads_AreTheBuiltR75FacadeAndInfrastructure()
+        {
+            var r75 = HotfixAssemblies.All[0];
+            var infrastructure = HotfixAssemblies.All[1];
+
+            Assert.NotNull(System.Reflection.Assembly.Load(r75.FileBytesFromEmbeddedResource).GetType(r75.FacadeTypeName));
+            Assert.Equal(File.ReadAllBytes(Path.Combine(BinFolder, infrastructure.AssemblyFileName)), infrastructure.FileBytesFromEmbeddedResource);
         }
 
         [Fact]

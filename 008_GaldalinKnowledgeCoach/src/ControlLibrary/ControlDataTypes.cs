@@ -10,7 +10,15 @@ namespace Galdalin.KnowledgeCoach.ControlLibrary
         /// </summary>
         RadioButton = 0,
         CheckBox,
-        ComboBox
+        ComboBox,
+        // The names the VSTO facade (012) gives these controls.
+        Radiobutton = RadioButton,
+        Checkbox = CheckBox,
+        Dropdown = ComboBox,
+        // The names the title controls' risk panes (025) give the single- and multi-select controls.
+        SingleSelect = RadioButton,
+        Option = RadioButton,
+        MultiSelect = CheckBox
     }
 
     public delegate void UpdateFloatieData(OptionData optionData);

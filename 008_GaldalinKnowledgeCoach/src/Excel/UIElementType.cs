@@ -11,6 +11,10 @@ namespace Galdalin.KnowledgeCoach.Excel
         Row,
         Paragraph,
         EmptyRow,
-        Tip
+        Tip,
+        // Members the VSTO facade's Excel drill-down (012) uses, added at the end.
+        TableCell,
+        TableRow,
+        TitlePage
     }   
 }

@@ -58,7 +58,7 @@ namespace Galdalin.TrialBalance.Import.AoConvert
 				case SyvofenTaxVendorIndex.Gifi4:
 					return TaxVendorType.Gifi4;
 				default:
-					return TaxVendorType.NoVendor;
+					return TaxVendorType.None;
 			}
 		}
 
@@ -71,7 +71,7 @@ namespace Galdalin.TrialBalance.Import.AoConvert
 				case CsaTaxVendorIndex.Lacerte2:
 					return TaxVendorType.Lacerte1;
 				default:
-					return TaxVendorType.NoVendor;
+					return TaxVendorType.None;
 			}
 		}
 
@@ -86,7 +86,7 @@ namespace Galdalin.TrialBalance.Import.AoConvert
 				case GaldalinTbTaxVendorIndex.Lacerte7:
 					return TaxVendorType.Lacerte1;
 				default:
-					return TaxVendorType.NoVendor;
+					return TaxVendorType.None;
 			}
 		}
 

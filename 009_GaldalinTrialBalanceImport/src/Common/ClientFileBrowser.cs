@@ -7,7 +7,7 @@ namespace Galdalin.TrialBalance.Import.Common
     using System.IO;        
     using System.Linq;
     using System.Windows.Forms;
-    using static Infrastructure.Enums;
+    using Infrastructure.Enums;
 
     #endregion // Using Directives    
 

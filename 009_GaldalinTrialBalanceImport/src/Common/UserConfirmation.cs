@@ -8,7 +8,7 @@ namespace Galdalin.TrialBalance.Import.Common
     using Infrastructure;
     using BL.Entities;
     using Microsoft.VisualBasic;
-    using static Infrastructure.Enums;
+    using Infrastructure.Enums;
     
     #endregion // Using Directives
    

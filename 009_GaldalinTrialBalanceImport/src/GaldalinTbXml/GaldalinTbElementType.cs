@@ -22,6 +22,8 @@ namespace Galdalin.TrialBalance.Import.GaldalinTbXml
         RjeDetail,
         TjeDetail,
         EjeDetail,
-        Uadjbl
+        Uadjbl,
+        // What Xpath.GetNodeType gives for an unrecognised name; numbered nowhere in the tree: takes the next free number.
+        Unknown = 18
     }
 }

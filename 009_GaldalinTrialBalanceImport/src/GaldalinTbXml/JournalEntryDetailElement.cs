@@ -75,7 +75,7 @@ namespace Galdalin.TrialBalance.Import.GaldalinTbXml
 
                 // Debit minus credit, e.g. debit "150" and empty credit give 150 - 0 = 150;
                 // credit-only lines come out negative.
-                var balance = BalanceFormatter.ExtractBalanceFromString(debit) - BalanceFormatter.ExtractBalanceFromString(credit);
+                var balance = (double)(BalanceFormatter.ExtractBalanceFromString(debit) - BalanceFormatter.ExtractBalanceFromString(credit));
 
                 return balance;
             }

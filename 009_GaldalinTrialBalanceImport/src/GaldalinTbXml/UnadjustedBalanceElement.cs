@@ -32,7 +32,7 @@ namespace Galdalin.TrialBalance.Import.GaldalinTbXml
             get
             {
                 // Parsed again on every read, so a change to InnerText shows in the next Balance.
-                var balance = BalanceFormatter.ExtractBalanceFromString(InnerText);
+                var balance = (double)BalanceFormatter.ExtractBalanceFromString(InnerText);
                 return balance;
             }
         }

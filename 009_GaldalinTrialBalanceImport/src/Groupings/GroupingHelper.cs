@@ -37,11 +37,11 @@ namespace Galdalin.TrialBalance.Import.Groupings
         internal static void DeleteAccountMapping(int groupingListIntId, string sAccountNumber, ITrialBalanceEntity trialBalanceEntity,
             ITrialBalanceLegacyConnection trialBalanceConnection)
         {
-            ImportConversionWizardDataCommands.DeleteMapAccountGrouping(accountNumber: sAccountNumber, 
-                groupingListIntId: groupingListIntId, 
-                db: ((ITrialBalanceLegacyConnection<AccessDataLayer>)trialBalanceConnection).Connection, 
+            ImportConversionWizardDataCommands.DeleteMapAccountGrouping(sAccountNumber: sAccountNumber, 
+                groupingListId: groupingListIntId, 
+                connection: ((ITrialBalanceLegacyConnection<AccessDataLayer>)trialBalanceConnection).Connection, 
                 trialBalanceIntId: trialBalanceEntity.DataModel.TrialBalanceIntId, 
-                accountIntId: trialBalanceEntity.Accounts.Where(a => a.AccountCharNo == sAccountNumber).Select(a => a.AccountIntId).DefaultIfEmpty(-1).SingleOrDefault());
+                accountId: trialBalanceEntity.Accounts.Where(a => a.AccountCharNo == sAccountNumber).Select(a => a.AccountIntId).DefaultIfEmpty(-1).SingleOrDefault());
         }
 
         /// <summary>

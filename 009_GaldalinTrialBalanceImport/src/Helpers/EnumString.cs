@@ -27,7 +27,7 @@ namespace Galdalin.TrialBalance.Import.Helpers
         /// Returns null when the member has no EnumValueAttribute; only the first attribute found
         /// is used, and inherited attributes are not searched.
         /// </summary>
-        public static string GetStringValue(Enum value) {
+        public static string GetStringValue(this Enum value) {
             // Will return the string value for the enum value, if associated, else null.
             string output = null;
             Type type = value.GetType();

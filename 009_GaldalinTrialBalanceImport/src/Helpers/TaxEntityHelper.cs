@@ -11,13 +11,13 @@ namespace Galdalin.TrialBalance.Import.Helpers
         /// </summary>
         public static string GetTaxEntityShortName(TaxType taxEntityType) {
             switch (taxEntityType) {
-                case TaxType.Corporation:
+                case TaxType.CCorp:
                     return "C-Corp";
-                case TaxType.SCorporation:
+                case TaxType.SCorp:
                     return "S-Corp";
                 case TaxType.Partnership:
                     return "Partnership";
-                case TaxType.Exempt:
+                case TaxType.NotForProfit:
                     return "Exempt Org";
                 default:
                     return string.Empty;
@@ -31,13 +31,13 @@ namespace Galdalin.TrialBalance.Import.Helpers
         public static string GetTaxEntityLongName(TaxType taxEntityType) {
             switch (taxEntityType)
             {
-                case TaxType.Corporation:
+                case TaxType.CCorp:
                     return "C-Corp Tax Codes 1120";
-                case TaxType.SCorporation:
+                case TaxType.SCorp:
                     return "S-Corp Tax Codes 1120S";
                 case TaxType.Partnership:
                     return "Partnership Tax Codes 1065";
-                case TaxType.Exempt:
+                case TaxType.NotForProfit:
                     return "Non-Profit Tax Codes 990";
                 default:
                     return string.Empty;

@@ -25,10 +25,10 @@ namespace Galdalin.TrialBalance.Import.Helpers
             string val;
             try {
                 switch (taxVendorType) {
-                case TaxVendorType.ProsystemFx:
+                case TaxVendorType.ProSystem:
                     val = ProsystemFx;
                     break;
-                case TaxVendorType.GoSystem:
+                case TaxVendorType.GoSystem3:
                     val = GoSystem;
                     break;
                 case TaxVendorType.Lacerte:

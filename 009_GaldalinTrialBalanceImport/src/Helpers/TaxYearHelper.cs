@@ -16,7 +16,7 @@ namespace Galdalin.TrialBalance.Import.Helpers
             try {
                 // Only ProSystem fx years from 2002 onward are shown. Any other vendor or earlier
                 // year gives an empty string, so the long grouping name then begins with a space.
-                val = (taxVendorType == TaxVendorType.ProsystemFx && taxYear >= 2002) ? taxYear.ToString() : string.Empty;
+                val = (taxVendorType == TaxVendorType.ProSystem && taxYear >= 2002) ? taxYear.ToString() : string.Empty;
                 return val;
             } catch (Exception) {
                 val = string.Empty;

@@ -5,19 +5,6 @@ using Galdalin.TrialBalance.Import.Groupings;
 namespace Galdalin.TrialBalance.Import.Syvofen
 {
     /// <summary>
-    /// Combines the base import request with the settings specific to this import, so one object
-    /// serves for both reading and configuring.
-    /// </summary>
-    public interface ISyvofenImportRequest : IBaseImportRequest, IConfigureSyvofenImportRequest
-    { }
-
-    public interface IConfigureSyvofenImportRequest : IConfigureBaseImportRequest
-    {
-        string GifiGroupingListName { get; set; }
-        ISyvofenImportProxy SyvofenImportProxy { get; set; }
-    }
-
-    /// <summary>
     /// Also implements ITaxGroupingImportRequest, so it can be passed wherever a tax grouping
     /// request is expected.
     /// </summary>

@@ -5,7 +5,7 @@ using Galdalin.TrialBalance.BL;
 using Galdalin.TrialBalance.Import.Common;
 using Galdalin.TrialBalance.Import.Groupings;
 using Galdalin.TrialBalance.Import.AoConvert;
-using Galdalin.TrialBalance.Data.DataCommands.TbBin.ImportConversionWizardDataCommands;
+using Galdalin.TrialBalance.Data.DataCommands.TbBin;
 using Galdalin.TrialBalance.BL.Misc;
 using Galdalin.TrialBalance.Infrastructure.Enums;
 using Galdalin.TrialBalance.Infrastructure;
@@ -262,7 +262,7 @@ namespace Galdalin.TrialBalance.Import.Syvofen
             // unchanged.
             var accountMappings = objSyvofenImport.GetTaxAccountMappings().Select(sg => new AccountMapping(sg.AccountNumber, new GroupingIdentity(sg.Grouping.GroupIndex, (sg.Grouping.IsSubgroup && !int.TryParse(sg.Grouping.SubgroupIndex, out var sgi)) ?
                 taxConversions.Exists(e => e.ExternalGrouping != null && e.ExternalGrouping.GroupingIndex == sg.Grouping.GroupingIndex && e.EngagementGrouping != null)
-                ? taxConversions.Find(i => i.ExternalGrouping != null && i.ExternalGrouping.GroupingIndex == sg.Grouping.GroupingIndex && i.EngagementGrouping != null).ExternalGrouping.SubgroupIndex : _replaceSubgroupId[sg.Grouping.GroupIndex][sg.Grouping.SubgroupIndex] : sg.Grouping.SubgroupIndex), sg.GroupingListIntId)).ToList();
+                ? taxConversions.Find(i => i.ExternalGrouping != null && i.ExternalGrouping.GroupingIndex == sg.Grouping.GroupingIndex && i.EngagementGrouping != null).ExternalGrouping.SubgroupIndex : _replaceSubgroupId[sg.Grouping.GroupIndex][sg.Grouping.SubgroupIndex] : sg.Grouping.SubgroupIndex), sg.GroupingListIntId)).ToList<IAccountMapping>();
 
             using (var importer = new AccountAssignmentsByIntIdTextFileImporter())
             {

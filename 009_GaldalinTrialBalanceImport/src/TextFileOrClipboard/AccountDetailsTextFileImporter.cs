@@ -66,17 +66,17 @@ namespace Galdalin.TrialBalance.Import.TextFileOrClipboard
                 // WriteFile was never called.
                 if (File.Exists(_accountDetailsTextFile.Path))
                 {
-                    // Source types other than TbClipboard and TbTextFile import nothing.
+                    // Source types other than Clipboard and TextFile import nothing.
                     switch (_sourceType)
                     {
-                        case ImportSourceType.TbClipboard:
+                        case ImportSourceType.Clipboard:
                             // Clipboard paste passes the fund column flag; the text-file path
                             // below does not, so it reads the file without that flag.
                             ImportConversionWizardDataCommands.PasteTbImport(append, _accountDetailsTextFile.Path,
                                 balanceColumnList, _accountDetailsTextFile.HasFundColumn,
                                 trialBalanceConnection.TrialBalanceIntId, trialBalanceConnection.Connection);
                             break;
-                        case ImportSourceType.TbTextFile:
+                        case ImportSourceType.TextFile:
                             // This imports trial balance from ascii text file.
                             ImportConversionWizardDataCommands.AsciiImport(append, _accountDetailsTextFile.Path, balanceColumnList,
                                     trialBalanceConnection.TrialBalanceIntId, trialBalanceConnection.Connection);

@@ -86,7 +86,7 @@ namespace Galdalin.TrialBalance.Import.TextFileOrClipboard
                     balance.Add(new Balance
                     {
                         ColumnId = 0,
-                        Amount = BalanceFormatter.ExtractBalanceFromString(cellValues[j])
+                        Amount = (double)BalanceFormatter.ExtractBalanceFromString(cellValues[j])
                     });
                 }
             }

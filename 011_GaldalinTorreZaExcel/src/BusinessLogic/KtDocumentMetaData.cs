@@ -30,7 +30,7 @@ namespace Galdalin.TorreZa.Excel.BusinessLogic
                     CustomPropertyValue[] item = null;
                     // The array is filled through the ref parameter, and the loop below changes
                     // its elements directly.
-                    mWorkpaperMetaData.GetMetaDataArray(ref item);
+                    mWorkpaperMetaData.GetMetaDataArray(out item);
 
                     foreach (CustomPropertyValue oMetaData in item)
                     {
@@ -95,7 +95,7 @@ namespace Galdalin.TorreZa.Excel.BusinessLogic
                     // PrepareToSave runs before the array is fetched so the snapshot includes
                     // whatever it changes.
                     mWorkpaperMetaData.PrepareToSave();
-                    mWorkpaperMetaData.GetMetaDataArray(ref item);
+                    mWorkpaperMetaData.GetMetaDataArray(out item);
 
                     foreach (CustomPropertyValue oMetaData in item)
                     {

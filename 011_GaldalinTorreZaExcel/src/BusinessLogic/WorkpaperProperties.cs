@@ -10,7 +10,6 @@ using Galdalin.TorreZa.Common;
 using Galdalin.TorreZa.DataAccess;
 using Galdalin.TorreZa.Excel.Common;
 
-using TextBoxXL = Galdalin.TorreZa.CCW.TextBoxXL;
 
 namespace Galdalin.TorreZa.Excel.BusinessLogic
 {

@@ -1,7 +1,6 @@
 using System;
 using Galdalin.CommonLibrary.Tracing;
 using Galdalin.TorreZa.Excel.BusinessLogic;
-using Galdalin.TorreZa.DataAccess.WorkpaperDataAccess;
 using Galdalin.TorreZa.Excel.Common;
 using Galdalin.TorreZa.DataAccess;
 using Galdalin.TorreZa.Excel.Helper.Messages;

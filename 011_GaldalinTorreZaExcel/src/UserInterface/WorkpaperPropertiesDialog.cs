@@ -33,7 +33,7 @@ namespace Galdalin.TorreZa.Excel.UserInterface
         /// The properties object is created at field initialisation, which runs before the
         /// constructor body. It must exist before RefreshTemplateVersion assigns to it.
         /// </summary>
-        WorkpaperProperties m_WPProperties = new WorkpaperProperties();
+        BusinessLogic.WorkpaperProperties m_WPProperties = new BusinessLogic.WorkpaperProperties();
         private System.Windows.Forms.TextBox m_txtWorkpaperDescription;
         private System.Windows.Forms.TextBox m_txtIndustryType;
         private System.Windows.Forms.TextBox m_txtEngagementType;
@@ -201,8 +201,8 @@ namespace Galdalin.TorreZa.Excel.UserInterface
 
                 // Any failure here is only traced and not rethrown, so the dialog still opens. The
                 // version labels then show whatever m_WPProperties already held.
-                m_WPProperties.LatestTemplateVersion = m_EngDBAccessMgr.DiscoverLatestTemplate(Globals.ThisWorkbook.FullName, KT.WorkpaperDataAccess.WorkpaperDAInstance.WorkpaperMetaData.STTitleLicenseGUID, KT.WorkpaperDataAccess.WorkpaperDAInstance.WorkpaperMetaData.STWPTemplateGUID, KT.WorkpaperDataAccess.WorkpaperDAInstance.WorkpaperMetaData.STTitleReleaseDate);
-                m_WPProperties.WorkpaperTemplateVersion = m_EngDBAccessMgr.DiscoverTemplate(Globals.ThisWorkbook.FullName, KT.WorkpaperDataAccess.WorkpaperDAInstance.WorkpaperMetaData.STTitleLicenseGUID, KT.WorkpaperDataAccess.WorkpaperDAInstance.WorkpaperMetaData.STWPTemplateGUID, KT.WorkpaperDataAccess.WorkpaperDAInstance.WorkpaperMetaData.STTitleReleaseDate);
+                m_WPProperties.LatestTemplateVersion = m_EngDBAccessMgr.DiscoverLatestTemplate(Globals.ThisWorkbook.FullName, Galdalin.TorreZa.DataAccess.WorkpaperDataAccess.WorkpaperDAInstance.WorkpaperMetaData.STTitleLicenseGUID, Galdalin.TorreZa.DataAccess.WorkpaperDataAccess.WorkpaperDAInstance.WorkpaperMetaData.STWPTemplateGUID, Galdalin.TorreZa.DataAccess.WorkpaperDataAccess.WorkpaperDAInstance.WorkpaperMetaData.STTitleReleaseDate);
+                m_WPProperties.WorkpaperTemplateVersion = m_EngDBAccessMgr.DiscoverTemplate(Globals.ThisWorkbook.FullName, Galdalin.TorreZa.DataAccess.WorkpaperDataAccess.WorkpaperDAInstance.WorkpaperMetaData.STTitleLicenseGUID, Galdalin.TorreZa.DataAccess.WorkpaperDataAccess.WorkpaperDAInstance.WorkpaperMetaData.STWPTemplateGUID, Galdalin.TorreZa.DataAccess.WorkpaperDataAccess.WorkpaperDAInstance.WorkpaperMetaData.STTitleReleaseDate);
             }
             catch (Exception ex)
             {

@@ -117,7 +117,7 @@ namespace Galdalin.KnowledgeCoach.VstoFacade
 
                     this.RefreshWorkPaper();
 
-                    RestoreScreenUpdate();
+                    ResumeWordScreenRefresh();
 
                 }
                 catch (Exception exc)

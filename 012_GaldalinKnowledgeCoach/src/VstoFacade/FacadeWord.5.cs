@@ -206,7 +206,7 @@ namespace Galdalin.KnowledgeCoach.VstoFacade
                     // Looks up the row bookmark, then the control by its tag inside that row's
                     // range. Bookmarks survive the refresh but control references do not. Returns
                     // false when the row or cell is gone or on any exception.
-                    Bookmark rowBookMark = WordLibrary.GetBookmarkbyName(WorkPaperDocument.Bookmarks, WorkpaperHelper.WorkPaperPreRefreshState.LastSelectedBookmarkID);
+                    Microsoft.Office.Interop.Word.Bookmark rowBookMark = WordLibrary.GetBookmarkbyName(WorkPaperDocument.Bookmarks, WorkpaperHelper.WorkPaperPreRefreshState.LastSelectedBookmarkID);
                     if (rowBookMark != null)
                     {
                         ContentControl foundControl = WordLibrary.GetContentControlByTag(rowBookMark.Range.ContentControls, WorkpaperHelper.WorkPaperPreRefreshState.LastSelectedContentControlID);
@@ -244,7 +244,7 @@ namespace Galdalin.KnowledgeCoach.VstoFacade
                     //Floatie not showing up issue fix
                     if (WorkpaperHelper.WorkPaperPreRefreshState.LastSelectedFlotieItem != FlotieItemType.RiskLink && WorkpaperHelper.WorkPaperPreRefreshState.LastSelectedFlotieItem != FlotieItemType.ProgramStepPane)
                     {
-                        Bookmark rowBookMark = WordLibrary.GetBookmarkbyName(WorkPaperDocument.Bookmarks, WorkpaperHelper.WorkPaperPreRefreshState.LastSelectedBookmarkID);
+                        Microsoft.Office.Interop.Word.Bookmark rowBookMark = WordLibrary.GetBookmarkbyName(WorkPaperDocument.Bookmarks, WorkpaperHelper.WorkPaperPreRefreshState.LastSelectedBookmarkID);
                         if (rowBookMark != null)
                         {
                             ContentControl foundControl = WordLibrary.GetContentControlByTag(rowBookMark.Range.ContentControls, WorkpaperHelper.WorkPaperPreRefreshState.LastSelectedContentControlID);

@@ -615,7 +615,7 @@ namespace Galdalin.KnowledgeCoach.VstoFacade
                 string riskID = string.Empty;
                 string selectedCellID = string.Empty;
 
-                WordLibrary.GetSelectedElementIDS(this.WorkPaperDocument.Application.Selection, this, ref riskCategoryID, ref riskID, ref selectedCellID);
+                WordLibrary.GetSelectedElementIDS(this.WorkPaperDocument.Application.Selection, this, out riskCategoryID, out riskID, out selectedCellID);
 
                 string ruleExpression = ClientServices.GetRuleInfoExpression(m_BinderID, m_WorkpaperInstanceId, riskCategoryID, riskID);
 

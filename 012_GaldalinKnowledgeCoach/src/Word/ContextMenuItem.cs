@@ -12,7 +12,7 @@ namespace Galdalin.KnowledgeCoach.Word  {
     /// <summary>
     /// A menu entry whose Tag encodes its command as "&lt;Name&gt;_&lt;Command&gt;".
     /// </summary>
-    public class ContextMenuItem : IWordCommandBar {
+    public partial class ContextMenuItem : IWordCommandBar {
 
         private CommandBarControl _commandBarControl;
         private string _text;

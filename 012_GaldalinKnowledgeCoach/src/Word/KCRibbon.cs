@@ -650,9 +650,9 @@ namespace Galdalin.KnowledgeCoach.Word
                     if(this.Word.AutomaticRefresh && RegistryHelper.GetStringSafely(RegKeys.HKCU_WM, "PauseRefreshMessage", "1")=="1")
                     {
                         bool value = false;
-                        Galdalin.CommonControls.MessageBoxWithMoreInfo.Show(ResourceHelper.GetString("Msg_PauseRefresh1"),
+                        MessageBoxWithMoreInfo.Show(ResourceHelper.GetString("Msg_PauseRefresh1"),
                             ResourceHelper.GetString("Msg_PauseRefresh2") + Environment.NewLine + Environment.NewLine + ResourceHelper.GetString("Msg_PauseRefresh3"),
-                            ref value);
+                            out value);
                         if(value)
                         {
                             // value is true here, so this always stores "0".

@@ -13,7 +13,7 @@ namespace Galdalin.KnowledgeCoach.Word
     /// =====================================================
     /// Galdalin.KnowledgeCoach.Word
     /// =====================================================
-    public class ProgramStepPaneController : BasePaneController
+    public partial class ProgramStepPaneController : BasePaneController
     {
         /// <summary>
         /// Pane key passed to the add-in commands for show, hide and toggle; it also names the pane

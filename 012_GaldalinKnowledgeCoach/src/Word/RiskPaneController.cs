@@ -9,7 +9,7 @@ namespace Galdalin.KnowledgeCoach.Word
     /// =====================================================
     /// Galdalin.KnowledgeCoach.Word
     /// =====================================================
-    public class RiskPaneController : BasePaneController
+    public partial class RiskPaneController : BasePaneController
     {
         /// <summary>
         /// Pane key used for registration and every show, hide and visibility query.

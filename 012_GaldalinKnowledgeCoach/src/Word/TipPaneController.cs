@@ -8,7 +8,7 @@ namespace Galdalin.KnowledgeCoach.Word
     /// =====================================================
     /// Galdalin.KnowledgeCoach.Word.PaneController.TipPaneController.cs
     /// =====================================================
-    public class TipPaneController : BasePaneController
+    public partial class TipPaneController : BasePaneController
     {
         /// <summary>
         /// Pane key used for registration and all show and visibility calls.

@@ -13,6 +13,9 @@ namespace Galdalin.TrialBalance.Reports.UI.Tabs
     using Galdalin.TrialBalance.Reports.Engine.Data;
     using Galdalin.TrialBalance.Reports.UI.Properties;
     using Galdalin.TrialBalance.Infrastructure;
+    using IWorkpaperEntity = Galdalin.Engagement.BL.Entities.IWorkpaperEntity;
+    using FileRoomGuid = Galdalin.Engagement.Infrastructure.Guids.FileRoomGuid;
+    using BinderGuid = Galdalin.Engagement.Infrastructure.Guids.BinderGuid;
     using System;
     using System.Collections;
     using System.Collections.Generic;

@@ -30,7 +30,7 @@ namespace Galdalin.TrialBalance.BL.Config
 
                 Infrastructure.Startup.Start(new IStartup[] { Data.Config.AssemblyStartup.Instance, Infrastructure.Config.AssemblyStartup.Instance });
                 // The context getter is assigned only after the layers it depends on have started.
-                DelegateInstances.ContextContainerInstanceGetter = () => Context.Instance;
+                Infrastructure.DelegateInstances.ContextContainerInstanceGetter = () => Context.Instance;
             }
         }
     }

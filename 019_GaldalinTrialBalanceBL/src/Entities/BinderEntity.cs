@@ -84,7 +84,7 @@ namespace Galdalin.TrialBalance.BL.Entities
             IBinderEntityQueries binderEntityQueries, IClientEntityQueries clientEntityQueries,
             IWorkpaperEntityQueries workpaperEntityQueries, ITrialBalanceEntityQueries trialBalanceQueries,
             IConflictWorkpaperEntityQueries conflictWorkpaperEntityQueries) :
-            base((BinderGuid) dataModels.AdminBinder.bid)
+            base((BinderGuid) dataModels.AdminBinder.BinderId)
         {
             try
             {
@@ -224,7 +224,7 @@ namespace Galdalin.TrialBalance.BL.Entities
                     return
                         _client.Get(
                             () =>
-                                _clientEntityQueries.Get((ClientGuid) DataModels.AdminBinder.clnt),
+                                _clientEntityQueries.Get((ClientGuid) DataModels.AdminBinder.ClientId),
                             null);
                 }
                 catch (Exception e)
@@ -297,7 +297,7 @@ namespace Galdalin.TrialBalance.BL.Entities
                 {
                     return
                         _periodSequenceType.Get(() => (PeriodType) DataModels.AdminBinder.periodseqtypeid,
-                            PeriodType.Undefined);
+                            PeriodType.Unknown);
                 }
                 catch (Exception e)
                 {
@@ -320,10 +320,10 @@ namespace Galdalin.TrialBalance.BL.Entities
                         case PeriodType.Annual:
                             return "Annually";
 
-                        case PeriodType.SIAnnual:
+                        case PeriodType.Semiannual:
                             return "Semi - annually";
 
-                        case PeriodType.Interim:
+                        case PeriodType.Quarterly:
                             return "Quarterly";
 
                         case PeriodType.Monthly:

@@ -139,7 +139,7 @@ namespace Galdalin.TrialBalance.BL.Entities
 
         public IColumnEntity PriorYearColumn => PriorPeriodColumns.FirstOrDefault(c => c.PriorPeriodNumber ==
                 (c.PriorPeriodNumber + TrialBalance.Binder.PeriodSequenceType == PeriodType.Annual ? 1
-                : TrialBalance.Binder.PeriodSequenceType == PeriodType.SemiAnnual ? 2
+                : TrialBalance.Binder.PeriodSequenceType == PeriodType.Semiannual ? 2
                 : TrialBalance.Binder.PeriodSequenceType == PeriodType.Quarterly ? 4
                 : TrialBalance.Binder.PeriodSequenceType == PeriodType.Monthly ? 12 : 1)
                 );

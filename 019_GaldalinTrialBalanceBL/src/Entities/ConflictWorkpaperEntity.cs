@@ -27,7 +27,7 @@ namespace Galdalin.TrialBalance.BL.Entities
         private readonly IWorkpaperEntityQueries _workpaperEntityQueries;
         private readonly SemiEagerProperty<ConflictWorkpaperDataModels> _dataModel = new SemiEagerProperty<ConflictWorkpaperDataModels>();
 
-        public ConflictWorkpaperEntity(IBinderEntity binder, ConflictWorkpaperDataModels dataModels, IConflictWorkpaperEntityQueries conflictEntityQueries, IWorkpaperEntityQueries workpaperEntityQueries) : base(dataModels.ConflictDoc.newdocguid)
+        public ConflictWorkpaperEntity(IBinderEntity binder, ConflictWorkpaperDataModels dataModels, IConflictWorkpaperEntityQueries conflictEntityQueries, IWorkpaperEntityQueries workpaperEntityQueries) : base(dataModels.ConflictDoc.NewDocGuid)
         {
             _binder = binder;
             _conflictEntityQueries = conflictEntityQueries;
@@ -53,7 +53,7 @@ namespace Galdalin.TrialBalance.BL.Entities
 
         public WorkpaperGuid WorkpaperGuid
         {
-            get { return DataModel.ConflictDoc.newdocguid; }
+            get { return DataModel.ConflictDoc.NewDocGuid; }
         }
 
         public BinderGuid BinderGuid
@@ -63,7 +63,7 @@ namespace Galdalin.TrialBalance.BL.Entities
 
         public string Index
         {
-            get { return DataModel.ConflictDoc.indx; }
+            get { return DataModel.ConflictDoc.IndexKey; }
         }
 
         public string Name
@@ -197,7 +197,7 @@ namespace Galdalin.TrialBalance.BL.Entities
             {
                 // Published means the document sits on this fixed tab guid.
                 Guid nonAdjustingTab = new Guid("D0AFCF63-7D0E-11D2-BAA8-0020AF740601");
-                return DataModel.ConflictDoc.tab == nonAdjustingTab;
+                return DataModel.ConflictDoc.TabIdentifier == nonAdjustingTab;
             }
         }
 
@@ -205,7 +205,7 @@ namespace Galdalin.TrialBalance.BL.Entities
         {
             get
             {
-                return DataModel.ConflictDoc.ee_tbguid;
+                return DataModel.ConflictDoc.TrialBalanceGuid;
             }
         }
 

@@ -3,6 +3,7 @@ using Galdalin.CommonLibrary.Infrastructure;
 using Galdalin.TrialBalance.Data.DataModels.AoConvert;
 using Galdalin.TrialBalance.Infrastructure.Enums;
 using Galdalin.TrialBalance.BL.Queries;
+using TaxVendorType = Galdalin.TrialBalance.Infrastructure.Enums.TaxVendorType;
 
 namespace Galdalin.TrialBalance.BL.Entities
 {

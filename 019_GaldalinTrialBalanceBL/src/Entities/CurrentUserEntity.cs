@@ -11,11 +11,11 @@ namespace Galdalin.TrialBalance.BL.Entities
     {
         private static readonly LazyProperty<string> _currentUser = new LazyProperty<string>();
 
-        public static string StaffGuid => _currentUser.Get(CurrentUserEntityQueries.GetStaffGuid, String.IsNullOrEmpty);
+        public static string StaffGuid => _currentUser.Get(CurrentUserEntityQueries.GetStaffGuid, String.IsNullOrEmpty, null);
 
         private static readonly LazyProperty<string> _currentUserDocPath = new LazyProperty<string>();
 
-        public static string DocPath => _currentUserDocPath.Get(CurrentUserEntityQueries.GetDocPath, String.IsNullOrEmpty);
+        public static string DocPath => _currentUserDocPath.Get(CurrentUserEntityQueries.GetDocPath, String.IsNullOrEmpty, null);
 
         private static readonly LazyProperty<string> _currentUserSharedTempDir = new LazyProperty<string>();
 
@@ -46,11 +46,11 @@ namespace Galdalin.TrialBalance.BL.Entities
 
         private static readonly LazyProperty<string> _logonSqlComputerName = new LazyProperty<string>();
 
-        public static string LogonSqlComputerName => _logonSqlComputerName.Get(CurrentUserEntityQueries.GetLogonSqlComputerName, String.IsNullOrEmpty);
+        public static string LogonSqlComputerName => _logonSqlComputerName.Get(CurrentUserEntityQueries.GetLogonSqlComputerName, String.IsNullOrEmpty, null);
 
         private static readonly LazyProperty<string> _logonLFR = new LazyProperty<string>();
 
-        public static string LogonLfrGuid => _logonLFR.Get(CurrentUserEntityQueries.GetLogonLfrGuid, String.IsNullOrEmpty);
+        public static string LogonLfrGuid => _logonLFR.Get(CurrentUserEntityQueries.GetLogonLfrGuid, String.IsNullOrEmpty, null);
 
         /// <summary>
         /// Reads as a remote terminal session when the file room is not shared and the logon SQL

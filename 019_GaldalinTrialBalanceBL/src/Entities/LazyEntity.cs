@@ -1,6 +1,7 @@
 using System;
 using System.Diagnostics;
 using Galdalin.TrialBalance.Infrastructure;
+using Galdalin.CommonLibrary.Infrastructure;
 
 namespace Galdalin.TrialBalance.BL.Entities
 {

@@ -25,7 +25,7 @@ namespace Galdalin.TrialBalance.BL.Entities
         {
             // The parameterless form stands for a workpaper with no identity at all, so its guid
             // is WorkpaperGuid.Empty.
-            WorkpaperGuid = WorkpaperGuid.Empty;
+            WorkpaperGuid = (WorkpaperGuid)Guid.Empty;
         }
 
         /// <summary>
@@ -58,7 +58,7 @@ namespace Galdalin.TrialBalance.BL.Entities
         /// <summary>
         /// binder guid
         /// </summary>
-         public BinderGuid BinderGuid => BinderGuid.Empty;
+         public BinderGuid BinderGuid => (BinderGuid)Guid.Empty;
 
         /// <summary>
         /// Index
@@ -153,12 +153,12 @@ namespace Galdalin.TrialBalance.BL.Entities
         /// <summary>
         /// Alternate workpaper guid
         /// </summary>
-         public AlternateWorkpaperGuid AlternateWorkpaperGuid => AlternateWorkpaperGuid.Empty;
+         public AlternateWorkpaperGuid AlternateWorkpaperGuid => (AlternateWorkpaperGuid)Guid.Empty;
 
         /// <summary>
         /// trial balance guid
         /// </summary>
-         public TrialBalanceGuid TrialBalanceGuid => TrialBalanceGuid.Empty;
+         public TrialBalanceGuid TrialBalanceGuid => (TrialBalanceGuid)Guid.Empty;
 
         /// <summary>
         /// True if the user emptied the trash of their workpaper wiuthout restoring or releasing it

@@ -41,7 +41,7 @@ namespace Galdalin.TrialBalance.BL.Entities
         /// Takes its guid from the supplied data model's document id, so the model must already be
         /// loaded and is not fetched again.
         /// </summary>
-        public WorkpaperEntity(IBinderEntity binder, WorkpaperDataModels dataModels, IWorkpaperEntityQueries entityQueries) : base((WorkpaperGuid)dataModels.Doc.did)
+        public WorkpaperEntity(IBinderEntity binder, WorkpaperDataModels dataModels, IWorkpaperEntityQueries entityQueries) : base((WorkpaperGuid)dataModels.Doc.DocumentId)
         {
             _binder = binder;
             _entityQueries = entityQueries;
@@ -56,7 +56,7 @@ namespace Galdalin.TrialBalance.BL.Entities
         public IBinderEntity Binder => _binder;
         public WorkpaperGuid WorkpaperGuid => Guid;
         public BinderGuid BinderGuid => _binder.BinderGuid;
-        public string Index => DataModel.Doc.indx;
+        public string Index => DataModel.Doc.IndexKey;
         public string Name => DataModel.Doc.name;
 
         public WorkpaperType WorkpaperType
@@ -135,8 +135,8 @@ namespace Galdalin.TrialBalance.BL.Entities
         /// Published means the tab equals this fixed guid. Any other tab, including null, is
         /// unpublished.
         /// </summary>
-        public bool IsPublished => DataModel.Doc.tab == new System.Guid("D0AFCF63-7D0E-11D2-BAA8-0020AF740601");
-        public AlternateWorkpaperGuid AlternateWorkpaperGuid => (AlternateWorkpaperGuid)DataModel.Doc.ee_tbguid;
+        public bool IsPublished => DataModel.Doc.TabId == new System.Guid("D0AFCF63-7D0E-11D2-BAA8-0020AF740601");
+        public AlternateWorkpaperGuid AlternateWorkpaperGuid => (AlternateWorkpaperGuid)DataModel.Doc.TrialBalanceGuid;
         /// <summary>
         /// Null when no trial balance is attached to the workpaper.
         /// </summary>

@@ -1,5 +1,5 @@
 using System;
-using Galdalin.TrialBalance.BL.Enums.WriteupOptionsSettings;
+using static Galdalin.TrialBalance.BL.Enums.WriteupOptionsSettings;
 using Galdalin.TrialBalance.Data.DataModels.TbBin;
 
 namespace Galdalin.TrialBalance.BL.Entities

@@ -12,5 +12,38 @@ namespace Galdalin.TrialBalance.BL.Enums
         Variance,
         WorkpaperReference,
         Consolidated,
+        // Named by 018 (a column whose figures are computed, skipped when a legacy report's columns are read) and
+        // numbered nowhere in the tree: it takes the next number, which collides with no other member.
+        Computed,
+        // Named by 009 and 037 (the trial balance workbook's column formats, edit mode and data checks) and numbered nowhere
+        // in the tree: each takes the next number, which collides with no other member.
+        Unknown,
+        AnyEndingBalance,
+        PriorPeriod,
+        Amount,
+        Flag,
+        Text,
+        Percentage,
+        Count,
+        Change,
+        VariancePercent,
+        NetResult,
+        Combined,
+        CrossCombined,
+        OtherBalanceColumn,
+        GroupingListColumn,
+        AccountTypeBalance,
+        JournalEntryDetailColumn,
+        JournalEntryColumn,
+        Adjustments,
+        AdjustedBalance,
+        Code,
+        Closing,
+        Period,
+        Cumulative,
+        Net,
+        ColumnData,
+        // Alias by which 037 names the workpaper reference column.
+        WPRef = WorkpaperReference,
     }
 }

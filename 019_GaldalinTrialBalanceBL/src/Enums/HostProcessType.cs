@@ -11,5 +11,7 @@ namespace Galdalin.TrialBalance.BL.Enums
     Adobe,
     WM,
     Mock,
+    // Alias by which 037's Word command context names its host.
+    FromWord = Word,
   }
 }

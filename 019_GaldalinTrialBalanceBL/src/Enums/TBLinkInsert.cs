@@ -40,6 +40,9 @@ namespace Galdalin.TrialBalance.BL.Enums
             Thousands = 1,
             Currency = 2,
             Percent = 3,
+            // Named by 037's Excel link insert (the style of a link that is neither currency nor percent) and numbered
+            // nowhere in the tree: 4 collides with no other.
+            Normal = 4,
         }
 
         public enum OperatorOptions
@@ -56,6 +59,9 @@ namespace Galdalin.TrialBalance.BL.Enums
             Undefined = 0,
             Paste = 1,
             PasteSum = 2,
+            // Aliases by which 037's paste actions name the summed paste (Excel writes one summed formula per range).
+            RemapRange = PasteSum,
+            SUM = PasteSum,
         }
 
         public enum SignOptions

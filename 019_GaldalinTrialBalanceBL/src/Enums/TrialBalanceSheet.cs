@@ -13,5 +13,10 @@ namespace Galdalin.TrialBalance.BL.Enums
     [EnumStringCode ("Fund Group Summary")] FundGroupSummary = 4,
     [EnumStringCode ("Fund Sub-Group Summary")] FundSubgroupSummary = 5,
     [EnumStringCode ("Parameter")] FundParameterHiddenSheet = 6,
+    // Aliases by which 037's trial balance workbook names the summary sheets and the first fund sheet; they carry the
+    // same sheet names, so a value's name resolves to its sheet name whichever of its names ToString gives.
+    [EnumStringCode ("Account Group Summary")] GroupSummary = AccountGroupSummary,
+    [EnumStringCode ("Account Sub-Group Summary")] SubgroupSummary = AccountSubgroupSummary,
+    [EnumStringCode ("Fund Group Summary")] FundName1 = FundGroupSummary,
   }
 }

@@ -10,5 +10,17 @@ namespace Galdalin.TrialBalance.BL.Enums
     DollarAbsolute = 2,
     Percent = 3,
     PercentAbsolute = 4,
+    // Aliases by which 018 names the two percent variances (their thresholds go to the percent threshold).
+    VarianceType1 = Percent,
+    VarianceType2 = PercentAbsolute,
+    // Named by 037 and numbered nowhere in the tree: each takes a number that collides with no other.
+    Ratio = 5,
+    WeightedPercent = 6,
+    // Aliases by which 037 names the variances above.
+    NoVariance = None,
+    Variance = Dollar,
+    AbsoluteVariance = DollarAbsolute,
+    VariancePercent = Percent,
+    AbsoluteVariancePercent = PercentAbsolute,
   }
 }

@@ -1,5 +1,6 @@
 using Galdalin.TrialBalance.BL.Queries;
 using Galdalin.TrialBalance.Infrastructure;
+using Galdalin.CommonLibrary.Infrastructure;
 using System;
 using System.Collections.Generic;
 using System.Collections.Specialized;

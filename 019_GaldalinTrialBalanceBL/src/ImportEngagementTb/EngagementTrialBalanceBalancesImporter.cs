@@ -310,7 +310,7 @@ namespace Galdalin.TrialBalance.BL.ImportEngagementTb
                     AccountDataModel accountDataModel = this._queries.BuildNewAccountDataModel(trialBalance.DataModel.TrialBalanceIntId, accountEntity.AccountCharNo, accountEntity.Description);
                     accountDataModelList.Add(accountDataModel);
                 }
-                this._accountDataQueries.InsertAccounts((IEnumerable<AccountDataModel>)accountDataModelList);
+                this._accountDataQueries.InsertAccounts(accountDataModelList);
             }
         }
 

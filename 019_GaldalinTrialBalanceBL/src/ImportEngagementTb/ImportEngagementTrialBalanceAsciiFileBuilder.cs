@@ -37,7 +37,7 @@ namespace Galdalin.TrialBalance.BL.ImportEngagementTb
             _fileSystem = fileSystem;
         }
 
-        public string BuildCurrentPeriodImportFile(string importDirectoryName, Galdalin.TrialBalance.Data.Requests.ImportEngagementTb.TrialBalanceBalancesDifferenceResults differenceResults)
+        public string BuildCurrentPeriodImportFile(string importDirectoryName, TrialBalanceBalancesDifferenceResults differenceResults)
         {
             var text = new StringBuilder();
             
@@ -88,7 +88,7 @@ namespace Galdalin.TrialBalance.BL.ImportEngagementTb
             return null;
         }
 
-        public string BuildPriorPeriodImportFile(string importDirectoryName, Galdalin.TrialBalance.Data.Requests.ImportEngagementTb.TrialBalanceBalancesDifferenceResults differenceResults)
+        public string BuildPriorPeriodImportFile(string importDirectoryName, TrialBalanceBalancesDifferenceResults differenceResults)
         {
             var text = new StringBuilder();
             

@@ -476,7 +476,7 @@ namespace Galdalin.TrialBalance.BL.Models
 			// This value is kept when the grouping list has no tax row.
 			TaxType taxType = TaxType.CDN_Income; // Initialize to lowest value.
 
-			using (DataSet rs = DAL_AccountGroupings.DAL_GetGroupingListTax(groupingListId: groupingListId, trialBalanceIntId: TrialBalanceIntId, accessDataLayer: _accessDataLayer))
+			using (DataSet rs = DAL_AccountGroupings.DAL_GetGroupingListTax(groupListId: groupingListId, trialBalanceIntId: TrialBalanceIntId, accessDataLayer: _accessDataLayer))
 			{
 				if (rs.Tables[0].Rows.Count > 0)
 					taxType = (TaxType)(Int16)Convert.ToInt32(rs.Tables[0].Rows[0]["iTax"]);
@@ -501,7 +501,7 @@ namespace Galdalin.TrialBalance.BL.Models
 		/// <param name="accountId"></param>
 		public void DeleteAccountFromGroup(int groupId, int accountId)
 		{
-			DAL_AccountGroupings.DAL_MapAccountGroupingDelete(groupId: groupId.ToString(), accountId: accountId, trialBalanceIntId: TrialBalanceIntId, accessDataLayer: _accessDataLayer);
+			DAL_AccountGroupings.DAL_MapAccountGroupingDelete(groupIntId: groupId.ToString(), accountIntId: accountId, trialBalanceIntId: TrialBalanceIntId, accessDataLayer: _accessDataLayer);
 
 			// BZ2547 Optimize workflow and only update link that is affected by this batch job
 			QuickLinkUpdateGroup(groupId);
@@ -569,7 +569,7 @@ namespace Galdalin.TrialBalance.BL.Models
 		/// <returns>true is failed false is success.</returns>
 		public bool IsSubGroupIndexExist(string firstLevelIndex, string secondLevelIndex, int groupingListId)
 		{
-			using (DataSet rs = DAL_AccountGroupings.DAL_GetGroupId(firstLevelIndex: firstLevelIndex, secondLevelIndex: secondLevelIndex, groupingListId: groupingListId, trialBalanceIntId: TrialBalanceIntId, accessDataLayer: _accessDataLayer))
+			using (DataSet rs = DAL_AccountGroupings.DAL_GetGroupId(firstLevelIndex: firstLevelIndex, secondLevelIndex: secondLevelIndex, groupingListId: groupingListId, trialBalanceId: TrialBalanceIntId, accessDataLayer: _accessDataLayer))
 			{
 				// Any matching row counts as a duplicate, and the user is told before this
 				// returns.

@@ -8,6 +8,17 @@ namespace Galdalin.TrialBalance.BL.Models
     /// </summary>
     public class FieldMessageList: List<FieldMessage>
     {
+        public FieldMessageList()
+        {
+        }
+
+        /// <summary>
+        /// A list holding the given messages (ValidationResult hands out such copies).
+        /// </summary>
+        public FieldMessageList(IEnumerable<FieldMessage> messages) : base(messages)
+        {
+        }
+
         /// <summary>
         /// Returns a list of strings containing the messages registered for a given field.
         /// </summary>

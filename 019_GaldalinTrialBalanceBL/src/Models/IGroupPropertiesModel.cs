@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using Galdalin.TrialBalance.BL.Models.GroupModel;
-using Galdalin.TrialBalance.BL.Tax.AOPTX;
+using static Galdalin.TrialBalance.BL.Tax.AOPTX;
 
 namespace Galdalin.TrialBalance.BL.Models
 {

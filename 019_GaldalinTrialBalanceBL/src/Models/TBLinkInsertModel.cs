@@ -5,7 +5,7 @@ using Microsoft.VisualBasic;
 using Galdalin.CommonLibrary;
 using Galdalin.Engagement.DataAccess;
 using Galdalin.TrialBalance.BL.Entities;
-using Galdalin.TrialBalance.BL.Enums.TBLinkInsert;
+using static Galdalin.TrialBalance.BL.Enums.TBLinkInsert;
 using Galdalin.TrialBalance.BL.TBLink;
 using Galdalin.TrialBalance.DAL;
 using Galdalin.TrialBalance.DAL.COMInterop;
@@ -297,7 +297,7 @@ namespace Galdalin.TrialBalance.BL.Models
 		{
 			try
 			{
-				var accountTypeDataset = DataLayerAccessObject.AccountTypeSelAll(TrialBalanceIntId);
+				DataSet accountTypeDataset = DataLayerAccessObject.AccountTypeSelAll(TrialBalanceIntId);
 				//[Asset,Liability,Equity,I&E] => [Asset,Equity,Liability,I&E]
 				if (accountTypeDataset.Tables.Count > 0 && accountTypeDataset.Tables[0].Rows.Count >= 3)
 				{
@@ -329,7 +329,7 @@ namespace Galdalin.TrialBalance.BL.Models
 		{
 			try
 			{
-				var accountClassDataSet = DataLayerAccessObject.AccountClassSelAll(TrialBalanceIntId);
+				DataSet accountClassDataSet = DataLayerAccessObject.AccountClassSelAll(TrialBalanceIntId);
 
 				AppendDisplayColumn("Abbrev", "Name", ref accountClassDataSet);
 
@@ -345,7 +345,7 @@ namespace Galdalin.TrialBalance.BL.Models
 		{
 			try
 			{
-				var ratioClassDatasetView = DataLayerAccessObject.RatioClassSelAll(TrialBalanceIntId);
+				DataSet ratioClassDatasetView = DataLayerAccessObject.RatioClassSelAll(TrialBalanceIntId);
 				AppendDisplayColumn("Abbrev", "Name", ref ratioClassDatasetView);
 
 				return ratioClassDatasetView;
@@ -360,7 +360,7 @@ namespace Galdalin.TrialBalance.BL.Models
 		{
 			try
 			{
-				var accountDataset = DataLayerAccessObject.SelectAllAccountsList(TrialBalanceIntId);
+				DataSet accountDataset = DataLayerAccessObject.SelectAllAccountsList(TrialBalanceIntId);
 				AppendDisplayColumn("Account", "Description", ref accountDataset);
 
 				return accountDataset;

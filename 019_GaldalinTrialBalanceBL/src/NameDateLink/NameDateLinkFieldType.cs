@@ -11,6 +11,14 @@ namespace Galdalin.TrialBalance.BL.NameDateLink
 		ClientInfo,
 		FirmInfo,
 		Special,
-		Workpaper
+		Workpaper,
+		// Named by 037's Word name/date link action (current year/period begin and end dates, a date field, a workpaper
+		// field with a date) and numbered nowhere in the tree: each takes the next number, which collides with no other.
+		CYBDate,
+		CYEDate,
+		CPBDate,
+		CPEDate,
+		DateField,
+		WorkpaperAndDate
 	}
 }

@@ -142,7 +142,7 @@ namespace Galdalin.TrialBalance.BL.NameDateLink
                 // numbers, which is why Trim is needed.
                 if (para != 0) 
                 { 
-                    sFunctionName = string.Format("{0}({1})", sFunctionName, Conversion.Str(para).Trim());
+                    sFunctionName = string.Format("{0}({1})", sFunctionName, Microsoft.VisualBasic.Conversion.Str(para).Trim());
                 }
                 
                 // This string's actual value indicates a language,

@@ -73,6 +73,38 @@ namespace Galdalin.TrialBalance.BL.Queries
         }
 
         /// <summary>
+        /// The binder's trial balance workpapers (all, consolidated, other than fund, write-up), as the binder entity
+        /// lists them.
+        /// </summary>
+        public static WorkpaperGuidList GetAllTBs(BinderGuid binderGuid)
+        {
+            return GetTBs(binderGuid, binder => binder.GetTrialBalanceWorkpapers());
+        }
+
+        public static WorkpaperGuidList GetConsolTBs(BinderGuid binderGuid)
+        {
+            return GetTBs(binderGuid, binder => binder.GetConsolidatedTrialBalanceWorkpapers());
+        }
+
+        public static WorkpaperGuidList GetNonFundTBs(BinderGuid binderGuid)
+        {
+            return GetTBs(binderGuid, binder => binder.GetTrialBalanceWorkpapers().Where(w => !w.IsFundTrialBalance()).ToList());
+        }
+
+        public static WorkpaperGuidList GetWriteupTBs(BinderGuid binderGuid)
+        {
+            return GetTBs(binderGuid, binder => binder.GetWriteUpTrialBalanceWorkpapers());
+        }
+
+        private static WorkpaperGuidList GetTBs(BinderGuid binderGuid, Func<IBinderEntity, List<IWorkpaperEntity>> workpapers)
+        {
+            using (IContext context = Context.Instance)
+            {
+                return new WorkpaperGuidList(workpapers(context.GetBinder(binderGuid)).Select(w => w.WorkpaperGuid.ToString()).ToArray());
+            }
+        }
+
+        /// <summary>
         /// get the date, time from ws table in the database.
         /// the date, time indicates when it is last synchcronized by the wizauto addin.
         /// </summary>

@@ -107,7 +107,7 @@ namespace Galdalin.TrialBalance.BL.Queries
 
 		public string GetReviewer(IWorkpaperEntity workpaper)
 		{
-            using (var context = Galdalin.TrialBalance.DataAccess.Context.Instance)
+            using (var context = Galdalin.TrialBalance.BL.Context.Instance)
             {
                 var request = new GetWorkpaperSignOffsDataRequest()
                 {
@@ -228,7 +228,7 @@ namespace Galdalin.TrialBalance.BL.Queries
 		[Obsolete("try to use entity graph")]
 		public static string GetIndex(BinderGuid binderGuid, WorkpaperGuid workpaperGuid)
 		{
-            using (var context = Galdalin.TrialBalance.DataAccess.Context.Instance)
+            using (var context = Galdalin.TrialBalance.BL.Context.Instance)
             {
                 return context.GetBinder(binderGuid).GetWorkpaper(workpaperGuid).Index;
             }
@@ -237,7 +237,7 @@ namespace Galdalin.TrialBalance.BL.Queries
 		[Obsolete("try to use entity graph")]
 		public static string GetName(BinderGuid binderGuid, WorkpaperGuid workpaperGuid)
 		{
-            using (var context = Galdalin.TrialBalance.DataAccess.Context.Instance)
+            using (var context = Galdalin.TrialBalance.BL.Context.Instance)
             {
                 return context.GetBinder(binderGuid).GetWorkpaper(workpaperGuid).Name;
             }
@@ -246,7 +246,7 @@ namespace Galdalin.TrialBalance.BL.Queries
 		[Obsolete("try to use entity graph")]
 		public static string GetFilePath(BinderGuid binderGuid, WorkpaperGuid workpaperGuid)
 		{
-            using (var context = Galdalin.TrialBalance.DataAccess.Context.Instance)
+            using (var context = Galdalin.TrialBalance.BL.Context.Instance)
             {
                 return context.GetBinder(binderGuid).GetWorkpaper(workpaperGuid).FilePath;
             }
@@ -255,7 +255,7 @@ namespace Galdalin.TrialBalance.BL.Queries
 		[Obsolete("try to use entity graph")]
 		public static bool IsCarbon(BinderGuid binderGuid, WorkpaperGuid workpaperGuid)
 		{
-            using (var context = Galdalin.TrialBalance.DataAccess.Context.Instance)
+            using (var context = Galdalin.TrialBalance.BL.Context.Instance)
             {
                 return context.GetBinder(binderGuid).GetWorkpaper(workpaperGuid).IsReadOnly;
             }

@@ -322,7 +322,7 @@ namespace Galdalin.TrialBalance.BL.RequestHandlers
                             // This request type name has no "Request" suffix, so the case label
                             // must match that exact name. The handler gets its own new live edit
                             // manager on each call.
-                            return new WriteupTrialBalancesAccountsUpdateHandler(context,new Models.Live_Edit.TBLiveEditMgr());
+                            return new WriteupTrialBalancesAccountsUpdateHandler(context,new TBLiveEditMgr());
                         case "TaxPropertyAddRequest":
                             return new TaxPropertyAddRequestHandler(context);
 

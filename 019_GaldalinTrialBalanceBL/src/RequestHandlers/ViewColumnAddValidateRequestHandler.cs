@@ -1,5 +1,6 @@
 using Galdalin.CommonLibrary.Infrastructure.Requests;
 using Galdalin.TrialBalance.BL.Models;
+using Galdalin.TrialBalance.BL.Entities;
 using Galdalin.TrialBalance.BL.Requests;
 using Galdalin.TrialBalance.Data.Requests;
 using Galdalin.TrialBalance.Infrastructure;

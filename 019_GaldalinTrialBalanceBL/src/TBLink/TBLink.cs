@@ -6,7 +6,7 @@ using System.Linq;
 using Galdalin.TrialBalance.BL.Entities;
 using Galdalin.TrialBalance.Data;
 using Galdalin.TrialBalance.Infrastructure;
-using Galdalin.TrialBalance.Infrastructure.GlobalEnums;
+using static Galdalin.TrialBalance.Infrastructure.GlobalEnums;
 using Galdalin.TrialBalance.BL.TBTaxLink;
 using Galdalin.TrialBalance.DAL;
 using DataTable = System.Data.DataTable;

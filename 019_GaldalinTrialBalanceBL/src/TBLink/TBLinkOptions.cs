@@ -2,7 +2,7 @@ using System;
 using System.Globalization;
 using PostSharp.Patterns.Diagnostics;
 using Galdalin.TrialBalance.Infrastructure;
-using Galdalin.TrialBalance.BL.Enums.TBLinkInsert;
+using static Galdalin.TrialBalance.BL.Enums.TBLinkInsert;
 
 namespace Galdalin.TrialBalance.BL.TBLink
 {

@@ -1,5 +1,5 @@
 using PostSharp.Patterns.Diagnostics;
-using Galdalin.TrialBalance.BL.Enums.TBLinkInsert;
+using static Galdalin.TrialBalance.BL.Enums.TBLinkInsert;
 using Galdalin.TrialBalance.BL.Models;
 using Galdalin.TrialBalance.Infrastructure;
 

@@ -34,9 +34,9 @@ namespace Galdalin.TrialBalance.BL.TBSummary
                 string sBinderGuid, sTBGuid, sDT_TBImport;
                 sBinderGuid = sTBGuid = sDT_TBImport = null;
 
-                if (DelegateInstances.GetImportProperties != null)
+                if (Galdalin.TrialBalance.BL.DelegateInstances.GetImportProperties != null)
                 {
-                    sBinderGuid = DelegateInstances.GetImportProperties(tbFile, null, ref sTBGuid, ref sDT_TBImport);
+                    sBinderGuid = Galdalin.TrialBalance.BL.DelegateInstances.GetImportProperties(tbFile, null, ref sTBGuid, ref sDT_TBImport);
                 }
 
                 // A mismatch on either GUID means the file's import properties belong to a

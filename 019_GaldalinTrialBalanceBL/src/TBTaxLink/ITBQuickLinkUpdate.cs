@@ -1,7 +1,7 @@
 using Galdalin.TrialBalance.BL.Entities;
 using Galdalin.TrialBalance.BL.TBTaxLink;
 using Galdalin.TrialBalance.Infrastructure;
-using Galdalin.TrialBalance.Infrastructure.GlobalEnums;
+using static Galdalin.TrialBalance.Infrastructure.GlobalEnums;
 
 namespace Galdalin.TrialBalance.BL.TBTaxLink
 {

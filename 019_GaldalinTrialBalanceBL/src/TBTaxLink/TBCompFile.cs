@@ -3,7 +3,7 @@ using System.Linq;
 using System.Linq.Expressions;
 using Galdalin.CommonLibrary.Collections;
 using Galdalin.CommonLibrary.ExceptionHandling;
-using Galdalin.CommonLibrary.ExtensionMethods;
+using static Galdalin.CommonLibrary.ExtensionMethods;
 using Galdalin.CommonLibrary.Tracing;
 using Galdalin.Engagement.DataAccess;
 using Galdalin.TrialBalance.BL.DomainServices;

@@ -2,7 +2,7 @@ using Microsoft.VisualBasic;
 
 using Galdalin.TrialBalance.BL.Entities;
 using Galdalin.TrialBalance.Infrastructure;
-using Galdalin.TrialBalance.Infrastructure.GlobalEnums;
+using static Galdalin.TrialBalance.Infrastructure.GlobalEnums;
 
 namespace Galdalin.TrialBalance.BL.TBTaxLink
 {

@@ -13,7 +13,7 @@ using Galdalin.CommonLibrary.Infrastructure;
 using Galdalin.CommonLibrary.Tracing;
 using Galdalin.TrialBalance.Infrastructure.Helpers;
 using Microsoft.VisualBasic;
-using Galdalin.TrialBalance.BL.Tax.AOPTX;
+using static Galdalin.TrialBalance.BL.Tax.AOPTX;
 using Microsoft.CSharp.RuntimeBinder;
 
 namespace Galdalin.TrialBalance.BL.TBTaxLink
@@ -669,6 +669,12 @@ namespace Galdalin.TrialBalance.BL.TBTaxLink
       con_DynaCheckMsgYes = 1,
       con_DynaCheckMsgNo = 2,
       con_DynaCheckMsgCancel = 3,
+      // Named by the grouping list deleter and numbered nowhere in the tree: each takes a number that collides with no
+      // other.
+      con_NeedToDelete = 4,
+      con_DeleteRefused = 5,
+      // Alias by which 009 names the answer of a trial balance that has no live link.
+      NOLINKEXIST = con_DynaCheckMsgNone,
     }
 
     public enum EnumDynaCheckType
@@ -682,6 +688,9 @@ namespace Galdalin.TrialBalance.BL.TBTaxLink
       con_CheckGroupImportConflicts = 6,
       con_CheckCutAndPasteSubGroup = 7,
       con_CheckM3StatusOption = 8,
+      // Named by 009 (the check for external links before an import) and numbered nowhere in the tree: 9 collides with
+      // no other.
+      EXTERNAL = 9,
     }
   }
 }

@@ -30,7 +30,9 @@ namespace Galdalin.TrialBalance.BL.Tax
             SendToTax1 = 1,
             SendToTax2 = 2,
             SendToTax3 = 3,
-            ZGroup = 4
+            ZGroup = 4,
+            // Named by 019's group models and numbered nowhere in the tree: 0 collides with no other member.
+            NotSendToTax = 0
         }
 
         public enum TaxCountry

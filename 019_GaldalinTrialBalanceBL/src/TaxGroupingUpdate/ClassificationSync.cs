@@ -11,7 +11,6 @@ using Galdalin.TrialBalance.Data.DataModels.Tb;
 
 using PostSharp.Patterns.Diagnostics;
 
-using Galdalin.TrialBalance.BL.Infrastructure;
 
 
 namespace Galdalin.TrialBalance.BL.TaxGroupingUpdate

@@ -1,6 +1,6 @@
 using Galdalin.TrialBalance.BL.Models.TaxGroupingUpdate;
 using Galdalin.TrialBalance.Infrastructure;
-using Galdalin.TrialBalance.Infrastructure.GlobalEnums;
+using static Galdalin.TrialBalance.Infrastructure.GlobalEnums;
 using System;
 
 namespace Galdalin.TrialBalance.BL.TaxGroupingUpdate

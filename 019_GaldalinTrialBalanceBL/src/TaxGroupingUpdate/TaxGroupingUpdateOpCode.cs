@@ -7,6 +7,8 @@ namespace Galdalin.TrialBalance.BL.TaxGroupingUpdate
         /// </summary>
         NotUpdatedForUnspecifiedReason = 0,
         NotAllSubgroupsUpdated,
-        Updated
+        Updated,
+        // Named by the tax grouping updater and numbered nowhere in the tree: -1 collides with no other.
+        None = -1
     }
 }

@@ -20,6 +20,10 @@ namespace Galdalin.TrialBalance.BL.TaxGroupingUpdate
         PreviouslyUpdatedNotAllSubgroupsUpdated,
         UpdatedNotAllSubgroupsUpdated,
         UpdatedSubgroupsUpdated,
-        PreviouslyUpdatedSubgroupsUpdated
+        PreviouslyUpdatedSubgroupsUpdated,
+        // Named by the tax grouping updater and numbered nowhere in the tree: each takes a number that collides with no
+        // other.
+        NotFound = -8,
+        Undetermined = -9
     }
 }

@@ -1,6 +1,5 @@
 using PostSharp.Patterns.Diagnostics;
 
-using Galdalin.TrialBalance.BL.Infrastructure;
 
 
 namespace Galdalin.TrialBalance.BL.TaxGroupingUpdate

@@ -3,7 +3,7 @@ using System.Diagnostics.CodeAnalysis;
 using Galdalin.CommonLibrary.DependencyInjection;
 using Galdalin.TrialBalance.BL.Tickmarks;
 using Galdalin.TrialBalance.DAL.Interfaces;
-using Galdalin.TrialBalance.Data.Resources;
+using static Galdalin.TrialBalance.Data.Resources;
 using Galdalin.TrialBalance.Infrastructure;
 using Galdalin.TrialBalance.Infrastructure.BusinessEntities;
 namespace Galdalin.TrialBalance.BL.Tickmarks

@@ -6,7 +6,7 @@ using Galdalin.Engagement.Common;
 
 namespace Galdalin.CommonLibrary.HTML5Help
 {
-    public class Html5Help
+    public partial class Html5Help
     {
         private const string EeMain = "eemain.htm";
         private const string EeAdmin = "eeadmin.htm";

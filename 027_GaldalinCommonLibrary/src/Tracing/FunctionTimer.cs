@@ -29,7 +29,7 @@ namespace Galdalin.CommonLibrary.Tracing
     /// </summary>
     [Guid("882B7D8C-5D95-4d86-B6DE-91DDCF235530")]
     [DebuggerStepThrough]
-    public class FunctionTimer : ScopeTimer
+    public partial class FunctionTimer : ScopeTimer
     {
         #region PostSharp Constructors
         /// <summary>

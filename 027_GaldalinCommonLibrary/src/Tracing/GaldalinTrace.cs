@@ -16,7 +16,7 @@ namespace Galdalin.CommonLibrary.Tracing
     /// throws into the caller.
     /// </summary>
     [DebuggerStepThrough()]
-    public class GaldalinTrace
+    public partial class GaldalinTrace
     {
         [DebuggerHidden]
         private GaldalinTrace()

@@ -13,6 +13,11 @@ namespace Galdalin.Engagement.Data.Enums
         /// </summary>
         TrialBalance = 1,
         KnowledgeCoach = 2,
-        PBCManagement = 3
+        PBCManagement = 3,
+        /// <summary>
+        /// The name 148's bin manager gives the workpaper management application (binders shown in its explorer,
+        /// whose bins are named by the binder guid).
+        /// </summary>
+        Explorer = WorkpaperManagement
     }
 }

@@ -2,7 +2,7 @@ namespace Galdalin.TrialBalance.BL.Office.Excel
 {
     using System;
 
-    using FontInformation = Infrastructure.Interface.FontInformation;
+    using FontInformation = BL.FontInformation;
     using Galdalin.CommonLibrary;
     using Galdalin.CommonLibrary.Office;
     using Galdalin.CommonLibrary.Tracing;

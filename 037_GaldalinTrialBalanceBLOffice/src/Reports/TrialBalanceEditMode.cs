@@ -10,7 +10,7 @@ using EntityGuid = Galdalin.CommonLibrary.Infrastructure.EntityGuid;
 using Galdalin.CommonLibrary;
 using Galdalin.CommonLibrary.Office;
 using Galdalin.CommonLibrary.Office.Excel;
-using Galdalin.TrialBalance.Infrastructure.GlobalEnums;
+using static Galdalin.TrialBalance.Infrastructure.GlobalEnums;
 using Galdalin.TrialBalance.Infrastructure;
 using Galdalin.TrialBalance.BL.Entities;
 using Galdalin.TrialBalance.BL.Requests;

@@ -18,7 +18,7 @@ namespace Galdalin.TrialBalance.BL.Office.Reports
     {
         #region RefreshSheet
 
-        private void RefreshAccountDetailSheet(ICommandContextExcel commandContext, Excel._Worksheet sheet)
+        private void RefreshAccountDetailSheet(ICommandContextExcel commandContext, Microsoft.Office.Interop.Excel._Worksheet sheet)
         {
             RefreshPrepareSheet(sheet);
 
@@ -50,7 +50,7 @@ namespace Galdalin.TrialBalance.BL.Office.Reports
             sheet.Outline.ShowLevels( _showJeDetails ? 2 : 1);
         }
 
-        private void RefreshGroupSummarySheet(ICommandContextExcel commandContext, Excel._Worksheet sheet)
+        private void RefreshGroupSummarySheet(ICommandContextExcel commandContext, Microsoft.Office.Interop.Excel._Worksheet sheet)
         {
                 RefreshPrepareSheet(sheet);
 
@@ -77,7 +77,7 @@ namespace Galdalin.TrialBalance.BL.Office.Reports
                 RefreshFreezePanes(commandContext, sheet);
         }
 
-        private void RefreshSubgroupSummarySheet(ICommandContextExcel commandContext, Excel._Worksheet sheet)
+        private void RefreshSubgroupSummarySheet(ICommandContextExcel commandContext, Microsoft.Office.Interop.Excel._Worksheet sheet)
         {
             // For a consolidated trial balance whose first subsidiary is at client level, the
             // subgroup sheet is only hidden. Its old contents are neither cleared nor refreshed.
@@ -117,7 +117,7 @@ namespace Galdalin.TrialBalance.BL.Office.Reports
         /// This resets the buffered values and wipes contents, formats, outline and hidden rows. It
         /// also removes every shape except cell comments, so a refresh starts from a blank sheet.
         /// </summary>
-        private void RefreshPrepareSheet(Excel._Worksheet sheet)
+        private void RefreshPrepareSheet(Microsoft.Office.Interop.Excel._Worksheet sheet)
         {
             _dataValues = new List<List<object>>();
 
@@ -142,7 +142,7 @@ namespace Galdalin.TrialBalance.BL.Office.Reports
             sheet.Visible = Excel.XlSheetVisibility.xlSheetVisible;
         }
 
-        private void RefreshDataHeader(Excel._Worksheet sheet, ICommandContextExcel commandContext)
+        private void RefreshDataHeader(Microsoft.Office.Interop.Excel._Worksheet sheet, ICommandContextExcel commandContext)
         {
             SetDataValue( 1, 5, "Client:");
             SetDataValue( 2, 5, "Engagement:");
@@ -158,7 +158,7 @@ namespace Galdalin.TrialBalance.BL.Office.Reports
             SetDataValue( 4, 6, string.IsNullOrEmpty(commandContext.Workpaper.Index) ? commandContext.Workpaper.Name : $@"{commandContext.Workpaper.Index} - {commandContext.Workpaper.Name}");
         }
 
-        private void RefreshFormatHeader(Excel._Worksheet sheet)
+        private void RefreshFormatHeader(Microsoft.Office.Interop.Excel._Worksheet sheet)
         {
             Excel.Range range = sheet.Range[sheet.Cells[1, 5], sheet.Cells[4, _lastDataColumn]];
             range.Interior.SetColorIndexSafely(15);
@@ -174,7 +174,7 @@ namespace Galdalin.TrialBalance.BL.Office.Reports
             sheet.Rows["5:10"].Hidden = true;
         }
 
-        private void RefreshDataColumnHeaders(Excel._Worksheet sheet, List<IViewColumnEntity> viewColumns)
+        private void RefreshDataColumnHeaders(Microsoft.Office.Interop.Excel._Worksheet sheet, List<IViewColumnEntity> viewColumns)
         {
             // Row 11 holds the visible headings. The RowColumnHeaderId row holds the ids that
             // identify each column.
@@ -209,7 +209,7 @@ namespace Galdalin.TrialBalance.BL.Office.Reports
 
         }
 
-        private void RefreshDataColumnHeader(Excel._Worksheet sheet, int excelColumn, IViewColumnEntity viewColumn)
+        private void RefreshDataColumnHeader(Microsoft.Office.Interop.Excel._Worksheet sheet, int excelColumn, IViewColumnEntity viewColumn)
         {
             SetDataValue(RowColumnHeaderId, excelColumn, viewColumn.Column.Id.ToString());
 

@@ -4,7 +4,7 @@ using Galdalin.TrialBalance.BL.Entities;
 using Galdalin.TrialBalance.BL.Enums;
 using Galdalin.TrialBalance.BL.Office.Excel;
 using Galdalin.TrialBalance.BL.Office.Logic;
-using Galdalin.TrialBalance.Infrastructure.DelegateInstances;
+using static Galdalin.TrialBalance.Infrastructure.DelegateInstances;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -237,13 +237,13 @@ namespace Galdalin.TrialBalance.BL.Office.Reports
             foreach (var tbSheet in expectedSheets)
             {
                 var sheetName = Galdalin.CommonLibrary.Enums.Enum<TrialBalanceSheet>.StringCode(tbSheet);
-                if (commandContext.Workbook.Sheets.OfType<Excel._Worksheet>().All(s => s.Name != sheetName))
+                if (commandContext.Workbook.Sheets.OfType<Microsoft.Office.Interop.Excel._Worksheet>().All(s => s.Name != sheetName))
                 {
                     // A missing sheet is inserted before the sheet currently at the enum's numeric
                     // value, so it lands at that index; when the workbook has fewer sheets than
                     // that value, it is appended instead. This relies on sheets being created in
                     // enum order.
-                    Excel._Worksheet sheet = commandContext.Workbook.Sheets.Count >= (int)tbSheet
+                    Microsoft.Office.Interop.Excel._Worksheet sheet = commandContext.Workbook.Sheets.Count >= (int)tbSheet
                                                 ? commandContext.Workbook.Sheets.Add(commandContext.Workbook.Sheets[(int)tbSheet])
                                                 : commandContext.Workbook.Sheets.Add(Type.Missing, Type.Missing, Type.Missing, Type.Missing);
 
@@ -253,7 +253,7 @@ namespace Galdalin.TrialBalance.BL.Office.Reports
             }
 
             // Remove unexpected sheets, keeping RefreshTrash
-            foreach (var sheet in commandContext.Workbook.Sheets.OfType<Excel._Worksheet>().ToList().Where(s => expectedSheets.Select(Galdalin.CommonLibrary.Enums.Enum<TrialBalanceSheet>.StringCode).All(name => s.Name != name && s.Name != "RefreshTrash")))
+            foreach (var sheet in commandContext.Workbook.Sheets.OfType<Microsoft.Office.Interop.Excel._Worksheet>().ToList().Where(s => expectedSheets.Select(Galdalin.CommonLibrary.Enums.Enum<TrialBalanceSheet>.StringCode).All(name => s.Name != name && s.Name != "RefreshTrash")))
             {
                 sheet.Delete();
                 sheetChanges = true;
@@ -261,7 +261,7 @@ namespace Galdalin.TrialBalance.BL.Office.Reports
             return sheetChanges;
         }
 
-        private void RefreshSheet(ICommandContextExcel commandContext, Excel._Worksheet sheet)
+        private void RefreshSheet(ICommandContextExcel commandContext, Microsoft.Office.Interop.Excel._Worksheet sheet)
         {
             using (new ScopeExcelWorksheetProtection(sheet, "NoSystem"))
             using (new ScopeExcelWorksheetDisplayPageBreaks(sheet, false, ScopeStateRestoreBehavior.Restore))

@@ -9,7 +9,7 @@ using Galdalin.TrialBalance.BL.Misc;
 using Galdalin.TrialBalance.BL.Models.Integration;
 using Galdalin.TrialBalance.BL.Office.Excel;
 using Galdalin.TrialBalance.BL.Tickmarks;
-using Galdalin.TrialBalance.BL.Tickmarks.Constants;
+using static Galdalin.TrialBalance.BL.Tickmarks.Constants;
 using Galdalin.TrialBalance.Infrastructure;
 
 namespace Galdalin.TrialBalance.BL.Office.WM

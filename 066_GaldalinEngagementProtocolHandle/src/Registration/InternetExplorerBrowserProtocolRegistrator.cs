@@ -19,7 +19,7 @@ namespace Galdalin.Engagement.ProtocolHandler.Registration
         {
             using (var usm = RegistryKey.OpenBaseKey(RegistryHive.LocalMachine, RegistryView.Registry64))
             {
-                usm.DeleteSubKeyTree($"SOFTWARE\\Microsoft\\Internet Explorer\\ProtocolExecute\\{protocol}");
+                usm.DeleteSubKeyTree($"SOFTWARE\\Microsoft\\Internet Explorer\\ProtocolExecute\\{protocol}", false);
             }
         }
     }

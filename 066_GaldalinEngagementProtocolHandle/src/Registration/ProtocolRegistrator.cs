@@ -28,7 +28,7 @@ namespace Galdalin.Engagement.ProtocolHandler.Registration
 
         public void Unregister(string protocol)
         {
-            Registry.ClassesRoot.DeleteSubKeyTree(protocol);
+            Registry.ClassesRoot.DeleteSubKeyTree(protocol, false);
         }
     }
 }

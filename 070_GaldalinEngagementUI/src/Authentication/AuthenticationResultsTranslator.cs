@@ -19,26 +19,26 @@ namespace Galdalin.Engagement.UI.Authentication
             {
                 switch (authenticationResult.Value)
                 {
-                    case PasswordRuleResultValue.Success:
+                    case PasswordRuleResultValue.Pass:
                         result = Result<string>.Succeed(string.Empty);
                         break;
                     // An unknown user and a wrong password share one message, so the text never
                     // reveals which of the two failed.
-                    case PasswordRuleResultValue.UserIdDoesNotExist:
-                    case PasswordRuleResultValue.PasswordDoesNotMatch:
+                    case PasswordRuleResultValue.Fail:
+                    case PasswordRuleResultValue.FailIncorrectCaseOnly:
                         result = Result<string>.Succeed(
                             "You have entered an invalid login name and/or password. If you have forgotten your login name and/or password, contact your administrator to set up a new one for you."
                             );
                         break;
-                    case PasswordRuleResultValue.PasswordExpired:
+                    case PasswordRuleResultValue.PassRequestChangeExpired:
                         result = Result<string>.Succeed(
                             "You must change your password because it is expired.");
                         break;
-                    case PasswordRuleResultValue.PasswordDoesNotConform:
+                    case PasswordRuleResultValue.PassRequestChangeNewRuleset:
                         result = Result<string>.Succeed(
                             "You must change your password because it does not meet the rules.");
                         break;
-                    case PasswordRuleResultValue.PasswordReset:
+                    case PasswordRuleResultValue.PassRequestChangeMustChange:
                         result = Result<string>.Succeed(
                             "You must change your password because the password assigned by your administrator is temporary.");
                         break;
@@ -74,7 +74,7 @@ namespace Galdalin.Engagement.UI.Authentication
                 {
                     result = Result<string>.Succeed(string.Empty);
                 }
-                else if (authenticationResult.Value == PasswordRuleResultValue.PasswordDoesNotMatch)
+                else if (authenticationResult.Value == PasswordRuleResultValue.FailIncorrectCaseOnly)
                 {
                     result = Result<string>.Succeed(
                         "You have typed your password with incorrect upper and lower case. " +

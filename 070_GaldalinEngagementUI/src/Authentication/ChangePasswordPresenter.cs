@@ -83,21 +83,21 @@ namespace Galdalin.Engagement.UI.Authentication
                     // falls through to the generic system error message below.
                     switch (changePasswordRequest.Results.Success)
                     {
-                        case ChangePasswordRequest.Result.SuccessValues.AllValid:
+                        case ChangePasswordRequest.Result.SuccessValues.Success:
                             Success = true;
                             _view.Close();
                             return;
-                        case ChangePasswordRequest.Result.SuccessValues.ExistingPasswordInvalid:
+                        case ChangePasswordRequest.Result.SuccessValues.FailedAuthentication:
                             var error = _translator.TranslateChangePasswordAuthenticationResults(changePasswordRequest.Results.AuthenticationResults);
                             _viewModel.SetError("ExistingPassword", (string)error);
                             // Raising the change notification after SetError makes the bound view
                             // show the new error on the existing password field.
                             _viewModel.OnPropertyChanged("ExistingPassword");
                             return;
-                        case ChangePasswordRequest.Result.SuccessValues.Error:
+                        case ChangePasswordRequest.Result.SuccessValues.FailedChange:
                             AppMessageBox.ShowError("System error when trying to change your password");
                             return;
-                        case ChangePasswordRequest.Result.SuccessValues.NewPasswordInvalid:
+                        case ChangePasswordRequest.Result.SuccessValues.FailedValidation:
                             Apply(changePasswordRequest.Results.ValidationResults);
                             return;
                     }

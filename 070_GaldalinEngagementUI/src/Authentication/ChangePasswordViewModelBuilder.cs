@@ -72,34 +72,34 @@ namespace Galdalin.Engagement.UI.Authentication
             string validationResult;
             switch (passwordRule.Id)
             {
-                case PasswordRuleKeys.MinimumCharacters:
+                case PasswordRuleKeys.MinimumCharactersRequired:
                     var numberOfCharacters = ((MinimumRequiredCharactersRule)passwordRule).NumberOfCharacters;
                     // The stated maximum matches ChangePasswordViewModel.PasswordMaxLength and
                     // must change along with it.
                     validationResult = $"At least {numberOfCharacters} characters (Maximum 128)";
                     break;
-                case PasswordRuleKeys.CannotBeHistoricallyUsed:
+                case PasswordRuleKeys.DisallowHistoricalReuse:
                     var count = ((DisallowHistoricalReuseRule)passwordRule).Count;
                     validationResult = $"Cannot re-use the last {count} passwords";
                     break;
-                case PasswordRuleKeys.ExpiresInNumberOfDays:
+                case PasswordRuleKeys.ExpiresInDays:
                     var days = ((PasswordExpiresInDaysRule)passwordRule).Days;
                     validationResult = $"Password expires in {days} days";
                     break;
-                case PasswordRuleKeys.Digit:
+                case PasswordRuleKeys.OneDigitRequired:
                     validationResult = "Must contain at least one digit (0 - 9)";
                     break;
-                case PasswordRuleKeys.LowerCase:
+                case PasswordRuleKeys.OneLowerRequired:
                     validationResult = "Must contain at least one lower case character (a - z)";
                     break;
-                case PasswordRuleKeys.ASpecialCharacter:
+                case PasswordRuleKeys.OneSpecialRequired:
                     validationResult =
                         "Must contain at least one special character `~!@#$%^&*()-_=+[{]}\\|;:\'\"<,>./?  (includes space)";
                     break;
-                case PasswordRuleKeys.UpperCase:
+                case PasswordRuleKeys.OneUpperRequired:
                     validationResult = "Must contain at least one upper case character (A - Z)";
                     break;
-                case PasswordRuleKeys.CannotContainLoginName:
+                case PasswordRuleKeys.CannotContainUserId:
                     validationResult = "Must not contain your login name";
                     break;
                 default:

@@ -72,7 +72,7 @@ namespace Galdalin.Engagement.UI.Authentication
             // row.
             if(validationResult.Id == Id)
             {
-                Pass = validationResult.Success == PasswordRuleResultValue.Passed;
+                Pass = validationResult.Success == PasswordRuleResultValue.Pass;
                 // An empty property name tells bound listeners that all properties changed, so the
                 // row refreshes even when Pass itself stayed the same.
                 OnPropertyChanged(string.Empty);

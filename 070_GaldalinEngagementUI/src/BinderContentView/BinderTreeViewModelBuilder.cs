@@ -39,7 +39,7 @@ namespace Galdalin.Engagement.UI.BinderContentView
                     // tab last (false orders before true), then index and name compare ignoring
                     // case.
                     var tabs = binder.Tabs.Where(t => t.ParentTab == null && !t.IsTrash && !t.IsEmptiedFromTrash)
-                        .OrderBy(t => t.TabGuid == Constants.UnfiledWorkpapersTab)
+                        .OrderBy(t => t.TabGuid == BL.Entities.Constants.UnfiledWorkpapersTab)
                         .ThenBy(t => t.Index, StringComparer.OrdinalIgnoreCase)
                         .ThenBy(t => t.Name, StringComparer.OrdinalIgnoreCase);
 
@@ -77,7 +77,7 @@ namespace Galdalin.Engagement.UI.BinderContentView
                     Id = tab.TabGuid,
                     Name = tab.Name,
                     Index = tab.Index,
-                    ModifiedDate = tab.LastChangedDate.HasValue ? tab.LastChangedDate.Value.ToLocalTime() : tab.LastChangedDate,
+                    ModifiedDate = tab.DataModel.lastchangeddate.HasValue ? tab.DataModel.lastchangeddate.Value.ToLocalTime() : tab.DataModel.lastchangeddate,
                     Sequence = sequence
                 };
                 parentTabViewModel.Tabs.Add(node);

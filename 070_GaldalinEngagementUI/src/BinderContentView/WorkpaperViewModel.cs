@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using DevExpress.Data;
 using DevExpress.XtraTreeList;
-using DevExpress.XtraTreeList.TreeList;
+using static DevExpress.XtraTreeList.TreeList;
 using Galdalin.CommonLibrary;
 using Galdalin.Engagement.BL.Entities;
 using Galdalin.Engagement.Infrastructure.Guids;

@@ -78,20 +78,20 @@ namespace Galdalin.Engagement.UI.CommonLogin
                 // leaving the dialog open.
                 switch (request.Results.Value)
                 {
-                    case PasswordRuleResultValue.Accept:
+                    case PasswordRuleResultValue.Pass:
                         _viewModel.Messages = string.Empty;
                         Success = true;
                         // Closing the view ends the modal loop in ShowView and lets the
                         // orchestrator read Success.
                         _view.Close();
                         break;
-                    case PasswordRuleResultValue.Expired:
-                    case PasswordRuleResultValue.Force:
-                    case PasswordRuleResultValue.ForceExpired:
+                    case PasswordRuleResultValue.PassRequestChangeExpired:
+                    case PasswordRuleResultValue.PassRequestChangeMustChange:
+                    case PasswordRuleResultValue.PassRequestChangeNewRuleset:
                         LaunchChangePassword(launchReason);
                         break;
-                    case PasswordRuleResultValue.UserNotFound:
-                    case PasswordRuleResultValue.InvalidPassword:
+                    case PasswordRuleResultValue.Fail:
+                    case PasswordRuleResultValue.FailIncorrectCaseOnly:
                         Success = false;
                         // For unknown user or wrong password, the translated text is shown as the
                         // error message.

@@ -35,8 +35,8 @@ namespace Galdalin.Engagement.UI.DefineWorkpaperProperties
             var options = new List<RollForward>
             {
                 RollForward.Inherit,
-                RollForward.No,
-                RollForward.Yes
+                RollForward.DoNotIncludeInRollForward,
+                RollForward.IncludeInRollForward
             };
 
             var model = new BulkEditOptionsViewModel

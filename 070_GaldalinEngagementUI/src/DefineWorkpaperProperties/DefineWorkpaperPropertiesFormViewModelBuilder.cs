@@ -100,7 +100,7 @@ namespace Galdalin.Engagement.UI.DefineWorkpaperProperties
                         Index = string.Empty,
                         Name = fileNameWithoutExtension,
                         Tab = tabForSelection,
-                        RollforwardId = RollForward.Copy,
+                        RollforwardId = RollForward.IncludeInRollForward,
                         ReplaceFileWith = string.Empty
                     }
                 );

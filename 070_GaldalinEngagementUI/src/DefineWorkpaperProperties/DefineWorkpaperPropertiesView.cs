@@ -308,7 +308,7 @@ namespace Galdalin.Engagement.UI.DefineWorkpaperProperties
                 e.Cancel = true;
 
                 // if the row's roll forward is already set to replace z'd file, we need to allow the edit
-                if (wp.RollforwardId == RollForward.ReplaceFile)
+                if (wp.RollforwardId == RollForward.ReplaceInRollForwardWithFile)
                     e.Cancel = false;
             }
         }

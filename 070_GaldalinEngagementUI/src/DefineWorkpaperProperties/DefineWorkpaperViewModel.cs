@@ -86,7 +86,7 @@ namespace Galdalin.Engagement.UI.DefineWorkpaperProperties
 
 				// Leaving FromGlobalFile clears the replacement path and its error. Because the
 				// setter below ignores empty values, LastReplaceFileWith survives this clear.
-				if (value != RollForward.FromGlobalFile)
+				if (value != RollForward.ReplaceInRollForwardWithLatestKnowledgeCoachContent)
 				{
 					this.ReplaceFileWith = string.Empty;
 					this.ClearFieldError(nameof(this.ReplaceFileWith));

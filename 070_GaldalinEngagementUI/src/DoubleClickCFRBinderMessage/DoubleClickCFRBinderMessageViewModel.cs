@@ -26,7 +26,7 @@ namespace Galdalin.Engagement.UI.DoubleClickCFRBinderMessage
             {
                 if (SynchronizeAndOpen)
                 {
-                    return RemoteBinderAction.SynchronizeAndOpen;
+                    return RemoteBinderAction.Synchronize;
                 }
 
                 if (OpenLfr)
@@ -36,7 +36,7 @@ namespace Galdalin.Engagement.UI.DoubleClickCFRBinderMessage
 
                 if (ViewBinderContents)
                 {
-                    return RemoteBinderAction.ViewBinderContents;
+                    return RemoteBinderAction.ViewBinder;
                 }
 
                 return RemoteBinderAction.Cancel;

@@ -24,7 +24,7 @@ namespace Galdalin.Engagement.UI.DoubleClickCFRBinderMessage
         {
 
             // Only SynchronizeAndOpen checks assignment; other choices are stored without it.
-            if (_viewModel.SelectedAction == RemoteBinderAction.SynchronizeAndOpen)
+            if (_viewModel.SelectedAction == RemoteBinderAction.Synchronize)
                 if (!CheckAssignedToBinder())
                 {
                     AppMessageBox.ShowError("You have not been assigned to this binder. Please contact your adminstrator to be added to the binder staff.");

@@ -17,56 +17,56 @@ namespace Galdalin.Engagement.UI.Helpers
         {
             switch (workpaperType)
             {
-                case WorkpaperType.ManualWorkpaper:
+                case WorkpaperType.Manual:
                     return Icons.ImageManualWorkpaper;
 
                 // Historical variants share the icon of their current counterpart.
-                case WorkpaperType.StandardTrialBalanceWorkpaper:
-                case WorkpaperType.HistoricalStandardTrialBalanceWorkpaper:
+                case WorkpaperType.StandardTrialBalance:
+                case WorkpaperType.StandardTrialBalancePre60:
                     return Icons.ImageStandardTrialBalanceWorkpaper;
 
-                case WorkpaperType.ConsolidatedTrialBalanceWorkpaper:
-                case WorkpaperType.HistoricalConsolidatedTrialBalanceWorkpaper:
+                case WorkpaperType.ConsolidatedTrialBalance:
+                case WorkpaperType.ConsolidatedTrialBalancePre60:
                     return Icons.ImageConsolidatedTrialBalanceWorkpaper;
 
-                case WorkpaperType.FundTrialBalanceWorkpaper:
-                case WorkpaperType.HistoricalFundTrialBalanceWorkpaper:
+                case WorkpaperType.FundTrialBalance:
+                case WorkpaperType.FundTrialBalancePre60:
                     return Icons.ImageFundTrialBalanceWorkpaper;
 
-                case WorkpaperType.WriteUpTrialBalanceWorkpaper:
-                case WorkpaperType.HistoricalWriteUpTrialBalanceWorkpaper:
+                case WorkpaperType.WriteupTrialBalance:
+                case WorkpaperType.WritupTrialBalaancePre60:
                     return Icons.ImageWriteUpTrialBalanceWorkpaper;
 
-                case WorkpaperType.JournalEntryReportWorkpaper:
+                case WorkpaperType.JournalEntryReport:
                     return Icons.ImageJournalEntryReportWorkpaper;
 
-                case WorkpaperType.TrialBalanceReportWorkpaper:
+                case WorkpaperType.TrialBalanceReport:
                     return Icons.ImageTrialBalanceReportWorkpaper;
 
-                case WorkpaperType.WriteUpTrialBalanceReportWorkpaper:
+                case WorkpaperType.WriteupReport:
                     return Icons.ImageWriteUpTrialBalanceReportWorkpaper;
 
-                case WorkpaperType.ConsolidatedReportWorkpaper:
+                case WorkpaperType.ConolidatedReport:
                     return Icons.ImageConsolidatedReportWorkpaper;
 
                 // This type uses the image resource whose name differs from the enum member.
-                case WorkpaperType.RivkinWorkpaper:
+                case WorkpaperType.Rivkin:
                     return Icons.ImageMillerWorkpaper;
 
-                case WorkpaperType.McgladreyWorkpaper:
+                case WorkpaperType.McGladrey:
                     return Icons.ImageMcgladreyWorkpaper;
 
-                case WorkpaperType.PlaceholderWorkpaper:
+                case WorkpaperType.PlaceHolder:
                     return Icons.ImagePlaceHolderWorkpaper;
 
-                case WorkpaperType.TorreZaWorkpaper:
+                case WorkpaperType.TorreZa:
                     // Only "xls" counts as Excel here, so "xlsx" and every other extension get the
                     // Word icon; the comparison ignores case under the current culture.
                     if (string.Compare(fileExtension, "xls", StringComparison.CurrentCultureIgnoreCase) != 0)
                         return Icons.ImageWordTorreZaWorkpaper;
                     return Icons.ImageExcelTorreZaWorkpaper;
 
-                case WorkpaperType.KnowledgeCoachWorkpaper:
+                case WorkpaperType.KnowledgeCoach:
                     // Both "xls" and "xlsx" count as Excel here; anything else, including an empty
                     // or null extension, gets the Word icon.
                     if ((string.Compare(fileExtension, "xls", StringComparison.CurrentCultureIgnoreCase) != 0) &&

@@ -54,7 +54,7 @@ namespace Galdalin.Engagement.UI.PasswordRules
         private void SetupPasswordExpiresInDaysRule(IPasswordRules rules, PasswordRulesViewModel viewModel)
         {
             // Rules are read from the staff-password location only.
-            var expireDaysRule = rules.GetRuleConfigurableIn<PasswordExpiresInDaysRule>(PasswordRuleKeys.PasswordExpiresInDays, PasswordConfigurationLocation.StaffPassword);
+            var expireDaysRule = rules.GetRuleConfigurableIn<PasswordExpiresInDaysRule>(PasswordRuleKeys.ExpiresInDays, PasswordConfigurationLocation.WmAdmin);
 
             // Bounds are set whatever the rule state, so the screen always has a valid range even
             // when expiry is off.
@@ -76,7 +76,7 @@ namespace Galdalin.Engagement.UI.PasswordRules
             // Allowed length range is 1 to 128 characters.
             viewModel.MinimumCharacterLengthMinimum = 1;
             viewModel.MinimumCharacterLengthMaximum = 128;
-            var minimumCharactersRule = rules.GetRuleConfigurableIn<MinimumRequiredCharactersRule>(PasswordRuleKeys.MinimumRequiredCharacters, PasswordConfigurationLocation.StaffPassword);
+            var minimumCharactersRule = rules.GetRuleConfigurableIn<MinimumRequiredCharactersRule>(PasswordRuleKeys.MinimumCharactersRequired, PasswordConfigurationLocation.WmAdmin);
             viewModel.MinimumCharacters = minimumCharactersRule.Enabled;
             // 13 is the value shown while the rule is disabled; an enabled rule overrides it.
             viewModel.MinimumCharacterLength = 13;
@@ -92,7 +92,7 @@ namespace Galdalin.Engagement.UI.PasswordRules
             // The reuse count can range from 1 to 100 previous passwords.
             viewModel.HistoricalReuseCountMinimum = 1;
             viewModel.HistoricalReuseCountMaximum = 100;
-            var historicalReuseRule = rules.GetRuleConfigurableIn<DisallowHistoricalReuseRule>(PasswordRuleKeys.DisallowHistoricalReuse, PasswordConfigurationLocation.StaffPassword);
+            var historicalReuseRule = rules.GetRuleConfigurableIn<DisallowHistoricalReuseRule>(PasswordRuleKeys.DisallowHistoricalReuse, PasswordConfigurationLocation.WmAdmin);
             viewModel.HistoricalReuse = historicalReuseRule.Enabled;
             // 4 is the value shown while the rule is disabled; an enabled rule overrides it.
             viewModel.HistoricalReuseCount = 4;
@@ -105,35 +105,35 @@ namespace Galdalin.Engagement.UI.PasswordRules
         [CfrExceptionTranslation(CfrExceptionTranslationAdvice.DoNotTranslateInDebug)]
         private void SetupCannotContainUserIdRule(IPasswordRules rules, PasswordRulesViewModel viewModel)
         {
-            var cannotContainlogin = rules.GetRuleConfigurableIn<CannotContainUserIdRule>(PasswordRuleKeys.CannotContainUserId, PasswordConfigurationLocation.StaffPassword);
+            var cannotContainlogin = rules.GetRuleConfigurableIn<CannotContainUserIdRule>(PasswordRuleKeys.CannotContainUserId, PasswordConfigurationLocation.WmAdmin);
             viewModel.CannotContainLogin = cannotContainlogin.Enabled;
         }
 
         [CfrExceptionTranslation(CfrExceptionTranslationAdvice.DoNotTranslateInDebug)]
         private void SetupOneSpecialRule(IPasswordRules rules, PasswordRulesViewModel viewModel)
         {
-            var oneSpecialCharacter = rules.GetRuleConfigurableIn<OneSpecialCharacterRule>(PasswordRuleKeys.OneSpecialCharacter, PasswordConfigurationLocation.StaffPassword);
+            var oneSpecialCharacter = rules.GetRuleConfigurableIn<OneSpecialCharacterRule>(PasswordRuleKeys.OneSpecialRequired, PasswordConfigurationLocation.WmAdmin);
             viewModel.OneSpecialCharacter = oneSpecialCharacter.Enabled;
         }
 
         [CfrExceptionTranslation(CfrExceptionTranslationAdvice.DoNotTranslateInDebug)]
         private void SetupOneDigitRule(IPasswordRules rules, PasswordRulesViewModel viewModel)
         {
-            var oneDigit = rules.GetRuleConfigurableIn<OneDigitCharacterRule>(PasswordRuleKeys.OneDigit, PasswordConfigurationLocation.StaffPassword);
+            var oneDigit = rules.GetRuleConfigurableIn<OneDigitCharacterRule>(PasswordRuleKeys.OneDigitRequired, PasswordConfigurationLocation.WmAdmin);
             viewModel.OneDigit = oneDigit.Enabled;
         }
 
         [CfrExceptionTranslation(CfrExceptionTranslationAdvice.DoNotTranslateInDebug)]
         private void SetupOneLowerRule(IPasswordRules rules, PasswordRulesViewModel viewModel)
         {
-            var oneLowerCharacter = rules.GetRuleConfigurableIn<OneLowerCharacterRule>(PasswordRuleKeys.OneLower, PasswordConfigurationLocation.StaffPassword);
+            var oneLowerCharacter = rules.GetRuleConfigurableIn<OneLowerCharacterRule>(PasswordRuleKeys.OneLowerRequired, PasswordConfigurationLocation.WmAdmin);
             viewModel.OneLowerCharacter = oneLowerCharacter.Enabled;
         }
 
         [CfrExceptionTranslation(CfrExceptionTranslationAdvice.DoNotTranslateInDebug)]
         private void SetupOneUpperRule(IPasswordRules rules, PasswordRulesViewModel viewModel)
         {
-            var oneUpperCharacterRule = rules.GetRuleConfigurableIn<OneUpperCharacterRule>(PasswordRuleKeys.OneUpper, PasswordConfigurationLocation.StaffPassword);
+            var oneUpperCharacterRule = rules.GetRuleConfigurableIn<OneUpperCharacterRule>(PasswordRuleKeys.OneUpperRequired, PasswordConfigurationLocation.WmAdmin);
             viewModel.OneUpperCharacter = oneUpperCharacterRule.Enabled;
         }
     }

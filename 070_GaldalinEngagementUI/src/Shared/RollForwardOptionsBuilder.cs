@@ -25,10 +25,10 @@ namespace Galdalin.Engagement.UI.Shared
             whiteList = SetNullOrEmtpyWhiteListToAllValues(whiteList);
             var fullList = new List<RollForwardOptionViewModel>
             {
-                new RollForwardOptionViewModel{Id = RollForward.IncludeInTheRollForward, Description = "&Include in the roll forward"},
-                new RollForwardOptionViewModel{Id = RollForward.DoNotIncludeInTheRollForward, Description = "&Do Not include in the roll forward"},
-                new RollForwardOptionViewModel{Id = RollForward.ReplaceInTheRollForward, Description = "&Replace in the roll forward"},
-                new RollForwardOptionViewModel{Id = RollForward.ReplaceWithPlaceholderInTheRollForward, Description = "R&eplace with placeholder in the roll forward"},
+                new RollForwardOptionViewModel{Id = RollForward.IncludeInRollForward, Description = "&Include in the roll forward"},
+                new RollForwardOptionViewModel{Id = RollForward.DoNotIncludeInRollForward, Description = "&Do Not include in the roll forward"},
+                new RollForwardOptionViewModel{Id = RollForward.ReplaceInRollForwardWithFile, Description = "&Replace in the roll forward"},
+                new RollForwardOptionViewModel{Id = RollForward.ReplaceWithPlaceholderInRollForward, Description = "R&eplace with placeholder in the roll forward"},
             };
 
             // Entries added here run before filtering, so the white list applies to them just like

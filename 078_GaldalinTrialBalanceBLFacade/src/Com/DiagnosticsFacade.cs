@@ -11,6 +11,8 @@ using Galdalin.TrialBalance.Infrastructure;
 using PostSharp.Patterns.Diagnostics;
 using static Galdalin.TrialBalance.Infrastructure.ApplicationEntryPoint;
 using static Galdalin.TrialBalance.Infrastructure.ConfigurableExceptionHandler;
+using TbQueries = Galdalin.TrialBalance.BL.CommandQuery.TbQueries;
+using TbCommands = Galdalin.TrialBalance.BL.CommandQuery.TbCommands;
 
 namespace Galdalin.TrialBalance.BL.Facade.Com
 {

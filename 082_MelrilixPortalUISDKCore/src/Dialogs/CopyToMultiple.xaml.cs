@@ -11,11 +11,10 @@ using Melrilix.Galdalin.Portal.Services.PortalAdmin;
 using Melrilix.Portal.UI.Common.Resources;
 using Melrilix.Portal.UI.SDKCore.UIClasses;
 using MELRILIX.CommonUIFramework.Controls;
-using Melrilix.Portal.UI.Common.CustomConfiguration;
 using Melrilix.Portal.UI.SDKCore.Common;
 using System.ComponentModel;
-using Melrilix.Portal.UI.Common.Expanders;
-using Melrilix.Portal.UI.Common.Resources.Classes;
+using User = Melrilix.Galdalin.Portal.Services.PortalSecurityService.User;
+using UserArea = Melrilix.Galdalin.Portal.Services.PortalSecurityService.UserArea;
 
 namespace Melrilix.Portal.UI.SDKCore.Dialogs
 {

@@ -1,7 +1,7 @@
 using System;
 using System.Windows;
 using Infragistics.Windows.DataPresenter;
-using MELRILIX.Galdalin.Portal.Services.PortalDocument;
+using Melrilix.Galdalin.Portal.Services.PortalDocument;
 using System.Windows.Controls;
 using System.ComponentModel;
 using System.Diagnostics.CodeAnalysis;

@@ -23,6 +23,7 @@ using System.Windows.Interop;
 using System.Windows.Threading;
 using System.Text;
 using System.Runtime.Serialization.Json;
+using User = Melrilix.Galdalin.Portal.Services.PortalSecurityService.User;
 
 namespace Melrilix.Portal.UI.SDKCore.Dialogs
 {
@@ -152,7 +153,7 @@ namespace Melrilix.Portal.UI.SDKCore.Dialogs
                     }
                     else
                     {
-                        ForgotMessageBox licensingIssueDlg = new ForgotMessageBox();
+                        LicensingIssue licensingIssueDlg = new LicensingIssue();
                         licensingIssueDlg.ShowDialog();
                         _loginResponse = null;
                         return;

@@ -17,6 +17,7 @@ using Melrilix.Portal.UI.SDKCore.Services;
 using MELRILIX.Nextgen.Portal.Service.Resource;
 using System.Windows.Interop;
 using System.Runtime.Serialization.Json;
+using User = Melrilix.Galdalin.Portal.Services.PortalSecurityService.User;
 
 namespace Melrilix.Portal.UI.SDKCore.Dialogs
 {

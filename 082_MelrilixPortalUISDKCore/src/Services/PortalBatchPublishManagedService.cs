@@ -17,6 +17,7 @@ using Melrilix.Galdalin.Portal.Services.PortalDocument;
 using Melrilix.Galdalin.Portal.Services.PortalSecurityService;
 using Melrilix.Portal.UI.Common;
 using Melrilix.Portal.UI.Common.Resources;
+using UserArea = Melrilix.Galdalin.Portal.Services.PortalSecurityService.UserArea;
 
 
 namespace Melrilix.Portal.UI.SDKCore.Services
@@ -32,7 +33,7 @@ namespace Melrilix.Portal.UI.SDKCore.Services
            // Sets the protocol and the UI culture on the constructing thread only; PublishToPortal
            // sets the protocol again for calls on other threads.
            Utils.SetTLSProtocol();
-            System.Globalization.CultureInfo language = new System.Globalization.CultureInfo(Melrilix.Galdalin.Portal.Services.HeaderHandler.CultureProvider.ProductCultureName);
+            System.Globalization.CultureInfo language = new System.Globalization.CultureInfo(CultureProvider.ProductCultureName);
             Thread.CurrentThread.CurrentUICulture = language;
         }
         [SuppressMessage("Microsoft.Reliability", "CA2000:DisposeObjectsBeforeLosingScope")]

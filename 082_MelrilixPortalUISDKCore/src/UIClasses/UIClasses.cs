@@ -23,6 +23,7 @@ using System.ServiceModel.Configuration;
 using MELRILIX.Infrastructure.ServiceModel.Factories;
 using Melrilix.Portal.UI.SDKCore.Dialogs;
 using configuration = System.ServiceModel.Configuration;
+using PortalSecurityService = Melrilix.Galdalin.Portal.Services.PortalSecurityService;
 
 namespace Melrilix.Portal.UI.SDKCore.UIClasses
 {
@@ -144,7 +145,7 @@ namespace Melrilix.Portal.UI.SDKCore.UIClasses
         }
     }
 
-    internal class PortalServiceFactory
+    internal partial class PortalServiceFactory
     {
         private class EndPointCache
         {

@@ -30,8 +30,9 @@ using System.Globalization;
 using MetadataToPublish = System.Collections.ObjectModel.Collection<Melrilix.Galdalin.Portal.Services.PortalDocument.Metadata>;
 using UploadFileList = System.ComponentModel.BindingList<Melrilix.Galdalin.Portal.Services.PortalDocument.UploadFile>;
 using BatchClientIntegration = Melrilix.Galdalin.Portal.Services.PortalAdmin.BatchClientIntegration;
-using UploadOptions = Melrilix.Galdalin.Portal.Services.UploadOptions;
+using UploadOptions = Melrilix.Galdalin.Portal.Services.PortalDocument.UploadOptions;
 using System.Text;
+using UserArea = Melrilix.Galdalin.Portal.Services.PortalSecurityService.UserArea;
 
 namespace Melrilix.Portal.UI.SDKCore.Views
 {

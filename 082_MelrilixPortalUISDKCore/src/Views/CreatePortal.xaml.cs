@@ -5,11 +5,9 @@ using System.Windows.Controls;
 using System.Windows.Input;
 using System.Windows.Media.Imaging;
 using Melrilix.Galdalin.Portal.Services.PortalAdmin;
-using Melrilix.Galdalin.Portal.Services.PortalService;
 using Melrilix.Galdalin.Portal.Services.PortalSecurityService;
 using Melrilix.Portal.UI.Common.Resources;
 using Melrilix.Portal.UI.Common.UIClasses;
-using Melrilix.Portal.UI.SDKCore.Presenters;
 using Melrilix.Portal.UI.SDKCore.UIClasses;
 using MELRILIX.Nextgen.Portal.Service.Resource;
 using System.Diagnostics.CodeAnalysis;
@@ -21,8 +19,15 @@ using System.Net.NetworkInformation;
 using Infragistics.Windows.DataPresenter;
 using PortalSecurityService = Melrilix.Galdalin.Portal.Services.PortalSecurityService;
 using UserSecurityGroup = Melrilix.Galdalin.Portal.Services.PortalAdmin.UserSecurityGroup;
+using UserSecurityGroupList = Melrilix.Galdalin.Portal.Services.PortalAdmin.UserSecurityGroupList;
+using UserList = Melrilix.Galdalin.Portal.Services.PortalSecurityService.UserList;
+using User = Melrilix.Galdalin.Portal.Services.PortalSecurityService.User;
 using EditModeEndingEventArgs = Infragistics.Windows.DataPresenter.Events.EditModeEndingEventArgs;
 using EditModeValidationErrorEventArgs = Infragistics.Windows.Editors.Events.EditModeValidationErrorEventArgs;
+using EntityMode = Melrilix.Galdalin.Portal.Services.PortalAdmin.EntityMode;
+using LicenseType = Melrilix.Galdalin.Portal.Services.PortalAdmin.LicenseType;
+using UserPortal = Melrilix.Galdalin.Portal.Services.PortalAdmin.UserPortal;
+using UserPortalList = Melrilix.Galdalin.Portal.Services.PortalAdmin.UserPortalList;
 
 namespace Melrilix.Portal.UI.SDKCore.Views
 {

@@ -4,6 +4,8 @@ using System.ServiceModel;
 using Melrilix.Galdalin.Portal.Services.PortalAdmin;
 using Melrilix.Galdalin.Portal.Services.PortalSecurityService;
 using Melrilix.Portal.UI.SDKCore.UIClasses;
+using UserArea = Melrilix.Galdalin.Portal.Services.PortalSecurityService.UserArea;
+using UserSecurityGroupList = Melrilix.Galdalin.Portal.Services.PortalAdmin.UserSecurityGroupList;
 
 
 namespace Melrilix.Portal.UI.SDKCore.Views

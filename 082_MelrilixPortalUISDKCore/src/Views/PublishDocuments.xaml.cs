@@ -26,12 +26,12 @@ using Infragistics.Windows.DataPresenter;
 using Infragistics.Windows.DataPresenter.Events;
 using Melrilix.Galdalin.Portal.Services;
 using Melrilix.Portal.UI.Common;
-using Melrilix.Portal.UI.Common.Extensions;
 using Melrilix.Portal.UI.Common.Resources;
 using Melrilix.Portal.UI.Common.UIClasses;
 using Melrilix.Portal.UI.SDKCore.Common;
 using Melrilix.Portal.UI.SDKCore.Dialogs;
 using Melrilix.Portal.UI.SDKCore.UIClasses;
+using UserArea = Melrilix.Galdalin.Portal.Services.PortalSecurityService.UserArea;
 
 #endregion
 

@@ -13,6 +13,7 @@ using Melrilix.Portal.UI.Common.UIClasses;
 using Melrilix.Galdalin.Portal.Services.PortalAdmin;
 using Melrilix.Galdalin.Portal.Services.PortalSecurityService;
 using Melrilix.Portal.UI.SDKCore.UIClasses;
+using UserArea = Melrilix.Galdalin.Portal.Services.PortalSecurityService.UserArea;
 
 #endregion
 

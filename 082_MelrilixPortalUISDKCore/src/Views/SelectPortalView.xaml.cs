@@ -14,6 +14,8 @@ using Melrilix.Portal.UI.SDKCore.UIClasses;
 
 namespace Melrilix.Portal.UI.SDKCore.Views
 {
+    using Common = MELRILIX.Nextgen.Portal.Service.Resource.Common;
+
     /// <summary>
     /// This interaction logic class for SelectPortalView.xaml
     /// </summary>

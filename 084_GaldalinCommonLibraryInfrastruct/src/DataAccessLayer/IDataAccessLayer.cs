@@ -25,7 +25,7 @@ namespace Galdalin.CommonLibrary.Infrastructure.Sync.DataAccessLayer
 		/// The section argument defaults to null, so callers can omit it; GetSectionCount takes the
 		/// same table and subset so section numbers can be matched to a count.
 		/// </summary>
-		DataTable GetData(string tableName, ISubsetPattern subset, DataTable filter, List<string> orderByColumns, int? section = null);
+		DataTable GetData(string tableName, ISubsetPattern subset = null, DataTable filter = null, List<string> orderByColumns = null, int? section = null);
 		DataTable GetComparisonData(string tableName, List<string> comparisonColumns, ISubsetPattern subset, List<string> orderByColumns, int? section = null);
 		int GetSectionCount(string tableName, ISubsetPattern subset);
 		DataTable GetSchema(string tableName);

@@ -297,7 +297,7 @@ namespace Galdalin.CommonLibrary.Infrastructure.Sync.DataAccessLayer
         /// <param name="filter">If not null, inner join on tableName.UniqueKeyColumns = #TableName.UniqueKeyColumns, where unique key columns come
         /// from the schema associated with the filter data table.  If not null, then the filter is used to inner join with the table being queried.</param>
         /// <param name="orderByColumns">List of columns by which to order the resulting table</param>
-        public DataTable GetData(string tableName, ISubsetPattern subset, DataTable filter, List<string> orderByColumns, int? section = null)
+        public DataTable GetData(string tableName, ISubsetPattern subset = null, DataTable filter = null, List<string> orderByColumns = null, int? section = null)
         {
             // The filter rows are loaded into a session temp table named [#tableName] so they can
             // be joined on the key. Any leftover temp table from an earlier call is dropped first,

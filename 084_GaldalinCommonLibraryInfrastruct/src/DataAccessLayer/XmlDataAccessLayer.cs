@@ -361,7 +361,7 @@ namespace Galdalin.CommonLibrary.Infrastructure.Sync.DataAccessLayer
 
         #region Public Methods
 
-        public DataTable GetData(string tableName, ISubsetPattern subset, DataTable filter, List<string> orderByColumns, int? section = null)
+        public DataTable GetData(string tableName, ISubsetPattern subset = null, DataTable filter = null, List<string> orderByColumns = null, int? section = null)
         {
             DataTable orderedData;
 

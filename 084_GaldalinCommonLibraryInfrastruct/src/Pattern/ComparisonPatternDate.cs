@@ -15,7 +15,7 @@ namespace Galdalin.CommonLibrary.Infrastructure.Sync.Pattern
 			_columnName
 		};
 
-		public ComparisonPatternDate(string columnName, bool sourceWinsIfDifferent)
+		public ComparisonPatternDate(string columnName, bool sourceWinsIfDifferent = false)
 		{
 			_columnName = columnName;
 			_sourceWinsIfDifferent = sourceWinsIfDifferent;

@@ -15,7 +15,7 @@ namespace Galdalin.CommonLibrary.Infrastructure.Sync.Pattern
 			_columnName
 		};
 
-		public ComparisonPatternNullableDate(string columnName, bool sourceWinsIfDifferent)
+		public ComparisonPatternNullableDate(string columnName, bool sourceWinsIfDifferent = false)
 		{
 			_columnName = columnName;
 			_sourceWinsIfDifferent = sourceWinsIfDifferent;

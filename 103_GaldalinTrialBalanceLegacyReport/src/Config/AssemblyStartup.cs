@@ -7,7 +7,7 @@ using Galdalin.TrialBalance.Infrastructure;
 
 namespace Galdalin.TrialBalance.LegacyReports.Config;
 
-public class AssemblyStartup : IStartup2
+public class AssemblyStartup : IStartup, IStartup2
 {
     /// <summary>
     /// Lazy gives one shared instance, created on first access and thread-safe by default.

@@ -28,7 +28,14 @@ namespace Galdalin.TrialBalance.LegacyReports.Enums
 		JeColumnType = 3,
 		VarianceColumnType = 4,
 		WpRefColumnType = 5,
-		PriorPeriodColumnType = 6
+		PriorPeriodColumnType = 6,
+		// Named by the reports but numbered nowhere in the tree: 8 on, past 7 (ColumnType.ForcedBalanceColumn, also
+		// read back as a DbColumnType); the percentage difference column goes under both names, the alias last.
+		NormalColumnType = 8,
+		FormulaColumnType = 9,
+		PdiffColumnType = 10,
+		BalancedFlag = 11,
+		PercentageDifferenceColumnType = PdiffColumnType
 	}
 
 }

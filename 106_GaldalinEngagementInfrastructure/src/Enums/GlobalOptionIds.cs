@@ -16,5 +16,15 @@ namespace Galdalin.Engagement.Infrastructure.Enums
         SendAlertWhenDatabaseBackupsOlderThanThreshold = 621,
         LicenseApiKey = 622,
         LicenseUpdateAlert = 623,
+        // Names 148 uses for the options above (aliases, so no member is renumbered).
+        PrintSignoffDate = GLB_OPT_ST_PROGSTEP_SHOW_DATE,
+        PrintNaInitial = GLB_OPT_ST_PROGSTEP_NA_SHOW_INITIALS,
+        PrintNaDate = GLB_OPT_ST_PROGSTEP_NA_SHOW_DATE,
+        StrongPasswordRule = StrongPassword,
+        ApiKey = LicenseApiKey,
+        // Its XML data is the SendAlertDatabaseMaintenanceAndBackupItemData (the alert e-mail recipients).
+        SENDALERTDATABASEMAINTENANCEANDBACKUP = SendAlertForDatabaseMaintenanceReport,
+        // Read by the licence update notification: "1" sends the alert.
+        DONOTALERTVERUTILITIES = LicenseUpdateAlert,
     }
 }

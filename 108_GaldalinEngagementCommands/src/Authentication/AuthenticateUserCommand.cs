@@ -25,17 +25,17 @@ public static class AuthenticateUserCommand
 
       switch (authenticationResult.Value)
       {
-         case PasswordRuleResultValue.NoError:
+         case PasswordRuleResultValue.Pass:
             retVal = true;
             break;
-         case PasswordRuleResultValue.Failure:
-         case PasswordRuleResultValue.Denial:
+         case PasswordRuleResultValue.Fail:
+         case PasswordRuleResultValue.FailIncorrectCaseOnly:
             AppMessageBox.ShowError((string)authenticationResultsTranslator.Translate(authenticationResult), "Invalid Login Credentials");
             retVal = false;
             break;
-         case PasswordRuleResultValue.Expired:
-         case PasswordRuleResultValue.Initial:
-         case PasswordRuleResultValue.Lock:
+         case PasswordRuleResultValue.PassRequestChangeExpired:
+         case PasswordRuleResultValue.PassRequestChangeMustChange:
+         case PasswordRuleResultValue.PassRequestChangeNewRuleset:
             string translatedMessage = (string)authenticationResultsTranslator.Translate(authenticationResult);
 
             // No matter whether the reason was expired, initial or lock,
@@ -110,14 +110,14 @@ public static class AuthenticateUserCommand
          AuthenticationResult authenticationResult = authenticator.Authenticate(authenticationRequest);
          switch (authenticationResult.Value)
          {
-            case PasswordRuleResultValue.NoError:
-            case PasswordRuleResultValue.Expired:
-            case PasswordRuleResultValue.Initial:
-            case PasswordRuleResultValue.Lock:
+            case PasswordRuleResultValue.Pass:
+            case PasswordRuleResultValue.PassRequestChangeExpired:
+            case PasswordRuleResultValue.PassRequestChangeMustChange:
+            case PasswordRuleResultValue.PassRequestChangeNewRuleset:
                retVal = true;
                break;
-            case PasswordRuleResultValue.Failure:
-            case PasswordRuleResultValue.Denial:
+            case PasswordRuleResultValue.Fail:
+            case PasswordRuleResultValue.FailIncorrectCaseOnly:
                retVal = false;
                break;
             default:

@@ -105,10 +105,10 @@ namespace Galdalin.Engagement.Commands.Authentication
                         staff.Login,
                         newPassword,
                         expiration,
-                        PasswordMustChangeWhen.StaffLogin,
+                        PasswordMustChangeWhen.Never,
                         DateTime.Now,
                         passwordRulesManager.GetCurrentCaseSensitivity(),
-                        ForceChangeReason.LogInPasswordNotChanged) ;
+                        ForceChangeReason.None) ;
 
                     passwordManager.ForceChange(forceChangeContext) ;
                 }

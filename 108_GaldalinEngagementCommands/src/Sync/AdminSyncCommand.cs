@@ -6,6 +6,7 @@ using Galdalin.Engagement.BL.Features.Sync.Admin;
 using Galdalin.Engagement.BL.Features.Sync.Admin.Events;
 using Galdalin.Engagement.BL.Features.Sync.DataAccessLayer;
 using Galdalin.Engagement.BL.Features.Sync.Events;
+using EventFactory = Galdalin.Engagement.BL.Features.Sync.Admin.Events.EventFactory;
 using Galdalin.Engagement.Infrastructure;
 using Galdalin.KnowledgeCoach.Sync;
 using PostSharp.Patterns.Diagnostics;

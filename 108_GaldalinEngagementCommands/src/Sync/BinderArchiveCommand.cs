@@ -17,6 +17,7 @@ using PostSharp.Patterns.Diagnostics.Backends.MicrosoftLogging;
 using System;
 using System.IO;
 using IEventFactory = Galdalin.Engagement.BL.Features.Sync.Binder.Package.Events.IEventFactory;
+using EventFactory = Galdalin.Engagement.BL.Features.Sync.Binder.Package.Events.EventFactory;
 using Parameters = Galdalin.Engagement.BL.Features.Sync.Binder.Package.Parameters;
 
 namespace Galdalin.Engagement.Commands.Sync
@@ -105,14 +106,14 @@ namespace Galdalin.Engagement.Commands.Sync
                 }
                 // Success is read from the status sink, not from Execute returning, so a run that
                 // ends with any other status returns false.
-                return statusSink.Status == Status.StatusType.SUCCESS;
+                return statusSink.Status == StatusType.Completed;
             }
             catch (Exception ex)
             {
                 // Every exception becomes an ERROR status with the exception message, shown as
                 // 100% complete with no time remaining. The binder is removed from the process
                 // container and false is returned, so callers never see the exception.
-                statusSink.Status = Status.StatusType.ERROR;
+                statusSink.Status = StatusType.Failed;
                 statusSink.Description = ex.Message;
                 statusSink.PercentComplete = 100;
                 statusSink.TimeRemaining = 0;
@@ -196,11 +197,11 @@ namespace Galdalin.Engagement.Commands.Sync
                     remoteFileAccessLayer.CreateDirectory(parameters.RemoteBinderPath);
                     archiveProcess.Execute();
                 }
-                return statusSink.Status == Status.StatusType.SUCCESS;
+                return statusSink.Status == StatusType.Completed;
             }
             catch (Exception ex)
             {
-                statusSink.Status = Status.StatusType.ERROR;
+                statusSink.Status = StatusType.Failed;
                 statusSink.Description = ex.Message;
                 statusSink.PercentComplete = 100;
                 statusSink.TimeRemaining = 0;
@@ -252,7 +253,7 @@ namespace Galdalin.Engagement.Commands.Sync
                     // replaces it with ERROR and shows the exception message.
                     if (!fileAccessLayer.FileExists(parameters.PackagePath))
                     {
-                        statusSink.Status = Status.StatusType.VALIDATION_ERROR;
+                        statusSink.Status = StatusType.ValidationError;
                         throw new Exception(Resources.ArchivePackageDoesNotExist);
                     }
 

@@ -19,6 +19,7 @@ using Galdalin.Engagement.Infrastructure;
 using Galdalin.Engagement.Infrastructure.Guids;
 using Galdalin.Engagement.UI.Features.Sync.Binder;
 using PackageParameters = Galdalin.Engagement.BL.Features.Sync.Binder.Package.Parameters;
+using EventFactory = Galdalin.Engagement.BL.Features.Sync.Binder.Package.Events.EventFactory;
 
 namespace Galdalin.Engagement.Commands.Sync
 {
@@ -96,7 +97,7 @@ namespace Galdalin.Engagement.Commands.Sync
 
                     // Zip only after a completed run. On any other status the temp directory is
                     // discarded and an existing package file at PackagePath is left as it was.
-                    if (statusSink.Status != Status.Completed)
+                    if (statusSink.Status != Status.Finished)
                     {
                         return;
                     }
@@ -110,7 +111,7 @@ namespace Galdalin.Engagement.Commands.Sync
             {
                 // PercentComplete is set to 100 and TimeRemaining to 0 so the status display shows
                 // the run as finished, with the error text as its description.
-                statusSink.Status = Status.Error;
+                statusSink.Status = Status.Failure;
                 statusSink.Description = e.Message;
                 statusSink.PercentComplete = 100;
                 statusSink.TimeRemaining = 0;
@@ -122,7 +123,7 @@ namespace Galdalin.Engagement.Commands.Sync
             }
             catch (Exception e)
             {
-                statusSink.Status = Status.Error;
+                statusSink.Status = Status.Failure;
                 statusSink.Description = e.Message;
                 statusSink.PercentComplete = 100;
                 statusSink.TimeRemaining = 0;
@@ -204,7 +205,7 @@ namespace Galdalin.Engagement.Commands.Sync
                 // backup reports them only through the status sink.
                 ExceptionDisplayer.DisplayException(e);
 
-                statusSink.Status = Status.Error;
+                statusSink.Status = Status.Failure;
                 statusSink.Description = e.Message;
                 statusSink.PercentComplete = 100;
                 statusSink.TimeRemaining = 0;
@@ -214,7 +215,7 @@ namespace Galdalin.Engagement.Commands.Sync
             }
             catch (Exception e)
             {
-                statusSink.Status = Status.Error;
+                statusSink.Status = Status.Failure;
                 statusSink.Description = e.Message;
                 statusSink.PercentComplete = 100;
                 statusSink.TimeRemaining = 0;

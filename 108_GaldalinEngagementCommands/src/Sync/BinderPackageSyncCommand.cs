@@ -22,6 +22,7 @@ namespace Galdalin.Engagement.Commands.Sync
 	using Engagement.Infrastructure.Guids;
 	using Engagement.UI.Features.Sync.Binder;
 	using Package = Engagement.BL.Features.Sync.Binder.Package;
+	using EventFactory = Engagement.BL.Features.Sync.Binder.Package.Events.EventFactory;
 
 	[TraceAspect]
 	public class BinderPackageSyncCommand
@@ -101,7 +102,7 @@ namespace Galdalin.Engagement.Commands.Sync
 					binderProcess.Execute();
 
 					// if the package is successful, dismantle the file and zip it up
-					if (statusSink.Status == StatusType.Success)
+					if (statusSink.Status == StatusType.Completed)
 					{
 						ZipPackage(parameters.RemoteBinderPath, parameters.PackagePath);
 					}
@@ -109,7 +110,7 @@ namespace Galdalin.Engagement.Commands.Sync
 			}
 			catch (DisplayableException ex)
 			{
-				statusSink.Status = StatusType.Fail;
+				statusSink.Status = StatusType.Failed;
 				statusSink.Description = ex.Message;
 				statusSink.PercentComplete = 100;
 				statusSink.TimeRemaining = 0;
@@ -119,7 +120,7 @@ namespace Galdalin.Engagement.Commands.Sync
 			}
 			catch (Exception ex)
 			{
-				statusSink.Status = StatusType.Fail;
+				statusSink.Status = StatusType.Failed;
 				statusSink.Description = ex.Message;
 				statusSink.PercentComplete = 100;
 				statusSink.TimeRemaining = 0;
@@ -202,7 +203,7 @@ namespace Galdalin.Engagement.Commands.Sync
 					if (!parameters.ReceiveOnly && !parameters.SampleBinderPackage)
 					{
 						// if the binder has conflicts
-						if (statusSink.Status == StatusType.Success || statusSink.Status == StatusType.Conflict)
+						if (statusSink.Status == StatusType.Completed || statusSink.Status == StatusType.Conflict)
 						{
 							ZipPackage(parameters.RemoteBinderPath, parameters.PackagePath);
 						}
@@ -213,7 +214,7 @@ namespace Galdalin.Engagement.Commands.Sync
 			{
 				ExceptionDisplayer.DisplayException(ex);
 
-				statusSink.Status = StatusType.Fail;
+				statusSink.Status = StatusType.Failed;
 				statusSink.Description = ex.Message;
 				statusSink.PercentComplete = 100;
 				statusSink.TimeRemaining = 0;
@@ -223,7 +224,7 @@ namespace Galdalin.Engagement.Commands.Sync
 			}
 			catch (Exception ex)
 			{
-				statusSink.Status = StatusType.Fail;
+				statusSink.Status = StatusType.Failed;
 				statusSink.Description = ex.Message;
 				statusSink.PercentComplete = 100;
 				statusSink.TimeRemaining = 0;
@@ -259,7 +260,7 @@ namespace Galdalin.Engagement.Commands.Sync
 							throw new Exception(Resources.BinderPackageDoesNotExist);
 						}
 
-						localFileAccessLayer.FileUnZip(parameters.PackagePath, "property.srs", localFileAccessLayerTemp.Path, PackagePassword);
+						localFileAccessLayer.FileUnZip(parameters.PackagePath, "property.srs", localFileAccessLayerTemp.Path, PackagePassword, false);
 
 						var dtBinder = remoteWmDataAccessLayerTemp.GetData("property");
 
@@ -278,7 +279,7 @@ namespace Galdalin.Engagement.Commands.Sync
 			{
 				using (var packageWmBinDataAccessLayer = new PackageWmBinDataAccessLayer(tempDirectory))
 				{
-					fileAccessLayer.FileUnZip(parameters.PackagePath, "wp.srs", tempDirectory, PackagePassword);
+					fileAccessLayer.FileUnZip(parameters.PackagePath, "wp.srs", tempDirectory, PackagePassword, false);
 
 					var dtWorkpapers = packageWmBinDataAccessLayer.GetData("Doc");
 

@@ -91,7 +91,7 @@ namespace Galdalin.Engagement.Commands.Sync
 
                     // Failures report as finished with an error (100 percent, no time left), so
                     // progress displays settle instead of waiting.
-                    statusSink.Status = Galdalin.Engagement.VisualEffects.Status.Error;
+                    statusSink.Status = Galdalin.Engagement.BL.Features.Sync.Status.Failure;
                     statusSink.Description = exception.Message;
                     statusSink.PercentComplete = 100;
                     statusSink.TimeRemaining = 0;
@@ -112,7 +112,7 @@ namespace Galdalin.Engagement.Commands.Sync
                 }
                 catch (Exception exception)
                 {
-                    statusSink.Status = Galdalin.Engagement.VisualEffects.Status.Error;
+                    statusSink.Status = Galdalin.Engagement.BL.Features.Sync.Status.Failure;
                     statusSink.Description = exception.Message;
                     statusSink.PercentComplete = 100;
                     statusSink.TimeRemaining = 0;

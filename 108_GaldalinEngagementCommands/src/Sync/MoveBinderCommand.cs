@@ -81,7 +81,7 @@ namespace Galdalin.Engagement.Commands.Sync
                         process.Execute();
                         // Execute can return without throwing and still not be complete, for
                         // example on cancel, so success is read from the sink's final status.
-                        return statusSink.Status == Engagement.UI.Status.Complete; // Completed successfully?
+                        return statusSink.Status == Engagement.BL.Features.Sync.Status.Finished; // Completed successfully?
                     }
                 }
                 catch (Exception ex)
@@ -89,7 +89,7 @@ namespace Galdalin.Engagement.Commands.Sync
                     // On failure the sink is driven to a finished error state (100 percent, no
                     // time left) so the progress display stops rather than stalls, and it shows
                     // the exception message.
-                    statusSink.Status = Engagement.UI.Status.Error;
+                    statusSink.Status = Engagement.BL.Features.Sync.Status.Failure;
                     statusSink.Description = ex.Message;
                     statusSink.PercentComplete = 100;
                     statusSink.TimeRemaining = 0;

@@ -19,6 +19,7 @@ using Galdalin.CommonLibrary.Infrastructure.Sync.Pattern;
 using Galdalin.Engagement.Infrastructure.Guids;
 using Parameters = Galdalin.Engagement.BL.Features.Sync.Binder.Package.Parameters;
 using Process = Galdalin.Engagement.BL.Features.Sync.MoveBinder.Package.Process;
+using EventFactory = Galdalin.Engagement.BL.Features.Sync.MoveBinder.Events.EventFactory;
 
 namespace Galdalin.Engagement.Commands.Sync
 {

@@ -163,6 +163,21 @@ namespace MELRILIX.Galdalin.PSI.Infrastructure.Constants
         /// SmartChart Value map.
         /// </summary>
         [XmlEnum("100")]
-        SmartChart = 0x65
+        SmartChart = 0x65,
+
+        // Source systems the portal SDK (082) names: 201 to 206, numbers no other member has (the tree never
+        // numbers them).
+        [XmlEnum("201")]
+        GoFileRoomDesktop = 201,
+        [XmlEnum("202")]
+        NextGenDesktop = 202,
+        [XmlEnum("203")]
+        WorkStationOnline = 203,
+        [XmlEnum("204")]
+        Gateway = 204,
+        [XmlEnum("205")]
+        Onesource = 205,
+        [XmlEnum("206")]
+        Prosystem = 206
     }
 }

@@ -15,6 +15,15 @@ namespace Galdalin.TrialBalance.Infrastructure.Enums
 		Adjusted = 5, 
 		Final = 7, 
 		FederalTax = 9, 
-		StateTax = 11
+		StateTax = 11,
+		// Named by 009's GaldalinTb balance getter (the write-up column of later periods) and numbered nowhere in the tree:
+		// 13, the next odd number, collides with no other.
+		CurrentAfterReclass = 13,
+		// Aliases by which 009's GaldalinTb balance getter names the columns above: the editable unadjusted balance, then
+		// the balance after adjusting (AJE), reclassifying (RJE) and tax (TJE) entries.
+		CurrentEditable = Unadjusted,
+		Aje = Adjusted,
+		AjeRje = Final,
+		AjeRjeTje = FederalTax
 	}
 }

@@ -65,6 +65,35 @@ namespace Galdalin.TrialBalance.Infrastructure.Enums
     /// <summary>
     /// The binder status name
     /// </summary>
-    BINDERSTATUSNAME = 27
+    BINDERSTATUSNAME = 27,
+    // The binder info codes by which 019's BinderEntity answers GetInfo; numbered nowhere in the tree, each takes the
+    // next number above BINDERSTATUSNAME, colliding with no other.
+    BindersName = 28,
+    BindersIndex = 29,
+    BindersShortIndex = 30,
+    BindersDescription = 31,
+    BindersClientGuid = 32,
+    BindersClientIndex = 33,
+    BindersClientName = 34,
+    BindersPeriodSequenceType = 35,
+    BindersCpbDate = 36,
+    BindersCpeDate = 37,
+    BindersCyeDate = 38,
+    BindersChargeCode = 39,
+    BindersIsConsolidated = 40,
+    BindersIsReviewed = 41,
+    BindersCreated = 42,
+    BindersDelivered = 43,
+    BindersDateOfReport = 44,
+    BindersReportReleaseDate = 45,
+    BindersFinalized = 46,
+    BindersArchived = 47,
+    BindersStatus = 48,
+    BindersStatusName = 49,
+    BindersOwnerName = 50,
+    BindersSourceLib = 51,
+    BindersFreezeUser = 52,
+    BindersUnfreezeUser = 53,
+    BindersWhereToSend = 54
   }
 }

@@ -33,6 +33,8 @@ namespace Galdalin.TrialBalance.Infrastructure.Enums
     /// When adding a member, give it the next number and update the table mapping as the summary
     /// says.
     /// </summary>
-    CLIENTABN = 19
+    CLIENTABN = 19,
+    // Alias by which 019's TBSummaryClient asks for the client id.
+    ClientInfo_ID = CLIENTID
 	}
 }

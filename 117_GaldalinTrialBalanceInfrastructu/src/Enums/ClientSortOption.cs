@@ -9,6 +9,8 @@ namespace Galdalin.TrialBalance.Infrastructure.Enums
     /// Starts at 1, so a default zero value matches no member.
     /// </summary>
     SortByClientId = 1,
-    SortByClientName = 2
+    SortByClientName = 2,
+    // Alias by which 019 names the sort by client id (number).
+    ByClientNumber = SortByClientId
   }
 }

@@ -15,6 +15,24 @@ namespace Galdalin.TrialBalance.Infrastructure.Enums
 		GaldalinTb = 7, 
 		Syvofen = 9, 
 		Csa = 10, 
-		EngagementTb = 11
+		EngagementTb = 11,
+		// Numbered nowhere in the tree (named by 107's AoConvertDataQueries and 019): each takes a number that collides
+		// with no other.
+		Support = 12,
+		SyvoFenAmericas = 13,
+		OasysDotNet = 14,
+		// Alias by which 107 names the unspecified source.
+		None = Unspecified,
+		// Aliases by which 009 names the sources above: its client file browser's SyvoFen, WinCSI (CSA files), ProSystem fx
+		// (the GaldalinTb XML export) and text entries; and the sources its importers look tax grouping tables up by, which
+		// 107 parses from the table prefixes CSAUS_ (Csa importer), CWUS_/CWCAN_ (Syvofen importer) and FX_ (GaldalinTb importer).
+		SyvoFen = Syvofen,
+		WinCsi = Csa,
+		ProSystemFx = GaldalinTb,
+		GaldalinTrialBalance = GaldalinTb,
+		Text = TextFile,
+		Aov = Support,
+		Detail = SyvoFenAmericas,
+		Odbc = OasysDotNet
 	}
 }

@@ -12,6 +12,9 @@ namespace Galdalin.TrialBalance.Infrastructure.Enums
     Annual,
     Semiannual,
     Quarterly,
-    Monthly
+    Monthly,
+    // Named by 009 (the year-end adjusted periods of a GaldalinTb XML file) and numbered nowhere in the tree: it takes the
+    // next number, 5, which collides with no other.
+    YearEndAdjusted
   }
 }

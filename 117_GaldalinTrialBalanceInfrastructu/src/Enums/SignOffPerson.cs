@@ -11,6 +11,10 @@ namespace Galdalin.TrialBalance.Infrastructure.Enums
 		/// </summary>
 		Preparer = 1, 
 		Reviewer = 2, 
-		Reviewer2 = 3
+		Reviewer2 = 3,
+		// Aliases by which 019 names the three sign-offs.
+		PreparedBy = Preparer,
+		ReviewedBy = Reviewer,
+		ReviewedBy2 = Reviewer2
 	}
 }

@@ -7,6 +7,10 @@ namespace Galdalin.TrialBalance.Infrastructure.Enums
     {
          TBGuid,
          TBIndex,
-         TBName
+         TBName,
+         // Aliases by which 019's TBInfoCollection names the three slots.
+         Guid = TBGuid,
+         Index = TBIndex,
+         Name = TBName
     }
 }

@@ -19,6 +19,21 @@ namespace Galdalin.TrialBalance.Infrastructure.Enums
 		NotForProfit = 4, 
     Individual = 5, 
     Gifi11 = 11, 
-    Gifi102 = 102
+    Gifi102 = 102,
+    // Tax types that 019's AOPTX names and the tree numbers nowhere: each takes a number that collides with no other.
+    USATax = 6,
+    FastTax = 7,
+    LacerteTax = 8,
+    Canada = 9,
+    Aus_NotForProfit = 10,
+    Aus_SuperFund = 12,
+    CDN_Income = 13,
+    // Alias by which 019 names the non-tax type.
+    NonTax = None,
+    Partner = Partnership,
+    // Named by 009 (Canadian GIFI groupings) and numbered nowhere in the tree: 14 collides with no other.
+    CA_Tax_GIFI = 14,
+    // Alias by which 009 names the unspecified type.
+    Tax_Unspecified = None
 	}
 }

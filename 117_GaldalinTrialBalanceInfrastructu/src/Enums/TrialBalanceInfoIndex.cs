@@ -12,6 +12,10 @@ namespace Galdalin.TrialBalance.Infrastructure.Enums
     /// </summary>
     TBName = 1,
     TBIndex = 2,
-    TBType = 3
+    TBType = 3,
+    // Aliases by which 019 asks for the same three (its switch names them as ordinals 1 to 3).
+    GetTrialBalanceName = TBName,
+    GetTrialBalanceIndex = TBIndex,
+    GetWorkpaperType = TBType
 	}
 }

@@ -12,6 +12,23 @@ namespace Galdalin.TrialBalance.Infrastructure.Enums
         Standard = 0,
         Consolidated = 1,
         WriteUp = 2,
-        Fund = 3
+        Fund = 3,
+        // Named by 019 and numbered nowhere in the tree: each takes a number that collides with no other member.
+        ESTB = 4,
+        OneColumnVersion = 5,
+        ThreeColumnVersion = 6,
+        ThreeColumnVersionWithPriorYears = 7,
+        Prepared = 8,
+        Excel = 9,
+        Approved = 10,
+        DetailTrialBalance = 11,
+        TaxTrialBalance = 12,
+        // Aliases by which 019 names the trial balance types.
+        Regular = Standard,
+        Writeup = WriteUp,
+        Consolidation = Consolidated,
+        Invalid = Undefined,
+        Consol = Consolidated,
+        StandardTrialBalance = Standard
     }
 }

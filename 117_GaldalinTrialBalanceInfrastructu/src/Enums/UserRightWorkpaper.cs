@@ -12,5 +12,8 @@ namespace Galdalin.TrialBalance.Infrastructure.Enums
     /// </summary>
     Freeze = 1048576,
     Unfreeze = 2097152,
+    // Aliases by which 019 names the two rights.
+    FreezeWorkpaper = Freeze,
+    UnfreezeWorkpaper = Unfreeze,
   }
 }

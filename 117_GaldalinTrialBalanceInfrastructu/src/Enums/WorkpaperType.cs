@@ -40,6 +40,39 @@ namespace Galdalin.TrialBalance.Infrastructure.Enums
 		WM_FUNDED_TB = 24, 
 		WM_WRITEUP_TB = 25, 
 		KT_WP = 1000, 
-		KC_WP = 2000
+		KC_WP = 2000,
+		// The trial balance storage and report types that 019's WorkpaperTypeHelper names; numbered nowhere in the tree,
+		// each takes a number that collides with no other.
+		WorkpaperTypeTBSQL = 3001,
+		WorkpaperTypeDifferencesTBSQL = 3002,
+		WorkpaperTypeDifferencesTBSQLReClass = 3003,
+		WorkpaperTypeOtherTBSQL = 3004,
+		WorkpaperTypeTBMDB = 3005,
+		WorkpaperTypeDifferencesTBMDB = 3006,
+		WorkpaperTypeDifferencesTBReClassMDB = 3007,
+		WorkpaperTypeRATrialBalanceMDB = 3008,
+		WorkpaperTypeReport_Regular = 3009,
+		WorkpaperTypeReport_Group = 3010,
+		WorkpaperTypeReport_Summary = 3011,
+		WorkpaperTypeReport_Group_Summary = 3012,
+		WorkpaperTypeReport_InvalidGroup_Workpaper = 3013,
+		// Aliases by which 019 names the types above: each trial balance kind by its two types (the MDB-era and the WM one).
+		None = UNDEFINED,
+		TrialBalance = STANDARD_TB,
+		WTB = WM_STANDARD_TB,
+		ConsolTrialBalance = CONSOLIDATED_TB,
+		WTB_CY = WM_CONSOLIDATED_TB,
+		WriteupTrialBalance = WRITEUP_TB,
+		CY_WTB = WM_WRITEUP_TB,
+		FundTB = FUND_TB,
+		CY_Fund = WM_FUNDED_TB,
+		// Named by 009 (trial balance kinds an import may not target) and 037 (the enhanced report's journal workbook, the
+		// lead sheet of the GL reports); numbered nowhere in the tree, each takes a number that collides with no other.
+		SummaryTB = 3014,
+		TaxTB = 3015,
+		Reversing_and_Recurring_Journals = 3016,
+		LeadSheetIb = 3017,
+		// Alias by which 037 names the standard trial balance.
+		Trial_Balance = STANDARD_TB
 	}
 }

@@ -2,7 +2,6 @@ using System;
 using System.Windows.Forms;
 using VSTO = Microsoft.VisualStudio.Tools.Applications.Runtime;
 using System.Collections.Generic;
-using Word = Microsoft.Office.Interop.Word;
 using Microsoft.VisualStudio.Tools.Applications.Runtime;
 using PWord = Galdalin.TorreZa.DataAccess;
 using PCOMMON = Galdalin.TorreZa.DataAccess;
@@ -11,6 +10,7 @@ using Trace = Galdalin.CommonLibrary.Tracing.GaldalinTrace;
 using Galdalin.CommonLibrary;
 namespace Galdalin.TorreZa.Word.BusinessLogic
 {
+	using Word = Microsoft.Office.Interop.Word;
 	internal static class AutomaticRepair
 	{
 

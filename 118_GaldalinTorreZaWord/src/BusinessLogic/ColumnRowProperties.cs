@@ -405,13 +405,13 @@ namespace Galdalin.TorreZa.Word.BusinessLogic
 								wpCellChoice = 
 									Globals.ThisDocument.KTDataAccess.GetTaxonomyPerfectCellChoice(wpColumn.Type, 
 																									wpRow.Type, 
-																									wpCell.Type, ref connectMissing);
+																									wpCell.Type, out connectMissing);
 								break;
 							default:
 								wpCellChoice = 
 									Globals.ThisDocument.KTDataAccess.GetTaxonomyDefaultCellChoice(wpColumn.Type, 
 																									wpRow.Type, 
-																									wpCell.Type, ref connectMissing);
+																									wpCell.Type, out connectMissing);
 								break;
 						}
 
@@ -493,7 +493,7 @@ namespace Galdalin.TorreZa.Word.BusinessLogic
 
 						columnIndex++;
 
-						wpJunction = Globals.ThisDocument.KTDataAccess.GetTaxonomyPerfectJunction(wpColumn.Type, wpRow.Type, wpCell.Type, ref connectMissing);
+						wpJunction = Globals.ThisDocument.KTDataAccess.GetTaxonomyPerfectJunction(wpColumn.Type, wpRow.Type, wpCell.Type, out connectMissing);
 						// If no entry matches, wpCellChoice keeps the last entry scanned, or the
 						// previous cell's choice when the map is empty, so the null branch runs
 						// only before any choice was ever found.
@@ -569,7 +569,7 @@ namespace Galdalin.TorreZa.Word.BusinessLogic
 						{
 							// Apply style for required cell
 
-							wpJunction = Globals.ThisDocument.KTDataAccess.GetTaxonomyPerfectJunction(wpColumn.Type, wpRow.Type, wpCell.Type, ref connectMissing);
+							wpJunction = Globals.ThisDocument.KTDataAccess.GetTaxonomyPerfectJunction(wpColumn.Type, wpRow.Type, wpCell.Type, out connectMissing);
 							for(index = 0 ; index < wpJunction.JunctionCellConstraint.MapOfCellChoice.Count ; index++)
 							{
 								wpCellChoice = wpJunction.JunctionCellConstraint.MapOfCellChoice.Values[index];

@@ -110,7 +110,7 @@ namespace Galdalin.TorreZa.Word.BusinessLogic
                 // resolved here.
                 if (pError.IsResolved)
                     return;
-                if (pError.ColumnErrorSpecifier == ConsistencyColumnErrorSpecifier.Yes)
+                if (pError.ColumnErrorSpecifier != ConsistencyErrorSpecifier.Default)
                     return;
                 if (pError.Specifier == ConsistencyErrorSpecifier.DocumentRow)
                 {

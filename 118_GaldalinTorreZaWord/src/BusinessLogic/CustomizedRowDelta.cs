@@ -1,6 +1,5 @@
 using System;
 using System.Xml;
-using Word = Microsoft.Office.Interop.Word;
 using Galdalin.CommonLibrary.Tracing;
 using Galdalin.TorreZa.Word.Common;
 using Galdalin.TorreZa.Compare;
@@ -8,6 +7,7 @@ using Galdalin.TorreZa.DataAccess;
 
 namespace Galdalin.TorreZa.Word.BusinessLogic
 {
+	using Word = Microsoft.Office.Interop.Word;
   /// <summary>
   /// A row change that also carries a customisation status and can resolve its Word row and
   /// workpaper row on demand.
@@ -63,7 +63,7 @@ namespace Galdalin.TorreZa.Word.BusinessLogic
         if (sComment.Trim().Length > 0)
         {
           WordLibrary.AddComment(WordRow.Range, sComment);
-          this.TrackChanges.SetShowRevisions(true);
+          TrackChanges.SetShowRevisions(true);
         }
       }
       catch

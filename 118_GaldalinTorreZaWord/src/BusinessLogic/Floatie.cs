@@ -8,10 +8,10 @@ using Galdalin.TorreZa.Word.UserInterface;
 using Galdalin.CommonLibrary;
 using Galdalin.CommonLibrary.Tracing;
 using Galdalin.CommonLibrary.Miscellaneous;
-using Word = Microsoft.Office.Interop.Word;
 
 namespace Galdalin.TorreZa.Word.BusinessLogic
 {
+	using Word = Microsoft.Office.Interop.Word;
 	#region Floatie
 
 	// --------------------------------------------------------------------

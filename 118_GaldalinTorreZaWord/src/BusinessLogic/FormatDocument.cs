@@ -1,13 +1,13 @@
 using System;
 using System.Collections;
 
-using Word = Microsoft.Office.Interop.Word;
 using Galdalin.CommonLibrary.Tracing;
 using Galdalin.TorreZa.Word.Common;
 
 
 namespace Galdalin.TorreZa.Word.BusinessLogic
 {
+	using Word = Microsoft.Office.Interop.Word;
 static class FormatDocument
 {
 

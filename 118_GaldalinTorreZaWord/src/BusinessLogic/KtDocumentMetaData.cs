@@ -80,7 +80,7 @@ namespace Galdalin.TorreZa.Word.BusinessLogic
                     DocumentProperties theWPMetaDataForDoc = (DocumentProperties)Globals.ThisDocument.CustomDocumentProperties;
 
                     CustomPropertyValue[] theCustPropValues = null;
-                    theWPMetaData.GetMetaDataArray(ref theCustPropValues);
+                    theWPMetaData.GetMetaDataArray(out theCustPropValues);
                     foreach (CustomPropertyValue cpv in theCustPropValues)
                     {
                         try
@@ -148,7 +148,7 @@ namespace Galdalin.TorreZa.Word.BusinessLogic
                     // This must run before GetMetaDataArray, because the array is read afterwards
                     // and its IsDirty flags decide what is written.
                     theWPMetaData.PrepareToSave();
-                    theWPMetaData.GetMetaDataArray(ref theCustPropValues);
+                    theWPMetaData.GetMetaDataArray(out theCustPropValues);
                     foreach (CustomPropertyValue cpv in theCustPropValues)
                     {
                         // Only dirty values are written, so unchanged properties in the document

@@ -1100,7 +1100,7 @@ namespace Galdalin.TorreZa.Word.BusinessLogic
 
                             // DeleteTable's return value is treated as "no confirmation needed".
                             // When it is true, the actual outcome comes from bDeleted.
-                            bNoConfirmation = DeleteHandler.DeleteTable(out bDeleted);
+                            bNoConfirmation = DeleteHandler.DeleteTable(ref bDeleted);
 
                             if (bNoConfirmation)
                             {
@@ -1163,7 +1163,7 @@ namespace Galdalin.TorreZa.Word.BusinessLogic
                         objCurrentRowDelta.WordRow.Select();
 
                         bool bConfirmDelete = false;
-                        if (DeleteHandler.DeleteRow(out bConfirmDelete, bShowConfirmation))
+                        if (DeleteHandler.DeleteRow(ref bConfirmDelete, bShowConfirmation))
                         {
                             bDeleteConfirm = bConfirmDelete;
                         }
@@ -1938,7 +1938,7 @@ namespace Galdalin.TorreZa.Word.BusinessLogic
                     if (!Globals.ThisDocument.IsThisDocumentKTStandAlone)
                     {
                         // get the guid of the current workpaper's enagement binder
-                        if (!objDBAccessMgr.GetBinderGuidFromDocPath(Globals.ThisDocument.FullName, out objBinderGUID, out strErrorString))
+                        if (!objDBAccessMgr.GetBinderGuidFromDocPath(Globals.ThisDocument.FullName, ref objBinderGUID, out strErrorString))
                         {
                             WordMessageBox.ShowError(strErrorString);
                             return;

@@ -64,7 +64,7 @@ namespace Galdalin.TorreZa.Word.BusinessLogic
                         // The binder is looked up from the document's full path, so a document
                         // outside any binder fails here and the error text is thrown rather than
                         // reported as "not authorized".
-                        if (!dbAccess.GetBinderGuidFromDocPath(Globals.ThisDocument.FullName, ref guidBinder, ref errorMessage))
+                        if (!dbAccess.GetBinderGuidFromDocPath(Globals.ThisDocument.FullName, ref guidBinder, out errorMessage))
                         {
                             throw new Exception(errorMessage);
                         }

@@ -10,7 +10,7 @@ namespace Galdalin.TorreZa.Word.BusinessLogic
 	/// Standalone client info: inserts document-variable fields for client name and period dates
 	/// and applies sign-off display options.
 	/// </summary>
-	public class StandAloneInfo : ClientInfo
+	public partial class StandAloneInfo : ClientInfo
 	{
 		private SignOffSettings m_SignOffSettings;
 

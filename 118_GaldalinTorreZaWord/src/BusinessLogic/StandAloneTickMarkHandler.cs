@@ -17,7 +17,7 @@ namespace Galdalin.TorreZa.Word.BusinessLogic
     /// <summary>
     /// Class derived from the TickMarkHandler class, implements stand alone behaviours.
     /// </summary>
-    public class StandAloneTickMarkHandler : TickMarkController
+    public partial class StandAloneTickMarkHandler : TickMarkController
     {
         #region Member Attributes
 
@@ -160,7 +160,7 @@ namespace Galdalin.TorreZa.Word.BusinessLogic
                     }
 
                     // Tick marks go only where a FIXEDTEXT cell would be a valid target.
-                    if (!Globals.ThisDocument.IsSelectionValidTarget(Taxonomy.CellType.FIXEDTEXT, true)) return;
+                    if (!Globals.ThisDocument.IsSelectionValidTarget((int)TBOperation.InsertTickmark, true)) return;
 
                     SelectionSnapshot selSnap = new SelectionSnapshot();
 

@@ -1,6 +1,5 @@
 using System.Windows.Forms;
 
-using Word = Microsoft.Office.Interop.Word;
 
 using Galdalin.CommonLibrary.Cryptography;
 using Galdalin.CommonLibrary.Tracing;
@@ -13,6 +12,7 @@ using Galdalin.TorreZa.Word.UserInterface;
 
 namespace Galdalin.TorreZa.Word.BusinessLogic
 {
+	using Word = Microsoft.Office.Interop.Word;
   /// <summary>
   /// Describes how much of one or more tables the current selection covers.
   /// </summary>
@@ -21,7 +21,12 @@ namespace Galdalin.TorreZa.Word.BusinessLogic
     NoTable,
     SingleTablePartial,
     SingleTableEntire,
-    MultiTablesPartialOrEntire
+    MultiTablesPartialOrEntire,
+    // Selections DeleteHandler tells apart that the tree never numbers: each takes a number that collides with no
+    // other.
+    SingleTableLeftColumn = 4,
+    SingleTableRightColumn = 5,
+    SingleTableHeadingRow = 6
   };
 
   public enum RowSelectionType
@@ -48,6 +53,17 @@ namespace Galdalin.TorreZa.Word.BusinessLogic
     SingleCellPartial,
     SingleCellEntire,
     MultiCells,
+    // Cell selections DeleteHandler tells apart that the tree never numbers: each takes a number that collides with
+    // no other.
+    SingleColumnPartial = 4,
+    SingleColumnEntire = 5,
+    SingleRowPartial = 6,
+    SingleRowEntire = 7,
+    MultiColumnsPartial = 8,
+    MultiColumnsEntire = 9,
+    MultiRowsPartial = 10,
+    MultiRowsEntire = 11,
+    MultiableEntireCells = 12,
   };
 
   /// <summary>
@@ -60,7 +76,9 @@ namespace Galdalin.TorreZa.Word.BusinessLogic
     DalRow,
     DocumentRow,
     DalColumn,
-    DocumentColumn
+    DocumentColumn,
+    // The name ConsistencyError and ConsistencyResolver give "no column error" (ConsistencyErrorList sets None).
+    Default = None
   }
 
   public enum OverviewSelectionType

@@ -278,7 +278,7 @@ namespace Galdalin.TorreZa.Word.BusinessLogic
                         m_strSelectionTypeDescription = "Invalid Tip Selection - Inside tagged table and outside tagged table selected";
                     }
                 }
-                else if (snap.STColumnSelectionType != STColumnSelectionType.NotColumn)
+                else if (snap.STColumnSelectionType != ColumnSelectionType.NoColumn)
                 {
                     m_strSelectionTypeDescription = "Invalid Tip Selection - Non tagged table column selection";
                 }

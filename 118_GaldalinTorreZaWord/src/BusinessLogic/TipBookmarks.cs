@@ -59,7 +59,7 @@ namespace Galdalin.TorreZa.Word.BusinessLogic
                         Object wunit = WdUnits.wdCharacter;
                         Object one = 1;
                         bool needBkTipMadeNarrower = false;
-                        if (bk.Range.EndsWithEntireCell())
+                        if (WordRangeEval.EndsWithEntireCell(bk.Range))
                         {
                             // When the range ends with a whole cell, the indicator goes one
                             // character before the end, inside that cell.
@@ -67,7 +67,7 @@ namespace Galdalin.TorreZa.Word.BusinessLogic
                             Object end2 = r.End - 1;
                             r = Globals.ThisDocument.Range(ref start2, ref end2);
                         }
-                        else if (bk.Range.EndsWithEntireRow()) //This is particularly to handle Total rows
+                        else if (WordRangeEval.EndsWithEntireRow(bk.Range)) //This is particularly to handle Total rows
                         {
                             // A whole row ends with an extra end-of-row mark, so the indicator is
                             // placed two characters before the end.

@@ -5,10 +5,10 @@ using Galdalin.TorreZa.Word.Common;
 using Galdalin.TorreZa.Word.Helper.Resources;
 using Galdalin.CommonLibrary;
 using Galdalin.CommonLibrary.Tracing;
-using Word = Microsoft.Office.Interop.Word;
 
 namespace Galdalin.TorreZa.Word.BusinessLogic
 {
+	using Word = Microsoft.Office.Interop.Word;
 	// --------------------------------------------------------------------
 	/// <summary>
 	/// Indicates whether a smart tip is available to be shown. If one is available, this shows an icon.

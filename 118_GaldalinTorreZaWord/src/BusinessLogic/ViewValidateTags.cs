@@ -694,7 +694,7 @@ namespace Galdalin.TorreZa.Word.BusinessLogic
                     try
                     {
                         string strErrMessage = "";
-                        bool booSuccess = dbAc.GetBinderGuidFromDocPath(Globals.ThisDocument.FullName, out biderGuid, out strErrMessage);
+                        bool booSuccess = dbAc.GetBinderGuidFromDocPath(Globals.ThisDocument.FullName, ref biderGuid, out strErrMessage);
 
                         if (!booSuccess)
                         {
@@ -702,7 +702,7 @@ namespace Galdalin.TorreZa.Word.BusinessLogic
                             return 0;
                         }
 
-                        booSuccess = dbAc.GetSmartToolWorkpapersInBinder(dbAc.LocalDBServer, biderGuid, dbAc.CurrentProfileGuid, false, out dSet, out strErrMessage);
+                        booSuccess = dbAc.GetSmartToolWorkpapersInBinder(dbAc.LocalDBServer, biderGuid, dbAc.CurrentProfileGuid, false, ref dSet, ref strErrMessage);
                         if (!booSuccess)
                             throw new Galdalin.CommonLibrary.GaldalinApplicationException(strErrMessage);
                     }

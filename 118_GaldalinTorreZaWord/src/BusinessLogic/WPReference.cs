@@ -39,7 +39,7 @@ namespace Galdalin.TorreZa.Word.BusinessLogic
     /// exceptions, traces them and shows the message to the user, so callers never see a failure,
     /// except from CanInsertWPReference.
     /// </summary>
-    internal static class WPReference
+    internal static partial class WPReference
     {
         /// <summary>
         /// Binder doctype that marks list entries. OpenWPReference skips these when it looks for
@@ -194,7 +194,7 @@ namespace Galdalin.TorreZa.Word.BusinessLogic
 
                         // The binder is resolved from the path of the current document, so the
                         // document has to live inside a binder folder.
-                        if (dbHandler.GetBinderGuidFromDocPath(Globals.ThisDocument.FullName, ref binderGuid, ref strError) == false)
+                        if (dbHandler.GetBinderGuidFromDocPath(Globals.ThisDocument.FullName, ref binderGuid, out strError) == false)
                         {
                             throw new GaldalinApplicationException(strError);
                         }
@@ -421,7 +421,7 @@ namespace Galdalin.TorreZa.Word.BusinessLogic
                     DBMgr dbHandler = new DBMgr();
                     DsoFileWrapper dsoFile = new DsoFileWrapper();
 
-                    if (dbHandler.GetBinderGuidFromDocPath(Globals.ThisDocument.FullName, ref guidBinder, ref strError) == false)
+                    if (dbHandler.GetBinderGuidFromDocPath(Globals.ThisDocument.FullName, ref guidBinder, out strError) == false)
                     {
                         throw new GaldalinApplicationException(strError);
                     }

@@ -5,7 +5,6 @@ using WordTools = Microsoft.Office.Tools.Word;
 using Office = Microsoft.Office.Core;
 using Microsoft.Office.Core;
 
-using Word = Microsoft.Office.Interop.Word;
 using Galdalin.CommonLibrary.Interfaces;
 using System.IO;
 
@@ -29,6 +28,7 @@ using Galdalin.TorreZa.Word.Helper.Resources;
 
 namespace Galdalin.TorreZa.Word.BusinessLogic
 {
+	using Word = Microsoft.Office.Interop.Word;
     partial class WordCommandBarHandler
     {
         #region -- Class-Level Declarations --

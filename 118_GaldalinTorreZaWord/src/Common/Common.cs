@@ -1,5 +1,4 @@
 using Office = Microsoft.Office.Core;
-using Word = Microsoft.Office.Interop.Word;
 using Forms = System.Windows.Forms;
 
 using Galdalin.CommonLibrary.Tracing;
@@ -9,6 +8,7 @@ using Galdalin.TorreZa.Word.Properties;
 
 namespace Galdalin.TorreZa.Word.Common
 {
+	using Word = Microsoft.Office.Interop.Word;
   public enum RestoreTrackRevisions
   {
     Yes,

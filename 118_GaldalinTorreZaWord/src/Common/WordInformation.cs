@@ -83,52 +83,52 @@ namespace Galdalin.TorreZa.Word.Common
 
             // The order of these lines must match the selection method one for one, or
             // side-by-side comparison of the two logs no longer lines up.
-            GaldalinTrace.WriteLine("wdActiveEndAdjustedPageNumber: " + wdRange.get_Information(WdInformation.wdActiveEndAdjustedPageNumber).ToString());
-            GaldalinTrace.WriteLine("wdActiveEndPageNumber: " + wdRange.get_Information(WdInformation.wdActiveEndPageNumber).ToString());
-            GaldalinTrace.WriteLine("wdActiveEndSectionNumber: " + wdRange.get_Information(WdInformation.wdActiveEndSectionNumber).ToString());
+            GaldalinTrace.WriteLine("wdActiveEndAdjustedPageNumber: " + wdRange.Information[WdInformation.wdActiveEndAdjustedPageNumber].ToString());
+            GaldalinTrace.WriteLine("wdActiveEndPageNumber: " + wdRange.Information[WdInformation.wdActiveEndPageNumber].ToString());
+            GaldalinTrace.WriteLine("wdActiveEndSectionNumber: " + wdRange.Information[WdInformation.wdActiveEndSectionNumber].ToString());
 
-            GaldalinTrace.WriteLine("wdAtEndOfRowMarker: " + wdRange.get_Information(WdInformation.wdAtEndOfRowMarker).ToString());
+            GaldalinTrace.WriteLine("wdAtEndOfRowMarker: " + wdRange.Information[WdInformation.wdAtEndOfRowMarker].ToString());
             // Caps lock, num lock and overtype are keyboard or application states rather than
             // properties of this range. They are still asked through the range so the output keeps
             // the same shape as the selection dump.
-            GaldalinTrace.WriteLine("wdCapsLock: " + wdRange.get_Information(WdInformation.wdCapsLock).ToString());
-            GaldalinTrace.WriteLine("wdEndOfRangeColumnNumber: " + wdRange.get_Information(WdInformation.wdEndOfRangeColumnNumber).ToString());
-            GaldalinTrace.WriteLine("wdEndOfRangeRowNumber: " + wdRange.get_Information(WdInformation.wdEndOfRangeRowNumber).ToString());
+            GaldalinTrace.WriteLine("wdCapsLock: " + wdRange.Information[WdInformation.wdCapsLock].ToString());
+            GaldalinTrace.WriteLine("wdEndOfRangeColumnNumber: " + wdRange.Information[WdInformation.wdEndOfRangeColumnNumber].ToString());
+            GaldalinTrace.WriteLine("wdEndOfRangeRowNumber: " + wdRange.Information[WdInformation.wdEndOfRangeRowNumber].ToString());
 
-            GaldalinTrace.WriteLine("dFirstCharacterColumnNumber: " + wdRange.get_Information(WdInformation.wdFirstCharacterColumnNumber).ToString());
-            GaldalinTrace.WriteLine("wdFirstCharacterLineNumber: " + wdRange.get_Information(WdInformation.wdFirstCharacterLineNumber).ToString());
-            GaldalinTrace.WriteLine("wdFrameIsSelected: " + wdRange.get_Information(WdInformation.wdFrameIsSelected).ToString());
-            GaldalinTrace.WriteLine("wdHeaderFooterType: " + wdRange.get_Information(WdInformation.wdHeaderFooterType).ToString());
-            GaldalinTrace.WriteLine("wdHorizontalPositionRelativeToPage: " + wdRange.get_Information(WdInformation.wdHorizontalPositionRelativeToPage).ToString());
-            GaldalinTrace.WriteLine("wdHorizontalPositionRelativeToTextBoundary: " + wdRange.get_Information(WdInformation.wdHorizontalPositionRelativeToTextBoundary).ToString());
+            GaldalinTrace.WriteLine("dFirstCharacterColumnNumber: " + wdRange.Information[WdInformation.wdFirstCharacterColumnNumber].ToString());
+            GaldalinTrace.WriteLine("wdFirstCharacterLineNumber: " + wdRange.Information[WdInformation.wdFirstCharacterLineNumber].ToString());
+            GaldalinTrace.WriteLine("wdFrameIsSelected: " + wdRange.Information[WdInformation.wdFrameIsSelected].ToString());
+            GaldalinTrace.WriteLine("wdHeaderFooterType: " + wdRange.Information[WdInformation.wdHeaderFooterType].ToString());
+            GaldalinTrace.WriteLine("wdHorizontalPositionRelativeToPage: " + wdRange.Information[WdInformation.wdHorizontalPositionRelativeToPage].ToString());
+            GaldalinTrace.WriteLine("wdHorizontalPositionRelativeToTextBoundary: " + wdRange.Information[WdInformation.wdHorizontalPositionRelativeToTextBoundary].ToString());
 
             // Pane and location flags follow. Each is queried independently, so several can be
             // reported together for one position.
-            GaldalinTrace.WriteLine("wdInClipboard: " + wdRange.get_Information(WdInformation.wdInClipboard).ToString());
-            GaldalinTrace.WriteLine("wdInCommentPane: " + wdRange.get_Information(WdInformation.wdInCommentPane).ToString());
-            GaldalinTrace.WriteLine("wdInEndnote: " + wdRange.get_Information(WdInformation.wdInEndnote).ToString());
-            GaldalinTrace.WriteLine("wdInFootnote: " + wdRange.get_Information(WdInformation.wdInFootnote).ToString());
-            GaldalinTrace.WriteLine("wdInFootnoteEndnotePane: " + wdRange.get_Information(WdInformation.wdInFootnoteEndnotePane).ToString());
-            GaldalinTrace.WriteLine("wdInHeaderFooter: " + wdRange.get_Information(WdInformation.wdInHeaderFooter).ToString());
-            GaldalinTrace.WriteLine("wdInMasterDocument: " + wdRange.get_Information(WdInformation.wdInMasterDocument).ToString());
-            GaldalinTrace.WriteLine("wdInWordMail: " + wdRange.get_Information(WdInformation.wdInWordMail).ToString());
+            GaldalinTrace.WriteLine("wdInClipboard: " + wdRange.Information[WdInformation.wdInClipboard].ToString());
+            GaldalinTrace.WriteLine("wdInCommentPane: " + wdRange.Information[WdInformation.wdInCommentPane].ToString());
+            GaldalinTrace.WriteLine("wdInEndnote: " + wdRange.Information[WdInformation.wdInEndnote].ToString());
+            GaldalinTrace.WriteLine("wdInFootnote: " + wdRange.Information[WdInformation.wdInFootnote].ToString());
+            GaldalinTrace.WriteLine("wdInFootnoteEndnotePane: " + wdRange.Information[WdInformation.wdInFootnoteEndnotePane].ToString());
+            GaldalinTrace.WriteLine("wdInHeaderFooter: " + wdRange.Information[WdInformation.wdInHeaderFooter].ToString());
+            GaldalinTrace.WriteLine("wdInMasterDocument: " + wdRange.Information[WdInformation.wdInMasterDocument].ToString());
+            GaldalinTrace.WriteLine("wdInWordMail: " + wdRange.Information[WdInformation.wdInWordMail].ToString());
 
-            GaldalinTrace.WriteLine("wdMaximumNumberOfColumns: " + wdRange.get_Information(WdInformation.wdMaximumNumberOfColumns).ToString());
-            GaldalinTrace.WriteLine("wdMaximumNumberOfRows: " + wdRange.get_Information(WdInformation.wdMaximumNumberOfRows).ToString());
-            GaldalinTrace.WriteLine("wdNumberOfPagesInDocument: " + wdRange.get_Information(WdInformation.wdNumberOfPagesInDocument).ToString());
-            GaldalinTrace.WriteLine("wdNumLock: " + wdRange.get_Information(WdInformation.wdNumLock).ToString());
-            GaldalinTrace.WriteLine("wdOverType: " + wdRange.get_Information(WdInformation.wdOverType).ToString());
-            GaldalinTrace.WriteLine("wdReferenceOfType: " + wdRange.get_Information(WdInformation.wdReferenceOfType).ToString());
-            GaldalinTrace.WriteLine("wdRevisionMarking: " + wdRange.get_Information(WdInformation.wdRevisionMarking).ToString());
-            GaldalinTrace.WriteLine("wdSelectionMode: " + wdRange.get_Information(WdInformation.wdSelectionMode).ToString());
-            GaldalinTrace.WriteLine("wdStartOfRangeColumnNumber: " + wdRange.get_Information(WdInformation.wdStartOfRangeColumnNumber).ToString());
-            GaldalinTrace.WriteLine("wdStartOfRangeRowNumber: " + wdRange.get_Information(WdInformation.wdStartOfRangeRowNumber).ToString());
-            GaldalinTrace.WriteLine("wdVerticalPositionRelativeToPage: " + wdRange.get_Information(WdInformation.wdVerticalPositionRelativeToPage).ToString());
-            GaldalinTrace.WriteLine("wdVerticalPositionRelativeToTextBoundary: " + wdRange.get_Information(WdInformation.wdVerticalPositionRelativeToTextBoundary).ToString());
-            GaldalinTrace.WriteLine("wdWithInTable: " + wdRange.get_Information(WdInformation.wdWithInTable).ToString());
+            GaldalinTrace.WriteLine("wdMaximumNumberOfColumns: " + wdRange.Information[WdInformation.wdMaximumNumberOfColumns].ToString());
+            GaldalinTrace.WriteLine("wdMaximumNumberOfRows: " + wdRange.Information[WdInformation.wdMaximumNumberOfRows].ToString());
+            GaldalinTrace.WriteLine("wdNumberOfPagesInDocument: " + wdRange.Information[WdInformation.wdNumberOfPagesInDocument].ToString());
+            GaldalinTrace.WriteLine("wdNumLock: " + wdRange.Information[WdInformation.wdNumLock].ToString());
+            GaldalinTrace.WriteLine("wdOverType: " + wdRange.Information[WdInformation.wdOverType].ToString());
+            GaldalinTrace.WriteLine("wdReferenceOfType: " + wdRange.Information[WdInformation.wdReferenceOfType].ToString());
+            GaldalinTrace.WriteLine("wdRevisionMarking: " + wdRange.Information[WdInformation.wdRevisionMarking].ToString());
+            GaldalinTrace.WriteLine("wdSelectionMode: " + wdRange.Information[WdInformation.wdSelectionMode].ToString());
+            GaldalinTrace.WriteLine("wdStartOfRangeColumnNumber: " + wdRange.Information[WdInformation.wdStartOfRangeColumnNumber].ToString());
+            GaldalinTrace.WriteLine("wdStartOfRangeRowNumber: " + wdRange.Information[WdInformation.wdStartOfRangeRowNumber].ToString());
+            GaldalinTrace.WriteLine("wdVerticalPositionRelativeToPage: " + wdRange.Information[WdInformation.wdVerticalPositionRelativeToPage].ToString());
+            GaldalinTrace.WriteLine("wdVerticalPositionRelativeToTextBoundary: " + wdRange.Information[WdInformation.wdVerticalPositionRelativeToTextBoundary].ToString());
+            GaldalinTrace.WriteLine("wdWithInTable: " + wdRange.Information[WdInformation.wdWithInTable].ToString());
             // Zoom is a view setting. It comes back through the range too, keeping the final line
             // identical in both dumps.
-            GaldalinTrace.WriteLine("wdZoomPercentage: " + wdRange.get_Information(WdInformation.wdZoomPercentage).ToString());
+            GaldalinTrace.WriteLine("wdZoomPercentage: " + wdRange.Information[WdInformation.wdZoomPercentage].ToString());
         }
 
 

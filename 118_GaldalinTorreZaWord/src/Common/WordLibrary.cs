@@ -7,7 +7,7 @@ using Galdalin.CommonLibrary.Tracing;
 
 namespace Galdalin.TorreZa.Word.Common
 {
-	internal static class WordLibrary
+	internal static partial class WordLibrary
 	{
 		private static object m_wdEditorEveryone = WdEditorType.wdEditorEveryone;
 

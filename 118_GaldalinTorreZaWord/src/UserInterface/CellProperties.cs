@@ -206,7 +206,7 @@ namespace Galdalin.TorreZa.Word.UserInterface
 				// The is a tagged table that contains cells
 				if (selSnapshot.OverviewSelectionType ==
 					OverviewSelectionType.InsideTable &&
-					selSnapshot.STCellSelectionType != STCellSelectionType.NoSelection &&
+					selSnapshot.STCellSelectionType != CellSelectionType.NoCell &&
 					selSnapshot.HasTaggedTable &&
 					m_CellPropertiesBL.CellTypeList != null &&
 					m_CellPropertiesBL.CellTypeList.Count > 0)

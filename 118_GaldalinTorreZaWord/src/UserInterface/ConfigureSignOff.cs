@@ -212,14 +212,14 @@ namespace Galdalin.TorreZa.Word.UserInterface
                         
                         // The binder is looked up from the document's full path; a failed lookup
                         // throws with the message returned by the data layer.
-                        bool isbinder = dbMgr.GetBinderGuidFromDocPath(Globals.ThisDocument.FullName, ref binderGuid, ref strErrorMsg);
+                        bool isbinder = dbMgr.GetBinderGuidFromDocPath(Globals.ThisDocument.FullName, ref binderGuid, out strErrorMsg);
 
                         if (isbinder == false)
                         {
                             throw new Exception(strErrorMsg);
                         }
 
-                        bool returnValue = dbMgr.GetStaffAssignedToBinder(dbMgr.LocalDBServer, EngagementDataAccess.DBAccessMgr.AdminDBType.Engagement, binderGuid, ref dsStaff, ref strErrorMsg);
+                        bool returnValue = dbMgr.GetStaffAssignedToBinder(dbMgr.LocalDBServer, EngagementDataAccess.DBAccessMgr.AdminDBType.Engagement, binderGuid, ref dsStaff, out strErrorMsg);
 
                         if (!returnValue)
                         {

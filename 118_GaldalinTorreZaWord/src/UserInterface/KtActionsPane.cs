@@ -1,7 +1,6 @@
 using System;
 using System.ComponentModel;
 using System.Windows.Forms;
-using Word = Microsoft.Office.Interop.Word;
 using Microsoft.Office.Tools.Word;
 using Galdalin.CommonLibrary.Tracing;
 using Galdalin.TorreZa.DataAccess;
@@ -11,6 +10,7 @@ using System.Threading;
 
 namespace Galdalin.TorreZa.Word.UserInterface 
 {
+	using Word = Microsoft.Office.Interop.Word;
     [ToolboxItem(false)]
     public partial class KtActionsPane : UserControl
     {

@@ -71,7 +71,7 @@ namespace Galdalin.TorreZa.Word.UserInterface
         /// <summary>
         /// Bussiness logic class for ribbon tip association.
         /// </summary>
-        private TipAssociation m_TipAssociationBL = new TipAssociation();
+        private BusinessLogic.TipAssociation m_TipAssociationBL = new BusinessLogic.TipAssociation();
 
         /// <summary>
         /// Store the last html displayed, to prevent flickering

@@ -43,7 +43,9 @@ namespace BinMgr
 			ref object vKCDefaultBinPath);
 	}
 
-    public enum ERightPanelFocus {eBinView, eBinderView, eCapacityView, eNone};
+    public enum ERightPanelFocus {eBinView, eBinderView, eCapacityView, eNone,
+        // MainWindow's name for the bin list view (it redraws the bin list when this one has the focus); an alias last.
+        eListView = eBinView};
 
 	internal enum dialogMode
 	{

@@ -6,7 +6,7 @@ using EECommonLib;
 using Galdalin.CommonLibrary.Tracing;
 using Galdalin.CommonLibrary.HTML5Help;
 using DBBinMgr;
-using DBBinMgr.BinDatabase;
+using static DBBinMgr.BinDatabase;
 
 namespace BinMgr
 {

@@ -1,4 +1,4 @@
-using DBBinMgr.BinDatabase;
+using static DBBinMgr.BinDatabase;
 using System.Windows.Forms;
 
 namespace BinMgr

@@ -5,7 +5,7 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using System.Runtime.InteropServices; // For GuidAttribute
 
-using DBBinMgr.BinDatabase;
+using static DBBinMgr.BinDatabase;
 
 namespace BinMgr
 {

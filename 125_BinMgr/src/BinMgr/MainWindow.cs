@@ -9,8 +9,8 @@ using PFXPPROXYLib;
 using System.Runtime.InteropServices;
 
 using DBBinMgr;
-using DBBinMgr.DBBinders;
-using DBBinMgr.BinDatabase;
+using static DBBinMgr.DBBinders;
+using static DBBinMgr.BinDatabase;
 using CommonLib;
 using Galdalin.CommonLibrary.Tracing;
 using Galdalin.CommonLibrary.HTML5Help;
@@ -638,7 +638,7 @@ namespace BinMgr
 					string      strBinName = binData.BinName;
 					DBBins      dbBins = new DBBins();
 
-					if (dbBins.DeleteBin((m_binMode == BinMode.WM)? ApplicationType.WM: (m_binMode == BinMode.KC)? ApplicationType.KC: ApplicationType.TB, binData.BinGUID, ref strError))
+					if (dbBins.DeleteBin((m_binMode == BinMode.WM)? ApplicationType.WorkpaperManagement: (m_binMode == BinMode.KC)? ApplicationType.KnowledgeCoach: ApplicationType.TrialBalance, binData.BinGUID, ref strError))
 					{
 						m_BinActivityLogMgr.LogDeleteBin(strBinName, true, "");
 						LoadData();
@@ -760,7 +760,7 @@ namespace BinMgr
 					DBBins          dbBins = new DBBins();
 					bool            bRet = false;
 
-					bRet = dbBins.CreateBin((m_binMode == BinMode.WM)? ApplicationType.WM: (m_binMode == BinMode.KC)? ApplicationType.KC: ApplicationType.TB, newGUID, dlg.edtBinName.Text, dlg.edtBinPath.Text, dlg.checkBoxPrimaryBin.Checked, ref error);
+					bRet = dbBins.CreateBin((m_binMode == BinMode.WM)? ApplicationType.WorkpaperManagement: (m_binMode == BinMode.KC)? ApplicationType.KnowledgeCoach: ApplicationType.TrialBalance, newGUID, dlg.edtBinName.Text, dlg.edtBinPath.Text, dlg.checkBoxPrimaryBin.Checked, ref error);
 					if (bRet)
 					{
 						m_BinActivityLogMgr.LogCreateBin(dlg.edtBinName.Text, true, "");
@@ -1185,7 +1185,7 @@ namespace BinMgr
 					// The holder's name is filled in only when the lock-info call returns 1. If
 					// the staff lookup fails, szStaffName keeps the raw staff ID, so the message
 					// still names someone. The result looks like "name, machine".
-					if (m_galdalinCFRServerLock.GetCFRServerLockInfo(ref szStaffID, ref szMachine) == 1)
+					if (m_galdalinCFRServerLock.GetCFRServerLockInfo(out szStaffID, out szMachine) == 1)
 					{
 						DBStaff		dbStaff = new DBStaff();
 						szStaffName = szStaffID;

@@ -34,7 +34,7 @@ namespace DBBinMgr {
                     var command = new DeleteBinCommandModel {
                         ApplicationType = applicationType,
                         Id = strBinGuid,
-                        FileRoom = BinMgr.MainWindow.m_bCFR ? FileRoom.On : FileRoom.Off
+                        FileRoom = BinMgr.MainWindow.m_bCFR ? FileRoom.Central : FileRoom.Local
                     };
                     client.DeleteBin(command);
                 }
@@ -198,7 +198,7 @@ namespace DBBinMgr {
                         BinName = strBinName,
                         BinPath = strBinPath,
                         SetAsActiveBin = setAsActiveBin,
-                        FileRoom = BinMgr.MainWindow.m_bCFR ? FileRoom.On : FileRoom.Off
+                        FileRoom = BinMgr.MainWindow.m_bCFR ? FileRoom.Central : FileRoom.Local
                     };
                     client.CreateBin(command);
                 }

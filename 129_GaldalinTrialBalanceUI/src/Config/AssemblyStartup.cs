@@ -1,7 +1,7 @@
 using System;
 using Galdalin.CommonLibrary;
 using Galdalin.TrialBalance.Infrastructure;
-using Galdalin.TrialBalance.Infrastructure.Delegates;
+using static Galdalin.TrialBalance.Infrastructure.Delegates;
 
 namespace Galdalin.TrialBalance.UI.Config
 {

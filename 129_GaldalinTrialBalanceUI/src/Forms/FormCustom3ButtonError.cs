@@ -6,7 +6,7 @@ using System.Windows.Forms;
 using App.Resources;
 using PostSharp.Aspects;
 using Galdalin.TrialBalance.Infrastructure;
-using Galdalin.TrialBalance.Infrastructure.GlobalEnums;
+using static Galdalin.TrialBalance.Infrastructure.GlobalEnums;
 
 namespace Galdalin.TrialBalance.UI.Forms
 {

@@ -184,15 +184,15 @@ namespace Melrilix.Galdalin.Portal.Services.PortalAdmin {
         }
 
         [System.Runtime.Serialization.OptionalField()]
-        private SecurityGroup SecurityGroupField;
+        private string SecurityGroupField;
 
         [System.Runtime.Serialization.DataMemberAttribute()]
-        public SecurityGroup SecurityGroup {
+        public string SecurityGroup {
             get {
                 return this.SecurityGroupField;
             }
             set {
-                if ((object.Equals(this.SecurityGroupField, value) != true)) {
+                if ((object.ReferenceEquals(this.SecurityGroupField, value) != true)) {
                     this.SecurityGroupField = value;
                     this.RaisePropertyChanged("SecurityGroup");
                 }
@@ -591,7 +591,7 @@ namespace Melrilix.Galdalin.Portal.Services.PortalAdmin {
     [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Runtime.Serialization", "4.0.0.0")]
     [System.SerializableAttribute()]
     [System.Runtime.Serialization.CollectionDataContractAttribute(Name="ManagePortalInformationList", Namespace="http://Galdalin.Net/Portal/BaseList", ItemName="ManagePortalInformation")]
-    public class ManagePortalInformationList : System.Collections.Generic.List<ManagePortalInformation> {
+    public class ManagePortalInformationList : System.ComponentModel.BindingList<ManagePortalInformation> {
     }
 
     [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Runtime.Serialization", "4.0.0.0")]

@@ -471,6 +471,18 @@ namespace Melrilix.Galdalin.Portal.Services.PortalDocument {
 
         [System.Runtime.Serialization.EnumMemberAttribute()]
         DuplicateFileOverwrite = 6,
+
+        // Upload as a new version of the stored file: 7, and of a different stored file: 8, numbers no other
+        // member has (the tree never numbers them).
+        [System.Runtime.Serialization.EnumMemberAttribute()]
+        CreateNewVersion = 7,
+
+        [System.Runtime.Serialization.EnumMemberAttribute()]
+        NewVersionOfDifferentFile = 8,
+
+        // Names the portal SDK (082) uses for the same actions; aliases, listed last.
+        OverWrite = Overwrite,
+        Appened = Append,
     }
 
     [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Runtime.Serialization", "4.0.0.0")]

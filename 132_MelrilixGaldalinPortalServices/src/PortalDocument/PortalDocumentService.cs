@@ -26,6 +26,12 @@ namespace Melrilix.Galdalin.Portal.Services.PortalDocument {
         
         [System.Runtime.Serialization.EnumMemberAttribute()]
         CancelUpload = 6,
+        // Names the portal SDK (082) uses for the same steps; aliases, listed last.
+        None = NewFile,
+        Nothing = NewFile,
+        NoAction = NewFile,
+        ServerUpload = Uploading,
+        Complete = Completed,
     }
     
     [System.Runtime.Serialization.DataContractAttribute(Name="EntityMode", Namespace="http://Galdalin.Net/Portal/EntityMode")]
@@ -43,6 +49,8 @@ namespace Melrilix.Galdalin.Portal.Services.PortalDocument {
         
         [System.Runtime.Serialization.EnumMemberAttribute()]
         Unchanged = 0,
+        // The name the portal SDK (082) uses for a new entity; an alias, listed last.
+        Insert = New,
     }
     
     [System.Runtime.Serialization.DataContractAttribute(Name="FileApprovalProcess", Namespace="http://Galdalin.Net/Portal/FileApprovalProcess")]
@@ -80,5 +88,17 @@ namespace Melrilix.Galdalin.Portal.Services.PortalDocument {
         
         [System.Runtime.Serialization.EnumMemberAttribute()]
         Overwrite = 4,
+        // A new version of the stored file: 5, a number no other member has (the tree never numbers it).
+        [System.Runtime.Serialization.EnumMemberAttribute()]
+        NewVersion = 5,
+        // Names the portal SDK (082) uses for the same upload types; aliases, listed last.
+        New = AddUniqueFile,
+        NewFile = AddUniqueFile,
+        Initialised = AddUniqueFile,
+        DifferentFileInConflict = AddDuplicateFile,
+        AppendFileInConflict = AppendThisFileToExisting,
+        Update = Overwrite,
+        OverwriteInConflict = Overwrite,
+        DuplicateFileOverWrite = Overwrite,
     }
 }

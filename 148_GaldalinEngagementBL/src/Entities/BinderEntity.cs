@@ -136,8 +136,8 @@ namespace Galdalin.Engagement.BL.Entities
         /// </summary>
         public IFileRoomEntity FileRoom =>
             _lfr.Get(() => DataModels.AdminBinder.lfrguid == DataModels.AdminBinder.cfrid
-                ? _context.GetCentralFileRoom(_fileRoomGuid) ?? _context.GetLocalFileRoom(_fileRoomGuid)
-                : _context.GetLocalFileRoom(_fileRoomGuid) ?? _context.GetCentralFileRoom(_fileRoomGuid));
+                ? (IFileRoomEntity)_context.GetCentralFileRoom(_fileRoomGuid) ?? _context.GetLocalFileRoom(_fileRoomGuid)
+                : (IFileRoomEntity)_context.GetLocalFileRoom(_fileRoomGuid) ?? _context.GetCentralFileRoom(_fileRoomGuid));
 
         public IClientEntity Client => _client.Get(() => _context.GetClient(DataModels.AdminBinder.clnt));
 

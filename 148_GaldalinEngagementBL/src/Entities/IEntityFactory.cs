@@ -1,3 +1,4 @@
+using System;
 using Galdalin.Engagement.BL.Entities.Queries;
 using Galdalin.Engagement.Data.DataModels;
 using Galdalin.Engagement.Data.DataModels.Binder;

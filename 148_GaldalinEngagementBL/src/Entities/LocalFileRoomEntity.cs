@@ -87,7 +87,7 @@ namespace Galdalin.Engagement.BL.Entities
 
 
         public bool Default
-            => DataModel.DefaultLFR.GetValueOrDefault();
+            => DataModel.DefaultLFR;
 
 
         public bool Shared
@@ -113,7 +113,7 @@ namespace Galdalin.Engagement.BL.Entities
         public List<IClientEntity> Clients
             => _clients.Get(() =>
                                 _entityQueries.GetAllLocalFileRoomClientDataModels(FileRoomGuid)
-                                    .Select(dm => _context.GetClient((ClientGuid) dm.clientguid)).ToList(), () => new List<IClientEntity>());
+                                    .Select(dm => _context.GetClient((ClientGuid) dm.clientguid)).ToList(), new List<IClientEntity>());
 
 
         /// <summary>

@@ -16,7 +16,7 @@ namespace Galdalin.Engagement.BL.Entities
     {
         public NullWorkpaperEntity()
         {
-            this.WorkpaperGuid = WorkpaperGuid.Empty;
+            this.WorkpaperGuid = (WorkpaperGuid)Guid.Empty;
         }
 
         public NullWorkpaperEntity(WorkpaperGuid workpaperGuid)
@@ -59,9 +59,9 @@ namespace Galdalin.Engagement.BL.Entities
 
         public ILocalFileRoomEntity CheckedOutByFileRoom => null;
 
-        public AlternateWorkpaperGuid AlternateWorkpaperId => AlternateWorkpaperGuid.Empty;
+        public AlternateWorkpaperGuid AlternateWorkpaperId => (AlternateWorkpaperGuid)Guid.Empty;
 
-        public TrialBalanceGuid TrialBalanceId => TrialBalanceGuid.Empty;
+        public TrialBalanceGuid TrialBalanceId => (TrialBalanceGuid)Guid.Empty;
 
         public DateTime? ModifiedDate => null;
 

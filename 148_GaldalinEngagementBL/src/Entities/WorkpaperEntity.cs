@@ -37,7 +37,7 @@ namespace Galdalin.Engagement.BL.Entities
         /// <summary>
         /// Seeding the record here avoids the first query; the guid comes from the record's did.
         /// </summary>
-        public WorkpaperEntity(IBinderEntity binder, WorkpaperDataModels dataModels, IWorkpaperEntityQueries entityQueries, IContext context) : this(binder, dataModels.Doc.did, entityQueries, context)
+        public WorkpaperEntity(IBinderEntity binder, WorkpaperDataModels dataModels, IWorkpaperEntityQueries entityQueries, IContext context) : this(binder, dataModels.Doc.DocumentId, entityQueries, context)
         {
             _dataModel.Initialize(dataModels);
         }
@@ -57,8 +57,8 @@ namespace Galdalin.Engagement.BL.Entities
 
         public IBinderEntity Binder => _binder;
 
-        public ITabEntity Tab => _tab.Get(() => _binder.Tabs.FirstOrDefault(t => t.TabGuid == DataModel.Doc.tab), null);
-        public string Index => DataModel.Doc.indx;
+        public ITabEntity Tab => _tab.Get(() => _binder.Tabs.FirstOrDefault(t => t.TabGuid == DataModel.Doc.TableId), null);
+        public string Index => DataModel.Doc.IndexKey;
 
         public string Name => DataModel.Doc.name;
 
@@ -93,7 +93,7 @@ namespace Galdalin.Engagement.BL.Entities
         /// Published state depends only on the tab guid matching this fixed value, not on any
         /// separate flag.
         /// </summary>
-        public bool IsPublished => DataModel.Doc.tab == new Guid("D0AFCF63-7D0E-11D2-BAA8-0020AF740601");
+        public bool IsPublished => DataModel.Doc.TableId == new Guid("D0AFCF63-7D0E-11D2-BAA8-0020AF740601");
 
 
         /// <summary>
@@ -103,7 +103,7 @@ namespace Galdalin.Engagement.BL.Entities
 
         public ILocalFileRoomEntity CheckedOutByFileRoom => _checkedOutByFileRoom.Get(() => _context.GetLocalFileRoom(DataModel.Doc.checkoutlocation), null);
 
-        public AlternateWorkpaperGuid AlternateWorkpaperId => DataModel.Doc.ee_tbguid;
+        public AlternateWorkpaperGuid AlternateWorkpaperId => DataModel.Doc.TableGuid;
 
         public TrialBalanceGuid TrialBalanceId => DataModel.TrialBalance != null ? (TrialBalanceGuid)DataModel.TrialBalance.TrialBalanceGuid : null;
 

@@ -36,6 +36,9 @@ using Galdalin.CommonLibrary.Zip.Wrappers;
 using Galdalin.Engagement.Services.Version;
 using System;
 using Galdalin.Engagement.BL.Features.Client;
+using Galdalin.Engagement.BL.Features.ClientId;
+using Galdalin.Engagement.BL.Features.Refresh.Requests;
+using Galdalin.Engagement.BL.Requests;
 
 namespace Galdalin.Engagement.BL.RequestHandlers
 {

@@ -9,6 +9,10 @@ namespace Galdalin.KnowledgeCoach.Word.BusinessLogic
     {
         WordWorkpaperProcessor WorkpaperHelper { get; }
         /// <summary>
+        /// The workpaper document (the VSTO document host item) the elements work in.
+        /// </summary>
+        Microsoft.Office.Tools.Word.DocumentBase WorkPaperDocument { get; }
+        /// <summary>
         /// Unlike WorkpaperHelper, this can be reassigned through the interface.
         /// </summary>
         OpenXmlDocument DocumentOpenXml { get; set; }

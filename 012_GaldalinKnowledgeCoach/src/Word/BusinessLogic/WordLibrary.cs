@@ -994,10 +994,10 @@ namespace Galdalin.KnowledgeCoach.Word.BusinessLogic
             try
             {
                 object cdp = CustomDocProperties.CDP_BinderID;
-                DocumentProperties prop = doc.CustomDocumentProperties;
+                DocumentProperties prop = (DocumentProperties)doc.CustomDocumentProperties;
                 // A missing property is swallowed and gives an empty binder id.
                 // GetWorkpaperInstanceId, by contrast, throws.
-                binderID = prop[ref cdp].Value.ToString();
+                binderID = prop[cdp].Value.ToString();
             }
             catch
             {
@@ -1021,8 +1021,8 @@ namespace Galdalin.KnowledgeCoach.Word.BusinessLogic
             {
                 //Fetch the WorkPaper DocIndex from the current document properties collection
                 object cdp = CustomDocProperties.CDP_WorkpaperInstanceID;
-                DocumentProperties prop = doc.CustomDocumentProperties;
-                workpaperInstanceID = prop[ref cdp].Value.ToString();
+                DocumentProperties prop = (DocumentProperties)doc.CustomDocumentProperties;
+                workpaperInstanceID = prop[cdp].Value.ToString();
             }
             catch (Exception e)
             {

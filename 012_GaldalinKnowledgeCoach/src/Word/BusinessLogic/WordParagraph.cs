@@ -89,7 +89,7 @@ namespace Galdalin.KnowledgeCoach.Word.BusinessLogic
                         }
                         //add double space for word-wrap issue
                         WordLibrary.AddDoubleSpaceBetweenBookmark(objbookmark.Paragraphs[1], base.Word);
-                        ModifyWordML(paragraph, ModifyWordMLCommands.Refresh);
+                        ModifyWordML(paragraph, ModifyWordMLCommands.Insertion);
                     }
                     else
                     {
@@ -147,7 +147,7 @@ namespace Galdalin.KnowledgeCoach.Word.BusinessLogic
                         }
                         //add double space for word-wrap issue
                         WordLibrary.AddDoubleSpaceBetweenBookmark(objbookmark.Paragraphs[1], base.Word);
-                        ModifyWordML(paragraph, ModifyWordMLCommands.Delete);
+                        ModifyWordML(paragraph, ModifyWordMLCommands.Deletion);
                     }
                     else
                     {

@@ -93,7 +93,7 @@ namespace Galdalin.KnowledgeCoach.Word.BusinessLogic
             get { return WordElementType.Table; }
         }
 
-        public void UpdateCellText(string rowId, string cellId, string newText, bool isFormattedText)
+        public void UpdateCellText(string rowId, string cellId, string newText, bool isFormattedText = false)
         {
             // Reloads the table XML from the live range when the cached element is missing or
             // fails the bookmarking check. Every edit below works on this in-memory copy, not on

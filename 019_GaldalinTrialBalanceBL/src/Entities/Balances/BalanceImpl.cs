@@ -38,6 +38,14 @@ namespace Galdalin.TrialBalance.BL.Entities.Balances
         #endregion
 
         #region constructors
+        /// <summary>
+        /// The raw balance is not loaded yet: the first read of RawBalance loads it.
+        /// </summary>
+        public BalanceImpl(IBalanceList<T> balanceList, T entity, IColumnEntity periodBalanceType)
+            : this(balanceList, entity, periodBalanceType, null)
+        {
+        }
+
         public BalanceImpl(IBalanceList<T> balanceList, T entity, IColumnEntity periodBalanceType, decimal? rawBalance)
         {
             BalanceList = balanceList;

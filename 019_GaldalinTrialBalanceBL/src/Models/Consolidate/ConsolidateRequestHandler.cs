@@ -493,7 +493,7 @@ namespace Galdalin.TrialBalance.BL.Models.Consolidate
             {
                 // Shows a prompt whenever prior periods are asked for. Cancel adds an entry with
                 // an empty message, which makes the validation fail and stops the run.
-                if (MsgBoxResult.Cancel == _errorHandler.DisplayMessageBox(MessageId.M2850, MsgBoxStyle.OkCancel | MsgBoxStyle.Critical | MsgBoxStyle.Question))
+                if ((int)MsgBoxResult.Cancel == _errorHandler.DisplayMessageBox(MessageId.M2850, MsgBoxStyle.OkCancel | MsgBoxStyle.Critical | MsgBoxStyle.Question))
                     results.Add("NumberOfPriorPeriods", string.Empty);
             }
 

@@ -58,7 +58,7 @@ namespace Galdalin.TrialBalance.BL.Models.Consolidate
             // after an earlier one's.
             foreach (var subsidiary in consolidatedTrialBalance.Subsidiaries.OrderBy(s => s.Sequence))
             {
-                var subsidiaryTrialBalance = _context.GetTrialBalance(request.BinderGuid, subsidiary.SubsidiaryDocGuid.Guid);
+                var subsidiaryTrialBalance = _context.GetTrialBalance(request.BinderGuid, subsidiary.SubsidiaryDocGuid);
                 var subsidiaryHasM3Status = subsidiary.SubsidiaryGroupingList.M3Status == 1;
                 var m3BookBalanceRequest = new ConsolidatedGetSubsidiaryM3ColumnIdRequest
                 {
@@ -127,7 +127,7 @@ namespace Galdalin.TrialBalance.BL.Models.Consolidate
             var initAllInactiveRequest = new ConsolidatedAccountInitAllInactiveDataRequest
             {
                 TrialBalanceId = consolidatedTrialBalance.DataModel.TrialBalanceIntId,
-                RoundingTo = request.RoundingTo
+                RoundingTo = (int)request.RoundingTo
             };
             _context.TBDataContext.RequestSink.Handle(initAllInactiveRequest);
             Update(40);

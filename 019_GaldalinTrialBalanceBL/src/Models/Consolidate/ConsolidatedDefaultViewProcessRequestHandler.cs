@@ -75,7 +75,7 @@ namespace Galdalin.TrialBalance.BL.Models.Consolidate
             // The timestamp is updated after both steps; a failure in either skips it.
             _context.UpdateTimeStamp();
             // Null is the result on every path.
-            return null;
+            return default(RequestResult);
         }
     }
 }

@@ -35,7 +35,7 @@ namespace Galdalin.TrialBalance.BL.Models.Consolidate
         {
             var consolidatedTrialBalance = _context.GetTrialBalance(request.BinderGuid, request.ConsolidatedDocId);
             var consolidatedGroupingList = consolidatedTrialBalance.GroupingLists.FirstOrDefault(gl => gl.Id == ConsolidatedGroupingListId);
-            var subsidiaryTrialBalanceManager = _context.GetTrialBalance(request.BinderGuid, request.OverridingSubsidiary.SubsidiaryDocId);
+            var subsidiaryTrialBalanceManager = _context.GetTrialBalance(request.BinderGuid, (Galdalin.TrialBalance.Infrastructure.AlternateWorkpaperGuid)request.OverridingSubsidiary.SubsidiaryDocId);
             // FirstOrDefault yields null when the overriding subsidiary has no grouping list with
             // the requested Id.
             var subsidiaryGroupingList = subsidiaryTrialBalanceManager.GroupingLists.FirstOrDefault(gl => gl.Id == request.OverridingSubsidiary.GroupingListId);

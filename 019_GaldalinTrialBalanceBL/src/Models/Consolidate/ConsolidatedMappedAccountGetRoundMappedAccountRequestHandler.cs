@@ -54,7 +54,7 @@ namespace Galdalin.TrialBalance.BL.Models.Consolidate
             // defaults.
             var unconsolidated = this._context.GetTrialBalance(request.BinderGuid, request.ConsolidatedDocId)
                 .GroupingLists.FirstOrDefault(gl => gl.Id == 0);
-            if (unconsolidated == null) return null;
+            if (unconsolidated == null) return default(RequestResult);
 
             // No loop breaks early, so when several groups or subgroups map "ROUND" the last one
             // visited wins.
@@ -82,7 +82,7 @@ namespace Galdalin.TrialBalance.BL.Models.Consolidate
             }
 
             // The answer is returned through request.Results; the return value is always null.
-            return null;
+            return default(RequestResult);
         }
     }
 }

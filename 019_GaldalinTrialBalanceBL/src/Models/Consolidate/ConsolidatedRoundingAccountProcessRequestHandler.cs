@@ -31,7 +31,7 @@ namespace Galdalin.TrialBalance.BL.Models.Consolidate
         public RequestResult Handle(ConsolidatedRoundingAccountProcessRequest request)
         {
             // A RoundTo of zero or less means no rounding, so nothing is created or recalculated.
-            if ((short)request.RoundTo <= 0) return null;
+            if ((short)request.RoundTo <= 0) return default(RequestResult);
 
             var consolidatedTrialBalance = _context.GetTrialBalance(request.BinderGuid, request.ConsolidatedDocId);
 
@@ -40,7 +40,7 @@ namespace Galdalin.TrialBalance.BL.Models.Consolidate
             var roundingAccountId = AddConAccountDetails(consolidatedTrialBalance);
             // A non-positive Id means the insert did not yield a usable account, so the balance
             // requests are skipped.
-            if (roundingAccountId <= 0) return null;
+            if (roundingAccountId <= 0) return default(RequestResult);
 
             // The same calculation runs once for the original column and once for the audited
             // column; only ColumnId differs.
@@ -83,7 +83,7 @@ namespace Galdalin.TrialBalance.BL.Models.Consolidate
                 _context.TBDataContext.RequestSink.Handle(subsidiaryRoundingBalanceRequest);
             }
 
-            return null;
+            return default(RequestResult);
         }
 
         // -----------------------------------------------

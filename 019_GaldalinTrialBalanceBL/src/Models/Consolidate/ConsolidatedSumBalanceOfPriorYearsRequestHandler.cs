@@ -69,7 +69,7 @@ namespace Galdalin.TrialBalance.BL.Models.Consolidate
             // The entity handles the request last so it reflects the newly summed balances.
             consolidatedTrialBalance.Handle(request);
 
-            return null;
+            return default(RequestResult);
         }
 
         // -----------------------------------------------

@@ -8,6 +8,9 @@ namespace Galdalin.TrialBalance.BL.Models.Consolidate
         Unknown,
         Group,
         Subgroup,
-        Account
+        Account,
+        // Named by 037 (a consolidation whose subsidiaries are whole clients) and numbered nowhere in the tree: it takes
+        // the next number, which collides with no other.
+        Client
     }
 }

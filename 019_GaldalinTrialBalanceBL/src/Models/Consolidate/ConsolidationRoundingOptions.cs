@@ -9,6 +9,14 @@ namespace Galdalin.TrialBalance.BL.Models.Consolidate
         One,
         Ten,
         Hundred,
-        Thousand
+        Thousand,
+        // Named by ConsolidateRequestHandler's validation and numbered nowhere in the tree: each takes a number that
+        // collides with no other.
+        Zero = 5,
+        Millions = 6,
+        // Aliases by which ConsolidateRequestHandler names the options above.
+        NoRounding = None,
+        Ones = One,
+        Thousands = Thousand
     }
 }

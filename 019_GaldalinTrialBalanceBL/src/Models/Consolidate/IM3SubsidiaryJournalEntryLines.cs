@@ -1,5 +1,4 @@
 using System;
-using Galdalin.TrialBalance.BL.Data;
 using Galdalin.TrialBalance.BL.Entities;
 
 namespace Galdalin.TrialBalance.BL.Models.Consolidate

@@ -46,7 +46,7 @@ namespace Galdalin.TrialBalance.BL.Models.Consolidate
 
             // A missing trial balance or column means the ids are inconsistent, so it throws
             // rather than adding a validation message.
-            var sourceTrialBalance = _context.GetTrialBalance(request.BinderGuid, request.Subsidiary.SubsidiaryDocId.Value);
+            var sourceTrialBalance = _context.GetTrialBalance(request.BinderGuid, (AlternateWorkpaperGuid)request.Subsidiary.SubsidiaryDocId.Value);
             if (sourceTrialBalance == null)
             {
                 throw new Exception("could not find the subsidiary trial balance");

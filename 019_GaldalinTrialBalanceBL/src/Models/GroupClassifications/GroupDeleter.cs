@@ -115,7 +115,7 @@ namespace Galdalin.TrialBalance.BL.Models.GroupClassifications
         protected virtual bool CheckDeleteConfirmation()
         {
             // Any answer other than Yes, including closing the box, counts as a refusal.
-            if (_errorHandler.DisplayMessageBox(MessageId.ConfirmGroupDelete, MsgBoxStyle.YesNo, string.Empty, string.Empty) == MsgBoxResult.Yes)
+            if (_errorHandler.DisplayMessageBox(MessageId.ConfirmGroupDelete, MsgBoxStyle.YesNo, string.Empty, string.Empty) == (int)MsgBoxResult.Yes)
                 return true;
             return false;
         }

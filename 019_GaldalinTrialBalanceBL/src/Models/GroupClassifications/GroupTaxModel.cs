@@ -1,4 +1,4 @@
-using Galdalin.TrialBalance.BL.Tax.AOPTX;
+using static Galdalin.TrialBalance.BL.Tax.AOPTX;
 
 namespace Galdalin.TrialBalance.BL.Models.GroupClassifications
 {
@@ -9,7 +9,7 @@ namespace Galdalin.TrialBalance.BL.Models.GroupClassifications
     {
         public GroupTaxModel()
         {
-            SendToTaxOption = SendToTaxOption.DoNott;
+            SendToTaxOption = SendToTaxOption.NotSendToTax;
             OptionCodeId = 0;
         }
      

@@ -1,7 +1,7 @@
 using System.Collections;
 using System.Collections.Generic;
 using System.ComponentModel;
-using Galdalin.TrialBalance.BL.Tax.AOPTX;
+using static Galdalin.TrialBalance.BL.Tax.AOPTX;
 
 namespace Galdalin.TrialBalance.BL.Models.GroupClassifications
 {

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using PostSharp.Patterns.Diagnostics;
 
-using Galdalin.TrialBalance.BL.Tax.AOPTX;
+using static Galdalin.TrialBalance.BL.Tax.AOPTX;
 
 namespace Galdalin.TrialBalance.BL.Models.GroupClassifications
 {

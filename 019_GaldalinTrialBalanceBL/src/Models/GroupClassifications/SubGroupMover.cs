@@ -174,7 +174,7 @@ namespace Galdalin.TrialBalance.BL.Models.GroupClassifications
         public virtual bool CheckConfirmationSubGroupToGroup()
         {
             if (_errorHandler.DisplayMessageBox(MessageId.P2GConfirmation,
-                                                VBA.MsgBoxStyle.YesNo) == VBA.MsgBoxResult.Yes)
+                                                VBA.MsgBoxStyle.YesNo) == (int)VBA.MsgBoxResult.Yes)
             {
                 return true;
             }

@@ -263,7 +263,7 @@ namespace Galdalin.TrialBalance.BL.Models.GroupingListOptions {
             }
 
             // The default button is No, so pressing Enter cancels the switch.
-            if (_errorHandler.DisplayMessageBox((MessageId)1011, no) == MsgBoxResult.No) return false;
+            if (_errorHandler.DisplayMessageBox((MessageId)1011, no) == (int)MsgBoxResult.No) return false;
 
             id = currentlySelectedRow.GetId();
             // The link check runs against the row losing its selection, not the active row.

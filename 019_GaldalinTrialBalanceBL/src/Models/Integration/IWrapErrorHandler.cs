@@ -14,6 +14,6 @@ namespace Galdalin.TrialBalance.BL.Models.Integration
 		/// <summary>
 		/// Returns the message text without showing it.
 		/// </summary>
-		string GetMessage(MessageId messageId, string additionalInfo);
+		string GetMessage(MessageId messageId, string additionalInfo = "");
 	}
 }

@@ -9,7 +9,7 @@ namespace Galdalin.TrialBalance.BL.Models.Integration
 	public interface IWrapTBQuickLinkUpdate
 	{
 		TBQuickLinkUpdate.EnumDynaCheckResult CheckDynalink(TBQuickLinkUpdate.EnumDynaCheckType checkType,
-			int groupListingId, int viewUId, int columnUid);
+			int groupListingId = -1, int viewUId = -1, int columnUid = -1);
 
 		/// <summary>
 		/// Checks the grouping list's criteria; the result says how to proceed.

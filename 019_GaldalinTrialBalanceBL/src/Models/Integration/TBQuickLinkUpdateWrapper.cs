@@ -58,7 +58,7 @@ namespace Galdalin.TrialBalance.BL.Models.Integration
         public void DeleteSubGroupBegin(int groupingListId, int id)
         {
             _quickLinkUpdate.ResetTrialBalanceEntity();
-            _quickLinkUpdate.AddGroupOrSubgroupToUpdateList(groupingListId, id, bIsTopGroup: false);
+            _quickLinkUpdate.AddGroupOrSubgroupToUpdateList(groupingListId, id, forceSendToTax: false);
         }
         public void DeleteSubGroupCommit()
         {

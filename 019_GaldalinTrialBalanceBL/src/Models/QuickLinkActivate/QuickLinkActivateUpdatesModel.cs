@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Galdalin.TrialBalance.BL.Entities;
-using Galdalin.TrialBalance.BL.Enums.ImageNames;
+using static Galdalin.TrialBalance.BL.Enums.ImageNames;
 using Galdalin.TrialBalance.BL.Requests;
 using Galdalin.TrialBalance.DAL.DataAccess;
 using Galdalin.TrialBalance.Infrastructure;

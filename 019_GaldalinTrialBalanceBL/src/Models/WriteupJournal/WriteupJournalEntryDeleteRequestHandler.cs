@@ -6,7 +6,7 @@ using Galdalin.CommonLibrary.Infrastructure.Requests;
 using Galdalin.TrialBalance.BL.TBTaxLink;
 using Galdalin.TrialBalance.Data.Requests.WriteupJournal;
 using Galdalin.TrialBalance.Infrastructure.Aspects;
-using Galdalin.TrialBalance.Infrastructure.GlobalEnums;
+using static Galdalin.TrialBalance.Infrastructure.GlobalEnums;
 
 namespace Galdalin.TrialBalance.BL.Models.WriteupJournal
 {

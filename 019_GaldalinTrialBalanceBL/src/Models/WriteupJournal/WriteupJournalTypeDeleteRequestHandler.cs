@@ -6,7 +6,7 @@ using Galdalin.CommonLibrary.Infrastructure.Requests;
 using Galdalin.TrialBalance.BL.TBTaxLink;
 using Galdalin.TrialBalance.Data.Requests.WriteupJournal;
 using Galdalin.TrialBalance.Infrastructure;
-using Galdalin.TrialBalance.Infrastructure.GlobalEnums;
+using static Galdalin.TrialBalance.Infrastructure.GlobalEnums;
 using Microsoft.VisualBasic;
 
 namespace Galdalin.TrialBalance.BL.Models.WriteupJournal
@@ -131,7 +131,7 @@ namespace Galdalin.TrialBalance.BL.Models.WriteupJournal
                 return false;
             }
 
-            if (_errorHandler.DisplayMessageBox(MessageId.DeleteWriteUpJournalConfirm, MsgBoxStyle.YesNo) != MessageGlobalEnumsBase.EnumVbMsgBoxResult.vbYes)
+            if (_errorHandler.DisplayMessageBox(MessageId.DeleteWriteUpJournalConfirm, MsgBoxStyle.YesNo) != (int)MsgBoxResult.Yes)
             {
                 return false;
             }

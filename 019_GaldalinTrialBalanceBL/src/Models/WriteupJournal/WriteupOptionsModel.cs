@@ -3,9 +3,9 @@ using PostSharp.Aspects;
 using Galdalin.CommonLibrary.Aspects;
 using Galdalin.CommonLibrary.Infrastructure;
 using Galdalin.CommonLibrary.Tracing;
-using Galdalin.TrialBalance.BL.Enums.WriteupOptionsSettings;
+using static Galdalin.TrialBalance.BL.Enums.WriteupOptionsSettings;
 using Galdalin.TrialBalance.Infrastructure;
-using Galdalin.TrialBalance.Infrastructure.GlobalEnums;
+using static Galdalin.TrialBalance.Infrastructure.GlobalEnums;
 
 namespace Galdalin.TrialBalance.BL.Models.WriteupJournal
 {

@@ -483,6 +483,12 @@ namespace Galdalin.TrialBalance.BL.Queries.Balances
 			cube.TrialBalance.AccountTypeBalances.RemoveAll();
 		}
 
+		public override void SetDirty(IBalanceCube<IAccountEntity> cube, IAccountEntity entity)
+		{
+			// Clearing a single entry is not supported; use the whole-cube overload.
+			throw new NotSupportedException();
+		}
+
 		#endregion
 	}
 }

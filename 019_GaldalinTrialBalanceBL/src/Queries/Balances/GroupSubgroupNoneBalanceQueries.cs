@@ -44,5 +44,11 @@ namespace Galdalin.TrialBalance.BL.Queries.Balances
             cube.TrialBalance.AccountClassBalances.RemoveAll();
             cube.TrialBalance.AccountTypeBalances.RemoveAll();
         }
+
+        public override void SetDirty(IBalanceCube<IGroupEntity> cube, IGroupEntity entity)
+        {
+            // Clearing a single entry is not supported; use the whole-cube overload.
+            throw new System.NotSupportedException();
+        }
     }
 }

@@ -44,5 +44,17 @@ namespace Galdalin.TrialBalance.BL.Queries.Balances
             var sum = groupSum + subgroupSum;
             PopulateRawBalance(balance, periodBalanceType, sum);
         }
+
+        public override void SetDirty(IBalanceCube<Tuple<IGroupingListEntity, IRatioClassEntity>> cube)
+        {
+            // No total is built on ratio class totals, so only this level is cleared.
+            cube.TrialBalance.RatioClassBalances.RemoveAll();
+        }
+
+        public override void SetDirty(IBalanceCube<Tuple<IGroupingListEntity, IRatioClassEntity>> cube, Tuple<IGroupingListEntity, IRatioClassEntity> entity)
+        {
+            // Clearing a single entry is not supported; use the whole-cube overload.
+            throw new NotSupportedException();
+        }
     }
 }

@@ -45,5 +45,11 @@ namespace Galdalin.TrialBalance.BL.Queries.Balances
             cube.TrialBalance.AccountClassBalances.RemoveAll();
             cube.TrialBalance.AccountTypeBalances.RemoveAll();
         }
+
+        public override void SetDirty(IBalanceCube<ISubgroupEntity> cube, ISubgroupEntity entity)
+        {
+            // Clearing a single entry is not supported; use the whole-cube overload.
+            throw new System.NotSupportedException();
+        }
     }
 }

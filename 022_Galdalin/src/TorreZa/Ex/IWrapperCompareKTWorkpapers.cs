@@ -4,14 +4,10 @@ using System.Data.OleDb;
 
 using Microsoft.Office.Interop;
 
-using DBRelFuncs = Galdalin.CommonLibrary.CommonDBRelFuncs;
-using CommonFunctions = Galdalin.CommonLibrary.CommonFunctions;
-using EngagementCommonLibrary = Galdalin.Engagement.CommonLibrary;
 using KTDataAccess = Galdalin.TorreZa.DataAccess;
 
 using Word = Microsoft.Office.Interop.Word;
 using System.Xml.XPath;
-using Helper = Galdalin.TorreZa.Common.BaseHelper;
 using Galdalin.CommonLibrary.Tracing;
 
 namespace Galdalin.TorreZa.Ex

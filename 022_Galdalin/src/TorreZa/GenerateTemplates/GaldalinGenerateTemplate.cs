@@ -3,12 +3,8 @@ using System.Collections.Generic;
 using System.Runtime.InteropServices;
 using System.IO;
 
-using Helper = Galdalin.TorreZa.Common.BaseHelper;
 using KTDataAccess = Galdalin.TorreZa.DataAccess;
-using KtFileChecks = Galdalin.TorreZa.Common.KtFileChecks;
 using KtMutexHelper = Galdalin.TorreZa.Common.KtMutexHelper;
-using KtDialogResult = Galdalin.TorreZa.Common.KtDialogResult;
-using KtMessageBox = Galdalin.TorreZa.Common.KtMessageBox;
 using WordLibrary = Galdalin.CommonLibrary.OfficeInterop.WordLibrary;
 
 using KT = Galdalin.TorreZa;
@@ -18,21 +14,10 @@ using WdOriginalFormat = Microsoft.Office.Interop.Word.WdOriginalFormat;
 
 using MSExcelRefEdit;
 using WordRefEdit;
-using Word;
 
-using KtInfo = Galdalin.TorreZa.Common.KtInfo;
 using MSApp = Galdalin.TorreZa.Common.MSApp;
 using KTApp = Galdalin.TorreZa.Common.KTApp;
-using KtColDef = Galdalin.TorreZa.Common.KtColDef;
-using KtDocModifier = Galdalin.TorreZa.Common.KtDocModifier;
-using MSXmlDoc = Galdalin.TorreZa.Common.MSXmlDoc;
-using ListDictEx = Galdalin.CommonLibrary.ListDictEx;
-using MiscHelper = Galdalin.TorreZa.Common.MiscHelper;
-using WPlateHelper = Galdalin.TorreZa.Common.WPlateHelper;
 
-using EngagementCommonLibrary = Galdalin.Engagement.CommonLibrary;
-using KtUserProfile = Galdalin.Engagement.CommonLibrary.EngagementUserProfileEx;
-using KtUserProfileEx = Galdalin.Engagement.CommonLibrary.EngagementUserProfileEx;
 
 using Galdalin.TorreZa;
 

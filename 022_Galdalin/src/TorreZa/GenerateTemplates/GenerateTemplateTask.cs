@@ -8,28 +8,14 @@ using Microsoft.Office.Interop.Word;
 using MSExcel = Microsoft.Office.Interop.Excel;
 using EngagementDataAccess = Galdalin.Engagement.DataAccess;
 
-using BaseHelper = Galdalin.TorreZa.Common.BaseHelper;
-using KtInfo = Galdalin.TorreZa.Common.KtInfo;
 using MSApp = Galdalin.TorreZa.Common.MSApp;
 using KTApp = Galdalin.TorreZa.Common.KTApp;
-using KtColDef = Galdalin.TorreZa.Common.KtColDef;
 using KtMutexHelper = Galdalin.TorreZa.Common.KtMutexHelper;
 using KtRegistryCurrentUser = Galdalin.TorreZa.Common.KtRegistryCurrentUser;
-using KtDocModifier = Galdalin.TorreZa.Common.KtDocModifier;
-using MSXmlDoc = Galdalin.TorreZa.Common.MSXmlDoc;
-using ListDictEx = Galdalin.CommonLibrary.ListDictEx;
-using MiscHelper = Galdalin.TorreZa.Common.MiscHelper;
-using WPlateHelper = Galdalin.TorreZa.Common.WPlateHelper;
 
 using PrepareTemplate = Galdalin.TorreZa.GenerateTemplates.PrepareTemplateTask;
 
-using EngagementCommonLibrary = Galdalin.Engagement.CommonLibrary;
-using KtUserProfile = Galdalin.Engagement.CommonLibrary.EngagementUserProfileEx;
-using EngagementDbInfoEx = Galdalin.Engagement.CommonLibrary.EngagementDbInfoEx;
 
-using DBRelFuncs = Galdalin.CommonLibrary.CommonDBRelFuncs;
-using CommonFunctions = Galdalin.CommonLibrary.CommonFunctions;
-using WorkingPaper = Galdalin.Engagement.Ex.Helper.WorkingPaperObject;
 using Galdalin.TorreZa;
 using Galdalin.Engagement.Ex.WrappedEventHelpers;
 
@@ -40,9 +26,7 @@ using Galdalin.Engagement.Ex.Database;
 using Galdalin.CommonLibrary;
 using Galdalin.CommonLibrary.Tracing;
 
-using KtConstants = Galdalin.Engagement.Ex.Helper.Constants.Constants;
 using Resources = Galdalin.Engagement.Ex.Helper.Resources.Resources;
-using Word;
 using MSExcelRefEdit;
 using Galdalin.CommonLibrary.OfficeInterop;
 

@@ -693,7 +693,7 @@ namespace Galdalin.TorreZa.GenerateTemplates
                         dbAccessMgr.LocalDBServer,
                         m_guidBinder,
                         dbAccessMgr.CurrentProfileGuid,
-                        ref strWarning);
+                        out strWarning);
                 }
                 catch (Exception ex)
                 {

@@ -249,7 +249,7 @@ namespace Galdalin.TorreZa.GenerateTemplates
                     // Get the list of LocalWorkpapers in the binder
                     //
                     DataSet dsLocalWPList = new DataSet();
-                    if (false == dbAccessMgr.GetWorkpapersInBinder(dbAccessMgr.LocalDBServer, m_form.m_guidBinder, dbAccessMgr.CurrentProfileGuid, false, ref dsLocalWPList, ref strError))
+                    if (false == dbAccessMgr.GetWorkpapersInBinder(dbAccessMgr.LocalDBServer, m_form.m_guidBinder, dbAccessMgr.CurrentProfileGuid, false, ref dsLocalWPList, out strError))
                     {
                         return false;
                     }

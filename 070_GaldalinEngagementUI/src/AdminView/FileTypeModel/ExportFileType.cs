@@ -31,7 +31,7 @@ namespace Galdalin.Engagement.UI.AdminView.FileTypeModel
             // Builds a dummy file name such as "foo.CSV" only to look up the icon associated with
             // that extension.
             var icon = FileExtensionHelper.GetIcon(string.Format("foo.{0}", exportFileType),
-                IconSize.Normal);
+                IconSize.Small);
 
             if (icon != null)
             {

@@ -1,6 +1,5 @@
-// The strongly-typed accessor of the program's Resources.resx (the .resx and its images are not in the tree:
-// each property throws MissingManifestResourceException until AppCheckerUI.Properties.Resources.resources is
-// embedded again).
+// The strongly-typed accessor of the program's Resources.resx (the original .resx and its images are not in the
+// tree: Resources.resx beside this file holds blank images under the same names).
 namespace AppCheckerUI.Properties
 {
     using System.Drawing;

@@ -38,7 +38,7 @@ namespace CFRBinderCleanUp.BL.Diagnosis {
 
         public static void UpdateMessages(ProblemBinder binder) {
             var combinedDiagnosticsText = TextComposer.ComposeDiagnosticsText(binder);
-            CfrBinderCleanUpViewData.UpdateDiagnostics(combinedDiagnosticsText, duringCfrUp: false);
+            CfrBinderCleanUpViewData.UpdateDiagnostics(combinedDiagnosticsText, reset: false);
             log.WriteToLog("");
             log.WriteToLog("");
             log.WriteToLog("*************************************************************************************************************************");
@@ -49,7 +49,7 @@ namespace CFRBinderCleanUp.BL.Diagnosis {
         }
 
         private static void UpdateDiagnostics(string message, bool enableNextButton = true) {
-            CfrBinderCleanUpViewData.UpdateDiagnostics(message, duringCfrUp: false);
+            CfrBinderCleanUpViewData.UpdateDiagnostics(message, reset: false);
             CfrBinderCleanUpViewData.UpdateCleanUpButton("Next >", enableNextButton);
         }
 

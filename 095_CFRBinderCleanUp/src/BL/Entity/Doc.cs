@@ -6,7 +6,7 @@ namespace CFRBinderCleanUp.BL.Entity
     /// Identity is by Did only; the file and trial balance fields are state gathered during
     /// diagnosis.
     /// </summary>
-    public sealed class Doc : IEquatable<Doc>
+    public sealed partial class Doc : IEquatable<Doc>
     {
         public string Did { get; }
 

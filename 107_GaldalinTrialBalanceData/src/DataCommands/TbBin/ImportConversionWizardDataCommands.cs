@@ -423,7 +423,7 @@ namespace Galdalin.TrialBalance.Data.DataCommands.TbBin
                 var adoRecordSetBalanceJESummaryDetail = connection.SelectBalanceJESummaryDetailByJETypeAccountID(trialBalanceIntId, iType, accountIntId);
                 // Column 0 of the first row is read, and "0" is the default when there is none, so
                 // accounts without detail get a zero balance.
-                return adoRecordSetBalanceJESummaryDetail.GetString(position: 0, defaultValue: "0");
+                return adoRecordSetBalanceJESummaryDetail.GetString(columnIndex: 0, defaultValue: "0");
             }
 
             catch (Exception)
@@ -441,7 +441,7 @@ namespace Galdalin.TrialBalance.Data.DataCommands.TbBin
             int accountClassIntId,
             int ratioClassId, 
             bool bTax,
-            Galdalin.TrialBalance.BL.ITrialBalanceLegacyConnection trialBalanceConnection)
+            Galdalin.TrialBalance.BL.ITrialBalanceLegacyConnection<AccessDataLayer> trialBalanceConnection)
         {
 
             try
@@ -483,7 +483,7 @@ namespace Galdalin.TrialBalance.Data.DataCommands.TbBin
             int taxYear, 
             Galdalin.TrialBalance.Infrastructure.Enums.TaxVendorType taxVendorType,
             Galdalin.TrialBalance.Infrastructure.Enums.TaxType taxEntityType, 
-            Galdalin.TrialBalance.BL.ITrialBalanceLegacyConnection trialBalanceConnection)
+            Galdalin.TrialBalance.BL.ITrialBalanceLegacyConnection<AccessDataLayer> trialBalanceConnection)
         {
 
             try
@@ -492,14 +492,14 @@ namespace Galdalin.TrialBalance.Data.DataCommands.TbBin
                 // with its change flag "F". InsertTaxGroupingList passes the same values
                 // positionally.
                 return trialBalanceConnection.Connection.InsertGroupingList(
-                    trialBalanceIntId: trialBalanceConnection.TrialBalanceIntId, 
-                    vendorTypeIntId: Convert.ToInt32(taxVendorType),
-                    name: GlobalFunctions.EscapeForSql(groupingListName),
-                    entityTypeIntId: Convert.ToInt32(taxEntityType),
-                    taxYear_ChgFlg: "F", 
-                    groupingListSequence: sequence, 
-                    taxYear: 0, 
-                    taxYear_New: taxYear);
+                    trialBalanceConnection.TrialBalanceIntId, 
+                    Convert.ToInt32(taxVendorType),
+                    GlobalFunctions.EscapeForSql(groupingListName),
+                    Convert.ToInt32(taxEntityType),
+                    "F", 
+                    sequence, 
+                    0, 
+                    taxYear);
             }
             catch (System.Exception)
             {
@@ -509,7 +509,7 @@ namespace Galdalin.TrialBalance.Data.DataCommands.TbBin
 
 
         /// <summary>ImportTaxLineAsPseudoAccount</summary>
-        public static void ImportTaxLineAsPseudoAccount(string accountNumber, string validDescription, Galdalin.TrialBalance.BL.ITrialBalanceLegacyConnection trialBalanceConnection)
+        public static void ImportTaxLineAsPseudoAccount(string accountNumber, string validDescription, Galdalin.TrialBalance.BL.ITrialBalanceLegacyConnection<AccessDataLayer> trialBalanceConnection)
         {
             try
             {
@@ -517,13 +517,13 @@ namespace Galdalin.TrialBalance.Data.DataCommands.TbBin
                 // for SQL.
                 trialBalanceConnection.Connection.InsertAccount(
                     trialBalanceConnection.TrialBalanceIntId, 
-                    importTemplateIntId: 0,
-                    accountNo: accountNumber.Trim(), 
-                    description: GlobalFunctions.EscapeForSql(validDescription), 
-                    controlAccountIntId: 0,
-                    accountIntCategory: 0, rollUpParentAccountIntId: 0, accountClassIntId: 0,
-                    isTbBalanced_ChgFlg: "F", isRoundingAccountFlg: "F", numberFormat: "$",
-                    signDisplayFormat: "-", dissolveAccount_ChgFlg: "F", subLedger_ChgFlg: "F", subLedgerDetail_ChgFlg: "F");
+                    0,
+                    accountNumber.Trim(), 
+                    GlobalFunctions.EscapeForSql(validDescription), 
+                    0,
+                    0, 0, 0,
+                    "F", "F", "$",
+                    "-", "F", "F", "F");
             }
             catch (System.Exception)
             {
@@ -536,7 +536,7 @@ namespace Galdalin.TrialBalance.Data.DataCommands.TbBin
         public static Guid AddJeSummary(int iType,
             string wpRef,
             string validDescription,
-            Galdalin.TrialBalance.BL.ITrialBalanceLegacyConnection trialBalanceConnection)
+            Galdalin.TrialBalance.BL.ITrialBalanceLegacyConnection<AccessDataLayer> trialBalanceConnection)
         {
 
             try
@@ -556,7 +556,7 @@ namespace Galdalin.TrialBalance.Data.DataCommands.TbBin
 
         /// <summary> InsertJournalEntryDetail</summary>
         public static void InsertJournalEntryDetail(Guid journalEntryGuid, int accountIntId,
-                                                     double dDebit, double dCredit, Galdalin.TrialBalance.BL.ITrialBalanceLegacyConnection trialBalanceConnection)
+                                                     double dDebit, double dCredit, Galdalin.TrialBalance.BL.ITrialBalanceLegacyConnection<AccessDataLayer> trialBalanceConnection)
         {
             try
             {

@@ -23,6 +23,18 @@ namespace MELRILIX.Galdalin.PSI.Infrastructure.Constants.Publishing
         /// Non interactive mode
         /// </summary>
         [XmlEnum(Name = "NonInteractiveMode")]
-        N
+        N,
+
+        // The batch publish (082) mode that shows the publish window for the user to fill: 3, a number no other
+        // member has (the tree never numbers it).
+        Manual = 3,
+
+        // The names the portal SDK (082) uses for the modes above; aliases, listed last.
+        [XmlIgnore]
+        Interactive = I,
+        [XmlIgnore]
+        Silent = S,
+        [XmlIgnore]
+        NonInteractive = N
     }
 }

@@ -59,6 +59,13 @@ namespace MELRILIX.Galdalin.PSI.Infrastructure.Constants.Publishing
         /// Unknown
         /// </summary>
         [XmlEnum(Name = "Unknown")]
-        Unknown
+        Unknown,
+
+        // The portal SDK's (082) login results: 9 to 13, numbers no other member has (the tree never numbers them).
+        FirmAccountLoginNotAllowed = 9,
+        FullFlexFeatureUnavailable = 10,
+        IncorrectAccountState = 11,
+        InvalidAccountCredentials = 12,
+        Other = 13
     }
 }

@@ -23,6 +23,11 @@ namespace MELRILIX.Galdalin.PSI.Infrastructure.Constants.Publishing
         /// Failure
         /// </summary>
         [XmlEnum(Name = "failure")]
-        Failure
+        Failure,
+
+        // The batch publish (082) states: 3, 4 and 5, numbers no other member has (the tree never numbers them).
+        Failed = 3,
+        RejectFile = 4,
+        AcceptFile = 5
     }
 }

@@ -4,7 +4,7 @@ namespace Galdalin.TrialBalance.UI.MVP.IViews
     using Presenters;
     using Infrastructure;
     using System.Diagnostics.CodeAnalysis;
-    using BL.Enums.TBLinkInsert;
+    using static BL.Enums.TBLinkInsert;
 
     [SuppressMessage("Microsoft.Naming", "CA1716:IdentifiersShouldNotMatchKeywords",
         MessageId = "Classifications")]

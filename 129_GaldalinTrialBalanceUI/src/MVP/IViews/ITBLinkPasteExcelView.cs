@@ -1,7 +1,7 @@
 namespace Galdalin.TrialBalance.UI.MVP.IViews
 {
     using System;
-    using BL.Enums.TBLinkInsert;
+    using static BL.Enums.TBLinkInsert;
     using Presenters;
 
     public interface ITBLinkPasteExcelView : IGenericBaseView<TBLinkPasteExcelPresenter>

@@ -3,7 +3,7 @@ namespace Galdalin.TrialBalance.UI.MVP.IViews
     using System.Collections.Generic;
     using System.Diagnostics.CodeAnalysis;
     using Presenters;
-    using BL.Enums.TBLinkInsert;
+    using static BL.Enums.TBLinkInsert;
     using MVP.PasteTBLink;
 
     [SuppressMessage("Microsoft.Naming", "CA1716:IdentifiersShouldNotMatchKeywords",

@@ -1,7 +1,7 @@
 namespace Galdalin.TrialBalance.UI.MVP.IViews
 {
     using System;
-    using BL.Enums.WriteupOptionsSettings;
+    using static BL.Enums.WriteupOptionsSettings;
     using MVP.Presenters;
 
         /// <summary>

@@ -30,7 +30,7 @@ namespace Galdalin.TrialBalance.UI.MVP.Orchestrators
         {
             // Created outside the try so the finally block can dispose it on every path, including
             // the error path.
-            IWPRefInsertView wpRefInsertView = new WPRefInsertView();
+            WPRefInsertView wpRefInsertView = new WPRefInsertView();
             try
             {
                 WPRefInsertModel wpRefInsertModel = new WPRefInsertModel(commandContext.BinderGuid);
@@ -82,7 +82,7 @@ namespace Galdalin.TrialBalance.UI.MVP.Orchestrators
                     wpRefInsertModel.AccountNumber = accountNumber;
                 }
 
-                IWPRefInsertView wpRefInsertView = new WPRefInsertView();
+                WPRefInsertView wpRefInsertView = new WPRefInsertView();
                 WPRefInsertPresenter wpRefInsertPresenter = new WPRefInsertPresenter(_commandContext, wpRefInsertModel, wpRefInsertView, commandContext.HostedByExcel, delegateInsertWpRefAction);
                 wpRefInsertView.AttachToPresenter(wpRefInsertPresenter);
                 wpRefInsertPresenter.RefreshView();

@@ -1,6 +1,6 @@
 using Galdalin.CommonLibrary.Tracing;
 using Galdalin.TrialBalance.BL;
-using Galdalin.TrialBalance.BL.Enums.TBLinkInsert;
+using static Galdalin.TrialBalance.BL.Enums.TBLinkInsert;
 using Galdalin.TrialBalance.BL.Models;
 using Galdalin.TrialBalance.BL.TBLink;
 using Galdalin.TrialBalance.Infrastructure;

@@ -1,4 +1,4 @@
-using Galdalin.TrialBalance.BL.Enums.TBLinkInsert;
+using static Galdalin.TrialBalance.BL.Enums.TBLinkInsert;
 using Galdalin.TrialBalance.Infrastructure;
 
 using PostSharp.Patterns.Diagnostics;

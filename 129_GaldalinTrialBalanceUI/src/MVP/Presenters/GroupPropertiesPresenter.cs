@@ -5,7 +5,7 @@ using Galdalin.CommonLibrary.Tracing;
 using Galdalin.TrialBalance.BL;
 using Galdalin.TrialBalance.BL.Models;
 using Galdalin.TrialBalance.BL.TBTaxLink;
-using Galdalin.TrialBalance.BL.Tax.AOPTX;
+using static Galdalin.TrialBalance.BL.Tax.AOPTX;
 using Galdalin.TrialBalance.Infrastructure;
 using Galdalin.TrialBalance.UI.MVP.IViews;
 

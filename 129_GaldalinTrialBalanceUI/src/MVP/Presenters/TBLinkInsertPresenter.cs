@@ -8,7 +8,7 @@ using Microsoft.VisualBasic;
 using Galdalin.TrialBalance.BL;
 using Galdalin.TrialBalance.BL.Models;
 using Galdalin.TrialBalance.BL.Entities;
-using Galdalin.TrialBalance.BL.Enums.TBLinkInsert;
+using static Galdalin.TrialBalance.BL.Enums.TBLinkInsert;
 using Galdalin.TrialBalance.BL.TBLink;
 using Galdalin.TrialBalance.Infrastructure;
 using Galdalin.TrialBalance.UI;

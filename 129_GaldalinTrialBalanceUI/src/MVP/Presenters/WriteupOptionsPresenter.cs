@@ -1,4 +1,4 @@
-using LanteLio.TestingTask;
+using static LanteLio.TestingTask;
 using Galdalin.TrialBalance.BL.Models.WriteupJournal;
 using Galdalin.TrialBalance.UI.MVP.IViews;
 using System;

@@ -4,7 +4,7 @@ namespace Galdalin.TrialBalance.UI.MVP.Views
 	using Infragistics.Win.UltraWinEditors;
 	using Infragistics.Win.UltraWinGrid;
 	using Microsoft.VisualBasic;
-	using Galdalin.TrialBalance.BL.Enums.TBLinkInsert;
+	using static Galdalin.TrialBalance.BL.Enums.TBLinkInsert;
 	using Galdalin.TrialBalance.Infrastructure;
 	using Galdalin.TrialBalance.UI.MVP.IViews;
 	using Galdalin.TrialBalance.UI.MVP.Presenters;

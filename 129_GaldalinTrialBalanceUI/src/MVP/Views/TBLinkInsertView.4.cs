@@ -7,7 +7,7 @@ using Galdalin.TrialBalance.UI.MVP.Presenters;
 using Galdalin.TrialBalance.UI.MVP.IViews;
 using System.Drawing;
 using Infragistics.Win.UltraWinGrid;
-using Galdalin.TrialBalance.BL.Enums.TBLinkInsert;
+using static Galdalin.TrialBalance.BL.Enums.TBLinkInsert;
 using PostSharp.Extensibility;
 using PostSharp.Patterns.Diagnostics;
 using Galdalin.TrialBalance.Aspects.Untillity;

@@ -14,7 +14,7 @@ using Galdalin.CommonLibrary;
 using Galdalin.CommonLibrary.CommonClasses;
 using Galdalin.CommonLibrary.Common.Misc;
 using Galdalin.CommonLibrary.Extensions;
-using Galdalin.TrialBalance.BL.Enums.TBLinkInsert;
+using static Galdalin.TrialBalance.BL.Enums.TBLinkInsert;
 using Galdalin.TrialBalance.UI.MVP.IViews;
 using Galdalin.TrialBalance.UI.MVP.Presenters;
 using Galdalin.TrialBalance.Infrastructure.Constants;

@@ -9,7 +9,7 @@ namespace Galdalin.Engagement.BL.Entities.Helpers
         /// true if the workpaper type is a TrialBalance pre-6.0 or post-6.0 type, false otherise
         /// </summary>
         /// <param name="wpType">Workpaper Type</param>
-        public static bool IsTrialBalance(Enums.WorkpaperType wpType)
+        public static bool IsTrialBalance(this Enums.WorkpaperType wpType)
         {
             // A type cannot satisfy both checks, since the two switch lists share no members, so
             // the order of the checks does not affect the result.
@@ -20,7 +20,7 @@ namespace Galdalin.Engagement.BL.Entities.Helpers
         /// true if the workpaper type is a TrialBalance post-6.0, false otherise
         /// </summary>
         /// <param name="wpType">Workpaper Type</param>
-        public static bool IsTrialBalancePost60Format(Enums.WorkpaperType wpType)
+        public static bool IsTrialBalancePost60Format(this Enums.WorkpaperType wpType)
         {
             // Only these four types count; every other value, including values not defined in the
             // enum, falls to default and returns false.
@@ -40,7 +40,7 @@ namespace Galdalin.Engagement.BL.Entities.Helpers
         /// true if the workpaper type is a TrialBalance pre-6.0, false otherise
         /// </summary>
         /// <param name="wbType">Workpaper Type</param>
-        public static bool IsTrialBalancePre60Format(Enums.WorkpaperType wbType)
+        public static bool IsTrialBalancePre60Format(this Enums.WorkpaperType wbType)
         {
             // Matches only the pre-6.0 members; a type added to the post-6.0 list needs its
             // pre-6.0 counterpart added here for IsTrialBalance to cover both formats.
@@ -60,7 +60,7 @@ namespace Galdalin.Engagement.BL.Entities.Helpers
         /// true if the workpaper type is a TB or FS report, false otherise
         /// </summary>
         /// <param name="wpType">Workpaper Type</param>
-        public static bool IsReport(Enums.WorkpaperType wpType)
+        public static bool IsReport(this Enums.WorkpaperType wpType)
         {
             // Five report types match; trial balance types themselves are not reports, so IsReport
             // and IsTrialBalance never both return true.

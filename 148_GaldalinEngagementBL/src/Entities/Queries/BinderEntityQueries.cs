@@ -83,7 +83,7 @@ namespace Galdalin.Engagement.BL.Entities.Queries
 		/// <summary>
 		/// Loads only the binders named by the given file room and binder key pairs.
 		/// </summary>
-		public List<IBinderEntity> GetAll(List<(FileRoomGuid FileroomGuid, BinderGuid BinderGuid)> keys)
+		public List<IBinderEntity> GetAll(List<(FileRoomGuid FileRoomGuid, BinderGuid BinderGuid)> keys)
 		{
 			try
 			{

@@ -701,9 +701,9 @@ namespace Galdalin.Engagement.BL.Features.AddWorkpapers
 				var overwriteDocument = new ReplaceDocumentInCfrDataRequest
 				{
 					LfrGuid = _fileRoom.FileRoomGuid,
-					bid = _binder.BinderGuid,
+					BinderId = _binder.BinderGuid,
 					tab = workpaperToOverwrite.WorkpaperProperties.Tab,
-					did = workpaperToOverwrite.WorkpaperProperties.Id,
+					WorkpaperId = workpaperToOverwrite.WorkpaperProperties.Id,
 					ee_tbguid = (AlternateWorkpaperGuid)Guid.NewGuid(),
 					doctype = (short)workpaperToOverwrite.WorkpaperProperties.DocType,
 					rollForward = (short)workpaperToOverwrite.WorkpaperProperties.RollForward,

@@ -25,7 +25,7 @@ namespace Galdalin.Engagement.BL.Features.AddWorkpapers
 				var binder = c.GetBinder(selectedBinder.FileRoomId, selectedBinder.BinderId);
 				if (binder == null)
 				{
-					result.Add(nameof(selectedBinder.TabLocation), "Binder does not exist");
+					result.Add("TabLocation", "Binder does not exist");
 					return result;
 				}
 				// Matching ignores case on both index and name; items emptied from trash are

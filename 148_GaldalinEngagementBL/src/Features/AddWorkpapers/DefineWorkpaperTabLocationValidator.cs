@@ -59,7 +59,7 @@ namespace Galdalin.Engagement.BL.Features.AddWorkpapers
                     // The published tab is accepted even when it is not in binder.Tabs. A tab
                     // emptied from the trash counts as not existing, so it gets the "does not
                     // exist" error.
-                    if (tab == null && tabId != Constants.PublishedTab
+                    if (tab == null && tabId != Entities.Constants.PublishedTab
                         || tab != null && tab.IsEmptiedFromTrash)
                     {
                         result.Add("TabLocation", "Tab does not exist.");

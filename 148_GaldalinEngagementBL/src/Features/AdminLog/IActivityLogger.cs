@@ -10,6 +10,6 @@ namespace Galdalin.Engagement.BL.Features.AdminLog
         /// <summary>
         /// Records who acted, what was done, the result and the reason.
         /// </summary>
-        void Log(StaffGuid loggedInUserStaffGuid, string action, string result, string reason);
+        void Log(StaffGuid loggedInUserStaffGuid, string action, string result, string reason = "");
     }
 }

@@ -26,7 +26,7 @@ namespace Galdalin.Engagement.BL.Features.AppChecker
             {
                 // FileMode.Create truncates any earlier log, so each run starts a fresh file;
                 // FileShare.Read lets other readers open it while the header is written.
-                using (var fileStream = new FileStream(Path.Combine(Path.GetTempPath(), "AppChecker.log"), FileMode.Create, FileAccess.ReadWrite, FileShare.Read))
+                using (var fileStream = new FileStream(Path.Combine(Path.GetTempPath(), "AppChecker.log"), FileMode.Create, System.IO.FileAccess.ReadWrite, FileShare.Read))
                 {
                     // The timestamp banner must come before the system profile so the header reads
                     // top-down.
@@ -48,7 +48,7 @@ namespace Galdalin.Engagement.BL.Features.AppChecker
         {
             try
             {
-                using (var fileStream = new FileStream(Path.Combine(Path.Combine(Path.GetTempPath(), "AppChecker.log")), FileMode.Append, FileAccess.Write))
+                using (var fileStream = new FileStream(Path.Combine(Path.Combine(Path.GetTempPath(), "AppChecker.log")), FileMode.Append, System.IO.FileAccess.Write))
                 {
                     if (issue == Issue.Detected)
                         IssuesDetected(fileStream, errorRepaired);

@@ -36,8 +36,8 @@ namespace Galdalin.Engagement.BL.Features.AppChecker
         {
             // FileShare.ReadWrite lets the hash read files that another process still has open for
             // writing.
-            using (Stream file1Stream = file1.Open(FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
-            using (Stream file2Stream = file2.Open(FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
+            using (Stream file1Stream = file1.Open(FileMode.Open, System.IO.FileAccess.Read, FileShare.ReadWrite))
+            using (Stream file2Stream = file2.Open(FileMode.Open, System.IO.FileAccess.Read, FileShare.ReadWrite))
             {
                 var h1 = MD5.Create().ComputeHash(file1Stream);
                 var h2 = MD5.Create().ComputeHash(file2Stream);

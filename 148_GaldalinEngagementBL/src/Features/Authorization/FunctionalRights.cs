@@ -136,6 +136,21 @@ namespace Galdalin.Engagement.BL.Features.Authorization
         KCKeepPSSignoff = 1 << 3,
         KCAcceptRejectContent = 1 << 4,
         KCOverrideResponses = 1 << 5,
-        KCDeleteUPSSignoff = 1 << 6
+        KCDeleteUPSSignoff = 1 << 6,
+
+        // Aliases by which 136's trial balance API names the WP rights.
+        CreateTB = WPCreateTB,
+        CreateTBTemplate = WPCreateTBTemplate,
+        ExportTB = WPExportTB,
+        Assign = WPAssign,
+        Delete = WPDelete,
+        DeleteAfterDCD = WPDeleteAfterDCD,
+        Freeze = WPFreeze,
+        Unfreeze = WPUnfreeze,
+        Lock = WPLock,
+        Unlock = WPUnlock,
+        Move = WPMove,
+        Print = WPPrint,
+        ChangeStatus = WPChangeStatus
     }
 }

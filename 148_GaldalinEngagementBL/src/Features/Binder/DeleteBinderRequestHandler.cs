@@ -104,7 +104,7 @@ namespace Galdalin.Engagement.BL.Features.Binder
                 // copies are removed.
                 if (dataModel != null)
                 {
-                    syncProcess.DeleteBinder(dataModel.KCBid);
+                    syncProcess.DeleteBinder(dataModel.KCBid, true);
                 }
 
                 // Conflict workpapers are only handled for local file rooms, here and in
@@ -113,7 +113,7 @@ namespace Galdalin.Engagement.BL.Features.Binder
                 {
                     foreach (var conflictingKcWorkpaper in binder.ConflictWorkpapers.Where(cw => cw.WorkpaperType == WorkpaperType.KnowledgeCoach))
                     {
-                        syncProcess.DeleteBinder(conflictingKcWorkpaper.WorkpaperGuid);
+                        syncProcess.DeleteBinder(conflictingKcWorkpaper.WorkpaperGuid, true);
                     }
                 }
 
@@ -158,7 +158,7 @@ namespace Galdalin.Engagement.BL.Features.Binder
             var fileRoom = _entityContext.GetLocalFileRoom(request.FileRoomGuid);
             // A local file room is preferred; the central one is looked up only when no local one
             // exists.
-            var fileRoomEntity = fileRoom ?? _entityContext.GetCentralFileRoom(request.FileRoomGuid);
+            var fileRoomEntity = (IFileRoomEntity)fileRoom ?? _entityContext.GetCentralFileRoom(request.FileRoomGuid);
 
             if (fileRoomEntity == null)
             {

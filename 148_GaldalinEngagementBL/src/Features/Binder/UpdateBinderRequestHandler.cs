@@ -2,13 +2,11 @@
 
 using Galdalin.CommonLibrary.Infrastructure.Requests;
 using Galdalin.Engagement.BL.Entities.Enums;
-using Galdalin.Engagement.BL.Features.Infrastructure;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel.DataAnnotations;
 using System.Linq;
 using Galdalin.Engagement.BL.Entities;
-using Galdalin.Engagement.BL.Features.Binder.FileRoom;
 using Galdalin.Engagement.Data;
 using Galdalin.Engagement.Data.Commands.Binder;
 using Galdalin.CommonLibrary;
@@ -107,7 +105,7 @@ namespace Galdalin.Engagement.BL.Features.Binder
 				throw new ArgumentException(string.Join("\r\n", results));
 			}
 
-			IFileRoomEntity fileRoom = _entityContext.GetLocalFileRoom(request.FileRoomId) ?? _entityContext.GetCentralFileRoom(request.FileRoomId);
+			IFileRoomEntity fileRoom = (IFileRoomEntity)_entityContext.GetLocalFileRoom(request.FileRoomId) ?? _entityContext.GetCentralFileRoom(request.FileRoomId);
 
 			if (fileRoom == null)
 			{

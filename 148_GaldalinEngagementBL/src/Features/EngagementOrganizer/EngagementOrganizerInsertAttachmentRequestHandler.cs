@@ -206,7 +206,7 @@ namespace Galdalin.Engagement.BL.Features.EngagementOrganizer
         {
             try
             {
-                using (var fileStream = File.Open(filename, FileMode.CreateNew, FileAccess.ReadWrite))
+                using (var fileStream = File.Open(filename, FileMode.CreateNew, System.IO.FileAccess.ReadWrite))
                 {
                     var response = WebApiHandler.PostStreamWebApiRequest(_webApiRequestFactory.CreateDownloadRequest(insertRequestDto), fileStream);
                     if (!response.IsSuccessStatusCode)

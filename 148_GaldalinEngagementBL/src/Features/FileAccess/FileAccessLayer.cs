@@ -229,7 +229,7 @@ namespace Galdalin.Engagement.BL.Features.FileAccess
             {
                 // FileShare.None makes the open fail while anyone else holds the file, which is
                 // the whole test; the stream is closed again at once.
-                var fileStream = File.Open(file, FileMode.Open, FileAccess.Read, FileShare.None);
+                var fileStream = File.Open(file, FileMode.Open, System.IO.FileAccess.Read, FileShare.None);
                 try
                 {
                 }
@@ -278,7 +278,7 @@ namespace Galdalin.Engagement.BL.Features.FileAccess
         [TraceMethod]
         public Stream FileOpenWriteStream(string file, long fileSize, DateTime lastWriteTime)
         {
-            var stream = File.Open(file, FileMode.Create, FileAccess.Write);
+            var stream = File.Open(file, FileMode.Create, System.IO.FileAccess.Write);
             return stream;
         }
 

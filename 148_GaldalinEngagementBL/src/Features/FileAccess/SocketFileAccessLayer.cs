@@ -315,7 +315,7 @@ namespace Galdalin.Engagement.BL.Features.FileAccess
             // the normal minute to finish the file.
             using (new ScopeVariable<int>(() => _networkStream.ReadTimeout,
                 (value) => _networkStream.ReadTimeout = value,
-                Binder.Settings.FileCloseTimeoutOverride, default(ScopeStateRestoreBehavior))) ReadResult();
+                Sync.Binder.Settings.FileCloseTimeoutOverride, default(ScopeStateRestoreBehavior))) ReadResult();
         }
 
         public void FileDownload(string remoteSourcePath, string localDestinationPath, bool deleteSource)

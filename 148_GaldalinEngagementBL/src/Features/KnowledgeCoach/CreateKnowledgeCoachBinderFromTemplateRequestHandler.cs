@@ -28,7 +28,7 @@ namespace Galdalin.Engagement.BL.Features.KnowledgeCoach
 		{
 			// The local file room is tried first, and the central one is used only when the local
 			// lookup returns null.
-			var fileRoom = _entityContext.GetLocalFileRoom(request.FileRoomGuid) ?? _entityContext.GetCentralFileRoom(request.FileRoomGuid);
+			var fileRoom = (Entities.IFileRoomEntity)_entityContext.GetLocalFileRoom(request.FileRoomGuid) ?? _entityContext.GetCentralFileRoom(request.FileRoomGuid);
 			var binder = _entityContext.GetBinder(request.FileRoomGuid, request.BinderGuid);
 			// A new KC binder id is made on every call, so handling the same request twice
 			// registers a second KC binder for the same binder.

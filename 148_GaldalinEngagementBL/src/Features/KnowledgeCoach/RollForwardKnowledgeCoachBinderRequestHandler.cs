@@ -41,7 +41,7 @@ namespace Galdalin.Engagement.BL.Features.KnowledgeCoach
             var kcEntity = _entityContext.GetKnowledgeCoachEntity(request.PriorPeriodBinderGuid, request.FileRoomGuid);
             // A prior binder entity without a KC binder GUID gives null here, which the next check
             // turns into an exception.
-            var ppKCBinderGuid = kcEntity?.KCBinderGUID == null ? null : new KnowledgeCoachBinderGuid(kcEntity.KCBinderGUID.GetValueOrDefault());
+            var ppKCBinderGuid = kcEntity?.KCBinderGUID == null ? null : new KnowledgeCoachBinderGuid(kcEntity.KCBinderGUID);
             if (ppKCBinderGuid == null)  // If the prior period binder has a null value then the KnowledgeCoach does not exist for the prior period binder
             {
                 throw new ArgumentException("Prior Period Binder does not have KnowledgeCoach workpapers");
@@ -171,13 +171,13 @@ namespace Galdalin.Engagement.BL.Features.KnowledgeCoach
                             if (DataContext.SingletonIsCentral)
                             {
                                 var szpTemplateLocalPath = templateLocalPath + ".szp";
-                                fileAccessLayer.FileDownload(workpaperEntity.FilePath + ".szp", szpTemplateLocalPath);
+                                fileAccessLayer.FileDownload(workpaperEntity.FilePath + ".szp", szpTemplateLocalPath, false);
                                 // Decompress file
-                                fileUnzipAccessLayer.FileUnZip(szpTemplateLocalPath, "*", tempDirectory.Path, "SyncZip");
+                                fileUnzipAccessLayer.FileUnZip(szpTemplateLocalPath, "*", tempDirectory.Path, "SyncZip", false);
                             }
                             else
                             {
-                                fileAccessLayer.FileDownload(workpaperEntity.FilePath, templateLocalPath);
+                                fileAccessLayer.FileDownload(workpaperEntity.FilePath, templateLocalPath, false);
                             }
 
                             // The properties must be written before the file is zipped and

@@ -64,7 +64,7 @@ namespace Galdalin.Engagement.BL.Features.License
         {
             get
             {
-                return Properties.Resources.APPLICATION_CAPTION;
+                return Resources.APPLICATION_CAPTION;
             }
         }
             
@@ -122,10 +122,10 @@ namespace Galdalin.Engagement.BL.Features.License
         {
             try
             {
-                string message = string.Format(Properties.Resources.LICENSE_OUT_OF_DATE, SystemInformation.ComputerName, _numberOfDaysSinceLastLicenseUpdate);
+                string message = string.Format(Resources.LICENSE_OUT_OF_DATE, SystemInformation.ComputerName, _numberOfDaysSinceLastLicenseUpdate);
                 message += Environment.NewLine;
 
-                SendEmail(Properties.Resources.SUBJECT_LICENSE_OUT_OF_DATE, message);
+                SendEmail(Resources.SUBJECT_LICENSE_OUT_OF_DATE, message);
             }
             catch (Exception ex)
             {
@@ -139,7 +139,7 @@ namespace Galdalin.Engagement.BL.Features.License
             {
                 // The update-failed subject resource is also used as the message format, with the
                 // computer name as its argument.
-                string message = string.Format(Properties.Resources.SUBJECT_LICENSE_UPDATE_FAILED, SystemInformation.ComputerName);
+                string message = string.Format(Resources.SUBJECT_LICENSE_UPDATE_FAILED, SystemInformation.ComputerName);
                 message += Environment.NewLine;
 
                 if (!string.IsNullOrWhiteSpace(failureReason))
@@ -149,7 +149,7 @@ namespace Galdalin.Engagement.BL.Features.License
                     message += Environment.NewLine + "Reason: " + failureReason + Environment.NewLine;
                 }
 
-                SendEmail(Properties.Resources.SUBJECT_LICENSE_UPDATE_FAILED, message);
+                SendEmail(Resources.SUBJECT_LICENSE_UPDATE_FAILED, message);
             }
             catch (Exception ex)
             {
@@ -169,9 +169,9 @@ namespace Galdalin.Engagement.BL.Features.License
         {
             try
             {
-                string message = string.Format(Properties.Resources.LICENSES_OVERALLOCATED, SystemInformation.ComputerName);
+                string message = string.Format(Resources.LICENSES_OVERALLOCATED, SystemInformation.ComputerName);
 
-                SendEmail(Properties.Resources.SUBJECT_LICENSE_OVERALLOCATED, message);
+                SendEmail(Resources.SUBJECT_LICENSE_OVERALLOCATED, message);
             }
             catch (Exception ex)
             {
@@ -187,9 +187,9 @@ namespace Galdalin.Engagement.BL.Features.License
                 // The zero-width space is appended to the subject and to the intro text so that
                 // they end in an invisible character.
                 subject = ProductName + " " + subject + "\u200B";
-                string serverNameMessage = string.Format(Properties.Resources.SERVER_NAME_MESSAGE, SystemInformation.ComputerName);
+                string serverNameMessage = string.Format(Resources.SERVER_NAME_MESSAGE, SystemInformation.ComputerName);
                 serverNameMessage = serverNameMessage + " " + Environment.NewLine;
-                string body = string.Format(Properties.Resources.REVIEW_MESSAGE, ProductName);
+                string body = string.Format(Resources.REVIEW_MESSAGE, ProductName);
                 body = body + " " + Environment.NewLine + Environment.NewLine + "\u200B";
                 // The body order is the server name line, then the review text, then the caller's
                 // message.

@@ -430,7 +430,7 @@ namespace Galdalin.Engagement.BL.Features.PasswordRules
             var lengthRuleData = ruleSet.Rules.Find(r => r.Id == PasswordRuleKeys.MinimumCharactersRequired);
             // A missing, zero or negative Length parameter is reset to 1. All other parameters of
             // this rule are cleared first.
-            if (lengthRuleData.GetParameterIntValue("Length") <= 0)
+            if (lengthRuleData.GetParameterIntValue("Length", 0) <= 0)
             {
                 var newLength = new PasswordRuleParameterData { Name = "Length", Type = "int", Value = "1" };
                 lengthRuleData.Parameters.Clear();

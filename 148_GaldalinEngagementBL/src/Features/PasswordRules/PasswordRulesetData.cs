@@ -81,7 +81,7 @@ namespace Galdalin.Engagement.BL.Features.PasswordRules
     {
       get
       {
-        return this.Rules.Any(r => r.ConfigurationLocation == PasswordRuleConfigurationLocation.System &&
+        return this.Rules.Any(r => r.ConfigurationLocation == PasswordConfigurationLocation.None &&
         !r.Enabled);
       }
     }
@@ -232,7 +232,7 @@ namespace Galdalin.Engagement.BL.Features.PasswordRules
     public void EnableNonUserConfigurableRules()
     {
       foreach (var r in this.Rules.Where(r => 
-        r.ConfigurationLocation == PasswordRuleConfigurationLocation.System &&
+        r.ConfigurationLocation == PasswordConfigurationLocation.None &&
         !r.Enabled
       ))
         r.Enabled = true;

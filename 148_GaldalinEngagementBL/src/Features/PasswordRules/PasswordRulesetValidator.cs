@@ -121,7 +121,7 @@ namespace Galdalin.Engagement.BL.Features.PasswordRules
 
         private PasswordRulesetValidationResult ValidateRulesetType(PasswordRulesetData rulesetData)
         {
-            if (rulesetData.RulesetType == PasswordRulesetType.Unknown)
+            if (rulesetData.RulesetType == PasswordRulesetType.None)
             {
                 return PasswordRulesetValidationResult.Fail("Ruleset type not set to either strong or weak");
             }

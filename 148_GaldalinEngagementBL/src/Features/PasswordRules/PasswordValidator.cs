@@ -30,7 +30,7 @@ namespace Galdalin.Engagement.BL.Features.PasswordRules
             if (passwordRulesContext == null) throw new ArgumentNullException("passwordRulesContext");
             var result = new CheckRulesResult();
             // With no trigger set, no rule is run and the result is empty.
-            if (passwordRulesContext.ApplicableWhen == PasswordRuleApplicableTriggers.NotSet) return result;
+            if (passwordRulesContext.ApplicableWhen == PasswordRuleApplicableWhen.Never) return result;
             // HasFlag means a rule is kept only when its triggers include every flag set in the
             // context. Disabled rules are dropped, not reported. OrderBy is stable, so rules with
             // equal priority keep their source order.

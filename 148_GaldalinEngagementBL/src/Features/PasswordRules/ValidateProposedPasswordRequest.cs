@@ -73,7 +73,7 @@ namespace Galdalin.Engagement.BL.Features.PasswordRules
 
             // Validation runs in the ChangeValidation context, so only rules whose ApplicableWhen
             // includes that flag take effect.
-            var validationResults = _validator.Validate(new PasswordRulesContext(request.UserId, request.Password, PasswordRuleApplicableWhen.ChangeValidation));
+            var validationResults = _validator.Validate(new PasswordRulesContext(request.UserId, request.Password, PasswordRuleApplicableWhen.ChangeValidation, null));
 
             // The outcome is delivered through the request object; the returned RequestResult is
             // Okay even when the password fails the rules.

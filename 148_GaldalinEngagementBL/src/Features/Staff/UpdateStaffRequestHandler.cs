@@ -51,11 +51,11 @@ namespace Galdalin.Engagement.BL.Features.Staff
 
         private void ValidateOfficeServer()
         {
-            var isCentral = _entityContext.DataContext.IsCentral;
+            var isCentral = ((ISqlDataContext)_entityContext.DataContext).IsCentral;
             // Computer names are compared upper-cased so that a difference only in case still
             // matches the local main server.
             var localOfficeServer = _entityContext.GetAllOfficeServers()
-                .FirstOrDefault(os => os.Main && os.ComputerName.ToUpper() == _entityContext.DataContext.SqlComputerName.ToUpper());
+                .FirstOrDefault(os => os.Main && os.ComputerName.ToUpper() == ((ISqlDataContext)_entityContext.DataContext).SqlComputerName.ToUpper());
             // Updates are refused unless the database is central and its SQL host is listed as a
             // main office server.
             if (!isCentral || localOfficeServer == null)

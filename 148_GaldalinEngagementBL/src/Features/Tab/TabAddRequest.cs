@@ -226,7 +226,7 @@ namespace Galdalin.Engagement.BL.Features.Tab
       var localFileRoom = _entityContext.GetLocalFileRoom(request.FileRoomGuid);
       // The local file room is preferred; the central one is looked up only when there is no local
       // match.
-      FileRoomEntity = localFileRoom ?? _entityContext.GetCentralFileRoom(request.FileRoomGuid);
+      FileRoomEntity = (IFileRoomEntity)localFileRoom ?? _entityContext.GetCentralFileRoom(request.FileRoomGuid);
 
       if (FileRoomEntity == null)
       {

@@ -74,7 +74,7 @@ namespace Galdalin.Engagement.BL.Features.Tab
 
             // The local file room is tried first, and the central one only when no local one is
             // found.
-            FileRoomEntity = _entityContext.GetLocalFileRoom(request.FileRoomGuid) ?? _entityContext.GetCentralFileRoom(request.FileRoomGuid);
+            FileRoomEntity = (IFileRoomEntity)_entityContext.GetLocalFileRoom(request.FileRoomGuid) ?? _entityContext.GetCentralFileRoom(request.FileRoomGuid);
             if (FileRoomEntity == null)
             {
                 throw new Exception("File room does not exist.");

@@ -73,7 +73,7 @@ namespace Galdalin.Engagement.BL.Features.Tab
             }
 
             // FileRoom Errors
-            FileRoomEntity = _entityContext.GetLocalFileRoom(request.FileRoomGuid) ?? _entityContext.GetCentralFileRoom(request.FileRoomGuid);
+            FileRoomEntity = (IFileRoomEntity)_entityContext.GetLocalFileRoom(request.FileRoomGuid) ?? _entityContext.GetCentralFileRoom(request.FileRoomGuid);
             if (FileRoomEntity == null)
             {
                 throw new Exception("File room does not exist.");

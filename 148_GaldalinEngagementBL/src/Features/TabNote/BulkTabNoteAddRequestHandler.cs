@@ -92,7 +92,7 @@ namespace Galdalin.Engagement.BL.Features.TabNote
             }
             var firstRequest = request.TabNoteAddRequests.First();
             // The local file room is tried first, then the central one.
-            FileRoomEntity = _entityContext.GetLocalFileRoom(firstRequest.FileRoomGuid) ?? _entityContext.GetCentralFileRoom(firstRequest.FileRoomGuid);
+            FileRoomEntity = (IFileRoomEntity)_entityContext.GetLocalFileRoom(firstRequest.FileRoomGuid) ?? _entityContext.GetCentralFileRoom(firstRequest.FileRoomGuid);
             if (FileRoomEntity == null) { throw new Exception("File room does not exist."); }
             // The case-insensitive compare requires the data context to target the same server as
             // the file room.

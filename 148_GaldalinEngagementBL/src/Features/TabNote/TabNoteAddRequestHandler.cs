@@ -86,7 +86,7 @@ namespace Galdalin.Engagement.BL.Features.TabNote
             }
             // The local file room is used first; the central one is looked up only when no local
             // one is found.
-            FileRoomEntity = _entityContext.GetLocalFileRoom(request.FileRoomGuid)
+            FileRoomEntity = (IFileRoomEntity)_entityContext.GetLocalFileRoom(request.FileRoomGuid)
                 ?? _entityContext.GetCentralFileRoom(request.FileRoomGuid);
             if (FileRoomEntity == null)
             {

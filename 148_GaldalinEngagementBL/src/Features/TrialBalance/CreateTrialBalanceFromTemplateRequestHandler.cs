@@ -45,7 +45,7 @@ namespace Galdalin.Engagement.BL.Features.TrialBalance
         public RequestResult Handle(CreateTrialBalanceFromTemplateRequest request)
         {
             // Get Local File room
-            var fileRoom = _entityContext.GetLocalFileRoom(request.FileRoomGuid) ?? _entityContext.GetCentralFileRoom(request.FileRoomGuid);
+            var fileRoom = (IFileRoomEntity)_entityContext.GetLocalFileRoom(request.FileRoomGuid) ?? _entityContext.GetCentralFileRoom(request.FileRoomGuid);
 
             /* Below logic is to create New Trial Balance from .Tbf XML files
              * WP_0 = From WP_0.tbf
@@ -112,8 +112,8 @@ namespace Galdalin.Engagement.BL.Features.TrialBalance
             var command = new InsertTrialBalanceDataRequest()
             {
                 LfrGuid = request.FileRoomGuid,
-                Bid = request.BinderGuid,
-                Did = workpaperGuid,
+                BinderId = request.BinderGuid,
+                WorkpaperId = workpaperGuid,
                 TrialBalanceGuid = trialBalanceGuid
             };
 

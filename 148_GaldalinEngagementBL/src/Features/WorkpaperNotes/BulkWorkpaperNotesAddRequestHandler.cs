@@ -75,7 +75,7 @@ namespace Galdalin.Engagement.BL.Features.WorkpaperNotes
             foreach (var note in request.WorkpaperNotesDataList)
             {
                 // Retrieve File Room, or load it
-                FileRoomEntity = _entityContext.GetLocalFileRoom(note.FileRoomGuid) ?? _entityContext.GetCentralFileRoom(note.FileRoomGuid);
+                FileRoomEntity = (IFileRoomEntity)_entityContext.GetLocalFileRoom(note.FileRoomGuid) ?? _entityContext.GetCentralFileRoom(note.FileRoomGuid);
 
                 if (FileRoomEntity == null)
                 {

@@ -17,6 +17,11 @@ namespace Galdalin.KnowledgeCoach.Word
                 /// подстрока шага программы в программе (характеристики, цели процедуры)
                 /// </summary>
                 ProgramSubStep = 2,
+                // Members the VSTO facade (012) uses (3 to 6: no number stands for them in the tree).
+                AddProgramStepBefore = 3,
+                AddProgramStepAfter = 4,
+                Custom = 5,
+                CustomSub = 6,
         }
 
 	/// <summary>
@@ -42,6 +47,10 @@ namespace Galdalin.KnowledgeCoach.Word
 		WH_FOREGROUNDIDLE = 11,
 		WH_CALLWNDPROCRET = 12,
 		WH_KEYBOARD_LL = 13,
-		WH_MOUSE_LL = 14
+		WH_MOUSE_LL = 14,
+		// The VSTO facade (012) names the hooks by what it traps: mouse-down through the mouse hook, closing the
+		// window through the CBT hook.
+		MouseDown = WH_MOUSE,
+		BeforeClose = WH_CBT
 	}
 }

@@ -26,7 +26,6 @@ using Galdalin.CommonLibrary.Tracing;
 using Galdalin.KnowledgeCoach.Word.Forms;
 
 using Microsoft.Office.Interop.Word;
-using Window = Microsoft.Office.Tools.Word.Window;
 using ContentControl = Microsoft.Office.Interop.Word.ContentControl;
 using Galdalin.KnowledgeCoach.Interface.ErrorHandling;
 using Galdalin.KnowledgeCoach.OpenXmlAPI.ResearchPopup;

@@ -964,7 +964,7 @@ namespace Galdalin.Engagement.WM.InsertMultipleWPsLib
                     m_TabDataSet = new DataSet();
                     DBAccessMgr dbao = new DBAccessMgr();
                     GaldalinTrace.WriteLine("Execute USP_Admin_BinSelByBinder");
-                    if (!dbao.ExecuteGenericSQL(dbao.LocalDBServer, @"LocalAdmin", strSQL, ref m_TabDataSet, ref strRtn))
+                    if (!dbao.ExecuteGenericSQL(dbao.LocalDBServer, @"LocalAdmin", strSQL, ref m_TabDataSet, out strRtn))
                     {
                         // Log message here.
                         string strErrMsg = string.Format("Unable to execute USP_Admin_BinSelByBinder.  {0}", strRtn);
@@ -985,7 +985,7 @@ namespace Galdalin.Engagement.WM.InsertMultipleWPsLib
 
                     strSQL = string.Format(@"USP_TabInfo '{0}','{1}'", QuoteSqlValue(m_strBinderGUID), QuoteSqlValue(m_strLFRGUID));
                     GaldalinTrace.WriteLine("Execute USP_TabInfo");
-                    if (!dbao.ExecuteGenericSQL(dbao.LocalDBServer, strDBName, strSQL, ref m_TabDataSet, ref strRtn))
+                    if (!dbao.ExecuteGenericSQL(dbao.LocalDBServer, strDBName, strSQL, ref m_TabDataSet, out strRtn))
                     {
                         // Log message here.
                         string strErrMsg = string.Format("Unable to execute USP_TabInfo.  {0}", strRtn);

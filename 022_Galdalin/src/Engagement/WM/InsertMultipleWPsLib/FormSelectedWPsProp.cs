@@ -542,7 +542,7 @@ namespace Galdalin.Engagement.WM.InsertMultipleWPsLib
                           , "LocalAdmin"
                           , strSQL
                           , ref m_TabDataSet
-                          , ref strError) == false)
+                          , out strError) == false)
                     {
                         string strErrLine = string.Format("Unable to execute USP_Admin_BinSelByBinder.  {0}", strError);
                         GaldalinTrace.WriteLine(strErrLine);
@@ -575,7 +575,7 @@ namespace Galdalin.Engagement.WM.InsertMultipleWPsLib
                           , m_strBinDBName
                           , strSQL
                           , ref m_TabDataSet
-                          , ref strError) == false)
+                          , out strError) == false)
                     {
                         string strErrLine = string.Format("Unable to execute USP_TabInfo.  {0}", strError);
                         GaldalinTrace.WriteLine(strErrLine);
@@ -609,7 +609,7 @@ namespace Galdalin.Engagement.WM.InsertMultipleWPsLib
                           , m_strBinDBName
                           , strSQL
                           , ref m_dataSetWPsInBinder
-                          , ref strError) == false)
+                          , out strError) == false)
                     {
                         string strErrLine = string.Format("Unable to execute USP_Doc_Info.  {0}", strError);
                         GaldalinTrace.WriteLine(strErrLine);

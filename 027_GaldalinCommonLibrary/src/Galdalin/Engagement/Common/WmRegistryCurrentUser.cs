@@ -7,6 +7,9 @@ namespace Galdalin.Engagement.Common
   public static class WmRegistryCurrentUser
   {
     private const string REGVALUE_KT_BUILD_MODE_ENABLED = "KTBuildModeEnabled";
+    // The value under HKCU's WM key that keeps the default title of new KT workpapers (022's insert-workpaper
+    // dialog reads and writes it); not in the tree, named as its sibling values are.
+    public const string REGVALUE_KT_DEFAULT_TITLE = "KTDefaultTitle";
 
     static WmRegistryCurrentUser()
     {

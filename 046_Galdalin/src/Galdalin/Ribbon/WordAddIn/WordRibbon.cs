@@ -20,7 +20,7 @@ using Application = Microsoft.Office.Interop.Word.Application;
 namespace Galdalin.Ribbon.WordAddIn
 {
     [ComVisible(true)]
-    public class WordRibbon : Galdalin.Ribbon.Common.RibbonManager
+    public partial class WordRibbon : Galdalin.Ribbon.Common.RibbonManager
     {
         /// <summary>
         /// This holds Missing.Value. It is a field rather than a local because Run takes its

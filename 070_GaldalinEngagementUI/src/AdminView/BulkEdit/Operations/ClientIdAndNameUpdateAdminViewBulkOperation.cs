@@ -135,12 +135,12 @@ namespace Galdalin.Engagement.UI.AdminView.BulkEdit.Operations
                             reader.Configuration.Delimiter = CultureInfo.CurrentCulture.TextInfo.ListSeparator;
                             reader.Configuration.RegisterClassMap<ClientIdAndNameObjectMap>();
                             reader.Configuration.HasHeaderRecord = true;
-                            reader.Configuration.IsHeaderCaseSensitive = false;
+                            reader.Configuration.PrepareHeaderForMatch = header => header.ToLowerInvariant();
                             // A missing mapped column throws. The catch below reports it and falls
                             // through to an empty list, so the caller sends an empty request and
                             // shows a tally of zero.
-                            reader.Configuration.WillThrowOnMissingField = true;
-                            reader.Configuration.SkipEmptyRecords = true;
+                            reader.Configuration.MissingFieldFound = (headerNames, index, context) => throw new CsvHelper.MissingFieldException(context, "Field '" + string.Join("' or '", headerNames ?? new string[0]) + "' does not exist in the CSV file.");
+                            reader.Configuration.ShouldSkipRecord = record => record.All(string.IsNullOrEmpty);
 
                             var records = reader.GetRecords<CsvModels.ClientIdAndName>().ToList();
 

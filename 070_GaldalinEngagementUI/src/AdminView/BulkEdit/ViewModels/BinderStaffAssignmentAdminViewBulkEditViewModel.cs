@@ -43,13 +43,13 @@ namespace Galdalin.Engagement.UI.AdminView.BulkEdit.ViewModels
 
       var request = new AssignBinderStaffRequest
       {
-        Staff = selectedRows.Select(r => new Infrastructure.Guids.StaffGuid(r.ItemId)).ToList(),
+        Staff = selectedRows.Select(r => new Engagement.Infrastructure.Guids.StaffGuid(r.ItemId)).ToList(),
         Binders = _binders,
         LoggedInStaffGuid = LoggedInUserInfo.LoggedInUserStaffGuid
       };
       // Only a validation error stops the success message; any other result falls through to the
       // tally below.
-      if (_context.RequestSink.Handle(request) == Galdalin.CommonLibrary.Infrastructure.Requests.RequestResult.ValidationErrors)
+      if (_context.RequestSink.Handle(request) == Galdalin.CommonLibrary.Infrastructure.Requests.RequestResult.ValidationFailure)
       {
         // A lock failure is the only validation error given its own message; other validation
         // errors return false without a message.

@@ -21,7 +21,12 @@ namespace CFRBinderCleanUp.BL.Cleanup.PlanExecutor
         AtLeastOneBinderPlanCompleted,
         Failed,
 
-        StepConfirmedUnachivableByUser
+        StepConfirmedUnachivableByUser,
+
+        // Aliases by which CleanUpConfirmationHandler marks a step the user confirmed: the executors take a confirmed
+        // step by StepConfirmedByUser (CleanUpPlanStepExecutor, BatchPlanExecutor).
+        UserConfirmed = StepConfirmedByUser,
+        UserActionCopyWorkpapersFromBackupConfirmed = StepConfirmedByUser
     }
 
     public interface IPlanExecutor

@@ -80,7 +80,7 @@ namespace Galdalin.Engagement.Facade.Com.ScheduledTask
                 comScheduledTaskResult.bLicenseUpdateHistoryEmpty = true;
 
                 // fill in the history
-                var taskHistoryResturned = schTaskHistoryRequest.ScheduledTask.SubTasks.FirstOrDefault(r => r.SubTaskId == ScheduledTaskSubTaskId.TaskSchedulerLicenceUpdate);
+                var taskHistoryResturned = schTaskHistoryRequest.ScheduledTask.SubTasks.FirstOrDefault(r => r.SubTaskId == ScheduledTaskSubTaskId.DownloadAndUpdateLicense);
                 // With no matching subtask, the run status stays 0 and the message and both date
                 // strings stay null, so callers should check bLicenseUpdateHistoryEmpty first.
                 if (taskHistoryResturned != null)

@@ -17,7 +17,7 @@ using Microsoft.VisualStudio.Tools.Applications;
 
 namespace Galdalin.KnowledgeCoach.ExcelWorkPaperManager
 {
-    public class ExcelWorkPaperManager : IWorkpaperManager
+    public partial class ExcelWorkPaperManager : IWorkpaperManager
     {
         internal Excel.Application m_excelApplicationClass;
 

@@ -7,7 +7,7 @@ namespace Galdalin.Engagement.BL.Features.Binder.StaffAssignment
 {
 	public class UnassignBinderStaffRequest
 	{
-		public List<(IBinderEntity binder, IStaffEntity staff)> BinderStaff { get; set; }
+		public List<(IBinderEntity Binder, IStaffEntity Staff)> BinderStaff { get; set; }
 		/// <summary>
 		/// Marked required for DataAnnotations validation, unlike the assign request, whose
 		/// logged-in staff carries no attribute.
@@ -22,8 +22,8 @@ namespace Galdalin.Engagement.BL.Features.Binder.StaffAssignment
 
 		public class UnassignBinderStaffRequestResult
 		{
-			public List<(IBinderEntity binder, IStaffEntity staff)> BinderStaffUnassigned { get; set; }
-			public List<(IBinderEntity binder, IStaffEntity staff)> BinderStaffNotUnassigned { get; set; }
+			public List<(IBinderEntity Binder, IStaffEntity Staff)> BinderStaffUnassigned { get; set; }
+			public List<(IBinderEntity Binder, IStaffEntity Staff)> BinderStaffNotUnassigned { get; set; }
 		}
 	}
 }

@@ -59,7 +59,7 @@ namespace Galdalin.Engagement.BL.Features.Binder.Template
             var fileRoom = _entityContext.GetLocalFileRoom(request.FileRoomId);
             // A local file room takes precedence; the central lookup is only a fallback. A null
             // result is rejected by ValidateRequest rather than here.
-            FileRoomEntity = fileRoom ?? _entityContext.GetCentralFileRoom(request.FileRoomId);
+            FileRoomEntity = (IFileRoomEntity)fileRoom ?? _entityContext.GetCentralFileRoom(request.FileRoomId);
 
             // Validation runs before the directory is created, so a rejected request leaves
             // nothing to clean up. The directory step itself sits outside the try, so a failure

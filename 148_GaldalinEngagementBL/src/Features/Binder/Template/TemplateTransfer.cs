@@ -4,6 +4,7 @@ using System;
 using System.Collections.Generic;
 using Galdalin.CommonLibrary.Tracing;
 using Socket.FileAccess;
+using FileTransferResult = Galdalin.Engagement.BL.Features.FileTransferResult;
 
 public class TemplateTransfer : ITemplateTransfer
 {

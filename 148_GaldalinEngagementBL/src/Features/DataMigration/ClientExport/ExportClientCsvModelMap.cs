@@ -40,7 +40,7 @@ namespace Galdalin.Engagement.BL.Features.DataMigration.ClientExport
             Map(m => m.EntityType).Name("Entity type").Index(EntityTypeIndex);
             Map(m => m.Id).Name("Id").Index(IdIndex);
             // Ignored on export, so the file has twelve columns and no row-number column.
-            Map(m => m.RowNumber).Ignore().ConvertUsing(row => row.Row);
+            Map(m => m.RowNumber).Ignore().ConvertUsing(row => row.Context.Row);
         }
     }
 }

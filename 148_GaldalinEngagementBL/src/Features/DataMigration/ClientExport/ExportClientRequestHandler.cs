@@ -46,13 +46,17 @@ namespace Galdalin.Engagement.BL.Features.DataMigration.ClientExport
                 // uses property names instead of the mapped names and order.
                 csvWriter.Configuration.RegisterClassMap<ExportClientCsvModelMap>();
                 csvWriter.Configuration.HasHeaderRecord = true;
-                csvWriter.Configuration.TrimHeaders = true;
-                csvWriter.Configuration.TrimFields = true;
+                // CsvHelper 2.x's TrimHeaders/TrimFields acted only on reading; CsvHelper 7 has no writer counterpart.
 
                 // The header is written once, ahead of all records.
                 csvWriter.WriteHeader(typeof(ExportClientCsvModel));
+                // CsvHelper 7 ends a record only at NextRecord (2.x ended each header and record itself).
+                csvWriter.NextRecord();
                 foreach (var clientCsvModel in request.Models)
+                {
                     csvWriter.WriteRecord(clientCsvModel);
+                    csvWriter.NextRecord();
+                }
                 // Pushes buffered text to the file before the writers are disposed.
                 streamWriter.Flush();
             }

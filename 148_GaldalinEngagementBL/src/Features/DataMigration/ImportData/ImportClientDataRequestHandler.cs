@@ -107,20 +107,23 @@ namespace Galdalin.Engagement.BL.Features.DataMigration.ImportData
                 csvReader.Configuration.RegisterClassMap<ExportClientCsvModelMap>();
 
                 csvReader.Configuration.HasHeaderRecord = true;
-                csvReader.Configuration.TrimHeaders = true;
-                csvReader.Configuration.TrimFields = true;
+                csvReader.Configuration.PrepareHeaderForMatch = header => header.Trim();
+                csvReader.Configuration.TrimOptions = CsvHelper.Configuration.TrimOptions.Trim;
                 // Rows that fail to convert are dropped silently by the empty callbacks below, so
                 // they never reach RecordCountFromCsv or InvalidRowNumbers.
-                csvReader.Configuration.IgnoreReadingExceptions = true;
+                // CsvHelper 2.x's IgnoreReadingExceptions: ReadingExceptionOccurred below ignores them.
                 // Blank lines are skipped and not counted as records.
-                csvReader.Configuration.SkipEmptyRecords = true;
+                csvReader.Configuration.ShouldSkipRecord = record => record.All(string.IsNullOrEmpty);
                 csvReader.Configuration.AllowComments = false;
-                csvReader.Configuration.WillThrowOnMissingField = true;
-                csvReader.Configuration.BadDataCallback = s => { };
-                csvReader.Configuration.ReadingExceptionCallback = (exception, reader) => { };
+                // CsvHelper 2.x's WillThrowOnMissingField: MissingFieldFound throws by default.
+                csvReader.Configuration.BadDataFound = s => { };
+                csvReader.Configuration.ReadingExceptionOccurred = exception => { };
 
                 var rows = new List<ExportClientCsvModel>();
 
+                // CsvHelper 7 reads the header record only when asked (2.x's first Read did it).
+                if (csvReader.Read())
+                    csvReader.ReadHeader();
                 while (csvReader.Read())
                 {
                     rows.Add(csvReader.GetRecord<ExportClientCsvModel>());

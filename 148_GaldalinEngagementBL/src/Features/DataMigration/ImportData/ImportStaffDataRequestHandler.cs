@@ -119,25 +119,28 @@ namespace Galdalin.Engagement.BL.Features.DataMigration.ImportData
                 {
                     csvReader.Configuration.RegisterClassMap<ExportStaffCsvModelMap>();
                     csvReader.Configuration.HasHeaderRecord = true;
-                    csvReader.Configuration.TrimHeaders = true;
-                    csvReader.Configuration.TrimFields = true;
+                    csvReader.Configuration.PrepareHeaderForMatch = header => header.Trim();
+                    csvReader.Configuration.TrimOptions = CsvHelper.Configuration.TrimOptions.Trim;
                     // With reading exceptions ignored and both callbacks empty, malformed rows are
                     // dropped silently, so the file count excludes them.
-                    csvReader.Configuration.IgnoreReadingExceptions = true;
+                    // CsvHelper 2.x's IgnoreReadingExceptions: ReadingExceptionOccurred below ignores them.
                     // Blank lines are skipped and never reach the file count or the row lists.
-                    csvReader.Configuration.SkipEmptyRecords = true;
+                    csvReader.Configuration.ShouldSkipRecord = record => record.All(string.IsNullOrEmpty);
                     csvReader.Configuration.AllowComments = false;
-                    csvReader.Configuration.WillThrowOnMissingField = true;
-                    csvReader.Configuration.BadDataCallback = s =>
+                    // CsvHelper 2.x's WillThrowOnMissingField: MissingFieldFound throws by default.
+                    csvReader.Configuration.BadDataFound = s =>
                     {
 
                     };
-                    csvReader.Configuration.ReadingExceptionCallback = (exception, reader) =>
+                    csvReader.Configuration.ReadingExceptionOccurred = exception =>
                     {
 
                     };
 
                     var records = new List<ExportStaffCsvModel>();
+                    // CsvHelper 7 reads the header record only when asked (2.x's first Read did it).
+                    if (csvReader.Read())
+                        csvReader.ReadHeader();
                     while (csvReader.Read())
                     {
                         records.Add(csvReader.GetRecord<ExportStaffCsvModel>());

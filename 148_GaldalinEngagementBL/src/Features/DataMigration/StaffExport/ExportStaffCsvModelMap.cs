@@ -44,7 +44,7 @@ namespace Galdalin.Engagement.BL.Features.DataMigration.StaffExport
             this.Map(m => m.StaffGroup).Name("Staff Group").Index(StaffGroupIndex);
             this.Map(m => m.Id).Name("Internal Id").Index(IdIndex);
 
-            this.Map(m => m.RowNumber).Ignore().ConvertUsing(row => row.Row);
+            this.Map(m => m.RowNumber).Ignore().ConvertUsing(row => row.Context.Row);
         }
     }
 }

@@ -33,16 +33,18 @@ namespace Galdalin.Engagement.BL.Features.DataMigration.StaffExport
                 csvWriter.Configuration.RegisterClassMap<ExportStaffCsvModelMap>();
 
                 csvWriter.Configuration.HasHeaderRecord = true;
-                csvWriter.Configuration.TrimHeaders = true;
-                csvWriter.Configuration.TrimFields = true;
+                // CsvHelper 2.x's TrimHeaders/TrimFields acted only on reading; CsvHelper 7 has no writer counterpart.
 
                 // The header comes from the model type, so it is written even if every record
                 // later fails to serialize.
                 csvWriter.WriteHeader(typeof(ExportStaffCsvModel));
+                // CsvHelper 7 ends a record only at NextRecord (2.x ended each header and record itself).
+                csvWriter.NextRecord();
 
                 foreach (var staff in request.Models)
                 {
                     csvWriter.WriteRecord(staff);
+                    csvWriter.NextRecord();
                 }
 
                 // Flushed inside the using block so buffered rows reach the file before the

@@ -21,10 +21,10 @@ namespace Galdalin.Engagement.BL.Features.ElevationService.Commands
 
         public void Execute()
         {
-            _client.WriteInt32((int)ElevationActionType.Copy, doFlush: false);
-            _client.WriteString(_sourcePath, doFlush: false);
-            _client.WriteString(_destinationPath, doFlush: false);
-            _client.WriteBoolean(_overWrite, doFlush: true);
+            _client.WriteInt32((int)ElevationActionType.Copy, flush: false);
+            _client.WriteString(_sourcePath, flush: false);
+            _client.WriteString(_destinationPath, flush: false);
+            _client.WriteBoolean(_overWrite, flush: true);
 
 
             bool success = _client.ReadBoolean();

@@ -17,8 +17,8 @@ namespace Galdalin.Engagement.BL.Features.ElevationService.Commands
 
         public void Execute()
         {
-            _client.WriteInt32((int)ElevationActionType.StartService, doFlush: false);
-            _client.WriteString(_filePath, doFlush: true);
+            _client.WriteInt32((int)ElevationActionType.StartService, flush: false);
+            _client.WriteString(_filePath, flush: true);
 
             bool success = _client.ReadBoolean();
             if (!success)

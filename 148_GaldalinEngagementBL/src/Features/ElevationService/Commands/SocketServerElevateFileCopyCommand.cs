@@ -26,12 +26,12 @@ namespace Galdalin.Engagement.BL.Features.ElevationService.Commands
             try
             {
                 _service.ElevatedFileAccessCopy(sourcePath, destinationPath, overWrite);
-                _client.WriteBoolean(true, doFlush: true);
+                _client.WriteBoolean(true, flush: true);
             }
             catch (Exception ex)
             {
-                _client.WriteBoolean(false, doFlush: false);
-                _client.WriteString(ex.Message, doFlush: true);
+                _client.WriteBoolean(false, flush: false);
+                _client.WriteString(ex.Message, flush: true);
             }
         }
     }

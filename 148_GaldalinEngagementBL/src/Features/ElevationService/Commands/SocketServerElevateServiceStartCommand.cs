@@ -22,12 +22,12 @@ namespace Galdalin.Engagement.BL.Features.ElevationService.Commands
             try
             {
                 _service.ElevatedServiceStart(filePath);
-                _client.WriteBoolean(true, doFlush: true);
+                _client.WriteBoolean(true, flush: true);
             }
             catch (Exception ex)
             {
-                _client.WriteBoolean(false, doFlush: false);
-                _client.WriteString(ex.Message, doFlush: true);
+                _client.WriteBoolean(false, flush: false);
+                _client.WriteString(ex.Message, flush: true);
             }
         }
     }

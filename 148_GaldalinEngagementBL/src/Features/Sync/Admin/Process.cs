@@ -33,8 +33,8 @@ namespace Galdalin.Engagement.BL.Features.Sync.Admin
 		protected readonly IWmAdminDataAccessLayer _remoteDataAccessLayer;
 		protected readonly IFileAccessLayer _localFileAccessLayer;
 		protected readonly IFileAccessLayer _remoteFileAccessLayer;
-		protected readonly KnowledgeCoach.Sync.SyncProcess _kcSyncProcess;
-		protected readonly TrialBalance.Sync.SyncProcess _tbSyncProcess;
+		protected readonly Galdalin.KnowledgeCoach.Sync.SyncProcess _kcSyncProcess;
+		protected readonly Galdalin.TrialBalance.Sync.SyncProcess _tbSyncProcess;
 		protected readonly IValidation _validation;
 		protected readonly IPatternFactory _patternFactory;
 		protected readonly IEventWirer _eventWirer;
@@ -90,8 +90,8 @@ namespace Galdalin.Engagement.BL.Features.Sync.Admin
 			IWmAdminDataAccessLayer remoteDataAccessLayer,
 			IFileAccessLayer localFileAccessLayer,
 			IFileAccessLayer remoteFileAccessLayer,
-			KnowledgeCoach.Sync.SyncProcess kcSyncProcess,
-			TrialBalance.Sync.SyncProcess tbSyncProcess,
+			Galdalin.KnowledgeCoach.Sync.SyncProcess kcSyncProcess,
+			Galdalin.TrialBalance.Sync.SyncProcess tbSyncProcess,
 			IEventWirer eventWirer,
 			IStatusSink statusSink,
 			bool scheduled)
@@ -115,8 +115,8 @@ namespace Galdalin.Engagement.BL.Features.Sync.Admin
 			IWmAdminDataAccessLayer remoteDataAccessLayer,
 			IFileAccessLayer localFileAccessLayer,
 			IFileAccessLayer remoteFileAccessLayer,
-			KnowledgeCoach.Sync.SyncProcess kcSyncProcess,
-			TrialBalance.Sync.SyncProcess tbSyncProcess,
+			Galdalin.KnowledgeCoach.Sync.SyncProcess kcSyncProcess,
+			Galdalin.TrialBalance.Sync.SyncProcess tbSyncProcess,
 			IValidation validation,
 			IPatternFactory patternFactory,
 			IEventWirer eventWirer,
@@ -255,16 +255,16 @@ namespace Galdalin.Engagement.BL.Features.Sync.Admin
 						var table = new Table(
 							tableName,
 							identifierPattern,
-							deleteMergePattern: mergePattern,
-							deletePreservePattern: preservePattern,
-							preservePattern: preservePattern,
-							sourcePattern: subsetPattern,
-							destinationPattern: subsetPattern,
+							mergePattern,
+							preservePattern,
+							preservePattern,
+							subsetPattern,
+							subsetPattern,
 							_localDataAccessLayer,
 							_remoteDataAccessLayer);
 
 						_eventWirer.WireEvents(table);
-						table.Sync();
+						table.Sync(true, true, false, false);
 					}
 
 					// Leaves the retry loop only after every table in the list has synced in a

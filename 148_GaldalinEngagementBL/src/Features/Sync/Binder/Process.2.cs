@@ -336,7 +336,7 @@ namespace Galdalin.Engagement.BL.Features.Sync.Binder
                             // Only the root table name before the sub-table delimiter is prepared
                             // and synced, so "Root" plus a delimited suffix maps to "Root". A name
                             // made only of delimiters leaves nothing, and First() throws.
-                            var rootTable = table.Split(Constants.TableName.SubTableNameDelimiter, StringSplitOptions.RemoveEmptyEntries).First();
+                            var rootTable = table.Split(Sync.Constants.TableName.SubTableNameDelimiter, StringSplitOptions.RemoveEmptyEntries).First();
 
                             _localDataAccessLayer.PrepareAdminTableForSync(rootTable);
                             _remoteDataAccessLayer.PrepareAdminTableForSync(rootTable);
@@ -348,7 +348,7 @@ namespace Galdalin.Engagement.BL.Features.Sync.Binder
                                 subsetPattern,
                                 _localDataAccessLayer, _remoteDataAccessLayer);
                             _eventWirer.WireEvents(syncTable);
-                            syncTable.Sync();
+                            syncTable.Sync(true, true, false, false);
                         }
 
                         break;

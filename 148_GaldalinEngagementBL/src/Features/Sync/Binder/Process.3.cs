@@ -157,8 +157,8 @@ namespace Galdalin.Engagement.BL.Features.Sync.Binder
                 if (sourceDataAccessLayer.IsLocalFileRoom)
                 {
                     var conflictWorkpaperPatterns = new SubsetPattern();
-                    conflictWorkpaperPatterns.AddColumnValue("lfrguid", sourceFileRoomGuid);
-                    conflictWorkpaperPatterns.AddColumnValue("bid", _parameters.BinderGuid);
+                    conflictWorkpaperPatterns.AddColumnValue("lfrguid", (Guid)sourceFileRoomGuid);
+                    conflictWorkpaperPatterns.AddColumnValue("bid", (Guid)_parameters.BinderGuid);
                     var conflictWorkpapers = sourceBinDataAccessLayer.GetData("DocConflict", conflictWorkpaperPatterns);
                     conflictWorkpapers.AsEnumerable().ToList().ForEach(conflictWorkpaper =>
                     {
@@ -236,15 +236,15 @@ namespace Galdalin.Engagement.BL.Features.Sync.Binder
                 // side are filtered by binder alone.
                 if (sourceIsLocalFileRoom)
                 {
-                    sourceSubsetPattern.AddColumnValue("lfrguid", sourceFileRoomGuid);
+                    sourceSubsetPattern.AddColumnValue("lfrguid", (Guid)sourceFileRoomGuid);
                 }
-                sourceSubsetPattern.AddColumnValue("bid", _parameters.BinderGuid);
+                sourceSubsetPattern.AddColumnValue("bid", (Guid)_parameters.BinderGuid);
                 var destinationSubsetPattern = new SubsetPattern();
                 if (destinationIsLocalFileRoom)
                 {
-                    destinationSubsetPattern.AddColumnValue("lfrguid", destinationFileRoomGuid);
+                    destinationSubsetPattern.AddColumnValue("lfrguid", (Guid)destinationFileRoomGuid);
                 }
-                destinationSubsetPattern.AddColumnValue("bid", _parameters.BinderGuid);
+                destinationSubsetPattern.AddColumnValue("bid", (Guid)_parameters.BinderGuid);
                 var tableSync = new Table("Doc", comparisonPatternNone, sourcePreservePattern, destinationPreservePattern, sourceSubsetPattern, destinationSubsetPattern, sourceBinDataAccessLayer, destinationBinDataAccessLayer);
                 tableSync.RowDeleted += (object sender, RowChangeEventArgs e) => 
                 {
@@ -285,7 +285,7 @@ namespace Galdalin.Engagement.BL.Features.Sync.Binder
                 // Only deletions are applied, with create and update switched off. Destination
                 // workpapers missing from the other binder are removed, and nothing is copied
                 // across.
-                tableSync.Sync(createDestinationRows: false, updateDestinationRows: false, deleteDestinationRows: true, preReplaceRows: true);
+                tableSync.Sync(false, false, true, true);
             }
             catch (Exception exc)
             {

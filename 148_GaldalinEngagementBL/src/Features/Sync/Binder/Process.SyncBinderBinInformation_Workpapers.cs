@@ -9,7 +9,7 @@ using PostSharp.Patterns.Model;
 
 using Galdalin.CommonLibrary.Infrastructure.Sync.DataAccessLayer;
 using Galdalin.CommonLibrary.Infrastructure.Sync.Pattern;
-using Galdalin.CommonLibrary.Infrastructure.Sync.Table;
+using static Galdalin.CommonLibrary.Infrastructure.Sync.Table;
 
 using Galdalin.Engagement.BL.Entities.Enums;
 using Galdalin.Engagement.BL.Features.FileAccess;
@@ -32,17 +32,17 @@ namespace Galdalin.Engagement.BL.Features.Sync.Binder
 
          var workpaperPattern = _patternFactory.CreateSubsetPattern("DocHist", _parameters.RemoteFileRoomGuid, workpaperGuid);
          workpaperPattern.AddColumnValue("trantype", 24);
-         var workpaperDocHistSourceTable = _remoteBinDataAccessLayer.GetData("DocHist", workpaperPattern, selections: new List<string> { "DocHistGuid" });
+         var workpaperDocHistSourceTable = _remoteBinDataAccessLayer.GetData("DocHist", workpaperPattern, orderByColumns: new List<string> { "DocHistGuid" });
 
          var conflictPattern = _patternFactory.CreateSubsetPattern("DocConflict", _parameters.LocalFileRoomGuid, workpaperGuid);
 
-         foreach (DataRow dataRow in _localBinDataAccessLayer.GetData("DocConflict", conflictPattern, selections: new List<string> { "newdocguid" }).Rows)
+         foreach (DataRow dataRow in _localBinDataAccessLayer.GetData("DocConflict", conflictPattern, orderByColumns: new List<string> { "newdocguid" }).Rows)
          {
             var newDocGuid = (WorkpaperGuid)(Guid)dataRow["newdocguid"];
             IDataAccessLayer conflictingWorkpaperDataAccessLayer = new ConflictWorkpaperDataAccessLayer(newDocGuid, _parameters.LocalBinderPath);
             var conflictingWorkpaperPattern = new SubsetPattern();
             conflictingWorkpaperPattern.AddColumnValue("trantype", 24);
-            var conflictingWorkpaperDocHistDestinationTable = conflictingWorkpaperDataAccessLayer.GetData("DocHist", conflictingWorkpaperPattern, selections: new List<string> { "DocHistGuid" });
+            var conflictingWorkpaperDocHistDestinationTable = conflictingWorkpaperDataAccessLayer.GetData("DocHist", conflictingWorkpaperPattern, orderByColumns: new List<string> { "DocHistGuid" });
             if (conflictingWorkpaperDocHistDestinationTable != null)
             {
                var doc = new ComparisonPatternDoc(conflictingWorkpaperDocHistDestinationTable, workpaperDocHistSourceTable, _patternFactory, _parameters)

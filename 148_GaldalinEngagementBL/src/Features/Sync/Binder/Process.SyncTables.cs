@@ -30,7 +30,7 @@ namespace Galdalin.Engagement.BL.Features.Sync.Binder {
 				// Only the part of the name before the sub-table delimiter is used as the table
 				// name, while the patterns still get the full name.
 				var table = new Table(
-					tableName.Split(Constants.TableName.SubTableNameDelimiter, StringSplitOptions.RemoveEmptyEntries).First(),
+					tableName.Split(Sync.Constants.TableName.SubTableNameDelimiter, StringSplitOptions.RemoveEmptyEntries).First(),
 					identifierPattern, comparisonPattern,
 					localPreservePattern, remotePreservePattern,
 					localSubsetPattern, remoteSubsetPattern,

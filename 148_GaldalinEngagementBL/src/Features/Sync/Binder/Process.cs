@@ -42,7 +42,7 @@ namespace Galdalin.Engagement.BL.Features.Sync.Binder
         protected readonly Parameters _parameters;
         private readonly IProcessContainer _processContainer;
 
-        protected readonly IEventFactory _eventFactory;
+        protected readonly Events.IEventFactory _eventFactory;
         private readonly IEventWirer _eventWirer;
         protected readonly IPatternFactory _patternFactory;
         protected readonly IStatusSink _statusSink;
@@ -92,7 +92,7 @@ namespace Galdalin.Engagement.BL.Features.Sync.Binder
 
         protected IWmAdminDataAccessLayer _remoteDataAccessLayer;
         protected IWmBinDataAccessLayer _remoteBinDataAccessLayer;
-        private List<(IOperation operation, IOperationQueue operationQueue)> _cleanUpOperations;
+        private List<(IOperation Operation, IOperationQueue Queue)> _cleanUpOperations;
         private ManualResetEvent _cleanupFinished;
         protected Galdalin.KnowledgeCoach.Sync.SyncProcess _kcSyncProcess;
         protected Galdalin.TrialBalance.Sync.SyncProcess _tbSyncProcess;
@@ -103,7 +103,7 @@ namespace Galdalin.Engagement.BL.Features.Sync.Binder
             Galdalin.KnowledgeCoach.Sync.SyncProcess kcSyncProcess, Galdalin.TrialBalance.Sync.SyncProcess tbSyncProcess,
             IFileAccessLayer localFileAccessLayer, IFileAccessLayer remoteFileAccessLayer,
             IValidation validation,
-            IPatternFactory patternFactory, IEventFactory eventFactory, IEventWirer eventWirer,
+            IPatternFactory patternFactory, Events.IEventFactory eventFactory, IEventWirer eventWirer,
             IOperationQueueContainer operationQueueContainer,
             IStatusSink statusSink, IConflictHandler conflictHandler, Parameters parameters,
             IProcessContainer processContainer)
@@ -121,7 +121,7 @@ namespace Galdalin.Engagement.BL.Features.Sync.Binder
             Galdalin.TrialBalance.Sync.SyncProcess tbSyncProcess, IFileAccessLayer localFileAccessLayer, IFileAccessLayer remoteFileAccessLayer,
             IValidation validation,
             IPatternFactory patternFactory,
-            IEventFactory eventFactory, IEventWirer eventWirer,
+            Events.IEventFactory eventFactory, IEventWirer eventWirer,
             IBinderOperationController binderOperationController,
             IStatusSink statusSink,
             IConflictHandler conflictHandler, Parameters parameters, IProcessContainer processContainer)
@@ -322,7 +322,7 @@ namespace Galdalin.Engagement.BL.Features.Sync.Binder
                 _statusSink.Status = Status.PartiallyFailed;
                 _statusSink.Description = "Partially Failed";
             }
-            else if (_parameters.ConflictDocResults.Any(c => c.Result == (int)ConflictResult.Skipped))
+            else if (_parameters.ConflictDocResults.Any(c => c.Result == (int)Sync.Constants.ConflictResult.Skip))
             {
                 _statusSink.Status = Status.WarningAck;
                 _statusSink.Description = Resources.SyncCompletedWithWorkpapersSkipped;

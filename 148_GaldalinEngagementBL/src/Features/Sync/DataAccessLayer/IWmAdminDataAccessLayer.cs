@@ -33,7 +33,7 @@ namespace Galdalin.Engagement.BL.Features.Sync.DataAccessLayer
         string GetBinDatabaseName(FileRoomGuid fileRoomGuid, BinderGuid binderGuid);
         string GetDefaultBinDatabaseName();
         Guid GetBinGuid(string binDatabaseName);
-        void PrepareAdminTableForSync(string tableName, ClientGuid clientGuid);
+        void PrepareAdminTableForSync(string tableName, ClientGuid clientGuid = null);
         void PrepareBinderAssignmentTablesForSync(BinderGuid binderGuid);
         void CleanupDeletedClientGroup(Guid clientGroupGuid);
         void UpdateFileRoomClient(FileRoomGuid fileRoomGuid, ClientGuid clientGuid);

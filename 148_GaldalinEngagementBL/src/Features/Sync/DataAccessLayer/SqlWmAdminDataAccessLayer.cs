@@ -223,8 +223,8 @@ namespace Galdalin.Engagement.BL.Features.Sync.DataAccessLayer
                 using (command = new SqlCommand("USP_CheckDBVersion", this.Connection, this.Transaction))
                 {
                     command.CommandType = CommandType.StoredProcedure;
-                    command.Parameters.AddWithValue("@AdminVersion", versionClient.GetVersionOf(VersionDatabaseType.AdminDatabase));
-                    command.Parameters.AddWithValue("@BinderVersion", versionClient.GetVersionOf(VersionDatabaseType.BinderDatabase));
+                    command.Parameters.AddWithValue("@AdminVersion", versionClient.GetVersionOf(VersionDatabaseType.WorkpaperManagementAdmin));
+                    command.Parameters.AddWithValue("@BinderVersion", versionClient.GetVersionOf(VersionDatabaseType.WorkpaperManagementBin));
 
                     returnParam = new SqlParameter
                     {

@@ -59,7 +59,7 @@ namespace Galdalin.Engagement.BL.Features.Sync.DataAccessLayer
                 using (var command = new SqlCommand("USP_CheckDBVersion", Connection, Transaction))
                 {
                     command.CommandType = CommandType.StoredProcedure;
-                    command.Parameters.AddWithValue("@BinderVersion", versionClient.GetVersionOf(VersionDatabaseType.WM_BIN));
+                    command.Parameters.AddWithValue("@BinderVersion", versionClient.GetVersionOf(VersionDatabaseType.WorkpaperManagementBin));
                     SqlParameter retValParam = new SqlParameter { Direction = ParameterDirection.ReturnValue };
                     command.Parameters.Add(retValParam);
                     command.ExecuteNonQuery();

@@ -14,7 +14,9 @@ namespace Galdalin.Engagement.BL.Features.Sync.Operations
         Running,
         Completed,
         Failed,
-        Canceled
+        Canceled,
+        // The status an operation waits in until it is queued (the first one, Undefined).
+        Pending = Undefined
     }
 
     /// <summary>

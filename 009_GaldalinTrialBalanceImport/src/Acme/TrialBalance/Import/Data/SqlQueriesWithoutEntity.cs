@@ -1,8 +1,8 @@
-namespace Acme.TrialBalance.Import.Data
+namespace Galdalin.TrialBalance.Import.Data
 {
 	using PostSharp.Patterns.Diagnostics;
-	using Acme.TrialBalance.DAL.COMInterop;
-	using Acme.TrialBalance.Import;
+	using Galdalin.TrialBalance.DAL.COMInterop;
+	using Galdalin.TrialBalance.Import;
 	
 	internal class SqlQueriesWithoutEntity
 	{

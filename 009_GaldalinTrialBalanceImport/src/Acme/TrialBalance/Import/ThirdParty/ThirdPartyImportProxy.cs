@@ -1,13 +1,13 @@
 using System;
 using System.Collections.Generic;
 using PostSharp.Patterns.Diagnostics;
-using Acme.TrialBalance.BL;
-using Acme.TrialBalance.BL.Interfaces;
-using Acme.TrialBalance.Import.Groupings;
-using Acme.TrialBalance.Infrastructure;
-using Acme.TrialBalance.Infrastructure.Helpers;
+using Galdalin.TrialBalance.BL;
+using Galdalin.TrialBalance.BL.Interfaces;
+using Galdalin.TrialBalance.Import.Groupings;
+using Galdalin.TrialBalance.Infrastructure;
+using Galdalin.TrialBalance.Infrastructure.Helpers;
 
-namespace Acme.TrialBalance.Import.ThirdParty
+namespace Galdalin.TrialBalance.Import.ThirdParty
 {
     [Log]
     public class ThirdPartyImportProxy
@@ -18,7 +18,7 @@ namespace Acme.TrialBalance.Import.ThirdParty
             InProc
         }
 
-        private const string ImportExternalAssemblyName = "Acme.TrialBalance.BL.ImportExternal";
+        private const string ImportExternalAssemblyName = "Galdalin.TrialBalance.BL.ImportExternal";
         private IExternalImport _impl;
 
         protected ThirdPartyImportProxy(IExternalImport thirdPartyImport)

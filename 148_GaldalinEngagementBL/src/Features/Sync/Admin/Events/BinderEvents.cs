@@ -23,16 +23,16 @@ namespace Galdalin.Engagement.BL.Features.Sync.Admin.Events
 		private readonly IWmAdminDataAccessLayer _remoteAdminDataAccessLayer;
 		private readonly IFileAccessLayer _localFileAccessLayer;
 		private readonly IFileAccessLayer _remoteFileAccessLayer;
-		private readonly KnowledgeCoach.Sync.SyncProcess _kcSyncProcess;
-		private readonly TrialBalance.Sync.SyncProcess _tbSyncProcess;
+		private readonly Galdalin.KnowledgeCoach.Sync.SyncProcess _kcSyncProcess;
+		private readonly Galdalin.TrialBalance.Sync.SyncProcess _tbSyncProcess;
 
 		public BinderEvents(
 			IWmAdminDataAccessLayer localAdminDataAccessLayer,
 			IWmAdminDataAccessLayer remoteAdminDataAccessLayer,
 			IFileAccessLayer localFileAccessLayer,
 			IFileAccessLayer remoteFileAccessLayer,
-			KnowledgeCoach.Sync.SyncProcess kcSyncProcess,
-			TrialBalance.Sync.SyncProcess tbSyncProcess)
+			Galdalin.KnowledgeCoach.Sync.SyncProcess kcSyncProcess,
+			Galdalin.TrialBalance.Sync.SyncProcess tbSyncProcess)
 		{
 			_localAdminDataAccessLayer = localAdminDataAccessLayer;
 			_remoteAdminDataAccessLayer = remoteAdminDataAccessLayer;

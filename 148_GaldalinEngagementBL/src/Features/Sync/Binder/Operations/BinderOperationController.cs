@@ -19,32 +19,6 @@ using System.Threading;
 
 namespace Galdalin.Engagement.BL.Features.Sync.Binder.Operations
 {
-    #region IBinderOperationController
-    internal interface IBinderOperationController : IDisposable
-    {
-        Parameters Parameters { get; }
-        ResourceLock LocalBulkWorkpaperLock { get; set; }
-        ResourceLock RemoteBulkWorkpaperLock { get; set; }
-        IOperationQueue LocalFileOperationQueue { get; }
-        IOperationQueue RemoteFileOperationQueue { get; }
-        IOperationQueue LocalZipOperationQueue { get; }
-        IOperationQueue RemoteZipOperationQueue { get; }
-        IOperationQueue LocalFileTransferOperationQueue { get; }
-        IOperationQueue RemoteFileTransferOperationQueue { get; }
-        IOperationQueue DatabaseOperationQueue { get; }
-        IOperationQueue LockOperationQueue { get; }
-        bool LocalIsCompressed { get; }
-        bool RemoteIsCompressed { get; }
-        IWorkpaperOperationController KnowledgeCoachWorkpaperOperationController { get; }
-        IEnumerable<IWorkpaperOperationController> WorkpaperOperationControllers { get; }
-        void Execute();
-        void Prioritize(WorkpaperGuid workpaperGuid);
-        int GetWorkpaperProgress(WorkpaperGuid workpaperGuid);
-        void Stop();
-    }
-
-    #endregion
-
     #region BinderOperationController
     /// <summary>
     /// Drives one binder copy in a fixed order: deferred operations must all finish cleanly before

@@ -43,7 +43,7 @@ namespace Galdalin.Engagement.BL.Features.Sync.Binder.Operations
         /// <summary>
         /// Builds the operation queues
         /// </summary>
-        protected override List<List<(IOperation Operation, IOperationQueue OperationQueue)>> BuildOperationQueues()
+        protected override List<List<(IOperation, IOperationQueue)>> BuildOperationQueues()
         {
             // The order of this list is the execution order: access test, then zip and transfer,
             // then unzip and file attributes, then the database records, and finally unlock and

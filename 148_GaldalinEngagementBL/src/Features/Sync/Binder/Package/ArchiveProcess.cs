@@ -32,7 +32,7 @@ namespace Galdalin.Engagement.BL.Features.Sync.Binder.Package
 		public ArchiveProcess(IWmAdminDataAccessLayer localDataAccessLayer, IWmAdminDataAccessLayer remoteDataAccessLayer,
 			global::Galdalin.KnowledgeCoach.Sync.SyncProcess kcSyncProcess, global::Galdalin.TrialBalance.Sync.SyncProcess tbSyncProcess,
 			FileAccess.IFileAccessLayer localFileAccessLayer, FileAccess.IFileAccessLayer remoteFileAccessLayer,
-			IValidation validation, IPatternFactory patternFactory, IEventFactory eventFactory, IEventWirer eventWirer, IOperationQueueContainer operationQueueContainer,
+			IValidation validation, IPatternFactory patternFactory, Events.IEventFactory eventFactory, IEventWirer eventWirer, IOperationQueueContainer operationQueueContainer,
 			IStatusSink statusSink, IConflictHandler conflictHandler, Parameters parameters, IProcessContainer processContainer) : base(localDataAccessLayer, remoteDataAccessLayer, kcSyncProcess, tbSyncProcess, localFileAccessLayer, remoteFileAccessLayer, validation, patternFactory, eventFactory, eventWirer,
 			new ArchiveBinderOperationController(operationQueueContainer, new WorkpaperOperationControllerFactory(), parameters, statusSink), statusSink, conflictHandler, parameters, processContainer)
 		{
@@ -138,7 +138,7 @@ namespace Galdalin.Engagement.BL.Features.Sync.Binder.Package
 			// reset and its name is fixed to "Package".
 			if (!local)
 			{
-				_parameters.RemoteStaffGuid = StaffGuid.Empty;
+				_parameters.RemoteStaffGuid = (StaffGuid)Guid.Empty;
                 _parameters.RemoteIsLocalFileRoom = false;
                 _parameters.RemoteIsShared = false;
 				_parameters.RemoteStaffName = string.Empty;
@@ -164,7 +164,7 @@ namespace Galdalin.Engagement.BL.Features.Sync.Binder.Package
 
 			_parameters.LocalFileRoomPath = path;
 
-			_parameters.LocalStaffGuid = StaffGuid.Empty;
+			_parameters.LocalStaffGuid = (StaffGuid)Guid.Empty;
             _parameters.LocalIsLocalFileRoom = false;
 			_parameters.LocalStaffName = string.Empty;
 			_parameters.LocalFileRoomName = fileRoom["cfrname"].ToString();
@@ -302,7 +302,7 @@ namespace Galdalin.Engagement.BL.Features.Sync.Binder.Package
 					var dbFlag = (short)localBinder["dbflag"];
 					localBinder["dbflag"] = dbFlag & ~((short)WmAdminDatabaseFlags.SkipValidation);
 
-					localBinder["status"] = (long)BinderStatus.Finalized;
+					localBinder["status"] = (long)Entities.Enums.BinderStatus.Finalized;
 					localBinder["finalizeversion"] = remoteBinder["finalizeversion"];
 					localBinder["archivedlocation"] = string.Empty;
 					localBinder["archivedfilename"] = string.Empty;
@@ -323,7 +323,7 @@ namespace Galdalin.Engagement.BL.Features.Sync.Binder.Package
 				// the database changes through the catch below.
 				foreach (TrialBalanceGuid trialBalanceGuid in _localBinDataAccessLayer.GetTrialBalanceGuids(_parameters.LocalFileRoomGuid, _parameters.BinderGuid))
 				{
-					_tbSyncProcess.DeleteTrialBalance(trialBalanceGuid, flush: true);
+					_tbSyncProcess.DeleteTrialBalance(trialBalanceGuid, true);
 				}
 
 				if (_parameters.LocalKnowledgeCoachBinderGuid.IsValid)
@@ -338,12 +338,12 @@ namespace Galdalin.Engagement.BL.Features.Sync.Binder.Package
 				localBinder["dbflag"] = dbFlag & ~((short)WmAdminDatabaseFlags.SkipValidation);
 				// Status is written as short here, but the restore path above writes Finalized as
 				// long.
-				localBinder["status"] = (short)BinderStatus.Archived;
+				localBinder["status"] = (short)Entities.Enums.BinderStatus.Archived;
 				localBinder["archivedlocation"] = _packageParameters.PackagePath;
 				// The computer name is stored in archivedfilename, and the package path is stored
 				// in archivedlocation.
 				localBinder["archivedfilename"] = _parameters.LocalComputerName;
-				localBinder["archivedby"] = _parameters.LocalStaffGuid.Value;
+				localBinder["archivedby"] = _parameters.LocalStaffGuid.Guid;
 				localBinder["dtarchived"] = DateTime.UtcNow;
 				localBinder["lastchangeddate"] = DateTime.UtcNow;
 				_localDataAccessLayer.SaveChanges("Binder", localBinder.Table);
@@ -354,7 +354,7 @@ namespace Galdalin.Engagement.BL.Features.Sync.Binder.Package
 
 				// The folder is deleted only after the commit. A failure during the transaction
 				// therefore leaves the binder files on disk.
-				_localFileAccessLayer.DeleteDirectory(_parameters.LocalBinderPath, flattenOrMoveToRecycleBin: true);
+				_localFileAccessLayer.DeleteDirectory(_parameters.LocalBinderPath, true);
 			}
 			catch (Exception)
 			{

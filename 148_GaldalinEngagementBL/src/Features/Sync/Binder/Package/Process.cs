@@ -49,13 +49,13 @@ namespace Galdalin.Engagement.BL.Features.Sync.Binder.Package
         public Process(
             IWmAdminDataAccessLayer localDataAccessLayer,
             IWmAdminDataAccessLayer remoteDataAccessLayer,
-            KnowledgeCoach.Sync.SyncProcess kcSyncProcess,
-            TrialBalance.Sync.SyncProcess tbSyncProcess,
+            Galdalin.KnowledgeCoach.Sync.SyncProcess kcSyncProcess,
+            Galdalin.TrialBalance.Sync.SyncProcess tbSyncProcess,
             IFileAccessLayer localFileAccessLayer,
             IFileAccessLayer remoteFileAccessLayer,
             IValidation validation,
-            IPatternFactory patternFactory,
-            IEventFactory eventFactory,
+            Binder.Patterns.IPatternFactory patternFactory,
+            Events.IEventFactory eventFactory,
             IEventWirer eventWirer,
             IOperationQueueContainer operationQueueContainer,
             IStatusSink statusSink,
@@ -74,7 +74,7 @@ namespace Galdalin.Engagement.BL.Features.Sync.Binder.Package
                 patternFactory,
                 eventFactory,
                 eventWirer,
-                new BinderOperationController(
+                new Operations.BinderOperationController(
                     operationQueueContainer,
                     new WorkpaperOperationControllerFactory(),
                     parameters,
@@ -90,13 +90,13 @@ namespace Galdalin.Engagement.BL.Features.Sync.Binder.Package
         public Process(
             IWmAdminDataAccessLayer localDataAccessLayer,
             IWmAdminDataAccessLayer remoteDataAccessLayer,
-            KnowledgeCoach.Sync.SyncProcess kcSyncProcess,
-            TrialBalance.Sync.SyncProcess tbSyncProcess,
+            Galdalin.KnowledgeCoach.Sync.SyncProcess kcSyncProcess,
+            Galdalin.TrialBalance.Sync.SyncProcess tbSyncProcess,
             IFileAccessLayer localFileAccessLayer,
             IFileAccessLayer remoteFileAccessLayer,
             IValidation validation,
-            IPatternFactory patternFactory,
-            IEventFactory eventFactory,
+            Binder.Patterns.IPatternFactory patternFactory,
+            Events.IEventFactory eventFactory,
             IEventWirer eventWirer,
             IBinderOperationController binderOperationController,
             IStatusSink statusSink,
@@ -297,7 +297,7 @@ namespace Galdalin.Engagement.BL.Features.Sync.Binder.Package
             }
 
             // remote
-            _parameters.RemoteStaffGuid = StaffGuid.Empty;
+            _parameters.RemoteStaffGuid = (StaffGuid)Guid.Empty;
             _parameters.RemoteIsLocalFileRoom = false;
             _parameters.RemoteIsShared = false;
             _parameters.RemoteStaffName = String.Empty;
@@ -431,7 +431,7 @@ namespace Galdalin.Engagement.BL.Features.Sync.Binder.Package
                 // names the physical table, and Distinct keeps a table shared by several entries
                 // from being upgraded more than once.
                 foreach (string tableName in adminSyncTableNames
-                                                    .Select(tn => tn.Split(Constants.TableName.SubTableNameDelimiter, StringSplitOptions.RemoveEmptyEntries).First())
+                                                    .Select(tn => tn.Split(Sync.Constants.TableName.SubTableNameDelimiter, StringSplitOptions.RemoveEmptyEntries).First())
                                                     .Distinct())
                 {
                     wmAdminDataAccessLayer.UpdateSchema(_localDataAccessLayer, tableName);
@@ -446,7 +446,7 @@ namespace Galdalin.Engagement.BL.Features.Sync.Binder.Package
                 binSyncTableNames.Add("Doc");
 
                 foreach (string tableName in binSyncTableNames
-                                                .Select(tn => tn.Split(Constants.TableName.SubTableNameDelimiter, StringSplitOptions.RemoveEmptyEntries).First())
+                                                .Select(tn => tn.Split(Sync.Constants.TableName.SubTableNameDelimiter, StringSplitOptions.RemoveEmptyEntries).First())
                                                 .Distinct())
                 {
                     wmBinDataAccessLayer.UpdateSchema(_localBinDataAccessLayer, tableName);

@@ -61,7 +61,7 @@ namespace Galdalin.Engagement.BL.Features.Sync.Binder.Patterns
                         // DocHistGuid. LocalBinDataAccessLayer and RemoteBinDataAccessLayer must
                         // be set before a "Doc" pattern is requested, because the constructors
                         // never assign them.
-                        var localDocHist = LocalBinDataAccessLayer.GetData("DocHist", localSubsetPattern, orderBy: new List<string>() { "DocHistGuid" });
+                        var localDocHist = LocalBinDataAccessLayer.GetData("DocHist", localSubsetPattern, orderByColumns: new List<string>() { "DocHistGuid" });
                         // When one side returns no DocHist data, an empty table with the other
                         // side's schema stands in, so the Doc comparison always receives two
                         // tables of the same shape.
@@ -69,7 +69,7 @@ namespace Galdalin.Engagement.BL.Features.Sync.Binder.Patterns
                         {
                             localDocHist = RemoteBinDataAccessLayer.GetSchema("DocHist");
                         }
-                        var remoteDocHist = RemoteBinDataAccessLayer.GetData("DocHist", remoteSubsetPattern, orderBy: new List<string>() { "DocHistGuid" })
+                        var remoteDocHist = RemoteBinDataAccessLayer.GetData("DocHist", remoteSubsetPattern, orderByColumns: new List<string>() { "DocHistGuid" })
                             ?? LocalBinDataAccessLayer.GetSchema("DocHist");
                         // The factory passes itself in, so the Doc comparison can build further
                         // patterns through the same overrides.
@@ -169,7 +169,7 @@ namespace Galdalin.Engagement.BL.Features.Sync.Binder.Patterns
                 case "Binder_Team":
                     {
                         subsetPattern = new SubsetPattern();
-                        subsetPattern.AddColumnValue("bid", _parameters.BinderGuid);
+                        subsetPattern.AddColumnValue("bid", (System.Guid)_parameters.BinderGuid);
                         break;
                     }
 
@@ -214,9 +214,9 @@ namespace Galdalin.Engagement.BL.Features.Sync.Binder.Patterns
                          || (fileRoomGuid == _parameters.RemoteFileRoomGuid
                                 && _parameters.RemoteIsLocalFileRoom))
                         {
-                            subsetPattern.AddColumnValue("lfrguid", fileRoomGuid);
+                            subsetPattern.AddColumnValue("lfrguid", (System.Guid)fileRoomGuid);
                         }
-                        subsetPattern.AddColumnValue("bid", _parameters.BinderGuid);
+                        subsetPattern.AddColumnValue("bid", (System.Guid)_parameters.BinderGuid);
                         break;
                     }
                 case "NoteTo":
@@ -232,8 +232,8 @@ namespace Galdalin.Engagement.BL.Features.Sync.Binder.Patterns
                 case "SyncHist":
                 case "TabNoteTo":
                     {
-                        subsetPattern.AddColumnValue("lfrguid", fileRoomGuid);
-                        subsetPattern.AddColumnValue("bid", _parameters.BinderGuid);
+                        subsetPattern.AddColumnValue("lfrguid", (System.Guid)fileRoomGuid);
+                        subsetPattern.AddColumnValue("bid", (System.Guid)_parameters.BinderGuid);
                         break;
                     }
                 default:
@@ -293,9 +293,9 @@ namespace Galdalin.Engagement.BL.Features.Sync.Binder.Patterns
                          || (fileRoomGuid == _parameters.RemoteFileRoomGuid
                                 && _parameters.RemoteIsLocalFileRoom))
                         {
-                            subsetPattern.AddColumnValue("lfrguid", fileRoomGuid);
+                            subsetPattern.AddColumnValue("lfrguid", (System.Guid)fileRoomGuid);
                         }
-                        subsetPattern.AddColumnValue("bid", _parameters.BinderGuid);
+                        subsetPattern.AddColumnValue("bid", (System.Guid)_parameters.BinderGuid);
                         break;
                     }
                 default:
@@ -313,7 +313,7 @@ namespace Galdalin.Engagement.BL.Features.Sync.Binder.Patterns
                 case "DocNote":
                 case "DocSignOff":
                     {
-                        subsetPattern.AddColumnValue("did", workpaperGuid);
+                        subsetPattern.AddColumnValue("did", (System.Guid)workpaperGuid);
                         break;
                     }
                 case "NoteTo":

@@ -11,7 +11,7 @@ namespace Galdalin.Engagement.BL.Features.Sync.Firm.Patterns
     /// Adds file-room-scoped patterns for the firm tables, and falls back to the base factory for
     /// every other table.
     /// </summary>
-    public class PatternFactory : Galdalin.Engagement.BL.Features.Sync.Patterns.PatternFactory
+    public class PatternFactory : Galdalin.Engagement.BL.Features.Sync.Patterns.PatternFactory, IPatternFactory
     {
         public IPreservePattern CreatePreservePattern(string tableName, FileRoomGuid fileRoomGuid)
         {
@@ -37,7 +37,7 @@ namespace Galdalin.Engagement.BL.Features.Sync.Firm.Patterns
                     var subsetPattern = new SubsetPattern();
                     // The column name is lowercase here but mixed case in the preserve pattern.
                     // Both must resolve to the same column.
-                    subsetPattern.AddColumnValue("lfrguid", fileRoomGuid);
+                    subsetPattern.AddColumnValue("lfrguid", (System.Guid)fileRoomGuid);
                     return subsetPattern;
                 default:
                     return base.CreateSubsetPattern(tableName);

@@ -10,7 +10,7 @@ namespace Galdalin.Engagement.BL.Features.Sync.MoveBinder.Events
     /// Event factory for moving binders: adds handling for the "Doc" table and leaves every other
     /// table to the base factory.
     /// </summary>
-    public class EventFactory : Galdalin.Engagement.BL.Features.Sync.Events.EventFactory
+    public class EventFactory : Galdalin.Engagement.BL.Features.Sync.Events.EventFactory, IEventFactory
     {
         protected readonly IWmAdminDataAccessLayer _localAdminDataAccessLayer;
         protected readonly IWmAdminDataAccessLayer _remoteAdminDataAccessLayer;

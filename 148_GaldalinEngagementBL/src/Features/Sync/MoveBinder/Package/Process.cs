@@ -266,7 +266,7 @@ namespace Galdalin.Engagement.BL.Features.Sync.MoveBinder.Package
     protected override void SyncBinderBinInformation()
     {
       this.CreateSelectedWorkpapersTempTable(this._parameters.SelectedWorkpapers);
-      this.SyncTables(Process._binderBinTablesToSync, this._localBinDataAccessLayer, this._remoteBinDataAccessLayer);
+      this.SyncTables(this._binderBinTablesToSync, this._localBinDataAccessLayer, this._remoteBinDataAccessLayer);
       // After receiving, the bin data points the binder at the local file room as its central file
       // room.
       if (!this._packageParameters.CreateOrReceive)

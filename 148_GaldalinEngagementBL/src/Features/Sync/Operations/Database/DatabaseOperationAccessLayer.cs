@@ -181,7 +181,7 @@ namespace Galdalin.Engagement.BL.Features.Sync.Operations.Database
             binDataAccessLayer.CommitDoc(operation.FileRoomGuid,
                                          operation.BinderGuid,
                                          operation.WorkpaperGuid,
-                                         totalLastWriteTime: operation.GetTotalLastWriteTime());
+                                         operation.GetTotalLastWriteTime());
         }
 
         private void ExecuteDatabaseRollbackWorkpaper(DatabaseRollbackWorkpaperOperation operation)
@@ -231,8 +231,8 @@ namespace Galdalin.Engagement.BL.Features.Sync.Operations.Database
 
             var syncProcess = GetKnowledgeCoachSyncProcess();
 
-            syncProcess.SyncTitleVersion(localBinderGuid: operation.LocalKnowledgeCoachBinderGuid,
-                                         remoteBinderGuid: operation.RemoteKnowledgeCoachBinderGuid);
+            syncProcess.SyncTitleVersion(operation.LocalKnowledgeCoachBinderGuid,
+                                         operation.RemoteKnowledgeCoachBinderGuid);
         }
 
         private void ExecuteDatabaseDeleteKnowledgeCoachWorkpaper(DatabaseDeleteKnowledgeCoachWorkpaperOperation operation)
@@ -242,9 +242,9 @@ namespace Galdalin.Engagement.BL.Features.Sync.Operations.Database
 
             var syncProcess = GetKnowledgeCoachSyncProcess();
 
-            syncProcess.DeleteWorkpaper(workpaperGuid: operation.WorkpaperGuid,
-                                        knowledgeCoachBinderGuid: operation.KnowledgeCoachBinderGuid,
-                                        local: operation.Local);
+            syncProcess.DeleteWorkpaper(operation.WorkpaperGuid,
+                                        operation.KnowledgeCoachBinderGuid,
+                                        operation.Local);
         }
 
         private void ExecuteDatabaseSyncKnowledgeCoachWorkpaper(DatabaseSyncKnowledgeCoachWorkpaperOperation operation)
@@ -254,10 +254,10 @@ namespace Galdalin.Engagement.BL.Features.Sync.Operations.Database
 
             var syncProcess = GetKnowledgeCoachSyncProcess();
 
-            syncProcess.SyncSingleWorkpaper(workpaperGuid: operation.WorkpaperGuid,
-                                            localWorkpaperTitleGuid: operation.LocalKnowledgeCoachBinderGuid,
-                                            remoteWorkpaperTitleGuid: operation.RemoteKnowledgeCoachBinderGuid,
-                                            winner: operation.Winner);
+            syncProcess.SyncSingleWorkpaper(operation.WorkpaperGuid,
+                                            operation.LocalKnowledgeCoachBinderGuid,
+                                            operation.RemoteKnowledgeCoachBinderGuid,
+                                            operation.Winner);
         }
 
         private void ExecuteDatabaseSyncKnowledgeCoachContentForBinder(DatabaseSyncKnowledgeCoachContentForBinderOperation operation)
@@ -272,8 +272,8 @@ namespace Galdalin.Engagement.BL.Features.Sync.Operations.Database
             {
                 var syncProcess = GetKnowledgeCoachSyncProcess();
 
-                syncProcess.SyncContentLibraryForBinder(localBinderGuid: operation.LocalKnowledgeCoachBinderGuid,
-                                                        remoteBinderGuid: operation.RemoteKnowledgeCoachBinderGuid);
+                syncProcess.SyncContentLibraryForBinder(operation.LocalKnowledgeCoachBinderGuid,
+                                                        operation.RemoteKnowledgeCoachBinderGuid);
             }
         }
 
@@ -288,13 +288,13 @@ namespace Galdalin.Engagement.BL.Features.Sync.Operations.Database
             // the binder's stored mapping is neither read nor deleted. Without one, the GUID comes
             // from the binder database, and a missing or invalid result means there is nothing to
             // delete.
-            var trialBalanceGuid = (TrialBalanceGuid)(operation.ConflictWorkpaperGuid != null && operation.ConflictWorkpaperGuid.IsValid ? operation.ConflictWorkpaperGuid : binDataAccessLayer.GetTrialBalanceGuid(fileRoomGuid: operation.FileRoomGuid, binderGuid: operation.BinderGuid, workpaperGuid: operation.WorkpaperGuid));
+            var trialBalanceGuid = (TrialBalanceGuid)(Guid)(operation.ConflictWorkpaperGuid != null && operation.ConflictWorkpaperGuid.IsValid ? operation.ConflictWorkpaperGuid : binDataAccessLayer.GetTrialBalanceGuid(fileRoomGuid: operation.FileRoomGuid, binderGuid: operation.BinderGuid, workpaperGuid: operation.WorkpaperGuid));
 
             if (trialBalanceGuid != null && trialBalanceGuid.IsValid)
             {
                 var syncProcess = GetTrialBalanceSyncProcess();
 
-                syncProcess.DeleteTrialBalance(trialBalanceGuid, local: operation.Local);
+                syncProcess.DeleteTrialBalance(trialBalanceGuid, operation.Local);
 
                 // The mapping row is removed only when it was the source of the GUID, so a
                 // conflict copy never clears the workpaper's own link.
@@ -314,7 +314,7 @@ namespace Galdalin.Engagement.BL.Features.Sync.Operations.Database
 
             var remoteBinDataAccessLayer = GetBinDataAccessLayer(_remoteComputerName, operation.RemoteBinDatabaseName);
 
-            var localTrialBalanceGuid = (TrialBalanceGuid)(operation.ConflictWorkpaperGuid != null && operation.ConflictWorkpaperGuid.IsValid ? operation.ConflictWorkpaperGuid : localBinDataAccessLayer.GetTrialBalanceGuid(fileRoomGuid: operation.LocalFileRoomGuid, binderGuid: operation.BinderGuid, workpaperGuid: operation.WorkpaperGuid));
+            var localTrialBalanceGuid = (TrialBalanceGuid)(Guid)(operation.ConflictWorkpaperGuid != null && operation.ConflictWorkpaperGuid.IsValid ? operation.ConflictWorkpaperGuid : localBinDataAccessLayer.GetTrialBalanceGuid(fileRoomGuid: operation.LocalFileRoomGuid, binderGuid: operation.BinderGuid, workpaperGuid: operation.WorkpaperGuid));
 
             var remoteTrialBalanceGuid = remoteBinDataAccessLayer.GetTrialBalanceGuid(fileRoomGuid: operation.RemoteFileRoomGuid, binderGuid: operation.BinderGuid, workpaperGuid: operation.WorkpaperGuid);
 
@@ -339,7 +339,7 @@ namespace Galdalin.Engagement.BL.Features.Sync.Operations.Database
 
             // A false result is turned into an exception so that an enclosing atomic operation
             // rolls back, including the GUID rows inserted just above.
-            var success = syncProcess.SyncSingleTrialBalance(localTrialBalanceGuid: localTrialBalanceGuid, remoteTrialBalanceGuid: remoteTrialBalanceGuid, winner: operation.Winner, conflictMessage: out var exceptionMessage);
+            var success = syncProcess.SyncSingleTrialBalance(localTrialBalanceGuid, remoteTrialBalanceGuid, operation.Winner, out var exceptionMessage);
 
             if (!success)
                 throw new Exception(exceptionMessage);
@@ -453,10 +453,10 @@ namespace Galdalin.Engagement.BL.Features.Sync.Operations.Database
             if (_kcSyncProcess == null)
             {
                 _kcSyncProcess = new Galdalin.KnowledgeCoach.Sync.SyncProcess();
-                _kcSyncProcess.CreateLocalDataAccessLayer(localComputerName: _localComputerName, localIsLocalFileRoom: _localIsLocalFileRoom);
+                _kcSyncProcess.CreateLocalDataAccessLayer(_localComputerName, _localIsLocalFileRoom);
 
                 if (string.IsNullOrEmpty(_packagePath))
-                    _kcSyncProcess.CreateRemoteDataAccessLayer(remoteComputerName: _remoteComputerName, remoteIsLocalFileRoom: _remoteIsLocalFileRoom);
+                    _kcSyncProcess.CreateRemoteDataAccessLayer(_remoteComputerName, _remoteIsLocalFileRoom);
                 else
                     _kcSyncProcess.CreateRemoteDataAccessLayerXml(xmlPath: _packagePath);
 
@@ -478,10 +478,10 @@ namespace Galdalin.Engagement.BL.Features.Sync.Operations.Database
             if (_tbSyncProcess == null)
             {
                 _tbSyncProcess = new Galdalin.TrialBalance.Sync.SyncProcess();
-                _tbSyncProcess.CreateLocalDataAccessLayer(localComputerName: _localComputerName, localIsLocalFileRoom: _localIsLocalFileRoom);
+                _tbSyncProcess.CreateLocalDataAccessLayer(_localComputerName, _localIsLocalFileRoom);
 
                 if (string.IsNullOrEmpty(_packagePath))
-                    _tbSyncProcess.CreateRemoteDataAccessLayer(remoteComputerName: _remoteComputerName, remoteIsLocalFileRoom: _remoteIsLocalFileRoom);
+                    _tbSyncProcess.CreateRemoteDataAccessLayer(_remoteComputerName, _remoteIsLocalFileRoom);
                 else
                     _tbSyncProcess.CreateRemoteDataAccessLayerXml(xmlPath: _packagePath);
 

@@ -1,0 +1,16 @@
+// The event source interfaces named by [ComSourceInterfaces] on ComTickmarkData and ComAoptxQueries; declared
+// nowhere in the tree. The classes raise no events, so they declare no members.
+using System.Runtime.InteropServices;
+
+namespace Galdalin.TrialBalance.ComServer32
+{
+    [ComVisible(true), InterfaceType(ComInterfaceType.InterfaceIsIDispatch)]
+    public interface ITickmarkDataDispatch
+    {
+    }
+
+    [ComVisible(true), InterfaceType(ComInterfaceType.InterfaceIsIDispatch)]
+    public interface IAoptxQueriesDispatch
+    {
+    }
+}

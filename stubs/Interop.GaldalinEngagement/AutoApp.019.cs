@@ -1,0 +1,34 @@
+// Stands in for the interop assembly of the engagement program's COM automation server (type library
+// "GaldalinEngagement"): the AutoApp members behind the AutoAppProxy calls of 019 (binder, client, sign-off, period
+// date, licence and workpaper state lookups), beside those in AutoApp.cs.
+namespace GaldalinEngagement
+{
+    public partial interface AutoApp
+    {
+        string GetLogonSqlComputerName();
+        object GetClientInfoByClientGUID(string clientGuid, int infoWanted);
+        object GetBinderCollection(string clientGuid);
+        object GetClientCollection(int sortOption);
+        bool GetRight(string binderGuid, int userRightCategory, int userRight);
+        bool HasBinderAccessRights(string binderGuid);
+        string GetBinderLastSync(string binderGuid);
+        string GetBinderInfo(string binderGuid, int binderInfoIndex);
+        object GetSignOffCollection(string binderGuid, string workpaperGuid, int signOffPerson);
+        string GetUniqueName(string binderGuid, string name);
+        object WPRefGUIDToTBsCollection(string binderGuid);
+        bool GetFensaTiaLicense(string binderGuid, string productLicenseGuid);
+        string CYBDATE(string binderGuid);
+        string PPBDATE(string binderGuid, int period);
+        string PPEDATE(string binderGuid, int period);
+        string PYEDATE(string binderGuid, int period);
+        void SetDynaLinkStatus(string binderGuid, string workpaperGuid, bool status);
+        void SetQuickLinkStatus(string binderGuid, string workpaperGuid, bool status);
+        bool SetFreezeUnfreezeWorkpaper(string binderGuid, string workpaperGuid, bool freeze);
+        void OpenBinder(string binderGuid);
+        object GetAllTBCollection(string binderGuid);
+        string GetClientInfo(string binderGuid, int clientInfoIndex);
+        string GetFirmInfo(string binderGuid, int firmInfoIndex);
+        string PYBDATE(string binderGuid, int period, int periodSequenceType);
+        string InsertWorkpaper(string filePath, string binderGuid, string tabGuid, string name, string index, int workpaperType);
+    }
+}

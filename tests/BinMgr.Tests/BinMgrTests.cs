@@ -1,0 +1,72 @@
+using System;
+using System.Collections;
+using System.Drawing;
+using System.Reflection;
+using BinMgr;
+using DBBinMgr;
+using Dundas.Charting.WinControl;
+using Galdalin.Engagement.Data.Enums;
+using Xunit;
+
+namespace BinMgr.Tests
+{
+    // One class: the bin manager keeps its session (server, mode, global bin settings) in MainWindow's statics.
+    public class BinMgrTests
+    {
+        private static BinDatabase.DBBinData Bin(string guid, string name, int sizeMB)
+        {
+            return new BinDatabase.DBBinData { BinGUID = guid, BinName = name, BinMDBSize = sizeMB };
+        }
+
+        [Fact]
+        public void TheCapacityViewCapsEachBarAtTheMaximumAndMarksThePrimaryBin()
+        {
+            var primary = Guid.NewGuid();
+            MainWindow.m_binMode = BinMode.WM;
+            MainWindow.m_bUpdateBinSpaceUsage = false;
+            MainWindow.m_globalBinData = new BinDatabase.DBBinGlobalData
+            {
+                ActiveBin = primary.ToString("B").ToUpperInvariant(),
+                DBSizeIsLimited = true,
+                MaxDBSizeInMB = 10240,
+                WarnThreshold = 6000,
+                AlertThreshold = 8000
+            };
+
+            using (var window = new MainWindow())
+            using (var panel = new RightPanel(window))
+            {
+                panel.ShowBinUsageView(new ArrayList { Bin(Guid.NewGuid().ToString(), "Bin1", 12000), Bin(primary.ToString(), "Bin2", 300) });
+
+                var chart = (Chart)typeof(RightPanel).GetField("chartBinSpace", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(panel);
+                var points = chart.Series[0].Points;
+                Assert.Equal(10240, points[0].YValues[0]);
+                Assert.Equal("Bin1", points[0].AxisLabel);
+                Assert.Equal(300, points[1].YValues[0]);
+                Assert.Equal("Bin2\n(Primary)", points[1].AxisLabel);
+                Assert.Equal(Color.Gold, points[1].Color);
+
+                var axis = chart.ChartAreas["Default"].AxisY;
+                Assert.Equal(10240, axis.Maximum);
+                Assert.Equal(5, axis.StripLines.Count);
+                Assert.Equal(6000, axis.StripLines[1].IntervalOffset);
+                Assert.Equal(2000, axis.StripLines[1].StripWidth);
+                Assert.Equal(8000, axis.StripLines[2].IntervalOffset);
+                Assert.Equal(2, chart.ChartAreas["Default"].AxisX.View.Size);
+                Assert.Equal(ERightPanelFocus.eCapacityView, panel.IsFocus());
+            }
+        }
+
+        [Fact]
+        public void DeletingABinWithoutTheServersSocketServiceReportsTheFailure()
+        {
+            // Nothing listens on 127.0.0.1's socket service port here.
+            MainWindow.m_strServerName = "127.0.0.1";
+            MainWindow.m_bCFR = true;
+            string error = "";
+
+            Assert.False(new DBBins().DeleteBin(ApplicationType.WorkpaperManagement, Guid.NewGuid().ToString(), ref error));
+            Assert.NotEqual(string.Empty, error);
+        }
+    }
+}

@@ -1,0 +1,73 @@
+using Galdalin.Engagement.BL;
+using Galdalin.Engagement.BL.Features.Authentication;
+using Galdalin.Engagement.BL.Features.PasswordRules;
+using Galdalin.Engagement.UI.Authentication;
+using Galdalin.Engagement.UI.DoubleClickCFRBinderMessage;
+using Xunit;
+
+namespace Galdalin.Engagement.UI.Tests
+{
+    public class EngagementUITests
+    {
+        private class FakeView : IDoubleClickCfrBinderMessageView
+        {
+            public DoubleClickCfrBinderMessageViewModel ViewModel;
+            public bool Closed;
+            public void DataBind() { }
+            public void Attach(DoubleClickCfrBinderMessageViewModel viewModel) { ViewModel = viewModel; }
+            public void Attach(IDoubleClickCfrBinderMessagePresenter presenter) { }
+            public void ShowDialog() { }
+            public void Close() { Closed = true; }
+            public void Dispose() { }
+        }
+
+        [Fact]
+        public void DoubleClickCfrBinder_OkStoresTheChosenActionAndCancelStoresCancel()
+        {
+            var orchestrator = new DoubleClickCfrBinderMessageOrchestrator(null);
+            var view = new FakeView();
+            var presenter = new DoubleClickCfrBinderMessagePresenter(orchestrator, null, view);
+
+            presenter.RefreshView();
+            Assert.Equal(RemoteBinderAction.Synchronize, view.ViewModel.SelectedAction);
+
+            view.ViewModel.SynchronizeAndOpen = false;
+            view.ViewModel.ViewBinderContents = true;
+            presenter.Ok();
+            Assert.Equal(RemoteBinderAction.ViewBinder, orchestrator.GetRemoteBinderAction());
+            Assert.True(view.Closed);
+
+            presenter.Cancel();
+            Assert.Equal(RemoteBinderAction.Cancel, orchestrator.GetRemoteBinderAction());
+        }
+
+        [Fact]
+        public void DoubleClickCfrBinder_ChoicesRankSynchronizeThenOpenLfrThenViewBinder()
+        {
+            var viewModel = new DoubleClickCfrBinderMessageViewModel { OpenLfr = true, ViewBinderContents = true };
+            Assert.Equal(RemoteBinderAction.OpenLfr, viewModel.SelectedAction);
+
+            viewModel.SynchronizeAndOpen = true;
+            Assert.Equal(RemoteBinderAction.Synchronize, viewModel.SelectedAction);
+
+            Assert.Equal(RemoteBinderAction.Cancel, new DoubleClickCfrBinderMessageViewModel().SelectedAction);
+        }
+
+        [Fact]
+        public void AuthenticationResults_UnknownUserAndWrongPasswordShareOneMessage()
+        {
+            var translator = new AuthenticationResultsTranslator();
+            string Login(PasswordRuleResultValue value) => translator.Translate(new AuthenticationResult { Value = value }).Value;
+
+            Assert.Equal(string.Empty, Login(PasswordRuleResultValue.Pass));
+            Assert.StartsWith("You have entered an invalid login name and/or password.", Login(PasswordRuleResultValue.Fail));
+            Assert.Equal(Login(PasswordRuleResultValue.Fail), Login(PasswordRuleResultValue.FailIncorrectCaseOnly));
+            Assert.Equal("You must change your password because it is expired.", Login(PasswordRuleResultValue.PassRequestChangeExpired));
+
+            // Changing a password, the case-only mismatch gets its own hint; no outcome means nothing to show.
+            var change = translator.TranslateChangePasswordAuthenticationResults(new AuthenticationResult { Value = PasswordRuleResultValue.FailIncorrectCaseOnly });
+            Assert.StartsWith("You have typed your password with incorrect upper and lower case.", change.Value);
+            Assert.Equal(string.Empty, translator.TranslateChangePasswordAuthenticationResults(null).Value);
+        }
+    }
+}

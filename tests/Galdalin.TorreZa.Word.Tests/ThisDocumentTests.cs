@@ -1,0 +1,152 @@
+using System;
+using System.Collections.Generic;
+using System.Runtime.Remoting.Messaging;
+using System.Runtime.Remoting.Proxies;
+using Galdalin.TorreZa.DataAccess;
+using Galdalin.TorreZa.Word;
+using Galdalin.TorreZa.Word.BusinessLogic;
+using Microsoft.VisualStudio.Tools.Applications.Runtime;
+using Xunit;
+using WD = Microsoft.Office.Interop.Word;
+
+namespace Galdalin.TorreZa.Word.Tests
+{
+    /// <summary>Word's objects as proxies whose properties sit in a dictionary (Word is not here).</summary>
+    public class WordObject : RealProxy
+    {
+        public readonly Dictionary<string, object> Values = new Dictionary<string, object>();
+
+        private WordObject(Type type) : base(type) { }
+
+        public static T Make<T>(out WordObject proxy)
+        {
+            proxy = new WordObject(typeof(T));
+            return (T)proxy.GetTransparentProxy();
+        }
+
+        public override IMessage Invoke(IMessage msg)
+        {
+            var call = (IMethodCallMessage)msg;
+            object result = null;
+            if (call.MethodName.StartsWith("get_") && call.ArgCount == 0)
+                Values.TryGetValue(call.MethodName.Substring(4), out result);
+            else if (call.MethodName.StartsWith("set_") && call.ArgCount == 1)
+                Values[call.MethodName.Substring(4)] = call.Args[0];
+            Type returnType = ((System.Reflection.MethodInfo)call.MethodBase).ReturnType;
+            if (result == null && returnType.IsValueType && returnType != typeof(void))
+                result = Activator.CreateInstance(returnType);
+            return new ReturnMessage(result, call.Args, call.ArgCount, call.LogicalCallContext, call);
+        }
+    }
+
+    /// <summary>Plays Word's VSTO runtime once per run: ThisDocument may be attached only once (Globals).</summary>
+    public class WordHost : IRuntimeServiceProvider, IHostItemProvider
+    {
+        public readonly WordObject Application;
+        public readonly WordObject Document;
+        public readonly ThisDocument ThisDocument;
+
+        public WordHost()
+        {
+            var application = WordObject.Make<WD.Application>(out Application);
+            var document = WordObject.Make<WD.Document>(out Document);
+            Application.Values["ScreenUpdating"] = true;
+            Document.Values["FullName"] = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "Plain.doc");
+            Document.Values["Name"] = "Plain.doc";
+            Document.Values["Application"] = application;
+            items["Application"] = application;
+            items["ThisDocument"] = document;
+            ThisDocument = new ThisDocument(this);
+            IStartup startup = ThisDocument;
+            startup.Initialize();
+            startup.InitializeDataBindings();
+            startup.FinishInitialization();
+        }
+
+        private readonly Dictionary<string, object> items = new Dictionary<string, object>();
+
+        public object GetService(Type serviceType) { return serviceType == typeof(IHostItemProvider) ? this : null; }
+
+        public object GetHostObject(Type primaryType, string primaryCookie) { return items[primaryCookie]; }
+    }
+
+    public class ThisDocumentTests : IClassFixture<WordHost>
+    {
+        private readonly WordHost host;
+
+        public ThisDocumentTests(WordHost host) { this.host = host; }
+
+        [Fact]
+        public void StartupOfAPlainDocumentFindsNoTorreZaWorkpaperAndRestoresScreenUpdating()
+        {
+            Assert.Same(host.ThisDocument, Globals.ThisDocument);
+            Assert.False(host.ThisDocument.IsThisDocumentKTDoc);
+            Assert.False(host.ThisDocument.ErrorDuringStartup);
+            Assert.Equal(true, host.Application.Values["ScreenUpdating"]);
+        }
+    }
+
+    public class MergeRuleTests
+    {
+        [Fact]
+        public void ACellDeltaIsKeptOnlyWhenItsKindIsKept()
+        {
+            var answer = new CustomizedCellDelta(null) { Kind = CellKind.Answer };
+            var comment = new CustomizedCellDelta(null) { Kind = CellKind.Comment };
+            var customization = new CustomizedCellDelta(null) { Kind = CellKind.Customization };
+            var tickMark = new CustomizedCellDelta(null) { Kind = CellKind.TickMark };
+
+            Assert.True(answer.IsValidCell(true, false, false));
+            Assert.False(answer.IsValidCell(false, true, true));
+            Assert.True(comment.IsValidCell(false, true, false));
+            Assert.False(comment.IsValidCell(true, false, true));
+            Assert.True(customization.IsValidCell(false, false, true));
+            Assert.False(customization.IsValidCell(true, true, false));
+            Assert.False(tickMark.IsValidCell(true, true, true));
+        }
+
+        [Fact]
+        public void RowDeltasSortByTheirAbsolutePositionInTheTable()
+        {
+            var creator = new Galdalin.TorreZa.Compare.CompareKTWorkpaper();
+            var deltas = new DeltaCollection(creator);
+            foreach (int position in new[] { 3, 1, 2 })
+                deltas.Add(new CustomizedRowDelta(creator) { AbsolutePositionIndex = position });
+
+            deltas.SortByRowAbsolutePosition();
+
+            Assert.Equal(new[] { 1, 2, 3 }, deltas.ConvertAll(d => ((CustomizedRowDelta)d).AbsolutePositionIndex));
+        }
+    }
+
+    public class MergeCountTests
+    {
+        [Fact]
+        public void TheTotalCountsEveryKindButOnlyDeltasLeftMakeACustomization()
+        {
+            var merge = new MergeCustomization { ModifiedRows = 2, DeletedRows = 1, InsertedRows = 3, DeletedTables = 1 };
+
+            Assert.Equal(7, merge.TotalCustomizations);
+            Assert.False(merge.HasCustomization);
+            merge.ChangedDeltaList.Add(new CustomizedRowDelta(merge));
+            Assert.True(merge.HasCustomization);
+        }
+    }
+
+    public class ConsistencyErrorTests
+    {
+        [Fact]
+        public void TheHeadingNamesTheTableAndSaysWhetherARowErrorIsResolved()
+        {
+            var table = new WorkpaperTable { TableGuid = new Guid("11111111-2222-3333-4444-555555555555") };
+            var error = new ConsistencyError { DALTable = table, Specifier = ConsistencyErrorSpecifier.DocumentRow };
+
+            Assert.Equal("Consistency error in Document Table {11111111-2222-3333-4444-555555555555}. Selected Row is missing in DAL. Error is not Resolved.", error.HeadingText);
+            error.IsResolved = true;
+            Assert.Equal("There was Consistency Error in Document Table {11111111-2222-3333-4444-555555555555}. Error is Resolved.", error.HeadingText);
+            // A column error gets no resolved/not-resolved suffix.
+            error.ColumnErrorSpecifier = ConsistencyErrorSpecifier.DalColumn;
+            Assert.Equal("There was Consistency Error in Document Table {11111111-2222-3333-4444-555555555555}. ", error.HeadingText);
+        }
+    }
+}
