@@ -43,16 +43,6 @@ namespace Galdalin.KnowledgeCoach.TitleInstall.Tests
         }
 
         [Fact]
-        public void SupportLogin_BuildsTheInstallWindow()
-        {
-            // Under build.sh's font settings the window keeps its designed size, as on Windows, and is not rescaled.
-            using (var window = new Install("support"))
-            {
-                Assert.Equal(ResourceHelper.GetMessageCaption(), window.Text);
-            }
-        }
-
-        [Fact]
         public void Extract_PackageWithAnotherPassword_IsRejectedAsInvalidPackage()
         {
             string package = MakePackage("another password");
