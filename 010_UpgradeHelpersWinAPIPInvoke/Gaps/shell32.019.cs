@@ -5,7 +5,7 @@ using System.Runtime.InteropServices;
 namespace UpgradeHelpers.WinAPI.PInvoke.UnsafeNative
 {
 	[System.Security.SuppressUnmanagedCodeSecurity]
-	static class shell32
+	static partial class shell32
 	{
 		[DllImport("shell32.dll", EntryPoint = "ShellExecuteA", ExactSpelling = true, CharSet = CharSet.Ansi, SetLastError = true)]
 		public static extern int ShellExecute(int hwnd, [MarshalAs(UnmanagedType.VBByRefStr)] ref string lpOperation, [MarshalAs(UnmanagedType.VBByRefStr)] ref string lpFile, [MarshalAs(UnmanagedType.VBByRefStr)] ref string lpParameters, [MarshalAs(UnmanagedType.VBByRefStr)] ref string lpDirectory, int nShowCmd);
@@ -17,7 +17,7 @@ namespace UpgradeHelpers.WinAPI.PInvoke.SafeNative
 	/// <summary>
 	/// Pass-through to the shell: runs lpOperation ("open", ...) on lpFile.
 	/// </summary>
-	public static class shell32
+	public static partial class shell32
 	{
 		public static int ShellExecute(int hwnd, ref string lpOperation, ref string lpFile, ref string lpParameters, ref string lpDirectory, int nShowCmd)
 		{

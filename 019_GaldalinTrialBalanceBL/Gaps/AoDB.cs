@@ -13,7 +13,7 @@ using Galdalin.TrialBalance.Infrastructure;
 
 namespace Galdalin.TrialBalance.BL
 {
-    public static class AoDB
+    public static partial class AoDB
     {
         /// <summary>Connects to the trial balance of the binder's workpaper.</summary>
         public static void Configure(BinderGuid binderGuid, WorkpaperGuid trialBalanceWorkpaperGuid, ref int trialBalanceIntId, ref AccessDataLayer accessDataLayer)

@@ -290,7 +290,14 @@ namespace Galdalin.TrialBalance.BL {
 
             FundTypeDescription,
             FundSubTypeDescription,
-            FundDescription
+            FundDescription,
+            // Aliases by which 129's fund import checks name the fund fields.
+            TrialBalanceFundIndex = FundIndex,
+            TrialBalanceFundDescription = FundDescription,
+            TrialBalanceFundTypeIndex = FundTypeIndex,
+            TrialBalanceFundTypeDescriptionAlt = FundTypeDescription,
+            TrialBalanceFundSubTypeIndex = FundSubTypeIndex,
+            TrialBalanceFundSubTypeDescription = FundSubTypeDescription
         }
 
         // Created as part of CR51845-Configurable character set for account Number and description

@@ -5,7 +5,7 @@ using System.Runtime.InteropServices;
 
 namespace DSOFile
 {
-    [ComImport, Guid("58968145-CF01-4341-995F-2EE093F6ABA3")]
+    [ComImport, Guid("58968145-CF01-4341-995F-2EE093F6ABA3"), CoClass(typeof(OleDocumentPropertiesClass))]
     public interface OleDocumentProperties : _OleDocumentProperties
     {
     }

@@ -8,5 +8,8 @@ public enum ScopeStateRestoreBehavior
 	SavedState,
 	DefaultState,
 	// Restores on dispose the state captured at the start (058's scopes): the saved state.
-	OnDispose = SavedState
+	OnDispose = SavedState,
+	// 037's scopes ask to restore the original state on dispose: the saved state.
+	Original = SavedState,
+	Restore = SavedState
 }

@@ -133,7 +133,7 @@ namespace Galdalin.TrialBalance.Reports.Engagement
         }
 
 
-        public static string InsertWorkpaper(string filePath, string binderGuid, string tabGuid, string wpName, string wpIndex, WorkpaperTypeInFund wptype, int options)
+        public static string InsertWorkpaper(string filePath, string binderGuid, string tabGuid, string wpName, string wpIndex, WorkpaperTypeInFund wptype, int options = -1)
         {
             string path = string.Empty;
             try

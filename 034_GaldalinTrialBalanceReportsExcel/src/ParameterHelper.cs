@@ -464,7 +464,7 @@ namespace Galdalin.TrialBalance.Reports.ExcelWorkpaperManager
         /// <param name="wpPath">Workpaper Path</param>
         /// <param name="parameterXML">Workpaper parameter xml</param>
         /// <returns>Refer report parameter xml</returns>
-        public static XElement RefreshReportParams(string wpPath, XElement parameterXML)
+        public static XElement RefreshReportParams(this string wpPath, XElement parameterXML)
         {
             XElement reportParamElement = null;
 

@@ -34,7 +34,7 @@ namespace Galdalin.TrialBalance.BL.Office
 
             // Dir returns an empty string when the file is absent, so a non-empty result means the
             // log exists.
-            if (FileSystem.Dir(sFile, FileAttribute.Normal).Length > 0)
+            if (Microsoft.VisualBasic.FileSystem.Dir(sFile, FileAttribute.Normal).Length > 0)
             {
                 Process.Start(sFile);
                 // The opened log is also added to the shell's recent documents list.

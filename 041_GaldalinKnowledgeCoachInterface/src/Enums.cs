@@ -188,7 +188,7 @@ namespace Galdalin.KnowledgeCoach.Interface
     /// <summary>
     /// Enum to check the Drill down status.
     /// </summary>
-    public enum DrillDownStatus { Error, Success, WorkpaperNotOpen, WorkpaperNotPresent, Active, DocumentExists, Valid, None, PossibleNavigation, DrillDownSuccessful, EmptyDataFlowToken, FailedDrillDown, DrillDownRequired } // Valid, None, PossibleNavigation: used by the base extension (part 120); the last three by the DataObjects part (073); DrillDownRequired by the VSTO facade (012)
+    public enum DrillDownStatus { Error, Success, WorkpaperNotOpen, WorkpaperNotPresent, Active, DocumentExists, Valid, None, PossibleNavigation, DrillDownSuccessful, EmptyDataFlowToken, FailedDrillDown, DrillDownRequired, NormalCyan = DrillDownRequired } // Valid, None, PossibleNavigation: used by the base extension (part 120); the last three by the DataObjects part (073); DrillDownRequired by the VSTO facade (012); NormalCyan: the name the knowledge-coach Word document (013) gives it
     /// <summary>
     /// Enum to check the Drill Down Type i.e. Left to right or right to left
     /// </summary>
@@ -273,6 +273,10 @@ namespace Galdalin.KnowledgeCoach.Interface
         NEW = 101,
         // Names that the same part gives members above.
         VISIBLE = Visible,
+        // The names the knowledge-coach Word document (013) gives the states 012 checks at the same places.
+        HiddenFromStudioall = DELETED,
+        HiddenFromStudio = NEW,
+        ExpandReadOnly = Visible,
     }
 
     /// <summary>

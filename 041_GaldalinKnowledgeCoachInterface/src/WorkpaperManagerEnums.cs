@@ -178,6 +178,14 @@ namespace Galdalin.KnowledgeCoach.Interface
         AddingProgramStepTouseControl = SelectProgramStep,
         RemovingProgramStepTouseControl = DeselectProgramStep,
         GenerateExe = 124,
+        // The names the knowledge-coach Word document (013, the older form of 012's FacadeWord) gives the modules that
+        // FacadeWord checks at the same places.
+        AddIn = Render,
+        kcWordWorkpaper = WPRefernce,
+        ReviewNotes = SignOff,
+        Search = Validate_PublicLogic,
+        Tailoring = Floatie,
+        AuditAPath = AddNewStep,
     }
     /// <summary>
     /// None is last, at 16, so a default value is UpdateSelectedProgramStep, not None.
@@ -336,6 +344,16 @@ namespace Galdalin.KnowledgeCoach.Interface
         ComplianceRequirement = ComplianceRequirementLevel,
         FSLevelRisk = FinancialStatementLevel,
         CollectedRisks = RiskSummary,
+        // Members the knowledge-coach Word document (013) uses: Audit, Process, Inspection and Control (114 to 117: no
+        // number stands for them in the tree, and these collide with no other); the others name the levels that 012's
+        // FacadeWord uses at the same places.
+        Audit = 114,
+        Process = 115,
+        Inspection = 116,
+        Control = 117,
+        Workpaper = Account,
+        MajorProgramCompanyLevel = MajorProgramRisk,
+        MajorProgramReqLevel = MajorProgramCommonReqRisk,
     }
     //This enum declares the different types of Properties
     public enum PropertyState
@@ -402,6 +420,12 @@ namespace Galdalin.KnowledgeCoach.Interface
         Main = 103,
         Rule = 104,
         Text = 105,
+        // The names the knowledge-coach Word document (013) gives the categories that 012's FacadeWord shows at the
+        // same places.
+        Cell = Main,
+        Tip = Text,
+        WhatThisCalls = IfExpression,
+        ContentUpdateInformation = ContentChange,
     }
 
     //This enum declares the different types of Rollforward GCustomization
@@ -503,6 +527,9 @@ namespace Galdalin.KnowledgeCoach.Interface
         Current = Financial,
         MultiState = SingleAudit,
         MajorProgram = SingleAudit,
+        // Members the knowledge-coach Word document (013) uses (102 and 103: no number stands for them in the tree).
+        AuditProcess = 102,
+        Inspection = 103,
     }
 
     /// <summary>
@@ -560,6 +587,8 @@ namespace Galdalin.KnowledgeCoach.Interface
         ARMTable = ARMLink,
         // Members the VSTO facade (012) uses (100 onward: no number stands for them in the tree, and these collide with no other).
         ARM_WP_REFERENCE = 100,
+        // The name the knowledge-coach Word document (013) gives the reference 012 checks at the same place.
+        IntralinkReference = ARM_WP_REFERENCE,
     }
 
     public enum WorkpaperRenderType
@@ -575,6 +604,8 @@ namespace Galdalin.KnowledgeCoach.Interface
         Native,
         // A member the collected-risks pane (025) uses (9: no number stands for it in the tree).
         SWE = 9,
+        // The name the knowledge-coach Word document (013) gives the Word render type.
+        Normal = Word,
     }
 
     /// <summary>
@@ -620,6 +651,16 @@ namespace Galdalin.KnowledgeCoach.Interface
         Signoff = 106,
         TextBox = 107,
         Unknown = 108,
+        // Members the knowledge-coach Word document (013) uses (109 to 113: no number stands for them in the tree, and
+        // these collide with no other); the others name the cell types above that 012 checks at the same places.
+        ApprovedBy = 109,
+        Display = 110,
+        ForReview = 111,
+        ProgramStep = 112,
+        ReadOnlyCell = 113,
+        multiselect = Checkbox,
+        singleselect = Radio,
+        textfreeform = TextBox,
     }
 
     /// <summary>
@@ -721,6 +762,16 @@ namespace Galdalin.KnowledgeCoach.Interface
         NotFound = 135,
         PerformanceStandards = 136,
         ProgramsTable = 137,
+        // Members the knowledge-coach Word document (013) uses (138 to 143: no number stands for them in the tree, and
+        // these collide with no other); PROGRAM_STEP names ProgramStep, which 012 checks at the same places.
+        RISK_PROGRAM = 138,
+        RISK_SUMMARY = 139,
+        GENERIC_RISKMATRIX = 140,
+        RISK_APPROACH = 141,
+        FreeForm = 142,
+        SignOff = 143,
+        Signoff = SignOff,
+        PROGRAM_STEP = ProgramStep,
     }
 
     public enum TemplateRowType

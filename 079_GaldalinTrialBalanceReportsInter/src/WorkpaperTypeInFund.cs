@@ -52,7 +52,32 @@ namespace Galdalin.TrialBalance.Reports.Interfaces
         FormA = 34,
         FundStatementofChanges = 35,
         Contribution = 36,
-        rdlgJE = 37
+        rdlgJE = 37,
+        /// <summary>
+        /// The funds-entered and delta views and "no type yet" that 034's ParameterHelper reads from the parameter
+        /// XML "type"/"tbTypeID" (declared nowhere in the first commit; their numbers are free ones).
+        /// </summary>
+        FundsEnteredView = 38,
+        DeltaView = 39,
+        NotSet = 40,
+        /// <summary>
+        /// The TB report workpaper kind that 147's ReportIntegration files a new report under (declared nowhere in
+        /// the first commit; a free number).
+        /// </summary>
+        TrialBalanceReportTBWP = 41,
+        /// <summary>
+        /// The workpaper kinds that 140's report engine tests the report type against (declared nowhere in the first
+        /// commit; free numbers).
+        /// </summary>
+        TransactionList = 42,
+        Trial_Balance = 43,
+        Working_Trial_Balance = 44,
+        FinancialStatementsLite = 45,
+        BankDetails = 46,
+        JETB = 47,
+        Undefined = 48,
+        JournalEntries = 49,
+        CurATB = 50
     }
 
     /// <summary>

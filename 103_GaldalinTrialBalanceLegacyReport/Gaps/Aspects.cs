@@ -27,3 +27,17 @@ namespace Galdalin.TrialBalance
     {
     }
 }
+
+namespace Galdalin.Foundation.Diagnostics
+{
+    // [DiscoverTrackEvents]: the exception aspect whose OnException LegacyUnclassifiedSubgroupReport.29.cs calls by
+    // hand before it rethrows; declared nowhere in the tree. It traces the exception, as 027's ExceptionTrace does.
+    [Serializable]
+    public sealed class DiscoverTrackEventsAttribute : OnExceptionAspect
+    {
+        public override void OnException(MethodExecutionArgs args)
+        {
+            Galdalin.CommonLibrary.Tracing.GaldalinTrace.WriteException(args.Exception);
+        }
+    }
+}

@@ -34,3 +34,15 @@ namespace Galdalin.TrialBalance.LegacyReports
         }
     }
 }
+
+namespace Galdalin.TrialBalance.LegacyReports
+{
+    /// <summary>The exception hook the journal entry sheet's woven catch blocks call; traces the exception.</summary>
+    internal static class DebugHelper
+    {
+        public static void OnException(PostSharp.Aspects.MethodExecutionArgs args)
+        {
+            Galdalin.CommonLibrary.Tracing.GaldalinTrace.WriteException(args.Exception);
+        }
+    }
+}

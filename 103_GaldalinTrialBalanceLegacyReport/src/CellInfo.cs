@@ -10,7 +10,7 @@ namespace Galdalin.TrialBalance.LegacyReports
 {
     
     
-    public class CellInfo
+    public partial class CellInfo
     {
         
         public int Row;

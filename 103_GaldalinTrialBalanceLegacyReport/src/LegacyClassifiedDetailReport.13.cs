@@ -113,7 +113,7 @@ namespace Galdalin.TrialBalance.LegacyReports
 						{
 							// Only a column whose Type is 5 gets work-paper reference notes
 							// written into it; other types are left as they are.
-							if (GaldalinConvert.ToNumber<int>(columnRS.Type) == 5)
+							if (GaldalinConvert.ToInt32(columnRS.Type) == 5)
 							{
 								WPRefColumnToExcel(GaldalinConvert.ToInt32(idString), i, 13);
 							}

@@ -223,7 +223,7 @@ namespace Galdalin.TrialBalance.LegacyReports
                             // If the setting is missing, it is read as false and empty accounts
                             // stay visible.
                             bool hideEmpty = InteropCDPHelper.GetCdpAsBool(myApp.ActiveWorkbook, "bHideEmptyAccounts", false);
-                            ProcessProperty(hideEmpty);
+                            ProcessProperty(hideEmpty, true);
 
                             // ------------------------------------
                             // if we have gone this far we can assume

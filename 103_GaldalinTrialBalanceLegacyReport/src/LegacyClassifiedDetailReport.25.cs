@@ -88,10 +88,10 @@ namespace Galdalin.TrialBalance.LegacyReports
 		{
 			try
 			{
+				string result = "";
 				using (new FunctionTimer(5, sRowTotGrp))
 				{
 					bool wrote_index = false;
-					string result = "";
 
 					string sGrpKey;
 					if (String.Compare(tGrp.sGrpAccTypeName, tGrp.sAccTypeName) != 0)

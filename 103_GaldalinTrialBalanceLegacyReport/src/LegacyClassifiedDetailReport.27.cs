@@ -19,7 +19,7 @@ namespace Galdalin.TrialBalance.LegacyReports
 				string InsertAccClassRowRet = default(string);
 				// If this key is already handled, return at once with RowB and the sheet
 				// untouched.
-				if (base.ProcessWriteToIndex(sB)) {
+				if (ProcessWriteToIndex(sB)) {
 					InsertAccClassRowRet = sB;
 					return InsertAccClassRowRet;
 				}
@@ -51,7 +51,7 @@ namespace Galdalin.TrialBalance.LegacyReports
 					(Sheet4.Cells[RowB, 6] as Range).Value2 = tGrp.sAccClassName;
 				}
 				
-				base.FillInSumRow(Sheet4, RowB, sRowTotAC, bFirstInRow, nUnderline, true);
+				FillInSumRow(Sheet4, RowB, sRowTotAC, bFirstInRow, nUnderline, true);
 				// Moves past the reused or inserted rows so the next row is written below them.
 				RowB += nRowCountB;
 				

@@ -29,7 +29,7 @@ namespace Galdalin.TrialBalance.LegacyReports
 			{
 				using (new FunctionTimer(RowB.ToString())) try
 				{
-					if (this.ProcessWriteToIndex() == true)
+					if (this.ProcessWriteToIndex(string.Empty) == true)
 					{ }
 					else if (this.g_oWriteToIndexDic == null) { }
 					else
@@ -121,7 +121,7 @@ namespace Galdalin.TrialBalance.LegacyReports
 			{
 			try
 			{
-				if (this.ProcessWriteToIndex() == true)
+				if (this.ProcessWriteToIndex(string.Empty) == true)
 				{ }
 				else
 				{

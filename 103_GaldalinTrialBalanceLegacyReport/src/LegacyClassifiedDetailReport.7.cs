@@ -125,7 +125,7 @@ namespace Galdalin.TrialBalance.LegacyReports {
 															((Microsoft.Office.Interop.Excel.Range)LegacyReportsGlobalVariables.oxlAPP.Cells[10, (double)iColNumUQ]).Value2 = argvKey9_2;
 															((Microsoft.Office.Interop.Excel.Range)LegacyReportsGlobalVariables.oxlAPP.Cells[11, (double)iColNumUQ]).Activate();
 															var oRange3 = LegacyReportsGlobalVariables.oxlAPP.ActiveCell;
-															oRange3.set_Item(Type.Missing, Type.Missing, "JE Ref#");
+															oRange3[Type.Missing, Type.Missing] = "JE Ref#";
 															oRange3.Font.SetBoldSafely(true);
 															oRange3.Font.SetColorIndexSafely(2);
 															((Microsoft.Office.Interop.Excel.Range)LegacyReportsGlobalVariables.oxlAPP.Columns[(double)iColNumUQ, Type.Missing]).Select();
@@ -154,7 +154,7 @@ namespace Galdalin.TrialBalance.LegacyReports {
 															((Microsoft.Office.Interop.Excel.Range)LegacyReportsGlobalVariables.oxlAPP.Cells[10, (double)iColNumID]).Value2 = argvKey8_2;
 															((Microsoft.Office.Interop.Excel.Range)LegacyReportsGlobalVariables.oxlAPP.Cells[11, (double)iColNumID]).Activate();
 															Microsoft.Office.Interop.Excel.Range vCell = LegacyReportsGlobalVariables.oxlAPP.ActiveCell;
-															vCell.set_Item(Type.Missing, Type.Missing, argvKey8_2);
+															vCell[Type.Missing, Type.Missing] = argvKey8_2;
 															vCell.Font.SetBoldSafely(true);
 															vCell.Font.SetColorIndexSafely(2);
 															int tempForEndVar = HeaderCollection.Count;

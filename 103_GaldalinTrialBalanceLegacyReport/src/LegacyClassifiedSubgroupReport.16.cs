@@ -218,7 +218,7 @@ namespace Galdalin.TrialBalance.LegacyReports
 														LegacyReportsGlobalVariables.oxlAPP.Columns[lngUQKey].NumberFormat = "@";
 														LegacyReportsGlobalVariables.oxlAPP.Cells[10, lngUQKey].Value2 = strFormKey;
 														LegacyReportsGlobalVariables.oxlAPP.Cells[11, lngUQKey].Activate();
-														LegacyReportsGlobalVariables.oxlAPP.ActiveCell.set_Item(Type.Missing, Type.Missing, "JE Ref#");
+														LegacyReportsGlobalVariables.oxlAPP.ActiveCell[Type.Missing, Type.Missing] = "JE Ref#";
 														LegacyReportsGlobalVariables.oxlAPP.ActiveCell.Font.SetBoldSafely(true);
 														LegacyReportsGlobalVariables.oxlAPP.ActiveCell.Font.SetColorIndexSafely(2);
 
@@ -256,7 +256,7 @@ namespace Galdalin.TrialBalance.LegacyReports
 														lngUQKey += 1;
 														LegacyReportsGlobalVariables.oxlAPP.Cells[10, lngHeaderRow].Value2 = strTemplateKey;
 														LegacyReportsGlobalVariables.oxlAPP.Cells[11, lngHeaderRow].Activate();
-														LegacyReportsGlobalVariables.oxlAPP.ActiveCell.set_Item(Type.Missing, Type.Missing, strTemplateKey);
+														LegacyReportsGlobalVariables.oxlAPP.ActiveCell[Type.Missing, Type.Missing] = strTemplateKey;
 														LegacyReportsGlobalVariables.oxlAPP.ActiveCell.Font.SetBoldSafely(true);
 														LegacyReportsGlobalVariables.oxlAPP.ActiveCell.Font.SetColorIndexSafely(2);
 

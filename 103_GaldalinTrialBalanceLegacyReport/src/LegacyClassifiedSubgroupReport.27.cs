@@ -21,6 +21,7 @@ using Galdalin.CommonLibrary.Office;
 using Galdalin.TrialBalance.Infrastructure.Interfaces;
 using Galdalin.TrialBalance.Infrastructure.Logging;
 using PostSharp.Aspects;
+using Constants = Microsoft.Office.Interop.Excel.Constants;
 namespace Galdalin.TrialBalance.LegacyReports
 {
     public partial class LegacyClassifiedSubgroupReport : LegacyReport
@@ -115,7 +116,7 @@ namespace Galdalin.TrialBalance.LegacyReports
                         if (!g_oDicSheet4.Exists(sRowKeyChar))
                         {
                             dynamic vRowRange = rRange;
-                            g_oDicSheet4.Add(sRowKeyChar, ref vRowRange);
+                            g_oDicSheet4.Add(sRowKeyChar, vRowRange);
                         }
 
                     }
@@ -203,7 +204,7 @@ namespace Galdalin.TrialBalance.LegacyReports
 
                 }
 
-                Range rRange = g_oDicSheet4.get_Item(sRowCode);
+                Range rRange = (Range)g_oDicSheet4[sRowCode];
                 // A single stored row already at RowB is in place; cutting and inserting it onto
                 // itself would be pointless, so report one row.
                 if (rRange.Row == RowB && rRange.Rows.Count == 1)

@@ -52,8 +52,8 @@ namespace Galdalin.TrialBalance.LegacyReports
                         j = 0;
                         // A foreignColumn "2" link goes to the right of the header, marked "<
                         // Abbrev".
-                        oRow = g_GlobalTBSearch.Search(ref g_oWPRefRS, tableName: "Wpref_Columns", searchColumn: "PrimaryKey", foreignColumn: "2",
-                           searchText: sTemp, tbIntID: LegacyReportsGlobalVariables.gTrialBalanceIntID2, sqlConn: LegacyReportsGlobalVariables.gConnectionObject2);
+                        oRow = g_GlobalTBSearch.Search(ref g_oWPRefRS, "Wpref_Columns", "PrimaryKey", "2",
+                           sTemp, LegacyReportsGlobalVariables.gTrialBalanceIntID2, LegacyReportsGlobalVariables.gConnectionObject2);
 
 
                         if (!(oRow is null))
@@ -77,8 +77,8 @@ namespace Galdalin.TrialBalance.LegacyReports
                     {
                         // A foreignColumn "1" link goes to the left, marked "Abbrev >". Either
                         // left insert pushes the header itself one column right.
-                        oRow = g_GlobalTBSearch.Search(ref g_oWPRefRS, tableName: "Wpref_Columns", searchColumn: "PrimaryKey", foreignColumn: "1",
-                           searchText: sTemp, tbIntID: LegacyReportsGlobalVariables.gTrialBalanceIntID2, sqlConn: LegacyReportsGlobalVariables.gConnectionObject2);
+                        oRow = g_GlobalTBSearch.Search(ref g_oWPRefRS, "Wpref_Columns", "PrimaryKey", "1",
+                           sTemp, LegacyReportsGlobalVariables.gTrialBalanceIntID2, LegacyReportsGlobalVariables.gConnectionObject2);
 
 
                         if (!(oRow is null))

@@ -120,7 +120,7 @@ namespace Galdalin.TrialBalance.LegacyReports
                                         {
                                             old_txt = Strings.Mid(old_txt, 1, old_txt.Length - 1);
                                             old_txt = old_txt + ")";
-                                            LegacyReportsGlobalVariables.oxlAPP.Cells.Item[13, counter].Formula = old_txt;
+                                            LegacyReportsGlobalVariables.oxlAPP.Cells[13, counter].Formula = old_txt;
                                         }
                                     }
 
@@ -128,9 +128,9 @@ namespace Galdalin.TrialBalance.LegacyReports
                                     if (LegacyReportsStaticFunctions.NumToXlLetter(counter).Trim() + Microsoft.VisualBasic.Conversion.Str(13).Trim() != LegacyReportsStaticFunctions.NumToXlLetter(counter).Trim() + Microsoft.VisualBasic.Conversion.Str(Sheet1Bottom + 2).Trim())
                                     {
                                         // select copy row
-                                        LegacyReportsGlobalVariables.oxlAPP.Cells.Item[13, counter].Select();
+                                        LegacyReportsGlobalVariables.oxlAPP.Cells[13, counter].Select();
                                         // paste in subject range
-                                        LegacyReportsGlobalVariables.oxlAPP.Selection.AutoFill(LegacyReportsGlobalVariables.oxlAPP.Range[LegacyReportsGlobalVariables.oxlAPP.Cells.Item[13, counter], LegacyReportsGlobalVariables.oxlAPP.Cells.Item[Sheet1Bottom + 2, counter]], global::Microsoft.Office.Interop.Excel.XlAutoFillType.xlFillDefault);
+                                        LegacyReportsGlobalVariables.oxlAPP.Selection.AutoFill(LegacyReportsGlobalVariables.oxlAPP.Range[LegacyReportsGlobalVariables.oxlAPP.Cells[13, counter], LegacyReportsGlobalVariables.oxlAPP.Cells[Sheet1Bottom + 2, counter]], global::Microsoft.Office.Interop.Excel.XlAutoFillType.xlFillDefault);
 
                                     }
 

@@ -142,7 +142,7 @@ namespace Galdalin.TrialBalance.LegacyReports
 												LegacyReportsGlobalVariables.oxlAPP.Columns[num10, Missing.Value].NumberFormat = "@";
 												LegacyReportsGlobalVariables.oxlAPP.Cells[10, num10].Value2 = text3;
 												LegacyReportsGlobalVariables.oxlAPP.Cells[11, num10].Activate();
-												LegacyReportsGlobalVariables.oxlAPP.ActiveCell.set_Item(Missing.Value, Missing.Value, "JE Ref#");
+												LegacyReportsGlobalVariables.oxlAPP.ActiveCell[Missing.Value, Missing.Value] = "JE Ref#";
 												LegacyReportsGlobalVariables.oxlAPP.ActiveCell.Font.SetBoldSafely(bold: true);
 												LegacyReportsGlobalVariables.oxlAPP.ActiveCell.Font.SetColorIndexSafely(2);
 												LegacyReportsGlobalVariables.oxlAPP.Columns[num10, Missing.Value].Select();
@@ -168,7 +168,7 @@ namespace Galdalin.TrialBalance.LegacyReports
 												num10++;
 												LegacyReportsGlobalVariables.oxlAPP.Cells[10, num9].Value2 = text2;
 												LegacyReportsGlobalVariables.oxlAPP.Cells[11, num9].Activate();
-												LegacyReportsGlobalVariables.oxlAPP.ActiveCell.set_Item(Missing.Value, Missing.Value, text2);
+												LegacyReportsGlobalVariables.oxlAPP.ActiveCell[Missing.Value, Missing.Value] = text2;
 												LegacyReportsGlobalVariables.oxlAPP.ActiveCell.Font.SetBoldSafely(bold: true);
 												LegacyReportsGlobalVariables.oxlAPP.ActiveCell.Font.SetColorIndexSafely(2);
 												for (int j = 1; j <= HeaderCollection.Count; j++)

@@ -115,7 +115,7 @@ namespace Galdalin.TrialBalance.LegacyReports
 
                                             if (rs["Account"].ToString() == sPreAcctNo)
                                             {
-                                                if (iPrevClassRow == Strings.Val(iClass))
+                                                if (iPrevClassRow == Conversion.Val(iClass))
                                                 {
                                                     if ((iPrevClassColumn <= iCurrClassColumn))
                                                     {
@@ -143,7 +143,7 @@ namespace Galdalin.TrialBalance.LegacyReports
                                                     oxlAPP.Cells[iPlaceColumn + iCurrClassColumn, iColumn - 2].Value2 = rs["WUJ_ID"].ToString();
                                                     oxlAPP.Cells[iPlaceColumn + iCurrClassColumn, iColumn - 1].Value2 = rs["Abbrev"] + " - " + rs["Number"];
                                                     amount = rs["Amount"].ToString();
-                                                    if ((Strings.Val(amount) >= 0))
+                                                    if ((Conversion.Val(amount) >= 0))
                                                     {
                                                         // The leading apostrophe stores the amount as text,
                                                         // so the cell keeps this string and its colour

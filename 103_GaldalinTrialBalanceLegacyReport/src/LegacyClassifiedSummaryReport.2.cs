@@ -136,7 +136,7 @@ namespace Galdalin.TrialBalance.LegacyReports
                         }
                         else
                         {
-                            GroupingID = Convert.ToInt32(((Range)((Worksheet)LegacyReportsGlobalVariables.oxlAPP.Sheets[1]).Cells[8, 5]).Item[System.Type.Missing, System.Type.Missing].ToString());
+                            GroupingID = Convert.ToInt32(((Range)((Worksheet)LegacyReportsGlobalVariables.oxlAPP.Sheets[1]).Cells[8, 5])[System.Type.Missing, System.Type.Missing].ToString());
                             if (GroupingListHelper.WarnUserIfGroupingListIdNotExist(LegacyReportsGlobalVariables.gConnectionObject, GroupingID))
                             {
                                 //User Has To Choose New Grouping List

@@ -73,23 +73,23 @@ namespace Galdalin.TrialBalance.LegacyReports
                 if (Microsoft.VisualBasic.Conversion.Val(sLen) > 0)
                 {
                   CopyCPDataIntoCol1(sLen);
-                  LegacyReportsStaticFunctions.CopyFormColumn(iTHSheet: iTHSheet, iTHCol1: (Int32)1, iTHCol: iCurrSheet,
-                    iStart: Sheet1Top, iEnd: iLen, withConditionalFormatting: false, theBottomSpacer: Sheet1Bottom);
+                  LegacyReportsStaticFunctions.CopyFormColumn(iTHSheet, (Int32)1, iCurrSheet,
+                    Sheet1Top, iLen, false, Sheet1Bottom);
                 }
               }
               else
               {
                 // A non-numeric header is looked up in sheet 1 and that column is copied.
                 iCol = FindColumnInSheet1((Int32)1, sLen);
-                LegacyReportsStaticFunctions.CopyFormColumn(iTHSheet: iTHSheet, iTHCol1: iCol, iTHCol: iCurrSheet,
-                      iStart: Sheet1Top, iEnd: iLen, withConditionalFormatting: false, theBottomSpacer: Sheet1Bottom);
+                LegacyReportsStaticFunctions.CopyFormColumn(iTHSheet, iCol, iCurrSheet,
+                      Sheet1Top, iLen, false, Sheet1Bottom);
               }
             }
             else
             {
               iCol = FindColumnInSheet1((Int32)1, sLen);
-              LegacyReportsStaticFunctions.CopyFormColumn(iTHSheet: iTHSheet, iTHCol1: iCol, iTHCol: iCurrSheet,
-                      iStart: Sheet1Top, iEnd: iLen, withConditionalFormatting: false, theBottomSpacer: Sheet1Bottom);
+              LegacyReportsStaticFunctions.CopyFormColumn(iTHSheet, iCol, iCurrSheet,
+                      Sheet1Top, iLen, false, Sheet1Bottom);
             }
           }
           else

@@ -314,13 +314,13 @@ namespace Galdalin.TrialBalance.LegacyReports
             {
                 // Each scope restores its Excel setting on dispose, so events, calculation, screen
                 // updating and status bar are reset even when an error is caught below.
-                using (Galdalin.CommonLibrary.Office.Excel.ScopeExcelEnableEvents enableEventsScope = new Galdalin.CommonLibrary.Office.Excel.ScopeExcelEnableEvents(oApp, false, Galdalin.CommonLibrary.ScopeStateRestoreBehavior.ResetState))
+                using (Galdalin.CommonLibrary.Office.Excel.ScopeExcelEnableEvents enableEventsScope = new Galdalin.CommonLibrary.Office.Excel.ScopeExcelEnableEvents(oApp, false, Galdalin.CommonLibrary.ScopeStateRestoreBehavior.DefaultState))
                 {
-                    using (Galdalin.CommonLibrary.Office.Excel.ScopeExcelCalculation calculationScope = new Galdalin.CommonLibrary.Office.Excel.ScopeExcelCalculation(oApp, Microsoft.Office.Interop.Excel.XlCalculation.xlCalculationManual, Galdalin.CommonLibrary.ScopeStateRestoreBehavior.ResetState))
+                    using (Galdalin.CommonLibrary.Office.Excel.ScopeExcelCalculation calculationScope = new Galdalin.CommonLibrary.Office.Excel.ScopeExcelCalculation(oApp, Microsoft.Office.Interop.Excel.XlCalculation.xlCalculationManual, Galdalin.CommonLibrary.ScopeStateRestoreBehavior.DefaultState))
                     {
-                        using (Galdalin.CommonLibrary.Office.Excel.ScopeExcelScreenUpdating screenUpdatingScope = new Galdalin.CommonLibrary.Office.Excel.ScopeExcelScreenUpdating(oApp, false, Galdalin.CommonLibrary.ScopeStateRestoreBehavior.ResetState))
+                        using (Galdalin.CommonLibrary.Office.Excel.ScopeExcelScreenUpdating screenUpdatingScope = new Galdalin.CommonLibrary.Office.Excel.ScopeExcelScreenUpdating(oApp, false, Galdalin.CommonLibrary.ScopeStateRestoreBehavior.DefaultState))
                         {
-                            using (Galdalin.CommonLibrary.Office.Excel.ScopeExcelStatusBar statusBarScope = new Galdalin.CommonLibrary.Office.Excel.ScopeExcelStatusBar(oApp, false, Galdalin.CommonLibrary.ScopeStateRestoreBehavior.ResetState))
+                            using (Galdalin.CommonLibrary.Office.Excel.ScopeExcelStatusBar statusBarScope = new Galdalin.CommonLibrary.Office.Excel.ScopeExcelStatusBar(oApp, false, Galdalin.CommonLibrary.ScopeStateRestoreBehavior.DefaultState))
                             {
                                 try
                                 {

@@ -62,7 +62,7 @@ namespace Galdalin.TrialBalance.LegacyReports
 			string sOrderBy = string.Empty;
 			ADORecordSetHelper oJEDetailRS = null;
 
-			string sTBName = WorkpaperEntityQueries.GetName((BinderGuid) LegacyReportsGlobalVariables.binderGuid, (WorkpaperGuid) TrialBalanceGuid);
+			string sTBName = WorkpaperEntityQueries.GetName((BinderGuid) LegacyReportsGlobalVariables.binderGuid, (WorkpaperGuid) LegacyReportsGlobalVariables.TrialBalanceGuid);
 
 			for (int j = 1; j <= JeColumnCollection.Count; j++)
 			{

@@ -25,7 +25,7 @@ namespace Galdalin.TrialBalance.LegacyReports {
                 int num = 0;
                 CellInfo cellInfo = null;
                 string index = "Columns";
-                TBSearchResult tBSearchResult = g_GlobalTBSearch.Search(ref g_oColumnsRS, index, "PrimaryKey", RuntimeHelpers.GetObjectValue(ColumnUID), LegacyReportsGlobalVariables.gTrialBalanceIntID2, LegacyReportsGlobalVariables.gConnectionObject2);
+                TBSearchResult tBSearchResult = g_GlobalTBSearch.Search(ref g_oColumnsRS, index, "PrimaryKey", ColumnUID, LegacyReportsGlobalVariables.gTrialBalanceIntID2, LegacyReportsGlobalVariables.gConnectionObject2);
                 if (tBSearchResult == null) {
                     tBSearchResult = null;
                     orderedDictionary = orderedDictionary2;

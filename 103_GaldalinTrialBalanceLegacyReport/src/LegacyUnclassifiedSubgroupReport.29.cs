@@ -151,7 +151,7 @@ namespace Galdalin.TrialBalance.LegacyReports
 															LegacyReportsGlobalVariables.oxlAPP.Columns[iUQRow].NumberFormat = "@";
 															LegacyReportsGlobalVariables.oxlAPP.Cells[10, iUQRow].Value2 = strUQ;
 															LegacyReportsGlobalVariables.oxlAPP.Cells[11, iUQRow].Activate();
-															LegacyReportsGlobalVariables.oxlAPP.ActiveCell.set_Item(Type.Missing, Type.Missing, "JE Ref#");
+															LegacyReportsGlobalVariables.oxlAPP.ActiveCell[Type.Missing, Type.Missing] = "JE Ref#";
 															ExtensionFunctions_ExcelFont.SetBoldSafely(LegacyReportsGlobalVariables.oxlAPP.ActiveCell.Font, true);
 															ExtensionFunctions_ExcelFont.SetColorIndexSafely(LegacyReportsGlobalVariables.oxlAPP.ActiveCell.Font, 2);
 															
@@ -179,7 +179,7 @@ namespace Galdalin.TrialBalance.LegacyReports
 															iUQRow = iUQRow + 1;
 															LegacyReportsGlobalVariables.oxlAPP.Cells[10, iSubRow].Value2 = strID;
 															LegacyReportsGlobalVariables.oxlAPP.Cells[11, iSubRow].Activate();
-															LegacyReportsGlobalVariables.oxlAPP.ActiveCell.set_Item(Type.Missing, Type.Missing, strID);
+															LegacyReportsGlobalVariables.oxlAPP.ActiveCell[Type.Missing, Type.Missing] = strID;
 															ExtensionFunctions_ExcelFont.SetBoldSafely(LegacyReportsGlobalVariables.oxlAPP.ActiveCell.Font, true);
 															ExtensionFunctions_ExcelFont.SetColorIndexSafely(LegacyReportsGlobalVariables.oxlAPP.ActiveCell.Font, 2);
 															

@@ -103,7 +103,7 @@ namespace Galdalin.TrialBalance.LegacyReports
 						int tempHeaderIndex = Convert.ToInt32(Convert.ToString(LegacyReportsGlobalVariables.oxlAPP.Sheets[1].Cells[11, i].Text));
 						object key = tempHeaderIndex;
 						object item = i;
-						this.g_oMatrixSheet1Dictionary.Add(ref key, ref item);
+						this.g_oMatrixSheet1Dictionary.Add(key, item);
 					}
 				}
 			}

@@ -41,7 +41,7 @@ namespace Galdalin.TrialBalance.LegacyReports {
                 OutputAccount(3, RowB, intlabel, num2, ref text2, text, text3, false);
                 // The row counter is replaced by Process_JE_in_TB, so rows it adds below the
                 // account are not overwritten.
-                RowB = Process_JE_in_TB(this, RowB, num2, text2, Convert.ToString(LegacyReportsGlobalVariables.oxlAPP.Cells[RowB, 4].Text));
+                RowB = Process_JE_in_TB(RowB, num2, text2, Convert.ToString(LegacyReportsGlobalVariables.oxlAPP.Cells[RowB, 4].Text));
               } else if (Convert.ToString(((Range)LegacyReportsGlobalVariables.oxlAPP.Cells[RowB, 3]).get_Value(Type.Missing)) == "G1") {
                 if (Convert.ToString(((Range)LegacyReportsGlobalVariables.oxlAPP.Cells[RowB, 5]).get_Value(Type.Missing)).ToUpper()
                   .IndexOf("TOTAL") >= 0) {

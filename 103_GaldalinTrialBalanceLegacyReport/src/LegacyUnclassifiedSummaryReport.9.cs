@@ -47,7 +47,7 @@ namespace Galdalin.TrialBalance.LegacyReports
             catch (Exception ex)
             {
                 GaldalinTrace.WriteException(ex);
-                AppMessageBox.ShowError(Reflector.GetFunctionName(fromTry: true), ex);
+                AppMessageBox.ShowError(Reflector.GetFunctionName(true), ex);
             }
             return null;
         }

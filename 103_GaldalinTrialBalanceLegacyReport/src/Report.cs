@@ -97,13 +97,13 @@ namespace Galdalin.TrialBalance.LegacyReports
       // Each scope saves the current Excel setting and restores it on dispose. Screen, status bar,
       // events, alerts, automatic calculation and page-break display are all held off while the
       // report sheets are rewritten, then restored in reverse order.
-      using (new ScopeExcelScreenUpdating(commandContext.ExcelApp, false, ScopeStateRestoreBehavior.Restore))
-      using (new ScopeExcelStatusBar(commandContext.ExcelApp, false, ScopeStateRestoreBehavior.Restore))
-      using (new ScopeExcelEnableEvents(commandContext.ExcelApp, false, ScopeStateRestoreBehavior.Restore))
-      using (new ScopeExcelDisplayAlerts(commandContext.ExcelApp, false, ScopeStateRestoreBehavior.Restore))
-      using (new ScopeExcelCalculation(commandContext.ExcelApp, XlCalculation.xlCalculationManual, ScopeStateRestoreBehavior.Restore))
-      using (new ScopeExcelPageBreakPreview(commandContext.ExcelApp, false, ScopeStateRestoreBehavior.Restore))
-      using (new ScopeExcelWorksheetDisplayPageBreaks(commandContext.Sheet, false, ScopeStateRestoreBehavior.Restore))
+      using (new ScopeExcelScreenUpdating(commandContext.ExcelApp, false, ScopeStateRestoreBehavior.SavedState))
+      using (new ScopeExcelStatusBar(commandContext.ExcelApp, false, ScopeStateRestoreBehavior.SavedState))
+      using (new ScopeExcelEnableEvents(commandContext.ExcelApp, false, ScopeStateRestoreBehavior.SavedState))
+      using (new ScopeExcelDisplayAlerts(commandContext.ExcelApp, false, ScopeStateRestoreBehavior.SavedState))
+      using (new ScopeExcelCalculation(commandContext.ExcelApp, XlCalculation.xlCalculationManual, ScopeStateRestoreBehavior.SavedState))
+      using (new ScopeExcelPageBreakPreview(commandContext.ExcelApp, false, ScopeStateRestoreBehavior.SavedState))
+      using (new ScopeExcelWorksheetDisplayPageBreaks(commandContext.Sheet, false, ScopeStateRestoreBehavior.SavedState))
       {
 
         LegacyReportsGlobalVariables.oxlAPP = commandContext.ExcelApp as Microsoft.Office.Interop.Excel.Application;
@@ -219,7 +219,7 @@ namespace Galdalin.TrialBalance.LegacyReports
       {
         // This runs after every scope above has already restored its state, so events are switched
         // off again just for the reactivation below.
-        using (new ScopeExcelEnableEvents(commandContext.ExcelApp, false, ScopeStateRestoreBehavior.Restore))
+        using (new ScopeExcelEnableEvents(commandContext.ExcelApp, false, ScopeStateRestoreBehavior.SavedState))
         {
           // Sheets is 1-based, so if the try body throws before ArrivingSheetIndex is set, this
           // asks for sheet 0. Events stay off here so reactivating the arriving sheet does not

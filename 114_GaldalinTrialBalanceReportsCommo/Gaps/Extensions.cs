@@ -6,7 +6,7 @@ using System.Xml.Linq;
 
 namespace Galdalin.TrialBalance.Reports.CommonLibrary
 {
-    public static class Extensions
+    public static partial class Extensions
     {
         /// <summary>Equal ignoring case; two nulls are equal.</summary>
         public static bool IsStringEqual(this string value, string other)

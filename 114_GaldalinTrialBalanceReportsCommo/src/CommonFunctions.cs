@@ -40,7 +40,7 @@ namespace Galdalin.TrialBalance.Reports.CommonLibrary
 		/// <summary>
 		/// Returns defaultValue for null, non-numeric text or text outside the int range.
 		/// </summary>
-		public static int GetIntSafely(object value, int defaultValue)
+		public static int GetIntSafely(object value, int defaultValue = 0)
 		{
 			try
 			{
@@ -241,7 +241,7 @@ namespace Galdalin.TrialBalance.Reports.CommonLibrary
 		/// <param name="propertyType">Type of property: can be date, double, float, bool and string</param>
 		[Obsolete("Should use Galdalin.CommonLibrary")]
 		public static object GetCustomProperty(string fileName, string propertyName,
-				PropertyTypes propertyType)
+				PropertyTypes propertyType = PropertyTypes.YesNo)
 		{
 			// Opened read-only; the document is never modified here.
 			using (SpreadsheetDocument document = SpreadsheetDocument.Open(fileName, false))

@@ -81,6 +81,16 @@ namespace Galdalin.TrialBalance.Infrastructure
     // 124 collides with no other member.
     EngagementToolsLoad = 124,
     // Alias by which 037's trial balance workbook names the refresh process.
-    Refresh = eRefresh
+    Refresh = eRefresh,
+    // Aliases by which 129's orchestrators name the processes above.
+    TBSetupWizard = eImportWizard,
+    ActivateQuickLinkUpdates = eQuickLinkActivate,
+    tbQuickView = eQuickView,
+    TickmarkDefinition = eTickmarkDefinition,
+    // Aliases by which 129's legacy report create orchestrator names the report creation, plain or consolidated.
+    GenerateLCRSR = eCreateTBReport,
+    ConsolidateLCRSR = eCreateConsolidateReport,
+    // Named by 129's general ledger report dialog and numbered nowhere in the tree: 125 collides with no other member.
+    LegacyReportsGeneralLedgerCreate = 125
   }
 }

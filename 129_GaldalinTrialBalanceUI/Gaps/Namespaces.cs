@@ -97,3 +97,5 @@ namespace PostSharp.Reflection { }
 namespace Galdalin.TrialBalance.DataAccess.Entities.Repositories { }
 namespace Galdalin.TrialBalance.Infrastructure.Data.Repositories.Interfaces { }
 namespace PostSharp.Patterns.Diagnostics.CorrelationIds { }
+namespace Galdalin.TrialBalance.UI.Properties { }
+namespace Galdalin.TrialBalance.DAL.IDAO { }

@@ -9,7 +9,7 @@ namespace Galdalin.TrialBalance.DAL
     /// <summary>
     /// Search Result
     /// </summary>
-    public class TBSearchResult
+    public partial class TBSearchResult
     {
         /// <summary>
         /// Constructor

@@ -149,7 +149,7 @@ namespace Galdalin.TrialBalance.Reports.Engine.Excel.COM
                         }
                         else
                         {
-                            var cachedCompressedString = customXmlPartContents.GetCompressedStringFromXML();
+                            var cachedCompressedString = ExcelCommonFunctions.GetCompressedStringFromXML(customXmlPartContents);
                             AddCustomXmlPart(workBook: workBook, xmlCurOutput: cachedCompressedString);
                         }
                         return;
@@ -412,17 +412,17 @@ namespace Galdalin.TrialBalance.Reports.Engine.Excel.COM
                         // All of these scopes restore the Excel state when they are disposed. The
                         // page-break scope holds the sheet that was active when the refresh
                         // started.
-                        using (ScopeExcelWorkbookProtection newProtect = new ScopeExcelWorkbookProtection(excelWorkbook: m_ActiveWorkBook, password: string.Empty))
+                        using (ScopeExcelWorkbookProtection newProtect = new ScopeExcelWorkbookProtection(workbook: m_ActiveWorkBook, password: string.Empty))
                         {
-                            using (var newAlerts = new ScopeExcelDisplayAlerts(excelApplication: m_Application, isEnabled: false))
+                            using (var newAlerts = new ScopeExcelDisplayAlerts(excelApp: m_Application, stateDuringScope: false))
                             {
-                                using (var newEvent = new ScopeExcelEnableEvents(excelApplication: m_Application, isEnabled: false))
+                                using (var newEvent = new ScopeExcelEnableEvents(excelApp: m_Application, stateDuringScope: false))
                                 {
-                                    using (var newCalculation = new ScopeExcelCalculation(excelApplication: m_Application, calculation: XlCalculation.xlCalculationManual))
+                                    using (var newCalculation = new ScopeExcelCalculation(excel: m_Application, stateDuringScope: XlCalculation.xlCalculationManual))
                                     {
-                                        using (var scopeUpdating = new ScopeExcelScreenUpdating(excelApplication: m_Application, isUpdating: false))
+                                        using (var scopeUpdating = new ScopeExcelScreenUpdating(excelApp: m_Application, stateDuringScope: false))
                                         {
-                                            using (var scopeDisplayPageBreaks = new ScopeExcelWorksheetDisplayPageBreaks(excelWorksheet: this.ActiveWorkSheet, isDisplayingPageBreaks: false))
+                                            using (var scopeDisplayPageBreaks = new ScopeExcelWorksheetDisplayPageBreaks(worksheet: this.ActiveWorkSheet, stateDuringScope: false))
                                             {
                                                 // The date cache is keyed by the binder guid without
                                                 // braces, and it is flushed before and after the
@@ -983,8 +983,8 @@ namespace Galdalin.TrialBalance.Reports.Engine.Excel.COM
                                     }
                                 }
                                 ExcelInteropHelper.SetVersionInfo(
-                                    reportParams: newReportParams,
-                                    reportDefinition: XElement.Parse(this.m_ReportDefinitionXml));
+                                    reportParamElement: newReportParams,
+                                    definitionXML: XElement.Parse(this.m_ReportDefinitionXml));
 
                                 if (this.m_WorkbookOutput == null)
                                 {
@@ -1029,14 +1029,14 @@ namespace Galdalin.TrialBalance.Reports.Engine.Excel.COM
                             GaldalinMessageBox msgBoxui = null;
                             if (reportType.Equals(WorkpaperTypeInFund.TrialBalance.ToString()))
                             {
-                                msgBoxui = new GaldalinMessageBox(caption: "Trial Balance Workpapers", displayMessage: ResourceHelper.GetString("MsgSqlTimeOut_TBView_1"), iconType: MessageBoxIcon.Hand);
+                                msgBoxui = new GaldalinMessageBox(title: "Trial Balance Workpapers", displayMessage: ResourceHelper.GetString("MsgSqlTimeOut_TBView_1"), messageBoxIcon: MessageBoxIcon.Hand);
                                 msgBoxui.AddButton(GaldalinButtonTypes.Retry);
                                 msgBoxui.AddButton(GaldalinButtonTypes.ShowSelectionCriteria);
                                 msgBoxui.AddButton(GaldalinButtonTypes.OK);
                             }
                             else
                             {
-                                msgBoxui = new GaldalinMessageBox(caption: "Trial Balance Workpapers", displayMessage: ResourceHelper.GetString("MsgSqlTimeOut_TBReport_1"), iconType: MessageBoxIcon.Hand);
+                                msgBoxui = new GaldalinMessageBox(title: "Trial Balance Workpapers", displayMessage: ResourceHelper.GetString("MsgSqlTimeOut_TBReport_1"), messageBoxIcon: MessageBoxIcon.Hand);
                                 msgBoxui.AddButton(GaldalinButtonTypes.Retry);
                                 msgBoxui.AddButton(GaldalinButtonTypes.TryAgainInExcel);
                                 msgBoxui.AddButton(GaldalinButtonTypes.OK);
@@ -1112,17 +1112,17 @@ namespace Galdalin.TrialBalance.Reports.Engine.Excel.COM
         {
             try
             {
-                using (ScopeExcelWorkbookProtection newProtect = new ScopeExcelWorkbookProtection(excelWorkbook: m_ActiveWorkBook, password: string.Empty))
+                using (ScopeExcelWorkbookProtection newProtect = new ScopeExcelWorkbookProtection(workbook: m_ActiveWorkBook, password: string.Empty))
                 {
-                    using (var newAlerts = new ScopeExcelDisplayAlerts(excelApplication: m_Application, isEnabled: false))
+                    using (var newAlerts = new ScopeExcelDisplayAlerts(excelApp: m_Application, stateDuringScope: false))
                     {
-                        using (var newEvent = new ScopeExcelEnableEvents(excelApplication: m_Application, isEnabled: false))
+                        using (var newEvent = new ScopeExcelEnableEvents(excelApp: m_Application, stateDuringScope: false))
                         {
-                            using (var newCalculation = new ScopeExcelCalculation(excelApplication: m_Application, calculation: XlCalculation.xlCalculationManual))
+                            using (var newCalculation = new ScopeExcelCalculation(excel: m_Application, stateDuringScope: XlCalculation.xlCalculationManual))
                             {
-                                using (var scopeUpdating = new ScopeExcelScreenUpdating(excelApplication: m_Application, isUpdating: false))
+                                using (var scopeUpdating = new ScopeExcelScreenUpdating(excelApp: m_Application, stateDuringScope: false))
                                 {
-                                    using (var scopeDisplayPageBreaks = new ScopeExcelWorksheetDisplayPageBreaks(excelWorksheet: this.ActiveWorkSheet, isDisplayingPageBreaks: false))
+                                    using (var scopeDisplayPageBreaks = new ScopeExcelWorksheetDisplayPageBreaks(worksheet: this.ActiveWorkSheet, stateDuringScope: false))
                                     {
                                         this.m_ProgressBarManager.Update(20);
 
@@ -1503,17 +1503,17 @@ namespace Galdalin.TrialBalance.Reports.Engine.Excel.COM
                 try
                 {
                     //start Change - Bug Log 31268, Ignore protection if worksheet is protected.
-                    using (ScopeExcelWorkbookProtection newProtect = new ScopeExcelWorkbookProtection(excelWorkbook: m_ActiveWorkBook, password: string.Empty))
+                    using (ScopeExcelWorkbookProtection newProtect = new ScopeExcelWorkbookProtection(workbook: m_ActiveWorkBook, password: string.Empty))
                     {
-                        using (var newAlerts = new ScopeExcelDisplayAlerts(excelApplication: m_Application, isEnabled: false))
+                        using (var newAlerts = new ScopeExcelDisplayAlerts(excelApp: m_Application, stateDuringScope: false))
                         {
-                            using (var newEvent = new ScopeExcelEnableEvents(excelApplication: m_Application, isEnabled: false))
+                            using (var newEvent = new ScopeExcelEnableEvents(excelApp: m_Application, stateDuringScope: false))
                             {
-                                using (var newCalculation = new ScopeExcelCalculation(excelApplication: m_Application, calculation: XlCalculation.xlCalculationManual))
+                                using (var newCalculation = new ScopeExcelCalculation(excel: m_Application, stateDuringScope: XlCalculation.xlCalculationManual))
                                 {
-                                    using (var scopeUpdating = new ScopeExcelScreenUpdating(excelApplication: m_Application, isUpdating: false))
+                                    using (var scopeUpdating = new ScopeExcelScreenUpdating(excelApp: m_Application, stateDuringScope: false))
                                     {
-                                        using (var scopeDisplayPageBreaks = new ScopeExcelWorksheetDisplayPageBreaks(excelWorksheet: this.ActiveWorkSheet, isDisplayingPageBreaks: false))
+                                        using (var scopeDisplayPageBreaks = new ScopeExcelWorksheetDisplayPageBreaks(worksheet: this.ActiveWorkSheet, stateDuringScope: false))
                                         {
                                             this.DeleteTrashSheet();
                                         }
@@ -1906,7 +1906,7 @@ namespace Galdalin.TrialBalance.Reports.Engine.Excel.COM
                                      // The lambda reads only AppDomain data, not the captured
                                      // parameters, so every value it needs must be in the tuple
                                      // list above.
-                                     integration.CreateTempWorkpaper(outputExcelName: fileName1, rptDefName: rptDefName1, isParameterSame: isParameterSame1, parameterXmlString: parameterXml1, datasetCheckSum: dataCheckSum1, fundLIDToDetailsMap: null, userCustomizationsByFundMap: null, fundLIDToOffsetAcctsMap: null);
+                                     integration.CreateTempWorkpaper(wpPath: fileName1, rptDefName: rptDefName1, areReportProertiesTheSame: isParameterSame1, reportParams: parameterXml1, reportDatasetCheckSumXml: dataCheckSum1, insideReportUserCustomizations: null, outsideInteropCellCustomization: null, outsideInteropRowCustomization: null);
 
                                  });
             }
@@ -1938,7 +1938,7 @@ namespace Galdalin.TrialBalance.Reports.Engine.Excel.COM
                     // The ReverseRefresh setting defaults to true when it is missing. On that
                     // path, data is copied cell by cell into the existing sheet and the same sheet
                     // object is returned. The sheet-swap path below replaces the sheet.
-                    if (RegistryHelper.GetBoolSafely(hKey: RegKeys.HKCU_WM, name: "ReverseRefresh", defaultValue: true))
+                    if (RegistryHelper.GetBoolSafely(strKeyName: RegKeys.HKCU_WM, strValueName: "ReverseRefresh", bDefaultValue: true))
                     {
                         ExcelReportPresentation sourceReportPresentation = new ExcelReportPresentation(newTempWorksheet);
                         ExcelReportPresentation destReportPresentation = new ExcelReportPresentation(sourceWorksheet);

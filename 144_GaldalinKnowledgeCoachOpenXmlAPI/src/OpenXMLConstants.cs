@@ -14,6 +14,8 @@ namespace Galdalin.KnowledgeCoach.OpenXmlAPI
         LPWSTR = Text,
         I4 = NumberInteger,
         Int32 = NumberInteger,
+        // 147 reads the workbook's "EnhancedReport" yes/no property as Binary.
+        Binary = YesNo,
     }
     
     /// <summary>

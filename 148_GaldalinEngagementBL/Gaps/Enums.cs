@@ -86,7 +86,11 @@ namespace Galdalin.Engagement.BL.Entities.Enums
         Annually = 1,
         SemiAnnually = 2,
         Quarterly = 3,
-        Monthly = 4
+        Monthly = 4,
+        // The names 076's roll forward gives: ThirteenSixPerPeriod is numbered nowhere in the tree and collides with no
+        // other; Calendar, the year of one period, is Annually (alias, last).
+        ThirteenSixPerPeriod = 5,
+        Calendar = Annually
     }
 
     /// <summary>The binder date a binder type's document-completion or retention period starts from. The tree does

@@ -8,7 +8,7 @@ using Galdalin.Engagement.Infrastructure.Guids;
 
 namespace Galdalin.Engagement.BL.Entities
 {
-    internal class NullBinderEntity : IBinderEntity, IComparable
+    public class NullBinderEntity : IBinderEntity, IComparable
     {
         public BinderGuid BinderGuid => (BinderGuid)Guid.Empty;
         public IFileRoomEntity FileRoom => null;

@@ -20,6 +20,7 @@ namespace Galdalin.Engagement.BL.Entities
         TabGuid TabGuid { get; }
         IBinderEntity Binder { get; }
         ITabEntity ParentTab { get; }
+        IStaffEntity CreatedBy { get; }
         string Name { get; }
         string Index { get; }
         bool IsTrash { get; }
@@ -54,6 +55,9 @@ namespace Galdalin.Engagement.BL.Entities
 
         /// <summary>Null for a tab at the top of the binder (its ParentTab guid names no tab of the binder).</summary>
         public ITabEntity ParentTab => _binder.Tabs.FirstOrDefault(t => t.TabGuid == DataModel.ParentTab);
+
+        /// <summary>Null when the tab records no creator (076's roll forward then names the caller).</summary>
+        public IStaffEntity CreatedBy => DataModel.createdby.HasValue ? _context.GetStaff((StaffGuid)DataModel.createdby.Value) : null;
 
         public string Name => DataModel.Name;
 

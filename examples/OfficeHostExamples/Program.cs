@@ -3,6 +3,7 @@
 //   excel-ribbon    087: Excel starts the ribbon add-in, then the ribbon runs a workbook macro
 //   kc-word-addin   052 (with 012): Word starts the knowledge-coach add-in, which loads its back end
 //   excel-workbook  038: Excel opens the knowledge-coach workbook, then the ribbon's "Add Financial Risk" button
+//   kc-word-document 013: Word opens the knowledge-coach workpaper document, which starts up from its properties
 using System;
 using System.Reflection;
 using Microsoft.VisualStudio.Tools.Applications.Runtime;
@@ -25,8 +26,9 @@ namespace OfficeHostExamples
                 case "excel-ribbon": ExcelRibbon(); return 0;
                 case "kc-word-addin": KnowledgeCoachWordAddIn(); return 0;
                 case "excel-workbook": KnowledgeCoachWorkbook(); return 0;
+                case "kc-word-document": KnowledgeCoachWordDocument(); return 0;
                 default:
-                    Console.Error.WriteLine("usage: OfficeHostExamples.exe word-ribbon | excel-ribbon | kc-word-addin | excel-workbook");
+                    Console.Error.WriteLine("usage: OfficeHostExamples.exe word-ribbon | excel-ribbon | kc-word-addin | excel-workbook | kc-word-document");
                     return 2;
             }
         }
@@ -137,6 +139,50 @@ namespace OfficeHostExamples
                 handler.ExecuteMethod("AddFinancialRisk", "btnAddFinancialRisk", null, null);
                 Console.WriteLine("Add Financial Risk clicked; licence check " + licence);
             }
+        }
+
+        private static void KnowledgeCoachWordDocument()
+        {
+            // The workpaper's custom document properties (binder, title, workpaper instance ...); any other is missing.
+            var values = new System.Collections.Generic.Dictionary<string, string> {
+                { "CDP_BinderID", "6f1d2c3e-0000-4000-8000-000000000001" }, { "CDP_TitleID", "1" }, { "CDP_WorkpaperInstanceID", "wp-instance-7" } };
+            var properties = FakeCom.Make<Office.DocumentProperties>("get_Item", Call(a => values.ContainsKey((string)a[0])
+                ? FakeCom.Make<Office.DocumentProperty>("Value", values[(string)a[0]])
+                : throw new ArgumentException("no document property " + a[0])));
+            var template = FakeCom.Make<Word.Template>("FullName", @"c:\Templates\Normal.dotm", "Saved", true);
+            var word = FakeCom.Make<Word.Application>("Caption", "Microsoft Word", "UserName", "examiner", "Version", "16.0",
+                "NormalTemplate", template, "StatusBar", "");
+            var document = FakeCom.Make<Word.Document>("FullName", @"c:\Binder\KBA-302 Workpaper.docx", "Name", "KBA-302 Workpaper.docx",
+                "Path", @"c:\Binder", "Application", word, "CustomDocumentProperties", properties, "AttachedTemplate", template,
+                "Saved", true, "ReadOnly", false);
+            var host = new Host();
+            host.Items["Application"] = word;
+            host.Items["WorkPaperDocument"] = document;
+            // Word's factory makes the document's actions pane.
+            var factory = FakeCom.Make<Microsoft.Office.Tools.Word.ApplicationFactory>("CreateActionsPane",
+                Call(a => new Microsoft.Office.Tools.ActionsPaneClass(null, null, "ActionsPane", null, "ActionsPane")));
+
+            try
+            {
+                OpenWorkpaperDocument(factory, host, word);
+            }
+            catch (TypeLoadException ex)
+            {
+                // The document class holds WPF windows (its progress window); Mono has no WPF, so the class cannot load.
+                Console.WriteLine("the workpaper document cannot be made here: " + ex.Message);
+            }
+        }
+
+        // Word creates the document class with its factory and service provider, then starts it (VSTO's IEntryPoint).
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        private static void OpenWorkpaperDocument(Microsoft.Office.Tools.Word.ApplicationFactory factory, Host host, Word.Application word)
+        {
+            var workpaper = new Galdalin.KnowledgeCoach.Word.WorkPaperDocument(factory, host);
+            Start(workpaper, host);
+            Console.WriteLine("document: " + workpaper.FullName);
+            Console.WriteLine("start-up handler finished: " + workpaper.IsStartupHandlerFinished);
+            Console.WriteLine("binder " + workpaper.BinderId + ", title " + workpaper.TitleId + ", workpaper instance " + workpaper.WorkpaperInstanceId);
+            Console.WriteLine("status bar: " + word.StatusBar);
         }
     }
 }

@@ -206,6 +206,9 @@ namespace DevExpress.XtraGrid.Views.Grid
         public bool EnableColumnMenu { get; set; }
         public bool EnableFooterMenu { get; set; }
         public bool EnableGroupPanelMenu { get; set; }
+        // Whether the column menu offers the "add new summary" and "auto filter row" items (129's report dialogs).
+        public DevExpress.Utils.DefaultBoolean ShowAddNewSummaryItem { get; set; }
+        public bool ShowAutoFilterRowItem { get; set; } = true;
         public void ConvertFromFlags(MenuOptionsFlags flags)
         {
             EnableColumnMenu = (flags & MenuOptionsFlags.EnableColumnMenu) != 0;

@@ -2,7 +2,7 @@
 // (009) reads of a grid column: its key, its tag and its position among the band's columns.
 namespace Infragistics.Win.UltraWinGrid
 {
-    public class UltraGridColumn
+    public partial class UltraGridColumn
     {
         public UltraGridColumn(string key) : this(key, 0) { }
 
@@ -16,6 +16,6 @@ namespace Infragistics.Win.UltraWinGrid
 
         public object Tag { get; set; }
 
-        public int Index { get; }
+        public int Index { get; internal set; }
     }
 }

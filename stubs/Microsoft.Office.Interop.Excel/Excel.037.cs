@@ -84,4 +84,105 @@ namespace Microsoft.Office.Interop.Excel
     {
         dynamic ClipboardFormats { get; }
     }
+    // The window, printer, chart and personal-information members 037's global functions use to bring Excel forward,
+    // print and tidy a workbook; the shapes' placement; and OpenText with its optional arguments, which the
+    // clipboard text import calls.
+    public partial interface _Application
+    {
+        XlWindowState WindowState { get; set; }
+        int Hwnd { get; }
+        string ActivePrinter { get; set; }
+        Sheets Charts { get; }
+    }
+
+    public partial interface _Workbook
+    {
+        bool RemovePersonalInformation { get; set; }
+    }
+
+    public partial interface Shape
+    {
+        XlPlacement Placement { get; set; }
+    }
+
+    public enum XlPlacement
+    {
+        xlMoveAndSize = 1,
+        xlMove = 2,
+        xlFreeFloating = 3
+    }
+
+    public enum XlTextQualifier
+    {
+        xlTextQualifierNone = -4142,
+        xlTextQualifierDoubleQuote = 1,
+        xlTextQualifierSingleQuote = 2
+    }
+
+    public partial interface Workbooks
+    {
+        void OpenText(string Filename, [System.Runtime.InteropServices.Optional] object Origin, [System.Runtime.InteropServices.Optional] object StartRow,
+            [System.Runtime.InteropServices.Optional] object DataType, [System.Runtime.InteropServices.Optional] XlTextQualifier TextQualifier,
+            [System.Runtime.InteropServices.Optional] object ConsecutiveDelimiter, [System.Runtime.InteropServices.Optional] object Tab,
+            [System.Runtime.InteropServices.Optional] object Semicolon, [System.Runtime.InteropServices.Optional] object Comma,
+            [System.Runtime.InteropServices.Optional] object Space, [System.Runtime.InteropServices.Optional] object Other,
+            [System.Runtime.InteropServices.Optional] object OtherChar, [System.Runtime.InteropServices.Optional] object FieldInfo,
+            [System.Runtime.InteropServices.Optional] object TextVisualLayout, [System.Runtime.InteropServices.Optional] object DecimalSeparator,
+            [System.Runtime.InteropServices.Optional] object ThousandsSeparator, [System.Runtime.InteropServices.Optional] object TrailingMinusNumbers,
+            [System.Runtime.InteropServices.Optional] object Local);
+    }
+    // Clearing a sheet's outline (grouping), which 037's trial balance workbook does before it regroups the rows.
+    public partial interface Range
+    {
+        object ClearOutline();
+    }
+    // A text box's text, a cell's position in points, and a picture's transparency and fill, which 037's tickmark
+    // helper and tickmark insert read and set.
+    public partial interface Shape
+    {
+        TextFrame TextFrame { get; }
+        PictureFormat PictureFormat { get; }
+        FillFormat Fill { get; }
+    }
+
+    public interface TextFrame
+    {
+        Characters Characters([System.Runtime.InteropServices.Optional] object Start, [System.Runtime.InteropServices.Optional] object Length);
+    }
+
+    public interface Characters
+    {
+        string Text { get; set; }
+    }
+
+    public interface PictureFormat
+    {
+        Microsoft.Office.Core.MsoTriState TransparentBackground { get; set; }
+        int TransparencyColor { get; set; }
+    }
+
+    public interface FillFormat
+    {
+        Microsoft.Office.Core.MsoTriState Visible { get; set; }
+    }
+
+    public partial interface Range
+    {
+        dynamic Left { get; }
+        dynamic Top { get; }
+    }
+
+    // Clearing a sheet's filters, which 037's publish action does before it saves the published copy.
+    public partial interface _Worksheet
+    {
+        bool AutoFilterMode { get; set; }
+        AutoFilter AutoFilter { get; }
+        bool FilterMode { get; }
+        void ShowAllData();
+    }
+
+    public interface AutoFilter
+    {
+        void ShowAllData();
+    }
 }

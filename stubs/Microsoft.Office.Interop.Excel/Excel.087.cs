@@ -1,6 +1,8 @@
 // Stands in for Microsoft.Office.Interop.Excel.dll (Excel's primary interop assembly): the application, workbook and
 // worksheet members that part 087 (Galdalin.Ribbon.ExcelAddIn, the Excel ribbon) calls. Variant results are dynamic,
 // as an add-in that embeds the interop types sees them. Excel does not run here, so nothing implements them.
+using System.Runtime.InteropServices;
+
 namespace Microsoft.Office.Interop.Excel
 {
     public partial interface _Application
@@ -8,11 +10,11 @@ namespace Microsoft.Office.Interop.Excel
         Workbook ActiveWorkbook { get; }
         Microsoft.Office.Core.CommandBars CommandBars { get; }
 
-        object Run(object Macro, object Arg1, object Arg2, object Arg3, object Arg4, object Arg5, object Arg6,
-            object Arg7, object Arg8, object Arg9, object Arg10, object Arg11, object Arg12, object Arg13, object Arg14,
-            object Arg15, object Arg16, object Arg17, object Arg18, object Arg19, object Arg20, object Arg21,
-            object Arg22, object Arg23, object Arg24, object Arg25, object Arg26, object Arg27, object Arg28,
-            object Arg29, object Arg30);
+        object Run(object Macro, [Optional] object Arg1, [Optional] object Arg2, [Optional] object Arg3, [Optional] object Arg4, [Optional] object Arg5, [Optional] object Arg6,
+            [Optional] object Arg7, [Optional] object Arg8, [Optional] object Arg9, [Optional] object Arg10, [Optional] object Arg11, [Optional] object Arg12, [Optional] object Arg13, [Optional] object Arg14,
+            [Optional] object Arg15, [Optional] object Arg16, [Optional] object Arg17, [Optional] object Arg18, [Optional] object Arg19, [Optional] object Arg20, [Optional] object Arg21,
+            [Optional] object Arg22, [Optional] object Arg23, [Optional] object Arg24, [Optional] object Arg25, [Optional] object Arg26, [Optional] object Arg27, [Optional] object Arg28,
+            [Optional] object Arg29, [Optional] object Arg30);
     }
 
     public partial interface _Workbook

@@ -16,15 +16,15 @@ namespace Microsoft.Office.Interop.Excel
     public enum XlBorderWeight { xlThin = 2, xlThick = 4 }
     public enum XlVAlign { xlVAlignCenter = -4108 }
     public enum XlInsertShiftDirection { xlShiftDown = -4121, xlShiftToRight = -4161 }
-    public enum XlDeleteShiftDirection { xlShiftToLeft = -4159 }
+    public enum XlDeleteShiftDirection { xlShiftToLeft = -4159, xlShiftUp = -4162 }
     public enum XlSortOrder { xlAscending = 1 }
     public enum XlSortDataOption { xlSortNormal = 0 }
     public enum XlSortOrientation { xlSortColumns = 1 }
     public enum XlSortMethod { xlPinYin = 1 }
     public enum XlYesNoGuess { xlGuess = 0 }
-    public enum XlWindowState { xlMaximized = -4137, xlMinimized = -4140 }
+    public enum XlWindowState { xlMaximized = -4137, xlMinimized = -4140, xlNormal = -4143 }
     public enum XlReferenceStyle { xlA1 = 1 }
-    public enum XlPasteType { xlPasteFormats = -4122, xlPasteValues = -4163 }
+    public enum XlPasteType { xlPasteFormats = -4122, xlPasteValues = -4163, xlPasteAll = -4104, xlPasteColumnWidths = 8 }
     public enum XlPasteSpecialOperation { xlPasteSpecialOperationNone = -4142, xlPasteSpecialOperationSubtract = 3 }
     public enum XlColorIndex { xlColorIndexAutomatic = -4105 }
     public enum XlUnderlineStyle { xlUnderlineStyleNone = -4142 }
@@ -118,7 +118,7 @@ namespace Microsoft.Office.Interop.Excel
         void Paste([Optional] object Destination, [Optional] object Link);
     }
 
-    public interface PageSetup
+    public partial interface PageSetup
     {
         bool BlackAndWhite { get; set; }
         string CenterFooter { get; set; }
@@ -136,12 +136,12 @@ namespace Microsoft.Office.Interop.Excel
         object ShowLevels([Optional] object RowLevels, [Optional] object ColumnLevels);
     }
 
-    public interface Shapes : IEnumerable
+    public partial interface Shapes : IEnumerable
     {
         int Count { get; }
     }
 
-    public interface Shape
+    public partial interface Shape
     {
         string Name { get; set; }
         Range TopLeftCell { get; }
@@ -157,6 +157,7 @@ namespace Microsoft.Office.Interop.Excel
 
     public partial interface _Workbook
     {
+        bool IsInplace { get; }
         void SaveAs([Optional] object Filename, [Optional] object FileFormat, [Optional] object Password, [Optional] object WriteResPassword, [Optional] object ReadOnlyRecommended, [Optional] object CreateBackup, [Optional] XlSaveAsAccessMode AccessMode, [Optional] object ConflictResolution, [Optional] object AddToMru, [Optional] object TextCodepage, [Optional] object TextVisualLayout, [Optional] object Local);
     }
 

@@ -58,7 +58,7 @@ namespace Microsoft.Office.Interop.Excel
 
     public partial interface Range
     {
-        object NumberFormat { get; set; }
+        dynamic NumberFormat { get; set; }
         object FormulaR1C1 { get; set; }
     }
 

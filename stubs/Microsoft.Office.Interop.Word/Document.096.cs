@@ -8,8 +8,6 @@ namespace Microsoft.Office.Interop.Word
     {
         Application Application { get; }
 
-        Variables Variables { get; }
-
         void Activate();
     }
 

@@ -357,7 +357,8 @@ namespace Microsoft.Office.Interop.Word
         wdSentence = 3,
         wdParagraph = 4,
         wdLine = 5,
-        wdStory = 6
+        wdStory = 6,
+        wdCell = 12
     }
 
     public enum WdListApplyTo

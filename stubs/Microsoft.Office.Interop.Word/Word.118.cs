@@ -115,7 +115,7 @@ namespace Microsoft.Office.Interop.Word
 
     public partial interface Fields
     {
-        Field Add(Range Range, ref object Type, ref object Text, ref object PreserveFormatting);
+        Field Add(Range Range, [Optional] ref object Type, [Optional] ref object Text, [Optional] ref object PreserveFormatting);
         int Update();
     }
 
@@ -176,8 +176,8 @@ namespace Microsoft.Office.Interop.Word
         string Text { get; set; }
         void InsertColumns();
         void InsertColumnsRight();
-        int MoveLeft(ref object Unit, ref object Count, ref object Extend);
-        int MoveRight(ref object Unit, ref object Count, ref object Extend);
+        int MoveLeft([Optional] ref object Unit, [Optional] ref object Count, [Optional] ref object Extend);
+        int MoveRight([Optional] ref object Unit, [Optional] ref object Count, [Optional] ref object Extend);
         void Select();
         void SelectColumn();
         void SetRange(int Start, int End);

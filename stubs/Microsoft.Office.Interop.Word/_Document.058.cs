@@ -80,7 +80,10 @@ namespace Microsoft.Office.Interop.Word
         wdFieldPrintDate = 23,
         wdFieldNumPages = 26,
         wdFieldDate = 31,
-        wdFieldDocVariable = 64
+        wdFieldDocVariable = 64,
+        // Named by 037 (Word refresh).
+        wdFieldDocProperty = 85,
+        wdFieldEmpty = -1
     }
 
     public enum WdBookmarkSortBy

@@ -1,10 +1,10 @@
 // Stands in for UpgradeHelpers.VB6.Gui's list control extensions: VB6's AddItem on a WinForms combo box, as the trial
-// balance import (009) calls it.
+// balance import (009) calls it (an extension class of its own: ListControlHelper itself is the item data provider).
 using System.Windows.Forms;
 
 namespace UpgradeHelpers.VB6.Gui
 {
-    public static class ListControlHelper
+    public static class ListControlExtensions
     {
         /// <summary>Adds the item at the end of the list (VB6 ComboBox.AddItem without an index).</summary>
         public static int AddItem(this ComboBox comboBox, object item)

@@ -10,7 +10,9 @@ namespace Microsoft.Office.Core
     public enum MsoShapeType
     {
         msoOLEControlObject = 12,
-        msoComment = 4
+        msoComment = 4,
+        msoLinkedOLEObject = 10,
+        msoTextBox = 17
     }
 
     public enum MsoCTPDockPosition

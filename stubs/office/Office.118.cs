@@ -4,7 +4,8 @@ namespace Microsoft.Office.Core
     public enum MsoTriState
     {
         msoTrue = -1,
-        msoFalse = 0
+        msoFalse = 0,
+        msoCTrue = 1
     }
 }
 

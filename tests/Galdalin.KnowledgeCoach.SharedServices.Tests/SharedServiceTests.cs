@@ -11,7 +11,7 @@ using Xunit;
 namespace Galdalin.KnowledgeCoach.SharedServices.Tests
 {
     /// <summary>The persistent store KCConfig.xml names: serves the binders the tests make, in memory.</summary>
-    public class MemoryStore : PersistentStoreBase
+    public class MemoryStore : Galdalin.KnowledgeCoach.PersistentBDS.Tests.PersistentBinderDataStoreBase
     {
         public static readonly Dictionary<Guid, XElement> Binders = new Dictionary<Guid, XElement>();
 

@@ -50,6 +50,7 @@ namespace Galdalin.KnowledgeCoach.TitleControlLibrary.Tests
             File.WriteAllText(System.IO.Path.Combine(Path, "KCConfig.xml"),
                 "<?xml version=\"1.0\" encoding=\"utf-8\" ?><kcconfig><assemblies>" +
                 "<assembly key='ContentLibrary' dllname='" + typeof(TipContentLibrary).Assembly.Location + "' classname='" + typeof(TipContentLibrary).FullName + "' issingleton='true'/>" +
+                "<assembly key='LicenceCheck' dllname='" + typeof(ModuleLicence).Assembly.Location + "' classname='" + typeof(ModuleLicence).FullName + "' issingleton='true'/>" +
                 "</assemblies></kcconfig>");
             typeof(CommonFunctions).GetField("m_AppPath", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, Path);
         }

@@ -1,4 +1,6 @@
 using System;
+using System.Collections;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using DocumentFormat.OpenXml;
@@ -7,6 +9,7 @@ using DocumentFormat.OpenXml.Spreadsheet;
 using Galdalin.TrialBalance.BL.Office.Excel;
 using Galdalin.TrialBalance.BL.Office.OpenXml;
 using XlClipboardFormat = Microsoft.Office.Interop.Excel.XlClipboardFormat;
+using Microsoft.Office.Core;
 using Xunit;
 
 namespace Galdalin.TrialBalance.BL.Office.Tests
@@ -59,6 +62,70 @@ namespace Galdalin.TrialBalance.BL.Office.Tests
             Assert.False(ExcelClipboardFormats.ContainsFormat(new object[] { 5.0 }, XlClipboardFormat.xlClipboardFormatText));
             Assert.False(ExcelClipboardFormats.ContainsFormat(null, XlClipboardFormat.xlClipboardFormatText));
             Assert.Throws<InvalidCastException>(() => ExcelClipboardFormats.ContainsFormat(new object[] { 0 }, XlClipboardFormat.xlClipboardFormatText));
+        }
+    
+        // Office's custom property collection as a document holds it: 1-based, by number or by name.
+        private class Properties : DocumentProperties
+        {
+            public readonly List<Property> Items = new List<Property>();
+            public int Count => Items.Count;
+            public DocumentProperty this[object index] => index is int i ? Items[i - 1] : Items.First(p => p.Name == (string)index);
+            public DocumentProperty Add(string name, bool link, object type, object value, object source)
+            {
+                var p = new Property(this) { Name = name, Value = value };
+                Items.Add(p);
+                return p;
+            }
+            public IEnumerator GetEnumerator() => Items.ToList().GetEnumerator();
+        }
+
+        private class Property : DocumentProperty
+        {
+            private readonly Properties _owner;
+            public Property(Properties owner) { _owner = owner; }
+            public string Name { get; set; }
+            public object Value { get; set; }
+            public MsoDocProperties Type { get; set; }
+            public void Delete() => _owner.Items.Remove(this);
+        }
+
+        [Fact]
+        public void CustomProperties_AreReadByNameIgnoringCase_AndClearedExceptTheVersion()
+        {
+            var props = new Properties();
+            foreach (var name in new[] { "TBGUID", "Version", "PRF", "Workpaper Type" })
+                props.Add(name, false, null, name + "-value", null);
+
+            object value = "unchanged";
+            Assert.False(InteropCDPHelper.GetCDP(props, "missing", ref value));
+            Assert.Equal("unchanged", value);
+            Assert.True(InteropCDPHelper.GetCDP(props, "workpaper type", ref value));
+            Assert.Equal("Workpaper Type-value", value);
+
+            InteropCDPHelper.RemoveAllCustomPropertiesExceptVersion(props);
+            Assert.Equal(new[] { "Version" }, props.Items.Select(p => p.Name));
+        }
+
+        [Fact]
+        public void PublisherLog_AppendsOneLinePerPublishedCopy()
+        {
+            var dir = Path.Combine(Path.GetTempPath(), "publog-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            try
+            {
+                WorkpaperPublisherLog.WriteLogFile("first.xls", dir, "alice");
+                WorkpaperPublisherLog.WriteLogFile("second.doc", dir, "bob");
+
+                var lines = File.ReadAllLines(Path.Combine(dir, "PUBLOG.TXT"));
+                Assert.Equal(2, lines.Length);
+                Assert.StartsWith("Save as [first.xls], on ", lines[0]);
+                Assert.EndsWith(", by alice", lines[0]);
+                Assert.StartsWith("Save as [second.doc], on ", lines[1]);
+            }
+            finally
+            {
+                Directory.Delete(dir, true);
+            }
         }
     }
 }

@@ -234,7 +234,7 @@ namespace Galdalin.TrialBalance.Import.Tests
 
             Assert.Equal(new[] { "10|Cash|1|F|6", "20|Bob''s|1|F|6", "10|Petty|2|T|2" }, rows.Select(r => $"{r[1]}|{r[3]}|{r[5]}|{r[11]}|{r[18]}"));
             Assert.Equal(new[] { "", "", subgroup.GroupingIndex }, rows.Select(r => r[2]));
-            Assert.All(rows, r => Assert.Equal(19, r.Length));
+            Assert.All(rows, r => Assert.Equal(20, r.Length));
         }
 
         [Fact]

@@ -18,7 +18,9 @@ namespace Galdalin.KnowledgeCoach.ControlLibrary
         // The names the title controls' risk panes (025) give the single- and multi-select controls.
         SingleSelect = RadioButton,
         Option = RadioButton,
-        MultiSelect = CheckBox
+        MultiSelect = CheckBox,
+        // A member the knowledge-coach Word document (013) uses for free-form cells (3: no number stands for it in the tree).
+        TextBox = 3
     }
 
     public delegate void UpdateFloatieData(OptionData optionData);

@@ -50,7 +50,6 @@ namespace Galdalin.TrialBalance.Import.FormImportWizard
 		private BindingList<RoundingAccountComboItem> _roundingItemList;
 		private ComboBox _inUse_GifiCodeComboBox;
 		private IGaldalinTbImportResult _galdalinTbImportResult = null;
-		private bool _galdalinTbPageData_convertTax;
 		private int _galdalinTbPageData_engagementTaxYear = 0;
 		private PeriodElement[] _galdalinTbPageData_periods;
 		private GaldalinTbXmlDocument _galdalinTbXml;
@@ -67,32 +66,23 @@ namespace Galdalin.TrialBalance.Import.FormImportWizard
 		/// The text-file page starts with one prior period.
 		/// </summary>
 		private int _textFilePageData_NumberOfPriorPeriods = 1;
-		private string _textFilePageData_fileName = "";
 		private CsaImportProxy _csaImportProxy = null;
 		private Galdalin.TrialBalance.Infrastructure.Enums.ImportSourceType _importSourceTypeChange;
 
 		private readonly EngagementGroupingsTree _groupingsPage_engagementGroupingsTree;
 		private readonly ExternalGroupingsListView _groupingsPage_externalGroupingsListView;
-		private readonly GroupingsPageStateInfo _groupingsPageState;
 		private System.Windows.Forms.ContextMenu _accountsPage_columnMenu;
-		private readonly Dictionary<int, string> _accountsPageData_groupingListNames;
 		private string _accountsPageData_clipboardText;
 		private int _accountsPageData_clipboardTextColumnCount;
 		private int _accountsPageData_clipboardTextRowCount;
 		private int _accountsPageData_columnCountNeeded = 0;
 		private bool _accountsPageData_columnMenuOn = false;
-		private bool _accountsPageData_fundsMaskOn = false;
 		private bool _accountsPageData_gridHeaderChanged = false;
-		/// <summary>
-		/// Starts true and describes the accounts grid before the user first clicks it.
-		/// </summary>
-		private bool _accountsPageData_gridNeverClicked = true;
 		private DataTable _clipBoardDataTable;
 		private DataTable _clipBoardDataTableOriginal;
 		int accountsPageData_selectedColumnIndex;
 		private readonly DelegateImportRoundingAccount _delegateImportRoundingAccount;
 		private bool _disposed;
-		private string[] visualControls;
 		int _hwndHelp;
 		private bool _setupCompleted;
 		[DebuggerBrowsable(DebuggerBrowsableState.Never)]
@@ -304,7 +294,6 @@ namespace Galdalin.TrialBalance.Import.FormImportWizard
 		private System.Windows.Forms.ColumnHeader columnHeader2;
 		private System.Windows.Forms.ColumnHeader columnHeader3;
 		private readonly bool _componentsInitialized = false;
-		private SizeF _scaleFactor;
 
 		#endregion
 

@@ -45,5 +45,12 @@ namespace Galdalin.TrialBalance.BL.Enums
         ColumnData,
         // Alias by which 037 names the workpaper reference column.
         WPRef = WorkpaperReference,
+        // Aliases by which 129's consolidate and general ledger report dialogs name the trial balance and journal columns.
+        TrialBalance = Balance,
+        Journal = JournalEntry,
+        WriteupOrJournal = JournalEntry,
+        // Aliases by which 129's journal entry dialogs name the journal entry columns.
+        J = JournalEntry,
+        AdjustingEntries = JournalEntry,
     }
 }

@@ -29,5 +29,8 @@ namespace Galdalin.TrialBalance.BL.Enums
         IBal1 = 18,
         IBal2 = 19,
         IBal3 = 20,
+        // Named by 136's account API and numbered nowhere in the tree: numbers that collide with no other member.
+        CurrentAmount = 21,
+        PriorYearAmount = 22,
     }
 }

@@ -80,5 +80,10 @@ namespace Galdalin.TrialBalance.BL.Enums
         ExcelCommandEvent,
         WordApplicationEvent,
         WordCommandEvent,
+        // Named by 129's journal entry summary (the command context it opens the entry dialog under) and numbered
+        // nowhere in the tree: 1000 collides with no other member.
+        ucmdSetupEvent = 1000,
+        // Alias by which 129's account groupings dialog names its own command for the dialogs it opens.
+        AccountGroupingsHTM = AccountGroupings,
     }
 }

@@ -32,6 +32,13 @@ namespace Galdalin.TrialBalance.BL.Enums
             Paranthesis = 1,
             SignBeforeNumber = 2,
             SignAfterNumber = 3,
+            // Aliases by which 129's Word paste dialog and link insert presenter name the styles above:
+            // "(123)", "-123" and "123-".
+            Infix = Paranthesis,
+            Prefix = SignBeforeNumber,
+            Postfix = SignAfterNumber,
+            SignBefore = SignBeforeNumber,
+            SignAfter = SignAfterNumber,
         }
 
         public enum NumericStyle
@@ -43,6 +50,10 @@ namespace Galdalin.TrialBalance.BL.Enums
             // Named by 037's Excel link insert (the style of a link that is neither currency nor percent) and numbered
             // nowhere in the tree: 4 collides with no other.
             Normal = 4,
+            // Aliases by which 129's Word paste dialog names the styles above.
+            ThousandsComma = Thousands,
+            CurrencyDollars = Currency,
+            PercentSigns = Percent,
         }
 
         public enum OperatorOptions
@@ -62,6 +73,9 @@ namespace Galdalin.TrialBalance.BL.Enums
             // Aliases by which 037's paste actions name the summed paste (Excel writes one summed formula per range).
             RemapRange = PasteSum,
             SUM = PasteSum,
+            // Aliases by which 129's Word paste dialog names the plain and summed paste.
+            SumFunction = PasteSum,
+            TBLinkFormat = Paste,
         }
 
         public enum SignOptions
@@ -70,6 +84,10 @@ namespace Galdalin.TrialBalance.BL.Enums
             Actual = 1,
             Reverse = 2,
             Absolute = 3,
+            // Aliases by which 129's Word paste dialog names the options above.
+            ActualSign = Actual,
+            ReverseSign = Reverse,
+            AbsoluteValue = Absolute,
         }
 
         /// <summary>
@@ -83,6 +101,13 @@ namespace Galdalin.TrialBalance.BL.Enums
             Truncate3 = 3,
             Truncate6 = 6,
             Truncate9 = 9,
+            // Aliases by which 129's Word paste dialog names the options above: it shows each as its divisor
+            // (Thousands "10", Millions "1,000", Billions "1,000,000", Trillions "1,000,000,000"), i.e. 10^digits.
+            NoTruncate = Truncate0,
+            Thousands = Truncate1,
+            Millions = Truncate3,
+            Billions = Truncate6,
+            Trillions = Truncate9,
         }
 
         public enum ZeroStyle
@@ -91,6 +116,9 @@ namespace Galdalin.TrialBalance.BL.Enums
             Hyphen = 1,
             Comma = 2,
             Blank = 3,
+            // Aliases by which 129's dialogs name the "0, 0.00, etc." style.
+            CommaZero = Comma,
+            Default = Comma,
         }
     }
 }

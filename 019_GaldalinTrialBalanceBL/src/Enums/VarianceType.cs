@@ -22,5 +22,8 @@ namespace Galdalin.TrialBalance.BL.Enums
     AbsoluteVariance = DollarAbsolute,
     VariancePercent = Percent,
     AbsoluteVariancePercent = PercentAbsolute,
+    // Aliases by which 129's column setup names the absolute variances (its "absolute" box is ticked for these two).
+    WPAbsolute = DollarAbsolute,
+    WPAbsolutePercentage = PercentAbsolute,
   }
 }

@@ -32,7 +32,13 @@ namespace Galdalin.TrialBalance.BL.Tax
             SendToTax3 = 3,
             ZGroup = 4,
             // Named by 019's group models and numbered nowhere in the tree: 0 collides with no other member.
-            NotSendToTax = 0
+            NotSendToTax = 0,
+            // Named by 129's group properties (the sub-group sends to tax as its parent does, or as specified) and
+            // numbered nowhere in the tree: 5 and 6 collide with no other member.
+            Parent = 5,
+            Specify = 6,
+            // Alias by which 129's group properties name the option above.
+            None = NotSendToTax
         }
 
         public enum TaxCountry

@@ -30,7 +30,7 @@ namespace Galdalin.TrialBalance.BL.Office.Excel
                     {
                         if (!string.IsNullOrWhiteSpace(oneShp.TextFrame.Characters().Text))
                         {
-                            var strAddr = oneShp.TopLeftCell[Type.Missing, Type.Missing, Excel.XlReferenceStyle.xlA1, Type.Missing, Type.Missing];
+                            var strAddr = oneShp.TopLeftCell.get_Address(Type.Missing, Type.Missing, Excel.XlReferenceStyle.xlA1, Type.Missing, Type.Missing);
 
                             // The A1 address looks like "$C$12". Searching for "$" from position 2
                             // finds the second one, at 3, and the rest, "12", is the row.

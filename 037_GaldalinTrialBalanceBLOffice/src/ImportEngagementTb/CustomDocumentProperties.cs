@@ -133,7 +133,7 @@ namespace Galdalin.TrialBalance.BL.Office.ImportEngagementTb
             // Conversion.Str writes the enum's numeric value with a leading space for non-negative
             // numbers, for example " 2". Trim strips that space. The readers use Enum.TryParse,
             // which accepts the numeric text "2".
-            string displayLog = Conversion.Str(model.DisplayLog).Trim();
+            string displayLog = Microsoft.VisualBasic.Conversion.Str(model.DisplayLog).Trim();
 
             InteropCDPHelper.SetCDPAll(workbook, ImportTrialBalance.Keys.DisplayLog, displayLog, PropertyTypeString);
 

@@ -10,10 +10,10 @@ using Galdalin.TrialBalance.BL.Enums;
 using Galdalin.TrialBalance.BL.Models.Consolidate;
 using Galdalin.TrialBalance.DAL;
 using Galdalin.TrialBalance.OfficeUtility;
-using Excel = Microsoft.Office.Interop.Excel;
 
 namespace Galdalin.TrialBalance.BL.Office.Reports
 {
+    using Excel = Microsoft.Office.Interop.Excel;
     public partial class TrialBalanceWorkbook
     {
         #region RefreshSheet

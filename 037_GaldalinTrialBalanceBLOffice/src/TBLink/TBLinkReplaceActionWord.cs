@@ -40,12 +40,12 @@ namespace Galdalin.TrialBalance.BL.Office.TBLink
             {
                 // Word field collections are 1-based, so index 1 is the first field in the
                 // selection.
-                Field field = _commandContext.WordApp.Selection.Fields.Count > 0 ?
+                Field @field = _commandContext.WordApp.Selection.Fields.Count > 0 ?
                     _commandContext.WordApp.Selection.Fields[1] : null;
 
-                if (field != null)
+                if (@field != null)
                 {
-                    var tbLinks = TBLinkFactory.CreateTBLinks(field.Code.Text, _commandContext.Binder);
+                    var tbLinks = TBLinkFactory.CreateTBLinks(@field.Code.Text, _commandContext.Binder);
 
                     // As in Excel, only the first parsed link counts, and an invalid one means no
                     // selected link.

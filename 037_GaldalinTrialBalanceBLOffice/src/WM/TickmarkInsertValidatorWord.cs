@@ -2,6 +2,7 @@ using Microsoft.Office.Interop.Word;
 using Galdalin.TrialBalance.BL.Office.Word;
 using Galdalin.TrialBalance.Infrastructure;
 using Galdalin.TrialBalance.Infrastructure.Aspects;
+using Galdalin.TrialBalance.Infrastructure.Enums;
 using Microsoft.VisualBasic;
 
 namespace Galdalin.TrialBalance.BL.Office.WM

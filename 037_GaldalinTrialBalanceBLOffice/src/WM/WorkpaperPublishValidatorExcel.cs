@@ -20,11 +20,11 @@ namespace Galdalin.TrialBalance.BL.Office.WM
 			}
 
 		    // make the workbook writeble
-            if (!commandContext.UnprotectWorkbookIfNeeded())
+            if (!ExcelProtection.UnprotectWorkbookIfNeeded(commandContext))
 		        throw new ErrorMessageException(MessageId.ErrorUnprotectingWorkbook, MsgBoxStyle.Critical);
 
             // make the sheet writeble
-            if (!commandContext.Workbook.UnprotectWorksheetIfNeeded(true))
+            if (!ExcelProtection.UnprotectWorksheetIfNeeded(commandContext.Workbook, true))
                 throw new ErrorMessageException(MessageId.ErrorUnprotectingWorkbook, MsgBoxStyle.Critical);
 
             return true;

@@ -9,7 +9,7 @@ namespace Galdalin.TrialBalance.BL.Office.Word
 	public class WordDocumentValidator
 	{
 
-		public static void ValidateFileIsOrCanBeUnprotected(_Document doc, MessageId messageId)
+		public static void ValidateFileIsOrCanBeUnprotected(_Document doc, MessageId messageId = MessageId.ErrMsgFileProtectedPasswordRequired)
 		{
 			try
 			{

@@ -33,7 +33,7 @@ namespace Galdalin.TrialBalance.BL.Office.Word
             // protected documents continue and are checked per field before a result is written.
             if ((commandContext.Document.ProtectionType == Word.WdProtectionType.wdAllowOnlyFormFields ||
                  commandContext.Document.ProtectionType == Word.WdProtectionType.wdAllowOnlyComments) &&
-                commandContext.Workpaper.WorkpaperType == Galdalin.TrialBalance.DataAccess.WorkpaperType.WPT_TEMPLATE) return;
+                commandContext.Workpaper.WorkpaperType == Galdalin.TrialBalance.Infrastructure.Enums.WorkpaperType.WPT_TEMPLATE) return;
             // The scopes restore screen updating, cursor and focus even if a field update throws
             // ErrorMessageException partway through.
             using (new ScopeWordScreenUpdating(commandContext.WordApp))

@@ -48,7 +48,7 @@ namespace Galdalin.Engagement.API.Tab
             {
                 // The right is checked before anything reaches the request sink, so a refused
                 // staff member changes nothing.
-                ValidateRequest(apiContext, entityContext, request.FileRoomGuid, request.BinderGuid, FunctionalRights.AddTab);
+                ValidateRequest(apiContext, entityContext, request.FileRoomGuid, request.BinderGuid, FunctionalRights.WPTabCreate);
                 // ValidateRequest has already loaded and checked this binder, so this second call
                 // only repeats the existence checks and its result is discarded.
                 GetBinderEntity(request.FileRoomGuid, request.BinderGuid, entityContext);
@@ -73,7 +73,7 @@ namespace Galdalin.Engagement.API.Tab
         {
             using (var entityContext = Galdalin.Engagement.BL.Context.Instance)
             {
-                ValidateRequest(apiContext, entityContext, request.FileRoomGuid, request.BinderGuid, FunctionalRights.UpdateTab);
+                ValidateRequest(apiContext, entityContext, request.FileRoomGuid, request.BinderGuid, FunctionalRights.WPTabModify);
                 GetBinderEntity(request.FileRoomGuid, request.BinderGuid, entityContext);
 
                 var tabUpdateRequest = new TabUpdateRequest
@@ -95,7 +95,7 @@ namespace Galdalin.Engagement.API.Tab
         {
             using (var entityContext = Galdalin.Engagement.BL.Context.Instance)
             {
-                ValidateRequest(apiContext, entityContext, request.FileRoomGuid, request.BinderGuid, FunctionalRights.DeleteTab);
+                ValidateRequest(apiContext, entityContext, request.FileRoomGuid, request.BinderGuid, FunctionalRights.WPTabDelete);
                 GetBinderEntity(request.FileRoomGuid, request.BinderGuid, entityContext);
 
                 var tabDeleteRequest = new TabDeleteRequest
@@ -193,15 +193,15 @@ namespace Galdalin.Engagement.API.Tab
                 // passes without a check.
                 switch (checkRights)
                 {
-                    case FunctionalRights.AddTab:
+                    case FunctionalRights.WPTabCreate:
                         if (staffRightsGroupEntity.GroupRights.WorkpaperRights.TabCreate) break;
                         throw new UnauthorizedAccessException(Resource.InsufficientRights);
 
-                    case FunctionalRights.UpdateTab:
+                    case FunctionalRights.WPTabModify:
                         if (staffRightsGroupEntity.GroupRights.WorkpaperRights.TabModify) break;
                         throw new UnauthorizedAccessException(Resource.InsufficientRights);
 
-                    case FunctionalRights.DeleteTab:
+                    case FunctionalRights.WPTabDelete:
                         if (staffRightsGroupEntity.GroupRights.WorkpaperRights.TabDelete) break;
                         throw new UnauthorizedAccessException(Resource.InsufficientRights);
                 }

@@ -113,7 +113,7 @@ namespace Galdalin.Engagement.API.Workpaper
                                 request.RollForward,
                                 request.ReplaceFileWith,
                                 request.SourceFilePath,
-                                BL.Entities.Enums.WorkpaperType.Standard,
+                                BL.Entities.Enums.WorkpaperType.Native,
                                 true),
                             SourceFileExtension = sourceFileExtension,
                             DeleteSourceAfterTransfer = false
@@ -217,7 +217,7 @@ namespace Galdalin.Engagement.API.Workpaper
                                     requestWorkpaper.RollForward,
                                     requestWorkpaper.ReplaceFileWith,
                                     requestWorkpaper.SourceFilePath,
-                                    BL.Entities.Enums.WorkpaperType.Standard,
+                                    BL.Entities.Enums.WorkpaperType.Native,
                                     true),
                                 SourceFileExtension = sourceFileExtension,
                                 DeleteSourceAfterTransfer = false

@@ -17,7 +17,7 @@ public static class JEReportHelper
             if (jeTypeIntId != -1)
             {
                 InteropCDPHelper.SetCDPAll( wb, "SelectJEs",
-                    jeTypeIntId.ToString());
+                    jeTypeIntId.ToString(), (int)Microsoft.Office.Core.MsoDocProperties.msoPropertyTypeString);
             }
         }
         catch (Exception ex)

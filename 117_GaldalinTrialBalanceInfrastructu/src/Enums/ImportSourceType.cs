@@ -21,6 +21,9 @@ namespace Galdalin.TrialBalance.Infrastructure.Enums
 		Support = 12,
 		SyvoFenAmericas = 13,
 		OasysDotNet = 14,
+		// Numbered nowhere in the tree (named by 009's accounts grid helper, the non-profit cloud import with fund and
+		// group columns): 15 collides with no other.
+		NonProfitCloudTrialBalanceAccounts = 15,
 		// Alias by which 107 names the unspecified source.
 		None = Unspecified,
 		// Aliases by which 009 names the sources above: its client file browser's SyvoFen, WinCSI (CSA files), ProSystem fx

@@ -34,6 +34,11 @@ namespace Galdalin.TrialBalance.Infrastructure.Enums
     // Named by 009 (Canadian GIFI groupings) and numbered nowhere in the tree: 14 collides with no other.
     CA_Tax_GIFI = 14,
     // Alias by which 009 names the unspecified type.
-    Tax_Unspecified = None
+    Tax_Unspecified = None,
+    // Named by 129's tax groupings (the types whose rental properties take their own properties) and numbered nowhere
+    // in the tree: 15 to 17 collide with no other.
+    Farm = 15,
+    FarmAux = 16,
+    NonFarmRental = 17
 	}
 }

@@ -23,12 +23,20 @@ namespace Galdalin.TrialBalance.Infrastructure.Enums
         Approved = 10,
         DetailTrialBalance = 11,
         TaxTrialBalance = 12,
+        // Named by 136's account API and numbered nowhere in the tree: a number that collides with no other member.
+        CurrentYear = 13,
         // Aliases by which 019 names the trial balance types.
         Regular = Standard,
         Writeup = WriteUp,
         Consolidation = Consolidated,
         Invalid = Undefined,
         Consol = Consolidated,
-        StandardTrialBalance = Standard
+        StandardTrialBalance = Standard,
+        // Named by 129's consolidate dialog and numbered nowhere in the tree: 14 collides with no other member.
+        ReviewTrialBalance = 14,
+        // Named by 009's accounts grid helper (which balance column of the import grid a type reads) and numbered
+        // nowhere in the tree: 15 and 16 collide with no other member.
+        AccountBalance = 15,
+        AccountBalanceUnadjusted = 16
     }
 }

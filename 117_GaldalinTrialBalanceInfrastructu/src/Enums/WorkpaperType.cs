@@ -73,6 +73,13 @@ namespace Galdalin.TrialBalance.Infrastructure.Enums
 		Reversing_and_Recurring_Journals = 3016,
 		LeadSheetIb = 3017,
 		// Alias by which 037 names the standard trial balance.
-		Trial_Balance = STANDARD_TB
+		Trial_Balance = STANDARD_TB,
+		// The template workpaper that 037's Word refresh skips; numbered nowhere in the tree, takes a number that collides
+		// with no other.
+		WPT_TEMPLATE = 3018,
+		// The engagement-level and group-level workpapers whose selection 037's Word tickmark check asks the KT and KC
+		// macros about; numbered nowhere in the tree, each takes a number that collides with no other.
+		EngagementLevel = 3019,
+		GroupLevel = 3020
 	}
 }

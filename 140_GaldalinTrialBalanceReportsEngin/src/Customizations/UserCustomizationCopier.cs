@@ -462,7 +462,7 @@ namespace Galdalin.TrialBalance.Reports.Engine.Excel.COM.Customizations
             foreach (RowSetting oldRow in rowSettings)
             {
                 //translated range
-                int? index = CoordinateHelper.TranslateIndex(oldRow.Index, locations, isColumn: false, isFooter: false);
+                int? index = CoordinateHelper.TranslateIndex(oldRow.Index, locations, isColumn: false, bottomRight: false);
                 // A null index means the old row has no place in the new report.
                 if (index != null)
                 {

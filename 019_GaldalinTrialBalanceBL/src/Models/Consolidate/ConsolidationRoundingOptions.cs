@@ -17,6 +17,10 @@ namespace Galdalin.TrialBalance.BL.Models.Consolidate
         // Aliases by which ConsolidateRequestHandler names the options above.
         NoRounding = None,
         Ones = One,
-        Thousands = Thousand
+        Thousands = Thousand,
+        // Aliases by which 129's consolidate dialog names the options above.
+        OneHundred = Hundred,
+        OneThousand = Thousand,
+        LeaveUnchanged = None
     }
 }

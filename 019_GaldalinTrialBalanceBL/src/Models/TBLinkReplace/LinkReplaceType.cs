@@ -7,5 +7,8 @@ namespace Galdalin.TrialBalance.BL.Models.TBLinkReplace
 	{
 		Selected = 0,
 		All = 1,
+		// Aliases by which 129's replace dialog names the two choices.
+		ReplaceSelectedTBLink = Selected,
+		ReplaceAllWithSameSectionLinkText = All,
 	}
 }

@@ -16,7 +16,7 @@ namespace Galdalin.Engagement.API.Binder.RollForward
             {
                 if (context.GetBinder(request.FileRoomId, request.PriorPeriodBinderId).Workpapers
                     .Any(wp => wp.WorkpaperType == Galdalin.Engagement.BL.Entities.Enums.WorkpaperType.KnowledgeCoach &&
-                    wp.RollForward != Galdalin.Engagement.BL.Entities.Enums.RollForward.NoRollForward &&
+                    wp.RollForward != Galdalin.Engagement.BL.Entities.Enums.RollForward.DoNotIncludeInRollForward &&
                     !wp.IsInTrashOrConflict))
                 {
                     RollForwardKnowledgeCoachBinderRequest command = new RollForwardKnowledgeCoachBinderRequest()

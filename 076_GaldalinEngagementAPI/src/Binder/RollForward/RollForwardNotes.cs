@@ -19,7 +19,7 @@ namespace Galdalin.Engagement.API.Binder.RollForward
                 // trashed are copied; each gets a fresh note id, and the old id is kept in
                 // OriginalNoteGUID.
                 List<WorkpaperNotesAddRequest> primaryRequest = context.GetBinder(request.FileRoomId, request.PriorPeriodBinderId)
-                    .Workpapers.Where(wp => wp.RollForward != Galdalin.Engagement.BL.Entities.Enums.RollForward.NoRollForward && !wp.IsTrash && !wp.IsEmptiedFromTrash)
+                    .Workpapers.Where(wp => wp.RollForward != Galdalin.Engagement.BL.Entities.Enums.RollForward.DoNotIncludeInRollForward && !wp.IsTrash && !wp.IsEmptiedFromTrash)
                     .Where(wp => wp.Notes.Any())
                     .SelectMany(wp => wp.Notes)
                     .Where(n => n.NoteTypeId == 50 && !n.Deleted)

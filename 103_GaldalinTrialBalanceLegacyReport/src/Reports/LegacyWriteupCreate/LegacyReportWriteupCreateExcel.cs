@@ -12,6 +12,7 @@ using Galdalin.TrialBalance.BL.Entities.ProductBridges;
 using Galdalin.TrialBalance.BL.LegacyReportWriteupCreate;
 using Galdalin.TrialBalance.BL.Models.Integration;
 using Galdalin.TrialBalance.Infrastructure;
+using Constants = Microsoft.Office.Interop.Excel.Constants;
 
 
 

@@ -109,6 +109,7 @@ namespace Galdalin.TrialBalance.UI.MVP.PasteTBLink
 			var truncateOptionsViewModels =
 				Enum.GetValues(typeof(TruncateOptions))
 					.Cast<TruncateOptions>()
+					.Distinct()
 					.Select(vt => new TBLinkTruncateOptionsViewModel(vt))
 					.ToList();
 

@@ -33,7 +33,7 @@ namespace Galdalin.KnowledgeCoach.Word
                         WorkpaperDefinitionWithData = WordProcessingLibrary.GetDataForWorkpaperRefresh(this);
                     }
 
-                    summaryDialog = new RFSummary(this);
+                    summaryDialog = new RFSummary(this, Facade);
                     summaryDialog.TopLevel = true;
                     summaryDialog.OnCustomizationConflictResolved += new CustomizationConflictResolvedHandler(summaryDialog_OnCustomizationConflictResolved);
                     // Show is modeless, so the flags below are reset and the refresh starts while
@@ -212,7 +212,7 @@ namespace Galdalin.KnowledgeCoach.Word
                 // least one item; a null or empty summary leaves the document as it is.
                 if (m_RollforwardSummary != null && m_RollforwardSummary.Count > 0)
                 {
-                    WordLibrary.ApplyReadonlyProtection(this);
+                    WordLibrary.ApplyReadonlyProtection(this, Facade);
                 }
             }
             catch (Exception ex)
@@ -736,7 +736,7 @@ namespace Galdalin.KnowledgeCoach.Word
                         }
                     }
 
-                    WordLibrary.SelectInsideContentControl(contentControl);
+                    WordLibrary.SelectInsideContentControl(contentControl, Facade);
 
                     if (m_kcRibbon != null)
                         m_kcRibbon.invalidateRibbon();

@@ -588,7 +588,7 @@ namespace Galdalin.KnowledgeCoach.Word
                         // whatever id the message carried.
                         drillDataInfo.WorkpaperInstanceId = m_WorkpaperInstanceId;
                     }
-                    WordLibrary.ExecuteDrillDownAction(string.Empty, drilldownActionData);
+                    WordLibrary.ExecuteDrillDownAction(Facade, string.Empty, drilldownActionData);
                 }
                 else
                 {
@@ -667,7 +667,7 @@ namespace Galdalin.KnowledgeCoach.Word
                     SuspendWordScreenRefresh();
                     // The selected table's bookmark id is taken before the refresh changes the
                     // document.
-                    var elementSelection = WordLibrary.GetElementSelectionIDs(this.Application.Selection);
+                    var elementSelection = WordLibrary.GetElementSelectionIDs(this.Application.Selection, Facade);
                     if (elementSelection != null)
                     {
                         m_selectedTableID = elementSelection.TableBookMarkID;
@@ -991,7 +991,7 @@ namespace Galdalin.KnowledgeCoach.Word
                     ClearUndoOptions();
                     // Numbering is restarted for all tables once, after shapes are cleaned up and
                     // before the document is saved.
-                    WordLibrary.RestartNumberingStartup(this.Tables);
+                    WordLibrary.RestartNumberingStartup(this.Tables, Facade);
 
                     SaveOnStartup();
                     WordLibrary.SelectFirstRange(this);
@@ -1026,7 +1026,7 @@ namespace Galdalin.KnowledgeCoach.Word
 
         private void AttachKnowledgeCoachTemplate()
         {
-            string kc_template = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData),
+            string kc_template = System.IO.Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData),
                  "Microsoft\\Templates\\Galdalin.KnowledgeCoach.dot");
             try
             {

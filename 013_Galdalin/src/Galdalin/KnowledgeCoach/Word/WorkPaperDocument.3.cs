@@ -187,7 +187,7 @@ namespace Galdalin.KnowledgeCoach.Word
 
             try
             {
-                Microsoft.Office.Core.COMAddIn addin = WordLibrary.GetActiveCOMAddIn(strRibbonAddin, out bShowMessage);
+                Microsoft.Office.Core.COMAddIn addin = WordLibrary.GetActiveCOMAddIn(Facade, strRibbonAddin, out bShowMessage);
                 // When the lookup reports a problem, no ribbon link is made and the message is
                 // shown.
                 if (!bShowMessage)
@@ -323,7 +323,7 @@ namespace Galdalin.KnowledgeCoach.Word
         {
             try
             {
-                menuManager = new KCContextMenuManager(this.Application);
+                menuManager = new KCContextMenuManager(this.Application, Facade);
                 menuManager.ContextMenuClicked += new MenuItemClickedEventHandler(menuManager_ContextMenuClicked);
             }
             catch (System.Exception ex)

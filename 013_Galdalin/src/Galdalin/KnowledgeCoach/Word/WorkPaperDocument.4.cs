@@ -164,7 +164,7 @@ namespace Galdalin.KnowledgeCoach.Word
                                         throw;
                                     }
 
-                                    textToBeSavedInServer = WorkpaperHelper.GetRangeParagraphXML(openxml, this.Globals.WorkPaperDocument.Bookmarks.Count);
+                                    textToBeSavedInServer = WorkpaperHelper.GetRangeParagraphXML(openxml, Globals.WorkPaperDocument.Bookmarks.Count);
                                 }
                             }
                         }
@@ -494,7 +494,7 @@ namespace Galdalin.KnowledgeCoach.Word
                             // Get the paragraph object
                             var prg = ClientServices.GetParagraphData(m_BinderID, m_WorkpaperInstanceId, ID);
                             // Get the paragraph XML                    
-                            var xml = WorkpaperHelper.GetRangeParagraphXML(element.ElementBookmark.Range.WordOpenXML, this.Globals.WorkPaperDocument.Bookmarks.Count);
+                            var xml = WorkpaperHelper.GetRangeParagraphXML(element.ElementBookmark.Range.WordOpenXML, Globals.WorkPaperDocument.Bookmarks.Count);
 
                             // See if this paragraph is different from the one in the database 
                             if (string.IsNullOrEmpty(m_selectedParagraphText) || !CommonFunctions.CompareText(xml, prg.Text))
@@ -930,7 +930,7 @@ namespace Galdalin.KnowledgeCoach.Word
 
                 if (hasSelectionChanged)
                 {
-                    ElementSelection selectedCell = WordLibrary.GetElementSelectionIDs(Application.Selection);
+                    ElementSelection selectedCell = WordLibrary.GetElementSelectionIDs(Application.Selection, Facade);
                     WorkpaperHelper.WorkPaperPreRefreshState.LastSelectedTableID = selectedCell.TableID;
                     WorkpaperHelper.WorkPaperPreRefreshState.LastSelectedContentControlID = selectedCell.CellID;
                 }

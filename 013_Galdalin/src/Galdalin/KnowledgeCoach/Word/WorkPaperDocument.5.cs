@@ -104,7 +104,7 @@ namespace Galdalin.KnowledgeCoach.Word
                                             // OnEnter runs before the caret is moved inside the
                                             // control, so the enter handling sees the control as
                                             // the current selection.
-                                            BusinessLogic.WordLibrary.SelectInsideContentControl(SelectedContentControl);
+                                            BusinessLogic.WordLibrary.SelectInsideContentControl(SelectedContentControl, Facade);
                                             GaldalinTrace.WriteLine("ALREADY SELECTED! :" + selectionCompleted.ToString());
                                             selectionCompleted = true;
                                         }
@@ -182,7 +182,7 @@ namespace Galdalin.KnowledgeCoach.Word
                         ContentControl contentControl = BusinessLogic.WordLibrary.GetContentControlByTag(bk.Range.ContentControls, WorkpaperHelper.WorkPaperPreRefreshState.LastSelectedContentControlID);
                         if (contentControl != null)
                         {
-                            BusinessLogic.WordLibrary.SelectInsideContentControl(contentControl);
+                            BusinessLogic.WordLibrary.SelectInsideContentControl(contentControl, Facade);
                             return true;
                         }
                     }
@@ -215,7 +215,7 @@ namespace Galdalin.KnowledgeCoach.Word
                             {
                                 // fix for issue#B-09548
                                 // contentControl OnEnter event is not getting called
-                                BusinessLogic.WordLibrary.SelectInsideContentControl(contentControl);
+                                BusinessLogic.WordLibrary.SelectInsideContentControl(contentControl, Facade);
 
                                 //CMP#227
                                 WorkPaperDocument_ContentControlOnEnter(contentControl);
@@ -549,7 +549,7 @@ namespace Galdalin.KnowledgeCoach.Word
                 {
                     if (refreshargs != null)
                     {
-                        BusinessLogic.WordLibrary.ExecuteDrillDownAction(string.Empty, refreshargs.DrillDownActionData);
+                        BusinessLogic.WordLibrary.ExecuteDrillDownAction(Facade, string.Empty, refreshargs.DrillDownActionData);
                     }
                 }
                 catch (Exception ex)
@@ -602,7 +602,7 @@ namespace Galdalin.KnowledgeCoach.Word
                         }
 
 
-                        BusinessLogic.WordLibrary.ExecuteDrillDownAction(string.Empty, args.DrillDownActionData);
+                        BusinessLogic.WordLibrary.ExecuteDrillDownAction(Facade, string.Empty, args.DrillDownActionData);
                     }
                 }
                 catch (Exception ex)
@@ -762,7 +762,7 @@ namespace Galdalin.KnowledgeCoach.Word
 
                     if (SelectedElement == null)
                     {
-                        ElementSelection selection = BusinessLogic.WordLibrary.GetElementSelectionIDs(this.Application.Selection);
+                        ElementSelection selection = BusinessLogic.WordLibrary.GetElementSelectionIDs(this.Application.Selection, Facade);
                         // When no element is selected, the table is found by a case-insensitive
                         // match between its bookmark name and the table bookmark of the current
                         // selection. If none matches, the cast below receives null.
@@ -792,7 +792,7 @@ namespace Galdalin.KnowledgeCoach.Word
         {
             try
             {
-                this.GlobalVariables.CellDataElementSelectionIDs = new CellElementSelection(contentControl);
+                this.GlobalVariables.CellDataElementSelectionIDs = new CellElementSelection(contentControl, Facade);
                 // The cell data comes from a new selection snapshot on every call. The previous
                 // value survives only in previousSelectedCellData.
                 m_CellData = this.GlobalVariables.CellDataElementSelectionIDs.VolatileCellData;
@@ -881,9 +881,9 @@ namespace Galdalin.KnowledgeCoach.Word
                     this.SelectedContentControl = contentControl;
                     SetGlobalDataForTheCell(contentControl);
 
-                    if (contentControl.ID.Trim().ToUpper() == this.FocusedContentControl.ID.Trim().ToUpper() && BusinessLogic.WordLibrary.IsSameRangeText(contentControl.Range, FocusedContentControl.Text))
+                    if (contentControl.ID.Trim().ToUpper() == FocusedContentControl.ID.Trim().ToUpper() && BusinessLogic.WordLibrary.IsSameRangeText(contentControl.Range, FocusedContentControl.Text))
                     {
-                        BusinessLogic.WordLibrary.SelectInsideContentControl(SelectedContentControl);
+                        BusinessLogic.WordLibrary.SelectInsideContentControl(SelectedContentControl, Facade);
                     }
                     var contentControlText = contentControl.Range.Text;
                     if (contentControlText != null && contentControlText.Length > 0)

@@ -562,7 +562,7 @@ namespace Galdalin.KnowledgeCoach.Word
                 string elementId = string.Empty;
                 string rowId = string.Empty;
                 string contentControlId = string.Empty;
-                WordLibrary.GetSelectedElementIDS(this.Application.Selection, ref elementId, ref rowId, ref contentControlId);
+                WordLibrary.GetSelectedElementIDS(this.Application.Selection, Facade, out elementId, out rowId, out contentControlId);
                 string ruleExpression = ClientServices.GetRuleInfoExpression(m_BinderID, m_WorkpaperInstanceId, elementId, rowId);
                 string contentExpression = ClientServices.GetContentInfoExpression(m_BinderID, m_WorkpaperInstanceId);
                 string tipExpression = string.Empty;
@@ -800,7 +800,7 @@ namespace Galdalin.KnowledgeCoach.Word
                         GaldalinTrace.WriteLine("*** this.Saved = " + this.Saved);
                         showCustomizationCompleteNotification = false;
 
-                        WordLibrary.RefreshBinderFrame();
+                        WordLibrary.RefreshBinderFrame(Facade);
                    
                 }
                 catch (System.Exception e)

@@ -156,13 +156,13 @@ namespace Galdalin.KnowledgeCoach.Word
             {
                 // Only writes Saved when one of the templates is dirty, so the trace line marks
                 // the times the override actually took effect.
-                if ((!(ThisApplication.NormalTemplate.Saved)) || (!(this.AttachedTemplate.Saved)))
+                if ((!(ThisApplication.NormalTemplate.Saved)) || (!(((Template)this.AttachedTemplate).Saved)))
                 {
                     GaldalinTrace.WriteLine("*** Forcing templates to Saved=true ***");
 
                     ThisApplication.NormalTemplate.Saved = true;
                     // Both templates are set even if only one was dirty.
-                    this.AttachedTemplate.Saved = true;
+                    ((Template)this.AttachedTemplate).Saved = true;
                 }
             }
             catch (Exception e)
@@ -183,8 +183,8 @@ namespace Galdalin.KnowledgeCoach.Word
                 GaldalinTrace.WriteLine("     Saved : " + this.Saved.ToString());
                 GaldalinTrace.WriteLine("     InnerObject.Saved : " + this.InnerObject.Saved.ToString());
                 GaldalinTrace.WriteLine("     .");
-                GaldalinTrace.WriteLine("     AttachedTemplate.FullName : " + this.AttachedTemplate.FullName);
-                GaldalinTrace.WriteLine("     AttachedTemplate.Saved : " + this.AttachedTemplate.Saved.ToString());
+                GaldalinTrace.WriteLine("     AttachedTemplate.FullName : " + ((Template)this.AttachedTemplate).FullName);
+                GaldalinTrace.WriteLine("     AttachedTemplate.Saved : " + ((Template)this.AttachedTemplate).Saved.ToString());
                 GaldalinTrace.WriteLine("     .");
                 GaldalinTrace.WriteLine("     Application.NormalTemplate.FullName : " + ThisApplication.NormalTemplate.FullName);
                 GaldalinTrace.WriteLine("     Application.NormalTemplate.Saved : " + ThisApplication.NormalTemplate.Saved.ToString());
@@ -205,7 +205,7 @@ namespace Galdalin.KnowledgeCoach.Word
         {
             try
             {
-                WordLibrary.RemoveReadonlyProtection(this);
+                WordLibrary.RemoveReadonlyProtection(this, Facade);
             }
             catch (Exception e)
             {
@@ -486,7 +486,7 @@ namespace Galdalin.KnowledgeCoach.Word
 
                 // The cell data is fetched before the tip and paragraph bookmarks are checked, so
                 // it is requested even when a tip or paragraph wins.
-                WordLibrary.GetSelectedElementIDS(this.Application.Selection, ref strWordTableId, ref selectedRowID, ref selParagraphID);
+                WordLibrary.GetSelectedElementIDS(this.Application.Selection, Facade, out strWordTableId, out selectedRowID, out selParagraphID);
 
                 CellData cell = ClientServices.GetCellData(this.m_BinderID, this.m_WorkpaperInstanceId, strWordTableId, selectedRowID, selParagraphID);
 

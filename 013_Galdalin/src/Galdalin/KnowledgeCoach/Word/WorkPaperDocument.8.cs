@@ -480,7 +480,7 @@ namespace Galdalin.KnowledgeCoach.Word
                     // again. The token from the second response is returned.
                     if ((response != null) && (response.DrillDownStatus == DrillDownStatus.NormalCyan))
                     {
-                        WordLibrary.GetDocumentToDrillDown(response.ResponseValue);
+                        WordLibrary.GetDocumentToDrillDown(Facade, response.ResponseValue);
                         response = ClientServices.GetDrillDownDetail(BinderId, WorkpaperInstanceId
                                 , GlobalVariables.CellDataElementSelectionIDs.TableID
                                 , GlobalVariables.CellDataElementSelectionIDs.RowID
@@ -545,7 +545,7 @@ namespace Galdalin.KnowledgeCoach.Word
         /// </summary>
         internal bool GetEnabledForWordObjectInserts()
         {
-            ElementSelection elementIds = WordLibrary.GetElementSelectionIDs(Application.Selection);
+            ElementSelection elementIds = WordLibrary.GetElementSelectionIDs(Application.Selection, Facade);
             if (elementIds != null && !string.IsNullOrEmpty(elementIds.TableBookMarkID) && !string.IsNullOrEmpty(elementIds.CellID))
             {
                 return false;
@@ -654,11 +654,11 @@ namespace Galdalin.KnowledgeCoach.Word
                                 // answer back.
                                 if (dialogResult == DialogResult.Yes)
                                 {
-                                    WordLibrary.SetValueToTextRange(selectedControl, selectedAnswerText);
+                                    WordLibrary.SetValueToTextRange(selectedControl, Facade, selectedAnswerText);
                                 }
                                 else
                                 {
-                                    WordLibrary.SetValueToTextRange(selectedControl, floatieUI.PreviousAnswer);
+                                    WordLibrary.SetValueToTextRange(selectedControl, Facade, floatieUI.PreviousAnswer);
                                 }
                             }
                             else
@@ -672,12 +672,12 @@ namespace Galdalin.KnowledgeCoach.Word
                     }
                     else
                     {
-                        WordLibrary.SetValueToTextRange(selectedControl, selectedAnswerText);
+                        WordLibrary.SetValueToTextRange(selectedControl, Facade, selectedAnswerText);
                     }
                 }
                 else
                 {
-                    WordLibrary.SetValueToTextRange(selectedControl, selectedAnswerText);
+                    WordLibrary.SetValueToTextRange(selectedControl, Facade, selectedAnswerText);
                 }
             }
             catch (Exception ex)

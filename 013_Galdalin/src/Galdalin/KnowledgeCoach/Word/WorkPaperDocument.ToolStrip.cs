@@ -600,7 +600,7 @@ namespace Galdalin.KnowledgeCoach.Word
                             }
 
                             {
-                                ControlLibrary.InsertRow.InsertRowDialog InsRecRow = new ControlLibrary.InsertRow.InsertRowDialog(rownTemplate, childTmplist, tableTemplate, false,m_TitleID, m_BinderID, this.m_WorkpaperInstanceId, null, this.m_workPaperAuditAreaID, rowId, isBefore);
+                                Galdalin.KnowledgeCoach.ControlLibrary.InsertRow.InsertRowDialog InsRecRow = new Galdalin.KnowledgeCoach.ControlLibrary.InsertRow.InsertRowDialog { RowTemplate = rownTemplate, RowTemplateList = childTmplist, SelectedTable = tableTemplate, m_TitleID = m_TitleID, m_binderID = m_BinderID, m_wpInstanceID = this.m_WorkpaperInstanceId, m_AuditIDInPane = this.m_workPaperAuditAreaID, SelectedRowID = rowId, InsertBefore = isBefore };
                                 // The row is inserted by the dialog; these flags just tell the
                                 // next refresh that a row was added and on which side.
                                 if (InsRecRow.ShowDialog() == DialogResult.OK)

@@ -129,7 +129,7 @@ namespace Galdalin.KnowledgeCoach.Word
 
         internal IDocumentCommands m_documentCommands = null;
 
-        internal TipCategory m_preveSelectedTipCategory = null;
+        internal TipCategory m_preveSelectedTipCategory;
 
         //To keep track of whether the customization is complete notification should be shown or not.
         internal bool showCustomizationCompleteNotification;
@@ -298,7 +298,7 @@ namespace Galdalin.KnowledgeCoach.Word
             {
                 try
                 {
-                    cc = WordLibrary.GetContentControlForUpdateCell(table, row, cellData);
+                    cc = WordLibrary.GetContentControlForUpdateCell(Facade, table, row, cellData);
                     if (cc == null)
                         return;
 

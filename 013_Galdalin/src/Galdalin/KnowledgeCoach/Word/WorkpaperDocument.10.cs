@@ -402,7 +402,7 @@ namespace Galdalin.KnowledgeCoach.Word
 
                     if (fSelectedRangeNeedUpdate)
                     {
-                        var ret = Galdalin.KnowledgeCoach.Word.BusinessLogic.WordLibrary.GetElementSelectionIDs(this.Application.Selection);
+                        var ret = Galdalin.KnowledgeCoach.Word.BusinessLogic.WordLibrary.GetElementSelectionIDs(this.Application.Selection, Facade);
                         this.WorkpaperHelper.WorkPaperPreRefreshState.LastSelectedTableID = ret.TableID;
                         this.WorkpaperHelper.WorkPaperPreRefreshState.LastSelectedContentControlID = ret.CellID;
                     }

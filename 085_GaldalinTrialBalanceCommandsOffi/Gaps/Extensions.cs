@@ -1,0 +1,31 @@
+// Members 085's files call in extension form that no part declares so: the workbook property read of 037's
+// InteropCDPHelper, the binder guid of 117's GlobalFunctions, and logging an exception with the values it arose with.
+using System;
+using Galdalin.CommonLibrary;
+using Galdalin.CommonLibrary.Tracing;
+using Galdalin.TrialBalance.BL.Office;
+using Galdalin.TrialBalance.Infrastructure;
+
+namespace Galdalin.TrialBalance.Commands.Office
+{
+    internal static class Extensions
+    {
+        public static int GetCdpAsInt(this Microsoft.Office.Interop.Excel._Workbook workbook, string propertyName, int defaultValue)
+        {
+            return InteropCDPHelper.GetCdpAsInt(workbook, propertyName, defaultValue);
+        }
+
+        public static string GetBinderGuidFromPath(this string path)
+        {
+            return GlobalFunctions.GetBinderGuidFromPath(path);
+        }
+
+        /// <summary>Logs the exception with the values given, and returns it for the caller to throw.</summary>
+        public static Exception LogException(this Exception exception, object values)
+        {
+            GaldalinTrace.WriteLine(1u, "Exception context: " + values);
+            ExceptionLog.LogException(exception, 1);
+            return exception;
+        }
+    }
+}

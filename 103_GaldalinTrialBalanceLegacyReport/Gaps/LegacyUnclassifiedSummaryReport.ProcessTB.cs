@@ -1,0 +1,21 @@
+// LegacyUnclassifiedSummaryReport.ProcessTB: the driver that CreateLSDetailbyGroups calls (ProcessTB(4, 4, iType,
+// bLSProperty, grpCollection)); its body is not in the tree. Written from the class's own steps: like RefreshWB it
+// builds the template sheet 1 from the lead groups (SetSheet1) and stores its dimensions, then ProcessTBSheet, which
+// nothing else calls, fills each report sheet from the first to the last given.
+using System.Collections.Specialized;
+
+namespace Galdalin.TrialBalance.LegacyReports
+{
+    public partial class LegacyUnclassifiedSummaryReport
+    {
+        private void ProcessTB(int iFirstSheet, int iLastSheet, int iType, bool bLSProperty, OrderedDictionary grpCollection)
+        {
+            SetSheet1(iType, grpCollection);
+            StoreSheetDimension(iType);
+            for (int iTHSheet = iFirstSheet; iTHSheet <= iLastSheet; iTHSheet++)
+            {
+                ProcessTBSheet(iTHSheet, iType, bLSProperty);
+            }
+        }
+    }
+}

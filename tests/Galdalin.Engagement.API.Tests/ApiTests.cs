@@ -1,0 +1,39 @@
+using System;
+using Galdalin.Engagement.Data;
+using Xunit;
+
+namespace Galdalin.Engagement.API.Tests
+{
+    public class ApiFactoryTests
+    {
+        // An outside program signs in through the factory; credentials the server does not accept (here: no server
+        // answers) give "Authentication failure", and the process-wide data settings are left cleared, not pointing at
+        // the refused server.
+        [Fact]
+        public void RefusedSignInThrowsAndLeavesNoServerSet()
+        {
+            DataContext.SingletonSqlComputerName = "BEFORE";
+            try
+            {
+                var e = Assert.Throws<Exception>(() => ApiFactory.CreateApiContext("localhost", true, "admin", "secret"));
+
+                Assert.Equal("Authentication failure", e.Message);
+                Assert.Null(DataContext.SingletonSqlComputerName);
+                Assert.False(DataContext.SingletonIsCentral);
+            }
+            finally
+            {
+                DataContext.SingletonSqlComputerName = null;
+            }
+        }
+
+        [Fact]
+        public void CallsWithoutAContextOrRequestAreRefusedBeforeAnyDataAccess()
+        {
+            var none = Assert.Throws<ArgumentNullException>(() => ApiFactory.CreateClientApi().GetAll(null));
+            Assert.Equal("apiContext", none.ParamName);
+            var noRequest = Assert.Throws<ArgumentNullException>(() => ApiFactory.CreateStaffApi().Add(null, null));
+            Assert.Equal("request", noRequest.ParamName);
+        }
+    }
+}

@@ -1,0 +1,50 @@
+using Galdalin.TrialBalance.LegacyReports;
+using Galdalin.TrialBalance.LegacyReports.Helpers;
+using Xunit;
+
+namespace Galdalin.TrialBalance.LegacyReports.Tests
+{
+    public class LegacyReportsTests
+    {
+        // The reports address the sheet's columns by letter when they build ranges such as "C14:C20".
+        [Theory]
+        [InlineData(1, "A")]
+        [InlineData(26, "Z")]
+        [InlineData(27, "AA")]
+        [InlineData(52, "AZ")]
+        [InlineData(53, "BA")]
+        [InlineData(256, "IV")]
+        public void NumToXlLetter_GivesTheColumnLetters(int column, string letters)
+        {
+            Assert.Equal(letters, LegacyReportsStaticFunctions.NumToXlLetter(column));
+        }
+
+        // The number of formula parameters is the count of separators: commas and closing parentheses.
+        [Fact]
+        public void MaxFormulaPara_CountsCommasAndClosingParentheses()
+        {
+            Assert.Equal(3, LegacyReportsStaticFunctions.MaxFormulaPara("SUM(A1,B1)+ABS(C1)"));
+            Assert.Equal(0, LegacyReportsStaticFunctions.MaxFormulaPara(string.Empty));
+        }
+
+        // A workpaper code picks the report's sheet kind; only the exact code matches, the empty code is none, and
+        // anything else is taken as the default detail lead sheet.
+        [Fact]
+        public void GetSheetType_MapsWorkpaperCodes()
+        {
+            Assert.Equal(SheetType.SACLS, SheetTypeHelper.GetSheetType("SACLS"));
+            Assert.Equal(SheetType.CAOGL, SheetTypeHelper.GetSheetType("CAOGL"));
+            Assert.Equal(SheetType.NONE, SheetTypeHelper.GetSheetType(string.Empty));
+            Assert.Equal(SheetType.DAOLS, SheetTypeHelper.GetSheetType("sacls"));
+            Assert.Equal(SheetType.DAOLS, SheetTypeHelper.GetSheetType(null));
+        }
+
+        // The journal entry report stores the chosen journal entry type in the workbook; -1 (none chosen) leaves the
+        // workbook untouched, so no workbook is even needed.
+        [Fact]
+        public void SaveJEType_WritesNothingWhenNoTypeIsChosen()
+        {
+            JEReportHelper.SaveJEType(-1, null);
+        }
+    }
+}
