@@ -1,5 +1,5 @@
 // Helpers the engagement UI's views and presenters call whose source is not in the tree: error logging of the views,
-// the wait cursor scope, the expression-based data binding, the help topic ids, the shared resources and the tag of a
+// the expression-based data binding, the help topic ids, the shared resources and the tag of a
 // validation result read as a Guid.
 using System;
 using System.Drawing;
@@ -25,18 +25,6 @@ namespace Galdalin.Engagement.UI
         }
     }
 
-    /// <summary>Shows the wait cursor on a control until the scope is disposed.</summary>
-    public class ScopeWaitCursor : ScopeAction
-    {
-        private readonly Cursor _cursorToRestore;
-
-        public ScopeWaitCursor(Control control)
-        {
-            _cursorToRestore = control.Cursor;
-            control.Cursor = Cursors.WaitCursor;
-            ActionOnDispose = delegate { control.Cursor = _cursorToRestore; };
-        }
-    }
 
     /// <summary>The help topic ids of the engagement admin views.</summary>
     public static class UiViewHelp
