@@ -4,6 +4,7 @@ using System.Reflection;
 using Galdalin.CommonLibrary;
 using Galdalin.CommonLibrary.Tracing;
 using Galdalin.CommonLibrary.ComServer;
+using Galdalin.CommonLibrary.Win32Api;
 using Galdalin.TrialBalance.BL;
 using Galdalin.TrialBalance.BL.Interfaces;
 using Galdalin.TrialBalance.BL.ImportExternal.Csa;
@@ -405,25 +406,25 @@ namespace Galdalin.TrialBalance.ComServer32
                 // Aggregation is not supported
                 if (pUnkOuter != IntPtr.Zero)
                 {
-                    GaldalinTrace.WriteLine(5u, ((int)HResultValue.CLASS_E_NOAGGREGATION).ToString());
+                    GaldalinTrace.WriteLine(5u, ((int)Ole32.CLASS_E_NOAGGREGATION).ToString());
                     // ThrowExceptionForHR throws for this failure HRESULT, so execution never
                     // reaches the riid check below.
-                    Marshal.ThrowExceptionForHR((int)HResultValue.CLASS_E_NOAGGREGATION);
+                    Marshal.ThrowExceptionForHR((int)Ole32.CLASS_E_NOAGGREGATION);
                 }
                 GaldalinTrace.WriteLineWithContext(5u, "riid= " + riid.ToString() + " classId= " +
                                                                      new Guid(ComCsaImport.ClassId).ToString()
                                                                      +
                                                                      " dispId= " +
-                                                                     new Guid(ComInterfaceIds.IDispatch).ToString()
+                                                                     new Guid(Ole32.IID_IDispatch).ToString()
                                                                      +
                                                                      " unkId= " +
-                                                                     new Guid(ComInterfaceIds.IUnknown).ToString(),
+                                                                     new Guid(Ole32.IID_IUnknown).ToString(),
                                                                      0);
 
                 // The current InterfaceId must be IUnknown, IDispatch or your properly Guid'ed class
                 if (riid == new Guid(ComCsaImport.ClassId) ||
-                    riid == new Guid(ComInterfaceIds.IDispatch) ||
-                    riid == new Guid(ComInterfaceIds.IUnknown))
+                    riid == new Guid(Ole32.IID_IDispatch) ||
+                    riid == new Guid(Ole32.IID_IUnknown))
                 {
                     // Every accepted riid hands back the ICsaImport interface pointer, so a caller
                     // asking for IUnknown or IDispatch still gets that same pointer. Each call
@@ -432,12 +433,12 @@ namespace Galdalin.TrialBalance.ComServer32
                 }
                 else
                 {
-                    GaldalinTrace.WriteLine(5u, ((int)HResultValue.E_NOINTERFACE).ToString());
+                    GaldalinTrace.WriteLine(5u, ((int)Constants.E_NOINTERFACE).ToString());
                     // This throws, so the S_OK below is returned only when an interface pointer
                     // was actually produced.
-                    Marshal.ThrowExceptionForHR((int)HResultValue.E_NOINTERFACE);
+                    Marshal.ThrowExceptionForHR((int)Constants.E_NOINTERFACE);
                 }
-                return (int)HResultValue.S_OK;
+                return (int)Constants.S_OK;
             }
         }
 
@@ -449,7 +450,7 @@ namespace Galdalin.TrialBalance.ComServer32
         /// </summary>
         public int LockServer(bool fLock)
         {
-            return (int)HResultValue.S_OK;
+            return (int)Constants.S_OK;
         }
 
         #endregion Public Methods

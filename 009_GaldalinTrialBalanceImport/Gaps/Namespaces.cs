@@ -67,4 +67,4 @@ namespace UpgradeHelpers.Helpers { }
 namespace UpgradeHelpers.Interfaces { }
 namespace UpgradeHelpers.VB6.Extenders { }
 namespace Infragistics.Shared { }
-namespace Infragistics.Win.UltraWinDataSource { }
+namespace Infragistics.Win.Layout { }

@@ -33,6 +33,20 @@ namespace Galdalin.TrialBalance.BL
             return uid == null || uid == DBNull.Value ? 0 : Convert.ToInt32(uid);
         }
 
+        /// <summary>
+        /// Whether the trial balance has no current journal entries (those neither recurring nor reversing on roll
+        /// forward, as the roll forward's RF_DeleteCJE takes them). Connects to the trial balance first when no
+        /// connection is given.
+        /// </summary>
+        public static bool IsCJEempty(string binderGuid, string trialBalanceGuid, ref AccessDataLayer accessDataLayer, ref int trialBalanceIntId)
+        {
+            if (accessDataLayer == null)
+                ConfigureByTrialBalanceGuid((TrialBalanceGuid)trialBalanceGuid, ref trialBalanceIntId, ref accessDataLayer);
+            return Convert.ToInt32(Scalar(accessDataLayer,
+                "SELECT COUNT(*) FROM JournalEntryHeader WITH (NOLOCK) WHERE TrialBalanceIntID = @TrialBalanceIntID AND RecurringOnRollforwardFlg = 'F' AND ReversingOnRollforwardFlg = 'F'",
+                new SqlParameter("@TrialBalanceIntID", trialBalanceIntId))) == 0;
+        }
+
         /// <summary>The number of accounts mapped to the group with this first level index in the grouping list.</summary>
         public static int GetNumberAccountInGroup(AccessDataLayer accessDataLayer, object groupingListId, string firstLevelIndex, int trialBalanceIntId)
         {

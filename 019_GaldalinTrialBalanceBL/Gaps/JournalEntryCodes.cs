@@ -7,7 +7,11 @@ namespace Galdalin.TrialBalance.BL.Entities
     /// <summary>Journal entry type ids (JournalEntryTypeIntId).</summary>
     public enum JournalEntryType
     {
-        RJ = 8
+        RJ = 8,
+        // Named by 129's journal entry summary (the closing entries, shown with a paper clip) and numbered nowhere in
+        // the tree (117's GlobalConstants.JournalEntryType numbers the user and system types, none of them closing):
+        // 22100 collides with no other.
+        Closing = 22100
     }
 
     /// <summary>The M3 type of a journal entry line (its raw short M3Type).</summary>

@@ -297,7 +297,11 @@ namespace Galdalin.TrialBalance.BL {
             TrialBalanceFundTypeIndex = FundTypeIndex,
             TrialBalanceFundTypeDescriptionAlt = FundTypeDescription,
             TrialBalanceFundSubTypeIndex = FundSubTypeIndex,
-            TrialBalanceFundSubTypeDescription = FundSubTypeDescription
+            TrialBalanceFundSubTypeDescription = FundSubTypeDescription,
+            // Aliases by which 129's fund grids name the fund index (its display id), the subtype and the type descriptions.
+            FundDisplayID = FundIndex,
+            FundSubtypeDescription = FundSubTypeDescription,
+            Description = FundTypeDescription
         }
 
         // Created as part of CR51845-Configurable character set for account Number and description

@@ -38,6 +38,8 @@ namespace Galdalin.TrialBalance.BL
         con_DeleteCommnet = 25,
 
         //Source
-        con_CheckSourceTB = 26
+        con_CheckSourceTB = 26,
+        // Named by 085's tickmark toolbar and numbered nowhere in the tree: 27 collides with no other member.
+        AutoTickMarkMenuItem = 27,
     }
 }

@@ -37,5 +37,8 @@ namespace Galdalin.CommonLibrary.Tracing
     public static class GaldalinTraceCategory
     {
         public const uint DocLoad = TraceLevel.Method;
+
+        /// <summary>The import wizard (009) traces its components' steps at the method level.</summary>
+        public const uint Component = TraceLevel.Method;
     }
 }

@@ -11,5 +11,7 @@ public enum ScopeStateRestoreBehavior
 	OnDispose = SavedState,
 	// 037's scopes ask to restore the original state on dispose: the saved state.
 	Original = SavedState,
-	Restore = SavedState
+	Restore = SavedState,
+	// 085's link drill-down reverts the events setting to the saved state when its scope ends.
+	Revert = SavedState
 }

@@ -6,6 +6,16 @@ namespace Galdalin.TrialBalance.BL.Office
     {
         NotProtected = 0,
         ProtectedCannotUnprotect = 1,
-        TemporarilyUnprotected = 2
+        TemporarilyUnprotected = 2,
+        // Aliases by which 085's commands name the states above: a sheet or document the product could not unprotect (a
+        // locked changing cell, a user's password, a password other than the enhanced report's) and one not protected.
+        RestoreFailed = ProtectedCannotUnprotect,
+        ProtectedByUser = ProtectedCannotUnprotect,
+        ChangingCellsNotUnLocked = ProtectedCannotUnprotect,
+        Failed = ProtectedCannotUnprotect,
+        Failure = ProtectedCannotUnprotect,
+        CannotRemoveProtection = ProtectedCannotUnprotect,
+        ProtectedNotByNoSystem = ProtectedCannotUnprotect,
+        Unprotected = NotProtected
     }
 }

@@ -46,7 +46,7 @@ namespace Galdalin.TrialBalance.BL.Office
         }
 
         [Trace]
-        public static void AddCommandBarControl(CommandBar commandBar, string caption, MsoButtonStyle buttonStyle, string pictureFileName,
+        public static void AddCommandBarControl(this CommandBar commandBar, string caption, MsoButtonStyle buttonStyle, string pictureFileName,
             string onAction, string parameter = "", bool beginGroup = false)
         {
             string picture = string.Empty;
@@ -69,7 +69,7 @@ namespace Galdalin.TrialBalance.BL.Office
         }
 
         [Trace]
-        public static void AddCommandBarControl(CommandBarPopup popup, string caption, MsoButtonStyle buttonStyle, string pictureFileName,
+        public static void AddCommandBarControl(this CommandBarPopup popup, string caption, MsoButtonStyle buttonStyle, string pictureFileName,
             string onAction, string parameter = "", bool beginGroup = false)
         {
             string picture = string.Empty;

@@ -6,7 +6,7 @@ using Galdalin.TrialBalance.BL.Office.Helpers;
 
 namespace Galdalin.TrialBalance.BL.Office
 {
-    public class CommandContextExcel : CommandContextOffice, ICommandContextExcel
+    public partial class CommandContextExcel : CommandContextOffice, ICommandContextExcel
     {
         private readonly Microsoft.Office.Interop.Excel._Worksheet _sheet;
         private readonly Microsoft.Office.Interop.Excel._Workbook _workbook;

@@ -124,7 +124,7 @@ namespace Galdalin.TrialBalance.BL.Office
                                       wb.FullName.IndexOf(binderGuid, StringComparison.OrdinalIgnoreCase) >= 0);
         }
 
-        public static void BringWorkbookToTop(ICommandContextExcel commandContext)
+        public static void BringWorkbookToTop(this ICommandContextExcel commandContext)
         {
             // Activation runs only when another workbook is active, so menus are refreshed only
             // after a real switch.

@@ -9,6 +9,7 @@ using Galdalin.CommonLibrary.Tracing;
 using Galdalin.TrialBalance.TransferObjects;
 using MsWord = Microsoft.Office.Interop.Word;
 using Galdalin.TrialBalance.Infrastructure;
+using Galdalin.TrialBalance.Infrastructure.Enums;
 using static Galdalin.TrialBalance.BL.Enums.TBLinkInsert;
 using Galdalin.TrialBalance.BL.TBLink;
 using Galdalin.TrialBalance.BL;
@@ -61,13 +62,13 @@ namespace Galdalin.TrialBalance.BL.Office
         }
         // If this Kit Explorer link check prevents creating link in an invalid Kit.
         if (_commandContext.Workpaper.WorkpaperType == WorkpaperType.KitExplorer
-            && !WordExternalMacroRunner.IsSelectionValidTargetKT(_commandContext.WordApp))
+            && !WordExternalMacroRunner.IsSelectionValidTargetKT(_commandContext.WordApp, (int)Galdalin.CommonLibrary.TBOperation.InsertTBLink))
         {
           return;
         }
         // If this Checklist Explorer link check prevents creating link in an invalid Checklist.
         if (_commandContext.Workpaper.WorkpaperType == WorkpaperType.Checklist
-            && !WordExternalMacroRunner.IsSelectionValidTargetKC(_commandContext.WordApp))
+            && !WordExternalMacroRunner.IsSelectionValidTargetKC(_commandContext.WordApp, (int)Galdalin.CommonLibrary.TBOperation.InsertTBLink))
         {
           return;
         }

@@ -1,5 +1,5 @@
-// Members 085's files call in extension form that no part declares so: the workbook property read of 037's
-// InteropCDPHelper, the binder guid of 117's GlobalFunctions, and logging an exception with the values it arose with.
+// Members 085's files call in extension form that no part declares so: the workbook property reads of 037's
+// InteropCDPHelper, the binder guid and the text before/after a marker of 117's GlobalFunctions, and logging an exception with the values it arose with.
 using System;
 using Galdalin.CommonLibrary;
 using Galdalin.CommonLibrary.Tracing;
@@ -15,9 +15,24 @@ namespace Galdalin.TrialBalance.Commands.Office
             return InteropCDPHelper.GetCdpAsInt(workbook, propertyName, defaultValue);
         }
 
+        public static string GetWorkbookCDPAsString(this Microsoft.Office.Interop.Excel._Workbook workbook, string name)
+        {
+            return InteropCDPHelper.GetWorkbookCDPAsString(workbook, name);
+        }
+
         public static string GetBinderGuidFromPath(this string path)
         {
             return GlobalFunctions.GetBinderGuidFromPath(path);
+        }
+
+        public static string FindAfter(this string text, string finding)
+        {
+            return GlobalFunctions.FindAfter(text, finding);
+        }
+
+        public static string FindBefore(this string text, string finding)
+        {
+            return GlobalFunctions.FindBefore(text, finding);
         }
 
         /// <summary>Logs the exception with the values given, and returns it for the caller to throw.</summary>

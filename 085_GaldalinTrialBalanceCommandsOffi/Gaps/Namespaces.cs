@@ -27,3 +27,20 @@ namespace Galdalin.TrialBalance.UI.COA.COAPlusImport.WordAdapter { }
 namespace Galdalin.Common.UpgradeHelpers.VB6 { }
 namespace Galdalin.TrialBalance.AuditIntegration.Enums { }
 namespace Galdalin.TrialBalance.UI.MVP.PlainForms.WorkpaperProperties { }
+namespace Galdalin.TrialBalance.Infrastructure.Definitions { }
+namespace Galdalin.TrialBalance.Infrastructure.Contracts.Reporting.Legacy.DataItems { }
+namespace Galdalin.TrialBalance.Commands.Office.MacrosDefinitions.WarningManagement { }
+
+namespace Galdalin.TrialBalance.Infrastructure
+{
+    // The string tables the name/date query (NameDateQueryExcel_NOT_YET_REFACTORED) imports under aliases (Plt, TbCmd,
+    // TbLabel, TbMsg, TbTell) and names no member of; declared so that the aliases resolve.
+    internal static class AppStrings
+    {
+        internal static class Plt { }
+        internal static class Cmd { }
+        internal static class Label { }
+        internal static class Msg { }
+        internal static class Tell { }
+    }
+}

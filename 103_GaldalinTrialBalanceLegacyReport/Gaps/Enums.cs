@@ -81,7 +81,36 @@ namespace Galdalin.TrialBalance.LegacyReports
     public enum ExWpRefType
     {
         ExWpRefTypeCurrent = 1,
-        ExWpRefTypeCurrentAdjusted = 2
+        // The siblings read the same procedure's current year as column 3 where the type asks for it
+        // (LegacyClassifiedDetailReport's CalcTAGQueryValue, LegacyGeneralLedgerReport's GetCurrentBalance).
+        ExWpRefTypeCurrentAdjusted = 3
+    }
+
+    /// <summary>
+    /// The trial balance type (mTbType, TrialBalance.TrialBalanceTypeIntID) on which the current column is read as
+    /// its adjusted counterpart: the siblings switch column 1 to 3 for type 0.
+    /// </summary>
+    public enum TbType
+    {
+        TbTypePreadjusted = 0
+    }
+
+    /// <summary>
+    /// The VB6 type library's link types (tbt*) by which LegacyUnclassifiedDetailReport names its row levels and
+    /// matrix types; the converted code qualified them with 019's TBLinkType, which keeps its own names (TBLink
+    /// writes them into its XML). The levels are cast to 019's TBLinkType for the link, so they carry its numbers:
+    /// account rows 3 (Account), subgroup totals 2 (Subgroup: their key column is written after the link, hence
+    /// the fall back to the key given), group totals 1 (Group), "Subgroup: None" rows 5 (GroupSubgroupNone). The
+    /// matrix types are 6 and 7, as LegacyUnclassifiedSubgroupReport tests iType in the same branches.
+    /// </summary>
+    public enum LegacyTBLinkType
+    {
+        tbtMatrixGroupOfGroupsFromGlobal = 1,
+        tbtMatrixGroupOfAccounts = 2,
+        tbtMatrixAccount = 3,
+        tbtGlobalMatrix = 5,
+        tbtMatrixGlobal = 6,
+        tbtMatrixGlobalAccounts = 7
     }
 
     /// <summary>The kinds of row a report's grouping writes.</summary>

@@ -28,12 +28,12 @@ namespace Galdalin.TrialBalance.LegacyReports
             {
                 // sARow is the lookup target for the row: the account for account rows, the group
                 // for group rows.
-                if (iLevel == (int)(Galdalin.TrialBalance.BL.TBLink.TBLinkType.tbtMatrixAccount))
+                if (iLevel == (int)(LegacyTBLinkType.tbtMatrixAccount))
                 {
                     // Account rows carry the account in column 5.
                     sARow = System.Convert.ToString(LegacyReportsGlobalVariables.oxlAPP.Cells[iRow, 5].Value);
                 }
-                else if (iLevel == (int)(Galdalin.TrialBalance.BL.TBLink.TBLinkType.tbtMatrixGroupOfAccounts))
+                else if (iLevel == (int)(LegacyTBLinkType.tbtMatrixGroupOfAccounts))
                 {
                     // Group total rows hold "<group>zzzzzTotal" in column 2; the marker test is
                     // case-insensitive through ToUpper, and the text before it is the group. Other
@@ -45,13 +45,13 @@ namespace Galdalin.TrialBalance.LegacyReports
                     else
                         sARow = sGroup;
                 }
-                else if (iLevel == (int)(Galdalin.TrialBalance.BL.TBLink.TBLinkType.tbtMatrixGroupOfGroupsFromGlobal))
+                else if (iLevel == (int)(LegacyTBLinkType.tbtMatrixGroupOfGroupsFromGlobal))
                 {
                     // No marker check here, so this level expects column 2 to always hold the
                     // marker.
                     sARow = GlobalFunctions.Find_Before(System.Convert.ToString(LegacyReportsGlobalVariables.oxlAPP.Cells[iRow, 2].Value), "zzzzzTotal");
                 }
-                else if (iLevel == (int)(Galdalin.TrialBalance.BL.TBLink.TBLinkType.tbtGlobalMatrix))
+                else if (iLevel == (int)(LegacyTBLinkType.tbtGlobalMatrix))
                 {
                     sARow = sGroup;
                 }
@@ -72,18 +72,18 @@ namespace Galdalin.TrialBalance.LegacyReports
 
                     // Without a matrix type (iType == -1), column types 4 and 5 are blanked on the
                     // global and group matrix levels.
-                    if ((nColType == 4 && iType == -1 && (iLevel == (int)(Galdalin.TrialBalance.BL.TBLink.TBLinkType.tbtGlobalMatrix) || iLevel == (int)(Galdalin.TrialBalance.BL.TBLink.TBLinkType.tbtMatrixGroupOfAccounts) || iLevel == (int)(Galdalin.TrialBalance.BL.TBLink.TBLinkType.tbtMatrixGroupOfGroupsFromGlobal))) ||
-                        (nColType == 5 && iType == -1 && (iLevel == (int)(Galdalin.TrialBalance.BL.TBLink.TBLinkType.tbtGlobalMatrix) || iLevel == (int)(Galdalin.TrialBalance.BL.TBLink.TBLinkType.tbtMatrixGroupOfAccounts) || iLevel == (int)(Galdalin.TrialBalance.BL.TBLink.TBLinkType.tbtMatrixGroupOfGroupsFromGlobal))))
+                    if ((nColType == 4 && iType == -1 && (iLevel == (int)(LegacyTBLinkType.tbtGlobalMatrix) || iLevel == (int)(LegacyTBLinkType.tbtMatrixGroupOfAccounts) || iLevel == (int)(LegacyTBLinkType.tbtMatrixGroupOfGroupsFromGlobal))) ||
+                        (nColType == 5 && iType == -1 && (iLevel == (int)(LegacyTBLinkType.tbtGlobalMatrix) || iLevel == (int)(LegacyTBLinkType.tbtMatrixGroupOfAccounts) || iLevel == (int)(LegacyTBLinkType.tbtMatrixGroupOfGroupsFromGlobal))))
                         LegacyReportsGlobalVariables.oxlAPP.Cells[iRow, nCol].Value2 = string.Empty;
                     else
                     {
                         // With a matrix type, the same columns are skipped and keep their current
                         // content. For tbtMatrixGlobalAccounts this applies only on
                         // tbtMatrixGroupOfGroupsFromGlobal.
-                        if ((nColType == 4 && iType == (int)(Galdalin.TrialBalance.BL.TBLink.TBLinkType.tbtMatrixGlobal) && (iLevel == (int)(Galdalin.TrialBalance.BL.TBLink.TBLinkType.tbtGlobalMatrix) || iLevel == (int)(Galdalin.TrialBalance.BL.TBLink.TBLinkType.tbtMatrixGroupOfAccounts) || iLevel == (int)(Galdalin.TrialBalance.BL.TBLink.TBLinkType.tbtMatrixGroupOfGroupsFromGlobal))) ||
-                           (nColType == 4 && iType == (int)(Galdalin.TrialBalance.BL.TBLink.TBLinkType.tbtMatrixGlobalAccounts) && iLevel == (int)(Galdalin.TrialBalance.BL.TBLink.TBLinkType.tbtMatrixGroupOfGroupsFromGlobal)) ||
-                           (nColType == 5 && iType == (int)(Galdalin.TrialBalance.BL.TBLink.TBLinkType.tbtMatrixGlobal) && (iLevel == (int)(Galdalin.TrialBalance.BL.TBLink.TBLinkType.tbtGlobalMatrix) || iLevel == (int)(Galdalin.TrialBalance.BL.TBLink.TBLinkType.tbtMatrixGroupOfAccounts) || iLevel == (int)(Galdalin.TrialBalance.BL.TBLink.TBLinkType.tbtMatrixGroupOfGroupsFromGlobal))) ||
-                           (nColType == 5 && iType == (int)(Galdalin.TrialBalance.BL.TBLink.TBLinkType.tbtMatrixGlobalAccounts) && iLevel == (int)(Galdalin.TrialBalance.BL.TBLink.TBLinkType.tbtMatrixGroupOfGroupsFromGlobal)))
+                        if ((nColType == 4 && iType == (int)(LegacyTBLinkType.tbtMatrixGlobal) && (iLevel == (int)(LegacyTBLinkType.tbtGlobalMatrix) || iLevel == (int)(LegacyTBLinkType.tbtMatrixGroupOfAccounts) || iLevel == (int)(LegacyTBLinkType.tbtMatrixGroupOfGroupsFromGlobal))) ||
+                           (nColType == 4 && iType == (int)(LegacyTBLinkType.tbtMatrixGlobalAccounts) && iLevel == (int)(LegacyTBLinkType.tbtMatrixGroupOfGroupsFromGlobal)) ||
+                           (nColType == 5 && iType == (int)(LegacyTBLinkType.tbtMatrixGlobal) && (iLevel == (int)(LegacyTBLinkType.tbtGlobalMatrix) || iLevel == (int)(LegacyTBLinkType.tbtMatrixGroupOfAccounts) || iLevel == (int)(LegacyTBLinkType.tbtMatrixGroupOfGroupsFromGlobal))) ||
+                           (nColType == 5 && iType == (int)(LegacyTBLinkType.tbtMatrixGlobalAccounts) && iLevel == (int)(LegacyTBLinkType.tbtMatrixGroupOfGroupsFromGlobal)))
                             continue;
 
                         if (!string.IsNullOrEmpty(sFormel))
@@ -167,7 +167,7 @@ namespace Galdalin.TrialBalance.LegacyReports
                                         LegacyReportsGlobalVariables.oxlAPP.Cells[iRow, nCol].HorizontalAlignment = Excel.Constants.xlRight;
                                     }
                                 }
-                                else if (iLevel == (int)(Galdalin.TrialBalance.BL.TBLink.TBLinkType.tbtMatrixAccount))
+                                else if (iLevel == (int)(LegacyTBLinkType.tbtMatrixAccount))
                                 {
                                     // On account rows, text columns are overwritten only when the
                                     // value differs, but they are always right-aligned.

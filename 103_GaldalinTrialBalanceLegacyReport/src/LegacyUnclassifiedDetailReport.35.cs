@@ -219,7 +219,7 @@ namespace Galdalin.TrialBalance.LegacyReports
                                                        bApplyFormat, nUnderline, FormatShowZeroOrBlank.ShowZero);
                         using (IContext context = Galdalin.TrialBalance.BL.Context.Instance)
                         {
-                            ITBLink tbLink = TBLinkFactory.CreateTBLink(TBLinkType.Balance, context.GetBinder(LegacyReportsGlobalVariables.binderGuid));
+                            ITBLink tbLink = TBLinkFactory.CreateTBLink(TBLinkType.AccountClass, context.GetBinder(LegacyReportsGlobalVariables.binderGuid));
                             tbLink.TrialBalanceName = LegacyReportsGlobalVariables.TrialBalanceName;
                             tbLink.GroupingListIntID = GroupingID;
                             // The header name was already confirmed numeric by TryParse. int.Parse

@@ -72,7 +72,7 @@ namespace Galdalin.TrialBalance.LegacyReports
       }
       else
       {
-        Galdalin.TrialBalance.BL.TBStateMgr.Run((string)commandContext.BinderGuid, TBLocation.QVR, TBProcess.RefreshTB,
+        Galdalin.TrialBalance.BL.TBStateMgr.Run((string)commandContext.BinderGuid, TBLocation.QVR, TBProcess.eRefresh,
             () => {RunRefreshCenter(commandContext);});
       }
 

@@ -1,7 +1,7 @@
 // Properties.Resources: the designer class of 117's Resources.resx, named by GlobalResources; neither the class nor
 // the .resx (the icons IDR_MAIN_ico and IDR_MAIN_CORP_ico) is in the tree. The class reads the embedded resource
-// "Galdalin.TrialBalance.Infrastructure.Properties.Resources" as the designer would; while the .resx is missing that
-// read fails with MissingManifestResourceException.
+// "Galdalin.TrialBalance.Infrastructure.Properties.Resources" as the designer would; Resources.resources beside it
+// holds the icons in their plainest form (the generic application icon under both names).
 using System.Drawing;
 using System.Globalization;
 using System.Resources;

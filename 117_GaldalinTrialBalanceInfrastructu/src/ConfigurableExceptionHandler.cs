@@ -15,7 +15,8 @@ namespace Galdalin.TrialBalance.Infrastructure
             IfErrorMessageException,    // Show only if the exception back traces to an ErrorMessageException
             Never, // Show no exceptions
             Always, // Always show the exception
-            Yes = Always // alias named by 057 and 078
+            Yes = Always, // alias named by 057 and 078
+            No = Never, // alias named by 057
         }
 
         public enum Rethrow
@@ -32,7 +33,8 @@ namespace Galdalin.TrialBalance.Infrastructure
             Never, // Never rethrow the exception
             Always, // Always rethrow the exception
             Yes = Always, // aliases named by 057 and 078
-            No = Never
+            No = Never,
+            OnException = Always, // alias named by 057's legacy COM facades
         }
 
         public delegate bool DelegateShowException(Exception ex);

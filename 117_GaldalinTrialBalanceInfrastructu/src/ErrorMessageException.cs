@@ -11,7 +11,7 @@ namespace Galdalin.TrialBalance.Infrastructure
 	/// Exception that shows its own error box; DisplayErrorMessage picks the message code first,
 	/// then the text, then the inner exception.
 	/// </summary>
-	public class ErrorMessageException : ApplicationException, IDisplayableException
+	public partial class ErrorMessageException : ApplicationException, IDisplayableException
 	{
 		readonly string _message;
 		readonly MessageId _messageId;
@@ -72,6 +72,10 @@ namespace Galdalin.TrialBalance.Infrastructure
 		{
 			try
 			{
+				if (_strategy == ErrorMessageExceptionStrategy.DisableDisplayMessage)
+				{
+					return 0;
+				}
 				// Only codes above zero count as set; Empty and any non-positive code fall through
 				// to the text.
 				if (_messageId > 0)

@@ -25,6 +25,18 @@ namespace Galdalin.TrialBalance.Infrastructure
     // Aliases by which 037's command contexts and trial balance workbook name the Office locations.
     Excel = eExcel,
     ExcelUS = eExcel,
-    FromWord = eWord
+    FromWord = eWord,
+    // Named by 103's legacy report refresh, numbered nowhere in the tree: 23000 collides with no other member.
+    QVR = 23000,
+    // Named by 057's legacy COM facades (the import wizard and funds called from outside Office; a workpaper as such) and
+    // numbered nowhere in the tree: 5 and 6 collide with no other member.
+    eExternal = 5,
+    Workpaper = 6,
+    // Aliases by which 057 (EnumConverter's fallback, the Excel VBA facade's TB form workbook) and 129's TB link insert
+    // pane (the Excel or Word document it is hosted in) name the locations above.
+    Unknown = eUnknown,
+    TBFormWB = eExcel,
+    ExternalDocument = eExcel,
+    WordDocument = eWord,
   }
 }

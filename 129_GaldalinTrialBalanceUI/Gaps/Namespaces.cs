@@ -45,6 +45,7 @@ namespace Galdalin.TrialBalance.DALProxy { }
 namespace Galdalin.TrialBalance.Data.DataAccess { }
 namespace Galdalin.TrialBalance.Data.Entities { }
 namespace Galdalin.TrialBalance.Data.Models { }
+namespace Galdalin.TrialBalance.Data.Model { }
 namespace Galdalin.TrialBalance.Data.Repositories { }
 namespace Galdalin.TrialBalance.DataAccess { }
 namespace Galdalin.TrialBalance.Descriptors { }

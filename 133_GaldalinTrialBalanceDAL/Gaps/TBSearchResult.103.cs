@@ -25,6 +25,14 @@ namespace Galdalin.TrialBalance.DAL
             public const int tbSearchCaraStaticFieldName = 6;
         }
 
+        // The same "Columns" types as LegacyUnclassifiedDetailReport names them where its siblings fill zeros into the
+        // columns of type 2 or 6 (LegacyUnclassifiedSummaryReport, LegacyUnclassifiedSubgroupReport).
+        public enum TypeEnum
+        {
+            Formula = TBSearchResultType.ColumnRow,
+            External_Formula = TBSearchResultType.ColumnTitleOnlyRow
+        }
+
         public static class Types
         {
             public const int Unknown = TBSearchResultType.ColumnRow;

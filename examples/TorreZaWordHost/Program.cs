@@ -7,49 +7,12 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using System.Runtime.Remoting.Messaging;
-using System.Runtime.Remoting.Proxies;
 using Microsoft.VisualStudio.Tools.Applications.Runtime;
+using TorreZaHosts;
 using Word = Microsoft.Office.Interop.Word;
 
 namespace TorreZaWordHost
 {
-    public class Fake : RealProxy
-    {
-        private readonly Dictionary<string, object> values = new Dictionary<string, object>();
-
-        private readonly Type type;
-
-        private Fake(Type type) : base(type) { this.type = type; }
-
-        public static T Make<T>(params object[] namesAndValues)
-        {
-            var fake = new Fake(typeof(T));
-            for (int i = 0; i < namesAndValues.Length; i += 2)
-                fake.values[(string)namesAndValues[i]] = namesAndValues[i + 1];
-            return (T)fake.GetTransparentProxy();
-        }
-
-        public override IMessage Invoke(IMessage msg)
-        {
-            var call = (IMethodCallMessage)msg;
-            object result = null;
-            if (call.MethodName.StartsWith("get_") && call.ArgCount == 0)
-                values.TryGetValue(call.MethodName.Substring(4), out result);
-            else if (call.MethodName == "get_Item" && call.ArgCount == 1)
-                values.TryGetValue(call.Args[0].ToString(), out result);
-            else if (call.MethodName.StartsWith("set_") && call.ArgCount == 1)
-                values[call.MethodName.Substring(4)] = call.Args[0];
-            else if (call.MethodName == "GetType")
-                result = type;
-            Type returnType = ((System.Reflection.MethodInfo)call.MethodBase).ReturnType;
-            if (result == null && returnType.IsValueType && returnType != typeof(void))
-                result = Activator.CreateInstance(returnType);
-            Console.WriteLine("Word: " + type.Name + "." + call.MethodName + (result == null ? "" : " -> " + result));
-            return new ReturnMessage(result, call.Args, call.ArgCount, call.LogicalCallContext, call);
-        }
-    }
-
     /// <summary>The document's variables (Word keeps them in the document; the stand-alone workpaper writes its client data there).</summary>
     public class DocVariables : Word.Variables
     {
@@ -74,24 +37,12 @@ namespace TorreZaWordHost
         public void Delete() { Owner.Remove(this); }
     }
 
-    public class Host : IRuntimeServiceProvider, IHostItemProvider
-    {
-        public readonly Dictionary<string, object> Items = new Dictionary<string, object>();
-
-        public object GetService(Type serviceType) { return serviceType == typeof(IHostItemProvider) ? this : null; }
-
-        public object GetHostObject(Type primaryType, string primaryCookie)
-        {
-            object item;
-            return Items.TryGetValue(primaryCookie, out item) ? item : null;
-        }
-    }
-
     public static class Program
     {
         [STAThread]
         public static int Main(string[] args)
         {
+            Fake.HostName = "Word";
             string path = Path.GetFullPath(args.Length > 0 ? args[0] : "Workpaper.doc");
             var application = Fake.Make<Word.Application>("Version", "11.0", "UserName", Environment.UserName, "ScreenUpdating", true);
             bool standAlone = args.Length > 1 && args[1] == "standalone";

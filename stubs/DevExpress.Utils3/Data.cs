@@ -66,7 +66,7 @@ namespace DevExpress.Data
         public void BeginCurrentRowEdit() { IsCurrentRowEditing = true; }
     }
 
-    public class CustomSummaryEventArgs : EventArgs
+    public partial class CustomSummaryEventArgs : EventArgs
     {
         public object TotalValue { get; set; }
     }

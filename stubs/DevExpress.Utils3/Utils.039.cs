@@ -64,7 +64,7 @@ namespace DevExpress.Utils
     public delegate void ToolTipControllerGetActiveObjectInfoEventHandler(object sender, ToolTipControllerGetActiveObjectInfoEventArgs e);
 
     /// <summary>Shows tooltips for the controls bound to it (stand-in: asks for the info; shows nothing).</summary>
-    public class ToolTipController : Component
+    public partial class ToolTipController : Component
     {
         private readonly AppearanceObject appearance = new AppearanceObject();
         public ToolTipController() { }
@@ -108,13 +108,12 @@ namespace DevExpress.LookAndFeel
 
 namespace DevExpress.Data
 {
-    public enum CollectionChangeAction { Add, Remove, Refresh }
 
     public class SelectionChangedEventArgs : EventArgs
     {
-        public SelectionChangedEventArgs() : this(CollectionChangeAction.Refresh, -1) { }
-        public SelectionChangedEventArgs(CollectionChangeAction action, int controllerRow) { Action = action; ControllerRow = controllerRow; }
-        public CollectionChangeAction Action { get; private set; }
+        public SelectionChangedEventArgs() : this(System.ComponentModel.CollectionChangeAction.Refresh, -1) { }
+        public SelectionChangedEventArgs(System.ComponentModel.CollectionChangeAction action, int controllerRow) { Action = action; ControllerRow = controllerRow; }
+        public System.ComponentModel.CollectionChangeAction Action { get; private set; }
         public int ControllerRow { get; private set; }
     }
 

@@ -40,7 +40,7 @@ namespace DevExpress.XtraEditors
         public RepositoryItem Properties { get { return GetProperties(); } }
         protected virtual RepositoryItem GetProperties() { return m_Properties ?? (m_Properties = new RepositoryItem()); }
         private RepositoryItem m_Properties;
-        protected virtual void OnEditValueChanged() { if (EditValueChanged != null) EditValueChanged(this, EventArgs.Empty); }
+        protected virtual void OnEditValueChanged() { if (EditValueChanged != null) EditValueChanged(this, EventArgs.Empty); GetProperties().RaiseEditValueChanged(this); }
     }
 
     /// <summary>A one-line text editor: a TextBox filling the control; its text is its edit value.</summary>
@@ -55,7 +55,7 @@ namespace DevExpress.XtraEditors
             Size = new Size(100, 20);
             m_TextBox.TextChanged += (s, e) => { base.EditValue = m_TextBox.Text; OnTextChanged(e); };
             m_TextBox.KeyUp += (s, e) => OnKeyUp(e);
-            m_TextBox.KeyDown += (s, e) => OnKeyDown(e);
+            m_TextBox.KeyDown += (s, e) => { OnKeyDown(e); GetProperties().RaiseKeyDown(this, e); };
             m_TextBox.MouseDown += (s, e) => { OnMouseDown(e); Properties.RaiseMouseDown(this, e); };
             m_TextBox.MouseUp += (s, e) => { OnMouseUp(e); Properties.RaiseMouseUp(this, e); };
         }
@@ -164,7 +164,7 @@ namespace DevExpress.XtraEditors.Controls
 namespace DevExpress.XtraEditors.Repository
 {
     /// <summary>The text editor's settings; password masking and the length limit go to the owner editor's TextBox.</summary>
-    public class RepositoryItemTextEdit : RepositoryItem
+    public partial class RepositoryItemTextEdit : RepositoryItem
     {
         private int m_MaxLength;
         private bool m_UseSystemPasswordChar;

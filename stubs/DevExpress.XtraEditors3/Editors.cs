@@ -30,7 +30,7 @@ namespace DevExpress.XtraEditors.Repository
         }
     }
 
-    public class RepositoryItemDateEdit : RepositoryItem { }
+    public partial class RepositoryItemDateEdit : RepositoryItem { }
     public partial class RepositoryItemLookUpEdit : RepositoryItemButtonEdit { }
     public partial class RepositoryItemImageComboBox : RepositoryItem { }
 }

@@ -95,7 +95,7 @@ namespace DevExpress.XtraGrid.Views.Grid
         public ShowFilterPanelMode ShowFilterPanelMode { get; set; }
     }
 
-    public class GridOptionsLayout : BaseOptions
+    public partial class GridOptionsLayout : BaseOptions
     {
         public GridOptionsLayout() { StoreDataSettings = true; StoreVisualOptions = true; }
         public bool StoreDataSettings { get; set; }

@@ -31,7 +31,7 @@ namespace DevExpress.XtraGrid
         public string DisplayFormat { get; set; }
     }
 
-    public class GridColumnSummaryItem : GridSummaryItem
+    public partial class GridColumnSummaryItem : GridSummaryItem
     {
         public GridColumnSummaryItem() { }
         public GridColumnSummaryItem(SummaryItemType summaryType, string fieldName, string displayFormat) : base(summaryType, fieldName, displayFormat) { }

@@ -76,6 +76,7 @@ namespace DevExpress.XtraGrid
                 ColumnView view = MainView as ColumnView;
                 _table.DataSource = view != null ? view.DataSource : value;
                 ApplyColumns();
+                if (DataSourceChanged != null) DataSourceChanged(this, EventArgs.Empty);
             }
         }
 
@@ -84,6 +85,7 @@ namespace DevExpress.XtraGrid
             ColumnView view = MainView as ColumnView;
             CurrencyManager manager = view != null && view.DataSource != null ? BindingContext[view.DataSource] as CurrencyManager : null;
             if (manager != null) manager.Refresh();
+            ApplyCustomRowFilter();
             _table.Invalidate();
         }
 
@@ -118,6 +120,7 @@ namespace DevExpress.XtraGrid
         {
             GridView view = MainView as GridView;
             if (view == null || e.RowIndex < 0) return;
+            ApplyCellAlignment(view, e);
             AppearanceObject appearance = view.GetRowAppearance(e.RowIndex);
             if (appearance.BackColor != Color.Empty) e.CellStyle.BackColor = appearance.BackColor;
             if (appearance.ForeColor != Color.Empty) e.CellStyle.ForeColor = appearance.ForeColor;

@@ -9,6 +9,7 @@ using DevExpress.Data;
 using DevExpress.Utils;
 using DevExpress.XtraEditors.Repository;
 using DevExpress.XtraGrid.Columns;
+using DevExpress.XtraGrid.Views.Grid;
 
 namespace DevExpress.XtraGrid.Views.Base
 {
@@ -231,8 +232,6 @@ namespace DevExpress.XtraGrid.Views.Base
         public object Row { get; private set; }
     }
     public delegate void RowObjectEventHandler(object sender, RowObjectEventArgs e);
-    public class InitNewRowEventArgs : RowEventArgs { public InitNewRowEventArgs(int rowHandle) : base(rowHandle) { } }
-    public delegate void InitNewRowEventHandler(object sender, InitNewRowEventArgs e);
     public class ValidateRowEventArgs : RowObjectEventArgs
     {
         public ValidateRowEventArgs(int rowHandle, object row) : base(rowHandle, row) { Valid = true; ErrorText = string.Empty; }

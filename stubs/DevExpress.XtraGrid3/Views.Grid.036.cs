@@ -37,10 +37,11 @@ namespace DevExpress.XtraGrid
             }
         }
 
-        /// <summary>Passes the shown table's clicks and mouse-ups on to the main grid view, at this control's coordinates.</summary>
+        /// <summary>Passes the shown table's clicks, mouse-downs and mouse-ups on to the main grid view, at this control's coordinates.</summary>
         protected override void OnCreateControl()
         {
             base.OnCreateControl();
+            _table.MouseDown += (s, e) => { var view = MainView as DevExpress.XtraGrid.Views.Grid.GridView; if (view != null) view.RaiseMouseDown(ToGrid(e)); };
             _table.MouseUp += (s, e) => { var view = MainView as DevExpress.XtraGrid.Views.Grid.GridView; if (view != null) view.RaiseMouseUp(ToGrid(e)); };
             _table.MouseClick += (s, e) => { var view = MainView as DevExpress.XtraGrid.Views.Grid.GridView; if (view != null) view.RaiseClick(ToGrid(e)); };
             _table.MouseDoubleClick += (s, e) => { var view = MainView as DevExpress.XtraGrid.Views.Grid.GridView; if (view != null) view.RaiseDoubleClick(ToGrid(e)); };

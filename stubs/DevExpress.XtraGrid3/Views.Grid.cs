@@ -209,6 +209,11 @@ namespace DevExpress.XtraGrid.Views.Grid
         // Whether the column menu offers the "add new summary" and "auto filter row" items (129's report dialogs).
         public DevExpress.Utils.DefaultBoolean ShowAddNewSummaryItem { get; set; }
         public bool ShowAutoFilterRowItem { get; set; } = true;
+        // Whether the column menu offers date grouping, group summary sorting and the split items (129's writeup dialogs).
+        public bool ShowDateTimeGroupIntervalItems { get; set; } = true;
+        public bool ShowGroupSortSummaryItems { get; set; } = true;
+        public bool ShowSplitItem { get; set; } = true;
+        public bool ShowGroupSummaryEditorItem { get; set; } = true;
         public void ConvertFromFlags(MenuOptionsFlags flags)
         {
             EnableColumnMenu = (flags & MenuOptionsFlags.EnableColumnMenu) != 0;

@@ -72,7 +72,7 @@ namespace Infragistics.Win.UltraWinDataSource
         }
     }
 
-    public class UltraDataRowsCollection
+    public partial class UltraDataRowsCollection
     {
         private readonly DataTable _table;
 

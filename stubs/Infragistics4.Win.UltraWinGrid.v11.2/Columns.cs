@@ -37,14 +37,14 @@ namespace Infragistics.Win.UltraWinGrid
         }
     }
 
-    public class ColumnHeader
+    public partial class ColumnHeader
     {
         public string Caption { get; set; }
 
         public int VisiblePosition { get; set; }
     }
 
-    public class ColumnsCollection : IEnumerable<UltraGridColumn>
+    public partial class ColumnsCollection : IEnumerable<UltraGridColumn>
     {
         private readonly UltraGridBand _band;
         private readonly List<UltraGridColumn> _columns = new List<UltraGridColumn>();

@@ -9,7 +9,7 @@ using System.Linq;
 
 namespace Infragistics.Win.UltraWinGrid
 {
-    public class UltraGridRow
+    public partial class UltraGridRow
     {
         private CellsCollection _cells;
         private bool _selected;
@@ -56,7 +56,7 @@ namespace Infragistics.Win.UltraWinGrid
         internal void Unselect() => _selected = false;
     }
 
-    public class UltraGridCell
+    public partial class UltraGridCell
     {
         private object _value;
         private Appearance _appearance;
@@ -80,6 +80,7 @@ namespace Infragistics.Win.UltraWinGrid
                 {
                     Column.Property.SetValue(Row.ListObject, value ?? DBNull.Value);
                     (Row.ListObject as IEditableObject)?.EndEdit();
+                    Row.DataChanged = true;
                 }
                 else
                 {
@@ -135,7 +136,7 @@ namespace Infragistics.Win.UltraWinGrid
         IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();
     }
 
-    public class RowsCollection : IEnumerable<UltraGridRow>
+    public partial class RowsCollection : IEnumerable<UltraGridRow>
     {
         private readonly List<UltraGridRow> _rows = new List<UltraGridRow>();
 

@@ -6,7 +6,7 @@ using System.Linq;
 
 namespace Infragistics.Win.UltraWinGrid
 {
-    public class UltraCombo : UltraGridBase
+    public partial class UltraCombo : UltraDropDownBase
     {
         private UltraGridRow _selectedRow;
 
@@ -35,7 +35,7 @@ namespace Infragistics.Win.UltraWinGrid
             IsDroppedDown = !IsDroppedDown;
         }
 
-        public UltraGridRow SelectedRow
+        public override UltraGridRow SelectedRow
         {
             get => _selectedRow;
             set

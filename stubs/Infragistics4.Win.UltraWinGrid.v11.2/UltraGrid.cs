@@ -12,7 +12,7 @@ using System.Windows.Forms;
 
 namespace Infragistics.Win.UltraWinGrid
 {
-    public abstract class UltraGridBase : Control, ISupportInitialize
+    public abstract partial class UltraGridBase : Control, ISupportInitialize
     {
         private object _dataSource;
         private string _dataMember = string.Empty;
@@ -139,7 +139,7 @@ namespace Infragistics.Win.UltraWinGrid
         internal virtual void OnRowSelectedChanged(UltraGridRow row, bool selected) { }
     }
 
-    public class UltraGrid : UltraGridBase
+    public partial class UltraGrid : UltraGridBase
     {
         private UltraGridRow _activeRow;
         private int _updateCount;
@@ -154,6 +154,7 @@ namespace Infragistics.Win.UltraWinGrid
             set
             {
                 if (ReferenceEquals(_activeRow, value)) return;
+                UpdateRow(_activeRow);
                 _activeRow = value;
                 if (ActiveCell != null && !ReferenceEquals(ActiveCell.Row, value)) ActiveCell = null;
                 AfterRowActivate?.Invoke(this, EventArgs.Empty);
@@ -201,7 +202,7 @@ namespace Infragistics.Win.UltraWinGrid
         }
     }
 
-    public class UltraGridLayout
+    public partial class UltraGridLayout
     {
         internal UltraGridLayout(UltraGridBase grid)
         {
@@ -280,7 +281,7 @@ namespace Infragistics.Win.UltraWinGrid
         }
     }
 
-    public class UltraGridBand
+    public partial class UltraGridBand
     {
         public UltraGridBand(string key, int parentIndex)
         {
@@ -301,7 +302,7 @@ namespace Infragistics.Win.UltraWinGrid
         public int Index => 0;
     }
 
-    public class UltraGridOverride
+    public partial class UltraGridOverride
     {
         public Appearance CellAppearance { get; set; }
 
@@ -309,7 +310,7 @@ namespace Infragistics.Win.UltraWinGrid
 
         public Appearance RowAppearance { get; set; }
 
-        public Appearance ActiveRowAppearance { get; set; }
+        public Appearance ActiveRowAppearance { get; set; } = new Appearance();
 
         public Appearance SelectedRowAppearance { get; set; }
 

@@ -1,5 +1,5 @@
 // Stands in for Infragistics' UltraGridColumn (Infragistics4.Win.UltraWinGrid.v11.2): what the trial balance import
-// (009) reads of a grid column: its key, its tag and its position among the band's columns.
+// (009) reads of a grid column: its key, its tag and its position among the band's columns (its header knows it).
 namespace Infragistics.Win.UltraWinGrid
 {
     public partial class UltraGridColumn
@@ -10,6 +10,7 @@ namespace Infragistics.Win.UltraWinGrid
         {
             Key = key;
             Index = index;
+            Header.Column = this;
         }
 
         public string Key { get; }

@@ -9,7 +9,7 @@ using Infragistics.Shared;
 
 namespace Infragistics.Win.UltraWinTree
 {
-    public class UltraTree : Control
+    public partial class UltraTree : Control
     {
         private UltraTreeNode _activeNode;
 
@@ -21,7 +21,7 @@ namespace Infragistics.Win.UltraWinTree
 
         public TreeNodesCollection Nodes { get; }
 
-        public Override Override { get; } = new Override();
+        public Override Override { get; set; } = new Override();
 
         public SelectedNodesCollection SelectedNodes { get; }
 

@@ -18,4 +18,12 @@ namespace GaldalinEngagement
     {
         void SetUserAppOptions(string keyUserAppOptions, bool value);
     }
+
+    public partial class AutoAppClass
+    {
+        public bool HasLicense(string binderGuid, string titleLicenseGuid) => throw Unavailable();
+        public string DiscoverLatestTemplate(string workpaperFile, string titleLicenseGuid, string templateGuid, string titleReleaseDate) => throw Unavailable();
+        public string DiscoverTemplate(string workpaperFile, string titleLicenseGuid, string templateGuid, string titleReleaseDate) => throw Unavailable();
+        public void SetUserAppOptions(string keyUserAppOptions, bool value) => throw Unavailable();
+    }
 }

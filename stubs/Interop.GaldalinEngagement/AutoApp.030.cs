@@ -15,4 +15,17 @@ namespace GaldalinEngagement
         string WPRefTBGUIDtoGUID(string binderGuid, string tbGlobalGuid);
         bool IsWorkpaperFrozen(string binderGuid, string wpGuid);
     }
+
+    public partial class AutoAppClass
+    {
+        public string CPEDATE(string binderGuid) => throw Unavailable();
+        public string CPBDATE(string binderGuid) => throw Unavailable();
+        public string PPBDATE(string binderGuid, short periodNo) => throw Unavailable();
+        public string PPEDATE(string binderGuid, short periodNo) => throw Unavailable();
+        public string InsertWorkpaper(string filePath, string binderGuid, string tabGuid, string wpName, string wpIndex, int wpType, int options) => throw Unavailable();
+        public bool IsWorkpaperUniqueNoMessage(string binderGuid, string wpName, string wpIndex) => throw Unavailable();
+        public string GetTrialBalanceGUID(string binderGuid, string tbWPGuid) => throw Unavailable();
+        public string WPRefTBGUIDtoGUID(string binderGuid, string tbGlobalGuid) => throw Unavailable();
+        public bool IsWorkpaperFrozen(string binderGuid, string wpGuid) => throw Unavailable();
+    }
 }

@@ -6,4 +6,9 @@ namespace GaldalinEngagement
     {
         void RefreshBinder(string binderGuid);
     }
+
+    public partial class AutoAppClass
+    {
+        public void RefreshBinder(string binderGuid) => throw Unavailable();
+    }
 }

@@ -6,4 +6,9 @@ namespace GaldalinEngagement
     {
         void FreezeWorkpaper(string binderGuid, string workpaperGuid, bool freeze);
     }
+
+    public partial class AutoAppClass
+    {
+        public void FreezeWorkpaper(string binderGuid, string workpaperGuid, bool freeze) => throw Unavailable();
+    }
 }

@@ -10,4 +10,12 @@ namespace GaldalinEngagement
         string GetTBLinkSetting(string binderGuid, string key);
         void SetTBLinkSetting(string binderGuid, string key, string value);
     }
+
+    public partial class AutoAppClass
+    {
+        public string GetTBSetting(string key, int location) => throw Unavailable();
+        public void SetTBSetting(string key, int location, string value) => throw Unavailable();
+        public string GetTBLinkSetting(string binderGuid, string key) => throw Unavailable();
+        public void SetTBLinkSetting(string binderGuid, string key, string value) => throw Unavailable();
+    }
 }

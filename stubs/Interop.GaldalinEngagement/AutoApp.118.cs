@@ -12,4 +12,14 @@ namespace GaldalinEngagement
         bool IsWorkpaperInConflict(string binderGuid, string workpaperGuid);
         bool InsertMultipleWorkpapers(string binderGuid, string workpapersXml, int workpaperType, ref object failedTemplates);
     }
+
+    public partial class AutoAppClass
+    {
+        public bool AuthenticateUser(string login, string password) => throw Unavailable();
+        public string GetCurrentUserInitials() => throw Unavailable();
+        public string GetCurrentUserOptionsPath(string keyUserAppOptions) => throw Unavailable();
+        public string GetSignOffGlobalOptions() => throw Unavailable();
+        public bool IsWorkpaperInConflict(string binderGuid, string workpaperGuid) => throw Unavailable();
+        public bool InsertMultipleWorkpapers(string binderGuid, string workpapersXml, int workpaperType, ref object failedTemplates) => throw Unavailable();
+    }
 }

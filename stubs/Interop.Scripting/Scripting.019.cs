@@ -33,7 +33,7 @@ namespace Scripting
         void DeleteFolder(string FolderSpec, bool Force = false);
     }
 
-    public class FileSystemObject : IFileSystem3
+    public partial class FileSystemObject : IFileSystem3
     {
         public TextStream OpenTextFile(string FileName, IOMode IOMode = IOMode.ForReading, bool Create = false, Tristate Format = Tristate.TristateFalse)
         {

@@ -1,6 +1,6 @@
 // Stands in for more of the Scripting Runtime's Dictionary (scrrun.dll), as 103's legacy reports use it: the Item
-// property (reading a missing key adds it with an empty value, writing replaces or adds, as the runtime does) and
-// Remove (fails where the key is missing).
+// property (reading a missing key adds it with an empty value, writing replaces or adds, as the runtime does),
+// Remove (fails where the key is missing) and the by-reference forms of the type library's Exists, Add and Item.
 using System;
 using System.Collections.Generic;
 
@@ -27,6 +27,16 @@ namespace Scripting
                     _items.Add(new KeyValuePair<object, object>(Key, value));
             }
         }
+
+        // The type library declares Key (and Item) by reference: COM callers may leave the ref out, which a managed
+        // stand-in cannot allow, so it takes both forms its callers use.
+        public bool Exists(ref object Key) { return Exists(Key); }
+
+        public void Add(ref object Key, ref object Item) { Add(Key, Item); }
+
+        public object get_Item(ref object Key) { return this[Key]; }
+
+        public void Remove(object Key) { Remove(ref Key); }
 
         public void Remove(ref object Key)
         {

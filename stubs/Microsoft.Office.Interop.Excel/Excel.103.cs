@@ -28,7 +28,7 @@ namespace Microsoft.Office.Interop.Excel
     public enum XlPasteSpecialOperation { xlPasteSpecialOperationNone = -4142, xlPasteSpecialOperationSubtract = 3 }
     public enum XlColorIndex { xlColorIndexAutomatic = -4105 }
     public enum XlUnderlineStyle { xlUnderlineStyleNone = -4142 }
-    public enum XlFileFormat { xlExcel8 = 56 }
+    public enum XlFileFormat { xlExcel8 = 56, xlOpenXMLWorkbook = 51, xlOpenXMLWorkbookMacroEnabled = 52 }
     public enum XlRangeValueDataType { xlRangeValueDefault = 10 }
     public enum XlCutCopyMode { xlCopy = 1, xlCut = 2 }
 

@@ -43,7 +43,7 @@ namespace UpgradeHelpers.VB6.DB.ADO
         public void Open(string sql, DbConnection connection)
         {
             DbCommand command = connection.CreateCommand();
-            command.CommandText = sql;
+            command.CommandText = TableQuery(sql);
             Load(command);
         }
 
@@ -61,6 +61,7 @@ namespace UpgradeHelpers.VB6.DB.ADO
             DataTable table = new DataTable();
             using (DbDataReader reader = command.ExecuteReader())
                 table.Load(reader);
+            _source = command;
             Tables.Add(table);
             _position = 0;
             CurrentRow = EOF ? null : table.Rows[0];

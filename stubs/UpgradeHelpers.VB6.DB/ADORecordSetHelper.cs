@@ -13,11 +13,13 @@ namespace UpgradeHelpers.VB6.DB.ADO
         public override object this[int columnIndex]
         {
             get { return CurrentRow[columnIndex]; }
+            set { CurrentRow[columnIndex] = value; }
         }
 
         public override object this[string columnName]
         {
             get { return CurrentRow[columnName]; }
+            set { CurrentRow[columnName] = value; }
         }
     }
 }

@@ -7,8 +7,8 @@ namespace UpgradeHelpers.VB6.DB
 {
     public abstract class RecordSetHelper : DataSet
     {
-        public abstract object this[int columnIndex] { get; }
-        public abstract object this[string columnName] { get; }
+        public abstract object this[int columnIndex] { get; set; }
+        public abstract object this[string columnName] { get; set; }
         public abstract int RecordCount { get; }
         public abstract bool EOF { get; }
         public abstract bool BOF { get; }

@@ -39,6 +39,8 @@ namespace UpgradeHelpers.VB6.Gui
             Apply(listView);
         }
 
+        public SortOrder GetSortOrder(ListView listView) => _sortOrders.TryGetValue(listView, out var order) ? order : SortOrder.Ascending;
+
         private void Apply(ListView listView)
         {
             if (!_sorted.TryGetValue(listView, out var sorted) || !sorted)

@@ -13,7 +13,7 @@ namespace Galdalin.TrialBalance.Import.Common
     #endregion // Using Directives
    
     // Static methods for getting acknowledge/confirm responses from the user
-    internal class UserConfirmation
+    internal partial class UserConfirmation
     {
         internal static bool ConfirmRenameDuplicateGroupings(string additionalInfo)
         {

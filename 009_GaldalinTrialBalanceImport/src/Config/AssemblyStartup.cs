@@ -42,7 +42,7 @@ namespace Galdalin.TrialBalance.Import.Config
                 {
                     BL.Office.Config.AssemblyStartup.Instance,
                     BL.Config.AssemblyStartup.Instance,
-                    Data.Config.AssemblyStartup.Instance,
+                    TrialBalance.Data.Config.AssemblyStartup.Instance,
                     Infrastructure.Config.AssemblyStartup.Instance
                 });
             }

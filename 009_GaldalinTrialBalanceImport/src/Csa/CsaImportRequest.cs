@@ -4,7 +4,7 @@ using Galdalin.TrialBalance.Import.Groupings;
 
 namespace Galdalin.TrialBalance.Import.Csa
 {
-    public class CsaImportRequest : BaseImportRequest, IConfigureCsaImportRequest, ITaxGroupingImportRequest
+    public class CsaImportRequest : BaseImportRequest, IConfigureCsaImportRequest, ICsaImportRequest
     {
         public ICsaImportProxy CsaImportProxy { get; set; }
 

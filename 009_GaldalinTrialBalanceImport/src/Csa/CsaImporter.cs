@@ -71,7 +71,7 @@ namespace Galdalin.TrialBalance.Import.Csa
             if (!string.IsNullOrEmpty(request.MapToEngagementGroupingListName))
             {
                 var externalGroupingList = GroupingListHelper.GetGroupingListByName(context.TrialBalanceEntity, request.MapToEngagementGroupingListName);
-                var mappings = GroupingInfoMappingMdbFile.ReadMappings(Misc.Paths.DefaultImportMappingFilePath);
+                var mappings = GroupingInfoMappingMdbFile.ReadMappings(BL.Misc.Paths.DefaultImportMappingFilePath);
                 var assignments = request.CsaImportProxy.GetMappedAccounts(request.MapFromExternalGroupingListIndex);
 
                 GroupingHelper.MapExternalGroupingListToEngagementGroupingList(

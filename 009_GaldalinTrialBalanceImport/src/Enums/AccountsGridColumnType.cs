@@ -28,6 +28,31 @@ namespace Galdalin.TrialBalance.Import.Enums
         Group = -4,
 
         [EnumValue("SGX.")]
-        Subgroup = -5
+        Subgroup = -5,
+
+        // The value columns the import wizard lets the user edit (tagged by name), numbered nowhere in the tree: each
+        // takes a number of 009's range (24000+), which collides with no other.
+        [EnumValue("V01")]
+        V01 = 24000,
+
+        [EnumValue("V02")]
+        V02 = 24001,
+
+        [EnumValue("V03")]
+        V03 = 24002,
+
+        [EnumValue("VForTheYear")]
+        VForTheYear = 24003,
+
+        [EnumValue("VDebitOrCredit")]
+        VDebitOrCredit = 24004,
+
+        // Aliases by which the wizard's column menu names the grouping list columns, with their string values (the name
+        // the runtime gives a shared value may be either).
+        [EnumValue("G.")]
+        GroupingListGroup = Group,
+
+        [EnumValue("SGX.")]
+        GroupingListSubgroup = Subgroup
     }
 }

@@ -559,7 +559,7 @@ internal partial class FormImportWizard : Form, IFormImportWizard
         try
         {
             // Set Appearance
-            Icon = GlobalResources.MainIcon;
+            Icon = Infrastructure.GlobalResources.MainIcon;
             if (Localizer.IsCanada)
             {
                 _importSourcePage_WizardGraphicPictureBox.BackgroundImage = Resources.bmpWIZARD_GRAPHIC_CA_bmp;

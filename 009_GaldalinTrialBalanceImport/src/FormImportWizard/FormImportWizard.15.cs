@@ -24,7 +24,6 @@ using Galdalin.TrialBalance.Import.AccountsGrid;
 using Galdalin.TrialBalance.Import.SyvoFen;
 using Galdalin.TrialBalance.Import.EventHandlers;
 using Galdalin.TrialBalance.Import.Helpers;
-using Galdalin.TrialBalance.Import.Infrastructure;
 using Galdalin.TrialBalance.Import.GaldalinTbXml;
 using Galdalin.TrialBalance.Import.PropertyGridAdapters;
 using TrialBalanceLib;
@@ -53,7 +52,7 @@ namespace Galdalin.TrialBalance.Import.FormImportWizard
             e.Layout.Override.EditCellAppearance.ForeColor = Color.Black;
             // Scrolling stops when the last row comes into view, so no blank space is shown below
             // it.
-            e.Layout.ScrollBounds = ScrollBounds.ScrollToLastItem;
+            e.Layout.ScrollBounds = Infragistics.Win.UltraWinGrid.ScrollBounds.ScrollToLastItem;
         }
 
         private void _accountsPage_AccountsGrid_AfterPerformAction(object sender, AfterUltraGridPerformActionEventArgs e)

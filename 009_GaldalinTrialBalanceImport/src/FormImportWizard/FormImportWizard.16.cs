@@ -181,12 +181,12 @@ namespace Galdalin.TrialBalance.Import.FormImportWizard
                 foreach (UltraGridColumn c in Wizard.AccountsGridColumns)
                 {
                     // Every column must have a Tag, or ToString throws here.
-                    var ct = AccountsGridColumnTypeHelper.GetColumnTypeFromTag(columnTag: c.Tag.ToString());
+                    var ct = AccountsGridColumnTypeHelper.GetColumnTypeFromTag(c.Tag.ToString());
 
                     if (ct != AccountsGridColumnType.AccountBalance) continue;
                     var colIndex = c.Index;
                     // Empty cells become zero first so every cell can be parsed and summed.
-                    UltraGridHelper.TransformEmptyIntoZero(g, columnIndex: colIndex);
+                    UltraGridHelper.TransformEmptyIntoZero(g, colIndex);
                     var actualRoundingDifference = 0.0M;
 
                     foreach (UltraGridRow r in g.Rows)
@@ -207,7 +207,7 @@ namespace Galdalin.TrialBalance.Import.FormImportWizard
                     // Keeps the combo item in step with the amount written to the grid.
                     if (Wizard._accountsPage_RoundingAccountComboBox.SelectedItem is RoundingAccountComboItem item) { item.Balance = actualRoundingDifference; }
 
-                    Wizard.SetRoundingAccountAmount_AccountsGrid(value: actualRoundingDifference, col_index: colIndex);
+                    Wizard.SetRoundingAccountAmount_AccountsGrid(actualRoundingDifference, colIndex);
                 }
             }
         }
@@ -224,7 +224,7 @@ namespace Galdalin.TrialBalance.Import.FormImportWizard
                 // Items with no grid row change nothing.
                 if (dr != null)
                 {
-                    var currentBalance    = dr.CellAs<string>(columnIndex: accountBalanceColumnIndex);
+                    var currentBalance    = dr.CellAs<string>(accountBalanceColumnIndex);
                     var decCurrentBalance = GaldalinConvert.ToDecimal(currentBalance);
                     // Adds the difference to the account's current balance, e.g. a balance of
                     // 100.00 and a difference of 0.40 give 100.40.

@@ -520,10 +520,10 @@ namespace Galdalin.TrialBalance.Import.FormImportWizard
             {
                 // The hidden start pages of the other tabs are set without showing them, so only
                 // the main tab's page is visible.
-                ThirdPartyTab.SelectPage(PageIndex_ThirdPartyTab.ImportSourcePage_0_Hidden, selectPage: false, removeTab: false);
-                GaldalinTbTab.SelectPage(PageIndex_GaldalinTbTab.ImportSourcePage_0_Hidden, selectPage: false, removeTab: false);
+                ThirdPartyTab.SelectPage(PageIndex_ThirdPartyTab.ImportSourcePage_0_Hidden, false, false);
+                GaldalinTbTab.SelectPage(PageIndex_GaldalinTbTab.ImportSourcePage_0_Hidden, false, false);
                 
-                MainTab.SelectPage(PageIndex_MainTab.ImportSourcePage_0, selectPage: true, removeTab: false);
+                MainTab.SelectPage(PageIndex_MainTab.ImportSourcePage_0, true, false);
                 LoadPage_ImportSourcePage();
                 SelectDeferredPages();
             }
@@ -537,10 +537,10 @@ namespace Galdalin.TrialBalance.Import.FormImportWizard
         {
             try
             {
-                ThirdPartyTab.SelectPage(PageIndex_ThirdPartyTab.ImportSourcePage_0_Hidden, selectPage: false, removeTab: false);
-                GaldalinTbTab.SelectPage(PageIndex_GaldalinTbTab.ImportSourcePage_0_Hidden, selectPage: false, removeTab: false);
+                ThirdPartyTab.SelectPage(PageIndex_ThirdPartyTab.ImportSourcePage_0_Hidden, false, false);
+                GaldalinTbTab.SelectPage(PageIndex_GaldalinTbTab.ImportSourcePage_0_Hidden, false, false);
                 
-                MainTab.SelectPage(PageIndex_MainTab.ImportSourcePage_0, selectPage: true, removeTab: false);
+                MainTab.SelectPage(PageIndex_MainTab.ImportSourcePage_0, true, false);
                 LoadPage_ImportSourcePage();
                 
                 // Pasting still passes through the start and text file pages, so the state those
@@ -553,7 +553,7 @@ namespace Galdalin.TrialBalance.Import.FormImportWizard
                 // page.
                 if (validInputs)
                 {
-                    MainTab.SelectPage(PageIndex_MainTab.AccountsPage_4, selectPage: true, removeTab: false);
+                    MainTab.SelectPage(PageIndex_MainTab.AccountsPage_4, true, false);
                     bool ok = LoadPage_AccountsPage();
                     // If the accounts page cannot load, the wizard closes with Cancel instead of
                     // leaving a half-filled page open.

@@ -23,7 +23,6 @@ using Galdalin.TrialBalance.Import.Common;
 using Galdalin.TrialBalance.Import.Helpers;
 using Galdalin.Common.Aspects;
 using Galdalin.TrialBalance.Import.TextFileOrClipboard;
-using Galdalin.TrialBalance.Import.Galdalin;
 using Galdalin.TrialBalance.Import.Csa;
 using Galdalin.TrialBalance.Import.Syvofen;
 using Galdalin.TrialBalance.Infrastructure.Extensions.Generic;

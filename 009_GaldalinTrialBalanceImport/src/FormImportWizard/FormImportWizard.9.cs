@@ -73,7 +73,7 @@ namespace Galdalin.TrialBalance.Import.FormImportWizard
             try
             {
 
-                string mdbFilePath = GroupingInfoMappingMdbFile.PromptToSave(text: _groupingsPage_ExternalGroupingListComboBox.Text);
+                string mdbFilePath = GroupingInfoMappingMdbFile.PromptToSave(_groupingsPage_ExternalGroupingListComboBox.Text);
 
                 if (!string.IsNullOrEmpty(mdbFilePath))
                 {
@@ -83,7 +83,7 @@ namespace Galdalin.TrialBalance.Import.FormImportWizard
                         // copied to the chosen file, so the default path always holds the last
                         // saved set as well.
                         GroupingInfoMappingMdbFile.SaveMappingItemsToFile(Paths.DefaultImportMappingFilePath, _groupingsPage_externalGroupingsListView.GetMappings(_listViewHelper));
-                        FileUtils.CopyFileSafely(source: Paths.DefaultImportMappingFilePath, destination: mdbFilePath);
+                        FileUtils.CopyFileSafely(Paths.DefaultImportMappingFilePath, mdbFilePath);
                     }
                     // The flag is cleared only after both the write and the copy succeed; if
                     // either throws, the catch below runs and the changes still count as unsaved.
@@ -134,7 +134,7 @@ namespace Galdalin.TrialBalance.Import.FormImportWizard
                 // The chosen file is copied over the default mapping file path before it is
                 // applied, because the assigner reads the mappings from that path, not from the
                 // chosen file.
-                FileUtils.CopyFileSafely(source: mdbFilePath, destination: Paths.DefaultImportMappingFilePath);
+                FileUtils.CopyFileSafely(mdbFilePath, Paths.DefaultImportMappingFilePath);
 
                 GroupingsPageAssigner.ApplyMappingFile(_groupingsPage_externalGroupingsListView, _groupingsPage_engagementGroupingsTree);
                 

@@ -7,7 +7,7 @@ namespace Galdalin.TrialBalance.Import.Helpers
 {
     public static class BalanceFormatter
     {
-        public static string FormatBalanceForAccountsGrid(decimal value) {
+        public static string FormatBalanceForAccountsGrid(this decimal value) {
             return FormatBalanceForAccountsGrid(value, CultureInfo.CurrentCulture);
         }
 
@@ -18,7 +18,7 @@ namespace Galdalin.TrialBalance.Import.Helpers
             return value.ToString("N2", cultureInfo).Replace(char.ConvertFromUtf32(160), " ").Trim();
         }
 
-        public static decimal ExtractBalanceFromString(string balanceAsString) {
+        public static decimal ExtractBalanceFromString(this string balanceAsString) {
             return ExtractBalanceFromString(balanceAsString, CultureInfo.CurrentCulture);
         }
 

@@ -52,5 +52,11 @@ namespace Galdalin.TrialBalance.BL.Enums
         // Aliases by which 129's journal entry dialogs name the journal entry columns.
         J = JournalEntry,
         AdjustingEntries = JournalEntry,
+        // Aliases by which 129's column setup names the balance, workpaper reference and computed columns.
+        Standard = Balance,
+        Workpaper = WorkpaperReference,
+        Formula = Computed,
+        // Named by 129's column setup (columns it never lists) and numbered nowhere in the tree: 22100 collides with no other.
+        ReferencedDetail = 22100,
     }
 }

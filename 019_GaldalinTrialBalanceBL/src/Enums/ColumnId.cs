@@ -32,5 +32,22 @@ namespace Galdalin.TrialBalance.BL.Enums
         // Named by 136's account API and numbered nowhere in the tree: numbers that collide with no other member.
         CurrentAmount = 21,
         PriorYearAmount = 22,
+        // Named by 129's column setup (its formula rules and repairs) and numbered nowhere in the tree: 019's own ids
+        // (Begin, Aje, Final ...) match them with no sure pairing, so each takes a number that collides with no other.
+        BeginningBalance = 22100,
+        CurrentPeriodAdjustments = 22101,
+        EndingBalance = 22102,
+        AuditorProposed = 22103,
+        EndingBalanceAdjusted = 22104,
+        CurrentYear = 22105,
+        PriorPeriodAdjustments = 22106,
+        JournalEntries = 22107,
+        ColumnA = 22108,
+        ColumnB = 22109,
+        ColumnC = 22110,
+        ColumnD = 22111,
+        ColumnE = 22112,
+        ColumnF = 22113,
+        ColumnG = 22114,
     }
 }

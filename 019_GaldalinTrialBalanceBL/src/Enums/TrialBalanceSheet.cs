@@ -18,5 +18,7 @@ namespace Galdalin.TrialBalance.BL.Enums
     [EnumStringCode ("Account Group Summary")] GroupSummary = AccountGroupSummary,
     [EnumStringCode ("Account Sub-Group Summary")] SubgroupSummary = AccountSubgroupSummary,
     [EnumStringCode ("Fund Group Summary")] FundName1 = FundGroupSummary,
+    // Alias by which 085's trial balance edit mode names the account detail sheet.
+    [EnumStringCode ("Account Detail")] TrialBalanceDetail = AccountDetail,
   }
 }

@@ -25,5 +25,11 @@ namespace Galdalin.TrialBalance.BL.Enums
     // Aliases by which 129's column setup names the absolute variances (its "absolute" box is ticked for these two).
     WPAbsolute = DollarAbsolute,
     WPAbsolutePercentage = PercentAbsolute,
+    // Aliases by which 129's column setup names the dollar and percent variances it adds (HandleAddDollarVariance,
+    // HandleAddPercentVariance) and their absolute partners.
+    ThisVsLast = Dollar,
+    ThisVsLastAbsolute = DollarAbsolute,
+    ThisVsBudget = Percent,
+    ThisVsBudgetAbsolute = PercentAbsolute,
   }
 }

@@ -7,7 +7,7 @@ namespace Galdalin.TrialBalance.BL.Models
     /// <summary>
     /// State for editing one journal entry.
     /// </summary>
-    public interface IJournalEntryDetailsModel
+    public interface IJournalEntryDetailsModel : System.IDisposable
     {
         BinderGuid BinderGuid { get; }
         ITrialBalanceEntity TrialBalance { get; set; }

@@ -19,7 +19,11 @@ namespace Galdalin.TrialBalance.BL.NameDateLink
 			BINDERFINALIZEDT = 6,
 			BinderDelivDT = 7,
 			BinderReportReleaseDate = 8,
-			BinderDateOfReport = 9
+			BinderDateOfReport = 9,
+			// Named by 085's name/date insert commands and numbered nowhere in the tree: 10 to 12 collide with no other member.
+			BinderDateLastFileReferenced = 10,
+			WPCreationDate = 11,
+			BinderFilesDueDate = 12,
 		}
 
 		public enum BinderDatePrior

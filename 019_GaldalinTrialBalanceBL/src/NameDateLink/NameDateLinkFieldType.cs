@@ -19,6 +19,8 @@ namespace Galdalin.TrialBalance.BL.NameDateLink
 		CPBDate,
 		CPEDate,
 		DateField,
-		WorkpaperAndDate
+		WorkpaperAndDate,
+		// Named by 085's name/date insert commands and numbered nowhere in the tree: the next number collides with no other.
+		DateAndTimeColumn
 	}
 }

@@ -675,6 +675,8 @@ namespace Galdalin.TrialBalance.BL.TBTaxLink
       con_DeleteRefused = 5,
       // Alias by which 009 names the answer of a trial balance that has no live link.
       NOLINKEXIST = con_DynaCheckMsgNone,
+      // Alias by which 129's column setup names the answer that keeps the link (the user refused to break it).
+      ccDynaBad = con_DynaCheckMsgNo,
     }
 
     public enum EnumDynaCheckType
@@ -691,6 +693,8 @@ namespace Galdalin.TrialBalance.BL.TBTaxLink
       // Named by 009 (the check for external links before an import) and numbered nowhere in the tree: 9 collides with
       // no other.
       EXTERNAL = 9,
+      // Alias by which 129's column setup names the check of a balance column's formula (view id, column id).
+      ccGarretOffsetSpecialSum = con_CheckBalanceFormula,
     }
   }
 }

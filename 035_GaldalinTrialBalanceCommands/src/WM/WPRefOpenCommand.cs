@@ -51,7 +51,7 @@ namespace Galdalin.TrialBalance.Commands.WM
             wpIndex = wpIndex.Trim();
 
             //Get workpaper count for the given wp index and name
-            wpcount = WPCollectionHelper.CountWorkpapersByWPIndexAndName(commandContext.BinderGuid, wpIndex, wpName, ref workpaperGuidToOpen);
+            wpcount = WPCollectionHelper.CountWorkpapersByWPIndexAndName(commandContext.BinderGuid, wpIndex, wpName, out workpaperGuidToOpen);
 
             //If there is only one workpaper then which will be the new Anchor workpaper(Tagget this workpaper will be opened)
             //Get the Workpaper GUID for the workpaper index
@@ -91,10 +91,10 @@ namespace Galdalin.TrialBalance.Commands.WM
 
          var bValidSelection = false;
 
-         new WPRefOpenOrchestrator(commandContext).Run(ref wpIndex, ref wpName, ref bValidSelection);
+         new WPRefOpenOrchestrator(commandContext).Run(ref wpIndex, ref wpName, out bValidSelection);
 
          if ( bValidSelection )
-            wpcount = WPCollectionHelper.CountWorkpapersByWPIndexAndName(commandContext.BinderGuid, wpIndex, wpName, ref workpaperGuid);
+            wpcount = WPCollectionHelper.CountWorkpapersByWPIndexAndName(commandContext.BinderGuid, wpIndex, wpName, out workpaperGuid);
 
          return wpcount;
       }

@@ -183,7 +183,7 @@ namespace Galdalin.TrialBalance.BL.Office.Excel
 		}
 
 		// resets the menu and toolbars that vary based on whether an engagement is open or not
-		public static void RefreshMenusAndToolbars(ICommandContextExcel commandContext)
+		public static void RefreshMenusAndToolbars(this ICommandContextExcel commandContext)
 		{
 			CommandBar engagementToolBar = ExcelApplication.GetCommandBarSafely(commandContext.ExcelApp, MenuItem.EngagementToolsCommandBar);
 			CommandBar cellCommandBar = GetCellCommandBar(commandContext.ExcelApp);

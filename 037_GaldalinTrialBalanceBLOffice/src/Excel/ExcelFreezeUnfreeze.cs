@@ -505,7 +505,11 @@ public class ExcelFreezeUnfreeze
    {
       FormulaLengthOk,
       TooLongForXls,
-      TooLongForXlsx
+      TooLongForXlsx,
+      // Aliases by which 085's freeze command names the limits: the .xlsx limit is final, the .xls one comes with the
+      // warning (a newer format takes longer formulas).
+      charactersExceedLimit = TooLongForXlsx,
+      charactersExceedLimitWithWarning = TooLongForXls
    }
 }
 }

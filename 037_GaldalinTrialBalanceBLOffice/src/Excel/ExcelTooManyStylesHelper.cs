@@ -16,7 +16,9 @@ namespace Galdalin.TrialBalance.BL.Office.Excel
             Error,
             ReturnWp,
             SignoffReduceStylesCancel,
-            ReduceStyles
+            ReduceStyles,
+            // Alias by which 085's save handler names a failed clean-up (too many styles left; back to the workpaper).
+            TooMuchStyles_NotCleaned = ReturnWp
         }
 
         /// <summary>

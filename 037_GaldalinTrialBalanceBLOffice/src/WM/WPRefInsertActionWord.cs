@@ -7,6 +7,8 @@ using Galdalin.CommonLibrary.Tracing;
 using Galdalin.CommonLibrary.Office.Word;
 using Galdalin.TrialBalance.BL.Office.Word;
 using Galdalin.TrialBalance.Infrastructure;
+using Galdalin.TrialBalance.Infrastructure.Enums;
+using Constants = Microsoft.VisualBasic.Constants;
 
 namespace Galdalin.TrialBalance.BL.Office.WM
 {
@@ -47,7 +49,7 @@ namespace Galdalin.TrialBalance.BL.Office.WM
                 HandleKT();
             }
             else if (_commandContext.Workpaper.WorkpaperType == WorkpaperType.KR
-                && !WordExternalMacroRunner.IsSelectionValidTargetKC(_commandContext.WordApp))
+                && !WordExternalMacroRunner.IsSelectionValidTargetKC(_commandContext.WordApp, (int)Galdalin.CommonLibrary.TBOperation.InsertRWRef))
             {
                 return;
             }
@@ -86,7 +88,7 @@ namespace Galdalin.TrialBalance.BL.Office.WM
         private void HandleKT()
         {
             //Remove Context menu handler
-            if (WordExternalMacroRunner.IsSelectionValidTargetKT(_commandContext.WordApp))
+            if (WordExternalMacroRunner.IsSelectionValidTargetKT(_commandContext.WordApp, (int)Galdalin.CommonLibrary.TBOperation.InsertRWRef))
             {
                 // The document's AutoClose macro is run only when the selection is a valid KT
                 // target.

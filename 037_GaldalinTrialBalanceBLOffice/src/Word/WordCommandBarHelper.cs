@@ -115,11 +115,11 @@ namespace Galdalin.TrialBalance.BL.Office.Word
 
             PopulateNamePopup(bar.AddCommandBarPopupSafely(
                     caption: Localizer.MenuItem.Name,
-                    tooltipText: Localizer.Tooltip.NameFunctions,
-                    beginsGroup: true));
+                    toolTip: Localizer.Tooltip.NameFunctions,
+                    beginGroup: true));
             PopulateDatePopup(bar.AddCommandBarPopupSafely(
                     caption: Localizer.MenuItem.Date,
-                    tooltipText: Localizer.Tooltip.DateFunctions));
+                    toolTip: Localizer.Tooltip.DateFunctions));
 
             bar.AddCommandBarControl(Localizer.Tooltip.Refresh, MsoButtonStyle.msoButtonIcon, @"Refresh_magenta.bmp", @"Refresh_Links", @"0", false);
             bar.AddCommandBarControl(Localizer.Tooltip.PasteTbLink, MsoButtonStyle.msoButtonIcon, @"TBPaste_magenta.bmp", @"Get_Paste_TB_Link_For", @"0", false);
@@ -141,7 +141,7 @@ namespace Galdalin.TrialBalance.BL.Office.Word
             // the registry value "MillerCanInstalled" is exactly "1". This check is repeated in
             // CreateEngagementMenu and the two must stay in step for the toolbar and menu to
             // match.
-            var isMillerCanada = RegistryHelper.GetStringSafely(RegKeys.HKLM_WM, "MillerCanInstalled") == @"1" && Localizer.IsCanada;
+            var isMillerCanada = RegistryHelper.GetStringSafely(RegKeys.HKLM_WM, "MillerCanInstalled", string.Empty) == @"1" && Localizer.IsCanada;
             // The non-short-circuit "|" evaluates both sides; both are plain bools, so the result
             // is the same as with "||".
             if ((Localizer.IsEnglishUS || Localizer.IsEnglishAustralia) | isMillerCanada)
@@ -166,53 +166,53 @@ namespace Galdalin.TrialBalance.BL.Office.Word
 
             // The help item and the three TB link items are added to the top-level menu bar, not
             // to the engagement popup, so they appear beside it.
-            bar.AddCommandBarControl(caption: Localizer.MenuItem.EngagementHelp, style: MsoButtonStyle.msoButtonCaption, iconFileName: @"", action: @"fensaTia_Help");
+            bar.AddCommandBarControl(caption: Localizer.MenuItem.EngagementHelp, buttonStyle: MsoButtonStyle.msoButtonCaption, pictureFileName: @"", onAction: @"fensaTia_Help");
 
-            bar.AddCommandBarControl(caption: Localizer.MenuItem.PasteTbLink, style: MsoButtonStyle.msoButtonIconAndCaption, iconFileName: @"TBPaste_magenta.bmp", action: @"Get_Paste_TB_Link_For");
-            bar.AddCommandBarControl(caption: Localizer.MenuItem.InsertTbLink, style: MsoButtonStyle.msoButtonIconAndCaption, iconFileName: @"inslink_magenta.bmp", action: @"TBLinkFunction");
-            bar.AddCommandBarControl(caption: Localizer.MenuItem.DrillDownTbLink, style: MsoButtonStyle.msoButtonIconAndCaption, iconFileName: @"drilllink_magenta.bmp", action: @"TBLinkDrillDown");
-            engagementMenu.AddCommandBarControl(caption: Localizer.MenuItem.TbColumnSetup, style: MsoButtonStyle.msoButtonIconAndCaption, iconFileName: @"column_magenta.bmp", action: @"TB_Col_Setup");
-            engagementMenu.AddCommandBarControl(caption: Localizer.MenuItem.ImportConversionWizard, style: MsoButtonStyle.msoButtonCaption, iconFileName: string.Empty, action: @"Paste_Import_Wizard", beginsGroup: true);
-            engagementMenu.AddCommandBarControl(caption: Localizer.MenuItem.ConsolidateTb, style: MsoButtonStyle.msoButtonIconAndCaption, iconFileName: @"consol_magenta.bmp", action: @"ImportConsolidate");
-            engagementMenu.AddCommandBarControl(caption: @"&Funds Setup", style: MsoButtonStyle.msoButtonIconAndCaption, iconFileName: @"funds_setup_enabled.bmp", action: @"Funds_Setup", beginsGroup: true);
-            engagementMenu.AddCommandBarControl(caption: Localizer.MenuItem.Classifications, style: MsoButtonStyle.msoButtonCaption, iconFileName: @"", action: @"Classifications");
-            engagementMenu.AddCommandBarControl(caption: Localizer.MenuItem.AccountGroup, style: MsoButtonStyle.msoButtonIconAndCaption, iconFileName: @"grouping_magenta.bmp", action: @"COA_Grouping");
-            engagementMenu.AddCommandBarControl(caption: Localizer.MenuItem.ChartOfAccounts, style: MsoButtonStyle.msoButtonCaption, iconFileName: @"", action: @"AccountOperations");
-            engagementMenu.AddCommandBarControl(caption: Localizer.MenuItem.QuickView, style: MsoButtonStyle.msoButtonCaption, iconFileName: @"", action: @"NetIncome");
+            bar.AddCommandBarControl(caption: Localizer.MenuItem.PasteTbLink, buttonStyle: MsoButtonStyle.msoButtonIconAndCaption, pictureFileName: @"TBPaste_magenta.bmp", onAction: @"Get_Paste_TB_Link_For");
+            bar.AddCommandBarControl(caption: Localizer.MenuItem.InsertTbLink, buttonStyle: MsoButtonStyle.msoButtonIconAndCaption, pictureFileName: @"inslink_magenta.bmp", onAction: @"TBLinkFunction");
+            bar.AddCommandBarControl(caption: Localizer.MenuItem.DrillDownTbLink, buttonStyle: MsoButtonStyle.msoButtonIconAndCaption, pictureFileName: @"drilllink_magenta.bmp", onAction: @"TBLinkDrillDown");
+            engagementMenu.AddCommandBarControl(caption: Localizer.MenuItem.TbColumnSetup, buttonStyle: MsoButtonStyle.msoButtonIconAndCaption, pictureFileName: @"column_magenta.bmp", onAction: @"TB_Col_Setup");
+            engagementMenu.AddCommandBarControl(caption: Localizer.MenuItem.ImportConversionWizard, buttonStyle: MsoButtonStyle.msoButtonCaption, pictureFileName: string.Empty, onAction: @"Paste_Import_Wizard", beginGroup: true);
+            engagementMenu.AddCommandBarControl(caption: Localizer.MenuItem.ConsolidateTb, buttonStyle: MsoButtonStyle.msoButtonIconAndCaption, pictureFileName: @"consol_magenta.bmp", onAction: @"ImportConsolidate");
+            engagementMenu.AddCommandBarControl(caption: @"&Funds Setup", buttonStyle: MsoButtonStyle.msoButtonIconAndCaption, pictureFileName: @"funds_setup_enabled.bmp", onAction: @"Funds_Setup", beginGroup: true);
+            engagementMenu.AddCommandBarControl(caption: Localizer.MenuItem.Classifications, buttonStyle: MsoButtonStyle.msoButtonCaption, pictureFileName: @"", onAction: @"Classifications");
+            engagementMenu.AddCommandBarControl(caption: Localizer.MenuItem.AccountGroup, buttonStyle: MsoButtonStyle.msoButtonIconAndCaption, pictureFileName: @"grouping_magenta.bmp", onAction: @"COA_Grouping");
+            engagementMenu.AddCommandBarControl(caption: Localizer.MenuItem.ChartOfAccounts, buttonStyle: MsoButtonStyle.msoButtonCaption, pictureFileName: @"", onAction: @"AccountOperations");
+            engagementMenu.AddCommandBarControl(caption: Localizer.MenuItem.QuickView, buttonStyle: MsoButtonStyle.msoButtonCaption, pictureFileName: @"", onAction: @"NetIncome");
 
-            var jePopup = engagementMenu.AddCommandBarPopupSafely(caption: Localizer.MenuItem.JournalEntry, beginsGroup: true);
-            jePopup.AddCommandBarControl(caption: Localizer.MenuItem.JournalEntrySummary, style: MsoButtonStyle.msoButtonIconAndCaption, iconFileName: @"JE_magenta.bmp", action: @"JE_Summary");
-            jePopup.AddCommandBarControl(caption: Localizer.MenuItem.AddJournalEntry, style: MsoButtonStyle.msoButtonCaption, iconFileName: @"", action: @"JE_Entry");
-            jePopup.AddCommandBarControl(caption: Localizer.MenuItem.WriteupJournalEntry, style: MsoButtonStyle.msoButtonIconAndCaption, iconFileName: @"wu_magenta.bmp", action: @"WU_JE");
+            var jePopup = engagementMenu.AddCommandBarPopupSafely(caption: Localizer.MenuItem.JournalEntry, beginGroup: true);
+            jePopup.AddCommandBarControl(caption: Localizer.MenuItem.JournalEntrySummary, buttonStyle: MsoButtonStyle.msoButtonIconAndCaption, pictureFileName: @"JE_magenta.bmp", onAction: @"JE_Summary");
+            jePopup.AddCommandBarControl(caption: Localizer.MenuItem.AddJournalEntry, buttonStyle: MsoButtonStyle.msoButtonCaption, pictureFileName: @"", onAction: @"JE_Entry");
+            jePopup.AddCommandBarControl(caption: Localizer.MenuItem.WriteupJournalEntry, buttonStyle: MsoButtonStyle.msoButtonIconAndCaption, pictureFileName: @"wu_magenta.bmp", onAction: @"WU_JE");
 
             PopulateNamePopup(engagementMenu.AddCommandBarPopupSafely(
                         caption: Localizer.MenuItem.Name,
-                        tooltipText: Localizer.Tooltip.NameFunctions,
-                        beginsGroup: true));
+                        toolTip: Localizer.Tooltip.NameFunctions,
+                        beginGroup: true));
             PopulateDatePopup(engagementMenu.AddCommandBarPopupSafely(
                         caption: Localizer.MenuItem.Date,
-                        tooltipText: Localizer.Tooltip.DateFunctions));
+                        toolTip: Localizer.Tooltip.DateFunctions));
 
-            engagementMenu.AddCommandBarControl(caption: Localizer.MenuItem.RefreshMenu, style: MsoButtonStyle.msoButtonIconAndCaption, iconFileName: @"Refresh_magenta.bmp", action: @"Refresh_Links");
+            engagementMenu.AddCommandBarControl(caption: Localizer.MenuItem.RefreshMenu, buttonStyle: MsoButtonStyle.msoButtonIconAndCaption, pictureFileName: @"Refresh_magenta.bmp", onAction: @"Refresh_Links");
             // This action name carries a prefix, unlike the other actions here.
-            engagementMenu.AddCommandBarControl(caption: Localizer.MenuItem.ReplaceTbLinkName, style: MsoButtonStyle.msoButtonCaption, iconFileName: @"", action: @"aowd.Replace_Links");
-            engagementMenu.AddCommandBarControl(caption: Localizer.MenuItem.FreezeLink, style: MsoButtonStyle.msoButtonIconAndCaption, iconFileName: @"freeze_magenta.bmp", action: @"FreezeLinkOnClick");
-            engagementMenu.AddCommandBarControl(caption: Localizer.MenuItem.UnfreezeLink, style: MsoButtonStyle.msoButtonIconAndCaption, iconFileName: @"unfreeze_magenta.bmp", action: @"UnFreezeLinkOnClick");
-            engagementMenu.AddCommandBarControl(caption: Localizer.MenuItem.CreateWorkpaperNote, style: MsoButtonStyle.msoButtonIconAndCaption, iconFileName: @"viewnote_magenta.bmp", action: @"CreateWPNote");
+            engagementMenu.AddCommandBarControl(caption: Localizer.MenuItem.ReplaceTbLinkName, buttonStyle: MsoButtonStyle.msoButtonCaption, pictureFileName: @"", onAction: @"aowd.Replace_Links");
+            engagementMenu.AddCommandBarControl(caption: Localizer.MenuItem.FreezeLink, buttonStyle: MsoButtonStyle.msoButtonIconAndCaption, pictureFileName: @"freeze_magenta.bmp", onAction: @"FreezeLinkOnClick");
+            engagementMenu.AddCommandBarControl(caption: Localizer.MenuItem.UnfreezeLink, buttonStyle: MsoButtonStyle.msoButtonIconAndCaption, pictureFileName: @"unfreeze_magenta.bmp", onAction: @"UnFreezeLinkOnClick");
+            engagementMenu.AddCommandBarControl(caption: Localizer.MenuItem.CreateWorkpaperNote, buttonStyle: MsoButtonStyle.msoButtonIconAndCaption, pictureFileName: @"viewnote_magenta.bmp", onAction: @"CreateWPNote");
 
             var tmPopup = engagementMenu.AddCommandBarPopupSafely(Localizer.MenuItem.Tickmark);
-            tmPopup.AddCommandBarControl(caption: Localizer.MenuItem.TickmarkDefinition, style: MsoButtonStyle.msoButtonIconAndCaption, iconFileName: @"", action: @"Tickmark");
-            tmPopup.AddCommandBarControl(caption: Localizer.MenuItem.TickmarkToolbar, style: MsoButtonStyle.msoButtonIconAndCaption, iconFileName: @"tm_magenta.bmp", action: @"ShowTickmark");
+            tmPopup.AddCommandBarControl(caption: Localizer.MenuItem.TickmarkDefinition, buttonStyle: MsoButtonStyle.msoButtonIconAndCaption, pictureFileName: @"", onAction: @"Tickmark");
+            tmPopup.AddCommandBarControl(caption: Localizer.MenuItem.TickmarkToolbar, buttonStyle: MsoButtonStyle.msoButtonIconAndCaption, pictureFileName: @"tm_magenta.bmp", onAction: @"ShowTickmark");
             // The tickmark toolbar item starts in the up (unpressed) state.
             tmPopup.SetCommandBarButtonStateSafely(Localizer.MenuItem.TickmarkToolbar, MsoButtonState.msoButtonUp);
 
             var wpPopup = engagementMenu.AddCommandBarPopupSafely(Localizer.MenuItem.WorkpaperReference);
-            wpPopup.AddCommandBarControl(caption: Localizer.MenuItem.InsertWorkpaperReference, style: MsoButtonStyle.msoButtonIconAndCaption, iconFileName: @"inswp_magenta.bmp", action: @"WPReference");
-            wpPopup.AddCommandBarControl(caption: Localizer.MenuItem.OpenWorkpaperReference, style: MsoButtonStyle.msoButtonIconAndCaption, iconFileName: @"openwp_magenta.bmp", action: @"OpenWPRef");
-            var isMillerCanada = RegistryHelper.GetStringSafely(RegKeys.HKLM_WM, "MillerCanInstalled") == @"1" && Localizer.IsCanada;
+            wpPopup.AddCommandBarControl(caption: Localizer.MenuItem.InsertWorkpaperReference, buttonStyle: MsoButtonStyle.msoButtonIconAndCaption, pictureFileName: @"inswp_magenta.bmp", onAction: @"WPReference");
+            wpPopup.AddCommandBarControl(caption: Localizer.MenuItem.OpenWorkpaperReference, buttonStyle: MsoButtonStyle.msoButtonIconAndCaption, pictureFileName: @"openwp_magenta.bmp", onAction: @"OpenWPRef");
+            var isMillerCanada = RegistryHelper.GetStringSafely(RegKeys.HKLM_WM, "MillerCanInstalled", string.Empty) == @"1" && Localizer.IsCanada;
             if ((Localizer.IsEnglishUS || Localizer.IsEnglishAustralia) | isMillerCanada)
             {
-                engagementMenu.AddCommandBarControl(caption: Localizer.MenuItem.InsertMillerFootnote, style: MsoButtonStyle.msoButtonIconAndCaption, iconFileName: @"InsertMillerFootnote5_magenta.bmp", action: @"InsertMillerFootNote");
+                engagementMenu.AddCommandBarControl(caption: Localizer.MenuItem.InsertMillerFootnote, buttonStyle: MsoButtonStyle.msoButtonIconAndCaption, pictureFileName: @"InsertMillerFootnote5_magenta.bmp", onAction: @"InsertMillerFootNote");
             }
         }
 
@@ -239,19 +239,19 @@ namespace Galdalin.TrialBalance.BL.Office.Word
         /// </summary>
         private static void PopulateRightClickMenu(CommandBar mybar)
         {
-            mybar.AddCommandBarControl(caption: Localizer.MenuItem.PasteTbLink, style: MsoButtonStyle.msoButtonIconAndCaption, iconFileName: @"TBPaste_magenta.bmp", action: @"Get_Paste_TB_Link_For");
-            mybar.AddCommandBarControl(caption: Localizer.MenuItem.DrillDownTbLink, style: MsoButtonStyle.msoButtonIconAndCaption, iconFileName: @"drilllink_magenta.bmp", action: @"TBLinkDrillDown");
-            mybar.AddCommandBarControl(caption: Localizer.MenuItem.InsertTbLink, style: MsoButtonStyle.msoButtonIconAndCaption, iconFileName: @"inslink_magenta.bmp", action: @"TBLinkFunction");
-            mybar.AddCommandBarControl(caption: Localizer.MenuItem.OpenWorkpaperReference, style: MsoButtonStyle.msoButtonIconAndCaption, iconFileName: @"openwp_magenta.bmp", action: @"OpenWPRef");
-            mybar.AddCommandBarControl(caption: Localizer.MenuItem.InsertWorkpaperReference, style: MsoButtonStyle.msoButtonIconAndCaption, iconFileName: @"inswp_magenta.bmp", action: @"WPReference");
+            mybar.AddCommandBarControl(caption: Localizer.MenuItem.PasteTbLink, buttonStyle: MsoButtonStyle.msoButtonIconAndCaption, pictureFileName: @"TBPaste_magenta.bmp", onAction: @"Get_Paste_TB_Link_For");
+            mybar.AddCommandBarControl(caption: Localizer.MenuItem.DrillDownTbLink, buttonStyle: MsoButtonStyle.msoButtonIconAndCaption, pictureFileName: @"drilllink_magenta.bmp", onAction: @"TBLinkDrillDown");
+            mybar.AddCommandBarControl(caption: Localizer.MenuItem.InsertTbLink, buttonStyle: MsoButtonStyle.msoButtonIconAndCaption, pictureFileName: @"inslink_magenta.bmp", onAction: @"TBLinkFunction");
+            mybar.AddCommandBarControl(caption: Localizer.MenuItem.OpenWorkpaperReference, buttonStyle: MsoButtonStyle.msoButtonIconAndCaption, pictureFileName: @"openwp_magenta.bmp", onAction: @"OpenWPRef");
+            mybar.AddCommandBarControl(caption: Localizer.MenuItem.InsertWorkpaperReference, buttonStyle: MsoButtonStyle.msoButtonIconAndCaption, pictureFileName: @"inswp_magenta.bmp", onAction: @"WPReference");
 
             PopulateNamePopup(mybar.AddCommandBarPopupSafely(
                     caption: Localizer.MenuItem.Name,
-                    tooltipText: Localizer.Tooltip.NameFunctions,
-                    beginsGroup: true));
+                    toolTip: Localizer.Tooltip.NameFunctions,
+                    beginGroup: true));
             PopulateDatePopup(mybar.AddCommandBarPopupSafely(
                     caption: Localizer.MenuItem.Date,
-                    tooltipText: Localizer.Tooltip.DateFunctions));
+                    toolTip: Localizer.Tooltip.DateFunctions));
         }
 
         /// <summary>
@@ -287,57 +287,57 @@ namespace Galdalin.TrialBalance.BL.Office.Word
         {
             //Engagement Info Popup
             var infoPopup = namePopup.AddCommandBarPopupSafely(caption: Localizer.MenuItem.EngagementInfo);
-            infoPopup.AddCommandBarButtonSafely(caption: Localizer.MenuItem.BinderName, action: @"Get_Project_Name");
-            infoPopup.AddCommandBarButtonSafely(caption: Localizer.MenuItem.BinderIndex, action: @"Get_Binder_ID");
-            infoPopup.AddCommandBarButtonSafely(caption: Localizer.MenuItem.BinderDescription, action: @"Get_BinderDesc");
-            infoPopup.AddCommandBarButtonSafely(caption: Localizer.MenuItem.BinderDueDate, action: @"Get_BinderDelivDT");
-            infoPopup.AddCommandBarButtonSafely(caption: Localizer.MenuItem.BinderType, action: @"Get_BinderType");
-            infoPopup.AddCommandBarButtonSafely(caption: Localizer.MenuItem.BinderChargeCode, action: @"Get_BinderChrgCode");
-            infoPopup.AddCommandBarButtonSafely(caption: Localizer.MenuItem.LeadPartner, action: @"Get_BinderLead");
-            infoPopup.AddCommandBarButtonSafely(caption: Localizer.MenuItem.BinderDateOfReport, action: @"Get_BinderDateOfReport");
-            infoPopup.AddCommandBarButtonSafely(caption: Localizer.MenuItem.BinderReportReleaseDate, action: @"Get_BinderReportReleaseDate");
-            infoPopup.AddCommandBarButtonSafely(caption: Localizer.MenuItem.WorkpaperName, action: @"Get_Workpaper_Name");
-            infoPopup.AddCommandBarButtonSafely(caption: Localizer.MenuItem.WorkPaperIndex, action: @"Get_Workpaper_Index");
+            infoPopup.AddCommandBarButtonSafely(caption: Localizer.MenuItem.BinderName, onAction: @"Get_Project_Name");
+            infoPopup.AddCommandBarButtonSafely(caption: Localizer.MenuItem.BinderIndex, onAction: @"Get_Binder_ID");
+            infoPopup.AddCommandBarButtonSafely(caption: Localizer.MenuItem.BinderDescription, onAction: @"Get_BinderDesc");
+            infoPopup.AddCommandBarButtonSafely(caption: Localizer.MenuItem.BinderDueDate, onAction: @"Get_BinderDelivDT");
+            infoPopup.AddCommandBarButtonSafely(caption: Localizer.MenuItem.BinderType, onAction: @"Get_BinderType");
+            infoPopup.AddCommandBarButtonSafely(caption: Localizer.MenuItem.BinderChargeCode, onAction: @"Get_BinderChrgCode");
+            infoPopup.AddCommandBarButtonSafely(caption: Localizer.MenuItem.LeadPartner, onAction: @"Get_BinderLead");
+            infoPopup.AddCommandBarButtonSafely(caption: Localizer.MenuItem.BinderDateOfReport, onAction: @"Get_BinderDateOfReport");
+            infoPopup.AddCommandBarButtonSafely(caption: Localizer.MenuItem.BinderReportReleaseDate, onAction: @"Get_BinderReportReleaseDate");
+            infoPopup.AddCommandBarButtonSafely(caption: Localizer.MenuItem.WorkpaperName, onAction: @"Get_Workpaper_Name");
+            infoPopup.AddCommandBarButtonSafely(caption: Localizer.MenuItem.WorkPaperIndex, onAction: @"Get_Workpaper_Index");
 
             //Client Info Popup
             var clientInfoPopup = namePopup.AddCommandBarPopupSafely(caption: Localizer.MenuItem.ClientInfo);
-            clientInfoPopup.AddCommandBarButtonSafely(caption: Localizer.MenuItem.ClientName1, action: @"Get_Client_Name");
-            clientInfoPopup.AddCommandBarButtonSafely(caption: Localizer.MenuItem.ClientName2, action: @"Get_Client_Name2");
-            clientInfoPopup.AddCommandBarButtonSafely(caption: Localizer.MenuItem.ClientIndex, action: @"Get_CLIENTID");
-            clientInfoPopup.AddCommandBarButtonSafely(caption: Localizer.MenuItem.ClientAddress1, action: @"Get_CLIENTADDRESS1");
-            clientInfoPopup.AddCommandBarButtonSafely(caption: Localizer.MenuItem.ClientAddress2, action: @"Get_CLIENTADDRESS2");
-            clientInfoPopup.AddCommandBarButtonSafely(caption: Localizer.MenuItem.ClientCity, action: @"Get_CLIENTCITY");
-            clientInfoPopup.AddCommandBarButtonSafely(caption: Localizer.MenuItem.ClientState, action: @"Get_CLIENTSTATE");
-            clientInfoPopup.AddCommandBarButtonSafely(caption: Localizer.MenuItem.ClientZip, action: @"Get_CLIENTZIP");
-            clientInfoPopup.AddCommandBarButtonSafely(caption: Localizer.MenuItem.ClientCountry, action: @"Get_CLIENTCountry");
-            clientInfoPopup.AddCommandBarButtonSafely(caption: Localizer.MenuItem.ClientPhone, action: @"Get_CLIENTPHONE");
-            clientInfoPopup.AddCommandBarButtonSafely(caption: Localizer.MenuItem.ClientFax, action: @"Get_CLIENTFAX");
-            clientInfoPopup.AddCommandBarButtonSafely(caption: Localizer.MenuItem.ClientUrl, action: @"Get_CLIENTURL");
-            clientInfoPopup.AddCommandBarButtonSafely(caption: Localizer.MenuItem.PrimaryEmail, action: @"Get_PRIMARY_EMAIL");
-            clientInfoPopup.AddCommandBarButtonSafely(caption: Localizer.MenuItem.SecondaryEmail, action: @"Get_SECONDARY_EMAIL");
-            clientInfoPopup.AddCommandBarButtonSafely(caption: Localizer.MenuItem.ClientEntityType, action: @"Get_CLIENTTYPE");
-            clientInfoPopup.AddCommandBarButtonSafely(caption: Localizer.MenuItem.ClientIndustry, action: @"Get_CLIENTINDUSTRY");
-            clientInfoPopup.AddCommandBarButtonSafely(caption: Localizer.MenuItem.ClientFederalId, action: @"Get_CLIENTFEIN");
-            clientInfoPopup.AddCommandBarButtonSafely(caption: Localizer.MenuItem.ClientStateId, action: @"Get_CLIENTSTATEID");
+            clientInfoPopup.AddCommandBarButtonSafely(caption: Localizer.MenuItem.ClientName1, onAction: @"Get_Client_Name");
+            clientInfoPopup.AddCommandBarButtonSafely(caption: Localizer.MenuItem.ClientName2, onAction: @"Get_Client_Name2");
+            clientInfoPopup.AddCommandBarButtonSafely(caption: Localizer.MenuItem.ClientIndex, onAction: @"Get_CLIENTID");
+            clientInfoPopup.AddCommandBarButtonSafely(caption: Localizer.MenuItem.ClientAddress1, onAction: @"Get_CLIENTADDRESS1");
+            clientInfoPopup.AddCommandBarButtonSafely(caption: Localizer.MenuItem.ClientAddress2, onAction: @"Get_CLIENTADDRESS2");
+            clientInfoPopup.AddCommandBarButtonSafely(caption: Localizer.MenuItem.ClientCity, onAction: @"Get_CLIENTCITY");
+            clientInfoPopup.AddCommandBarButtonSafely(caption: Localizer.MenuItem.ClientState, onAction: @"Get_CLIENTSTATE");
+            clientInfoPopup.AddCommandBarButtonSafely(caption: Localizer.MenuItem.ClientZip, onAction: @"Get_CLIENTZIP");
+            clientInfoPopup.AddCommandBarButtonSafely(caption: Localizer.MenuItem.ClientCountry, onAction: @"Get_CLIENTCountry");
+            clientInfoPopup.AddCommandBarButtonSafely(caption: Localizer.MenuItem.ClientPhone, onAction: @"Get_CLIENTPHONE");
+            clientInfoPopup.AddCommandBarButtonSafely(caption: Localizer.MenuItem.ClientFax, onAction: @"Get_CLIENTFAX");
+            clientInfoPopup.AddCommandBarButtonSafely(caption: Localizer.MenuItem.ClientUrl, onAction: @"Get_CLIENTURL");
+            clientInfoPopup.AddCommandBarButtonSafely(caption: Localizer.MenuItem.PrimaryEmail, onAction: @"Get_PRIMARY_EMAIL");
+            clientInfoPopup.AddCommandBarButtonSafely(caption: Localizer.MenuItem.SecondaryEmail, onAction: @"Get_SECONDARY_EMAIL");
+            clientInfoPopup.AddCommandBarButtonSafely(caption: Localizer.MenuItem.ClientEntityType, onAction: @"Get_CLIENTTYPE");
+            clientInfoPopup.AddCommandBarButtonSafely(caption: Localizer.MenuItem.ClientIndustry, onAction: @"Get_CLIENTINDUSTRY");
+            clientInfoPopup.AddCommandBarButtonSafely(caption: Localizer.MenuItem.ClientFederalId, onAction: @"Get_CLIENTFEIN");
+            clientInfoPopup.AddCommandBarButtonSafely(caption: Localizer.MenuItem.ClientStateId, onAction: @"Get_CLIENTSTATEID");
             // "??" is treated as the marker for a locale without an alternate tax id, and in that
             // case the item is left out.
             if (Localizer.MenuItem.ClientAternateTaxId != @"??")
             {
-                clientInfoPopup.AddCommandBarButtonSafely(caption: Localizer.MenuItem.ClientAternateTaxId, action: @"Get_CLIENTABN");
+                clientInfoPopup.AddCommandBarButtonSafely(caption: Localizer.MenuItem.ClientAternateTaxId, onAction: @"Get_CLIENTABN");
             }
 
             // Firm Info
             var firmInfoPopup = namePopup.AddCommandBarPopupSafely(caption: Localizer.MenuItem.FirmInfo);
-            firmInfoPopup.AddCommandBarButtonSafely(caption: Localizer.MenuItem.FirmName, action: @"Get_FIRMNAME", tooltipText: Localizer.MenuItem.FirmName);
-            firmInfoPopup.AddCommandBarButtonSafely(caption: Localizer.MenuItem.FirmAddress1, action: @"Get_FIRMADDRESS1", tooltipText: Localizer.MenuItem.FirmAddress1);
-            firmInfoPopup.AddCommandBarButtonSafely(caption: Localizer.MenuItem.FirmAddress2, action: @"Get_FIRMADDRESS2", tooltipText: Localizer.MenuItem.FirmAddress2);
-            firmInfoPopup.AddCommandBarButtonSafely(caption: Localizer.MenuItem.FirmCity, action: @"Get_FIRMCITY", tooltipText: Localizer.MenuItem.FirmCity);
-            firmInfoPopup.AddCommandBarButtonSafely(caption: Localizer.MenuItem.FirmState, action: @"Get_FIRMSTATE", tooltipText: Localizer.MenuItem.FirmState);
-            firmInfoPopup.AddCommandBarButtonSafely(caption: Localizer.MenuItem.FirmZip, action: @"Get_FIRMZIP", tooltipText: Localizer.MenuItem.FirmZip);
-            firmInfoPopup.AddCommandBarButtonSafely(caption: Localizer.MenuItem.FirmCountry, action: @"Get_FIRMCountry", tooltipText: Localizer.MenuItem.FirmCountry);
-            firmInfoPopup.AddCommandBarButtonSafely(caption: Localizer.MenuItem.FirmPhone, action: @"Get_FIRMPHONE", tooltipText: Localizer.MenuItem.FirmPhone);
-            firmInfoPopup.AddCommandBarButtonSafely(caption: Localizer.MenuItem.FirmFax, action: @"Get_FIRMFAX", tooltipText: Localizer.MenuItem.FirmFax);
-            firmInfoPopup.AddCommandBarButtonSafely(caption: Localizer.MenuItem.FirmUrl, action: @"Get_FIRMURL", tooltipText: Localizer.MenuItem.FirmUrl);
+            firmInfoPopup.AddCommandBarButtonSafely(caption: Localizer.MenuItem.FirmName, onAction: @"Get_FIRMNAME", toolTip: Localizer.MenuItem.FirmName);
+            firmInfoPopup.AddCommandBarButtonSafely(caption: Localizer.MenuItem.FirmAddress1, onAction: @"Get_FIRMADDRESS1", toolTip: Localizer.MenuItem.FirmAddress1);
+            firmInfoPopup.AddCommandBarButtonSafely(caption: Localizer.MenuItem.FirmAddress2, onAction: @"Get_FIRMADDRESS2", toolTip: Localizer.MenuItem.FirmAddress2);
+            firmInfoPopup.AddCommandBarButtonSafely(caption: Localizer.MenuItem.FirmCity, onAction: @"Get_FIRMCITY", toolTip: Localizer.MenuItem.FirmCity);
+            firmInfoPopup.AddCommandBarButtonSafely(caption: Localizer.MenuItem.FirmState, onAction: @"Get_FIRMSTATE", toolTip: Localizer.MenuItem.FirmState);
+            firmInfoPopup.AddCommandBarButtonSafely(caption: Localizer.MenuItem.FirmZip, onAction: @"Get_FIRMZIP", toolTip: Localizer.MenuItem.FirmZip);
+            firmInfoPopup.AddCommandBarButtonSafely(caption: Localizer.MenuItem.FirmCountry, onAction: @"Get_FIRMCountry", toolTip: Localizer.MenuItem.FirmCountry);
+            firmInfoPopup.AddCommandBarButtonSafely(caption: Localizer.MenuItem.FirmPhone, onAction: @"Get_FIRMPHONE", toolTip: Localizer.MenuItem.FirmPhone);
+            firmInfoPopup.AddCommandBarButtonSafely(caption: Localizer.MenuItem.FirmFax, onAction: @"Get_FIRMFAX", toolTip: Localizer.MenuItem.FirmFax);
+            firmInfoPopup.AddCommandBarButtonSafely(caption: Localizer.MenuItem.FirmUrl, onAction: @"Get_FIRMURL", toolTip: Localizer.MenuItem.FirmUrl);
         }
 
         /// <summary>
@@ -348,38 +348,38 @@ namespace Galdalin.TrialBalance.BL.Office.Word
         /// </summary>
         private static void PopulateDatePopup(CommandBarPopup datePopup)
         {
-            datePopup.AddCommandBarButtonSafely(caption: Localizer.MenuItem.CurrentYear, action: @"Get_Current_Year", tooltipText: Localizer.MenuItem.CurrentYear);
+            datePopup.AddCommandBarButtonSafely(caption: Localizer.MenuItem.CurrentYear, onAction: @"Get_Current_Year", toolTip: Localizer.MenuItem.CurrentYear);
             var pyPopup = datePopup.AddCommandBarPopupSafely(caption: Localizer.MenuItem.PriorYear);
             for (var i = 1; i <= 36; i++)
             {
-                pyPopup.AddCommandBarButtonSafely(caption: Localizer.MenuItem.Py + i, action: @"Get_PY_" + i, tooltipText: Localizer.MenuItem.Py + i);
+                pyPopup.AddCommandBarButtonSafely(caption: Localizer.MenuItem.Py + i, onAction: @"Get_PY_" + i, toolTip: Localizer.MenuItem.Py + i);
             }
 
-            datePopup.AddCommandBarButtonSafely(caption: Localizer.MenuItem.CurrentYearBegin, action: @"Get_Current_Year_Beg", tooltipText: Localizer.MenuItem.CurrentYearBegin, beginsGroup: true);
-            datePopup.AddCommandBarButtonSafely(caption: Localizer.MenuItem.CurrentYearEnd, action: @"Get_Current_Year_End", tooltipText: Localizer.MenuItem.CurrentYearEnd);
-            datePopup.AddCommandBarButtonSafely(caption: Localizer.MenuItem.CurrentPeriodBegin, action: @"Get_Current_Period_Beg", tooltipText: Localizer.MenuItem.CurrentPeriodBegin);
-            datePopup.AddCommandBarButtonSafely(caption: Localizer.MenuItem.CurrentPeriodEnd, action: @"Get_Current_Period_End", tooltipText: Localizer.MenuItem.CurrentPeriodEnd);
+            datePopup.AddCommandBarButtonSafely(caption: Localizer.MenuItem.CurrentYearBegin, onAction: @"Get_Current_Year_Beg", toolTip: Localizer.MenuItem.CurrentYearBegin, beginGroup: true);
+            datePopup.AddCommandBarButtonSafely(caption: Localizer.MenuItem.CurrentYearEnd, onAction: @"Get_Current_Year_End", toolTip: Localizer.MenuItem.CurrentYearEnd);
+            datePopup.AddCommandBarButtonSafely(caption: Localizer.MenuItem.CurrentPeriodBegin, onAction: @"Get_Current_Period_Beg", toolTip: Localizer.MenuItem.CurrentPeriodBegin);
+            datePopup.AddCommandBarButtonSafely(caption: Localizer.MenuItem.CurrentPeriodEnd, onAction: @"Get_Current_Period_End", toolTip: Localizer.MenuItem.CurrentPeriodEnd);
             // pyPopup is reused for each prior-period popup; each one is filled before the
             // variable is reassigned.
             pyPopup = datePopup.AddCommandBarPopupSafely(caption: Localizer.MenuItem.PriorYearEnd);
             for (var i = 1; i <= 36; i++)
             {
-                pyPopup.AddCommandBarButtonSafely(caption: Localizer.MenuItem.Pye + i, action: @"Get_PYE_" + i, tooltipText: Localizer.MenuItem.Pye + i);
+                pyPopup.AddCommandBarButtonSafely(caption: Localizer.MenuItem.Pye + i, onAction: @"Get_PYE_" + i, toolTip: Localizer.MenuItem.Pye + i);
             }
 
-            pyPopup = datePopup.AddCommandBarPopupSafely(caption: Localizer.MenuItem.PriorPeriodBegin, tooltipText: string.Empty);
+            pyPopup = datePopup.AddCommandBarPopupSafely(caption: Localizer.MenuItem.PriorPeriodBegin, toolTip: string.Empty);
             for (var i = 1; i <= 36; i++)
             {
-                pyPopup.AddCommandBarButtonSafely(caption: Localizer.MenuItem.Ppb + i, action: @"Get_PPB_" + i, tooltipText: Localizer.MenuItem.Ppb + i);
+                pyPopup.AddCommandBarButtonSafely(caption: Localizer.MenuItem.Ppb + i, onAction: @"Get_PPB_" + i, toolTip: Localizer.MenuItem.Ppb + i);
             }
 
-            pyPopup = datePopup.AddCommandBarPopupSafely(caption: Localizer.MenuItem.PriorPeriodEnd, tooltipText: string.Empty);
+            pyPopup = datePopup.AddCommandBarPopupSafely(caption: Localizer.MenuItem.PriorPeriodEnd, toolTip: string.Empty);
             for (var i = 1; i <= 36; i++)
             {
-                pyPopup.AddCommandBarButtonSafely(caption: Localizer.MenuItem.Ppe + i, action: @"Get_PPE_" + i, tooltipText: Localizer.MenuItem.Ppe + i);
+                pyPopup.AddCommandBarButtonSafely(caption: Localizer.MenuItem.Ppe + i, onAction: @"Get_PPE_" + i, toolTip: Localizer.MenuItem.Ppe + i);
             }
 
-            datePopup.AddCommandBarButtonSafely(caption: Localizer.MenuItem.PeriodSequence, action: @"Get_PeriodSequence", tooltipText: Localizer.MenuItem.PeriodSequence);
+            datePopup.AddCommandBarButtonSafely(caption: Localizer.MenuItem.PeriodSequence, onAction: @"Get_PeriodSequence", toolTip: Localizer.MenuItem.PeriodSequence);
         }
     }
 }

@@ -160,7 +160,7 @@ namespace Galdalin.TrialBalance.Commands.Office.TB
                     // A refresh happens only if the chart of accounts actually changed and auto
                     // refresh is on. If either is false, the workbook keeps its current values
                     // until refreshed manually.
-                    WorkpaperRefreshCommandExcel.Invoke(commandContext);
+                    WorkpaperRefreshCommandExcel.Invoke(commandContext, false, false, false);
                 }
             }
             catch (Exception ex)

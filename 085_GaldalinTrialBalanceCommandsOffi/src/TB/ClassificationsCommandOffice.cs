@@ -116,7 +116,7 @@ namespace Galdalin.TrialBalance.Commands.Office.TB
                         {
                             // Launch refresh ========================================
                             //
-                            WorkpaperRefreshCommandExcel.Invoke(commandContext);
+                            WorkpaperRefreshCommandExcel.Invoke(commandContext, false, false, false);
                         }
                     }
                 }

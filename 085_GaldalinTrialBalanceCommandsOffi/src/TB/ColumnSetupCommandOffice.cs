@@ -64,7 +64,7 @@ namespace Galdalin.TrialBalance.Commands.Office.TB
                     if (TBSettings.GetAutoRefresh())
                     {
                         // Only the refresh itself depends on the auto refresh setting.
-                        WorkpaperRefreshCommandExcel.Invoke(commandContext, refresh: false, goToTopOfPage: false);
+                        WorkpaperRefreshCommandExcel.Invoke(commandContext, false, false, false);
                     }
                 }
             }

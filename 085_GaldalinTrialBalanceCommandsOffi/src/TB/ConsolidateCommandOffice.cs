@@ -133,7 +133,7 @@ namespace Galdalin.TrialBalance.Commands.Office.TB
                             // The refresh runs while events are still off, inside the using block.
                             // It happens only when Invoke returned true and auto refresh is on; a
                             // cancelled consolidation changes nothing on the sheet.
-                            WorkpaperRefreshCommandExcel.Invoke(commandContext);
+                            WorkpaperRefreshCommandExcel.Invoke(commandContext, false, false, false);
                         }
                     }
                 }

@@ -6,6 +6,7 @@ using Galdalin.CommonLibrary;
 using Galdalin.CommonLibrary.Office.Excel;
 using Galdalin.TrialBalance.BL.Office;
 using Galdalin.TrialBalance.BL.Office.Helpers;
+using Galdalin.TrialBalance.BL.Entities;
 using iReports = Galdalin.TrialBalance.BL.Office.Reports;
 using Galdalin.TrialBalance.Infrastructure;
 using Microsoft.VisualBasic;

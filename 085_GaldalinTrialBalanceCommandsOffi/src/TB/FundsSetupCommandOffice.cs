@@ -127,7 +127,7 @@ namespace Galdalin.TrialBalance.Commands.Office.TB
                         //
                         if (TBSettings.GetAutoRefresh())
                         {
-                            WorkpaperRefreshCommandExcel.Invoke(commandContext);
+                            WorkpaperRefreshCommandExcel.Invoke(commandContext, false, false, false);
                         }
                     }
                 }

@@ -133,7 +133,7 @@ namespace Galdalin.TrialBalance.Commands.Office.TB
                     // Refresh but don't call ActivateUpdates, so we don't need Excel events in the Workpaper.Open sequence.
                     // Ref - TBCBI23366 - Excel 2013 Beta refreshing on a chart sheet causes excel to instantiate running word 
                     // object while in the middle of modifying a workpaper.
-                    WorkpaperRefreshCommandExcel.Invoke(commandContext);
+                    WorkpaperRefreshCommandExcel.Invoke(commandContext, false, false, false);
                 }
             }
             catch (Exception ex)

@@ -105,7 +105,7 @@ namespace Galdalin.TrialBalance.Commands.Office.TB
     ProtectionStatus protectionStatus = default(ProtectionStatus);
     // This scope only tests whether protection can be lifted. Failure is treated as frozen, and
     // the scope ends before any paste.
-    using (ScopeWordProtection scopeWordProtection = new ScopeWordProtection(commandContext.Document, ref protectionStatus, false))
+    using (ScopeWordProtection scopeWordProtection = new ScopeWordProtection(commandContext.Document, out protectionStatus, false))
     {
      if (protectionStatus == ProtectionStatus.Failed)
      {

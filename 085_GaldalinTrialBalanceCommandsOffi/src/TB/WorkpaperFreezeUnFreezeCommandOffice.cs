@@ -41,7 +41,7 @@ namespace Galdalin.TrialBalance.Commands.Office.TB
 					ProtectionStatus protectionStatus = default(ProtectionStatus);
 					// Disposing the scope restores the sheet protection recorded in
 					// protectionStatus, so the save below runs after protection is back.
-					using(var xlsProtect = new ScopeExcelSheetProtection(commandContext.Sheet, commandContext.IsEnhancedReport, false, ref protectionStatus))
+					using(var xlsProtect = new ScopeExcelSheetProtection(commandContext.Sheet, commandContext.IsEnhancedReport, false, out protectionStatus))
 					{
 						// Runs only when the scope reports the sheet as still protected; failure
 						// to lift protection aborts before any freeze state is touched.

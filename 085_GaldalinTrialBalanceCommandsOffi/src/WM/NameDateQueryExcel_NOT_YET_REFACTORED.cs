@@ -9,7 +9,7 @@ using Galdalin.TrialBalance.BL.Entities;
 using Galdalin.TrialBalance.BL.Entities.ProductBridges;
 using Galdalin.TrialBalance.BL.NameDateLink;
 using Galdalin.TrialBalance.BL.Office;
-using Galdalin.TrialBalance.BL.Context;
+using static Galdalin.TrialBalance.BL.Context;
 using Galdalin.TrialBalance.BL.Queries;
 using Galdalin.TrialBalance.Commands.Office.Queries;
 using Galdalin.TrialBalance.Infrastructure;

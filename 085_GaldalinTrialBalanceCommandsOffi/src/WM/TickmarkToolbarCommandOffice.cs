@@ -46,7 +46,7 @@ namespace Galdalin.TrialBalance.Commands.Office.WM
 
                 // Protection stays lifted only inside this scope. result reports whether it could
                 // be removed, so the check below has to run inside the using block.
-                using (new ScopeWordProtection(commandContext.Document, ref result, false))
+                using (new ScopeWordProtection(commandContext.Document, out result, false))
                 {
                     if (result == ProtectionStatus.CannotRemoveProtection)
                         throw new ErrorMessageException(MessageId.IDS_AUTO_TICKMARKING_NOT_AVAILABLE_IN_PROTECTED_WORKPAPER, MsgBoxStyle.Critical);

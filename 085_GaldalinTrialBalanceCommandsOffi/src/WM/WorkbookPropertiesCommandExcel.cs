@@ -35,9 +35,9 @@ namespace Galdalin.TrialBalance.Commands.Office.WM
 
             // The legacy globals must be set first, because the trial balance GUID checked here is
             // read from them.
-            if (!IsTrialBalanceDeleted(commandContext, LegacyReportsGlobalVariables.szTBGUID))
+            if (!IsTrialBalanceDeleted(commandContext, LegacyReportsGlobalVariables.TrialBalanceGuid))
             {
-                AoDB.ConfigureByTrialBalanceGuid(LegacyReportsGlobalVariables.szTBDBFFullName, ref LegacyReportsGlobalVariables.gTrialBalanceIntID, ref LegacyReportsGlobalVariables.gConnectionObject);            
+                AoDB.ConfigureByTrialBalanceGuid(LegacyReportsGlobalVariables.TrialBalanceDbfFullName, ref LegacyReportsGlobalVariables.gTrialBalanceIntID, ref LegacyReportsGlobalVariables.gConnectionObject);            
 
                 // A null connection means configuration failed for this trial balance; the
                 // properties dialogs are then skipped without a message.
@@ -65,7 +65,7 @@ namespace Galdalin.TrialBalance.Commands.Office.WM
 
                 // Cleared after each run so a later command does not reuse this trial balance path
                 // from the shared legacy globals.
-                LegacyReportsGlobalVariables.szTBDBFFullName = null;
+                LegacyReportsGlobalVariables.TrialBalanceDbfFullName = null;
             }
         }
 

@@ -8,6 +8,7 @@ using Galdalin.TrialBalance.BL;
 using Galdalin.TrialBalance.BL.Office;
 using Galdalin.TrialBalance.BL.Office.Excel;
 using Galdalin.TrialBalance.BL.Office.Reports;
+using Galdalin.TrialBalance.BL.Entities;
 using Galdalin.TrialBalance.BL.Queries;
 using Galdalin.TrialBalance.Commands.Office.TB;
 using Galdalin.TrialBalance.DataAccessInterface;
@@ -109,7 +110,7 @@ namespace Galdalin.TrialBalance.Commands.Office.WM
 						// Printing goes on unless the user answers No; a frozen paper is never
 						// refreshed either way.
 						continuePrinting =
-							ErrorHandler.DisplayMessageBox( MessageId.AutoRefreshSettingDisabledForFrozenWkOnPrint, MsgBoxStyle.YesNo ) != MsgBoxResult.No;
+							ErrorHandler.DisplayMessageBox( MessageId.AutoRefreshSettingDisabledForFrozenWkOnPrint, MsgBoxStyle.YesNo ) != (int)MsgBoxResult.No;
 						return false;
 					}
 

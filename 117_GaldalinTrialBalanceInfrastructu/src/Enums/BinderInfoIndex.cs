@@ -94,6 +94,12 @@ namespace Galdalin.TrialBalance.Infrastructure.Enums
     BindersSourceLib = 51,
     BindersFreezeUser = 52,
     BindersUnfreezeUser = 53,
-    BindersWhereToSend = 54
+    BindersWhereToSend = 54,
+    // Aliases by which 085's name/date query (NameDateQueryExcel_NOT_YET_REFACTORED) asks for the binder's creator,
+    // lead partner, type and finalizer.
+    Prepared = BINDERCREATEBY,
+    Contact = BINDERLEAD,
+    Type = BINDERTYPE,
+    Finalized = BINDERFINALIZEBY
   }
 }

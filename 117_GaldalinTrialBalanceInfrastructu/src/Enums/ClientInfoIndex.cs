@@ -35,6 +35,26 @@ namespace Galdalin.TrialBalance.Infrastructure.Enums
     /// </summary>
     CLIENTABN = 19,
     // Alias by which 019's TBSummaryClient asks for the client id.
-    ClientInfo_ID = CLIENTID
+    ClientInfo_ID = CLIENTID,
+    // Aliases by which 085's name/date query (NameDateQueryExcel_NOT_YET_REFACTORED) asks for the fields above.
+    Name = CLIENTNAME,
+    Line1 = CLIENTADDRESS1,
+    Line2 = CLIENTADDRESS2,
+    City = CLIENTCITY,
+    State = CLIENTSTATE,
+    ZipCode = CLIENTZIP,
+    Phone = CLIENTPHONE,
+    Fax = CLIENTFAX,
+    Index = CLIENTID,
+    Ledger = CLIENTTYPE,
+    Web = CLIENTURL,
+    SIC = CLIENTINDUSTRY,
+    FederalId = CLIENTFEIN,
+    StateId = CLIENTSTATEID,
+    Country = CLIENTCOUNTRY,
+    CoreClientField1 = CLIENTNAME2,
+    CoreClientField2 = PRIMARYEMAIL,
+    CoreClientField3 = SECONDARYEMAIL,
+    Abn = CLIENTABN
 	}
 }

@@ -23,6 +23,17 @@ namespace Galdalin.TrialBalance.Infrastructure.Enums
     FIRMPHONE = 7, 
     FIRMFAX = 8, 
     FIRMURL = 9, 
-    FIRMCOUNTRY = 10
+    FIRMCOUNTRY = 10,
+    // Aliases by which 085's name/date query (NameDateQueryExcel_NOT_YET_REFACTORED) asks for the fields above.
+    Name = FIRMNAME,
+    Line1 = FIRMADDRESS1,
+    Line2 = FIRMADDRESS2,
+    City = FIRMCITY,
+    State = FIRMSTATE,
+    ZipCode = FIRMZIP,
+    Phone = FIRMPHONE,
+    Fax = FIRMFAX,
+    Web = FIRMURL,
+    Country = FIRMCOUNTRY
 	}
 }

@@ -36,6 +36,40 @@ namespace Galdalin.TrialBalance.Infrastructure.Enums
 		Text = TextFile,
 		Aov = Support,
 		Detail = SyvoFenAmericas,
-		Odbc = OasysDotNet
+		Odbc = OasysDotNet,
+		// Named by 085's conversion wizard (PDF source) and 057's legacy import wizard and numbered nowhere in the tree: 16 and
+		// 17 collide with no other.
+		Pdf = 16,
+		eTBQuickRead = 17,
+		// Alias by which 085 names the pasted clipboard source.
+		ClipboardPasted = Clipboard,
+		// Named by 009's import wizard and numbered nowhere in the tree (the trial balance page's source, the wizard model and
+		// carry-forward wizards, the tax vendors' sources, the internal data report and the Selvaren results file): each takes
+		// a number of 009's range (24000+), which collides with no other.
+		TrialBalance = 24000,
+		WizardModel = 24001,
+		CarryForwardWizard = 24002,
+		TaxProSystemfxTax = 24003,
+		BillCompleteTax = 24004,
+		XmlImport = 24005,
+		InternalDataReport = 24006,
+		SelvarenResultsFile = 24007,
+		// Aliases by which 009's import wizard names the sources above: text (CSV) files with running balances, pasted
+		// (Excel) clipboard grids, the engagement, CSA and SyvoFen (CaseWare: CW tables) sources and the maker's standard
+		// trial balance file.
+		Undefined = Unspecified,
+		TextCSV = TextFile,
+		FileWithRunningBalances = TextFile,
+		ClipboardWithRunningBalances = Clipboard,
+		PasteTrialBalance = Clipboard,
+		Excel = Clipboard,
+		eIS_XLS = Clipboard,
+		Engagement = EngagementTb,
+		CsaTrialBalance = Csa,
+		SyvoFenCsa = Csa,
+		SyvofenWorkingPapers = Syvofen,
+		SyvoFenTrialBalance = Syvofen,
+		Casewin = Syvofen,
+		StandardTrialBalance = GaldalinTb,
 	}
 }

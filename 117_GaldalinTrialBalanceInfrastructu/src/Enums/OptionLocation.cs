@@ -16,6 +16,8 @@ namespace Galdalin.TrialBalance.Infrastructure.Enums
     /// <summary>
     /// The binder options table (OUTLFRBD.MDB)
     /// </summary>
-    eOptionBinder = 2
+    eOptionBinder = 2,
+    // Alias by which 129's error box writes its "do not display" option: ErrorHandler reads it from the TB options file.
+    Real = eOptionLFR,
   }
 }

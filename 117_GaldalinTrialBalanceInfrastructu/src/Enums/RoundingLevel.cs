@@ -12,6 +12,11 @@ namespace Galdalin.TrialBalance.Infrastructure.Enums
 		Ones = 1, 
 		Tens = 10, 
 		Hundreds = 100, 
-		Thousands = 1000
+		Thousands = 1000,
+		// Aliases by which 009's import wizard names the levels above.
+		Unit = Ones,
+		Ten = Tens,
+		Hundred = Hundreds,
+		Thousand = Thousands
 	}
 }

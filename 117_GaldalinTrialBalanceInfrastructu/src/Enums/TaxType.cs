@@ -39,6 +39,12 @@ namespace Galdalin.TrialBalance.Infrastructure.Enums
     // in the tree: 15 to 17 collide with no other.
     Farm = 15,
     FarmAux = 16,
-    NonFarmRental = 17
+    NonFarmRental = 17,
+    // The tax entity types by which 129's tax groupings dialog shows or hides its tabs, numbered nowhere in the tree:
+    // 22012 to 22015 collide with no other.
+    Rentals = 22012,
+    Farms = 22013,
+    BusLive = 22014,
+    CapitalDispositionLandUsethisfortypewithnoEntities = 22015
 	}
 }

@@ -80,6 +80,25 @@ namespace Galdalin.TrialBalance.Infrastructure.Enums
 		// The engagement-level and group-level workpapers whose selection 037's Word tickmark check asks the KT and KC
 		// macros about; numbered nowhere in the tree, each takes a number that collides with no other.
 		EngagementLevel = 3019,
-		GroupLevel = 3020
+		GroupLevel = 3020,
+		// Named by 035, 085 and 129 (write-up journal, Excel 2000 and offline preparer workpapers, legacy LL/ST reports, test
+		// summary, group trial balance) and numbered nowhere in the tree: each takes a number that collides with no other.
+		WriteupJournal = 3021,
+		Excel2000 = 3022,
+		OffLinePreparerWorkpaper = 3023,
+		LL = 3024,
+		ST = 3025,
+		TestSummary = 3026,
+		GroupTrialBalance = 3027,
+		// Aliases by which 085 and 129 name the types above.
+		KCWorkpaper = KC_WP,
+		TBConsolidateReport = CONSOLIDATED_RPRT,
+		WT_TRIAL_BALANCE = STANDARD_TB,
+		// Aliases by which 037's Word link and workpaper reference inserts name the Knowledge Tools and Knowledge Coach
+		// workpapers (they ask the KT and the KC macro about the selection).
+		KT = KT_WP,
+		KitExplorer = KT_WP,
+		KR = KC_WP,
+		Checklist = KC_WP,
 	}
 }

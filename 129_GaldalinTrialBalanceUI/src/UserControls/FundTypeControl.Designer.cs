@@ -86,7 +86,7 @@ namespace Galdalin.TrialBalance.UI.UserControls
             // _moveUpButton
             // 
             this._moveUpButton.Anchor = ((AnchorStyles.Right));
-            this._moveUpButton.BackgroundImage = global::Galdalin.TrialBalance.UI.App.Resources.Resources.move_up_button_24;
+            this._moveUpButton.BackgroundImage = global::App.Resources.Resources.move_up_button_24;
             this._moveUpButton.BackgroundImageLayout = ImageLayout.Zoom;
             this._moveUpButton.FlatAppearance.BorderSize = 0;
             this._moveUpButton.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
@@ -101,7 +101,7 @@ namespace Galdalin.TrialBalance.UI.UserControls
             // _moveDownButton
             // 
             this._moveDownButton.Anchor = ((AnchorStyles.Right));
-            this._moveDownButton.BackgroundImage = global::Galdalin.TrialBalance.UI.App.Resources.Resources.move_down_button_24;
+            this._moveDownButton.BackgroundImage = global::App.Resources.Resources.move_down_button_24;
             this._moveDownButton.BackgroundImageLayout = ImageLayout.Zoom;
             this._moveDownButton.FlatAppearance.BorderSize = 0;
             this._moveDownButton.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
@@ -121,7 +121,7 @@ namespace Galdalin.TrialBalance.UI.UserControls
             this._newButton.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
             this._newButton.Font = new Font("Segoe UI", 9F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(0)));
             this._newButton.ForeColor = System.Drawing.SystemColors.ControlText;
-            this._newButton.Image = global::Galdalin.TrialBalance.UI.App.Resources.Resources.new_16;
+            this._newButton.Image = global::App.Resources.Resources.new_16;
             this._newButton.ImageAlign = ContentAlignment.MiddleLeft;
             this._newButton.Location = new System.Drawing.Point(529, 21);
             this._newButton.Margin = new System.Windows.Forms.Padding(3, 3, 3, 1);
@@ -141,7 +141,7 @@ namespace Galdalin.TrialBalance.UI.UserControls
             this._deleteButton.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
             this._deleteButton.Font = new Font("Segoe UI", 9F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(0)));
             this._deleteButton.ForeColor = System.Drawing.SystemColors.ControlText;
-            this._deleteButton.Image = global::Galdalin.TrialBalance.UI.App.Resources.Resources.delete_red_16;
+            this._deleteButton.Image = global::App.Resources.Resources.delete_red_16;
             this._deleteButton.ImageAlign = ContentAlignment.MiddleLeft;
             this._deleteButton.Location = new System.Drawing.Point(607, 21);
             this._deleteButton.Margin = new System.Windows.Forms.Padding(3, 3, 3, 1);

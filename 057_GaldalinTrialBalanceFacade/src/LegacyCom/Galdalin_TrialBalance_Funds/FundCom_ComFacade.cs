@@ -34,7 +34,7 @@ namespace Galdalin.TrialBalance.Facade.LegacyCom.Galdalin_TrialBalance_Funds
             return (String)ApplicationEntryPoint.Invoke<WorkpaperGuid>(
                 () => FundsSetupCommand.Invoke(CommandContextLegacyCom.CreateInstance(HostProcessType.ExcelLegacy, CommandId.OfficeTbFundSetup, binderGuid, workpaperGuid, TBLocation.eExternal)),
                 new WorkpaperGuid(),
-                ConfigurableExceptionHandler.Rethrow);
+                ConfigurableExceptionHandler.Rethrow.OnException);
         }
 
         public String LoadChartofAccounts(string binderGuid, string workpaperGuid)
@@ -50,7 +50,7 @@ namespace Galdalin.TrialBalance.Facade.LegacyCom.Galdalin_TrialBalance_Funds
                                 out excelFormatted).ToString();
                 },
                 String.Empty,
-                ConfigurableExceptionHandler.Rethrow);
+                ConfigurableExceptionHandler.Rethrow.OnException);
         }
     }
 

@@ -29,7 +29,7 @@ namespace Galdalin.TrialBalance.Facade.LegacyCom.Link
             // command's enum before use.
             ApplicationEntryPoint.Invoke(
                 () => QuickViewCommand.Invoke(CommandContextLegacyCom.CreateInstance(HostProcessType.TBComLogger, CommandId.ExcelAddInNetIncomeCommand, binderGuid, workpaperGuid, eTBLocation.ConvertEnumSafely())),
-                ConfigurableExceptionHandler.Rethrow);
+                ConfigurableExceptionHandler.Rethrow.OnException);
             return null;
         }
     }

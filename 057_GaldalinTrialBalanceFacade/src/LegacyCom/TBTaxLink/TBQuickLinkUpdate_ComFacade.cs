@@ -31,7 +31,7 @@ namespace Galdalin.TrialBalance.Facade.LegacyCom.TBTaxLink
             // silent no-op.
             ApplicationEntryPoint.Invoke(
                 () => QuickLinkActivateUpdatesCommand.Invoke(CommandContextLegacyCom.CreateInstance(HostProcessType.TBComLogger, CommandId.OfficeQuickLinkUpdatesActivate, binderGuid, workpaperGuid, eTBLocation.ConvertEnumSafely())),
-                ConfigurableExceptionHandler.Rethrow);            
+                ConfigurableExceptionHandler.Rethrow.OnException);            
         }
     }
 }

@@ -28,7 +28,7 @@ namespace Galdalin.TrialBalance.Facade.LegacyCom.fensaTia20
             bool exportCompleted = ApplicationEntryPoint.Invoke(
                 () => ConsolidateCommand.Invoke(CommandContextLegacyCom.CreateInstance(HostProcessType.TBComLogger, CommandId.ConsolidationImportConversions, binderGuid, workpaperGuid, eTbLocation.ConvertEnumSafely())),
                 false,
-                exceptionHandler: ConfigurableExceptionHandler.Rethrow);
+                ConfigurableExceptionHandler.Rethrow.OnException);
             return exportCompleted;
         }
     }

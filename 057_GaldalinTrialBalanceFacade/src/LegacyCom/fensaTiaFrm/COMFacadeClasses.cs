@@ -81,7 +81,7 @@ namespace Galdalin.TrialBalance.Facade.LegacyCom.fensaTiaFrm
                                                                                                                                         location.ConvertEnumSafely()),
                                     _selectedJeType,
                                     null,
-                                    ref _refreshNeeded));
+                                    out _refreshNeeded));
             return null;
         }
 

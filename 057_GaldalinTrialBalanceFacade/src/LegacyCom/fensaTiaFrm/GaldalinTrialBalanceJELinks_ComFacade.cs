@@ -34,7 +34,7 @@ namespace Galdalin.TrialBalance.Facade.LegacyCom.fensaTiaFrm
             // Exceptions are rethrown so the host sees the failure instead of a silent return.
             ApplicationEntryPoint.Invoke(() =>
             {
-                JournalEntryLinksRefreshAllCommand.Invoke(CommandContextLegacyCom.CreateInstance(HostProcessType.ProClientLegacyCom, (int)CommandId.JournalEntryLinksRefreshAllCommand,
+                JournalEntryLinksRefreshAllCommand.Invoke(CommandContextLegacyCom.CreateInstance(HostProcessType.ProClientLegacyCom, CommandId.JournalEntryLinksRefreshAllCommand,
                     binderGuid, workpaperguid, eTbLocation.ConvertEnumSafely()));
             }, ConfigurableExceptionHandler.Rethrow.OnException);
         }

@@ -42,7 +42,7 @@ namespace Galdalin.TrialBalance.Facade.LegacyCom.fensaTiaFrm
             _refreshStatus = false;
             ApplicationEntryPoint.Invoke(() =>
             {
-                ChartOfAccountsCommand.Invoke(CommandContextLegacyCom.CreateInstance(HostProcessType.ProClientLegacyCom, (int)CommandId.ChartOfAccountsDetail,
+                ChartOfAccountsCommand.Invoke(CommandContextLegacyCom.CreateInstance(HostProcessType.ProClientLegacyCom, CommandId.ChartOfAccountsDetail,
                     binderGuid, trialBalanceGuid, eTbLocation.ConvertEnumSafely()), out _refreshStatus);
             }, ConfigurableExceptionHandler.Rethrow.OnException);
             // The host has to call GetRefreshStatus for the real outcome; this return value is

@@ -56,7 +56,7 @@ namespace Galdalin.TrialBalance.Facade.LegacyCom.fensaTiaFrm
             // leaves the earlier value unchanged.
             ApplicationEntryPoint.Invoke(() =>
             {
-                ClassificationsCommand.Invoke(CommandContextLegacyCom.CreateInstance(HostProcessType.ProClientLegacyCom, (int)CommandId.ClassificationsDetail,
+                ClassificationsCommand.Invoke(CommandContextLegacyCom.CreateInstance(HostProcessType.ProClientLegacyCom, CommandId.ClassificationsDetail,
                     binderGuid, trialBalanceGuid, eTBLocation.ConvertEnumSafely()), ref _refreshRequired);
             }, ConfigurableExceptionHandler.Rethrow.OnException);
             // The host has to read IsRefreshRequired for the real outcome; this return value is

@@ -47,7 +47,7 @@ namespace Galdalin.TrialBalance.Facade.LegacyCom.fensaTiaFrm
                     var timeStamp = context.TimeStamp;
                     // iViewID is passed by ref, and its updated value is dropped once Load
                     // returns.
-                    ColumnSetupCommand.Invoke(CommandContextLegacyCom.CreateInstance(HostProcessType.ProClientLegacyCom, (int)CommandId.ColumnSetup,
+                    ColumnSetupCommand.Invoke(CommandContextLegacyCom.CreateInstance(HostProcessType.ProClientLegacyCom, CommandId.ColumnSetup,
                         binderGuid, trialBalanceGuid, eTBLocation.ConvertEnumSafely()), ref iViewID);
 
                     // Compares the timestamps rather than relying on a flag from the command; if

@@ -37,7 +37,7 @@ namespace Galdalin.TrialBalance.Facade.LegacyCom.fensaTiaFrm
             _refreshStatus = false;
             ApplicationEntryPoint.Invoke(() =>
             {
-                AccountGroupingsCommand.Invoke(CommandContextLegacyCom.CreateInstance(HostProcessType.ProClientLegacyCom, (int)CommandId.AccountGroupings,
+                AccountGroupingsCommand.Invoke(CommandContextLegacyCom.CreateInstance(HostProcessType.ProClientLegacyCom, CommandId.AccountGroupings,
                     binderGuid, trialBalanceGuid, eTBLocation.ConvertEnumSafely()), iGroupingListID, ref _refreshStatus);
             }, ConfigurableExceptionHandler.Rethrow.OnException);
             return false;

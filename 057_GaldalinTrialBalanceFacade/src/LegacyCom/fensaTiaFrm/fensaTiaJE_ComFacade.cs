@@ -41,7 +41,7 @@ namespace Galdalin.TrialBalance.Facade.LegacyCom.fensaTiaFrm
             _refreshStatus = false;
             ApplicationEntryPoint.Invoke(() =>
             {
-                JournalEntryDetailsCommand.Invoke(CommandContextLegacyCom.CreateInstance(HostProcessType.ProClientLegacyCom, (int)CommandId.JournalEntryDetails,
+                JournalEntryDetailsCommand.Invoke(CommandContextLegacyCom.CreateInstance(HostProcessType.ProClientLegacyCom, CommandId.JournalEntryDetails,
                     binderGuid, trialBalanceGuid, location.ConvertEnumSafely()), ref _refreshStatus);
             }, ConfigurableExceptionHandler.Rethrow.OnException);
             // The host has to read GetRefreshStatus for the real outcome; this return value is

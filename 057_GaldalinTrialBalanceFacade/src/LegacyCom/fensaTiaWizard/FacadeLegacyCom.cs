@@ -27,7 +27,7 @@ namespace Galdalin.TrialBalance.Facade.LegacyCom.fensaTiaWizard
         {
             ApplicationEntryPoint.Invoke(
                 () => ImportSourceTbChangesCommand.Invoke(CommandContextLegacyCom.CreateInstance(HostProcessType.TBComLogger, CommandId.ConversionEngagementImport, binderGuid, TBLocation.eExternal)),
-                ConfigurableExceptionHandler.Rethrow);
+                ConfigurableExceptionHandler.Rethrow.OnException);
             return null;
         }
     }
@@ -65,7 +65,7 @@ namespace Galdalin.TrialBalance.Facade.LegacyCom.fensaTiaWizard
                     return wpGuid.ToString();
                 },
                 String.Empty,
-                ConfigurableExceptionHandler.Rethrow);
+                ConfigurableExceptionHandler.Rethrow.OnException);
         }
     }
 }

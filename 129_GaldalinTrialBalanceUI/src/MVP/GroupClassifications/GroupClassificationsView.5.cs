@@ -20,15 +20,8 @@ using Galdalin.TrialBalance.UI.ExtensionMethods;
 
 namespace Galdalin.TrialBalance.UI.MVP.GroupClassifications
 {
-    [Overall]
     public partial class GroupClassificationsView : Form, IGroupClassificationsView
     {
-        private DevExpress.XtraGrid.GridControl _groupGrid;
-        private DevExpress.XtraGrid.GridControl _subGroupGrid;
-        private IGroupClassificationsPresenter _presenter;
-        private bool _checkingForUnsavedWork;
-        private FilterableBindingList<M3OptionViewModel> _m3OptionClone;
-        private FilterableBindingList<RatioClassViewModel> _ratioClassLookUpEditClone;
 
         #region Group Grid
 

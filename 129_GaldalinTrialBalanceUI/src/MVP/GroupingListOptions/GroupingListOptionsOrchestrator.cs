@@ -14,6 +14,8 @@ using Galdalin.TrialBalance.TBServicesAPILib;
 using System;
 using Galdalin.TrialBalance.UI.MVP.Orchestrators;
 using Galdalin.TrialBalance.DAL.COMInterop;
+// 117 holds a GroupingListId too (the id type); the grouping list id model meant here is 019's.
+using GroupingListId = Galdalin.TrialBalance.BL.Models.GroupingListOptions.GroupingListId;
 
 namespace Galdalin.TrialBalance.UI.MVP.GroupingListOptions
 {

@@ -33,5 +33,14 @@ namespace Galdalin.TrialBalance.UI.MVP.GroupingListOptions
 		public GroupingListOptionsView_Base()
 		{
 		}
+
+		/// <summary>
+		/// IGroupingListOptionsView names the concrete presenter (IGenericBaseView&lt;GroupingListOptionsPresenter&gt;);
+		/// it is attached like any other.
+		/// </summary>
+		public void AttachToPresenter(GroupingListOptionsPresenter presenter)
+		{
+			_presenter = presenter;
+		}
 	}
 }

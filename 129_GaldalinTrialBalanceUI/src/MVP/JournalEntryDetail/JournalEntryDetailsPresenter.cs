@@ -526,7 +526,7 @@ namespace Galdalin.TrialBalance.UI.MVP.JournalEntryDetail
 			if (request.Result.IsValid && !string.IsNullOrEmpty(line.Link))
 			{
 				var messageBoxResult = _errorHandler.DisplayMessageBox(MessageId.ERR_8028, MsgBoxStyle.Question | MsgBoxStyle.Critical | MsgBoxStyle.OkCancel);
-				if (messageBoxResult == MsgBoxResult.Cancel)
+				if ((MsgBoxResult)messageBoxResult == MsgBoxResult.Cancel)
 				{
 					// DO NOT update the value with the input
 					request.Result.Add(field.ToString(), string.Empty, ValidationAction.StopBubble);
@@ -759,7 +759,7 @@ namespace Galdalin.TrialBalance.UI.MVP.JournalEntryDetail
 			{
 				return false;
 			}
-			return _errorHandler.DisplayMessageBox(MessageId.ERR_8000, MsgBoxStyle.Question | MsgBoxStyle.Critical | MsgBoxStyle.YesNo) == MsgBoxResult.No;
+			return (MsgBoxResult)_errorHandler.DisplayMessageBox(MessageId.ERR_8000, MsgBoxStyle.Question | MsgBoxStyle.Critical | MsgBoxStyle.YesNo) == MsgBoxResult.No;
 		}
 
 		private JournalEntryWithLinesAddRequest CreateAddRequest(JournalEntryDetailsViewModel viewModel)

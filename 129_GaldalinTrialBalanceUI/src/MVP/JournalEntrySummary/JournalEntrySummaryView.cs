@@ -7,6 +7,7 @@ using Infragistics.Win;
 using Infragistics.Win.UltraWinListBar;
 using Galdalin.CommonLibrary.CommonUI;
 using Galdalin.CommonLibrary.HTML5Help;
+using Galdalin.TrialBalance.BL.Entities;
 using Galdalin.TrialBalance.Infrastructure;
 using Galdalin.TrialBalance.UI.Helpers;
 using Galdalin.TrialBalance.UI.MVP.JournalEntrySummary.ViewModel;

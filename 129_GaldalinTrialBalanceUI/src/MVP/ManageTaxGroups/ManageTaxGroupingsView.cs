@@ -7,6 +7,7 @@ using System.Windows.Forms;
 using DevExpress.Utils;
 using DevExpress.XtraGrid.Views.Base;
 using Galdalin.CommonLibrary.CommonUI;
+using Galdalin.CommonLibrary.Tracing;
 using Galdalin.CommonLibrary.HTML5Help;
 using Galdalin.TrialBalance.UI.MVP.Views;
 using Galdalin.TrialBalance.UI.MVP.ManageTaxGroups.ViewModel;
@@ -852,7 +853,7 @@ namespace Galdalin.TrialBalance.UI.MVP.ManageTaxGroups
 				System.Windows.Forms.Label _listOfBusinessGroupsLabel;
 				System.Windows.Forms.Panel _footerPannel;
 				System.Windows.Forms.SplitContainer _businessesSplitContainer;
-				System.Windows.Forms.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(ManageTaxGroupingsView));
+				System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(ManageTaxGroupingsView));
 				DevExpress.XtraGrid.Columns.GridColumn gridColumn1;
 				DevExpress.XtraGrid.Columns.GridColumn gridColumn2;
 				DevExpress.XtraGrid.Columns.GridColumn gridColumn3;
@@ -2046,7 +2047,7 @@ namespace Galdalin.TrialBalance.UI.MVP.ManageTaxGroups
 				// 
 				this._helpButton.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
 				this._helpButton.BackColor = System.Drawing.SystemColors.Control;
-				this._helpButton.BackgroundImage = global::Galdalin.TrialBalance.App.Resources.Resources.help_button_16;
+				this._helpButton.BackgroundImage = global::App.Resources.Resources.help_button_16;
 				this._helpButton.BackgroundImageLayout = System.Windows.Forms.ImageLayout.Zoom;
 				this._helpButton.Cursor = System.Windows.Forms.Cursors.Default;
 				this._helpButton.FlatAppearance.BorderSize = 0;

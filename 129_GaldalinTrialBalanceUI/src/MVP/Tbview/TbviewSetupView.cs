@@ -19,6 +19,7 @@ namespace Galdalin.TrialBalance.UI.MVP.Tbview
 	using Galdalin.TrialBalance.Infrastructure;
 
 	using Galdalin.CommonLibrary.CommonUI;
+	using GlobalResources = Galdalin.TrialBalance.Infrastructure.GlobalResources;
 
 	/// <summary>The Trial Balance view setup form.</summary>
 	/// <seealso cref="TbviewSetupView_Base" />

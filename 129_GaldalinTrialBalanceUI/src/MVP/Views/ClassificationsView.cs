@@ -19,8 +19,9 @@ namespace Galdalin.TrialBalance.UI.MVP.Views
 	using Galdalin.TrialBalance.UI.MVP.IViews;
 	using Galdalin.TrialBalance.UI.MVP.Presenters;
 	using Galdalin.TrialBalance.UI.UserControls;
-	using Galdalin.TrialBalance.UI.App.Resources;
+	using global::App.Resources;
 	using EntityGuid = Galdalin.CommonLibrary.Infrastructure.EntityGuid;
+	using GlobalResources = Galdalin.TrialBalance.Infrastructure.GlobalResources;
 
 	using CommonLibrary;
 	using DevExpress.XtraEditors.Repository;

@@ -24,7 +24,7 @@ namespace Galdalin.TrialBalance.UI.MVP.Views
         public bool Changed;
         #endregion
 
-        private readonly Helpers.DataHelper _dataHelper = new Helpers.DataHelper();
+        private readonly UI.Helpers.DataHelper _dataHelper = new UI.Helpers.DataHelper();
 
         private LiveEditorManager _liveEditorMgr;
 
@@ -56,7 +56,7 @@ namespace Galdalin.TrialBalance.UI.MVP.Views
         #endregion
 
         #region Constructor, RefreshView etc
-        public Helpers.DataHelper DataHelper
+        public UI.Helpers.DataHelper DataHelper
         {
             get { return _dataHelper; }
         }

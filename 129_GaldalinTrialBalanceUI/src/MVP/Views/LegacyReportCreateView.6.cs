@@ -203,8 +203,6 @@ namespace Galdalin.TrialBalance.UI.MVP.Views
         #endregion Event handlers for DTGroups
         #region Default instance
 
-        static LegacyReportCreateView _defInstance;
-
         public static LegacyReportCreateView DefInstance
         {
             // Recreates the shared instance when it is missing or the form was closed and

@@ -103,9 +103,9 @@ namespace Galdalin.TrialBalance.UI.MVP.Views
 							// formatted with Conversion.Str, which adds a leading space for
 							// non-negative numbers, and Trim removes it. For example, UID 42 gives
 							// "UQ-42".
-							if (Convert.ToString(((Range) LegacyReportsGlobalVariables.oxlAPP.Cells[con_RowHeader,iFirstColumn]).Value) != "UQ-" + Conversion.Str(oResult.UID).Trim())
+							if (Convert.ToString(((Range) LegacyReportsGlobalVariables.oxlAPP.Cells[con_RowHeader,iFirstColumn]).Value) != "UQ-" + Microsoft.VisualBasic.Conversion.Str(oResult.UID).Trim())
 							{
-								((Range) LegacyReportsGlobalVariables.oxlAPP.Cells[con_RowHeader,iFirstColumn]).Value2 = "UQ-" + Conversion.Str(oResult.UID).Trim();
+								((Range) LegacyReportsGlobalVariables.oxlAPP.Cells[con_RowHeader,iFirstColumn]).Value2 = "UQ-" + Microsoft.VisualBasic.Conversion.Str(oResult.UID).Trim();
 							}
 							if (Convert.ToString(((Range) LegacyReportsGlobalVariables.oxlAPP.Cells[11,iFirstColumn]).Value) != "JE Ref #")
 							{
@@ -120,13 +120,13 @@ namespace Galdalin.TrialBalance.UI.MVP.Views
 							// A second insert at the same index pushes both the item column and
 							// the "UQ-" column right. The "ID-" column ends up leftmost, so the
 							// final order is ID, UQ, item, spacer.
-							if (Convert.ToString(((Range) LegacyReportsGlobalVariables.oxlAPP.Cells[con_RowHeader,iFirstColumn]).Value) != "ID-" + Conversion.Str(oResult.UID).Trim())
+							if (Convert.ToString(((Range) LegacyReportsGlobalVariables.oxlAPP.Cells[con_RowHeader,iFirstColumn]).Value) != "ID-" + Microsoft.VisualBasic.Conversion.Str(oResult.UID).Trim())
 							{
-								((Range) LegacyReportsGlobalVariables.oxlAPP.Cells[con_RowHeader,iFirstColumn]).Value2 = "ID-" + Conversion.Str(oResult.UID).Trim();
+								((Range) LegacyReportsGlobalVariables.oxlAPP.Cells[con_RowHeader,iFirstColumn]).Value2 = "ID-" + Microsoft.VisualBasic.Conversion.Str(oResult.UID).Trim();
 							}
-							if (Convert.ToString(((Range) LegacyReportsGlobalVariables.oxlAPP.Cells[11,iFirstColumn]).Value) != "ID-" + Conversion.Str(oResult.UID).Trim())
+							if (Convert.ToString(((Range) LegacyReportsGlobalVariables.oxlAPP.Cells[11,iFirstColumn]).Value) != "ID-" + Microsoft.VisualBasic.Conversion.Str(oResult.UID).Trim())
 							{
-								((Range) LegacyReportsGlobalVariables.oxlAPP.Cells[11,iFirstColumn]).Value2 = "ID-" + Conversion.Str(oResult.UID).Trim();
+								((Range) LegacyReportsGlobalVariables.oxlAPP.Cells[11,iFirstColumn]).Value2 = "ID-" + Microsoft.VisualBasic.Conversion.Str(oResult.UID).Trim();
 							}
 
 							((Range) LegacyReportsGlobalVariables.oxlAPP.Columns[iFirstColumn,Type.Missing]).HorizontalAlignment = Microsoft.Office.Interop.Excel.Constants.xlCenter;

@@ -313,7 +313,7 @@ namespace Galdalin.TrialBalance.UI.MVP.Views
                 var TBResultSet = string.Empty;
                 // The file name is cleared first so that no later step can use the previous trial
                 // balance's file.
-                LegacyReportsGlobalVariables.szTBDBFFullName = null;
+                LegacyReportsGlobalVariables.TrialBalanceDbfFullName = null;
                 LegacyReportsStaticFunctions.SetGlobalVariables((Microsoft.Office.Interop.Excel._Application)LegacyReportsGlobalVariables.oxlAPP, (BinderGuid)_binderGuid, (WorkpaperGuid)cur_TB_GUID);
                 BL.AoDB.Configure((BinderGuid)_binderGuid, (WorkpaperGuid)cur_TB_GUID, ref LegacyReportsGlobalVariables.gTrialBalanceIntID, ref LegacyReportsGlobalVariables.gConnectionObject);
                 // Without a connection the grouping combo keeps its previous contents. It is not
@@ -501,7 +501,7 @@ namespace Galdalin.TrialBalance.UI.MVP.Views
                     args.Layout.Bands[0].Columns["Check"].Header.Caption = string.Empty;
                     args.Layout.Bands[0].Columns["Check"].Width = 30;
                     var gridColumn = args.Layout.Bands[0].Columns["Check"];
-                    gridColumn.Style = ColumnStyle.CheckBox;
+                    gridColumn.Style = Infragistics.Win.UltraWinGrid.ColumnStyle.CheckBox;
                     gridColumn.CellActivation = Activation.AllowEdit;
                 }
                 if (args.Layout.Bands[0].Columns.Exists("Group"))

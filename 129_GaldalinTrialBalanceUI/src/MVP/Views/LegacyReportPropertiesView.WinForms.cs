@@ -36,6 +36,7 @@ namespace Galdalin.TrialBalance.UI.MVP.Views
     
     using BinderGuid = Infrastructure.BinderGuid;
     using WorkpaperGuid = Infrastructure.WorkpaperGuid;
+    using GlobalResources = Infrastructure.GlobalResources;
     
     #region Currently Unmaintained
 
@@ -288,7 +289,7 @@ namespace Galdalin.TrialBalance.UI.MVP.Views
                 //set up the global connection object if it hasn't already been created
                 AoDB.Configure(
                     _binderGuid,
-                    LegacyReportsGlobalVariables.szGUIDTB,
+                    LegacyReportsGlobalVariables.TrialBalanceGuid,
                     ref LegacyReportsGlobalVariables.gTrialBalanceIntID,
                     ref LegacyReportsGlobalVariables.gConnectionObject);
 
@@ -314,11 +315,11 @@ namespace Galdalin.TrialBalance.UI.MVP.Views
 
                 if (bConsolidateTBReport)
                 {
-                    this.Load_my_ConsolidateDataCbo(_binderGuid, LegacyReportsGlobalVariables.szGUIDTB);
+                    this.Load_my_ConsolidateDataCbo(_binderGuid, LegacyReportsGlobalVariables.TrialBalanceGuid);
                 }
                 else
                 {
-                    this.Load_my_DataCbo(_binderGuid, LegacyReportsGlobalVariables.szGUIDTB);
+                    this.Load_my_DataCbo(_binderGuid, LegacyReportsGlobalVariables.TrialBalanceGuid);
                 }
 
                 SetDataTableListProperty();

@@ -228,9 +228,9 @@ namespace Galdalin.TrialBalance.UI.MVP.Views
 										// 0. A column is added only when its UID is in neither the
 										// visible nor the hidden set, which keeps the hidden set
 										// free of duplicate UIDs.
-										if ((!bFindInColumnCollection(System.Convert.ToInt32(Conversion.Val(szToken)), _oColumnCollection)))
+										if ((!bFindInColumnCollection(System.Convert.ToInt32(Microsoft.VisualBasic.Conversion.Val(szToken)), _oColumnCollection)))
 										{
-											if ((!bFindInColumnCollection(System.Convert.ToInt32(Conversion.Val(szToken)), oColumnHiddenCollection)))
+											if ((!bFindInColumnCollection(System.Convert.ToInt32(Microsoft.VisualBasic.Conversion.Val(szToken)), oColumnHiddenCollection)))
 											{
 												oCell = new Galdalin.TrialBalance.LegacyReports.CellInfo();
 												string sLookUpField1 = "Columns";
@@ -459,8 +459,8 @@ namespace Galdalin.TrialBalance.UI.MVP.Views
 					// because both are passed by ref.
 					orchestrator.RunFromReportProperties(
 						binderGuid: _binderGuid,
-						opt_Detail_Checked: opt_Detail.Checked,
-						oColumnCollection: ref _oColumnCollection,
+						includeDetails: opt_Detail.Checked,
+						parentColumnCollection: ref _oColumnCollection,
 						formatReEntry: ref _formatReEntry
 						);
 				}
@@ -514,30 +514,30 @@ namespace Galdalin.TrialBalance.UI.MVP.Views
 						{
 							if (opt_Summary.Checked)
 							{
-								_sheetType = Galdalin.TrialBalance.Infrastructure.Enums.SheetType.LEAD_CLASSIFIED_SUMMARY;
+								_sheetType = Galdalin.TrialBalance.Infrastructure.Enums.SheetType.ClassifiedSummarySheet;
 							}
 							else if (opt_Subgroups.Checked)
 							{
-								_sheetType = Galdalin.TrialBalance.Infrastructure.Enums.SheetType.LEAD_CLASSIFIED_SUMGROUP;
+								_sheetType = Galdalin.TrialBalance.Infrastructure.Enums.SheetType.ClassifiedSubgroupSheet;
 							}
 							else if (opt_Detail.Checked)
 							{
-								_sheetType = Galdalin.TrialBalance.Infrastructure.Enums.SheetType.LEAD_CLASSIFIED_DETAILED;
+								_sheetType = Galdalin.TrialBalance.Infrastructure.Enums.SheetType.ClassifiedDetailSheet;
 							}
 						}
 						else
 						{
 							if (opt_Summary.Checked)
 							{
-								_sheetType = Galdalin.TrialBalance.Infrastructure.Enums.SheetType.LEAD_UNCLASSIFIED_SUMMARY;
+								_sheetType = Galdalin.TrialBalance.Infrastructure.Enums.SheetType.UnclassifiedSummarySheet;
 							}
 							else if (opt_Subgroups.Checked)
 							{
-								_sheetType = Galdalin.TrialBalance.Infrastructure.Enums.SheetType.LEAD_UNCLASSIFIED_SUMGROUP;
+								_sheetType = Galdalin.TrialBalance.Infrastructure.Enums.SheetType.UnclassifiedSubgroupSheet;
 							}
 							else if (opt_Detail.Checked)
 							{
-								_sheetType = Galdalin.TrialBalance.Infrastructure.Enums.SheetType.LEAD_UNCLASSIFIED_DETAILED;
+								_sheetType = Galdalin.TrialBalance.Infrastructure.Enums.SheetType.UnclassifiedDetailSheet;
 							}
 						}
 
@@ -545,7 +545,7 @@ namespace Galdalin.TrialBalance.UI.MVP.Views
 
 						// Report generation needs the aotick.xlt template in the application
 						// folder. If the template is absent, OK does nothing and shows no message.
-						if ((FileSystem.Dir(Galdalin.TrialBalance.Infrastructure.GlobalPaths.AppPath + "\\aotick.xlt", FileAttribute.Normal).Length > 0))
+						if ((Microsoft.VisualBasic.FileSystem.Dir(Galdalin.TrialBalance.Infrastructure.GlobalPaths.AppPath + "\\aotick.xlt", FileAttribute.Normal).Length > 0))
 						{
 							if ((Strings.Len(txt_Name.Text) > 0) || (((opt_Detail.Checked ? -1 : 0) & Strings.Len(txt_Name.Text)) == 0))
 							{
@@ -556,7 +556,7 @@ namespace Galdalin.TrialBalance.UI.MVP.Views
 
 									// Configure fills the global trial-balance id and connection
 									// through ref, for the binder and workpaper in use.
-									Galdalin.TrialBalance.BL.AoDB.Configure((Galdalin.TrialBalance.Infrastructure.BinderGuid)_binderGuid, (Galdalin.TrialBalance.Infrastructure.WorkpaperGuid)Galdalin.TrialBalance.LegacyReports.LegacyReportsGlobalVariables.szGUIDTB, ref Galdalin.TrialBalance.LegacyReports.LegacyReportsGlobalVariables.gTrialBalanceIntID, ref Galdalin.TrialBalance.LegacyReports.LegacyReportsGlobalVariables.gConnectionObject);
+									Galdalin.TrialBalance.BL.AoDB.Configure((Galdalin.TrialBalance.Infrastructure.BinderGuid)_binderGuid, (Galdalin.TrialBalance.Infrastructure.WorkpaperGuid)Galdalin.TrialBalance.LegacyReports.LegacyReportsGlobalVariables.TrialBalanceGuid, ref Galdalin.TrialBalance.LegacyReports.LegacyReportsGlobalVariables.gTrialBalanceIntID, ref Galdalin.TrialBalance.LegacyReports.LegacyReportsGlobalVariables.gConnectionObject);
 
 									// The hidden set is rebuilt on every OK, so columns pulled in
 									// by an earlier run do not carry over into this one.
@@ -589,7 +589,7 @@ namespace Galdalin.TrialBalance.UI.MVP.Views
 									// Each of the six sheet types has its own report class. All of
 									// them store the same display options as document properties
 									// before RefreshWB runs.
-									if ((_sheetType == Galdalin.TrialBalance.Infrastructure.Enums.SheetType.LEAD_UNCLASSIFIED_DETAILED))
+									if ((_sheetType == Galdalin.TrialBalance.Infrastructure.Enums.SheetType.UnclassifiedDetailSheet))
 									{
 										var leadTbDetReport = new Galdalin.TrialBalance.LegacyReports.LegacyUnclassifiedDetailReport(() => Galdalin.TrialBalance.Infrastructure.DelegateInstances.ProgressBarFactory());
 										// Check box states are stored as CheckState integers: 0
@@ -597,31 +597,31 @@ namespace Galdalin.TrialBalance.UI.MVP.Views
 										Galdalin.TrialBalance.LegacyReports.Helpers.DocPropertyHelper.AddLSDocProperties(szFormula, opt_All.Checked, (int)chk_HideEmptyGroup.CheckState, (int)chk_ZeroAccounts.CheckState, (int)chk_PrintBlackWhite.CheckState, (int)chk_ShowWPRef.CheckState, ActiveWSPros, string.Empty, (int)chk_IncludeSumAcc.CheckState, (int)chk_IncludeNI.CheckState);
 										((Galdalin.TrialBalance.LegacyReports.LegacyReport)leadTbDetReport).RefreshWB(oXLApp, (int)_sheetType, true, GroupsCollection);
 									}
-									else if ((_sheetType == Galdalin.TrialBalance.Infrastructure.Enums.SheetType.LEAD_UNCLASSIFIED_SUMMARY))
+									else if ((_sheetType == Galdalin.TrialBalance.Infrastructure.Enums.SheetType.UnclassifiedSummarySheet))
 									{
 										var leadTbSumReport = new Galdalin.TrialBalance.LegacyReports.LegacyUnclassifiedSummaryReport(() => Galdalin.TrialBalance.Infrastructure.DelegateInstances.ProgressBarFactory());
 										Galdalin.TrialBalance.LegacyReports.Helpers.DocPropertyHelper.AddLSDocProperties(szFormula, opt_All.Checked, (int)chk_HideEmptyGroup.CheckState, (int)chk_ZeroAccounts.CheckState, (int)chk_PrintBlackWhite.CheckState, (int)chk_ShowWPRef.CheckState, ActiveWSPros, string.Empty, (int)chk_IncludeSumAcc.CheckState, (int)chk_IncludeNI.CheckState);
 										((Galdalin.TrialBalance.LegacyReports.LegacyReport)leadTbSumReport).RefreshWB(oXLApp, (int)_sheetType, true, GroupsCollection);
 									}
-									else if ((_sheetType == Galdalin.TrialBalance.Infrastructure.Enums.SheetType.LEAD_UNCLASSIFIED_SUMGROUP))
+									else if ((_sheetType == Galdalin.TrialBalance.Infrastructure.Enums.SheetType.UnclassifiedSubgroupSheet))
 									{
 										var leadTbSubReport = new Galdalin.TrialBalance.LegacyReports.LegacyUnclassifiedSubgroupReport(() => Galdalin.TrialBalance.Infrastructure.DelegateInstances.ProgressBarFactory());
 										Galdalin.TrialBalance.LegacyReports.Helpers.DocPropertyHelper.AddLSDocProperties(szFormula, opt_All.Checked, (int)chk_HideEmptyGroup.CheckState, (int)chk_ZeroAccounts.CheckState, (int)chk_PrintBlackWhite.CheckState, (int)chk_ShowWPRef.CheckState, ActiveWSPros, string.Empty, (int)chk_IncludeSumAcc.CheckState, (int)chk_IncludeNI.CheckState);
 										((Galdalin.TrialBalance.LegacyReports.LegacyReport)leadTbSubReport).RefreshWB(oXLApp, (int)_sheetType, true, GroupsCollection);
 									}
-									else if ((_sheetType == Galdalin.TrialBalance.Infrastructure.Enums.SheetType.LEAD_CLASSIFIED_SUMMARY))
+									else if ((_sheetType == Galdalin.TrialBalance.Infrastructure.Enums.SheetType.ClassifiedSummarySheet))
 									{
 										var leadTbClassSumReport = new Galdalin.TrialBalance.LegacyReports.LegacyClassifiedSummaryReport(() => Galdalin.TrialBalance.Infrastructure.DelegateInstances.ProgressBarFactory());
 										Galdalin.TrialBalance.LegacyReports.Helpers.DocPropertyHelper.AddLSDocProperties(szFormula, opt_All.Checked, (int)chk_HideEmptyGroup.CheckState, (int)chk_ZeroAccounts.CheckState, (int)chk_PrintBlackWhite.CheckState, (int)chk_ShowWPRef.CheckState, ActiveWSPros, string.Empty, (int)chk_IncludeSumAcc.CheckState, (int)chk_IncludeNI.CheckState);
 										((Galdalin.TrialBalance.LegacyReports.LegacyReport)leadTbClassSumReport).RefreshWB(oXLApp, (int)_sheetType, true, GroupsCollection);
 									}
-									else if ((_sheetType == Galdalin.TrialBalance.Infrastructure.Enums.SheetType.LEAD_CLASSIFIED_SUMGROUP))
+									else if ((_sheetType == Galdalin.TrialBalance.Infrastructure.Enums.SheetType.ClassifiedSubgroupSheet))
 									{
 										var leadTbClassSum = new Galdalin.TrialBalance.LegacyReports.LegacyClassifiedSubgroupReport(() => Galdalin.TrialBalance.Infrastructure.DelegateInstances.ProgressBarFactory());
 										Galdalin.TrialBalance.LegacyReports.Helpers.DocPropertyHelper.AddLSDocProperties(szFormula, opt_All.Checked, (int)chk_HideEmptyGroup.CheckState, (int)chk_ZeroAccounts.CheckState, (int)chk_PrintBlackWhite.CheckState, (int)chk_ShowWPRef.CheckState, ActiveWSPros, string.Empty, (int)chk_IncludeSumAcc.CheckState, (int)chk_IncludeNI.CheckState);
 										((Galdalin.TrialBalance.LegacyReports.LegacyReport)leadTbClassSum).RefreshWB(oXLApp, (int)_sheetType, true, GroupsCollection);
 									}
-									else if ((_sheetType == Galdalin.TrialBalance.Infrastructure.Enums.SheetType.LEAD_CLASSIFIED_DETAILED))
+									else if ((_sheetType == Galdalin.TrialBalance.Infrastructure.Enums.SheetType.ClassifiedDetailSheet))
 									{
 										var leadTbClassDet = new Galdalin.TrialBalance.LegacyReports.LegacyClassifiedDetailReport(() => Galdalin.TrialBalance.Infrastructure.DelegateInstances.ProgressBarFactory());
 										Galdalin.TrialBalance.LegacyReports.Helpers.DocPropertyHelper.AddLSDocProperties(szFormula, opt_All.Checked, (int)chk_HideEmptyGroup.CheckState, (int)chk_ZeroAccounts.CheckState, (int)chk_PrintBlackWhite.CheckState, (int)chk_ShowWPRef.CheckState, ActiveWSPros, string.Empty, (int)chk_IncludeSumAcc.CheckState, (int)chk_IncludeNI.CheckState);

@@ -343,16 +343,16 @@ namespace Galdalin.TrialBalance.UI.MVP.Views
             get
             {
                 return SignOptionsReverse
-                           ? SignOptions.EnumReverse
+                           ? SignOptions.Reverse
                            : SignOptionsAbsolute
-                                 ? SignOptions.EnumAbsolute
-                                 : SignOptions.EnumActual;
+                                 ? SignOptions.Absolute
+                                 : SignOptions.Actual;
             }
             set
             {
-                SignOptionsAbsolute = value == SignOptions.EnumAbsolute;
-                SignOptionsActual = value == SignOptions.EnumActual;
-                SignOptionsReverse = value == SignOptions.EnumReverse;
+                SignOptionsAbsolute = value == SignOptions.Absolute;
+                SignOptionsActual = value == SignOptions.Actual;
+                SignOptionsReverse = value == SignOptions.Reverse;
             }
         }
 

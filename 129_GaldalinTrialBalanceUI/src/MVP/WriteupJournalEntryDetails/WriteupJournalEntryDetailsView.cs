@@ -230,7 +230,7 @@ namespace Galdalin.TrialBalance.UI.MVP.WriteupJournalEntryDetails
       // real entry is selected, and selecting only the new row skips straight to cancelling it.
       if (rows.Count > 0) // more than the new row selected
       {
-        ErrorHandler eHandler = new ErrorHandler();
+        IErrorHandler eHandler = new ErrorHandler();
         int temp_errorNumber = eHandler.DisplayMessageBox(MessageId.DeleteConfirmation,
             Microsoft.VisualBasic.MsgBoxStyle.YesNo | Microsoft.VisualBasic.MsgBoxStyle.Critical | Microsoft.VisualBasic.MsgBoxStyle.Question);
         // 6 is the value returned for Yes. Any other answer cancels the delete, and nothing is

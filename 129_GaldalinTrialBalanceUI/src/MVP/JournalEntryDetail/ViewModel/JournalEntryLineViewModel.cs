@@ -59,7 +59,7 @@ namespace Galdalin.TrialBalance.UI.MVP.JournalEntryDetail.ViewModel
             // default; both set gives the line's type.
             return journalEntryLine.Account.DefaultM3Type == M3Type.None
                        ? M3Type.None
-                       : journalEntryLine.M3Type == M3Type.None ? journalEntryLine.Account.DefaultM3Type : journalEntryLine.M3Type;
+                       : (M3Type)journalEntryLine.M3Type == M3Type.None ? journalEntryLine.Account.DefaultM3Type : (M3Type)journalEntryLine.M3Type;
         }
 
         public event PropertyChangedEventHandler PropertyChanged;

@@ -1,0 +1,81 @@
+using System;
+using System.Collections.Generic;
+using System.Reflection;
+using System.Runtime.Remoting.Messaging;
+using System.Runtime.Remoting.Proxies;
+using Galdalin.TrialBalance.BL.Office.Excel;
+using Microsoft.Office.Interop.Excel;
+using Xunit;
+
+namespace Galdalin.TrialBalance.BL.Office.Tests
+{
+    public class ExcelProtectionTests
+    {
+        // An Excel object that answers its properties from a table and records the methods called on it.
+        private class StandIn : RealProxy
+        {
+            public readonly Dictionary<string, object> Values = new Dictionary<string, object>();
+            public readonly List<string> Calls = new List<string>();
+            public Func<string, object[], object> OnCall = (name, args) => null;
+
+            public StandIn(Type type) : base(type) { }
+
+            public override IMessage Invoke(IMessage msg)
+            {
+                var call = (IMethodCallMessage)msg;
+                var returnType = ((MethodInfo)call.MethodBase).ReturnType;
+                object result;
+                if (call.MethodName.StartsWith("get_") && Values.TryGetValue(call.MethodName.Substring(4), out result))
+                    return new ReturnMessage(result, null, 0, call.LogicalCallContext, call);
+                Calls.Add(call.MethodName + "(" + string.Join(",", call.Args) + ")");
+                try
+                {
+                    result = OnCall(call.MethodName, call.Args);
+                }
+                catch (Exception ex)
+                {
+                    return new ReturnMessage(ex, call);
+                }
+                if (result == null && returnType.IsValueType && returnType != typeof(void))
+                    result = Activator.CreateInstance(returnType);
+                return new ReturnMessage(result, null, 0, call.LogicalCallContext, call);
+            }
+        }
+
+        private static StandIn Sheet(bool protectedContents, bool activeCellLocked)
+        {
+            var cell = new StandIn(typeof(Range));
+            cell.Values["Locked"] = activeCellLocked;
+            var app = new StandIn(typeof(Application));
+            app.Values["ActiveCell"] = cell.GetTransparentProxy();
+            var sheet = new StandIn(typeof(_Worksheet));
+            sheet.Values["ProtectContents"] = protectedContents;
+            sheet.Values["Application"] = app.GetTransparentProxy();
+            sheet.Values["Parent"] = new StandIn(typeof(_Workbook)).GetTransparentProxy();
+            return sheet;
+        }
+
+        [Fact]
+        public void UnprotectSheet_ReportsWhatTheCommandsBranchOn()
+        {
+            // Not protected: nothing to lift.
+            var open = Sheet(false, true);
+            Assert.Equal(ProtectionStatus.NotProtected, new ExcelProtection().UnprotectSheet((_Worksheet)open.GetTransparentProxy(), true));
+
+            // A locked active cell on a protected sheet stops a cell command before any password is tried.
+            var locked = Sheet(true, true);
+            Assert.Equal(ProtectionStatus.ChangingCellsNotUnLocked, new ExcelProtection().UnprotectSheet((_Worksheet)locked.GetTransparentProxy(), true));
+            Assert.DoesNotContain(locked.Calls, c => c.StartsWith("Unprotect"));
+
+            // An enhanced report's sheet is lifted with its fixed password.
+            var report = Sheet(true, false);
+            Assert.Equal(ProtectionStatus.TemporarilyUnprotected, new ExcelProtection().UnprotectSheet((_Worksheet)report.GetTransparentProxy(), true));
+            Assert.Contains("Unprotect(NoSystem)", report.Calls);
+
+            // Without the active cell check, a sheet the password does not open stays protected (the user's own protection).
+            var users = Sheet(true, false);
+            users.OnCall = (name, args) => { if (name == "Unprotect") throw new UnauthorizedAccessException(); return null; };
+            Assert.Equal(ProtectionStatus.ProtectedNotByNoSystem, new ExcelProtection().UnprotectSheet((_Worksheet)users.GetTransparentProxy(), true, false));
+        }
+    }
+}
