@@ -26,7 +26,7 @@ namespace Galdalin.TrialBalance.Infrastructure.Enums
 		NonProfitCloudTrialBalanceAccounts = 15,
 		// Alias by which 107 names the unspecified source.
 		None = Unspecified,
-		// Aliases by which 009 names the sources above: its client file browser's SyvoFen, WinCSI (CSA files), ProSystem fx
+		// Aliases by which 009 names the sources above: its client file browser's SyvoFen, WinCSI (CSA files), this product's own
 		// (the GaldalinTb XML export) and text entries; and the sources its importers look tax grouping tables up by, which
 		// 107 parses from the table prefixes CSAUS_ (Csa importer), CWUS_/CWCAN_ (Syvofen importer) and FX_ (GaldalinTb importer).
 		SyvoFen = Syvofen,
