@@ -51,7 +51,7 @@ namespace Galdalin.TrialBalance.BL.Office
         /// <param name="defaultValue">The default value.</param>
         /// <returns></returns>
         public static string GetCdpAsString(
-            Microsoft.Office.Interop.Word._Document document,
+            this Microsoft.Office.Interop.Word._Document document,
             string propertyName,
             string defaultValue = "")
         {
@@ -74,7 +74,7 @@ namespace Galdalin.TrialBalance.BL.Office
         /// <param name="defaultValue">The default value.</param>
         /// <returns></returns>
         public static bool GetCdpAsBool(
-            Microsoft.Office.Interop.Excel._Workbook workbook,
+            this Microsoft.Office.Interop.Excel._Workbook workbook,
             string propertyName,
             bool defaultValue = false)
         {
@@ -106,7 +106,7 @@ namespace Galdalin.TrialBalance.BL.Office
         /// <param name="defaultValue">The default value.</param>
         /// <returns></returns>
         public static int GetCdpAsInt(
-            Microsoft.Office.Interop.Excel._Workbook workbook,
+            this Microsoft.Office.Interop.Excel._Workbook workbook,
             string propertyName,
             int defaultValue = 0)
         {
@@ -284,7 +284,7 @@ namespace Galdalin.TrialBalance.BL.Office
         }
 
         public static void SetCdp(
-            Microsoft.Office.Interop.Excel._Workbook workbook,
+            this Microsoft.Office.Interop.Excel._Workbook workbook,
             string propertyName,
             bool value)
         {
@@ -294,7 +294,7 @@ namespace Galdalin.TrialBalance.BL.Office
         }
 
         public static void SetCdp(
-            Microsoft.Office.Interop.Excel._Workbook workbook,
+            this Microsoft.Office.Interop.Excel._Workbook workbook,
             string propertyName,
             int value)
         {
@@ -302,7 +302,7 @@ namespace Galdalin.TrialBalance.BL.Office
         }
 
         public static void SetCdp(
-            Microsoft.Office.Interop.Excel._Workbook workbook,
+            this Microsoft.Office.Interop.Excel._Workbook workbook,
             string propertyName,
             string value)
         {
@@ -556,7 +556,7 @@ namespace Galdalin.TrialBalance.BL.Office
         /// <param name="workbook">The workbook.</param>
         /// <param name="name">The name.</param>
         /// <returns></returns>
-        public static string GetWorkbookCDPAsString(Microsoft.Office.Interop.Excel._Workbook workbook, string name)
+        public static string GetWorkbookCDPAsString(this Microsoft.Office.Interop.Excel._Workbook workbook, string name)
         {
             string result = string.Empty;
             try
@@ -593,7 +593,7 @@ namespace Galdalin.TrialBalance.BL.Office
             return result;
         }
 
-        public static bool GetWorkbookCdpAsBool(Microsoft.Office.Interop.Excel._Workbook workbook, string name)
+        public static bool GetWorkbookCdpAsBool(this Microsoft.Office.Interop.Excel._Workbook workbook, string name)
         {
             try
             {

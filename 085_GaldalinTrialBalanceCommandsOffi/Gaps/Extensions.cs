@@ -1,25 +1,13 @@
-// Members 085's files call in extension form that no part declares so: the workbook property reads of 037's
-// InteropCDPHelper, the binder guid and the text before/after a marker of 117's GlobalFunctions, and logging an exception with the values it arose with.
+// Members 085's files call in extension form that no part declares so: the binder guid and the text before/after a marker of 117's GlobalFunctions, and logging an exception with the values it arose with.
 using System;
 using Galdalin.CommonLibrary;
 using Galdalin.CommonLibrary.Tracing;
-using Galdalin.TrialBalance.BL.Office;
 using Galdalin.TrialBalance.Infrastructure;
 
 namespace Galdalin.TrialBalance.Commands.Office
 {
     internal static class Extensions
     {
-        public static int GetCdpAsInt(this Microsoft.Office.Interop.Excel._Workbook workbook, string propertyName, int defaultValue)
-        {
-            return InteropCDPHelper.GetCdpAsInt(workbook, propertyName, defaultValue);
-        }
-
-        public static string GetWorkbookCDPAsString(this Microsoft.Office.Interop.Excel._Workbook workbook, string name)
-        {
-            return InteropCDPHelper.GetWorkbookCDPAsString(workbook, name);
-        }
-
         public static string GetBinderGuidFromPath(this string path)
         {
             return GlobalFunctions.GetBinderGuidFromPath(path);

@@ -46,17 +46,6 @@ namespace Galdalin.TrialBalance.BL.ImportExternal.Csa
             return true;
         }
 
-        public bool OpenEngagementDatabases(string sqlComputerName, string binDatabaseName, int trialBalanceIntId)
-        {
-            SqlComputerName = sqlComputerName;
-            SqlDatabaseName = binDatabaseName;
-            TrialBalanceIntId = trialBalanceIntId;
-            if (!OpenEngagementDatabases())
-                return false;
-            _groupingListMappings = InitializeEmptyGroupingListMappings();
-            return true;
-        }
-
         /// <summary>The client's grouping schedules (Grouping_schedules descriptions), in the order read.</summary>
         public string[] GetGroupingLists()
         {

@@ -45,17 +45,6 @@ namespace Galdalin.TrialBalance.BL.ImportExternal.Syvofen
             throw new NotSupportedException("The Syvofen client file '" + FileName + "' cannot be read: the Syvofen file reader is not in this build.");
         }
 
-        public bool OpenEngagementDatabases(string sqlComputerName, string binDatabaseName, int trialBalanceIntId)
-        {
-            SqlComputerName = sqlComputerName;
-            SqlDatabaseName = binDatabaseName;
-            TrialBalanceIntId = trialBalanceIntId;
-            if (!OpenEngagementDatabases())
-                return false;
-            _groupingListMappings = InitializeEmptyGroupingListMappings();
-            return true;
-        }
-
         public string[] GetGroupingLists() => _groupingLists.Select(l => l.ToString()).ToArray();
 
         public string[] AvailablePSeq() => throw NoFileOpen();

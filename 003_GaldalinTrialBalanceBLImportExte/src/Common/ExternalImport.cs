@@ -246,6 +246,21 @@ namespace Galdalin.TrialBalance.BL.ImportExternal.Common
         }
 
         /// <summary>
+        /// Opens the engagement's databases for the given trial balance and starts with no grouping list mapped
+        /// (the form the CSA and Syvofen importers' COM callers use).
+        /// </summary>
+        public bool OpenEngagementDatabases(string sqlComputerName, string binDatabaseName, int trialBalanceIntId)
+        {
+            SqlComputerName = sqlComputerName;
+            SqlDatabaseName = binDatabaseName;
+            TrialBalanceIntId = trialBalanceIntId;
+            if (!OpenEngagementDatabases())
+                return false;
+            _groupingListMappings = InitializeEmptyGroupingListMappings();
+            return true;
+        }
+
+        /// <summary>
         /// Open database connections
         /// </summary>
         public bool OpenEngagementDatabases()
