@@ -270,17 +270,17 @@ namespace Galdalin.TrialBalance.BL.Office
         // An enum value that has no case here adds no token to the format.
         switch (_request.NumericStyle)
         {
-          case NumericStyle.UseThousands:
+          case NumericStyle.Thousands:
             {
               format += "[NT],";
               break;
             }
-          case NumericStyle.ShowCommas:
+          case NumericStyle.Currency:
             {
               format += "[NC;NT],";
               break;
             }
-          case NumericStyle.Text:
+          case NumericStyle.Percent:
             {
               format += "[NP],";
               break;
@@ -289,17 +289,17 @@ namespace Galdalin.TrialBalance.BL.Office
 
         switch (_request.SignOption)
         {
-          case SignOptions.AlwaysShowSigns:
+          case SignOptions.Actual:
             {
               format += "[NA],";
               break;
             }
-          case SignOptions.NegativeOnly:
+          case SignOptions.Reverse:
             {
               format += "[NR],";
               break;
             }
-          case SignOptions.HideSigns:
+          case SignOptions.Absolute:
             {
               format += "[NV],";
               break;
@@ -307,17 +307,17 @@ namespace Galdalin.TrialBalance.BL.Office
         }
         switch (_request.NegativeStyle)
         {
-          case NegativeStyle.RightParens:
+          case NegativeStyle.Paranthesis:
             {
               format += "[SR],";
               break;
             }
-          case NegativeStyle.LeftOfSignParens:
+          case NegativeStyle.SignBeforeNumber:
             {
               format += "[SP],";
               break;
             }
-          case NegativeStyle.ParensAllNumbers:
+          case NegativeStyle.SignAfterNumber:
             {
               format += "[SA],";
               break;
@@ -325,17 +325,17 @@ namespace Galdalin.TrialBalance.BL.Office
         }
         switch (_request.ZeroStyle)
         {
-          case ZeroStyle.DisplayAsZero:
+          case ZeroStyle.Blank:
             {
               format += "[ZB],";
               break;
             }
-          case ZeroStyle.ShowAsZeroInBrackets:
+          case ZeroStyle.Comma:
             {
               format += "[Z0],";
               break;
             }
-          case ZeroStyle.ShowAsDash:
+          case ZeroStyle.Hyphen:
             {
               format += "[ZY],";
               break;

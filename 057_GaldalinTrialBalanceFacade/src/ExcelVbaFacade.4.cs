@@ -111,42 +111,6 @@ namespace Galdalin.TrialBalance.Facade
 
         #region Header - Trial Balance
 
-        /// <summary>
-        /// Returns object rather than string so a failed lookup can reach the macro as null, since
-        /// the guarded entry point's fallback here is null, not an empty string.
-        /// </summary>
-        public object TBName(string workbookFullName)
-        {
-            return ApplicationEntryPoint.Invoke(() =>
-            {
-                // Ignores workbookFullName and builds its context from the lead schedule header
-                // command alone, so the result depends on that context, not on the workbook named
-                // by the caller.
-                var reportHeader = CreateCommandContext(CommandId.ProvideLeadScheduleHeaderContext).ReportHeader;
-                // A missing header and an empty TBName both yield
-                // ReportHeader.UnknownTrialBalance; only an exception inside the lambda gives the
-                // null fallback.
-                return reportHeader != null && !string.IsNullOrEmpty(reportHeader.TBName)
-                    ? reportHeader.TBName
-                    : ReportHeader.UnknownTrialBalance;
-            }, null);
-        }
-
-        public object TBIndex(string workbookFullName)
-        {
-            return ApplicationEntryPoint.Invoke(() =>
-            {
-                // Same lookup as TBName, and workbookFullName is likewise not passed to the
-                // context.
-                var reportHeader = CreateCommandContext(CommandId.ProvideLeadScheduleHeaderContext).ReportHeader;
-                // Falls back to the same UnknownTrialBalance text as TBName when TBNumber is null
-                // or empty.
-                return reportHeader != null && !string.IsNullOrEmpty(reportHeader.TBNumber)
-                    ? reportHeader.TBNumber
-                    : ReportHeader.UnknownTrialBalance;
-            }, null);
-        }
-
         public object HeaderClient(string workbookFullName)
         {
             return ApplicationEntryPoint.Invoke(() => WmFacade.HeaderClient(workbookFullName),
@@ -159,27 +123,6 @@ namespace Galdalin.TrialBalance.Facade
             // workbook name instead of the name itself.
             return ApplicationEntryPoint.Invoke(() => WmFacade.HeaderEngagement(CreateCommandContext(CommandId.GetHeaderEngagement, workbookFullName)),
                             null);
-        }
-
-        public object HeaderTB(string workbookFullName)
-        {
-            return ApplicationEntryPoint.Invoke(() =>
-            {
-                // Built with isInteractive set to false, which the TBName and TBIndex lookups do
-                // not pass.
-                var reportHeader = CreateCommandContext(
-                    CommandId.ProvideLeadScheduleHeaderContext, 
-                        isInteractive: false).ReportHeader;
-                // A missing header returns this literal, not ReportHeader.UnknownTrialBalance, so
-                // it can differ from what TBName returns for the same case.
-                if (reportHeader == null)
-                    return "Trial Balance Unknown";
-
-                // Runs before HeaderText is read, so the text reflects whatever this call prepares
-                // on the header.
-                reportHeader.PrepareForLeadSchedule();
-                return reportHeader.HeaderText;
-            }, null);
         }
 
         public object HeaderWorkpaper(string workbookFullName)

@@ -66,13 +66,13 @@ namespace Galdalin.TrialBalance.Facade
                                     ref string con_SHARE_WORKBOOK)
         {
             // C# lambdas cannot capture ref parameters, so each ref argument is copied into a
-            // local that the lambda can pass by ref to the event handler.
+            // local that the lambda can pass as out to the event handler.
             string printPreview = con_PRINT_PREVIEW;
             string strPrint = con_str_PRINT;
             string print = con_PRINT;
             string shareWorkbook = con_SHARE_WORKBOOK;
             ApplicationEntryPoint.Invoke(() =>
-                ExcelApplicationEvents.SetEventHandler(CreateCommandContext(CommandId.ExcelApplicationEvents), ref printPreview, ref strPrint, ref print, ref shareWorkbook), 2);
+                ExcelApplicationEvents.SetEventHandler(CreateCommandContext(CommandId.ExcelApplicationEvents), out printPreview, out strPrint, out print, out shareWorkbook), 2);
             // Copy the locals back after the call so the macro caller sees any values the handler
             // wrote. Removing this would make the ref parameters behave as input-only.
             con_PRINT_PREVIEW = printPreview;

@@ -43,8 +43,8 @@ namespace Galdalin.TrialBalance.Facade
     public string QueryNameDateLinkAsString(string fieldName)
     {
       return ApplicationEntryPoint.Invoke<string>(() => WMEX.InvokeQueryAsString(CreateCommandContext(CommandId.QueryXpLFLinkedNameDate), fieldName, -1), string.Empty,
-          handleException: ConfigurableExceptionHandler.Show,
-          handleExceptionRethrow: ConfigurableExceptionHandler.Rethrow,
+          show: ConfigurableExceptionHandler.Show.Yes,
+          rethrow: ConfigurableExceptionHandler.Rethrow.No,
           usingContextContainer: ApplicationEntryPoint.UsingContextContainer.Yes,
           skipFrames: SkipFrames);
     }
@@ -58,8 +58,8 @@ namespace Galdalin.TrialBalance.Facade
     public object QueryNameDateLinkAsVariant(string fieldName)
     {
       return ApplicationEntryPoint.Invoke<string>(() => WMEX.InvokeQueryAsString(CreateCommandContext(CommandId.QueryXpLFLinkedNameDate), fieldName, -1), null,
-          handleException: ConfigurableExceptionHandler.Show,
-          handleExceptionRethrow: ConfigurableExceptionHandler.Rethrow,
+          show: ConfigurableExceptionHandler.Show.Yes,
+          rethrow: ConfigurableExceptionHandler.Rethrow.No,
           usingContextContainer: ApplicationEntryPoint.UsingContextContainer.Yes,
           skipFrames: SkipFrames);
     }
@@ -71,8 +71,8 @@ namespace Galdalin.TrialBalance.Facade
     public DateTime QueryNameDateLinkAsDateTime(string fieldName)
     {
       return ApplicationEntryPoint.Invoke<DateTime>(() => WMEX.InvokeQueryAsDateTime(CreateCommandContext(CommandId.QueryXpLFLinkedNameDate), fieldName, -1), DateTime.FromOADate(0),
-          handleException: ConfigurableExceptionHandler.Show,
-          handleExceptionRethrow: ConfigurableExceptionHandler.Rethrow,
+          show: ConfigurableExceptionHandler.Show.Yes,
+          rethrow: ConfigurableExceptionHandler.Rethrow.No,
           usingContextContainer: ApplicationEntryPoint.UsingContextContainer.Yes,
           skipFrames: SkipFrames);
     }
@@ -85,8 +85,8 @@ namespace Galdalin.TrialBalance.Facade
     public object QueryNameDatePriorLinkAsVariant(string fieldName, int period)
     {
       return ApplicationEntryPoint.Invoke<object>(() => WMEX.InvokeQueryAsVariant(CreateCommandContext(CommandId.QueryXpLFLinkedNameDate), fieldName, period), null,
-          handleException: ConfigurableExceptionHandler.Show,
-          handleExceptionRethrow: ConfigurableExceptionHandler.Rethrow,
+          show: ConfigurableExceptionHandler.Show.Yes,
+          rethrow: ConfigurableExceptionHandler.Rethrow.No,
           usingContextContainer: ApplicationEntryPoint.UsingContextContainer.Yes,
           skipFrames: SkipFrames);
     }
@@ -98,8 +98,8 @@ namespace Galdalin.TrialBalance.Facade
     public object QueryNameDatePriorLinkAsDateTime(string fieldName, int period)
     {
       return ApplicationEntryPoint.Invoke<DateTime>(() => WMEX.InvokeQueryAsDateTime(CreateCommandContext(CommandId.QueryXpLFLinkedNameDate), fieldName, period), DateTime.FromOADate(0),
-         handleException: ConfigurableExceptionHandler.Show,
-          handleExceptionRethrow: ConfigurableExceptionHandler.Rethrow,
+         show: ConfigurableExceptionHandler.Show.Yes,
+          rethrow: ConfigurableExceptionHandler.Rethrow.No,
           usingContextContainer: ApplicationEntryPoint.UsingContextContainer.Yes,
           skipFrames: SkipFrames);
     }
@@ -115,8 +115,8 @@ namespace Galdalin.TrialBalance.Facade
     public object BinderID(string workbookFullName)
     {
       return ApplicationEntryPoint.Invoke<string>(() => WMEX.BinderID(CreateCommandContext(CommandId.QueryXpLFBinderID, workbookFullName)), string.Empty,
-          handleException: ConfigurableExceptionHandler.Show,
-          handleExceptionRethrow: ConfigurableExceptionHandler.Rethrow,
+          show: ConfigurableExceptionHandler.Show.Yes,
+          rethrow: ConfigurableExceptionHandler.Rethrow.No,
           usingContextContainer: ApplicationEntryPoint.UsingContextContainer.Yes,
           skipFrames: SkipFrames);
     }
@@ -124,8 +124,8 @@ namespace Galdalin.TrialBalance.Facade
     public object BinderName(string workbookFullName)
     {
       return ApplicationEntryPoint.Invoke<string>(() => WMEX.BinderName(CreateCommandContext(CommandId.QueryXpLFBinderName, workbookFullName)), string.Empty,
-         handleException: ConfigurableExceptionHandler.Show,
-          handleExceptionRethrow: ConfigurableExceptionHandler.Rethrow,
+         show: ConfigurableExceptionHandler.Show.Yes,
+          rethrow: ConfigurableExceptionHandler.Rethrow.No,
           usingContextContainer: ApplicationEntryPoint.UsingContextContainer.Yes,
           skipFrames: SkipFrames);
     }
@@ -137,16 +137,16 @@ namespace Galdalin.TrialBalance.Facade
     public string BinderDesc(string workbookFullName)
     {
       return ApplicationEntryPoint.Invoke<string>(() => WMEX.BinderDesc(CreateCommandContext(CommandId.QueryXpLFBinderDesc, workbookFullName)), string.Empty,
-          handleException: ConfigurableExceptionHandler.Show,
-          handleExceptionRethrow: ConfigurableExceptionHandler.Rethrow,
+          show: ConfigurableExceptionHandler.Show.Yes,
+          rethrow: ConfigurableExceptionHandler.Rethrow.No,
           usingContextContainer: ApplicationEntryPoint.UsingContextContainer.Yes, skipFrames: SkipFrames);
     }
 
     public DateTime BinderDelivDT(string workbookFullName)
     {
       return ApplicationEntryPoint.Invoke<DateTime>(() => WMEX.BinderDelivDT(CreateCommandContext(CommandId.QueryXpLFBinderDelivDT, workbookFullName)), DateTime.FromOADate(0),
-         handleException: ConfigurableExceptionHandler.Show,
-          handleExceptionRethrow: ConfigurableExceptionHandler.Rethrow,
+         show: ConfigurableExceptionHandler.Show.Yes,
+          rethrow: ConfigurableExceptionHandler.Rethrow.No,
           usingContextContainer: ApplicationEntryPoint.UsingContextContainer.Yes,
           skipFrames: SkipFrames);
     }
@@ -158,8 +158,8 @@ namespace Galdalin.TrialBalance.Facade
     public string BinderYEDate(string workbookFullName)
     {
       return ApplicationEntryPoint.Invoke<string>(() => WMEX.BinderYEDate(CreateCommandContext(CommandId.QueryXpLFBinderYEDate, workbookFullName)), string.Empty,
-         handleException: ConfigurableExceptionHandler.Show,
-          handleExceptionRethrow: ConfigurableExceptionHandler.Rethrow,
+         show: ConfigurableExceptionHandler.Show.Yes,
+          rethrow: ConfigurableExceptionHandler.Rethrow.No,
           usingContextContainer: ApplicationEntryPoint.UsingContextContainer.Yes,
           skipFrames: SkipFrames);
     }
@@ -167,8 +167,8 @@ namespace Galdalin.TrialBalance.Facade
     public string BinderPDSeq(string workbookFullName)
     {
       return ApplicationEntryPoint.Invoke<string>(() => WMEX.BinderPDSeq(CreateCommandContext(CommandId.QueryXpLFBinderPDSeq, workbookFullName)), string.Empty,
-         handleException: ConfigurableExceptionHandler.Show,
-          handleExceptionRethrow: ConfigurableExceptionHandler.Rethrow,
+         show: ConfigurableExceptionHandler.Show.Yes,
+          rethrow: ConfigurableExceptionHandler.Rethrow.No,
           usingContextContainer: ApplicationEntryPoint.UsingContextContainer.Yes,
           skipFrames: SkipFrames);
     }
@@ -176,8 +176,8 @@ namespace Galdalin.TrialBalance.Facade
     public string CY(string workbookFullName)
     {
       return ApplicationEntryPoint.Invoke<string>(() => WMEX.CY(CreateCommandContext(CommandId.QueryXpLFBinderCY, workbookFullName)), string.Empty,
-         handleException: ConfigurableExceptionHandler.Show,
-          handleExceptionRethrow: ConfigurableExceptionHandler.Rethrow,
+         show: ConfigurableExceptionHandler.Show.Yes,
+          rethrow: ConfigurableExceptionHandler.Rethrow.No,
           usingContextContainer: ApplicationEntryPoint.UsingContextContainer.Yes,
           skipFrames: SkipFrames);
     }
@@ -190,8 +190,8 @@ namespace Galdalin.TrialBalance.Facade
     public object PYEDATE(string workbookFullName, int Ith)
     {
       return ApplicationEntryPoint.Invoke<DateTime>(() => Convert.ToDateTime(WMEX.PYEDATE(workbookFullName, Ith)), DateTime.FromOADate(0),
-        handleException: ConfigurableExceptionHandler.Show,
-          handleExceptionRethrow: ConfigurableExceptionHandler.Rethrow,
+        show: ConfigurableExceptionHandler.Show.Yes,
+          rethrow: ConfigurableExceptionHandler.Rethrow.No,
           usingContextContainer: ApplicationEntryPoint.UsingContextContainer.Yes,
           skipFrames: SkipFrames);
     }
@@ -203,8 +203,8 @@ namespace Galdalin.TrialBalance.Facade
     public string BinderBegDT(string workbookFullName)
     {
       return ApplicationEntryPoint.Invoke<string>(() => WMEX.BinderBegDT(CreateCommandContext(CommandId.QueryXpLFBinderBegDT, workbookFullName)), string.Empty,
-          handleException: ConfigurableExceptionHandler.Show,
-          handleExceptionRethrow: ConfigurableExceptionHandler.Rethrow,
+          show: ConfigurableExceptionHandler.Show.Yes,
+          rethrow: ConfigurableExceptionHandler.Rethrow.No,
           usingContextContainer: ApplicationEntryPoint.UsingContextContainer.Yes,
           skipFrames: SkipFrames);
     }
@@ -212,16 +212,16 @@ namespace Galdalin.TrialBalance.Facade
     public string BinderEndDT(string workbookFullName)
     {
       return ApplicationEntryPoint.Invoke<string>(() => WMEX.BinderEndDT(CreateCommandContext(CommandId.QueryXpLFBinderEndDT, workbookFullName)), string.Empty,
-          handleException: ConfigurableExceptionHandler.Show,
-          handleExceptionRethrow: ConfigurableExceptionHandler.Rethrow,
+          show: ConfigurableExceptionHandler.Show.Yes,
+          rethrow: ConfigurableExceptionHandler.Rethrow.No,
           usingContextContainer: ApplicationEntryPoint.UsingContextContainer.Yes);
     }
 
     public string BinderChrgCode(string workbookFullName)
     {
       return ApplicationEntryPoint.Invoke<string>(() => WMEX.BinderChrgCode(CreateCommandContext(CommandId.QueryXpLFBinderChrgCode, workbookFullName)), string.Empty,
-          handleException: ConfigurableExceptionHandler.Show,
-          handleExceptionRethrow: ConfigurableExceptionHandler.Rethrow,
+          show: ConfigurableExceptionHandler.Show.Yes,
+          rethrow: ConfigurableExceptionHandler.Rethrow.No,
           usingContextContainer: ApplicationEntryPoint.UsingContextContainer.Yes,
           skipFrames: SkipFrames);
     }
@@ -229,8 +229,8 @@ namespace Galdalin.TrialBalance.Facade
     public string BinderStatus(string workbookFullName)
     {
       return ApplicationEntryPoint.Invoke<string>(() => WMEX.BinderStatus(CreateCommandContext(CommandId.QueryXpLFBinderStatus, workbookFullName)), string.Empty,
-          handleException: ConfigurableExceptionHandler.Show,
-          handleExceptionRethrow: ConfigurableExceptionHandler.Rethrow,
+          show: ConfigurableExceptionHandler.Show.Yes,
+          rethrow: ConfigurableExceptionHandler.Rethrow.No,
           usingContextContainer: ApplicationEntryPoint.UsingContextContainer.Yes,
           skipFrames: SkipFrames);
     }

@@ -38,7 +38,7 @@ namespace Galdalin.TrialBalance.Facade
                 new Func<bool>(() => VbaFacadeReflection.ConstructFuncUsingReflection<bool>(functionName, this._reflectionTarget, 
                     new object[] { workbookFullName }, 
                     (value) => (bool)value /* boolean */, false)),
-                false, ConfigurableExceptionHandler.Show.Yes, ConfigurableExceptionHandler.Rethrow.No, ApplicationEntryPoint.UsingContextContainer.True, 0);
+                false, ConfigurableExceptionHandler.Show.Yes, ConfigurableExceptionHandler.Rethrow.No, ApplicationEntryPoint.UsingContextContainer.Yes, 0);
         }
 
         public string CallFunctionAsString(string functionName, string workbookFullName)
@@ -49,7 +49,7 @@ namespace Galdalin.TrialBalance.Facade
                 new Func<string>(() => VbaFacadeReflection.ConstructFuncUsingReflection<string>(functionName, this._reflectionTarget, 
                 new object[] { workbookFullName }, 
                 (value) => value.ToString() /* string formatted */, string.Empty)),
-                string.Empty, ConfigurableExceptionHandler.Show.Yes, ConfigurableExceptionHandler.Rethrow.No, ApplicationEntryPoint.UsingContextContainer.True, 0);
+                string.Empty, ConfigurableExceptionHandler.Show.Yes, ConfigurableExceptionHandler.Rethrow.No, ApplicationEntryPoint.UsingContextContainer.Yes, 0);
         }
 
         public object CallFunctionAsVariant(string functionName, string workbookFullName)
@@ -61,7 +61,7 @@ namespace Galdalin.TrialBalance.Facade
                 new Func<object>(() => VbaFacadeReflection.ConstructFuncUsingReflection<object>(functionName, this._reflectionTarget, 
                     new object[] { workbookFullName }, 
                     (value) => value, null)),
-                string.Empty, ConfigurableExceptionHandler.Show.Yes, ConfigurableExceptionHandler.Rethrow.No, ApplicationEntryPoint.UsingContextContainer.True, 2);
+                string.Empty, ConfigurableExceptionHandler.Show.Yes, ConfigurableExceptionHandler.Rethrow.No, ApplicationEntryPoint.UsingContextContainer.Yes, 2);
         }
 
         public object CallFunctionAsVariantParamLong(string functionName, string workbookFullName, int nArg)
@@ -70,7 +70,7 @@ namespace Galdalin.TrialBalance.Facade
                 new Func<object>(() => VbaFacadeReflection.ConstructFuncUsingReflection<object>(functionName, this._reflectionTarget, 
                     new object[] { workbookFullName, nArg }, 
                     (value) => value, null)),
-                string.Empty, ConfigurableExceptionHandler.Show.Yes, ConfigurableExceptionHandler.Rethrow.No, ApplicationEntryPoint.UsingContextContainer.True, 0);
+                string.Empty, ConfigurableExceptionHandler.Show.Yes, ConfigurableExceptionHandler.Rethrow.No, ApplicationEntryPoint.UsingContextContainer.Yes, 0);
         }
 
         #region Original methods called by facade class
@@ -267,13 +267,13 @@ namespace Galdalin.TrialBalance.Facade
         /// This overload uses the stored global Excel application, so ExcelApplication must already
         /// be set.
         /// </summary>
-        private static BL.Office.ICommandContextExcel CreateCommandContext(BL.Enums.CommandId commandId)
+        private BL.Office.ICommandContextExcel CreateCommandContext(BL.Enums.CommandId commandId = BL.Enums.CommandId.None)
         {
             return BL.Office.CommandContextExcel.CreateInstance(
                 BL.Office.ExcelInProcGlobals.ExcelApp, TrialBalance.BL.Enums.CommandOrigin.Mschart, commandId);
         }
 
-        private static BL.Office.ICommandContextExcel CreateCommandContext(BL.Enums.CommandId commandId, Microsoft.Office.Interop.Excel._Workbook workbook, Microsoft.Office.Interop.Excel._Worksheet sheet)
+        private static BL.Office.ICommandContextExcel CreateCommandContext(BL.Enums.CommandId commandId, Microsoft.Office.Interop.Excel._Workbook workbook = null, Microsoft.Office.Interop.Excel._Worksheet sheet = null)
         {
             return BL.Office.CommandContextExcel.CreateInstance(
                 BL.Office.ExcelInProcGlobals.ExcelApp, workbook, sheet, TrialBalance.BL.Enums.CommandOrigin.Mschart, commandId);

@@ -31,8 +31,8 @@ namespace Galdalin.TrialBalance.Infrastructure
         public static string PPBDATE(BinderGuid binderGuid, int period) { return AutoApp.PPBDATE(binderGuid.ToString(), period); }
         public static string PPEDATE(BinderGuid binderGuid, int period) { return AutoApp.PPEDATE(binderGuid.ToString(), period); }
         public static string PYEDATE(BinderGuid binderGuid, int period) { return AutoApp.PYEDATE(binderGuid.ToString(), period); }
-        public static void SetDynaLinkStatus(BinderGuid binderGuid, WorkpaperGuid workpaperGuid, bool status) { AutoApp.SetDynaLinkStatus(binderGuid.ToString(), workpaperGuid.ToString(), status); }
-        public static void SetQuickLinkStatus(BinderGuid binderGuid, WorkpaperGuid workpaperGuid, bool status) { AutoApp.SetQuickLinkStatus(binderGuid.ToString(), workpaperGuid.ToString(), status); }
+        public static int SetDynaLinkStatus(BinderGuid binderGuid, WorkpaperGuid workpaperGuid, bool status) { return AutoApp.SetDynaLinkStatus(binderGuid.ToString(), workpaperGuid.ToString(), status); }
+        public static int SetQuickLinkStatus(BinderGuid binderGuid, WorkpaperGuid workpaperGuid, bool status) { return AutoApp.SetQuickLinkStatus(binderGuid.ToString(), workpaperGuid.ToString(), status); }
         public static bool SetFreezeUnfreezeWorkpaper(BinderGuid binderGuid, WorkpaperGuid workpaperGuid, bool freeze) { return AutoApp.SetFreezeUnfreezeWorkpaper(binderGuid.ToString(), workpaperGuid.ToString(), freeze); }
         public static void OpenBinder(BinderGuid binderGuid) { AutoApp.OpenBinder(binderGuid.ToString()); }
         public static object GetAllTBCollection(BinderGuid binderGuid) { return AutoApp.GetAllTBCollection(binderGuid.ToString()); }

@@ -41,7 +41,10 @@ namespace Infragistics.Win.UltraWinGrid
             set
             {
                 if (ReferenceEquals(_selectedRow, value)) return;
+                var previous = _selectedRow;
                 _selectedRow = value;
+                if (previous != null) previous.Selected = false;
+                if (value != null) value.Selected = true;
                 base.Text = value == null ? string.Empty : CellText(value, DisplayMember);
                 RowSelected?.Invoke(this, new RowSelectedEventArgs(value));
             }

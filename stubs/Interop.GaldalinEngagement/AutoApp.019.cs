@@ -21,8 +21,8 @@ namespace GaldalinEngagement
         string PPBDATE(string binderGuid, int period);
         string PPEDATE(string binderGuid, int period);
         string PYEDATE(string binderGuid, int period);
-        void SetDynaLinkStatus(string binderGuid, string workpaperGuid, bool status);
-        void SetQuickLinkStatus(string binderGuid, string workpaperGuid, bool status);
+        int SetDynaLinkStatus(string binderGuid, string workpaperGuid, bool status);
+        int SetQuickLinkStatus(string binderGuid, string workpaperGuid, bool status);
         bool SetFreezeUnfreezeWorkpaper(string binderGuid, string workpaperGuid, bool freeze);
         void OpenBinder(string binderGuid);
         object GetAllTBCollection(string binderGuid);
@@ -50,8 +50,8 @@ namespace GaldalinEngagement
         public string PPBDATE(string binderGuid, int period) => throw Unavailable();
         public string PPEDATE(string binderGuid, int period) => throw Unavailable();
         public string PYEDATE(string binderGuid, int period) => throw Unavailable();
-        public void SetDynaLinkStatus(string binderGuid, string workpaperGuid, bool status) => throw Unavailable();
-        public void SetQuickLinkStatus(string binderGuid, string workpaperGuid, bool status) => throw Unavailable();
+        public int SetDynaLinkStatus(string binderGuid, string workpaperGuid, bool status) => throw Unavailable();
+        public int SetQuickLinkStatus(string binderGuid, string workpaperGuid, bool status) => throw Unavailable();
         public bool SetFreezeUnfreezeWorkpaper(string binderGuid, string workpaperGuid, bool freeze) => throw Unavailable();
         public void OpenBinder(string binderGuid) => throw Unavailable();
         public object GetAllTBCollection(string binderGuid) => throw Unavailable();

@@ -16,28 +16,28 @@ public class ActiveSheetStandIn
     public string Name { get; set; }
 }
 
+// An object of the host or the engagement that answers its properties from a table (defaults otherwise).
+internal class StandIn : RealProxy
+{
+    readonly Dictionary<string, object> _values;
+    StandIn(Type type, Dictionary<string, object> values) : base(type) { _values = values; }
+    public static T Of<T>(Dictionary<string, object> values = null)
+    {
+        return (T)new StandIn(typeof(T), values ?? new Dictionary<string, object>()).GetTransparentProxy();
+    }
+    public override IMessage Invoke(IMessage msg)
+    {
+        var call = (IMethodCallMessage)msg;
+        var returnType = ((MethodInfo)call.MethodBase).ReturnType;
+        object value;
+        if (!_values.TryGetValue(call.MethodName.Substring(4), out value) && returnType.IsValueType && returnType != typeof(void))
+            value = Activator.CreateInstance(returnType);
+        return new ReturnMessage(value, null, 0, call.LogicalCallContext, call);
+    }
+}
+
 public class TrialBalanceEditModeCommandExcelTests
 {
-    // An object of the host or the engagement that answers its properties from a table (defaults otherwise).
-    class StandIn : RealProxy
-    {
-        readonly Dictionary<string, object> _values;
-        StandIn(Type type, Dictionary<string, object> values) : base(type) { _values = values; }
-        public static T Of<T>(Dictionary<string, object> values = null)
-        {
-            return (T)new StandIn(typeof(T), values ?? new Dictionary<string, object>()).GetTransparentProxy();
-        }
-        public override IMessage Invoke(IMessage msg)
-        {
-            var call = (IMethodCallMessage)msg;
-            var returnType = ((MethodInfo)call.MethodBase).ReturnType;
-            object value;
-            if (!_values.TryGetValue(call.MethodName.Substring(4), out value) && returnType.IsValueType && returnType != typeof(void))
-                value = Activator.CreateInstance(returnType);
-            return new ReturnMessage(value, null, 0, call.LogicalCallContext, call);
-        }
-    }
-
     static ICommandContextExcel TrialBalanceOpenAt(string activeSheet)
     {
         return StandIn.Of<ICommandContextExcel>(new Dictionary<string, object>

@@ -58,7 +58,7 @@ namespace Galdalin.TrialBalance.Facade.WordVbaFacade
             // The name is resolved at run time against _reflectionTarget, with no arguments, and
             // the result is discarded.
             ApplicationEntryPoint.Invoke(() => VbaFacadeReflection.ConstructFuncUsingReflection<Object>(
-                    subName, _reflectionTarget, new Object[] { }, result => result), SkipFrames);
+                    subName, _reflectionTarget, new Object[] { }, result => result, null), SkipFrames);
         }
 
         /// <summary>
@@ -196,7 +196,7 @@ namespace Galdalin.TrialBalance.Facade.WordVbaFacade
             // Every entry point is wrapped in ApplicationEntryPoint.Invoke with a typed fallback
             // value, so a COM caller always receives a value of the declared type. Here that
             // fallback is an empty string.
-            return ApplicationEntryPoint.Invoke(() => NameDateInsertCommandWord.Invoke(CreateCommandContext(CommandId.NameDateInsert), fieldName), String.Empty);
+            return ApplicationEntryPoint.Invoke(() => NameDateInsertCommandWord.Invoke(CreateCommandContext(CommandId.NameDateInsert), fieldName, -1), String.Empty);
         }
 
         /// <summary>
@@ -388,12 +388,12 @@ namespace Galdalin.TrialBalance.Facade.WordVbaFacade
         /// <param name="cancelDefault"></param>
         public void cmdPrintToolbarButton_Click(Microsoft.Office.Core.CommandBarButton button, ref bool cancelDefault)
         {
-            // Copied to a local so the lambda can hand it by ref to the toolbar handler. The
+            // Copied to a local so the lambda can hand it as out to the toolbar handler. The
             // result is copied back below so the handler can suppress Word's default print.
             var cancelDefaultRefParam = cancelDefault;
             ApplicationEntryPoint.Invoke(() =>
             {
-                WordCommandEvents.OnPrintFromToolbar(CreateCommandContext(CommandId.None), ref cancelDefaultRefParam);
+                WordCommandEvents.OnPrintFromToolbar(CreateCommandContext(CommandId.None), out cancelDefaultRefParam);
             });
             cancelDefault = cancelDefaultRefParam;
         }

@@ -25,7 +25,7 @@ namespace Galdalin.TrialBalance.Facade.WordVbaFacade
         /// </summary>
         internal static string GetsDateType()
         {
-            return new TBLinkDateFormatCommand().Invoke(WordVbaFacade.CreateCommandContext(CommandId.None));
+            return TBLinkDateFormatCommand.Invoke(WordVbaFacade.CreateCommandContext(CommandId.None));
         }
 
         /// <summary>
@@ -33,17 +33,17 @@ namespace Galdalin.TrialBalance.Facade.WordVbaFacade
         /// </summary>
         internal static bool IsWorkpaperFrozen()
         {
-            return new StateCacheFunctions().IsWorkpaperFrozen(WordVbaFacade.CreateCommandContext(CommandId.CreateWorkBook));
+            return StateCacheFunctions.IsWorkpaperFrozen(WordVbaFacade.CreateCommandContext(CommandId.CreateWorkBook));
         }
 
         internal static bool TBLinkDrillDown()
         {
-            return new TBLinkDrillDownCommandOffice().Invoke(WordVbaFacade.CreateCommandContext(CommandId.TBLinkDrillDown));
+            return TBLinkDrillDownCommandOffice.Invoke(WordVbaFacade.CreateCommandContext(CommandId.TBLinkDrillDown));
         }
 
         internal static bool NetIncome()
         {
-            return new QuickViewCommandOffice().Invoke(WordVbaFacade.CreateCommandContext(CommandId.PlugsShowNetIncome));
+            return QuickViewCommandOffice.Invoke(WordVbaFacade.CreateCommandContext(CommandId.PlugsShowNetIncome));
         }
         #endregion
 
@@ -53,22 +53,22 @@ namespace Galdalin.TrialBalance.Facade.WordVbaFacade
         {
             // Passes true as the first flag to freeze; UnFreezeLinkOnClick passes false with the
             // same trailing flags to unfreeze.
-            return new WorkpaperFreezeUnFreezeCommandOffice().Invoke(WordVbaFacade.CreateCommandContext(CommandId.WorkpaperFreezeUnFreeze), true, false, false);
+            return WorkpaperFreezeUnFreezeCommandOffice.Invoke(WordVbaFacade.CreateCommandContext(CommandId.WorkpaperFreezeUnFreeze), true, false, false);
         }
         internal static bool UnFreezeLinkOnClick()
         {
             // Runs under WorkpaperTaggedFreezeUnFreeze, a different command id from the freeze
             // path, though both use the same command class.
-            return new WorkpaperFreezeUnFreezeCommandOffice().Invoke(WordVbaFacade.CreateCommandContext(CommandId.WorkpaperTaggedFreezeUnFreeze), false, false, false);
+            return WorkpaperFreezeUnFreezeCommandOffice.Invoke(WordVbaFacade.CreateCommandContext(CommandId.WorkpaperTaggedFreezeUnFreeze), false, false, false);
         }
 
         internal static bool QuickLink_ActivateUpdates()
         {
-            return new QuickLinkActivateUpdatesCommandOffice().Invoke(WordVbaFacade.CreateCommandContext(CommandId.QuickLinkActivateUpdates));
+            return QuickLinkActivateUpdatesCommandOffice.Invoke(WordVbaFacade.CreateCommandContext(CommandId.QuickLinkActivateUpdates));
         }
         internal static bool OpenWPRef()
         {
-            return new WPRefOpenCommandOffice().Invoke(WordVbaFacade.CreateCommandContext(CommandId.WPRefOpen));
+            return WPRefOpenCommandOffice.Invoke(WordVbaFacade.CreateCommandContext(CommandId.WPRefOpen));
         }
 
         #endregion
@@ -81,145 +81,145 @@ namespace Galdalin.TrialBalance.Facade.WordVbaFacade
         {
             // Each entry point builds a fresh command context tagged with its command id, so no
             // state is carried between macro calls through this class.
-            new WordApplicationEvents().AutoExec(WordVbaFacade.CreateCommandContext(CommandId.AutoExec));
+            WordApplicationEvents.AutoExec(WordVbaFacade.CreateCommandContext(CommandId.AutoExec));
         }
         internal static void Refresh_Links()
         {
             // Goes through InvokeWithStateMgr instead of Invoke, so the refresh runs under the
             // state manager.
-            new WorkpaperRefreshCommandWord().InvokeWithStateMgr(WordVbaFacade.CreateCommandContext(CommandId.RefreshTBLinking));
+            WorkpaperRefreshCommandWord.InvokeWithStateMgr(WordVbaFacade.CreateCommandContext(CommandId.RefreshTBLinking));
         }
         internal static void SetBeforePrint()
         {
             // SetBeforePrint and SetAfterPrint are meant to run as a pair around printing, and
             // both use CommandId.None.
-            new WorkpaperPrintCommandWord().SetBeforePrint(WordVbaFacade.CreateCommandContext(CommandId.None));
+            WorkpaperPrintCommandWord.SetBeforePrint(WordVbaFacade.CreateCommandContext(CommandId.None));
         }
         internal static void SetAfterPrint()
         {
-            new WorkpaperPrintCommandWord().SetAfterPrint(WordVbaFacade.CreateCommandContext(CommandId.None));
+            WorkpaperPrintCommandWord.SetAfterPrint(WordVbaFacade.CreateCommandContext(CommandId.None));
         }
         internal static void BeforePrint()
         {
             // This is the Word application event handler, separate from the SetBeforePrint hook on
             // the print command.
-            new WordApplicationEvents().BeforePrint(WordVbaFacade.CreateCommandContext(CommandId.None));
+            WordApplicationEvents.BeforePrint(WordVbaFacade.CreateCommandContext(CommandId.None));
         }
         internal static void Replace_Links()
         {
-            new TBLinkReplaceCommandOffice().Invoke(WordVbaFacade.CreateCommandContext(CommandId.ReplaceTBLink));
+            TBLinkReplaceCommandOffice.Invoke(WordVbaFacade.CreateCommandContext(CommandId.ReplaceTBLink));
         }
 
         internal static void Classifications()
         {
-            new ClassificationsCommandOffice().Invoke(WordVbaFacade.CreateCommandContext(CommandId.AccountClassifications));
+            ClassificationsCommandOffice.Invoke(WordVbaFacade.CreateCommandContext(CommandId.AccountClassifications));
         }
 
         internal static void COA_Grouping()
         {
-            new AccountGroupingsCommandOffice().Invoke(WordVbaFacade.CreateCommandContext(CommandId.AccountGroupAssignment));
+            AccountGroupingsCommandOffice.Invoke(WordVbaFacade.CreateCommandContext(CommandId.AccountGroupAssignment));
         }
 
         internal static void TB_Col_Setup()
         {
-            new ColumnSetupCommandOffice().Invoke(WordVbaFacade.CreateCommandContext(CommandId.ColumnSetup));
+            ColumnSetupCommandOffice.Invoke(WordVbaFacade.CreateCommandContext(CommandId.ColumnSetup));
         }
 
         internal static void JE_Entry()
         {
-            new JournalEntryDetailsCommandOffice().Invoke(WordVbaFacade.CreateCommandContext(CommandId.AcJEDetail));
+            JournalEntryDetailsCommandOffice.Invoke(WordVbaFacade.CreateCommandContext(CommandId.AcJEDetail));
         }
 
         internal static void JE_Summary()
         {
-            new JournalEntrySummaryCommandOffice().Invoke(WordVbaFacade.CreateCommandContext(CommandId.AcJESummary));
+            JournalEntrySummaryCommandOffice.Invoke(WordVbaFacade.CreateCommandContext(CommandId.AcJESummary));
         }
 
         internal static void AccountOperations()
         {
-            new ChartOfAccountsCommandOffice().Invoke(WordVbaFacade.CreateCommandContext(CommandId.ChartOfAccounts));
+            ChartOfAccountsCommandOffice.Invoke(WordVbaFacade.CreateCommandContext(CommandId.ChartOfAccounts));
         }
 
         internal static void WU_JE()
         {
-            new WriteupJournalEntryDetailsCommandOffice().Invoke(WordVbaFacade.CreateCommandContext(CommandId.WrkPrepareJounalEntries));
+            WriteupJournalEntryDetailsCommandOffice.Invoke(WordVbaFacade.CreateCommandContext(CommandId.WrkPrepareJounalEntries));
         }
 
         internal static void PublishWorkbook()
         {
-            new WorkpaperPublishCommandOffice().Invoke(WordVbaFacade.CreateCommandContext(CommandId.WorkpaperPublish));
+            WorkpaperPublishCommandOffice.Invoke(WordVbaFacade.CreateCommandContext(CommandId.WorkpaperPublish));
         }
 
         internal static void Paste_Import_Wizard()
         {
-            new ImportConversionWizardCommandOffice().Invoke(WordVbaFacade.CreateCommandContext(CommandId.TBImportWizard));
+            ImportConversionWizardCommandOffice.Invoke(WordVbaFacade.CreateCommandContext(CommandId.TBImportWizard));
         }
 
         internal static void Funds_Setup()
         {
-            new FundsSetupCommandOffice().Invoke(WordVbaFacade.CreateCommandContext(CommandId.FundsSetup));
+            FundsSetupCommandOffice.Invoke(WordVbaFacade.CreateCommandContext(CommandId.FundsSetup));
         }
 
         internal static void InsertMillerFootNote()
         {
             // The method name and the command class name differ; macros call it by the method
             // name, so that name must stay as it is.
-            new MELRILIXFootnoteInsertCommandWord().Invoke(WordVbaFacade.CreateCommandContext(CommandId.WPInsertFootNote));
+            MELRILIXFootnoteInsertCommandWord.Invoke(WordVbaFacade.CreateCommandContext(CommandId.WPInsertFootNote));
         }
 
         internal static void CreateWPNote()
         {
-            new WorkpaperNoteCreateCommand().Invoke(WordVbaFacade.CreateCommandContext(CommandId.WorkpaperNoteCreate));
+            WorkpaperNoteCreateCommand.Invoke(WordVbaFacade.CreateCommandContext(CommandId.WorkpaperNoteCreate));
         }
 
         internal static void ProtectForm()
         {
-            new FormProtectionCommandWord().Toggle(WordVbaFacade.CreateCommandContext(CommandId.None));
+            FormProtectionCommandWord.Toggle(WordVbaFacade.CreateCommandContext(CommandId.None));
         }
 
         internal static void cmdApplication_Quit()
         {
             // Quit reuses the AutoExec command id, matching the startup handler on the same events
             // object.
-            new WordApplicationEvents().Quit(WordVbaFacade.CreateCommandContext(CommandId.AutoExec));
+            WordApplicationEvents.Quit(WordVbaFacade.CreateCommandContext(CommandId.AutoExec));
         }
 
         internal static void ShowTickmark()
         {
-            new TickmarkToolbarCommandOffice().Invoke(WordVbaFacade.CreateCommandContext(CommandId.TickmarkInsert));
+            TickmarkToolbarCommandOffice.Invoke(WordVbaFacade.CreateCommandContext(CommandId.TickmarkInsert));
         }
 
         internal static void TBLinkFunction()
         {
             // Opens the link dialog without blocking, so the macro returns while the form is still
             // open.
-            new TBLinkInsertCommandWord().InvokeNonmodal(WordVbaFacade.CreateCommandContext(CommandId.TBLinkAdd));
+            TBLinkInsertCommandWord.InvokeNonmodal(WordVbaFacade.CreateCommandContext(CommandId.TBLinkAdd));
         }
 
         internal static void ImportConsolidate()
         {
-            new ConsolidateCommandOffice().Invoke(WordVbaFacade.CreateCommandContext(CommandId.ConsolidateAccounts));
+            ConsolidateCommandOffice.Invoke(WordVbaFacade.CreateCommandContext(CommandId.ConsolidateAccounts));
         }
 
         internal static void fensaTia_Help()
         {
-            new HelpCommand().Invoke(WordVbaFacade.CreateCommandContext(CommandId.HTMLWPHelp));
+            HelpCommand.Invoke(WordVbaFacade.CreateCommandContext(CommandId.HTMLWPHelp));
         }
 
         internal static void Tickmark()
         {
-            new TickmarkDefinitionCommandOffice().Invoke(WordVbaFacade.CreateCommandContext(CommandId.TickmarkDefinitions));
+            TickmarkDefinitionCommandOffice.Invoke(WordVbaFacade.CreateCommandContext(CommandId.TickmarkDefinitions));
         }
 
         internal static void WPReference()
         {
             // Opened without blocking, like the link insert dialog.
-            new WPRefInsertCommandWord().InvokeNonmodal(WordVbaFacade.CreateCommandContext(CommandId.WPRefInsert));
+            WPRefInsertCommandWord.InvokeNonmodal(WordVbaFacade.CreateCommandContext(CommandId.WPRefInsert));
         }
 
         internal static void Get_Paste_TB_Link_For()
         {
-            new TBLinkPasteCommandWord().Invoke(WordVbaFacade.CreateCommandContext(CommandId.TBLinkPaste));
+            TBLinkPasteCommandWord.Invoke(WordVbaFacade.CreateCommandContext(CommandId.TBLinkPaste));
         }
         #endregion
     }

@@ -36,13 +36,13 @@ namespace Galdalin.TrialBalance.Facade.LegacyCom.fensaTiaFrm
 		[Log(AttributeExclude = true)]
         public object Load(string binderGuid, string trialBalanceGuid, EnumTBLocation location = EnumTBLocation.eBinder)
         {
-            // Reset first because the command receives it by ref; if the command throws, it stays
+            // Reset first because the command receives it as out; if the command throws, it stays
             // false.
             _refreshStatus = false;
             ApplicationEntryPoint.Invoke(() =>
             {
                 JournalEntryDetailsCommand.Invoke(CommandContextLegacyCom.CreateInstance(HostProcessType.ProClientLegacyCom, CommandId.JournalEntryDetails,
-                    binderGuid, trialBalanceGuid, location.ConvertEnumSafely()), ref _refreshStatus);
+                    binderGuid, trialBalanceGuid, location.ConvertEnumSafely()), out _refreshStatus);
             }, ConfigurableExceptionHandler.Rethrow.OnException);
             // The host has to read GetRefreshStatus for the real outcome; this return value is
             // fixed.

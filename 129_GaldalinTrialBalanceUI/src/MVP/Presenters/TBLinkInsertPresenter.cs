@@ -1047,9 +1047,10 @@ namespace Galdalin.TrialBalance.UI.MVP.Presenters
 		{
 			try
 			{
-				// Account links need none of the type details below, so the method returns before
-				// touching any controls, including the Insert button refresh at the end.
-				if (this.Model.LinkType == LinkType.Account)
+				// With no link type chosen (Undefined) none of the type details below are needed, so the
+				// method returns before touching any controls, including the Insert button refresh at the end.
+				// Each case below is the view's type code (019's StaticDataHelper.TypeData) whose list it loads.
+				if (this.Model.LinkType == LinkType.Undefined)
 				{
 					return;
 				}
@@ -1071,11 +1072,11 @@ namespace Galdalin.TrialBalance.UI.MVP.Presenters
 				
 				switch (this.Model.LinkType)
 				{
-					case LinkType.AccountType:
+					case LinkType.AccountClass:
 						this.View.AccountGroupingsEnabled = true;
 						this.RefreshView_AccountClass();
 						break;
-					case LinkType.AccountRatio:
+					case LinkType.RatioClass:
 						this.View.AccountGroupingsEnabled = true;
 						this.RefreshView_RatioClass();
 						break;
@@ -1096,11 +1097,11 @@ namespace Galdalin.TrialBalance.UI.MVP.Presenters
 							this.View.FundIndex = string.Empty;
 						}
 						break;
-					case LinkType.Group:
+					case LinkType.AccountType:
 						this.View.AccountGroupingsEnabled = true;
 						this.RefreshView_AccountType();
 						break;
-					case LinkType.GroupDetail:
+					case LinkType.AccountGroup:
 						if (this.Model.TbWorkpaperGuid.IsValid)
 						{
 							this.View.AccountGroupingsEnabled = true;
@@ -1358,9 +1359,9 @@ namespace Galdalin.TrialBalance.UI.MVP.Presenters
 				switch (this.View.LinkType)
 				{
 					// Each view link type code here maps to a TBLinkType. Any unlisted code gives
-					// Unknown with an empty target.
+					// Invalid with an empty target. -12 (account detail) links the one account: Account.
 					case -7:
-						linkType = TBLinkType.Account;
+						linkType = TBLinkType.AccountType;
 						target = this.View.AccountDescription;
 						break;
 					case -10:
@@ -1368,18 +1369,18 @@ namespace Galdalin.TrialBalance.UI.MVP.Presenters
 						target = this.View.AccountDescription;
 						break;
 					case -11:
-						linkType = TBLinkType.Ratio;
+						linkType = TBLinkType.RatioClass;
 						target = this.View.AccountDescription;
 						break;
 					case -12:
-						linkType = TBLinkType.AccountDetail;
+						linkType = TBLinkType.Account;
 						target = this.View.AccountDescription;
 						break;
 					case -8:
 						this.GetGroupLinkTypeAndTarget(out linkType, out target);
 						break;
 					default:
-						linkType = TBLinkType.Unknown;
+						linkType = TBLinkType.Invalid;
 						target = string.Empty;
 						break;
 				}
@@ -1407,16 +1408,16 @@ namespace Galdalin.TrialBalance.UI.MVP.Presenters
 				var row = grpDataSet.Tables[0].Rows[0];
 				var rootLevel = Convert.ToInt32(row["GrpLevel"]);
 				
-				// A level-1 grouping links to a category by its root id. Deeper levels link to a
-				// subcategory, with both root ids joined by '|', for example "4|12".
+				// A level-1 grouping links to a group by its root id. Deeper levels link to a
+				// subgroup, with both root ids joined by '|', for example "4|12".
 				if (rootLevel == 1)
 				{
-					linkType = TBLinkType.Category;
+					linkType = TBLinkType.Group;
 					target = row["RootID1"].ToString();
 				}
 				else
 				{
-					linkType = TBLinkType.Subcategory;
+					linkType = TBLinkType.Subgroup;
 					target = $"{row["RootID1"]}|{row["RootID2"]}";
 				}
 			}
@@ -1438,12 +1439,12 @@ namespace Galdalin.TrialBalance.UI.MVP.Presenters
 			{
 				switch (this.View.FundLevel)
 				{
-					case FundLevelType.Entity:
-						return FundLinkFactory.CreateFundLink(FundLinkType.FundName, this.View.FundIndex);
-					case FundLevelType.Investee:
-						return FundLinkFactory.CreateFundLink(FundLinkType.InvesteeLevel, this.View.FundIndex);
-					case FundLevelType.Class:
-						return FundLinkFactory.CreateFundLink(FundLinkType.ClassLevel, this.View.FundIndex);
+					case FundLevelType.FundType:
+						return FundLinkFactory.CreateFundLink(FundLinkType.FT, this.View.FundIndex);
+					case FundLevelType.FundSubType:
+						return FundLinkFactory.CreateFundLink(FundLinkType.FS, this.View.FundIndex);
+					case FundLevelType.Fund:
+						return FundLinkFactory.CreateFundLink(FundLinkType.FD, this.View.FundIndex);
 				}
 				
 				// Fund levels other than the three listed produce no fund link.

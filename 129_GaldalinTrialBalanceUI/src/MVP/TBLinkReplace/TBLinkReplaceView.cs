@@ -91,7 +91,7 @@ namespace Galdalin.TrialBalance.UI.MVP.TBLinkReplace
             // Help opens a different topic when the tool runs inside a spreadsheet host than when
             // it runs standalone.
             Html5Help.GetHelpTopic(Html5Help.GetMainHelpPath, _presenter.CommandContext.HostedByExcel ? 
-                (uint)Html5HelpTopic.HostedByExcel_LinkReplaceMgr : (uint)Html5HelpTopic.Standalone_LinkReplaceMgr);
+                (int)Html5HelpTopic.HostedByExcel_LinkReplaceMgr : (int)Html5HelpTopic.Standalone_LinkReplaceMgr);
         }
 
         #region Full View
