@@ -232,7 +232,8 @@ namespace DevExpress.XtraEditors
     {
         private readonly RepositoryItemCheckEdit m_Properties = new RepositoryItemCheckEdit();
         /// <summary>The check box's settings; its caption is the check box's text.</summary>
-        public RepositoryItemCheckEdit Properties { get { m_Properties.Owner = this; return m_Properties; } }
+        public new RepositoryItemCheckEdit Properties { get { m_Properties.Owner = this; return m_Properties; } }
+        protected override RepositoryItem GetProperties() { return Properties; }
     }
 
     public partial class LabelControl

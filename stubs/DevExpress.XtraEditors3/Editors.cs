@@ -5,9 +5,19 @@ using System.Windows.Forms;
 
 namespace DevExpress.XtraEditors
 {
-    /// <summary>A check box editor; the grid hands one to the check edit's handlers as the sender.</summary>
-    public partial class CheckEdit : CheckBox
+    /// <summary>A check box editor (a base editor, as the vendor's is, holding a CheckBox; its check state is its edit
+    /// value); the grid hands one to the check edit's handlers as the sender and opens one in a check column's cell.</summary>
+    public partial class CheckEdit : BaseEdit
     {
+        private readonly CheckBox m_CheckBox = new CheckBox { Dock = DockStyle.Fill };
+        public CheckEdit() { Controls.Add(m_CheckBox); m_CheckBox.CheckedChanged += (s, e) => { base.EditValue = m_CheckBox.Checked; CheckedChanged?.Invoke(this, e); }; }
+        public event EventHandler CheckedChanged;
+        public bool Checked { get { return m_CheckBox.Checked; } set { m_CheckBox.Checked = value; } }
+        public CheckState CheckState { get { return m_CheckBox.CheckState; } set { m_CheckBox.CheckState = value; } }
+        public override string Text { get { return m_CheckBox.Text; } set { m_CheckBox.Text = value; } }
+        public override object EditValue { get { return base.EditValue; } set { Checked = value is bool && (bool)value; base.EditValue = value; } }
+        /// <summary>Flips the check state, as a click does.</summary>
+        public void Toggle() { Checked = !Checked; }
     }
 }
 

@@ -122,6 +122,7 @@ namespace DevExpress.XtraGrid.Views.Grid
             GridHitInfo info = new GridHitInfo();
             info.RowHandle = GridControl == null ? -1 : GridControl.HitTestRowCell(point);
             info.HitTest = info.RowHandle >= 0 ? GridHitTest.RowCell : GridHitTest.None;
+            info.Column = info.RowHandle >= 0 ? Columns[GridControl.HitTestFieldName(point)] : null;
             return info;
         }
 

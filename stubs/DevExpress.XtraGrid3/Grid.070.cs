@@ -209,7 +209,7 @@ namespace DevExpress.XtraGrid.Views.Grid
             return value == null || value is DBNull ? string.Empty : value.ToString();
         }
 
-        public void ShowEditor() { if (ShownEditor != null) ShownEditor(this, EventArgs.Empty); }
+        public void ShowEditor() { OpenCheckEditor(); if (ShownEditor != null) ShownEditor(this, EventArgs.Empty); }
         public override void PostEditor() { }
 
         /// <summary>Raises RowCountChanged (the data shown changed).</summary>

@@ -86,7 +86,7 @@ namespace DevExpress.XtraGrid.Columns
 
 namespace DevExpress.XtraGrid.Views.Grid
 {
-    public class ViewOptionsFilter
+    public partial class ViewOptionsFilter
     {
         private bool _allowFilterEditor = true;
         public bool AllowFilterEditor { get { return _allowFilterEditor; } set { _allowFilterEditor = value; } }
