@@ -7,7 +7,7 @@ using System.Runtime.InteropServices;
 namespace Galdalin.CommonLibrary
 {
 	[Log]
-	public class FileExtensionHelper
+	public static class FileExtensionHelper
 	{
 		/// <summary>
 		/// This is a suffix test, not a true extension test. "XLS" matches any name ending in those
@@ -28,7 +28,7 @@ namespace Galdalin.CommonLibrary
 			}
 		}
 
-		public static bool IsExcelOpenXml(string fileName)
+		public static bool IsExcelOpenXml(this string fileName)
 		{
 			try
 			{

@@ -85,7 +85,7 @@ namespace Galdalin.CommonLibrary
             }
         }
 
-        public static Int32 ToInt32(object value)
+        public static Int32 ToInt32(this object value)
         {
             try
             {
@@ -290,7 +290,7 @@ namespace Galdalin.CommonLibrary
             }
         }
 
-        public static Double ToDouble(string value)
+        public static Double ToDouble(this string value)
         {
             try
             {

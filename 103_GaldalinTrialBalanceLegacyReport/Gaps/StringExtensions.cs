@@ -1,10 +1,8 @@
-// The string and number helpers 103's reports call as extension methods (FindAfter, Find_Before, ToInt32,
-// ToStringInvariant, IsValidGuid), declared nowhere in the tree under these forms: they do what the tree's own
-// helpers of those names do (117's GlobalFunctions.FindAfter/Find_Before, 027's GaldalinConvert.ToInt32) or what the
-// names say (invariant-culture text, a parsable GUID).
+// The string and number helpers 103's reports call as extension methods (FindAfter, Find_Before, ToStringInvariant,
+// IsValidGuid), declared nowhere in the tree under these forms: they do what the tree's own helpers of those names do
+// (117's GlobalFunctions.FindAfter/Find_Before) or what the names say (invariant-culture text, a parsable GUID).
 using System;
 using System.Globalization;
-using Galdalin.CommonLibrary;
 using Galdalin.TrialBalance.Infrastructure;
 
 namespace Galdalin.TrialBalance.LegacyReports
@@ -19,11 +17,6 @@ namespace Galdalin.TrialBalance.LegacyReports
         public static string Find_Before(this string text, string finding)
         {
             return GlobalFunctions.Find_Before(text, finding);
-        }
-
-        public static int ToInt32(this string text)
-        {
-            return GaldalinConvert.ToInt32(text);
         }
 
         public static string ToStringInvariant(this int value)
