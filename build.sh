@@ -4,18 +4,24 @@ set -euo pipefail
 cd "$(dirname "$0")"
 dotnet build All.sln -nologo -v minimal -clp:ErrorsOnly
 packages=$(dotnet nuget locals global-packages -l | sed 's/^global-packages: *//')
-runner="$packages/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe"
+# Each test assembly runs in its runner process's own app domain (-noappdomain): under Mono, unloading a test
+# app domain can abort its timer thread mid-sort (the WCF tests' timers), and the runner then never exits. It is
+# copied beside the tests so that the process's base folder is still the tests' folder, where their files stand.
+# Tests run one at a time (-parallel none): Mono's GDI+ is not thread-safe, and forms built at once by two test
+# classes on two threads can crash the process.
+cp "$packages/xunit.runner.console/2.9.3/tools/net48/"xunit.* tests/bin/
+runner=tests/bin/xunit.console.exe
 rm -f tests/bin/*.results.xml
 # One Mono process a test assembly (Mono aborts on some assemblies when several share one runner process), all
 # under one X server: an X server started for each assembly can lose its display number to another one starting.
-# The run is judged by the results each assembly writes: Mono can hang or abort while a process shuts down after
-# its results are written, so a process still there after its time is ended, and counts only if it wrote none.
+# The run is judged by the results each assembly writes: a process still there after its time is ended, and counts
+# as failed if it wrote none.
 export runner
 # The forms were laid out in "Microsoft Sans Serif": served by its metric twin, they are not rescaled (resources/fonts.conf).
 export FONTCONFIG_FILE="$PWD/resources/fonts.conf"
 xvfb-run -a bash -c '
 for t in tests/bin/*.Tests.dll; do
-  MONO_IOMAP=all timeout -k 10 600 mono "$runner" "$t" -noshadow -xml "${t%.dll}.results.xml" || true
+  MONO_IOMAP=all timeout -k 10 600 mono "$runner" "$t" -noshadow -noappdomain -parallel none -xml "${t%.dll}.results.xml" || true
 done'
 python3 - <<'PY'
 import glob, sys, xml.etree.ElementTree as ET

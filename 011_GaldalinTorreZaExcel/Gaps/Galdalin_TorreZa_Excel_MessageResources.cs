@@ -2,8 +2,8 @@ namespace Galdalin.TorreZa.Excel.Helper.Messages {
     /// <summary>
     /// The strongly-typed message resources of the TorreZa Excel workbook (the class ResGen builds from
     /// Galdalin.TorreZa.Excel.MessageResources.resx). Neither the class nor the .resx is in the tree: this is the
-    /// class as ResGen writes it, with the messages 011 shows. Their texts are missing: each lookup throws
-    /// MissingManifestResourceException (no such resources are embedded).
+    /// class as ResGen writes it, with the messages 011 shows; their plain texts stand beside it in
+    /// Galdalin.TorreZa.Excel.MessageResources.resx.
     /// </summary>
     [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
     internal class Galdalin_TorreZa_Excel_MessageResources {

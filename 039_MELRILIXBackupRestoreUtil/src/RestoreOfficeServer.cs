@@ -28,7 +28,7 @@ namespace MELRILIX.BackupRestoreUtil
 
 		private void RestoreOfficeServer_Load(object sender, EventArgs e)
 		{
-			Microsoft.SqlServer.Management.Common.ServerConnection oConn = null;
+			ServerConnection oConn = null;
             try
             {
                 Microsoft.SqlServer.Management.Smo.Server oSvr = null;
@@ -306,7 +306,7 @@ namespace MELRILIX.BackupRestoreUtil
 		
 		private void DisplayBackupDetails(string BackupFileName)
 		{
-			Microsoft.SqlServer.Management.Common.ServerConnection oConn = null;
+			ServerConnection oConn = null;
 			try
 			{
 				// The list is cleared and its columns rebuilt before each read, so picking another

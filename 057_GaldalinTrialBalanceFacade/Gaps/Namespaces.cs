@@ -29,7 +29,6 @@ namespace Galdalin.TrialBalance.Commands.Unlinked.Tasks { }
 namespace Galdalin.TrialBalance.CoreXL { }
 namespace Galdalin.TrialBalance.Infrastructure.Configuration { }
 namespace Galdalin.TrialBalance.Infrastructure.Office { }
-namespace Galdalin.TrialBalance.LegacyCommands { }
 namespace Galdalin.TrialBalance.Office { }
 namespace Galdalin.TrialBalance.Office.ClipView { }
 namespace Galdalin.TrialBalance.Office.LeadSchedules { }

@@ -111,7 +111,7 @@ namespace Galdalin.TrialBalance.Facade
         {
             // Passes the release method itself, so it runs under the same entry-point handling as
             // the other commands.
-            ApplicationEntryPoint.Invoke(Commands.Internal.InternalCommand.ReleaseGlobalInstances);
+            ApplicationEntryPoint.Invoke(global::Galdalin.TrialBalance.Commands.Internal.InternalCommand.ReleaseGlobalInstances);
         }
 
         public bool IsWorkpaperFrozen()

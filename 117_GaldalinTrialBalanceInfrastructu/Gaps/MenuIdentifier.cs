@@ -1,8 +1,7 @@
 // MenuIdentifier: the IDs of the menu captions that Localizer.MenuItem's static constructor looks up with
 // GetMenuItemText(int) in resources.MenuItems.<locale>.xml (/Products/Product/MenuItem[@ID]); declared nowhere in the
-// tree. That XML file is not in the tree either, so the real IDs are not known: the values below only give each name
-// an ID of its own, numbered in the order Localizer.MenuItem.cs first names them. Replace them with the IDs of the
-// MenuItems file when it comes back.
+// tree. The MenuItems file was not in the tree either: the one shipped in src/Localization (en-US) is keyed by the IDs
+// below, which number the names in the order Localizer.MenuItem.cs first names them.
 namespace Galdalin.TrialBalance.Infrastructure
 {
     public static class MenuIdentifier

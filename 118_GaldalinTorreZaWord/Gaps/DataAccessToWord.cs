@@ -6,9 +6,9 @@ using Galdalin.TorreZa.DataAccess;
 namespace Galdalin.TorreZa.Word.BusinessLogic
 {
     /// <summary>
-    /// The way back of WordToDataAccess (not in the tree; 022's WrapperCompareKTWorkpapers names it too): the Word
-    /// table, row or cell of a workpaper object, through the bookmark the object is kept under (BookmarkName, the key
-    /// of the data layer's bookmark dictionary). Null when the object has no bookmark in the document.
+    /// The way back of WordToDataAccess (not in the tree): the Word table, row or cell of a workpaper object, through
+    /// the bookmark the object is kept under (BookmarkName, the key of the data layer's bookmark dictionary). Null when
+    /// the object has no bookmark in the document.
     /// </summary>
     internal static class DataAccessToWord
     {

@@ -7,8 +7,8 @@ namespace Galdalin.TorreZa.Word.BusinessLogic
     {
         /// <summary>
         /// Writes the client's name and period into the document variables that the DOCVARIABLE fields of
-        /// InsertClientName/BeginDate/EndDate show (RefreshFields then updates them); dates in the short date form.
-        /// Not in the tree.
+        /// InsertClientName/BeginDate/EndDate show (RefreshFields then updates them); dates in the short date form, and
+        /// for an empty name or date the placeholder 011's StandAloneInfo writes. Not in the tree.
         /// </summary>
         public void UpdateStandAloneVariables()
         {
@@ -16,9 +16,9 @@ namespace Galdalin.TorreZa.Word.BusinessLogic
             {
                 try
                 {
-                    SetVariable(KT_CLIENTNAME, ClientName);
-                    SetVariable(KT_BEGINDATE, ClientBeginDate.ToShortDateString());
-                    SetVariable(KT_ENDDATE, ClientEndDate.ToShortDateString());
+                    SetVariable(KT_CLIENTNAME, ClientName.Trim() != string.Empty ? ClientName : "[Client Name]");
+                    SetVariable(KT_BEGINDATE, ClientBeginDate != DateTime.MinValue ? ClientBeginDate.ToShortDateString() : "[Beginning Date]");
+                    SetVariable(KT_ENDDATE, ClientEndDate != DateTime.MinValue ? ClientEndDate.ToShortDateString() : "[Ending Date]");
                 }
                 catch (Exception ex)
                 {

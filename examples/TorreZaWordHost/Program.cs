@@ -2,8 +2,10 @@
 // (ThisDocument) with its service provider, calls IStartup.Initialize, InitializeDataBindings and
 // FinishInitialization (which raises Startup), and IStartup.OnShutdown when the document closes. Word's application
 // and document objects are proxies whose properties sit in a dictionary (the document's path is the argument); each
-// call the workpaper makes on them is printed. With "standalone" after the path, the document carries the custom
-// property KTStandAloneDocument = true (a stand-alone TorreZa workpaper) and its own document variables.
+// call the workpaper makes on them is printed. As Word hands a VSTO 2005 document, it holds the runtime storage
+// control (an OLE control shape of ProgID VSTO.RuntimeStorage) and is one of Word's open documents. With
+// "standalone" after the path, the document carries the custom property KTStandAloneDocument = true (a stand-alone
+// TorreZa workpaper) and its own document variables. Each message box is printed and closed, as a user pressing OK.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -43,19 +45,24 @@ namespace TorreZaWordHost
         public static int Main(string[] args)
         {
             Fake.HostName = "Word";
+            OfficeHostExamples.DialogCloser.Start();
             string path = Path.GetFullPath(args.Length > 0 ? args[0] : "Workpaper.doc");
             var application = Fake.Make<Word.Application>("Version", "11.0", "UserName", Environment.UserName, "ScreenUpdating", true);
             bool standAlone = args.Length > 1 && args[1] == "standalone";
             var properties = Fake.Make<Microsoft.Office.Core.DocumentProperties>();
             if (standAlone)
                 properties = Fake.Make<Microsoft.Office.Core.DocumentProperties>("KTStandAloneDocument", Fake.Make<Microsoft.Office.Core.DocumentProperty>("Value", "true"));
-            var document = Fake.Make<Word.Document>("FullName", path, "Name", Path.GetFileName(path),
+            var runtimeStorage = Fake.Make<Word.Shape>("Type", Microsoft.Office.Core.MsoShapeType.msoOLEControlObject,
+                "OLEFormat", Fake.Make<Word.OLEFormat>("ProgID", "VSTO.RuntimeStorage.1"), "Width", 1.0F);
+            var document = Fake.Make<Word.Document>("FullName", path, "Shapes", Fake.Make<Word.Shapes>("Items", new object[] { runtimeStorage }), "Name", Path.GetFileName(path),
                 "Path", Path.GetDirectoryName(path), "ReadOnly", false, "Saved", true, "Application", application,
                 "CustomDocumentProperties", properties, "Variables", new DocVariables(),
                 "AttachedTemplate", Fake.Make<Word.Template>("FullName", Path.Combine(Path.GetDirectoryName(path), "Normal.dot"), "Saved", true));
             var host = new Host();
             host.Items["Application"] = application;
             host.Items["ThisDocument"] = document;
+            Fake.Set(application, "ActiveDocument", document);
+            Fake.Set(application, "Documents", Fake.Make<Word.Documents>("Items", new object[] { document }));
 
             // As Word's VSTO runtime: create the entry class, then start it.
             var thisDocument = new Galdalin.TorreZa.Word.ThisDocument(host);

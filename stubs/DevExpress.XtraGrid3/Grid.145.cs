@@ -82,11 +82,11 @@ namespace DevExpress.XtraGrid.Views.Grid
         public bool IsValidRowHandle(int rowHandle) { return rowHandle >= 0 && rowHandle < RowCount; }
         public int GetRowHandle(int dataSourceIndex) { return dataSourceIndex; }
 
-        /// <summary>The row object of a handle (a DataRowView of the shown data), or null.</summary>
+        /// <summary>The row object of a handle (a DataRowView of a table's data, else the list's item), or null.</summary>
         public object GetRow(int rowHandle)
         {
-            DataView view = DataSource as DataView;
-            return view == null || !IsValidRowHandle(rowHandle) ? null : view[rowHandle];
+            System.Collections.IList rows = DataSource as System.Collections.IList;
+            return rows == null || !IsValidRowHandle(rowHandle) ? null : rows[rowHandle];
         }
 
         public object GetRowCellValue(int rowHandle, string fieldName)

@@ -113,9 +113,9 @@ namespace DevExpress.XtraGrid.Views.Base
         public ColumnViewOptionsView OptionsView { get { return _optionsView; } }
 
         public GridColumnCollection Columns { get; private set; }
-        /// <summary>The rows the view shows (a DataView over the grid's data source).</summary>
+        /// <summary>The rows the view shows (a DataView over a table source, else the list source itself).</summary>
         public object DataSource { get; private set; }
-        public int RowCount { get { DataView view = DataSource as DataView; return view == null ? 0 : view.Count; } }
+        public int RowCount { get { System.Collections.IList rows = DataSource as System.Collections.IList; return rows == null ? 0 : rows.Count; } }
 
         public virtual GridColumn FocusedColumn { get; set; }
         public virtual object EditingValue { get { return _editingValue; } set { _editingValue = value; } }
@@ -144,14 +144,19 @@ namespace DevExpress.XtraGrid.Views.Base
         /// <summary>A row that could not be posted: the error goes up to the caller.</summary>
         protected virtual void OnPostRowException(ControllerRowExceptionEventArgs e) { throw e.Exception; }
 
-        /// <summary>Builds one column per field of the data and keeps the rows as a DataView.</summary>
+        /// <summary>Builds one column per field of the data and keeps the rows (a table's as a DataView).</summary>
         internal override void SetDataSource(object dataSource)
         {
             DataTable table = dataSource as DataTable;
             DataView view = table != null ? table.DefaultView : dataSource as DataView;
-            DataSource = view;
+            DataSource = view ?? dataSource as System.Collections.IList;
             Columns.Clear();
-            if (view == null) return;
+            if (view == null)
+            {
+                foreach (PropertyDescriptor property in ListBindingHelper.GetListItemProperties(DataSource))
+                    Columns.AddField(property.Name).ColumnType = property.PropertyType;
+                return;
+            }
             foreach (DataColumn dataColumn in view.Table.Columns)
             {
                 GridColumn column = Columns.AddField(dataColumn.ColumnName);

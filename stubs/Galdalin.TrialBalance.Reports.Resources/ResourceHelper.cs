@@ -1,6 +1,5 @@
 // Stands in for Galdalin.TrialBalance.Reports.Resources.ResourceHelper, the lookup class of the report engine's
-// resource library (not in the tree; its strings and workbook templates are missing, so each lookup fails as for an
-// absent resource set with MissingManifestResourceException): the members the report engine (092) calls.
+// resource library (not in the tree): the members the report engine (092) calls, over Resources.resx beside it.
 using System.Resources;
 
 namespace Galdalin.TrialBalance.Reports.Resources

@@ -41,9 +41,14 @@ namespace Galdalin.Wizard.Lib
             CancelButton = m_cancelButton;
         }
 
-        /// <summary>Shows the first page once every Load handler has run, so pages that a handler adds count.</summary>
+        /// <summary>Lays out the button row and shows the first page once every Load handler has run, so pages that a
+        /// handler adds count.</summary>
         protected override void OnLoad(EventArgs e)
         {
+            // The form that derives places Back and Next; Cancel stands to the right of Next in that row, the
+            // separator line just above it.
+            m_cancelButton.Location = new Point(m_nextButton.Right + 12, m_nextButton.Top);
+            m_separator.Location = new Point(0, m_nextButton.Top - 12);
             base.OnLoad(e);
             if (m_selectedIndex < 0 && PagesList.Count > 0) ActivatePage(0);
         }

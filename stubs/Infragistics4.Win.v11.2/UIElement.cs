@@ -6,7 +6,7 @@ using System.Windows.Forms;
 
 namespace Infragistics.Win
 {
-    public abstract class UIElement
+    public abstract partial class UIElement
     {
         public Rectangle Rect { get; set; }
 

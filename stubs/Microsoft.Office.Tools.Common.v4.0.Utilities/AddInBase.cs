@@ -7,7 +7,7 @@ using Microsoft.VisualStudio.Tools.Applications.Runtime;
 
 namespace Microsoft.Office.Tools
 {
-    public class AddInBase : IEntryPoint
+    public partial class AddInBase : IEntryPoint
     {
         private IServiceProvider hostContext;
 

@@ -1,7 +1,9 @@
 using System;
 using System.Collections;
 using System.Drawing;
+using System.Linq;
 using System.Reflection;
+using System.Windows.Forms;
 using BinMgr;
 using DBBinMgr;
 using Dundas.Charting.WinControl;
@@ -67,6 +69,34 @@ namespace BinMgr.Tests
 
             Assert.False(new DBBins().DeleteBin(ApplicationType.WorkpaperManagement, Guid.NewGuid().ToString(), ref error));
             Assert.NotEqual(string.Empty, error);
+        }
+
+        [Fact]
+        public void AnIpAddressForTheOfficeServerIsRefusedWithAMessageThatHasText()
+        {
+            string text = null, caption = null;
+            var timer = new Timer { Interval = 200 };
+            timer.Tick += (s, e) =>
+            {
+                foreach (var f in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name.Contains("MessageBox")).ToList())
+                {
+                    caption = f.Text;
+                    text = (string)f.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance)?.GetValue(f);
+                    f.Close();
+                }
+            };
+            using (var login = new Login())
+            {
+                var flags = BindingFlags.NonPublic | BindingFlags.Instance;
+                ((RadioButton)typeof(Login).GetField("radio_CurrentServer", flags).GetValue(login)).Checked = false;
+                ((ComboBox)typeof(Login).GetField("comboBox_ComputerName", flags).GetValue(login)).Text = "10.1.2.3";
+                timer.Start();
+                try { Assert.False((bool)typeof(Login).GetMethod("IsValidComputerName", flags).Invoke(login, null)); }
+                finally { timer.Stop(); timer.Dispose(); }
+            }
+
+            Assert.Equal("Bin Manager", caption);
+            Assert.Contains("IP address", text);
         }
     }
 }

@@ -106,5 +106,25 @@ namespace DevExpress.XtraGrid3.Tests
             Assert.Equal(System.Drawing.Color.Empty, shared.BackColor);
             Assert.Equal("a", view.GetDataRow(0)["Name"]);
         }
+            public class Subsidiary { public string Abbreviation { get; set; } public int Sequence { get; set; } }
+
+        [Fact]
+        public void AListSource_KeepsItsRows_AsTheConsolidateDialogLooksThemUp()
+        {
+            // The consolidate dialog binds a BindingList of its subsidiaries and reads them back by row handle.
+            var first = new Subsidiary { Abbreviation = "A", Sequence = 1 };
+            var second = new Subsidiary { Abbreviation = "B", Sequence = 2 };
+            var view = new GridView();
+            using (var grid = new GridControl { MainView = view })
+            {
+                grid.DataSource = new BindingList<Subsidiary> { first, second };
+                view.FocusedRowHandle = view.GetRowHandle(1);
+
+                Assert.Equal(2, view.RowCount);
+                Assert.Same(first, view.GetRow(0));
+                Assert.Same(second, view.GetFocusedRow());
+                Assert.Equal("Abbreviation", view.Columns[0].FieldName);
+            }
+        }
     }
 }

@@ -35,5 +35,19 @@ namespace Galdalin.Engagement.API.Tests
             var noRequest = Assert.Throws<ArgumentNullException>(() => ApiFactory.CreateStaffApi().Add(null, null));
             Assert.Equal("request", noRequest.ParamName);
         }
+
+        // The admin-only staff-rights-group calls refuse a caller whose rights cannot be established with the
+        // API's own refusal text (a missing string table made every refusal a MissingManifestResourceException).
+        [Fact]
+        public void RightsGroupCallsRefuseACallerWithoutRightsWithTheirMessage()
+        {
+            var check = typeof(ApiFactory).Assembly.GetType("Galdalin.Engagement.API.Staff.StaffRightsGroup.StaffRightsGroupApi")
+                .GetMethod("ValidateStaffRights", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static);
+
+            var e = Assert.Throws<System.Reflection.TargetInvocationException>(() => check.Invoke(null, new object[] { null, null }));
+
+            var refusal = Assert.IsType<UnauthorizedAccessException>(e.InnerException);
+            Assert.Equal("User does not have sufficient rights to perform this operation. Minimum required right is {0}.", refusal.Message);
+        }
     }
 }

@@ -25,6 +25,20 @@ namespace Galdalin.Engagement.DataAccess.Tests
             Assert.Equal("", error);
         }
 
+        // A folder name as long as a GUID that is none is an error: false, with the parse error's message (its
+        // GENERIC_EXCEPTION text is read on the way; with no string table that read threw to the caller).
+        [Fact]
+        public void AFolderNameAsLongAsAGuidThatIsNoneIsReportedAsAnError()
+        {
+            var mgr = new DBAccessMgr();
+            Guid found = Guid.NewGuid();
+            string error;
+
+            Assert.False(mgr.GetBinderGuidFromDocPath(Path.Combine(Path.GetTempPath(), new string('x', 36), "wp.xls"), ref found, out error));
+            Assert.Equal(Guid.Empty, found);
+            Assert.NotEqual("", error);
+        }
+
         private class Converter : DBAccessMgr
         {
             public void Convert(DataSet dataSet)

@@ -6,6 +6,8 @@ using System.Net.Sockets;
 using System.Reflection;
 using System.Security.Cryptography;
 using System.Threading;
+using Galdalin.Engagement.BL.Features.DatabaseSettings;
+using Galdalin.Engagement.BL.Features.DatabaseSettings.Commands;
 using Galdalin.Engagement.BL.Features.ElevationService;
 using Galdalin.Engagement.BL.Features.ElevationService.Commands;
 using Galdalin.Engagement.Services.Client;
@@ -27,7 +29,7 @@ namespace Galdalin.Engagement.SocketService.Tests
             typeof(SocketService).GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).SetValue(service, value);
         }
 
-        private static void Serve(Action<SocketService> client)
+        private static void Serve(Action<SocketService> client, IDatabaseSettingsService databaseSettings = null)
         {
             using (var rsa = new RSACryptoServiceProvider(2048))
             using (var service = new SocketService())
@@ -38,6 +40,8 @@ namespace Galdalin.Engagement.SocketService.Tests
                 Set(service, "_clientThreads", new List<Thread>());
                 Set(service, "_versionService", new SocketVersionService(new SocketServerVersionCommandFactory()));
                 Set(service, "_elevationService", new SocketElevationService(new SocketServerElevationCommandFactory()));
+                if (databaseSettings != null)
+                    Set(service, "_databaseSettingsService", new SocketDatabaseSettingsService(new SocketServerDatabaseSettingsCommandFactory(), databaseSettings));
 
                 var listener = new TcpListener(IPAddress.Loopback, 4531);
                 listener.Start();
@@ -104,6 +108,32 @@ namespace Galdalin.Engagement.SocketService.Tests
                     Assert.ThrowsAny<Exception>(() => client.ReadInt32());
                 }
             });
+        }
+
+        // Both sides flush their last write, so the answer comes back at once (each side used to keep it
+        // buffered and the client timed out after 60 s).
+        [Fact]
+        public void TheDatabaseSettingsClientGetsTheServicesAnswer()
+        {
+            var settings = new DatabaseSettingsServiceFailingAuthorization();
+            Serve(service =>
+            {
+                using (var client = new DatabaseSettingsClientFactory().DatabaseSettingsClient("127.0.0.1"))
+                {
+                    client.ConfigureClrSecurity(true);
+                    var e = Assert.Throws<Exception>(() => client.ConfigureAuthorization(false));
+                    Assert.Equal("Configure Authorization Exception: cannot connect to SQL Server", e.Message);
+                }
+            }, settings);
+            Assert.True(settings.ClrSecurityLocal);
+        }
+
+        private class DatabaseSettingsServiceFailingAuthorization : IDatabaseSettingsService
+        {
+            public bool ClrSecurityLocal { get; private set; }
+            public void ConfigureAuthorization(bool local) { throw new InvalidOperationException("cannot connect to SQL Server"); }
+            public void ConfigureClrSecurity(bool local) { ClrSecurityLocal = local; }
+            public void Dispose() { }
         }
     }
 }

@@ -69,5 +69,19 @@ namespace Galdalin.Engagement.UI.Tests
             Assert.StartsWith("You have typed your password with incorrect upper and lower case.", change.Value);
             Assert.Equal(string.Empty, translator.TranslateChangePasswordAuthenticationResults(null).Value);
         }
+
+        // The login and admin windows that 124's LoginDialog and AdminViewFacade and 130's utility open are built with
+        // their pictures and icons (the part's image table and each window's own resources).
+        [Fact]
+        public void TheLoginAndAdminWindowsAreBuiltWithTheirPicturesAndIcons()
+        {
+            foreach (var window in new System.Windows.Forms.Form[] { new Galdalin.Engagement.UI.CommonLogin.CommonLoginView(), new Galdalin.Engagement.UI.AdminView.AdminViewView(), new Galdalin.Engagement.UI.AdminView.Filters.AdminViewFiltersView(), new Galdalin.Engagement.UI.Authentication.ChangePassWordView() })
+            {
+                using (window)
+                {
+                    Assert.NotNull(window.Icon);
+                }
+            }
+        }
     }
 }

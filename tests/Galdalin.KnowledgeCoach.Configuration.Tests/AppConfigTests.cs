@@ -99,5 +99,29 @@ namespace Galdalin.KnowledgeCoach.Configuration.Tests
             config.ReadConfig();
             Assert.Equal("v4.0", config.GetFrameworkVersion());
         }
+
+        [Fact]
+        public void WithNoSettingsFileTheBuiltInDefaultNamesTheSameClasses()
+        {
+            AppConfig config = new AppConfig();
+
+            config.ReadConfig();
+
+            Assert.Equal("Galdalin.KnowledgeCoach.KCPermissions.LicenceCheck", config.GetAssemblyInfo("LicenceCheck").ClassName);
+            Assert.Equal("Galdalin.KnowledgeCoach.WordWorkPaperManager.dll", config.GetAssemblyInfo("Word").AssemblyName);
+        }
+
+        [Fact]
+        public void TheFactoryBuildsTheLicenceCheckFromTheShippedSettingsAndItStillGrantsNothing()
+        {
+            // The program folder: KCConfig.xml and 131's assembly are copied beside this test assembly.
+            typeof(CommonFunctions).GetField("m_AppPath", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, Path.GetDirectoryName(typeof(AppConfig).Assembly.Location));
+
+            ILicenceCheck licence = Factory.GetLicenceCheck();
+
+            Assert.Equal("Galdalin.KnowledgeCoach.KCPermissions.LicenceCheck", licence.GetType().FullName);
+            Assert.Same(licence, Factory.GetLicenceCheck());
+            Assert.False(licence.IsLicenceAvailable(KCLicenceCheckModule.AddRisks, false));
+        }
     }
 }

@@ -3,6 +3,7 @@ using System.Drawing;
 using System.IO;
 using System.Reflection;
 using System.Resources;
+using Galdalin.KnowledgeCoach.Interface;
 using Galdalin.KnowledgeCoach.Resources;
 using Xunit;
 
@@ -10,8 +11,8 @@ namespace Galdalin.KnowledgeCoach.Resources.Tests
 {
     /// <summary>
     /// The lookups of ResourceHelper: texts with their newlines, images and icons, and what a missing or
-    /// wrong-typed entry answers. The helper's resource manager is pointed at a .resources file written here,
-    /// since the product's own .resx files are not in the tree.
+    /// wrong-typed entry answers. For those rules the helper's resource manager is pointed at a .resources file
+    /// written here.
     /// </summary>
     public class ResourceHelperTests : IDisposable
     {
@@ -71,14 +72,15 @@ namespace Galdalin.KnowledgeCoach.Resources.Tests
         }
 
         [Fact]
-        public void Lookups_WithoutTheEmbeddedResources_AnswerNullInsteadOfThrowing()
+        public void TheFactoryBuildsTheHelperFromTheShippedSettingsAndItAnswersTheTablesTexts()
         {
-            // The product's own MessageResources .resources are not embedded (missing from the tree):
-            // the lookup throws inside and the helper answers null.
-            ResourceHelper helper = new ResourceHelper();
-            Assert.Null(helper.GetString("Msg_Caption_Text"));
-            Assert.Null(helper.GetImage("add_risk_16"));
-            Assert.Null(helper.GetIcon("add_risk_16"));
+            // The program folder: KCConfig.xml, 149's configuration and this part's assembly are beside this test assembly.
+            typeof(CommonFunctions).GetField("m_AppPath", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, Path.GetDirectoryName(typeof(ResourceHelper).Assembly.Location));
+
+            Assert.Equal("Knowledge Coach", Interface.ResourceHelper.GetMessageCaption());
+            Assert.Equal("The value X already exists.", string.Format(Interface.ResourceHelper.GetString("Msg_Custom_Exists"), "X"));
+            Assert.Equal(32, Interface.ResourceHelper.GetImage("add_risk_32").Width);
+            Assert.NotNull(Interface.ResourceHelper.GetIcon("formIcon"));
         }
     }
 }

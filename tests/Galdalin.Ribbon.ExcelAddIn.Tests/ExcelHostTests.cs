@@ -35,6 +35,8 @@ namespace Galdalin.Ribbon.ExcelAddIn.Tests
         private class Host : IServiceProvider, IHostItemProvider
         {
             public Excel.Workbook Active;
+            public ThisAddIn AddIn;
+            public Excel.AppEvents_WorkbookActivateEventHandler WorkbookActivate;
             public readonly List<object> MacrosRun = new List<object>();
             public readonly Excel.Application Excel;
             public Host() { Excel = Fake<Excel.Application>.Make(Answer); }
@@ -50,6 +52,7 @@ namespace Galdalin.Ribbon.ExcelAddIn.Tests
                     case "get_CommandBars":
                         return Fake<CommandBars>.Make((m, a) => m == "get_Item" || m == "Add" ? Fake<CommandBar>.Make((m2, a2) => null) : null);
                     case "Run": MacrosRun.Add(args[0]); return "ran";
+                    case "add_WorkbookActivate": WorkbookActivate += (Excel.AppEvents_WorkbookActivateEventHandler)args[0]; return null;
                     default: return null;
                 }
             }
@@ -74,10 +77,44 @@ namespace Galdalin.Ribbon.ExcelAddIn.Tests
         private static Host StartAddIn()
         {
             var host = new Host();
-            IEntryPoint addIn = new ThisAddIn(null, host);
+            IEntryPoint addIn = host.AddIn = new ThisAddIn(null, host);
             addIn.Initialize(host);
             addIn.FinishInitialization();
             return host;
+        }
+
+        // Office calls a ribbon callback by name with the control (its id in the XML Office was handed).
+        private static object Callback(object ribbon, string name, string customUI, string id)
+        {
+            MethodInfo method = ribbon.GetType().GetMethod(name);
+            string controlId = System.Text.RegularExpressions.Regex.Match(customUI, "id=\"((?:[^\"]*_)?AX" + id + "AX)\"").Groups[1].Value;
+            object control = typeof(Fake<>).MakeGenericType(method.GetParameters()[0].ParameterType).GetMethod("Make")
+                .Invoke(null, new object[] { (Func<string, object[], object>)((m, a) => m == "get_Id" ? controlId : null) });
+            return method.Invoke(ribbon, new[] { control });
+        }
+
+        // Excel asks the started add-in for its ribbon and its automation object; the workbook registers its handler
+        // there, a workbook activation refreshes the ribbon's tabs, and a knowledge-coach button's click reaches the
+        // registered handler through 093's dispatch.
+        [Fact]
+        public void TheAddInsRibbonRefreshesOnActivationAndDispatchesToTheRegisteredWorkbook()
+        {
+            Host host = StartAddIn();
+            object ribbon = typeof(ThisAddIn).GetMethod("CreateRibbonExtensibilityObject", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(host.AddIn, null);
+            string customUI = ((ExcelRibbon)ribbon).GetCustomUI("Microsoft.Excel.Workbook");
+            var automation = (Galdalin.CommonLibrary.ComInterfaces.ICommunicateOfficeToRibbon)typeof(ThisAddIn)
+                .GetMethod("RequestComAddInAutomationService", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(host.AddIn, null);
+            var calls = new List<string>();
+            automation.RegisterDocument("c:\\Binder\\Risks.xlsx", Fake<Galdalin.CommonLibrary.ComInterfaces.ICommunicateRibbonToOffice>.Make(
+                (m, a) => { if (m == "ExecuteMethod") calls.Add(a[0] + " " + a[1]); return null; }));
+            host.Active = Workbook("c:\\Binder\\Risks.xlsx");
+
+            Assert.False((bool)Callback(ribbon, "GetVisible", customUI, "tabOutsideEngagement"));
+            host.WorkbookActivate(host.Active);
+            Assert.True((bool)Callback(ribbon, "GetVisible", customUI, "tabOutsideEngagement"));
+
+            Callback(ribbon, "HandleButtonEvent", customUI, "btnAddFinancialRisk");
+            Assert.Equal(new[] { "AddFinancialRisk btnAddFinancialRisk" }, calls);
         }
 
         [Fact]

@@ -1,7 +1,10 @@
 using System;
 using System.Collections.Generic;
+using System.Reflection;
+using System.Runtime.Remoting;
 using System.Runtime.Remoting.Messaging;
 using System.Runtime.Remoting.Proxies;
+using System.Text.RegularExpressions;
 using Galdalin.Ribbon.WordAddIn;
 using Microsoft.VisualStudio.Tools.Applications.Runtime;
 using Xunit;
@@ -35,12 +38,52 @@ public class WordHostTests
     private static readonly Fake WordFake = new Fake(typeof(Word.Application));
     private static readonly Word.Application Word = (Word.Application)WordFake.GetTransparentProxy();
 
+    private static readonly ThisAddIn AddIn;
+
     static WordHostTests()
     {
         var host = new Host();
-        IEntryPoint addIn = new ThisAddIn(null, host);
-        addIn.Initialize(host);
-        addIn.FinishInitialization();
+        AddIn = new ThisAddIn(null, host);
+        WordFake.Values["add_DocumentChange"] = (Func<object[], object>)(a => { DocumentChange += (Word.ApplicationEvents4_DocumentChangeEventHandler)a[0]; return null; });
+        ((IEntryPoint)AddIn).Initialize(host);
+        ((IEntryPoint)AddIn).FinishInitialization();
+    }
+
+    private static Word.ApplicationEvents4_DocumentChangeEventHandler DocumentChange;
+
+    // Office calls a ribbon callback by name with the control (its id in the XML Office was handed).
+    private static object Callback(object ribbon, string name, string customUI, string id)
+    {
+        MethodInfo method = ribbon.GetType().GetMethod(name);
+        var control = new Fake(method.GetParameters()[0].ParameterType);
+        control.Values["Id"] = Regex.Match(customUI, "id=\"((?:[^\"]*_)?AX" + id + "AX)\"").Groups[1].Value;
+        return method.Invoke(ribbon, new[] { control.GetTransparentProxy() });
+    }
+
+    // Word asks the started add-in for its ribbon and loads its XML; a change to a knowledge-coach document shows the
+    // Knowledge Coach tab, and a button's click runs its ribbon method through 093's dispatch.
+    [Fact]
+    public void The_add_ins_ribbon_refreshes_on_a_document_change_and_runs_its_buttons()
+    {
+        var ribbon = typeof(ThisAddIn).GetMethod("CreateRibbonExtensibilityObject", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(AddIn, null);
+        string customUI = ((WordRibbon)ribbon).GetCustomUI("Microsoft.Word.Document");
+        var property = new Fake(typeof(WordRibbon).Assembly.GetType("Microsoft.Office.Core.DocumentProperty"));
+        property.Values["Name"] = "CDP_IsKCDocument";
+        property.Values["Value"] = true;
+        var properties = new Fake(typeof(WordRibbon).Assembly.GetType("Microsoft.Office.Core.DocumentProperties"));
+        properties.Values["GetEnumerator"] = (Func<object[], object>)(a => new[] { property.GetTransparentProxy() }.GetEnumerator());
+        var document = Make<Word.Document>("FullName", @"c:\Binder\Letter.docx");
+        ((Fake)RemotingServices.GetRealProxy(document)).Values["CustomDocumentProperties"] = properties.GetTransparentProxy();
+        WordFake.Values["ActiveDocument"] = document;
+        var view = Make<Word.View>("ShowFieldCodes", false);
+        WordFake.Values["ActiveWindow"] = Make<Word.Window>("View", view);
+
+        Assert.False((bool)Callback(ribbon, "GetVisible", customUI, "tabKC"));
+        DocumentChange();
+        Assert.True((bool)Callback(ribbon, "GetVisible", customUI, "tabKC"));
+
+        Callback(ribbon, "HandleButtonEvent", customUI, "EGViewFieldCodes");
+        Assert.True(view.ShowFieldCodes);
     }
 
     private static T Make<T>(string name, object value)

@@ -76,5 +76,37 @@ namespace Galdalin.TB.Conversion.Wizard.Tests
                 File.Delete(path);
             }
         }
+
+        // The wizard opens on its welcome page with the page's text and banner; Cancel stands in the button row
+        // beside Next, below the banner.
+        [Fact]
+        public void The_wizard_opens_on_its_welcome_page_with_text_and_its_buttons_in_one_row()
+        {
+            using (var wizard = new TBConversionWizard())
+            {
+                wizard.Show();
+                System.Windows.Forms.Application.DoEvents();
+
+                Assert.Equal("Welcome", wizard.BannerText);
+                var welcome = wizard.PagesList[0].Controls.OfType<System.Windows.Forms.RichTextBox>().Single();
+                Assert.Contains("Trial Balance Conversion Wizard", welcome.Text);
+                var buttons = wizard.Controls.OfType<System.Windows.Forms.Button>().ToList();
+                var nextButton = buttons.Single(b => b.Text == "&Next >");
+                var cancel = buttons.Single(b => b.Text == "Cancel");
+                Assert.Equal(nextButton.Top, cancel.Top);
+                Assert.True(cancel.Left > nextButton.Right);
+                wizard.Close();
+            }
+        }
+
+        // A refused login names its reason in the stop box (DisplayAuthenticationErrorMessage looks the text up by these keys).
+        [Theory]
+        [InlineData("STR_ERR_LOGIN_INVALID_USER_NAME")]
+        [InlineData("STR_ERR_LOGIN_INVALID_ADMIN_CREDENTIALS")]
+        [InlineData("STR_ERR_LOGIN_UNKNOWN_ERROR")]
+        public void Each_login_refusal_has_its_message(string key)
+        {
+            Assert.False(string.IsNullOrEmpty(Galdalin.TB.Conversion.Wizard.Properties.Resources.ResourceManager.GetString(key)));
+        }
     }
 }

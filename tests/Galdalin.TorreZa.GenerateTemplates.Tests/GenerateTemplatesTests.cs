@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using Galdalin.TorreZa.Common;
+using Galdalin.TorreZa.DataAccess;
 using Galdalin.TorreZa.Ex;
 using Galdalin.TorreZa.GenerateTemplates;
 using Xunit;
@@ -128,6 +129,35 @@ namespace Galdalin.TorreZa.GenerateTemplates.Tests
             Assert.NotNull(list.CreateTemplateInfo(@"C:\Titles\A1.xlt"));
             Assert.NotNull(list.CreateTemplateInfo(@"C:\Titles\Memo.DOT"));
             Assert.Null(list.CreateTemplateInfo(@"C:\Titles\A1.xls"));
+        }
+    }
+
+    public class WrapperCompareKTWorkpapersTests
+    {
+        // The workpaper's Save handler (VBA) calls the COM wrapper's SetDeltaRTFFromWorkpaper with the workpaper's
+        // path. It reads the delta from the workpaper's data island before it would start Word; no VSTO runtime
+        // stands here, so the document reads as not cache-enabled: a fresh data access tries to load the workpaper
+        // data and finds none, no delta comes back, Word is not started and the workpaper is left as it was.
+        [Fact]
+        public void SetDeltaRTFFromWorkpaper_StopsAtTheDataIsland_OfADocumentThatIsNotCacheEnabled()
+        {
+            string workpaper = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("B") + ".doc");
+            byte[] content = System.Text.Encoding.ASCII.GetBytes("TorreZa workpaper");
+            File.WriteAllBytes(workpaper, content);
+            try
+            {
+                WorkpaperDataAccess before = WorkpaperDataAccess.WorkpaperDAInstance;
+
+                ((IWrapperCompareKTWorkpapers)new WrapperCompareKTWorkpapers()).SetDeltaRTFFromWorkpaper(workpaper);
+
+                Assert.NotSame(before, WorkpaperDataAccess.WorkpaperDAInstance);
+                Assert.Null(WorkpaperDataAccess.WorkpaperDAInstance.WPXMLData);
+                Assert.Equal(content, File.ReadAllBytes(workpaper));
+            }
+            finally
+            {
+                File.Delete(workpaper);
+            }
         }
     }
 }

@@ -70,7 +70,7 @@ namespace Galdalin.TorreZa.Word.Tests
         public object GetHostObject(Type primaryType, string primaryCookie) { return items[primaryCookie]; }
     }
 
-    public class ThisDocumentTests : IClassFixture<WordHost>
+    public partial class ThisDocumentTests : IClassFixture<WordHost>
     {
         private readonly WordHost host;
 
@@ -147,6 +147,61 @@ namespace Galdalin.TorreZa.Word.Tests
             // A column error gets no resolved/not-resolved suffix.
             error.ColumnErrorSpecifier = ConsistencyErrorSpecifier.DalColumn;
             Assert.Equal("There was Consistency Error in Document Table {11111111-2222-3333-4444-555555555555}. ", error.HeadingText);
+        }
+    }
+}
+
+namespace Galdalin.TorreZa.Word.Tests
+{
+    /// <summary>The document's variables, as Word keeps them.</summary>
+    public class DocVariables : WD.Variables
+    {
+        public readonly List<WD.Variable> Items = new List<WD.Variable>();
+
+        public WD.Variable Add(string Name, ref object Value)
+        {
+            var variable = new DocVariable { Name = Name, Value = (string)Value };
+            Items.Add(variable);
+            return variable;
+        }
+
+        public System.Collections.IEnumerator GetEnumerator() { return Items.GetEnumerator(); }
+    }
+
+    public class DocVariable : WD.Variable
+    {
+        public string Name { get; set; }
+        public string Value { get; set; }
+        public void Delete() { }
+    }
+
+    public partial class ThisDocumentTests
+    {
+        // As 011's workbook does, a client with no name or period shows placeholders in the document's fields.
+        [Fact]
+        public void AnEmptyNameAndPeriodAreWrittenAsTheirPlaceholders()
+        {
+            var variables = new DocVariables();
+            host.Document.Values["Variables"] = variables;
+
+            new StandAloneInfo { ClientName = "" }.UpdateStandAloneVariables();
+
+            Assert.Equal(new[] { "KT_CLIENTNAME=[Client Name]", "KT_CPBDATE=[Beginning Date]", "KT_CPEDATE=[Ending Date]" },
+                variables.Items.ConvertAll(v => v.Name + "=" + v.Value));
+        }
+    }
+
+    public class MessageTests
+    {
+        // Every message the document shows has its text, and the one the code formats takes its values.
+        [Fact]
+        public void MessagesHaveTheirText()
+        {
+            Assert.Equal("TorreZa", Galdalin.TorreZa.Word.Helper.Resources.Resources.ApplicationName);
+            Assert.Contains("not installed", Galdalin.TorreZa.Word.Helper.Messages.Galdalin_TorreZa_Word_MessageResources.Msg_StandAlone_NotInstalled);
+            Assert.Contains("T.bmp", string.Format(Galdalin.TorreZa.Word.Helper.Messages.Galdalin_TorreZa_Word_MessageResources.Msg_WPTick_NotFound, "T.bmp"));
+            Assert.True(WordCommandHandlerXml.LoadFromString(Galdalin.TorreZa.Word.Helper.Resources.Resources.WordCommands));
+            Assert.Equal(WordCommandHandlerXml.Action.CustomHandler, WordCommandHandlerXml.GetAction("EditPaste"));
         }
     }
 }

@@ -23,5 +23,23 @@ namespace Galdalin.TrialBalance.Api.Tests
             var e = Assert.Throws<ArgumentNullException>(() => ApiFactory.CreateAccountClassApi().GetAll(null, new TrialBalanceGuid(Guid.NewGuid())));
             Assert.Equal("apiContext", e.ParamName);
         }
+
+        private sealed class UnlicensedContext : IApiContext
+        {
+            public string MachineName => "localhost";
+            public bool IsCentral => false;
+            public Guid StaffGuid => Guid.NewGuid();
+            public Galdalin.Engagement.BL.Features.Broker.IToken Token => null;
+            public bool HasTbLicense => false;
+            public void Dispose() { }
+        }
+
+        [Fact]
+        public void A_caller_without_the_trial_balance_licence_is_refused_with_its_message()
+        {
+            // The licence is checked before the broker or any database is asked.
+            var e = Assert.Throws<UnauthorizedAccessException>(() => ApiFactory.CreateSubGroupApi().GetAll(new UnlicensedContext(), new TrialBalanceGuid(Guid.NewGuid()), 1, 1));
+            Assert.Equal("API Operation Failed: The license needed for trial balance has not been assigned to this staff.", e.Message);
+        }
     }
 }

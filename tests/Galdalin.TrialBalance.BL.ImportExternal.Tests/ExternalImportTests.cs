@@ -84,15 +84,6 @@ namespace Galdalin.TrialBalance.BL.ImportExternal.Tests
             target.Rows.Add("Accounting");
             target.Rows.Add("Accounting_01");
             var import = new Import(accounting, schedule, unknown) { GroupingListTable = target };
-            // The rename report takes its wording from the installed product's message files (resources.*.xml
-            // beside the program), which are not in the tree: empty ones stand here (unknown messages read "??").
-            foreach (var items in new[] { "MenuItems", "Messages", "Tooltips", "Forms" })
-            {
-                var path = System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "resources." + items + ".en-US.xml");
-                if (!System.IO.File.Exists(path))
-                    System.IO.File.WriteAllText(path, "<Products />");
-            }
-
             var renames = import.RenameDuplicateGroupingLists();
 
             Assert.Equal("Accounting_02", accounting.EngagementGroupingListFullName);

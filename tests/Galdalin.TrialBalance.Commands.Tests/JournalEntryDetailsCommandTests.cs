@@ -9,7 +9,8 @@ using Galdalin.TrialBalance.Commands.TB;
 using Galdalin.TrialBalance.Infrastructure;
 using Xunit;
 
-// Answers each property of the interface from the values given by name (defaults otherwise).
+// Answers each property of the interface from the values given by name (defaults otherwise); a Func<object> value
+// is asked at the call.
 internal class StandIn : RealProxy
 {
     readonly Dictionary<string, object> _values;
@@ -25,6 +26,8 @@ internal class StandIn : RealProxy
         object value;
         if (!_values.TryGetValue(call.MethodName.Substring(4), out value) && returnType.IsValueType && returnType != typeof(void))
             value = Activator.CreateInstance(returnType);
+        if (value is Func<object> answer)
+            value = answer();
         return new ReturnMessage(value, null, 0, call.LogicalCallContext, call);
     }
 }

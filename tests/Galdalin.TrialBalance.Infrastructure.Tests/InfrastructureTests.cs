@@ -171,3 +171,34 @@ namespace Galdalin.TrialBalance.Infrastructure.Tests
         }
     }
 }
+
+namespace Galdalin.TrialBalance.Infrastructure.Tests
+{
+    public class LocalizerTests
+    {
+        /// <summary>The programs run from their own folder, where the Localizer finds its text tables (no folder in the registry).</summary>
+        private static void FromTheProgramFolder(Action action)
+        {
+            string current = Environment.CurrentDirectory;
+            Environment.CurrentDirectory = System.IO.Path.GetDirectoryName(typeof(Localizer).Assembly.Location);
+            try { action(); } finally { Environment.CurrentDirectory = current; }
+        }
+
+        [Fact]
+        public void TheShippedTablesGiveTheLocaleMessagesCaptionsAndTextualDates()
+        {
+            string locale = null;
+            FromTheProgramFolder(() => locale = Localizer.Locale);
+
+            Assert.Equal("en-US", locale);
+            Assert.Equal("March 5, 2024", DateFunctions.LocalizeTextualDate("March 5, 2024"));
+            Assert.Equal("System failure.", ErrorHandler.GetMessage(MessageId.SystemFailure, "x"));
+            Assert.Equal("Grouping list Main has 3 ungrouped accounts.", string.Format(Localizer.GetMessage(MessageId.GroupingListHasUngroupedAccounts), "Main", 3));
+            Assert.Equal("Copy TB link", Localizer.MenuItem.CopyTbLink);
+            Assert.Equal("Prior year end balance", Localizer.MenuItem.Pye);
+            Assert.Equal("Insert WP reference", Localizer.Tooltip.InsertWPReference);
+            Assert.Equal("Next", Localizer.GetFormText(5600, 3200));
+            Assert.Equal("??", Localizer.GetFormText(5600, 1));
+        }
+    }
+}

@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Xml.Linq;
 using DocumentFormat.OpenXml;
 using DocumentFormat.OpenXml.Packaging;
@@ -58,6 +59,27 @@ namespace Galdalin.TrialBalance.Reports.Engine.Excel.Tests
         public void OnlyFunctionsWithBothOperandsAreValid(string cellValue, bool valid)
         {
             Assert.Equal(valid, new OpenXMLRender().checkValidFunction(cellValue));
+        }
+
+        [Fact]
+        public void AnEmptyReportIsMadeFromTheShippedTemplateWithItsParametersOnTheParameterSheet()
+        {
+            string path = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".xlsx");
+            try
+            {
+                new OpenXMLRender().RenderEmptyWorkpaper(path, new XElement("ReportParams", new XElement("ReportName", "Balance sheet")), null);
+
+                using (var doc = SpreadsheetDocument.Open(path, false))
+                {
+                    var parameters = (WorksheetPart)doc.WorkbookPart.GetPartById(doc.WorkbookPart.Workbook.Descendants<Sheet>().Single(x => x.Name == "Parameters").Id);
+                    Assert.NotEmpty(parameters.Worksheet.Descendants<Row>());
+                    Assert.Contains(doc.WorkbookPart.Workbook.Descendants<Sheet>(), x => x.Name == "Report");
+                }
+            }
+            finally
+            {
+                File.Delete(path);
+            }
         }
     }
 }

@@ -21,7 +21,7 @@ namespace Galdalin.TrialBalance.UI.Tests
     public class TBLinkInsertPresenterTests
     {
         /// <summary>An interface whose calls are answered by member name (the type's default where none is given).</summary>
-        private class Answering<T> : RealProxy
+        internal class Answering<T> : RealProxy
         {
             private readonly Dictionary<string, object> _answers;
 

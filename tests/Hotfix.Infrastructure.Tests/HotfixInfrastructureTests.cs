@@ -76,6 +76,41 @@ namespace Hotfix.Infrastructure.Tests
             Assert.False(installer.MessageBoxRequested);
         }
 
+        // Job: with /m the result reaches the user in its box, and the installer answers its own code. The
+        // Cancel-relabelling hook cannot be set here (no user32/kernel32), so the box shows with its plain
+        // Cancel caption; the user's OK (clicked by the closer) leaves the log closed.
+        [Fact]
+        public void Installer_ShowsItsResultBoxWhereTheCancelHookCannotBeSet()
+        {
+            var installer = new Installer<TestSignature, TestScenario>("Test_Hotfix", () => Signature("", "", false),
+                (sig, sc) => new TestContext(sig, sc), new NoPackageFactory(), new TestDetector(), sc => new[] { "Detected version " + sc });
+            string shown = null;
+            var closer = new System.Threading.Thread(() =>
+            {
+                for (int i = 0; i < 100 && shown == null; i++)
+                {
+                    System.Threading.Thread.Sleep(200);
+                    foreach (var box in System.Windows.Forms.Application.OpenForms.Cast<System.Windows.Forms.Form>().ToArray())
+                    {
+                        var ok = box.Controls.OfType<System.Windows.Forms.Button>().FirstOrDefault(b => b.Text == "OK");
+                        if (ok == null) continue;
+                        shown = box.Text + "|" + box.GetType().GetField("msgbox_text", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)?.GetValue(box)
+                            + "|" + string.Join(",", box.Controls.OfType<System.Windows.Forms.Button>().Select(b => b.Text));
+                        box.Invoke((Action)ok.PerformClick);
+                    }
+                }
+            }) { IsBackground = true };
+            closer.Start();
+
+            var result = installer.InstallHotFixes(new[] { "/m" });
+
+            Assert.True(closer.Join(5000));
+            Assert.Equal(ResultCode.EngagementNotInstalled, result);
+            Assert.StartsWith("Test_Hotfix|Detected version NotInstalled", shown);
+            Assert.EndsWith("|OK,Cancel", shown);
+            Assert.False(installer.DisplayLogRequested);
+        }
+
         // Job: the deployment plan: GAC files first, then plain files, then folder assemblies; each
         // file is extracted with its given timestamp.
         [Fact]

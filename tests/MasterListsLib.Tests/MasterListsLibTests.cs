@@ -58,3 +58,24 @@ namespace MasterListsLib.Tests
         }
     }
 }
+
+namespace MasterListsLib.Tests
+{
+    public class MasterListsFormsTests
+    {
+        // The master lists object builds both its windows: the binder types window takes its layout, captions and
+        // pictures from its resources, the binder statuses window its icon.
+        [Fact]
+        public void BothMasterListWindowsAreBuiltWithTheirLayout()
+        {
+            using (var types = new CMasterListsForm())
+            using (var statuses = new CBinderStatusForm())
+            {
+                Assert.Equal("&New", types.Controls["NewButton"].Text);
+                Assert.Equal(new System.Drawing.Point(546, 34), types.Controls["NewButton"].Location);
+                Assert.NotNull(((System.Windows.Forms.Button)types.Controls["UpButton"]).Image);
+                Assert.NotNull(statuses.Icon);
+            }
+        }
+    }
+}

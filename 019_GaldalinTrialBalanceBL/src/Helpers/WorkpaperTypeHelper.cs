@@ -10,7 +10,7 @@ namespace Galdalin.TrialBalance.BL.Helpers
     /// Utility helper class for WorkpaperType properties
     /// </summary>
     [Log(AttributePriority = 5, AttributeExclude=true)]
-    public static class WorkpaperTypeHelper
+    public static partial class WorkpaperTypeHelper
     {
         /// <summary>
         /// Verifies a wp type is a trial balance

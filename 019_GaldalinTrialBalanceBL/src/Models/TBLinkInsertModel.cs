@@ -730,13 +730,13 @@ namespace Galdalin.TrialBalance.BL.Models
 		{
 			try
 			{
-				if (formula.IndexOf("NT", StringComparison.CurrentCulture) >= 0)
-				{
-					NumericStyle = NumericStyle.Thousands;
-				}
-				else if (formula.IndexOf("NC", StringComparison.CurrentCulture) >= 0)
+				if (formula.IndexOf("NC", StringComparison.CurrentCulture) >= 0)
 				{
 					NumericStyle = NumericStyle.Currency;
+				}
+				else if (formula.IndexOf("NT", StringComparison.CurrentCulture) >= 0)
+				{
+					NumericStyle = NumericStyle.Thousands;
 				}
 				else
 				{

@@ -32,8 +32,8 @@ public class FacadeAssemblyStartup : IStartup, IStartup2
                 // Modules are passed in this order, from commands and UI down to infrastructure.
                 Infrastructure.Startup.Start(new IStartup[]
                 {
-                    Commands.Office.Config.AssemblyStartup.Instance,
-                    Commands.Config.AssemblyStartup.Instance,
+                    global::Galdalin.TrialBalance.Commands.Office.Config.AssemblyStartup.Instance,
+                    global::Galdalin.TrialBalance.Commands.Config.AssemblyStartup.Instance,
                     UI.Config.AssemblyStartup.Instance,
                     LegacyReports.Config.AssemblyStartup.Instance,
                     Import.Config.AssemblyStartup.Instance,

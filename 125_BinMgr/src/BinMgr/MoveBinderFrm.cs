@@ -822,7 +822,7 @@ namespace BinMgr
 				if (m_destBinInfo.BinMDBSize >= MainWindow.m_globalBinData.AlertThreshold)
 				{
 					string strMessage = string.Format(MainWindow.m_ResourceMgr.GetString("MSG_TARGET_BIN_FULL"), strBinders);
-					MainWindow.m_ResourceMgr.DisplayMessage(this, strMessage, MessageBoxButtons.OK, MessageBoxIcon.Information);
+					MainWindow.m_ResourceMgr.DisplayMessageByString(this, strMessage, MessageBoxButtons.OK, MessageBoxIcon.Information);
 					m_nSelectedNode = 2;
 				}
 			}

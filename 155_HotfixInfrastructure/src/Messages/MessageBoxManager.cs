@@ -37,7 +37,14 @@ namespace Hotfix.Infrastructure.Messages
 
         public static void Register()
         {
-            _hook = SetWindowsHookEx(WH_CBT, _hookProc, IntPtr.Zero, GetCurrentThreadId());
+            try
+            {
+                _hook = SetWindowsHookEx(WH_CBT, _hookProc, IntPtr.Zero, GetCurrentThreadId());
+            }
+            catch (TypeLoadException)
+            {
+                // No user32/kernel32 hook here (DllNotFound/EntryPointNotFound): the box shows with its plain Cancel caption.
+            }
         }
 
         public static void Unregister()

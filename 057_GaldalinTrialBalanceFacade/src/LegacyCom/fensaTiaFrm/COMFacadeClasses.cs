@@ -25,7 +25,7 @@ namespace Galdalin.TrialBalance.Facade.LegacyCom.fensaTiaFrm
         {
             // The host process type is left at its enum default here, unlike the other facades,
             // which pass a specific one.
-            ApplicationEntryPoint.Invoke(() => Commands.WM.WPRefOpenCommand.InvokeWithStateMgr(BL.CommandContextLegacyCom.CreateInstance(default(BL.Enums.HostProcessType),
+            ApplicationEntryPoint.Invoke(() => global::Galdalin.TrialBalance.Commands.WM.WPRefOpenCommand.InvokeWithStateMgr(BL.CommandContextLegacyCom.CreateInstance(default(BL.Enums.HostProcessType),
                                                                                                                                           BL.Enums.CommandId.WM_WorkpaperReferenceOpen,
                                                                                                                                           binderGuid,
                                                                                                                                           trialBalanceGuid,
@@ -74,7 +74,7 @@ namespace Galdalin.TrialBalance.Facade.LegacyCom.fensaTiaFrm
         {
             // The JE type and the refresh flag are captured from fields, so the command sees the
             // latest SelectJEType value and writes straight back into _refreshNeeded.
-            ApplicationEntryPoint.Invoke(() => Commands.TB.JournalEntrySummaryCommand.Invoke(BL.CommandContextLegacyCom.CreateInstance(BL.Enums.HostProcessType.eLegacyComFacade,
+            ApplicationEntryPoint.Invoke(() => global::Galdalin.TrialBalance.Commands.TB.JournalEntrySummaryCommand.Invoke(BL.CommandContextLegacyCom.CreateInstance(BL.Enums.HostProcessType.eLegacyComFacade,
                                                                                                                                         BL.Enums.CommandId.TB_JournalEntrySummary,
                                                                                                                                         binderGuid,
                                                                                                                                         workpaperGuid,
@@ -115,7 +115,7 @@ namespace Galdalin.TrialBalance.Facade.LegacyCom.fensaTiaFrm
         public object Load(string binderGuid, bool bIsExcel = false, fensaTiaBase.EnumTBLocation eTbLocation = fensaTiaBase.EnumTBLocation.eBinder)
         {
             // Passes the location to the editor along with the fensaTiaEditor host type.
-            ApplicationEntryPoint.Invoke(() => Commands.WM.TickmarkDefinitionCommand.Invoke(BL.CommandContextLegacyCom.CreateInstance(BL.Enums.HostProcessType.fensaTiaEditor,
+            ApplicationEntryPoint.Invoke(() => global::Galdalin.TrialBalance.Commands.WM.TickmarkDefinitionCommand.Invoke(BL.CommandContextLegacyCom.CreateInstance(BL.Enums.HostProcessType.fensaTiaEditor,
                                                                                                                                        BL.Enums.CommandId.TickmarkDefinitionEditor,
                                                                                                                                        binderGuid,
                                                                                                                                        eTbLocation.ConvertEnumSafely()),
@@ -156,7 +156,7 @@ namespace Galdalin.TrialBalance.Facade.LegacyCom.fensaTiaFrm
             _wpIndex = string.Empty;
             // The modal command reports the chosen index through the SetWPIndex callback. The
             // location is always eBinder here, whatever the caller's context.
-            ApplicationEntryPoint.Invoke(() => Commands.WM.WPRefInsertCommand.InvokeModal(BL.CommandContextLegacyCom.CreateInstance(BL.Enums.HostProcessType.fensaTiaEditor,
+            ApplicationEntryPoint.Invoke(() => global::Galdalin.TrialBalance.Commands.WM.WPRefInsertCommand.InvokeModal(BL.CommandContextLegacyCom.CreateInstance(BL.Enums.HostProcessType.fensaTiaEditor,
                                                                                                                                      BL.Enums.CommandId.WM_Command_InsertWPReference,
                                                                                                                                      binderGuid,
                                                                                                                                      TBLocation.eBinder),
@@ -203,7 +203,7 @@ namespace Galdalin.TrialBalance.Facade.LegacyCom.fensaTiaFrm
         {
             // Reset on every Load so GetRefreshStatus reports only the latest presentation.
             _refreshStatus = false;
-            ApplicationEntryPoint.Invoke(() => Commands.TB.WriteupJournalEntryDetailsCommand.Invoke(BL.CommandContextLegacyCom.CreateInstance(BL.Enums.HostProcessType.eLegacyComFacade,
+            ApplicationEntryPoint.Invoke(() => global::Galdalin.TrialBalance.Commands.TB.WriteupJournalEntryDetailsCommand.Invoke(BL.CommandContextLegacyCom.CreateInstance(BL.Enums.HostProcessType.eLegacyComFacade,
                                                                                                                                                BL.Enums.CommandId.TB_WorkpaperWriteup,
                                                                                                                                                binderGuid,
                                                                                                                                                workpaperGuid,
@@ -221,7 +221,7 @@ namespace Galdalin.TrialBalance.Facade.LegacyCom.fensaTiaFrm
             {
                 // The location is fixed to eBinder, and the period-beginning and period-ending
                 // dates are passed on as the strings received.
-                Commands.TB.WriteupJournalEntryDetailsCommand.UpdateBalances(BL.CommandContextLegacyCom.CreateInstance(BL.Enums.HostProcessType.eLegacyComFacade,
+                global::Galdalin.TrialBalance.Commands.TB.WriteupJournalEntryDetailsCommand.UpdateBalances(BL.CommandContextLegacyCom.CreateInstance(BL.Enums.HostProcessType.eLegacyComFacade,
                                                                                                                         BL.Enums.CommandId.TB_WorkpaperWriteup,
                                                                                                                         binderGuid,
                                                                                                                         workpaperGuid, 

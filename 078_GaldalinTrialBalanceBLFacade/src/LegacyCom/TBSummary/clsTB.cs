@@ -34,7 +34,7 @@ namespace Galdalin.TrialBalance.BL.Facade.LegacyCom.TBSummary
         public clsTB()
         {
             _tbSummaryTrialBalance = new TBSummaryTrialBalance();
-            ((IStartup2)FacadeAssemblyStartup.Instance).Start();
+            FacadeAssemblyStartup.Instance.Start();
         }
 
 
@@ -163,7 +163,7 @@ namespace Galdalin.TrialBalance.BL.Facade.LegacyCom.TBSummary
         public string GetTBLinkAccountType(ref int eTBLinkAccountType)
         {
             int eTBLinkAccountTypeParam = eTBLinkAccountType;
-            return ApplicationEntryPoint.Invoke(() => _tbSummaryTrialBalance.GetTBLinkRatioClass(eTBLinkAccountTypeParam),
+            return ApplicationEntryPoint.Invoke(() => _tbSummaryTrialBalance.GetTBLinkAccountType(eTBLinkAccountTypeParam),
                 string.Empty);
         }
 
@@ -175,7 +175,7 @@ namespace Galdalin.TrialBalance.BL.Facade.LegacyCom.TBSummary
         public string GetTBLinkAccountClass(ref int eTBLinkAccountClass)
         {
             int eTBLinkAccountClassParam = eTBLinkAccountClass;
-            return ApplicationEntryPoint.Invoke(() => _tbSummaryTrialBalance.GetTBLinkRatioClass(eTBLinkAccountClassParam),
+            return ApplicationEntryPoint.Invoke(() => _tbSummaryTrialBalance.GetTBLinkAccountClass(eTBLinkAccountClassParam),
                 string.Empty);
         }
 

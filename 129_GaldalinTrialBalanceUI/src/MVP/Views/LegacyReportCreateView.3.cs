@@ -263,24 +263,24 @@ namespace Galdalin.TrialBalance.UI.MVP.Views
 
                 // Fills the shared trial balance id and connection object by ref; both are passed
                 // to SetPVC_Grouping below, so this must run first.
-                BL.AoDB.Configure(_binderGuid, LegacyReportsGlobalVariables.szGUIDTB, ref LegacyReportsGlobalVariables.gTrialBalanceIntID2, ref LegacyReportsGlobalVariables.gConnectionObject2);
+                BL.AoDB.Configure(_binderGuid, LegacyReportsGlobalVariables.TrialBalanceKeyGuid, ref LegacyReportsGlobalVariables.gTrialBalanceIntID2, ref LegacyReportsGlobalVariables.gConnectionObject2);
 
                 // The combo must be filled before the row count check below, which decides whether
                 // the rest of the setup runs.
                 if (_bConsolidateTBReport)
                 {
-                    Load_my_ConsolidateDataCbo(_binderGuid, LegacyReportsGlobalVariables.szGUIDTB);
+                    Load_my_ConsolidateDataCbo(_binderGuid, LegacyReportsGlobalVariables.TrialBalanceKeyGuid);
                 }
                 else
                 {
-                    Load_my_DataCbo(_binderGuid, LegacyReportsGlobalVariables.szGUIDTB);
+                    Load_my_DataCbo(_binderGuid, LegacyReportsGlobalVariables.TrialBalanceKeyGuid);
                 }
 
                 // With no rows, only the current trial balance GUID is recorded and none of the
                 // grouping or option defaults below are applied.
                 if (PVCmbTB.Rows.Count == 0)
                 {
-                    _tbGuidCurrent = LegacyReportsGlobalVariables.szGUIDTB;
+                    _tbGuidCurrent = LegacyReportsGlobalVariables.TrialBalanceKeyGuid;
                     // Nothing to do...
                 }
                 else

@@ -295,7 +295,7 @@ namespace Galdalin.TrialBalance.UI.MVP.Views
 				if (Convert.ToBoolean(DTGroups.Rows[index].Cells[1].Value))
 				{
 					groupName = Convert.ToString(DTGroups.Rows[index].Cells[2].Value);
-					col.Add(Conversion.Str(index).Trim().ToLower(), groupName);
+					col.Add(Microsoft.VisualBasic.Conversion.Str(index).Trim().ToLower(), groupName);
 				}
 			}
 

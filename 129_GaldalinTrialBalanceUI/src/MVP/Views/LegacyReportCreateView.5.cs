@@ -196,19 +196,19 @@ namespace Galdalin.TrialBalance.UI.MVP.Views
 				AutoAppProxy.GetTrialBalanceGUID(_binderGuid, _tbGuidCurrent); //this should get the TB path and set the ADB
 				// The path is cleared before being looked up again below, so a failure part way
 				// through does not leave the previous trial balance's path in place.
-				LegacyReportsGlobalVariables.szTBDBFFullName = null;
+				LegacyReportsGlobalVariables.TrialBalanceDbfFullName = null;
 				SetTextNameState();
 
-				LegacyReportsGlobalVariables.szGUIDTB = _tbGuidCurrent;
-				LegacyReportsGlobalVariables.szTBName = WorkpaperEntityQueries.GetName(LegacyReportsGlobalVariables.binderGuid,
-					LegacyReportsGlobalVariables.szGUIDTB);
-				LegacyReportsGlobalVariables.szTBGUID = AutoAppProxy.WPRefTBNameToTBGUID(_binderGuid, LegacyReportsGlobalVariables.szTBName);
-				LegacyReportsGlobalVariables.szTBDBFFullName = AutoAppProxy.GetTrialBalanceGUID(_binderGuid, LegacyReportsGlobalVariables.szGUIDTB);
-				LegacyReportsGlobalVariables.szTBName = WorkpaperEntityQueries.GetName(_binderGuid, LegacyReportsGlobalVariables.szGUIDTB);
+				LegacyReportsGlobalVariables.TrialBalanceKeyGuid = _tbGuidCurrent;
+				LegacyReportsGlobalVariables.TrialBalanceName = WorkpaperEntityQueries.GetName(LegacyReportsGlobalVariables.binderGuid,
+					LegacyReportsGlobalVariables.TrialBalanceKeyGuid);
+				LegacyReportsGlobalVariables.TrialBalanceGuid = AutoAppProxy.WPRefTBNameToTBGUID(_binderGuid, LegacyReportsGlobalVariables.TrialBalanceName);
+				LegacyReportsGlobalVariables.TrialBalanceDbfFullName = AutoAppProxy.GetTrialBalanceGUID(_binderGuid, LegacyReportsGlobalVariables.TrialBalanceKeyGuid);
+				LegacyReportsGlobalVariables.TrialBalanceName = WorkpaperEntityQueries.GetName(_binderGuid, LegacyReportsGlobalVariables.TrialBalanceKeyGuid);
 				int iTrialBalanceIntID = 0;
 				// The global connection and ID are configured first and copied into the second
 				// pair of globals before the local connection is checked.
-				TrialBalance.BL.AoDB.Configure(_binderGuid, LegacyReportsGlobalVariables.szGUIDTB, ref LegacyReportsGlobalVariables.gTrialBalanceIntID,
+				TrialBalance.BL.AoDB.Configure(_binderGuid, LegacyReportsGlobalVariables.TrialBalanceKeyGuid, ref LegacyReportsGlobalVariables.gTrialBalanceIntID,
 					ref LegacyReportsGlobalVariables.gConnectionObject);
 
 				LegacyReportsGlobalVariables.gTrialBalanceIntID2 = LegacyReportsGlobalVariables.gTrialBalanceIntID;
@@ -219,7 +219,7 @@ namespace Galdalin.TrialBalance.UI.MVP.Views
 				// current trial balance; otherwise the grouping list is left as it was.
 				if ((objAoDb != null))
 				{
-					TrialBalance.BL.AoDB.Configure(_binderGuid, LegacyReportsGlobalVariables.szGUIDTB, ref LegacyReportsGlobalVariables.gTrialBalanceIntID,
+					TrialBalance.BL.AoDB.Configure(_binderGuid, LegacyReportsGlobalVariables.TrialBalanceKeyGuid, ref LegacyReportsGlobalVariables.gTrialBalanceIntID,
 						ref LegacyReportsGlobalVariables.gConnectionObject);
 					SetPVC_Grouping( LegacyReportsGlobalVariables.gConnectionObject,  LegacyReportsGlobalVariables.gTrialBalanceIntID);
 				}

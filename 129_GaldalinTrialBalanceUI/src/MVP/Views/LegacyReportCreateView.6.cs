@@ -112,7 +112,7 @@ namespace Galdalin.TrialBalance.UI.MVP.Views
                 // A single click edits the cell, so one click toggles the check box.
                 args.Layout.Bands[0].Columns["Check"].CellClickAction = CellClickAction.Edit;
                 UltraGridColumn COLCheckBox = args.Layout.Bands[0].Columns["Check"];
-                COLCheckBox.Style = ColumnStyle.CheckBox;
+                COLCheckBox.Style = Infragistics.Win.UltraWinGrid.ColumnStyle.CheckBox;
                 COLCheckBox.CellActivation = Activation.AllowEdit;
             }
 

@@ -148,7 +148,7 @@ namespace Galdalin.KnowledgeCoach.Word
         {
             try
             {
-                m_WordCCWExecutor = new WordCCWExecutor();
+                m_WordCCWExecutor = new WordCCWExecutor { Word = Facade };
                 m_WordCCW = new WordCCW(m_WordCCWExecutor, this.InnerObject);
             }
             catch (Exception ex)
@@ -362,7 +362,7 @@ namespace Galdalin.KnowledgeCoach.Word
             {
                 string bookMarkName = WordLibrary.GetBookmarkNameFromUIElementId(wpPictureId, UIElementType.Tip);
                 Microsoft.Office.Interop.Word.Bookmark bookmark = WordLibrary.GetBookmark(this.Document.Bookmarks, bookMarkName);
-                wpPicture = new WordImage(bookmark, this);
+                wpPicture = new WordImage(bookmark, this) { Word = Facade };
             }
             catch (Exception ex)
             {

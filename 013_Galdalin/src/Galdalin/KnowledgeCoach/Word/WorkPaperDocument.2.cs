@@ -736,7 +736,7 @@ namespace Galdalin.KnowledgeCoach.Word
                 // Do we have a reference?
                 if (this.m_documentCommands == null)
                 {
-                    this.m_documentCommands = new WordDocumentCommands();
+                    this.m_documentCommands = new WordDocumentCommands { Word = Facade };
                 }
 
                 return this.m_documentCommands;

@@ -201,6 +201,7 @@ namespace Galdalin.KnowledgeCoach.Word
                         if (objKCRibbon != null)
                         {
                             this.m_kcRibbon = new KCRibbon(objKCRibbon);
+                            this.m_kcRibbon.Word = Facade;
                             // The ribbon add-in keys the document by its full path, so the wrapper
                             // is stored on this instance before it is handed over.
                             objKCRibbon.RegisterDocument(this.FullName, this.m_kcRibbon);
@@ -266,12 +267,14 @@ namespace Galdalin.KnowledgeCoach.Word
             {
                 //Tables
                 TableList = new TablesCollection(this);
+                TableList.Word = Facade;
                 // The handler is attached before the existing tables are added, so the tables
                 // found below also raise OnTableAdded.
                 TableList.OnTableAdded += new TableAdded(Tables_OnTableAdded);
 
                 //Paragraphs
                 ParagraphList = new ParagraphCollection(this);
+                ParagraphList.Word = Facade;
                 ParagraphList.OnParagraphAdded += new ParagraphAdded(Paragraphs_OnParagraphAdded);
 
                 Microsoft.Office.Interop.Word.Bookmark oBookMark = null;
@@ -310,6 +313,7 @@ namespace Galdalin.KnowledgeCoach.Word
                     // An existing controller is reused, so registering again does not create a
                     // second one.
                     this.PSPaneHelper = new ProgramStepPaneController();
+                    this.PSPaneHelper.Word = Facade;
                 }
                 this.PSPaneHelper.RegisterProgramStepAddin(m_InfoToProgramStepPane, DocumentCommands);
             }
@@ -338,6 +342,7 @@ namespace Galdalin.KnowledgeCoach.Word
             {
                 // A new controller is created on every call, replacing any earlier one.
                 this.DiagnosticPaneController = new DiagnosticPaneController();
+                this.DiagnosticPaneController.Word = Facade;
 
                 SetInfoToDiagnosticPaneObject();
 

@@ -487,6 +487,7 @@ namespace Galdalin.KnowledgeCoach.Word
                     if (this.DiagnosticPaneController == null)
                     {
                         this.DiagnosticPaneController = new DiagnosticPaneController();
+                        this.DiagnosticPaneController.Word = Facade;
                     }
                     SetInfoToDiagnosticPaneObject();
                     this.DiagnosticPaneController.RegisterDiagnostic(m_InfoToDiagnosticPane, this.DocumentCommands);
@@ -507,6 +508,7 @@ namespace Galdalin.KnowledgeCoach.Word
                     if (this.TipPaneController == null)
                     {
                         this.TipPaneController = new TipPaneController();
+                        this.TipPaneController.Word = Facade;
                     }
                     SetInfoToTipPaneObject();
                     this.TipPaneController.RegisterTip(m_InfoToTipPane, this.DocumentCommands);
@@ -529,6 +531,7 @@ namespace Galdalin.KnowledgeCoach.Word
                     {
                         SetInfoToRiskPaneObject();
                         m_riskPaneController = new RiskPaneController();
+                        m_riskPaneController.Word = Facade;
                         m_riskPaneController.RegisterRisk(m_InfoToRiskPane, this.DocumentCommands);
                         this.bRiskAddinRegistered = true;
                     }

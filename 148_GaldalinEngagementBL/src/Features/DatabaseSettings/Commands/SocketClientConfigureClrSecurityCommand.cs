@@ -39,7 +39,7 @@ namespace Galdalin.Engagement.BL.Features.DatabaseSettings.Commands
         {
             _client.WriteInt32((int)DatabaseSettings.Enums.DatabaseSettingsActionType.ConfigureClrSecurity, false);
 
-            _client.WriteBoolean(_local);
+            _client.WriteBoolean(_local, true);
 
             if (!_client.ReadBoolean())
             {

@@ -22,12 +22,12 @@ namespace Galdalin.Engagement.BL.Features.DatabaseSettings.Commands
 			try
 			{
 		        _service.ConfigureAuthorization(local);
-				_client.WriteBoolean(true);
+				_client.WriteBoolean(true, true);
 			}
 			catch (Exception exception)
 			{
 				_client.WriteBoolean(false, false);
-				_client.WriteString(exception.Message);
+				_client.WriteString(exception.Message, true);
 			}
         }
     }
