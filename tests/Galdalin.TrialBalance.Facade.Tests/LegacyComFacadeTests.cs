@@ -7,15 +7,21 @@ using Xunit;
 
 public class LegacyComFacadeTests
 {
+    // The same install folder as the other facade tests: the AOPTX data context reads its path once per process.
+    public LegacyComFacadeTests() { new OfficeFacadeEntryTests(); }
+
     // Created as its COM callers create it: the constructor starts the trial balance code (FacadeAssemblyStartup and
     // the parts it starts, which set the context container the calls run in); the call answers the install folder the
-    // registry holds, or, with none there, its empty fallback once the context stops at the AOPTX database path.
+    // registry holds, or, with none there, its empty fallback once the context stops at the AOPTX database path (and the
+    // facade shows that failure, which is closed here).
     [Fact]
     public void The_option_facade_starts_the_trial_balance_code_and_answers_the_install_folder()
     {
         var facade = new AoOption_ComFacade();
         Assert.NotNull(DelegateInstances.ContextContainerInstanceGetter);
-        Assert.Equal(WmRegistryLocalMachine.ApplicationPath ?? string.Empty, facade.AppPath);
+        string appPath = null;
+        OfficeFacadeEntryTests.Closing(() => appPath = facade.AppPath);
+        Assert.Equal(WmRegistryLocalMachine.ApplicationPath ?? string.Empty, appPath);
     }
 
     // The legacy locations and processes go to the .NET enums and back by name, as the state manager facade hands
