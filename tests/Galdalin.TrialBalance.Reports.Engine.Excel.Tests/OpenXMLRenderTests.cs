@@ -1,6 +1,8 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Collections.Generic;
+using System.Windows.Forms;
 using System.Xml.Linq;
 using DocumentFormat.OpenXml;
 using DocumentFormat.OpenXml.Packaging;
@@ -79,6 +81,55 @@ namespace Galdalin.TrialBalance.Reports.Engine.Excel.Tests
             finally
             {
                 File.Delete(path);
+            }
+        }
+            // A report as the engine (072) outputs it: named after its parameters, one body row tagged "Cash".
+        private static XElement ReportOutput(string name)
+        {
+            XElement output = new ReportInstanceXML().ReportInstanceDoc;
+            output.Add(new XAttribute("name", name));
+            output.Element("layout").Element("reportBody").Element("rows").Add(new XElement("row", new XAttribute("tag", "Cash")));
+            return output;
+        }
+
+        private static XElement Parameters(string name)
+        {
+            return new XElement("report", new XAttribute("name", name), new XAttribute("type", "TBView"), new XElement("parameters"));
+        }
+
+        private static string RenderedRowTag(string path, string sheetName)
+        {
+            using (var doc = SpreadsheetDocument.Open(path, false))
+            {
+                var sheet = (WorksheetPart)doc.WorkbookPart.GetPartById(doc.WorkbookPart.Workbook.Descendants<Sheet>().Single(x => x.Name == sheetName).Id);
+                Assert.Contains(doc.WorkbookPart.WorkbookStylesPart.Stylesheet.NumberingFormats.Elements<NumberingFormat>(), f => f.NumberFormatId.Value == 49);
+                return sheet.Worksheet.Descendants<Cell>().Single(c => c.CellReference == "A1").InnerText;
+            }
+        }
+
+        // 034 renders a TB report into the "Report" template, and a TB view's five reports into the "TBViewWorkPaper"
+        // template's sheets by name; both add the TB number formats to the template's list first (a failure shows a box).
+        [Fact]
+        public void TBReportsAndViewsAreRenderedIntoTheShippedTemplates()
+        {
+            string report = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".xlsx");
+            string view = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".xlsx");
+            var closer = new Timer { Interval = 200 };
+            closer.Tick += (s, e) => { foreach (Form f in Application.OpenForms.Cast<Form>().ToList()) f.Close(); };
+            closer.Start();
+            try
+            {
+                new OpenXMLRender().RenderReport(report, null, ReportOutput("TB Report"), Parameters("TB Report"));
+                new OpenXMLRender().RenderWorkpaper(view, null, new List<XElement> { ReportOutput("Fund Group Summary") }, new List<XElement> { Parameters("Fund Group Summary") });
+
+                Assert.Equal("Cash", RenderedRowTag(report, "TB Report"));
+                Assert.Equal("Cash", RenderedRowTag(view, "Fund Group Summary"));
+            }
+            finally
+            {
+                closer.Stop();
+                File.Delete(report);
+                File.Delete(view);
             }
         }
     }

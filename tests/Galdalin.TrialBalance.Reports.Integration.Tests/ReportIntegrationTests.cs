@@ -1,10 +1,15 @@
 using System;
+using System.Collections.Generic;
+using System.Data;
 using System.IO;
+using System.Xml.Linq;
 using DocumentFormat.OpenXml;
 using DocumentFormat.OpenXml.CustomProperties;
 using DocumentFormat.OpenXml.Packaging;
 using DocumentFormat.OpenXml.Spreadsheet;
 using DocumentFormat.OpenXml.VariantTypes;
+using Galdalin.TrialBalance.Reports.Interfaces;
+using Galdalin.TrialBalance.Reports.Resources;
 using Xunit;
 
 namespace Galdalin.TrialBalance.Reports.Integration.Tests
@@ -49,6 +54,39 @@ namespace Galdalin.TrialBalance.Reports.Integration.Tests
                 File.Delete(unmarked);
                 File.Delete(plain);
             }
+        }
+            // Stands where SQL Server answers: the engine data (007) opens its connection when handed the report's parameters.
+        private class NoDatabase : IDataSource
+        {
+            public XElement Parameters;
+            public void SetReportParameters(XElement reportParams) { Parameters = reportParams; throw new InvalidOperationException("no database"); }
+            public void Reset() { }
+            public void LoadDataSets() { }
+            public XElement GetAllDataSetsXML() { return null; }
+            public Dictionary<string, DataSet> GetAllDataSets() { return null; }
+            public object ResolveBindingExpressionAndGetData(string bindingExpression, DataRow currentRow) { return null; }
+            public void BuildSumDataTable(DataTable dataTable) { }
+            public object ExecuteFunction(string functionName, object[] parameter, DataRow currentRow) { return null; }
+            public string GetValue(DataRow dataRow, string columnName) { return null; }
+            public void ResetSumVariableValue(DataRow dataRow) { }
+            public void AddToSumVariable(DataRow currentDataRow, DataRow sumVariableRow) { }
+        }
+
+        // CreateEmptyReport hands the library's definitions and style to the workpaper manager (034), which reads the
+        // definitions' version onto the report's parameters before it asks the data for them.
+        [Fact]
+        public void AnEmptyReportGoesPastTheShippedDefinitionsToItsData()
+        {
+            var data = new NoDatabase();
+            string path = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".xlsx");
+
+            var stop = Assert.Throws<InvalidOperationException>(() => ExcelWorkpaperManager.ExcelWorkpaperManager.CreateEmptyWorkpaper(path,
+                ResourceHelper.GetString("Report_Definitions"),
+                "<report type=\"TBReport\"><parameters><parameter name=\"rptdefnname\" value=\"TB REPORT\" /></parameters></report>",
+                ResourceHelper.GetStream("Report_Style_Templates"), data));
+
+            Assert.Equal("no database", stop.Message);
+            Assert.NotNull(data.Parameters.Attribute("version"));
         }
     }
 }
