@@ -153,4 +153,19 @@ namespace Galdalin.Ribbon.Common.Tests
             Assert.Equal("Tick_" + gallery + "_0", ribbon.Callback("GetTickMarkItemID", gallery, 0));
         }
     }
+
+    public class MessageBoxWithMoreInfoTests
+    {
+        // The knowledge-coach error box (a pane that cannot register, a paused refresh) is built from its resources
+        // and shows the caller's message and details.
+        [Fact]
+        public void TheBoxIsBuiltWithTheMessageAndItsDetails()
+        {
+            using (var box = new MessageBoxWithMoreInfo("The pane could not be added.", "Details"))
+            {
+                Assert.Equal("The pane could not be added.", box.Controls.Find("lblSecondaryMessage", true)[0].Text);
+                Assert.Equal("Details", box.Controls.Find("txtMoreInfo", true)[0].Text);
+            }
+        }
+    }
 }
