@@ -8,7 +8,7 @@ using Xunit;
 public class LegacyComFacadeTests
 {
     // The same install folder as the other facade tests: the AOPTX data context reads its path once per process.
-    public LegacyComFacadeTests() { new OfficeFacadeEntryTests(); }
+    public LegacyComFacadeTests() { OfficeFacadeEntryTests.SetInstallFolder(); }
 
     // Created as its COM callers create it: the constructor starts the trial balance code (FacadeAssemblyStartup and
     // the parts it starts, which set the context container the calls run in); the call answers the install folder the

@@ -45,7 +45,9 @@ internal class Host : RealProxy
 public class OfficeFacadeEntryTests
 {
     // An install folder, so that the trial balance context the calls run in can be made (its AOPTX database path).
-    public OfficeFacadeEntryTests()
+    public OfficeFacadeEntryTests() { SetInstallFolder(); }
+
+    internal static void SetInstallFolder()
     {
         typeof(Galdalin.Engagement.Common.WmRegistryLocalMachine).GetProperty("ApplicationPath").SetValue(null, System.IO.Path.GetTempPath());
     }
