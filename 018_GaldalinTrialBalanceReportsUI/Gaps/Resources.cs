@@ -1,6 +1,6 @@
 // Properties.Resources: the designer class of 018's Resources.resx (the images of the setup pages' buttons); the
 // class is not in the tree. It reads the embedded resource "Galdalin.TrialBalance.Reports.UI.Properties.Resources"
-// as the designer would; src/Properties/Resources.resx holds blank images under those names.
+// as the designer would; src/Properties/Resources.resources holds blank images under those names.
 using System.Drawing;
 using System.Globalization;
 using System.Resources;

@@ -17,7 +17,7 @@ namespace DorraVia
         public static string xmlAttrNameWPRollForward = "rollForward";
         public static string xmlAttrNameWPOverwrite = "overwrite";
         public static string xmlAttrNameWPGenerateOption = "responses";
-        public static string xmlAttrNameResponsesDisable = "responsesDisable";
+        public static string xmlAttrNameResponsesDisable = "disableResponses";
         public static string xmlAttrNameCanSetRFOptions = "canSetRFOptions";
         public static string xmlAttrNameCanSetKeepAnswerCommentOptions = "canSetKeepAnswerCommentOptions";
         public static string xmlAttrNameDisableOverwrite = "disableOverwrite";

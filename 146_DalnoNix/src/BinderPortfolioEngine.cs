@@ -579,41 +579,42 @@ namespace DalnoNix
         private void saveBinderIndexResources()
         {
             DirectoryInfo imagesDir = PortfolioTempDirectory.CreateSubdirectory("images");
+            // Joined with Path.Combine: GDI+ takes the name as given, so a backslash would not reach images off Windows.
 
-            DalnoNix.Resources.ResourceFile1.binder_closed.Save(imagesDir.FullName + "\\finalized_binder.png");
-            DalnoNix.Resources.ResourceFile1.binder_open.Save(imagesDir.FullName + "\\binder.png");
-            DalnoNix.Resources.ResourceFile1.unfiled_workpaper.Save(imagesDir.FullName + "\\unfiled_workpapers.png");
-            DalnoNix.Resources.ResourceFile1.publish_workpapers.Save(imagesDir.FullName + "\\published_workpapers.png");
-            DalnoNix.Resources.ResourceFile1.tab.Save(imagesDir.FullName + "\\tab.png");
-            DalnoNix.Resources.ResourceFile1.PDF_document.Save(imagesDir.FullName + "\\pdf.png");
+            DalnoNix.Resources.ResourceFile1.binder_closed.Save(Path.Combine(imagesDir.FullName, "finalized_binder.png"));
+            DalnoNix.Resources.ResourceFile1.binder_open.Save(Path.Combine(imagesDir.FullName, "binder.png"));
+            DalnoNix.Resources.ResourceFile1.unfiled_workpaper.Save(Path.Combine(imagesDir.FullName, "unfiled_workpapers.png"));
+            DalnoNix.Resources.ResourceFile1.publish_workpapers.Save(Path.Combine(imagesDir.FullName, "published_workpapers.png"));
+            DalnoNix.Resources.ResourceFile1.tab.Save(Path.Combine(imagesDir.FullName, "tab.png"));
+            DalnoNix.Resources.ResourceFile1.PDF_document.Save(Path.Combine(imagesDir.FullName, "pdf.png"));
 
-            DalnoNix.Resources.ResourceFile1.locked.Save(imagesDir.FullName + "\\locked.png");
-            DalnoNix.Resources.ResourceFile1.Frozen.Save(imagesDir.FullName + "\\frozen.png");
-            DalnoNix.Resources.ResourceFile1.notes.Save(imagesDir.FullName + "\\notes.png");
-            DalnoNix.Resources.ResourceFile1.modified.Save(imagesDir.FullName + "\\modified.png");
-            DalnoNix.Resources.ResourceFile1.prepared.Save(imagesDir.FullName + "\\prepared.png");
-            DalnoNix.Resources.ResourceFile1.reviewed.Save(imagesDir.FullName + "\\reviewed.png");
+            DalnoNix.Resources.ResourceFile1.locked.Save(Path.Combine(imagesDir.FullName, "locked.png"));
+            DalnoNix.Resources.ResourceFile1.Frozen.Save(Path.Combine(imagesDir.FullName, "frozen.png"));
+            DalnoNix.Resources.ResourceFile1.notes.Save(Path.Combine(imagesDir.FullName, "notes.png"));
+            DalnoNix.Resources.ResourceFile1.modified.Save(Path.Combine(imagesDir.FullName, "modified.png"));
+            DalnoNix.Resources.ResourceFile1.prepared.Save(Path.Combine(imagesDir.FullName, "prepared.png"));
+            DalnoNix.Resources.ResourceFile1.reviewed.Save(Path.Combine(imagesDir.FullName, "reviewed.png"));
 
-            DalnoNix.Resources.ResourceFile1.reviewed2nd.Save(imagesDir.FullName + "\\reviewed2nd.png");
-            DalnoNix.Resources.ResourceFile1.reviewed3rd.Save(imagesDir.FullName + "\\reviewed3rd.png");
-            DalnoNix.Resources.ResourceFile1.reviewed4th.Save(imagesDir.FullName + "\\reviewed4th.png");
-            DalnoNix.Resources.ResourceFile1.current_editor.Save(imagesDir.FullName + "\\current_editor.png");
-            DalnoNix.Resources.ResourceFile1.assigned_to.Save(imagesDir.FullName + "\\assigned_to.png");
+            DalnoNix.Resources.ResourceFile1.reviewed2nd.Save(Path.Combine(imagesDir.FullName, "reviewed2nd.png"));
+            DalnoNix.Resources.ResourceFile1.reviewed3rd.Save(Path.Combine(imagesDir.FullName, "reviewed3rd.png"));
+            DalnoNix.Resources.ResourceFile1.reviewed4th.Save(Path.Combine(imagesDir.FullName, "reviewed4th.png"));
+            DalnoNix.Resources.ResourceFile1.current_editor.Save(Path.Combine(imagesDir.FullName, "current_editor.png"));
+            DalnoNix.Resources.ResourceFile1.assigned_to.Save(Path.Combine(imagesDir.FullName, "assigned_to.png"));
 
-            DalnoNix.Resources.ResourceFile1.noteNextPeriod.Save(imagesDir.FullName + "\\noteNextPeriod.png");
-            DalnoNix.Resources.ResourceFile1.noteOpen.Save(imagesDir.FullName + "\\noteOpen.png");
-            DalnoNix.Resources.ResourceFile1.noteTeam.Save(imagesDir.FullName + "\\noteTeam.png");
-            DalnoNix.Resources.ResourceFile1.noteReply.Save(imagesDir.FullName + "\\noteReply.png");
+            DalnoNix.Resources.ResourceFile1.noteNextPeriod.Save(Path.Combine(imagesDir.FullName, "noteNextPeriod.png"));
+            DalnoNix.Resources.ResourceFile1.noteOpen.Save(Path.Combine(imagesDir.FullName, "noteOpen.png"));
+            DalnoNix.Resources.ResourceFile1.noteTeam.Save(Path.Combine(imagesDir.FullName, "noteTeam.png"));
+            DalnoNix.Resources.ResourceFile1.noteReply.Save(Path.Combine(imagesDir.FullName, "noteReply.png"));
 
-            DalnoNix.Resources.ResourceFile1.node.Save(imagesDir.FullName + "\\node.png");
-            DalnoNix.Resources.ResourceFile1.lastNode.Save(imagesDir.FullName + "\\lastNode.png");
-            DalnoNix.Resources.ResourceFile1.plus.Save(imagesDir.FullName + "\\plus.png");
-            DalnoNix.Resources.ResourceFile1.lastNodePlus.Save(imagesDir.FullName + "\\lastNodePlus.png");
-            DalnoNix.Resources.ResourceFile1.minus.Save(imagesDir.FullName + "\\minus.png");
-            DalnoNix.Resources.ResourceFile1.lastNodeMinus.Save(imagesDir.FullName + "\\lastNodeMinus.png");
+            DalnoNix.Resources.ResourceFile1.node.Save(Path.Combine(imagesDir.FullName, "node.png"));
+            DalnoNix.Resources.ResourceFile1.lastNode.Save(Path.Combine(imagesDir.FullName, "lastNode.png"));
+            DalnoNix.Resources.ResourceFile1.plus.Save(Path.Combine(imagesDir.FullName, "plus.png"));
+            DalnoNix.Resources.ResourceFile1.lastNodePlus.Save(Path.Combine(imagesDir.FullName, "lastNodePlus.png"));
+            DalnoNix.Resources.ResourceFile1.minus.Save(Path.Combine(imagesDir.FullName, "minus.png"));
+            DalnoNix.Resources.ResourceFile1.lastNodeMinus.Save(Path.Combine(imagesDir.FullName, "lastNodeMinus.png"));
 
-            DalnoNix.Resources.ResourceFile1.line.Save(imagesDir.FullName + "\\line.png");
-            DalnoNix.Resources.ResourceFile1.noline.Save(imagesDir.FullName + "\\noline.png");
+            DalnoNix.Resources.ResourceFile1.line.Save(Path.Combine(imagesDir.FullName, "line.png"));
+            DalnoNix.Resources.ResourceFile1.noline.Save(Path.Combine(imagesDir.FullName, "noline.png"));
 
         }
 

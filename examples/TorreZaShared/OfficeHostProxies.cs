@@ -18,6 +18,9 @@ namespace TorreZaHosts
         /// <summary>The Office program the proxies stand for, printed before each call.</summary>
         public static string HostName;
 
+        /// <summary>What the Office program keeps for a property that is set (by default, the value set).</summary>
+        public static Func<string, object, object> OnSet = (name, value) => value;
+
         private Fake(Type type) : base(type) { this.type = type; }
 
         public static T Make<T>(params object[] namesAndValues)
@@ -54,7 +57,7 @@ namespace TorreZaHosts
             else if (call.MethodName == "GetEnumerator")
                 result = ((object[])(values.ContainsKey("Items") ? values["Items"] : new object[0])).GetEnumerator();
             else if (call.MethodName.StartsWith("set_") && call.ArgCount == 1)
-                values[call.MethodName.Substring(4)] = call.Args[0];
+                values[call.MethodName.Substring(4)] = OnSet(call.MethodName.Substring(4), call.Args[0]);
             else if (call.MethodName == "GetType")
                 result = type;
             Type returnType = ((System.Reflection.MethodInfo)call.MethodBase).ReturnType;

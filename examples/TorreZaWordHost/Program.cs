@@ -45,6 +45,8 @@ namespace TorreZaWordHost
         public static int Main(string[] args)
         {
             Fake.HostName = "Word";
+            // As Word: a template attached by its path is kept as the template.
+            Fake.OnSet = (name, value) => name == "AttachedTemplate" && value is string ? Fake.Make<Word.Template>("FullName", value, "Saved", true) : value;
             OfficeHostExamples.DialogCloser.Start();
             string path = Path.GetFullPath(args.Length > 0 ? args[0] : "Workpaper.doc");
             var application = Fake.Make<Word.Application>("Version", "11.0", "UserName", Environment.UserName, "ScreenUpdating", true);

@@ -1,3 +1,7 @@
+using System.Collections.Generic;
+using System.Data;
+using System.Linq;
+using System.Windows.Forms;
 using DorraVia.InsertMultipleWPsLib;
 using Xunit;
 
@@ -31,6 +35,35 @@ namespace DorraVia.Tests
             {
                 Assert.NotNull(((System.Windows.Forms.Label)dialog.Controls.Find("_helpIconLabel", true)[0]).Image);
             }
+        }
+
+        // Two workpapers in the old XML form (no option elements) and one in the new form (KeepProgramSteps), shown as
+        // the call shows them: the grid reads them through the part's data-set schema, one row each; its load then
+        // stops at the binder's tabs (no SQL Server here), whose failure is the one box shown, and closes the dialog.
+        [Fact]
+        public void TheDialogsGridHoldsOneRowPerSelectedWorkpaperInEitherXmlForm()
+        {
+            var xml = new System.Xml.XmlDocument();
+            xml.LoadXml("<selectedWorkpapers>" +
+                "<selectedWP wpDotExt=\".docx\"><wpIndex>A1</wpIndex><workpaperName>Cash</workpaperName><rollForward>0</rollForward><workpaperType>2</workpaperType></selectedWP>" +
+                "<selectedWP wpDotExt=\".xlsx\"><wpIndex>B1</wpIndex><workpaperName>Receivables</workpaperName><rollForward>1</rollForward><workpaperType>2</workpaperType></selectedWP>" +
+                "<selectedWP wpDotExt=\".docx\"><wpIndex>C1</wpIndex><workpaperName>Planning</workpaperName><rollForward>5</rollForward><workpaperType>2000</workpaperType><KeepProgramSteps>true</KeepProgramSteps></selectedWP>" +
+                "</selectedWorkpapers>");
+            var boxes = new List<string>();
+            var closer = new Timer { Interval = 500 };
+            closer.Tick += (s, e) => { foreach (var f in Application.OpenForms.Cast<Form>().Where(w => !(w is MultipleGrid)).ToList()) { boxes.Add(f.Text); f.Close(); } };
+
+            using (var dialog = new MultipleGrid(xml, "{11111111-1111-1111-1111-111111111111}", "{22222222-2222-2222-2222-222222222222}", "/tmp"))
+            {
+                closer.Start();
+                Assert.Equal(DialogResult.Cancel, dialog.ShowDialog());
+                closer.Stop();
+
+                var grid = (DevExpress.XtraGrid.GridControl)dialog.Controls.Find("gridControlSelectedWPs", true)[0];
+                Assert.Equal(new[] { "A1 Cash", "B1 Receivables", "C1 Planning" },
+                             ((DataTable)grid.DataSource).Rows.Cast<DataRow>().Select(r => r["wpIndex"] + " " + r["workpaperName"]));
+            }
+            Assert.Single(boxes);
         }
     }
 }

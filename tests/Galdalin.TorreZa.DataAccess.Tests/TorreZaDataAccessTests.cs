@@ -111,5 +111,13 @@ namespace Galdalin.TorreZa.DataAccess.Tests
             Assert.NotEqual(Guid.Empty, new Guid(b.GetAttribute("guid")));
             Assert.Equal(b.GetAttribute("guid").ToUpper(), b.GetAttribute("guid"));
         }
+
+        [Fact]
+        public void Taxonomy_ShippedBesideTheLibrary_Loads_AsTheWordWorkpaperLoadsIt()
+        {
+            string taxonomy = Path.Combine(Path.GetDirectoryName(typeof(KtDataAccess).Assembly.Location), "Galdalin.TorreZa.Taxonomy.xml");
+
+            Assert.True(new KtDataAccess(taxonomy, "wp.doc", null, "").TaxonomyDataLoaded);
+        }
     }
 }
