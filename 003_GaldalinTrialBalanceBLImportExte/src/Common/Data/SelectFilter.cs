@@ -75,11 +75,11 @@ namespace Galdalin.TrialBalance.BL.ImportExternal.Common.Data
 					// Skips the column name plus one character, the "=" written by AddFilter, so
 					// the value starts at its opening quote.
 					str1 = filter.Substring(filter.IndexOf(column) + column.Length +1);
-					// The value ends one character before the next "and", dropping the space in
-					// front of it; a value whose own text holds "and" is cut short there.
-					if(str1.IndexOf("and") > 0)
+					// The value ends at the next " and ", dropping the space in front of it; a
+					// value whose own text holds " and " is cut short there.
+					if(str1.IndexOf(" and ") > 0)
 					{
-						str2 = str1.Substring(0,str1.IndexOf("and")-1);
+						str2 = str1.Substring(0,str1.IndexOf(" and "));
 						// Only the outer quotes are trimmed; doubled quotes inside the value stay
 						// doubled.
 						str2 = str2.Trim(new char[]{'\''});
@@ -107,9 +107,9 @@ namespace Galdalin.TrialBalance.BL.ImportExternal.Common.Data
 			if(pos>-1)
 			{
 				str1 = filter.Substring(filter.IndexOf(column) + column.Length +1);
-				if(str1.IndexOf("and") > 0)
+				if(str1.IndexOf(" and ") > 0)
 				{
-					str2 = str1.Substring(0,str1.IndexOf("and")-1);
+					str2 = str1.Substring(0,str1.IndexOf(" and "));
 					str2 = str2.Trim(new char[]{'\''});
 				}
 				else
@@ -120,15 +120,18 @@ namespace Galdalin.TrialBalance.BL.ImportExternal.Common.Data
 			result[0] = str2;
 			// Searches on from the end of the first value so the second lookup finds the next
 			// occurrence of the column.
-			pos = filter.IndexOf(str2,pos);
-			pos = pos + str2.Length;
-			pos = filter.IndexOf(column, pos);
+			if(pos>-1)
+			{
+				pos = filter.IndexOf(str2,pos);
+				pos = pos + str2.Length;
+				pos = filter.IndexOf(column, pos);
+			}
 			if(pos>-1)
 			{
 				str1 = filter.Substring(pos + column.Length +1);
-				if(str1.IndexOf("and") > 0)
+				if(str1.IndexOf(" and ") > 0)
 				{
-					str2 = str1.Substring(0,str1.IndexOf("and")-1);
+					str2 = str1.Substring(0,str1.IndexOf(" and "));
 					str2 = str2.Trim(new char[]{'\''});
 				}
 				else
