@@ -465,7 +465,7 @@ namespace Galdalin.TrialBalance.BL.ImportExternal.Common
                 {
                     using (new ScopeTimer("Transfer group " + groupingList.EngagementGroupingListFullName))
                     {
-                        var rowArray = SqlNativeClientLibrary.SelectRows(this.m_TargetGroupingListTable, "GrpName = '" + groupingList.EngagementGroupingListFullName + "'");
+                        var rowArray = SqlNativeClientLibrary.SelectRows(this.m_TargetGroupingListTable, "GrpName = '" + groupingList.EngagementGroupingListFullName.Replace("'", "''") + "'");
 
                         if (rowArray.Length != 0)
                         {
@@ -481,7 +481,7 @@ namespace Galdalin.TrialBalance.BL.ImportExternal.Common
                                 ncountGroupingLists++;
 
                                 rowArray = SqlNativeClientLibrary.SelectRows(this.m_TargetGroupingListTable,
-                                    "GrpName = '" + groupingList.EngagementGroupingListFullName + "'");
+                                    "GrpName = '" + groupingList.EngagementGroupingListFullName.Replace("'", "''") + "'");
                             }
                             GaldalinTrace.WriteLine("New group name:  " + groupingList.EngagementGroupingListFullName);
                         }
@@ -578,8 +578,8 @@ namespace Galdalin.TrialBalance.BL.ImportExternal.Common
 
                             try
                             {
-                                // A failure here is traced and shown but not rethrown. The
-                                // procedure call below still runs and commits.
+                                // A failure here is traced, shown and rethrown, so the
+                                // procedure call below does not run and nothing is committed.
                                 EngagementDataCommands.BulkInsertFromDataTable("importedBalance",
                                                                              balanceTempTable, columnList,
                                                                              sqlConnection, sqlCommand, sqlTransaction);
@@ -588,6 +588,7 @@ namespace Galdalin.TrialBalance.BL.ImportExternal.Common
                             {
                                 GaldalinTrace.WriteException(ex);
                                 this.ShowCustomMessage(ex.Message, "BulkInsertFromDataTable");
+                                throw;
                             }
 
                             // The stored procedure reads '#importedBalance', a temporary table
@@ -1325,7 +1326,7 @@ namespace Galdalin.TrialBalance.BL.ImportExternal.Common
                     if (groupingList.ShouldConvert())
                     {
                         // Check if grouping list exists
-                        var rowArray = OleDbLibrary.SelectRows(m_TargetGroupingListTable, "GrpName = '" + groupingList.EngagementGroupingListFullName + "'");
+                        var rowArray = OleDbLibrary.SelectRows(m_TargetGroupingListTable, "GrpName = '" + groupingList.EngagementGroupingListFullName.Replace("'", "''") + "'");
 
                         // if it does, start naming the duplicates...
                         if (rowArray.Length != 0)
@@ -1341,7 +1342,7 @@ namespace Galdalin.TrialBalance.BL.ImportExternal.Common
 
                                 // Recheck for existing grouping list
                                 rowArray = OleDbLibrary.SelectRows(m_TargetGroupingListTable,
-                                    "GrpName = '" + groupingList.EngagementGroupingListFullName + "'");
+                                    "GrpName = '" + groupingList.EngagementGroupingListFullName.Replace("'", "''") + "'");
                             }
                         }
 
