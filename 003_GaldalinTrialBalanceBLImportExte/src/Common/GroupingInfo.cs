@@ -69,9 +69,8 @@ namespace Galdalin.TrialBalance.BL.ImportExternal.Common
                 // recurse down to the bottom subgroup and then work up.
                 if (this.FirstSubgroup != null)
                 {
-                    // Only this node's subgroups are descended here; each sibling's subgroups are
-                    // reached when the loop below is not recursing, so siblings' own children are
-                    // not reset by this call.
+                    // Only this node's subgroups are descended here; each later sibling's subgroups are
+                    // reset in the loop below.
                     FirstSubgroup.ResetForNewEntity();
                 }
 
@@ -83,6 +82,10 @@ namespace Galdalin.TrialBalance.BL.ImportExternal.Common
                 {
 
                     currentNode.EngagementGroupingIntId = 0;
+                    if (currentNode != this && currentNode.FirstSubgroup != null)
+                    {
+                        currentNode.FirstSubgroup.ResetForNewEntity();
+                    }
                     currentNode = currentNode.Next;
                 }
 
