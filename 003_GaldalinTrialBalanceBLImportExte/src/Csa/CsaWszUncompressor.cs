@@ -16,8 +16,8 @@ namespace Galdalin.TrialBalance.BL.ImportExternal.Csa
 					return sFile;
 				}
 
-				// The extension match is case-sensitive, so a ".wsz" path is returned unchanged.
-				if (sFile.Substring(sFile.Length - 4, 4).Equals(".WSZ"))
+				// The extension match is case-insensitive, so a ".wsz" path is uncompressed too.
+				if (sFile.Substring(sFile.Length - 4, 4).Equals(".WSZ", StringComparison.OrdinalIgnoreCase))
 				{
 					bool bSuccess = CsiUncmp.UnZipCSAFile(sFile);
 					GaldalinTrace.WriteLine("CSAUnzip.UnZipCSAFile returns: " + bSuccess);
