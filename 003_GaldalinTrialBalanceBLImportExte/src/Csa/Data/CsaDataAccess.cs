@@ -128,6 +128,8 @@ namespace Galdalin.TrialBalance.BL.ImportExternal.Csa.Data
 
             // Initialize the data source
             DataSource = new CSAInfoDataSet();
+            AccountIdList.Clear();
+            _isVisited = false;
 
             // Load the XML containing SQL scripts
             using (var csaScriptDataSet = new CsaScriptDataSet())
