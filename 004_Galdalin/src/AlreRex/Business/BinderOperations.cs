@@ -66,8 +66,8 @@ namespace  AlreRex.Business
 				string strSQL = "";
 
 				// The copy into #Binder with an IDENTITY column gives every binder a sequence
-				// number. The join on MIN(IDCol) then keeps only the first binder of each CFR, so
-				// one folder per CFR is checked instead of every binder. The IF EXISTS drop lets
+				// number. The join on the per-CFR MIN(IDCol) group matches each binder to its CFR,
+				// so every binder's folder is checked. The IF EXISTS drop lets
 				// the scan run again on the same connection.
 				strSQL = "IF EXISTS ( SELECT * FROM tempdb.sys.sysobjects WHERE id = OBJECT_ID('tempdb..#Binder')) "
 					+ "DROP TABLE #Binder "
@@ -80,7 +80,7 @@ namespace  AlreRex.Business
 					+ "inner join ( select " 
 					+ "  MIN(IDCol) as MIN_IDCol, lfrguid from #Binder group by lfrguid "
 					+ ") first_in_cfr "
-					+ " on t.IDCol = first_in_cfr.MIN_IDCol " 
+					+ " on t.lfrguid = first_in_cfr.lfrguid " 
 					+ "where b.Status != 2";
 
 				using ( var timer = new FunctionTimer() )
