@@ -200,9 +200,10 @@ namespace AlreRex.DataAccess
 			{
 				try
 				{
-					// Every call opens a fresh connection through ConnectToDB before running the
-					// command.
-					ConnectToDB();
+					// Outside a transaction, every call opens a fresh connection through ConnectToDB
+					// before running the command; inside one, the transaction's connection is kept.
+					if ( m_Transaction == null )
+						ConnectToDB();
 					try
 					{
 						SqlCommand command1 = new SqlCommand(strSQL, m_Connection);
