@@ -15,9 +15,13 @@ namespace Galdalin.Tracing
 		private uint m_uId = 0;
 		/// <summary>
 		/// Per-thread counters indexed by ManagedThreadId. The array is static and shared by all
-		/// threads, and nothing locks it while it grows or while a slot is incremented.
+		/// threads, and m_oIdLock guards it while it grows and while a slot is incremented.
 		/// </summary>
 		private static uint[] m_uNextIdArray = new uint[2];
+		/// <summary>
+		/// Guards m_uNextIdArray
+		/// </summary>
+		private static readonly object m_oIdLock = new object();
 		/// <summary>
 		/// Trace level of this timer
 		/// </summary>
@@ -70,6 +74,8 @@ namespace Galdalin.Tracing
 			// Set status for disabled timers
 			if ( m_bEnabled )
 			{
+				lock ( m_oIdLock )
+				{
 				// If we run out of thread count...
 				if ( m_uNextIdArray.GetUpperBound(0) < Thread.CurrentThread.ManagedThreadId + 1 )
 				{
@@ -86,6 +92,7 @@ namespace Galdalin.Tracing
 				// IDs count up separately on each thread, so two threads can both hand out ID 0.
 				// The ID is taken before the increment.
 				m_uId = m_uNextIdArray[ Thread.CurrentThread.ManagedThreadId ]++;
+				}
 			}
 			else
 			{
