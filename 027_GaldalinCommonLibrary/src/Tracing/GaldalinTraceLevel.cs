@@ -145,9 +145,8 @@ namespace Galdalin.CommonLibrary.Tracing
         [DebuggerHidden]
         public static void SetTraceLevel(uint uTraceLevel, DateTime dtTraceExpires)
         {
-            // While an expiry is already set, the requested level is replaced by the default
-            // level.
-            if (_traceExpires != DateTime.MinValue)
+            // With no expiry (MinValue), the requested level is replaced by the default level.
+            if (dtTraceExpires == DateTime.MinValue)
             {
                 uTraceLevel = _defaultTraceLevel;
             }

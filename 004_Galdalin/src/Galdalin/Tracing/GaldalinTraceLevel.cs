@@ -134,7 +134,7 @@ namespace Galdalin.Tracing
         /// <param name="dtTraceExpires">when does the new trace level expire?</param>
         public static void SetTraceLevel(uint uTraceLevel, DateTime dtTraceExpires)
         {
-            if (m_dtTraceExpires != DateTime.MinValue)
+            if (dtTraceExpires == DateTime.MinValue)
                 uTraceLevel = m_uDefaultTraceLevel;
 
             m_uCurrentTraceLevel = uTraceLevel;
