@@ -1294,8 +1294,10 @@ namespace KCContentUpdate
             catch (Exception ex)
             {
                 // The outer catch only sees failures outside the per-title catch, such as opening
-                // the connection or parsing the patch XML. The message is shown only when a
-                // transaction was still open at that point.
+                // the connection or parsing the patch XML. Every such failure sets ErrorOccurred
+                // and is logged; the message is shown only when a transaction was still open.
+                PatchExecutor.ErrorOccurred = true;
+                CommonFunctions.LogInfo(ex.Message);
                 if (trans != null)
                 {
                     trans.Rollback();
