@@ -56,6 +56,7 @@ namespace KCContentUpdate
         private void StartUpdate()
         {
             CommonFunctions.StartLog();
+            bool isStarted = false;
             try
             {
 
@@ -65,7 +66,7 @@ namespace KCContentUpdate
                     return;
                 }
                 // Only a service found running is stopped and later restarted.
-                bool isStarted = CommonFunctions.IsEngagementRunning();
+                isStarted = CommonFunctions.IsEngagementRunning();
                 if (isStarted)
                 {
                     CommonFunctions.ShutDownServiceProcess();
@@ -86,9 +87,15 @@ namespace KCContentUpdate
             }
             catch (Exception ex)
             {
-                MessageBox.Show(ex.Message);
+                if (!IsSilent)
+                    MessageBox.Show(ex.Message);
                 CommonFunctions.LogInfo(ex.Message);
                 PatchExecutor.ErrorOccurred = true;
+                if (isStarted)
+                {
+                    CommonFunctions.HostServiceProcess();
+                    CommonFunctions.LogInfo("Host service process");
+                }
             }
             CommonFunctions.EndLog();
         }
