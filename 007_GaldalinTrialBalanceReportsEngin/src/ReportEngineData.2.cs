@@ -308,8 +308,8 @@ namespace Galdalin.TrialBalance.Reports.Engine.Data
                                     SubGroupingIntID = string.Empty;
 
                                 // A line counts as ungrouped here only when both the subgroup and
-                                // the fund id are empty. Unlike the non-fund subgroup case, the
-                                // memo is still consulted for it.
+                                // the fund id are empty. As in the non-fund subgroup case, the
+                                // memo is bypassed for it.
                                 if (string.IsNullOrEmpty(SubGroupingIntID.ToString()) && string.IsNullOrEmpty(fundcharid))
                                     haveNullGrouping = true;                    
                               
@@ -317,7 +317,7 @@ namespace Galdalin.TrialBalance.Reports.Engine.Data
                                 // key such as "12" + "" + "". The "(blank)" substitution below
                                 // affects only the Find.
                                 var key = charid + SubGroupingIntID + fundcharid;
-                                if (LastBalanceAccessedKey == key)
+                                if (LastBalanceAccessedKey == key && !haveNullGrouping)
                                     return LastAccessedBalanceRow;
 
                                 DataSet ds = DataSets["BALANCE"];
@@ -543,10 +543,11 @@ namespace Galdalin.TrialBalance.Reports.Engine.Data
                                 var AccountCharNo = currentRow["AccountCharNo"].ToString();
                                 var fundcharid = currentRow["fundcharid"].ToString();
 
-                                // Although the fund id is part of the Find, the memo key is only
-                                // the account number. The same account under two funds on
-                                // consecutive lines therefore returns the first fund's row.
-                                if (LastBalanceAccessedKey == AccountCharNo)
+                                // The memo key combines the account number and the fund id, so
+                                // the same account under two funds on consecutive lines gets
+                                // each fund's own row.
+                                var key = AccountCharNo + "|" + fundcharid;
+                                if (LastBalanceAccessedKey == key)
                                     return LastAccessedBalanceRow;
 
                                 DataSet ds = DataSets["BALANCE"];
@@ -560,7 +561,7 @@ namespace Galdalin.TrialBalance.Reports.Engine.Data
                                 if (row != null)
                                 {
                                     LastAccessedBalanceRow = row;
-                                    LastBalanceAccessedKey = AccountCharNo;
+                                    LastBalanceAccessedKey = key;
                                 }
                                             
                                 return row;
