@@ -254,9 +254,9 @@ namespace Galdalin.TrialBalance.Reports.Engine.Data
 
                     if (allAccounts != null && allAccounts.Count() > 0)
                     {
-                        // Only the first matching account row is tested, so the result reflects
-                        // that single account even when the fund and group have several accounts.
-                        if (IsZeroBalance(allAccounts.First()))
+                        // Every matching account row is tested, so the result is zero balance
+                        // only when all accounts of the fund and group have zero balance.
+                        if (allAccounts.All(a => IsZeroBalance(a)))
                         {
                             return true;
                         }
