@@ -957,10 +957,9 @@ namespace Galdalin.TrialBalance.Reports.Engine.Data
                     {
                         foreach (ReportColumn reportColumn in this.ReportColumns)
                         {
-                            // Unlike ResetSumVariableValue and BuildSumDataTable, this does not
-                            // skip variance columns. A numeric variance column is summed here too,
-                            // which requires that column to exist in both rows.
-                            if (reportColumn.IsNumericColumn)
+                            // Like ResetSumVariableValue and BuildSumDataTable, this skips
+                            // variance columns, which the sum table does not hold.
+                            if (reportColumn.IsNumericColumn && !reportColumn.IsVarianceColumn)
                             {
 
                                 // Null or non-numeric cells count as 0 on both sides. The sum is
