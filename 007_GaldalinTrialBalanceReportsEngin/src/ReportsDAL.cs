@@ -852,8 +852,7 @@ namespace Galdalin.TrialBalance.Reports.Engine.Data
 
         /// <summary>
         /// The query always returns one row because of MAX. When no mappings exist, that row holds
-        /// DBNull, which ToString turns into an empty string, so Convert.ToInt16 throws instead of
-        /// returning -1.
+        /// DBNull, and -1 is returned.
         /// </summary>
         public Int16 GetMaxBalanceTypePeriodMappingIntID(Int64 tbid)
         {
@@ -889,7 +888,7 @@ namespace Galdalin.TrialBalance.Reports.Engine.Data
                 sqlAdapter.Fill(tableContainer, "BalanceTypePeriodMapping");
                 tables = tableContainer.Tables["BalanceTypePeriodMapping"];
 
-                if (tables.Rows.Count > 0)
+                if (tables.Rows.Count > 0 && tables.Rows[0][0] != DBNull.Value)
                 {
                     // The value goes through ToString and back, and it overflows Int16 above
                     // 32767.
