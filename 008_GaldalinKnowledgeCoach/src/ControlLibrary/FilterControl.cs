@@ -19,6 +19,12 @@ namespace Galdalin.KnowledgeCoach.ControlLibrary
         /// empty list leaves the tree with no nodes at all, not even "Select All".
         /// </summary>
         public OptionDataList OptionList = new OptionDataList();
+
+        /// <summary>
+        /// Set once the form is closing through OK, Cancel or a key, so Deactivate does not apply
+        /// the selection again.
+        /// </summary>
+        private bool isClosing = false;
         public FilterControl()
         {
             try
@@ -302,6 +308,7 @@ namespace Galdalin.KnowledgeCoach.ControlLibrary
         {
             try
             {
+                isClosing = true;
                 this.Close();
             }
             catch (Exception ex)
@@ -407,6 +414,7 @@ namespace Galdalin.KnowledgeCoach.ControlLibrary
                 {
                     OnUpdateItems(outPut);
                 }
+                isClosing = true;
                 Close();
             }
             catch (Exception ex)
@@ -423,7 +431,10 @@ namespace Galdalin.KnowledgeCoach.ControlLibrary
         {
             try
             {
-                FilterClose();
+                if (!isClosing)
+                {
+                    FilterClose();
+                }
             }
             catch (Exception ex)
             {
