@@ -67,9 +67,8 @@ namespace Galdalin.KnowledgeCoach.ControlLibrary
         }
 
         /// <summary>
-        /// SelectedIndex is used as an index into OptionDataList. This holds only while every
-        /// option reaches Items in the same order, since the setter leaves out "Add custom value"
-        /// entries.
+        /// SelectedIndex is mapped to OptionDataList by skipping the "Add custom value" entries,
+        /// which the setter leaves out of Items.
         /// </summary>
         void FloatieComboBox_SelectedIndexChanged(object sender, EventArgs e)
         {
@@ -78,8 +77,9 @@ namespace Galdalin.KnowledgeCoach.ControlLibrary
                 if (OnUpdateFloatieData != null)
                 {
                     //This is very important to ensou the sync of OptionData and Selectedindex
-                    OptionDataList[this.SelectedIndex].IsSelected = true;
-                    OnUpdateFloatieData(OptionDataList[this.SelectedIndex]);
+                    OptionData selectedOption = GetOptionAtItemIndex(this.SelectedIndex);
+                    selectedOption.IsSelected = true;
+                    OnUpdateFloatieData(selectedOption);
                     
                 }
                 
@@ -162,6 +162,18 @@ namespace Galdalin.KnowledgeCoach.ControlLibrary
         #endregion
 
         #region - Private Members -
+        private OptionData GetOptionAtItemIndex(int itemIndex)
+        {
+            foreach (OptionData optionData in OptionDataList)
+            {
+                if (optionData.Text.Trim().ToUpper() != "Add custom value".ToUpper() && itemIndex-- == 0)
+                {
+                    return optionData;
+                }
+            }
+            return null;
+        }
+
         /// <summary>
         /// A null value makes Split throw. The exception is logged and the previous
         /// RecommendedAnswerList is left unchanged.
