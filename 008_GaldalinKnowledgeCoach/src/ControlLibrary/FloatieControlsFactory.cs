@@ -109,15 +109,20 @@ namespace Galdalin.KnowledgeCoach.ControlLibrary
                                 // is shared rather than copied.
                                 optionList.RemoveAt(0);
                             }
-                            // The combo box is built before the trailing link is removed, so that
-                            // link's text is still added as a drop-down item.
-                            controlList.Add(new FloatieComboBox(optionList, recommendedAnswer));
+                            // The trailing link is removed before the combo box is built, so that
+                            // link's text is not added as a drop-down item.
+                            OptionData trailingLink = null;
                             if (optionList[optionList.Count() - 1].ItemType == FlotieItemType.Link)
                             {
-                                optionData = optionList[optionList.Count() - 1];
+                                trailingLink = optionList[optionList.Count() - 1];
+                                optionList.RemoveAt(optionList.Count() - 1);
+                            }
+                            controlList.Add(new FloatieComboBox(optionList, recommendedAnswer));
+                            if (trailingLink != null)
+                            {
+                                optionData = trailingLink;
                                 controlList.Add(GetDummyFillerControl());
                                 controlList.Add(new FlotieLink(optionData, BinderId, TitleId, WorkpaperInstanceId, TableId, RowId, CellId, workPaperData));
-                                optionList.RemoveAt(optionList.Count() - 1);
                             }
                             return controlList;
                         }
