@@ -471,14 +471,15 @@ namespace Galdalin.KnowledgeCoach.ControlLibrary
         {
             try
             {
-                this.Close();
                 // The current entries, with their Index values, and the customized entries deleted
                 // in this session are sent together in one call.
                 ClientServices.AppendAuditArea(BinderID, WorkPaperInstanceID, TableID, RowID, CellID, m_AuditAreaDataList, m_DeleteAuditAreaDataList);
+                this.Close();
             }
             catch (Exception ex)
             {
                 GaldalinTrace.WriteException(ex);
+                MessageBox.Show(ex.Message, ResourceHelper.GetString("Msg_ErrorCaption"));
             }
         }
         #endregion
