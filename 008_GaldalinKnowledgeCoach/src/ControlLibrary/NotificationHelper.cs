@@ -133,6 +133,10 @@ namespace Galdalin.KnowledgeCoach.ControlLibrary
                 {
                     GaldalinTrace.WriteException(ex);                       
                 }
+                finally
+                {
+                    (source as FileSystemWatcher).EnableRaisingEvents = true;
+                }
             }
         }
         /// <summary>
