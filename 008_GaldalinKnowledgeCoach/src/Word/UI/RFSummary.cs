@@ -273,6 +273,7 @@ namespace Galdalin.KnowledgeCoach.Word.UI
             catch (Exception ex)
             {
                 GaldalinTrace.WriteException(ex);
+                SetEnableButtons(true);
             }
         }
 
