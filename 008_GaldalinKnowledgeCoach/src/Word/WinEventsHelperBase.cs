@@ -36,6 +36,9 @@ namespace Galdalin.KnowledgeCoach.Word
         [DllImport("user32.dll", CallingConvention = CallingConvention.Winapi)]
         static extern bool UnhookWindowsHookEx(IntPtr hhk);
 
+        [DllImport("kernel32.dll")]
+        private static extern uint GetCurrentThreadId();
+
         [DllImport("user32.dll", CallingConvention = CallingConvention.Winapi)]
         static extern int CallNextHookEx(IntPtr hhk, int nCode, IntPtr wParam, IntPtr lParam);
 
@@ -80,7 +83,7 @@ namespace Galdalin.KnowledgeCoach.Word
             // OS still calls it.
             foreach (var messagehelpertype in AttachTypes)
             {
-                IntPtr ptr = SetWindowsHookEx(messagehelpertype, attacherproc, (IntPtr)0, (uint)Thread.CurrentThread.ManagedThreadId);
+                IntPtr ptr = SetWindowsHookEx(messagehelpertype, attacherproc, (IntPtr)0, GetCurrentThreadId());
                 attachpointers.Add(ptr);
             }
         }
