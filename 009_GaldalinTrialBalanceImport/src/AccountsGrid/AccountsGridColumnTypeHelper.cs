@@ -39,7 +39,7 @@ namespace Galdalin.TrialBalance.Import.AccountsGrid
         /// <returns>The <see cref="string" />.</returns>
         [ExceptionTrace]
         public static string GetColumnTag(UltraGrid grid, int columnIndex) =>
-            grid.DisplayLayout.Bands[0].Columns[columnIndex].Tag.ToString();
+            grid.DisplayLayout.Bands[0].Columns[columnIndex].Tag?.ToString();
 
         /// <summary>
         /// The GetColumnTag.
