@@ -49,11 +49,11 @@ namespace Galdalin.TrialBalance.Import.AccountsGrid
         private void SetDuplicates()
         {
             // Account numbers are grouped case-insensitively by upper-casing, so "a100" and "A100"
-            // count as duplicates of each other. A null account number in column 0 throws here.
+            // count as duplicates of each other. A null account number in column 0 is grouped as empty.
             _duplicates = _table.Rows
                 .Cast<DataRow>()
                 .AsParallel()
-                .GroupBy(r => r.Field<string>(0).ToUpper())
+                .GroupBy(r => (r.Field<string>(0) ?? string.Empty).ToUpper())
                 .Where(g => g.Count() > 1)
                 .Select(g => new DuplicateAccount(g.Key.ToUpper(), g.Count()))
                 .ToList();
@@ -209,7 +209,7 @@ namespace Galdalin.TrialBalance.Import.AccountsGrid
         {
             foreach (int subgroupTagColumn in subgroupTagColumns.Select(s => s.ColumnIndex))
             {
-                string subgroupCell = cellValues[subgroupTagColumn];
+                string subgroupCell = cellValues[subgroupTagColumn] ?? string.Empty;
                 if (subgroupCell.IsInvalidGroupIndex() > 0)
                 {
                     rowResult.InvalidCells[subgroupTagColumn] = true;
@@ -222,7 +222,7 @@ namespace Galdalin.TrialBalance.Import.AccountsGrid
         {
             foreach (int groupIndex in groupTagColumns.Select(g => g.ColumnIndex))
             {
-                string cellValue = cellValues[groupIndex];
+                string cellValue = cellValues[groupIndex] ?? string.Empty;
 
                 if (cellValue.IsInvalidGroupIndex() > 0)
                 {
@@ -235,7 +235,7 @@ namespace Galdalin.TrialBalance.Import.AccountsGrid
             int fundColumnIndex)
         {
             // With no fund column mapped, an empty string is validated instead.
-            string fundValue = fundColumnIndex != -1 ? cellValues[fundColumnIndex] : string.Empty;
+            string fundValue = fundColumnIndex != -1 ? cellValues[fundColumnIndex] ?? string.Empty : string.Empty;
 
             if (fundValue.Length > 10)
             {
@@ -251,7 +251,7 @@ namespace Galdalin.TrialBalance.Import.AccountsGrid
 
         private void ValidateAccountDescription(List<string> cellValues, AccountsGridValidationRowResult rowResult)
         {
-            string accountDescriptionValue = cellValues[1];
+            string accountDescriptionValue = cellValues[1] ?? string.Empty;
 
             // Over 255 characters sets a separate flag rather than an Invalid cell, so it is
             // reported only when no blank or invalid cell exists in the row.
@@ -268,7 +268,7 @@ namespace Galdalin.TrialBalance.Import.AccountsGrid
 
         private static void ValidateAccountNumber(List<string> cellValues, AccountsGridValidationRowResult rowResult)
         {
-            string accountNumber = cellValues[0];
+            string accountNumber = cellValues[0] ?? string.Empty;
 
             // Over 64 characters sets a separate flag that is surfaced later by SetColumnError,
             // not as an Invalid cell here.
