@@ -78,7 +78,9 @@ namespace Galdalin.TrialBalance.Import.FormImportWizard
                     bool userConfirmation = UserConfirmation.ConfirmRoundingAccountWillBeDeleted();
                     if (userConfirmation)
                     {
+                        var chosenItem = _accountsPage_RoundingAccountComboBox.SelectedItem;
                         ResetNewRoundAccount_AccountsPage();
+                        _accountsPage_RoundingAccountComboBox.SelectedItem = chosenItem;
                     }
                     else
                     {
