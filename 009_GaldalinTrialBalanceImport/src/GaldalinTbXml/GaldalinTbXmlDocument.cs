@@ -228,6 +228,12 @@ namespace Galdalin.TrialBalance.Import.GaldalinTbXml
 
 		void LoadYears()
 		{
+			if (!Accounts.Any())
+			{
+				Years = new List<Year>();
+				return;
+			}
+
 			var yearLabels = LoadYearLabelsFromUnadj();
 
 			// Year indices follow the order of the year-end adjusted periods, and each takes its
@@ -256,8 +262,8 @@ namespace Galdalin.TrialBalance.Import.GaldalinTbXml
 
 		string[] LoadYearLabelsFromUnadj()
 		{
-			// First() throws when no account was loaded, so this runs only after
-			// LoadAccountElements and before the required-element check can report an empty file.
+			// First() throws when no account was loaded, so LoadYears calls this only after
+			// LoadAccountElements and only when an account was found.
 			return Accounts.First().UnadjustedBalances
 				.Where(b => b.PeriodTag == PeriodTypeInfo.Annual.Prefix)
 				.Select(b => b.YearLabel)
