@@ -132,7 +132,7 @@ namespace Galdalin.TrialBalance.Import.Groupings
         {
             // Materialized once, so a lazy sequence is not enumerated twice by the loop and the
             // Any check.
-            var itemslist = items.ToList();
+            var itemslist = items.Where(item => item != null).ToList();
             foreach (ListViewItem item in itemslist)
             {
                 SetExternalGroupingsListViewItemColor(item, UnmappedItemColor);
