@@ -146,7 +146,7 @@ namespace Galdalin.TrialBalance.Import.Helpers
                     {
                         // Only the first column also takes its header into account when sizing.
                         column.PerformAutoResize(
-                            PerformAutoSizeType.None,
+                            PerformAutoSizeType.AllRowsInBand,
                             column.Index == 0);
                     }
                     grid.EndUpdate();
