@@ -220,7 +220,7 @@ namespace Galdalin.TrialBalance.Import.Syvofen
                 {
                     Description = s.Description,
                     ExternalTaxGroupingIndex = s.EngagementTaxSubgroupIdentity.GroupingIndex,
-                    EngagementTaxSubgroupIdentity = int.TryParse(s.EngagementTaxSubgroupIdentity.SubgroupIndex, out var sgi) ? s.EngagementTaxSubgroupIdentity : new GroupingIdentity(s.EngagementTaxSubgroupIdentity.GroupIndex, _replaceSubgroupId[s.EngagementTaxSubgroupIdentity.GroupIndex][s.EngagementTaxSubgroupIdentity.SubgroupIndex])
+                    EngagementTaxSubgroupIdentity = int.TryParse(s.EngagementTaxSubgroupIdentity.SubgroupIndex, out var sgi) ? s.EngagementTaxSubgroupIdentity : new GroupingIdentity(s.EngagementTaxSubgroupIdentity.GroupIndex, _replaceSubgroupId[subgroupIdentities.First(g => g.GroupingIndex == s.ExternalTaxGroupingIndex).GroupIndex][s.EngagementTaxSubgroupIdentity.SubgroupIndex])
                 };
 
                 return sc;
