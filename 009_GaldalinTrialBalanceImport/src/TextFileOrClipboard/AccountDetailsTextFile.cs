@@ -95,10 +95,10 @@ namespace Galdalin.TrialBalance.Import.TextFileOrClipboard
         {
             try
             {
-                // A null fund index drops the fund column entirely, so that row has one column
-                // fewer than rows that carry a fund.
+                // A null fund index leaves the fund column empty, so that row has as many columns
+                // as rows that carry a fund.
                 return string.Format("{0}\t{1}{2}{3}{4}",
-                    accountNumber, accountDescription, fundIndex != null ? "\t" + fundIndex : string.Empty, balances.Aggregate(string.Empty, (s, b) => s + "\t" + b), Environment.NewLine);
+                    accountNumber, accountDescription, "\t" + (fundIndex ?? string.Empty), balances.Aggregate(string.Empty, (s, b) => s + "\t" + b), Environment.NewLine);
             }
             catch (Exception ex)
             {
