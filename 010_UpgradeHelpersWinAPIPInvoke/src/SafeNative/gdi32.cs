@@ -92,7 +92,7 @@ namespace UpgradeHelpers.WinAPI.PInvoke.SafeNative
 				// the destination first.
 				Marshal.StructureToPtr(lpBI, lpBI_ptr, true);
 				
-				IntPtr lpBits_ptr = h.AddrOfPinnedObject();
+				IntPtr lpBits_ptr = new IntPtr(lpBits);
 				
 				result = (UnsafeNative.gdi32.GetDIBits(aHDC, hBitmap, nStartScan, nNumScans, lpBits_ptr, lpBI_ptr, wUsage));
 				
@@ -102,7 +102,7 @@ namespace UpgradeHelpers.WinAPI.PInvoke.SafeNative
 				// This free is not in the finally block, so an exception from the native call
 				// leaves this block allocated.
 				Marshal.FreeHGlobal(lpBI_ptr);
-				lpBits = ((Int16) (Marshal.ReadInt16(lpBits_ptr)));
+				lpBits = ((Int16) (Marshal.ReadInt16(h.AddrOfPinnedObject())));
 				
 			}
 			finally
