@@ -154,12 +154,13 @@ namespace UpgradeHelpers.WinAPI.PInvoke.UnsafeNative
 		public static extern int GetCursorPos(ref POINTAPI lpPoint);
 	
 		/// <summary>
-		/// The object-typed GetDC, GetWindowDC and ReleaseDC overloads return and take values
-		/// marshalled as object rather than as handles; the int overloads carry the handle value
-		/// directly.
+		/// The object-typed GetDC, GetWindowDC and ReleaseDC overloads take and return the handle
+		/// values boxed as object; the int overloads carry the handle value directly.
 		/// </summary>
-		[DllImport("user32.dll", EntryPoint = "GetDC", ExactSpelling = true, CharSet = CharSet.Ansi, SetLastError = true)]
-		public static extern object GetDC(object hwnd);
+		public static object GetDC(object hwnd)
+		{
+			return GetDC(Convert.ToInt32(hwnd));
+		}
 	
 		/// <summary>
 		/// Each DC obtained here must be given back through ReleaseDC with the same window handle.
@@ -193,7 +194,12 @@ namespace UpgradeHelpers.WinAPI.PInvoke.UnsafeNative
 		public static extern int GetWindow(int hwnd, int wCmd);
 	
 		[DllImport("user32.dll", EntryPoint = "GetWindowDC", ExactSpelling = true, CharSet = CharSet.Ansi, SetLastError = true)]
-		public static extern object GetWindowDC(object hwnd);
+		private static extern int GetWindowDCNative(int hwnd);
+	
+		public static object GetWindowDC(object hwnd)
+		{
+			return GetWindowDCNative(Convert.ToInt32(hwnd));
+		}
 	
 		/// <summary>
 		/// Together with SetWindowLong, this reads and writes 32-bit window data such as styles or
@@ -265,8 +271,10 @@ namespace UpgradeHelpers.WinAPI.PInvoke.UnsafeNative
 		[DllImport("user32.dll", EntryPoint = "RegisterClipboardFormatA", ExactSpelling = true, CharSet = CharSet.Ansi, SetLastError = true)]
 		public static extern int RegisterClipboardFormat([MarshalAs(UnmanagedType.VBByRefStr)]ref string lpString);
 	
-		[DllImport("user32.dll", EntryPoint = "ReleaseDC", ExactSpelling = true, CharSet = CharSet.Ansi, SetLastError = true)]
-		public static extern object ReleaseDC(object hwnd, object hDC);
+		public static object ReleaseDC(object hwnd, object hDC)
+		{
+			return ReleaseDC(Convert.ToInt32(hwnd), Convert.ToInt32(hDC));
+		}
 	
 		[DllImport("user32.dll", EntryPoint = "ReleaseDC", ExactSpelling = true, CharSet = CharSet.Ansi, SetLastError = true)]
 		public static extern int ReleaseDC(int hw, int hDC);
@@ -304,7 +312,12 @@ namespace UpgradeHelpers.WinAPI.PInvoke.UnsafeNative
 		public static extern int SetMenu(int hwnd, int hMenu);
 	
 		[DllImport("user32.dll", EntryPoint = "SetMenuDefaultItem", ExactSpelling = true, CharSet = CharSet.Ansi, SetLastError = true)]
-		public static extern object SetMenuDefaultItem(int hMenu, int uItem, int fByPos);
+		private static extern int SetMenuDefaultItemNative(int hMenu, int uItem, int fByPos);
+	
+		public static object SetMenuDefaultItem(int hMenu, int uItem, int fByPos)
+		{
+			return SetMenuDefaultItemNative(hMenu, uItem, fByPos);
+		}
 	
 		[DllImport("user32.dll", EntryPoint = "SetParent", ExactSpelling = true, CharSet = CharSet.Ansi, SetLastError = true)]
 		public static extern int SetParent(int hWndChild, int hWndNewParent);
