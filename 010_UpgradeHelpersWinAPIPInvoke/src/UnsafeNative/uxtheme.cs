@@ -3,7 +3,7 @@ using System.Security;
 namespace UpgradeHelpers.WinAPI.PInvoke.UnsafeNative
 {
     /// <summary>
-    /// SetWindowTheme takes UTF-16 strings, even though the CharSet here is ANSI.
+    /// SetWindowTheme takes UTF-16 strings, so the theme names are passed on as wide strings.
     /// </summary>
     [SuppressUnmanagedCodeSecurity]
     static class uxtheme
@@ -16,11 +16,16 @@ namespace UpgradeHelpers.WinAPI.PInvoke.UnsafeNative
 		public static extern int ActivateWindowTheme(int hwnd, int pszSubAppName = 0, int pszSubIdList = 0);
 
 		/// <summary>
-		/// The same entry point, but taking string arguments passed by reference, so the caller can
+		/// The same entry point, but taking string arguments passed on as wide strings, so the caller can
 		/// hand in theme names to switch visual styles off for the window.
 		/// </summary>
-		[DllImport("UxTheme.dll", EntryPoint = "SetWindowTheme", ExactSpelling = true, CharSet = CharSet.Ansi, SetLastError = true)]
-		public static extern int DeactivateWindowTheme(int hwnd, ref string pszSubAppName, ref string pszSubIdList);
+		public static int DeactivateWindowTheme(int hwnd, ref string pszSubAppName, ref string pszSubIdList)
+		{
+			return SetWindowThemeW(hwnd, pszSubAppName, pszSubIdList);
+		}
+
+		[DllImport("UxTheme.dll", EntryPoint = "SetWindowTheme", ExactSpelling = true, CharSet = CharSet.Unicode, SetLastError = true)]
+		private static extern int SetWindowThemeW(int hwnd, string pszSubAppName, string pszSubIdList);
 	
 		[DllImport("UxTheme.dll", EntryPoint = "IsThemeActive", ExactSpelling = true, CharSet = CharSet.Ansi, SetLastError = true)]
 		public static extern int IsThemeActive();
