@@ -102,16 +102,17 @@ namespace Galdalin.TorreZa.Excel.BusinessLogic
                         // only add if it has changed
                         if (oMetaData.IsDirty == true)
                         {
+                            Microsoft.Office.Core.DocumentProperty oDocumentProperty = null;
                             try
                             {
-                                Microsoft.Office.Core.DocumentProperty oDocumentProperty = properties[oMetaData.PropertyName];
+                                oDocumentProperty = properties[oMetaData.PropertyName];
 
                                 oDocumentProperty.Value = oMetaData.PropertyValue;
                             }
-                            catch (ArgumentException e)
+                            catch (ArgumentException)
                             {
                                 //note this call will change the known enterprise properties
-                                if (string.Compare(e.Source, "office") == 0 && string.Compare(e.Message, "Value does not fall within the expected range.") == 0)
+                                if (oDocumentProperty == null)
                                 {
                                     // String is the fallback when the metadata type matches none
                                     // of the cases below.

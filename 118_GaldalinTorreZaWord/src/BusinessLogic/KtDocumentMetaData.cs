@@ -155,22 +155,21 @@ namespace Galdalin.TorreZa.Word.BusinessLogic
                         // are never touched.
                         if (cpv.IsDirty == true)
                         {
+                            DocumentProperty theProp = null;
                             try
                             {
-                                DocumentProperty theProp = theWPMetaDataForDoc[cpv.PropertyName];
+                                theProp = theWPMetaDataForDoc[cpv.PropertyName];
                                 // Writing to an existing property keeps the type it already has in
                                 // the document. The mapped type below is used only when the
                                 // property has to be created.
                                 theProp.Value = cpv.PropertyValue;
                             }
-                            catch (System.ArgumentException theException)
+                            catch (System.ArgumentException)
                             {
-                                // Only an ArgumentException whose source is "office" and whose
-                                // message is this exact text is taken to mean the property does
-                                // not exist yet. Any other ArgumentException leaves the document
-                                // unchanged for this value, and the loop moves on.
-                                if (String.Compare(theException.Source, "office") == 0 &&
-                                   String.Compare(theException.Message, "Value does not fall within the expected range.") == 0)
+                                // A failed lookup (no property yet) means the property does not
+                                // exist and is created below; an ArgumentException from writing an
+                                // existing property leaves the document unchanged for this value.
+                                if (theProp == null)
                                 {
                                     // If cpv.Type matches none of the cases, this default value is
                                     // passed to Add unchanged.
