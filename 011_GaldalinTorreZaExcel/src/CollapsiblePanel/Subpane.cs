@@ -705,9 +705,8 @@ namespace CollapsiblePanel
         int collapsingControlHeight = this.fullyExpandedHeight;
 
         this.isAutosized = this.AutoSize;
-        // Must run while still expanded, since the AutoSize setter reaches the base only when
-        // expanded.
-        this.AutoSize = false;
+        // Sets the base directly, so the remembered flag survives for Expand to reapply.
+        base.AutoSize = false;
 
         // Collapse the height down to just the title bar...
         if (animate == true)

@@ -614,7 +614,7 @@ namespace CollapsiblePanel
             // AutoSize is turned off before shrinking, or auto sizing would grow the pane back to
             // fit its children; the saved flag is restored on expand.
             isAutosized = AutoSize;
-            AutoSize = false;
+            base.AutoSize = false;
             
             if (animate)
                 while (Height > Font.Height + titlePadding)
