@@ -353,8 +353,7 @@ namespace Galdalin.TorreZa.Excel
                             m_startup.DoInitializeKTDataAccess = true;
                             m_startup.DoSilentValidation = true;
                         }
-
-                        if (KtMutexHelper.IsRepairingSilently(FullName))
+                        else if (KtMutexHelper.IsRepairingSilently(FullName))
                         {
                             m_startup.DoInitCCW = true;
                             m_startup.DoInitializeKTDataAccess = true;

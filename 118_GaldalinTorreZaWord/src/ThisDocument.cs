@@ -3145,9 +3145,8 @@ namespace Galdalin.TorreZa.Word
                     // startup does none of the optional stages.
                     if (!IsFreezingOrUnfreezing)
                     {
-                        // Silent validation adds its flags, and the repair or generate branches
-                        // below can add more. The flags are only ever set to true here, so the
-                        // plans combine.
+                        // Silent validation, silent repair, template generation and normal use
+                        // each have their own plan; only one branch runs.
                         if (KtMutexHelper.IsValidatingSilently(FullName))
                         {
                             m_startup.DoAutomaticRepair = true;
@@ -3157,8 +3156,7 @@ namespace Galdalin.TorreZa.Word
                             m_startup.DoRefreshFromXml = true;
                             m_startup.DoSilentValidation = true;
                         }
-
-                        if (KtMutexHelper.IsRepairingSilently(FullName))
+                        else if (KtMutexHelper.IsRepairingSilently(FullName))
                         {
                             m_startup.DoAttachTemplate = true;
                             m_startup.DoAutomaticRepair = true;
@@ -3174,8 +3172,6 @@ namespace Galdalin.TorreZa.Word
                         else if (KtMutexHelper.IsGeneratingTemplate(FullName))
                         {
                             m_startup.DoAttachTemplate = true;
-                            // Setting this to false here overrides any true set by the validation
-                            // branch above.
                             m_startup.DoAutomaticRepair = false; // let front-end do it
                             m_startup.DoEnsureBookmarks = true;
                             m_startup.DoGenerateTemplate = true;
@@ -3294,7 +3290,7 @@ namespace Galdalin.TorreZa.Word
                 {
                     // Version is parsed as a number, for example "12.0" becomes 12. A version
                     // string that will not parse throws, and then no repagination is planned.
-                    double d = Convert.ToDouble(Application.Version);
+                    double d = Convert.ToDouble(Application.Version, System.Globalization.CultureInfo.InvariantCulture);
 
                     // Template mode only ever plans a forced repagination, and only on Word
                     // versions 12 and later.
