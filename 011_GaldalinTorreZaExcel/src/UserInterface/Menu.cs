@@ -1174,9 +1174,9 @@ namespace Galdalin.TorreZa.Excel.UserInterface
         {
             try
             {
-                // Version is a string such as "12.0" and is parsed with the current culture. Any
+                // Version is a string such as "12.0" and is parsed with the invariant culture. Any
                 // parse failure is traced, and nothing changes.
-                double excelVersion = double.Parse(Globals.ThisWorkbook.ThisApplication.Version);
+                double excelVersion = double.Parse(Globals.ThisWorkbook.ThisApplication.Version, System.Globalization.CultureInfo.InvariantCulture);
 
                 if (excelVersion >= 12.0)
                 {

@@ -955,7 +955,7 @@ namespace Galdalin.TorreZa.Word.UserInterface
             {
                 // The Version string, for example "12.0", is parsed as a number, and 12.0 or
                 // higher passes.
-                if (double.Parse(((Application)Globals.ThisDocument.ThisApplication).Version) >= 12.0)
+                if (double.Parse(((Application)Globals.ThisDocument.ThisApplication).Version, System.Globalization.CultureInfo.InvariantCulture) >= 12.0)
                 {
                     object addInId = ("Galdalin.Ribbon.WordAddIn");
 
