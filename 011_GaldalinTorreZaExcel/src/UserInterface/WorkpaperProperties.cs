@@ -267,7 +267,7 @@ namespace Galdalin.TorreZa.Excel.UserInterface
                             IndustryType != m_WorkpaperPropertiesBL.IndustryType ||
                             EngagementType != m_WorkpaperPropertiesBL.EngagementType ||
                             m_cmbWPSource.Text != m_WorkpaperPropertiesBL.WorkpaperSource ||
-                            m_cmbTitleHelp.SelectedItem.ToString() != m_WorkpaperPropertiesBL.TitleHelp);
+                            Convert.ToString(m_cmbTitleHelp.SelectedItem) != m_WorkpaperPropertiesBL.TitleHelp);
                     }
                     // In any mode other than WorkpaperEditor the controls are never filled, so no
                     // change is ever reported.
