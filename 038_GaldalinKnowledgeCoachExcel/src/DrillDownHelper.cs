@@ -250,7 +250,17 @@ namespace Galdalin.KnowledgeCoach.Excel
                 }
 
                 Microsoft.Office.Interop.Word.Document document = null;
-                var wordApp = GetWordApplication();
+                // Uses the running Word instance only. When no Word is running, no workpaper can be
+                // open, so null is returned without starting Word.
+                Microsoft.Office.Interop.Word.Application wordApp;
+                try
+                {
+                    wordApp = (Microsoft.Office.Interop.Word.Application)Marshal.GetActiveObject("Word.Application");
+                }
+                catch
+                {
+                    return null;
+                }
                 foreach (Microsoft.Office.Interop.Word.Document doc in wordApp.Documents)
                 {
                     var docInstanceId = GetWorkpaperInstanceIdFromDocument(doc);

@@ -219,6 +219,22 @@ namespace Galdalin.KnowledgeCoach.Excel
         }
 
         /// <summary>
+        /// Gets the running Word.Application instance, or null when Word is not running
+        /// </summary>
+        /// <returns></returns>
+        private Microsoft.Office.Interop.Word.Application GetRunningWordApplication()
+        {
+            try
+            {
+                return (Microsoft.Office.Interop.Word.Application)Marshal.GetActiveObject("Word.Application");
+            }
+            catch
+            {
+                return null;
+            }
+        }
+
+        /// <summary>
         /// To get the workpaper instance id from the document
         /// </summary>
         /// <param name="doc"></param>
@@ -277,9 +293,14 @@ namespace Galdalin.KnowledgeCoach.Excel
 
                 //Open the document if already open
                 Microsoft.Office.Interop.Word.Document document = null;
-                // Uses the running or newly created Word instance. If GetWordApplication returns
-                // null, the foreach throws, the exception is logged, and the method returns null.
-                foreach (Microsoft.Office.Interop.Word.Document doc in GetWordApplication().Documents)
+                // Uses the running Word instance only. When no Word is running, no workpaper can be
+                // open, so null is returned without starting Word.
+                Microsoft.Office.Interop.Word.Application wordApplication = GetRunningWordApplication();
+                if (wordApplication == null)
+                {
+                    return null;
+                }
+                foreach (Microsoft.Office.Interop.Word.Document doc in wordApplication.Documents)
                 {
                     //get the unique instance id from doc
                     string workpaperContentId = GetWorkpaperInstanceIdFromDocument(doc);
