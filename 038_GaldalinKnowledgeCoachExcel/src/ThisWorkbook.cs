@@ -348,7 +348,9 @@ namespace Galdalin.KnowledgeCoach.Excel
                         riskDialog = new AddRiskDialog(m_InfoToRiskPane);
                     }
 
+                    riskDialog.OnRiskDrillDown -= new RiskDrillDown(riskDialog_OnRiskDrillDown);
                     riskDialog.OnRiskDrillDown += new RiskDrillDown(riskDialog_OnRiskDrillDown);
+                    riskDialog.addRiskControl.OnRefreshWorkpaper -= new RefreshWorkpaperFromAddIns(RiskControl_OnRefreshWorkpaper);
                     riskDialog.addRiskControl.OnRefreshWorkpaper += new RefreshWorkpaperFromAddIns(RiskControl_OnRefreshWorkpaper);
                     riskDialog.ShowRiskDialog(m_InfoToRiskPane);
 
@@ -433,6 +435,7 @@ namespace Galdalin.KnowledgeCoach.Excel
                     {
                         riskDialog = new AddRiskDialog(m_InfoToRiskPane);
                     }
+                    riskDialog.OnRiskDrillDown -= new RiskDrillDown(riskDialog_OnRiskDrillDown);
                     riskDialog.OnRiskDrillDown += new RiskDrillDown(riskDialog_OnRiskDrillDown);
                     riskDialog.ShowRiskDialog(m_InfoToRiskPane);
                 }

@@ -411,7 +411,9 @@ namespace Galdalin.KnowledgeCoach.VstoFacade
                     {
                         riskDialog = new AddRiskDialog(m_InfoToRiskPane);
                     }
+                    riskDialog.OnRiskDrillDown -= riskDialog_OnRiskDrillDown;
                     riskDialog.OnRiskDrillDown += riskDialog_OnRiskDrillDown;
+                    riskDialog.addRiskControl.OnRefreshWorkpaper -= RiskControl_OnRefreshWorkpaper;
                     riskDialog.addRiskControl.OnRefreshWorkpaper += RiskControl_OnRefreshWorkpaper;
                     riskDialog.ShowRiskDialog(m_InfoToRiskPane);
                 }
@@ -519,6 +521,7 @@ namespace Galdalin.KnowledgeCoach.VstoFacade
                     {
                         riskDialog = new AddRiskDialog(m_InfoToRiskPane);
                     }
+                    riskDialog.OnRiskDrillDown -= riskDialog_OnRiskDrillDown;
                     riskDialog.OnRiskDrillDown += riskDialog_OnRiskDrillDown;
                     riskDialog.ShowRiskDialog(m_InfoToRiskPane);
                 }
