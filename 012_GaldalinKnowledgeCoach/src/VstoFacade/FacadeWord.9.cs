@@ -286,6 +286,11 @@ namespace Galdalin.KnowledgeCoach.VstoFacade
                 GaldalinTrace.WriteException(ex);
                 throw;
             }
+            finally
+            {
+                // Passing zero releases the window-update lock taken before the delete and insert.
+                LockWindowUpdate(IntPtr.Zero);
+            }
         }
 
         /// <summary>
