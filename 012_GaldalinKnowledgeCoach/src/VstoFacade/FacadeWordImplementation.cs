@@ -434,6 +434,7 @@ namespace Galdalin.KnowledgeCoach.VstoFacade
                 // For a list cell whose shown text matches the cached text (trimmed,
                 // case-insensitive), there is nothing new to save and the exit logic is skipped.
                 if ((m_CellData != null && m_CellData.ListData != null && m_CellData.ListData.Count > 0)
+                    && SelectedContentControl != null
                     && (m_CellData.Text.Trim().ToUpper().Equals(SelectedContentControl.Range.Text.Trim().ToUpper())))
                     return;
 
@@ -987,7 +988,7 @@ namespace Galdalin.KnowledgeCoach.VstoFacade
                     if (deleteShape)
                     {
 
-                        foreach (Microsoft.Office.Interop.Word.Shape sap in this.WorkPaperDocument.Shapes)
+                        foreach (Microsoft.Office.Interop.Word.Shape sap in this.WorkPaperDocument.Shapes.Cast<Microsoft.Office.Interop.Word.Shape>().ToList())
                         {
                             // A shape whose type cannot be read keeps this OLE control default and
                             // is deleted along with the real OLE controls.
