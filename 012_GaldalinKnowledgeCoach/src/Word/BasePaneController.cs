@@ -35,8 +35,10 @@ namespace Galdalin.KnowledgeCoach.Word {
 
                 try {
                     COMAddIn addin = Galdalin.KnowledgeCoach.Word.BusinessLogic.WordLibrary.GetActiveCOMAddIn(Word, addInName, out bWordAddinErr);
-                    // An add-in that is missing or reported as erroneous leaves bWordAddinErr as
-                    // returned and skips registration silently unless that flag is true.
+                    // An add-in that is missing or reported as erroneous sets bWordAddinErr and
+                    // skips registration.
+                    if (addin == null)
+                        bWordAddinErr = true;
                     if (!bWordAddinErr && addin != null) {
 
                         m_AddinCommands = addin.Object as IKCAddinCommands;
