@@ -675,7 +675,7 @@ namespace Galdalin.KnowledgeCoach.Word.BusinessLogic
                     range.UnLockAllContentControls();
                     // The controls are unlocked beforehand because Delete fails on a locked
                     // control. Delete(true) keeps the contents and removes only the control.
-                    foreach (object contentControlObj in range.ContentControls)
+                    foreach (object contentControlObj in range.ContentControls.OfType<ContentControl>().ToArray())
                     {
                         ContentControl contentControl = contentControlObj as ContentControl;
                         contentControl.Delete(true);
@@ -1982,7 +1982,15 @@ namespace Galdalin.KnowledgeCoach.Word.BusinessLogic
 
                 foreach (Microsoft.Office.Interop.Word.Document openDoc in facadeWord.WorkPaperDocument.Application.Documents)
                 {
-                    string workpaperInstId = openDoc.GetWorkpaperInstanceId();
+                    string workpaperInstId;
+                    try
+                    {
+                        workpaperInstId = openDoc.GetWorkpaperInstanceId();
+                    }
+                    catch (Exception)
+                    {
+                        continue;
+                    }
                     string binder = openDoc.GetBinderIdFromDocument();
 
                     // The instance id and the binder id must both match, ignoring case, so a
