@@ -57,9 +57,9 @@ namespace Galdalin.KnowledgeCoach.Word.BusinessLogic
                 if (paragraphBookmar != null)
                 {
                     paragraph = new WordParagraph(paragraphBookmar, m_WorkpaperUI) { Word = this.Word };
-                    // The event is raised before the element joins the list, and raising it with
-                    // no subscriber throws, which the catch turns into a null result.
-                    OnParagraphAdded(paragraph);
+                    // The event is raised before the element joins the list, and only when
+                    // something has subscribed to it.
+                    if (OnParagraphAdded != null) OnParagraphAdded(paragraph);
                     Add(paragraph);
                 }
                 else
