@@ -56,10 +56,9 @@ namespace Galdalin.KnowledgeCoach.Word.BusinessLogic
                         string rowId = rowContainer.Id.ToString().Replace("-", "_");
                         // Picks the first row whose first bookmarkStart name contains the row id
                         // with dashes turned into underscores. A row with no bookmarkStart child
-                        // makes Element() return null and throws, which the catch turns into a
-                        // null result.
+                        // is skipped.
                         XElement rowElement = m_TableElement.Descendants(OpenXml.Table.tr).InDocumentOrder().ToList()
-                            .Where(x => x.Element(OpenXml.BookmarkStart.bookmarkStart).Attribute(OpenXml.Name.name).Value.ToString().Contains(rowId))
+                            .Where(x => x.Element(OpenXml.BookmarkStart.bookmarkStart) != null && x.Element(OpenXml.BookmarkStart.bookmarkStart).Attribute(OpenXml.Name.name).Value.ToString().Contains(rowId))
                             .FirstOrDefault();
                         if (rowElement != null)
                         {
@@ -497,12 +496,14 @@ namespace Galdalin.KnowledgeCoach.Word.BusinessLogic
                 // The table bookmark is rebuilt over the whole table, because a row appended at
                 // the end falls outside the old bookmark range.
                 AdjustTableBookmarkAfterRowAddition(wordTable);
-                // When AddRowInternal throws, this line is skipped and the window lock stays held.
-                LockWindowUpdate(IntPtr.Zero);
             }
             catch (Exception ex)
             {
                 GaldalinTrace.WriteException(ex);
+            }
+            finally
+            {
+                LockWindowUpdate(IntPtr.Zero);
             }
             return wordRow;
         }
@@ -545,12 +546,15 @@ namespace Galdalin.KnowledgeCoach.Word.BusinessLogic
                     // A rolled-forward row is left unprotected and gets the comments of its
                     // resolved item. That item is then removed from the list, so its comments are
                     // added only once.
-                    WordLibrary.Unprotect(wordRow.ElementBookmark.Range, this.Word);
-                    RolledForwardItemInfo rolledForwardItem = WordLibrary.GetResolvedRolledForwardItem(this.Word, row);
-                    if (rolledForwardItem != null)
+                    if (wordRow != null)
                     {
-                        WordLibrary.AddCommentToRange(wordRow.ElementBookmark.Range, this.Word, rolledForwardItem.Comments);
-                        this.Word.ResolvedRolledForwardItemList.Remove(rolledForwardItem);
+                        WordLibrary.Unprotect(wordRow.ElementBookmark.Range, this.Word);
+                        RolledForwardItemInfo rolledForwardItem = WordLibrary.GetResolvedRolledForwardItem(this.Word, row);
+                        if (rolledForwardItem != null)
+                        {
+                            WordLibrary.AddCommentToRange(wordRow.ElementBookmark.Range, this.Word, rolledForwardItem.Comments);
+                            this.Word.ResolvedRolledForwardItemList.Remove(rolledForwardItem);
+                        }
                     }
                     if (protectionType == InteropWord.WdProtectionType.wdAllowOnlyReading)
                     {
@@ -593,6 +597,10 @@ namespace Galdalin.KnowledgeCoach.Word.BusinessLogic
         private WordRow AddRowForNumberingTable(RowContainer row, WorkpaperTable table)
         {
             WordRow wordRow = AddRowForNormalTable(row, table);
+            if (wordRow == null)
+            {
+                return null;
+            }
             int rowDataIndex = 0;
             InteropWord.Row previousRow = null;
             try
@@ -658,8 +666,14 @@ namespace Galdalin.KnowledgeCoach.Word.BusinessLogic
                 // new row.
                 selectedBookmark.Delete();
                 LockWindowUpdate(m_WindowHandle);
-                WordLibrary.AssignValueToWordGenericRow(this.Word, table, wordRow, row, isSplit);
-                previousBookmarkRange.Bookmarks.Add(selectedBookmarkName, ref missing);
+                try
+                {
+                    WordLibrary.AssignValueToWordGenericRow(this.Word, table, wordRow, row, isSplit);
+                }
+                finally
+                {
+                    previousBookmarkRange.Bookmarks.Add(selectedBookmarkName, ref missing);
+                }
                 newRow = new WordRow(WordLibrary.AddRowBookmark(this.Word, row, table, wordRow, wordTable), WorkpaperUI);
                 newRow.OnWordElementSelected += new WordElementSelected(Row_OnWordElementSelected);
                 newRow.OnWordElementDeleted += new WordElementDeleted(Row_OnWordElementDeleted);
