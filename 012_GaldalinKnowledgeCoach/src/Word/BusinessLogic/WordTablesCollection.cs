@@ -115,9 +115,13 @@ namespace Galdalin.KnowledgeCoach.Word.BusinessLogic
                             // lands here; the bookmark is fetched again by name and both the
                             // reference and the stored name are replaced so later lookups use the
                             // live one.
+                            WordTable cachedTable = wordTable;
+                            wordTable = null;
                             Microsoft.Office.Interop.Word.Bookmark wordBookMark = WordLibrary.GetBookmark(this.m_WorkpaperUI.WorkPaperDocument.Bookmarks, tableBookMarkId);
-                            wordTable.ElementBookmark = wordBookMark;
-                            wordTable.ElementBookmarkName = wordBookMark.Name;
+                            string refreshedName = wordBookMark.Name;
+                            cachedTable.ElementBookmark = wordBookMark;
+                            cachedTable.ElementBookmarkName = refreshedName;
+                            wordTable = cachedTable;
                             GaldalinTrace.WriteException(bmEx);
                         }
                     }
