@@ -56,8 +56,8 @@ namespace Galdalin.KnowledgeCoach.Excel
             }
             catch (System.Exception)
             {
-                // When loading fails, this assembly is returned in place of null.
-                return Assembly.GetExecutingAssembly();
+                // A failed load returns null so the runtime reports the resolve failure.
+                return null;
             }
         }
     }

@@ -37,14 +37,14 @@ public class BackendTests
     }
 
     // Culture resources get no answer (the runtime falls back to the neutral ones); a dependency missing from the
-    // folder is answered with the document's own assembly, never with nothing.
+    // folder gets no answer either (never an unrelated assembly), so the runtime reports the failure.
     [Fact]
-    public void Culture_resources_are_left_to_the_runtime_and_a_missing_dependency_gives_the_documents_assembly()
+    public void Culture_resources_are_left_to_the_runtime_and_a_missing_dependency_gives_no_assembly()
     {
         var folder = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
         Directory.CreateDirectory(folder);
 
         Assert.Null(ResolveIn(folder, "Galdalin.KnowledgeCoach.Word.resources, Version=1.0.0.0, Culture=de-DE, PublicKeyToken=null"));
-        Assert.Same(typeof(Backend).Assembly, ResolveIn(folder, "Galdalin.KnowledgeCoach.Missing, Version=1.0.0.0, Culture=neutral, PublicKeyToken=null"));
+        Assert.Null(ResolveIn(folder, "Galdalin.KnowledgeCoach.Missing, Version=1.0.0.0, Culture=neutral, PublicKeyToken=null"));
     }
 }

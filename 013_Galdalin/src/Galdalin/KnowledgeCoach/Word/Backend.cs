@@ -87,9 +87,8 @@ namespace Galdalin.KnowledgeCoach.Word
             }
             catch (Exception)
             {
-                // A failed load hands back this add-in's own assembly rather than null, so the
-                // resolve call never reports failure here.
-                return Assembly.GetExecutingAssembly();
+                // A failed load returns null so the runtime reports the resolve failure.
+                return null;
             }
         }
 
