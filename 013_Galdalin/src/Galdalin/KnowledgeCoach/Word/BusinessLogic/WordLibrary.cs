@@ -790,7 +790,7 @@ namespace Galdalin.KnowledgeCoach.Word.BusinessLogic
                 if (range.ContentControls != null && range.ContentControls.Count > 0)
                 {
                     range.UnLockAllContentControls();
-                    foreach (ContentControl control in range.ContentControls)
+                    foreach (ContentControl control in range.ContentControls.OfType<ContentControl>().ToList())
                     {
                         control.Delete(true);
                     }
@@ -2161,7 +2161,15 @@ namespace Galdalin.KnowledgeCoach.Word.BusinessLogic
 
                 foreach (Microsoft.Office.Interop.Word.Document doc in Globals.WorkPaperDocument.Application.Documents)
                 {
-                    string workpaperinstanceIdDocument = doc.GetWorkpaperInstanceId();
+                    string workpaperinstanceIdDocument;
+                    try
+                    {
+                        workpaperinstanceIdDocument = doc.GetWorkpaperInstanceId();
+                    }
+                    catch
+                    {
+                        continue;
+                    }
                     string binderIdDocument = doc.GetBinderIdFromDocument();
 
                     // Both the instance id and the binder id must match, so papers that share an
@@ -2179,8 +2187,7 @@ namespace Galdalin.KnowledgeCoach.Word.BusinessLogic
             }
             catch (Exception ex)
             {
-                // A document without the add-in properties makes GetWorkpaperInstanceId throw,
-                // which ends the whole search here with null.
+                // Any other failure during the search ends it here with null.
                 GaldalinTrace.WriteException(ex);
             }
             return null;
