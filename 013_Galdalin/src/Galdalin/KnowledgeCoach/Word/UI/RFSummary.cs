@@ -174,7 +174,8 @@ namespace Galdalin.KnowledgeCoach.Word.UI
                 // Without the licence right the click does nothing and shows no message.
                 if (Factory.GetLicenceCheck().CanUserAcceptReject())
                 {
-                    // Buttons stay disabled until Refresh supplies new data or validation fails.
+                    // Buttons stay disabled until Refresh supplies new data or validation or the
+                    // resolve fails.
                     // This prevents a second accept or reject while the current one is still being
                     // resolved.
                     SetEnableButtons(false);
@@ -270,6 +271,7 @@ namespace Galdalin.KnowledgeCoach.Word.UI
             catch (Exception exception)
             {
                 GaldalinTrace.WriteException(exception);
+                SetEnableButtons(true);
             }
         }
 
