@@ -35,8 +35,8 @@ namespace Galdalin.KnowledgeCoach.Word
                         object objectRange = -1;
                         // Places the caret one character before the first table in the selection,
                         // so after a refresh the cursor sits just outside the table instead of
-                        // inside a cell. If the table begins at offset 0, this yields -1.
-                        objectRange = this.Application.Selection.Tables[1].Range.Start - 1;
+                        // inside a cell. If the table begins at offset 0, the caret is placed at offset 0.
+                        objectRange = Math.Max(0, this.Application.Selection.Tables[1].Range.Start - 1);
                         var range = this.Range(ref objectRange, ref objectRange);
                         range.Select();
                     }
