@@ -34,9 +34,9 @@ namespace Galdalin.KnowledgeCoach.Word
                     if (deleteShape)
                     {
 
-                        // Shapes are deleted while this collection is being enumerated; each shape
+                        // Shapes are deleted while a snapshot of this collection is enumerated; each shape
                         // has its own try so one failure does not stop the rest.
-                        foreach (Microsoft.Office.Interop.Word.Shape shape in Document.Shapes)
+                        foreach (Microsoft.Office.Interop.Word.Shape shape in Document.Shapes.Cast<Microsoft.Office.Interop.Word.Shape>().ToList())
                         {
                             MsoShapeType shapeType;
                             try
