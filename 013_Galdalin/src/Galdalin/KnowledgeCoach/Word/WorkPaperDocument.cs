@@ -599,6 +599,10 @@ namespace Galdalin.KnowledgeCoach.Word
                 GaldalinTrace.WriteException(ex);
                 throw;
             }
+            finally
+            {
+                LockWindowUpdate(IntPtr.Zero);
+            }
         }
 
         /// <summary>
