@@ -18,7 +18,7 @@ namespace Microsoft.Office.Interop.Word {
         }
         
         /// <include file='doc\_Document.uex' path='docs/doc[@for="_Document.Application"]/*' />
-        [System.Runtime.InteropServices.DispIdAttribute(1)]
+        [System.Runtime.InteropServices.DispIdAttribute(1000)]
         [return: System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.Interface)]
         Microsoft.Office.Interop.Word.Application Application {
             // Members are declared with explicit DispIds rather than in vtable order. Only the
