@@ -32,9 +32,9 @@ namespace WMToKCAPILib
     /// </summary>
     ~KCSync()
     {
-      // The finalizer reuses the public Dispose, which also disposes the managed SyncProcess from
-      // the finalizer thread; the null check there keeps a second pass from disposing it twice.
-      Dispose();
+      // The finalizer leaves the managed SyncProcess alone, since it may already have been
+      // finalized; only explicit Dispose releases it.
+      Dispose(false);
     }
 
     #endregion
@@ -46,9 +46,13 @@ namespace WMToKCAPILib
     /// </summary>
     public void Dispose()
     {
-      // The null check makes Dispose safe to call more than once, from COM clients and then from
-      // the finalizer.
-      if (_syncProcess != null)
+      Dispose(true);
+    }
+
+    private void Dispose(bool disposing)
+    {
+      // The null check makes Dispose safe to call more than once from COM clients.
+      if (disposing && _syncProcess != null)
       {
         _syncProcess.Dispose();
         // Clearing the field is what marks this instance as disposed for the next Dispose call.
