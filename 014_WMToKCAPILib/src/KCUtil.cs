@@ -81,9 +81,9 @@ namespace WMToKCAPILib
             if (assembly == null)
             {
               GaldalinTrace.WriteLine("Loading assembly Directly : " + assemblyName);
-              // Load by name takes a display name; passing a file name with ".dll" is unlikely to
-              // resolve, and this failure is rethrown.
-              assembly = Assembly.Load(assemblyName);
+              // Load by name takes a display name, so the file extension is dropped; this failure
+              // is rethrown.
+              assembly = Assembly.Load(Path.GetFileNameWithoutExtension(assemblyName));
             }
           }
           catch (Exception e)

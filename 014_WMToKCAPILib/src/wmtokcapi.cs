@@ -728,7 +728,7 @@ namespace WMToKCAPILib
                             // Fallback load by name through normal assembly resolution. A failure
                             // here is traced and rethrown, and the constructor catches and logs
                             // it.
-                            assmSvc = Assembly.Load(serviceName);
+                            assmSvc = Assembly.Load(Path.GetFileNameWithoutExtension(serviceName));
                         }
                     }
                     catch (Exception e)
