@@ -14,15 +14,14 @@ namespace Galdalin.TrialBalance.OfficeUtility
     /// <summary>
     /// Checks the cell style count of an open legacy .xls workbook before it is saved, warns the
     /// user when the count passes set limits, and on request deletes unused custom styles and
-    /// merges custom styles whose attributes match. One instance holds its style lists across
-    /// calls, and those lists are never cleared, so a second CleanUpStyles call on the same
-    /// instance starts with the names and keys gathered by the first.
+    /// merges custom styles whose attributes match. Each CleanUpStyles call clears the style
+    /// lists before it starts, so no names or keys carry over from an earlier call.
     /// </summary>
     public class ExcelUtility
     {
        /// <summary>
        /// Names of custom styles already visited by ProcessDuplicateStyles. A name in this list is
-       /// never examined again, so each custom style is handled once per instance.
+       /// never examined again, so each custom style is handled once per CleanUpStyles call.
        /// </summary>
        protected List<string> m_ListCustomStyle;
        /// <summary>
@@ -37,7 +36,7 @@ namespace Galdalin.TrialBalance.OfficeUtility
        /// </summary>
        protected List<clCellSTYLE> m_ListCustomStyleDuplicate;
        /// <summary>
-       /// Keys of the form "NumberFormat | Value" for custom styles found on non-empty cells.
+       /// Keys of the form "NumberFormat | Value" for custom styles found on used-range cells.
        /// RemoveUnusedStyles keeps only the custom styles whose key appears here, and a key may
        /// appear many times.
        /// </summary>
@@ -112,7 +111,7 @@ namespace Galdalin.TrialBalance.OfficeUtility
 
                 try
                 {
-                    Decimal _ExcelVersion = Convert.ToDecimal(m_oWorkbook.Application.Version);
+                    Decimal _ExcelVersion = Convert.ToDecimal(m_oWorkbook.Application.Version, System.Globalization.CultureInfo.InvariantCulture);
                     // Path.GetExtension returns the extension with its leading dot, or an empty
                     // string when there is none, so the comparison with ".xls" is enough.
                     string sExt = Path.GetExtension(m_oWorkbook.FullName);
@@ -176,10 +175,9 @@ namespace Galdalin.TrialBalance.OfficeUtility
             }
         }
         /// <summary>
-        /// Collects one "NumberFormat | Value" key for every non-empty cell that carries a custom
-        /// style. Cells with no value are skipped even when they have formatting, so a custom style
-        /// used only on empty cells adds no key and is later treated as unused by
-        /// RemoveUnusedStyles.
+        /// Collects one "NumberFormat | Value" key for every cell of the used range that carries a
+        /// custom style. Empty cells are included, so a custom style used only on formatted empty
+        /// cells is still recognised as used by RemoveUnusedStyles.
         /// </summary>
         void GetCustomStylesUsed()
         {
@@ -240,9 +238,8 @@ namespace Galdalin.TrialBalance.OfficeUtility
                             {
                                 for (long j = 1; j <= _iUpperBoundColumns;j++)
                                 {
-                                    // A null entry means an empty cell. Its style is not read,
-                                    // which also saves one COM call per empty cell.
-                                    if (_oArray[i, j] != null)
+                                    // Empty cells are read as well, because formatting such as
+                                    // borders or fills may rest on their custom style.
                                     {
                                         string _sStyleAttributes = String.Empty;
 
@@ -546,6 +543,7 @@ namespace Galdalin.TrialBalance.OfficeUtility
                 try
                 {
                     object  _oMissing = System.Reflection.Missing.Value;
+                    Dictionary<string, Style> _oMergedStyles = new Dictionary<string, Style>();
                     Style _oNewCellStyle;
                    
                     foreach (Worksheet _oWorksheet in this.m_oWorkbook.Worksheets)
@@ -570,8 +568,12 @@ namespace Galdalin.TrialBalance.OfficeUtility
                                 if (!_oNewCellStyle.BuiltIn)
                                 {
                                     // The name check means each custom style is judged once, at
-                                    // the first non-empty cell that uses it. Only that one cell is
-                                    // moved onto the kept style.
+                                    // the first non-empty cell that uses it. Cells met later with
+                                    // a merged style are moved onto the kept style as well.
+                                    if (_oMergedStyles.ContainsKey(_oNewCellStyle.Name))
+                                    {
+                                        _oWorksheet.UsedRange.Cells[1, 1].Style = _oMergedStyles[_oNewCellStyle.Name];
+                                    }
                                     if (!this.m_ListCustomStyle.Contains(_oNewCellStyle.Name))
                                     {
                                         this.m_ListCustomStyle.Add(_oNewCellStyle.Name);
@@ -616,6 +618,7 @@ namespace Galdalin.TrialBalance.OfficeUtility
                                                     // longer refers to the style that is about to be
                                                     // deleted.
                                                     _oWorksheet.UsedRange.Cells[1, 1].Style = t.CellSTYLE;
+                                                    _oMergedStyles[_oNewCellStyle.Name] = t.CellSTYLE;
 
 
                                                     // delete custom style
@@ -647,6 +650,10 @@ namespace Galdalin.TrialBalance.OfficeUtility
 
                                         if (_oNewCellStyle.BuiltIn == false)
                                         {
+                                            if (_oMergedStyles.ContainsKey(_oNewCellStyle.Name))
+                                            {
+                                                _oWorksheet.UsedRange.Cells[i, j].Style = _oMergedStyles[_oNewCellStyle.Name];
+                                            }
                                             if (this.m_ListCustomStyle.Contains(_oNewCellStyle.Name) == false)
                                             {
                                                 this.m_ListCustomStyle.Add(_oNewCellStyle.Name);
@@ -680,10 +687,11 @@ namespace Galdalin.TrialBalance.OfficeUtility
 
                                                         if (t != null)
                                                         {
-                                                            // Only cell (i, j) is moved onto the kept style
-                                                            // here. Other cells that use the same style keep it
-                                                            // until the style is deleted.
+                                                            // Cell (i, j) is moved onto the kept style here.
+                                                            // Later cells that use the same style are moved by
+                                                            // the check above.
                                                             _oWorksheet.UsedRange.Cells[i, j].Style = t.CellSTYLE;
+                                                            _oMergedStyles[_oNewCellStyle.Name] = t.CellSTYLE;
 
 
                                                             // delete custom style
@@ -1217,6 +1225,10 @@ namespace Galdalin.TrialBalance.OfficeUtility
                     {
                         // set current file 
                         this.m_strFileName = sFileName;
+                        this.m_ListCustomStyle.Clear();
+                        this.m_ListCustomStyleUsed.Clear();
+                        this.m_ListCustomStyleDuplicate.Clear();
+                        this.m_ListCustomStyleDelete.Clear();
 
                         // connect to excel instance
                         if (m_oWorkbook == null)
