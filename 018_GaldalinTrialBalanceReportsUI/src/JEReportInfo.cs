@@ -626,6 +626,11 @@ namespace Galdalin.TrialBalance.Reports.UI
                                     PrintBW = Convert.ToBoolean(strValue) == false ? CheckState.Unchecked : CheckState.Checked;
                                     break;
                                 }
+                            case "SORTJELINESBYTYPE":
+                                {
+                                    SortJELinesByType = Convert.ToBoolean(strValue) == false ? CheckState.Unchecked : CheckState.Checked;
+                                    break;
+                                }
                         }
                     }
 
