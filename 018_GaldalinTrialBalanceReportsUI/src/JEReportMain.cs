@@ -125,7 +125,7 @@ namespace Galdalin.TrialBalance.Reports.UI
                 }
                 else if (btnJEOK.Enabled)
                 {
-                    btnJEOKClick();
+                    btnJEOK_Click(btnJEOK, EventArgs.Empty);
                 }
                 return true;
             }
@@ -188,7 +188,9 @@ namespace Galdalin.TrialBalance.Reports.UI
             {
                 GaldalinTrace.WriteException(ex);
                 // This rethrows so that the OK button handler can show the message. The Enter key
-                // path calls this method directly, with no handler around it.
+                // path also goes through that handler. DialogResult is reset to None so the dialog
+                // stays open.
+                DialogResult = DialogResult.None;
                 throw;
             }
         }
