@@ -678,7 +678,8 @@ namespace Galdalin.TrialBalance.Reports.UI
 				{
 					GaldalinTrace.WriteException(ex);
 					// The exception is rethrown after being logged. btnOK_Click shows the message,
-					// and DialogResult stays whatever it was last set to.
+					// and DialogResult is reset to None so the dialog stays open.
+					DialogResult = DialogResult.None;
 					throw;
 				}
 			}
