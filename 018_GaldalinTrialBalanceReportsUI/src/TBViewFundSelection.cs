@@ -620,6 +620,7 @@ namespace Galdalin.TrialBalance.Reports.UI
 			try
 			{
                 this.tvFunds.Nodes[0].Checked = true;
+                ProcessNodes(tvFunds.Nodes[0]);
 
                 // Fresh builders are required because BuildFundIndex appends and tests for empty
                 // to decide on separators.
@@ -643,6 +644,7 @@ namespace Galdalin.TrialBalance.Reports.UI
 			try
 			{
                 this.tvFunds.Nodes[0].Checked = false;
+                ProcessNodes(tvFunds.Nodes[0]);
 
                 mulptipleFundIndex = new StringBuilder();
                 selectedTreeViewList = new StringBuilder();
