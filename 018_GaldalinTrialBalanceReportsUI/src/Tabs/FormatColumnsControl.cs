@@ -552,12 +552,12 @@ namespace Galdalin.TrialBalance.Reports.UI.Tabs
                                                                    && (bpt.Formula == "1" || bpt.Formula == "2")
                                                                    select bpt).ToList();
 
-            // Unlike SetupAvailableColumns, every column here gets the same first left and first
-            // right reference, without regard to ReferencedMappingIntID.
+            // As in SetupAvailableColumns, each column gets the left and right references whose
+            // ReferencedMappingIntID points to it.
             foreach (BalanceTypePeriodMappingInfo balancePeriodType in allBalancePeriodTypes)
             {
-                balancePeriodType.LeftWpRefInfo = wpRefPeriodTypes.FirstOrDefault(bpt => bpt.Formula == "1");
-                balancePeriodType.RightWpRefInfo = wpRefPeriodTypes.FirstOrDefault(bpt => bpt.Formula == "2");
+                balancePeriodType.LeftWpRefInfo = wpRefPeriodTypes.FirstOrDefault(bpt => bpt.Formula == "1" && bpt.ReferencedMappingIntID == balancePeriodType.BalanceTypePeriodMappingIntID);
+                balancePeriodType.RightWpRefInfo = wpRefPeriodTypes.FirstOrDefault(bpt => bpt.Formula == "2" && bpt.ReferencedMappingIntID == balancePeriodType.BalanceTypePeriodMappingIntID);
             }
 
             return allBalancePeriodTypes;
@@ -2250,6 +2250,7 @@ namespace Galdalin.TrialBalance.Reports.UI.Tabs
 
                 foreach (SelectedColumnInfo o in _formatInfo.ListSelectedColumns)
                 {
+                    selectedColumnRow = null;
                     // Variances and unset (-1) columns have no mapping row to refresh from, so
                     // they keep the values they were saved with.
                     if (o.BalanceTypePeriodMappingIntID != -1 && o.BalanceTypeIntID != Variance)
@@ -2276,8 +2277,8 @@ namespace Galdalin.TrialBalance.Reports.UI.Tabs
                             o.RightWpRefInfo = availableColumn.RightWpRefInfo;
                         }
                     }
-                    // selectedColumnRow is declared outside the loop, so a variance row reuses the
-                    // row from the previous non-variance column.
+                    // selectedColumnRow is reset for each column, so a variance row has no mapping
+                    // row and gets the year-end date.
                     DateTime? prvPeriod = DateTime.MinValue;
                     if (selectedColumnRow != null && selectedColumnRow["PriorPeriodNo"] != DBNull.Value)
                     {
