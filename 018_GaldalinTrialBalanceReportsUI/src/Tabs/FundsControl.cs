@@ -476,6 +476,7 @@ namespace Galdalin.TrialBalance.Reports.UI.Tabs
                 // Checking the root from code raises AfterCheck with an Unknown action, which is
                 // ignored. So the index strings are rebuilt here instead of in that handler.
                 tvFunds.Nodes[0].Checked = true;
+                ProcessNodes(tvFunds.Nodes[0]);
                 mulptipleFundIndex = new StringBuilder();
                 selectedTreeViewList = new StringBuilder();
                 BuildFundIndex(tvFunds.Nodes[0]);
@@ -497,6 +498,7 @@ namespace Galdalin.TrialBalance.Reports.UI.Tabs
                 // Unchecking the root also raises only an Unknown-action AfterCheck, so the index
                 // strings are rebuilt here as well.
                 tvFunds.Nodes[0].Checked = false;
+                _fundsInfo.ListFunds.Clear();
                 mulptipleFundIndex = new StringBuilder();
                 selectedTreeViewList = new StringBuilder();
                 BuildFundIndex(tvFunds.Nodes[0]);
@@ -580,6 +582,11 @@ namespace Galdalin.TrialBalance.Reports.UI.Tabs
         {
             // This rebuilds the tree's checks from a saved SelectedTreeViewData string, and it
             // needs SetupControl to have built the tree first. "All" checks the root only.
+            if (fundSelectedIndex == string.Empty)
+            {
+                return;
+            }
+
             if (fundSelectedIndex == "All")
             {
                 tvFunds.Nodes[0].Checked = true;
