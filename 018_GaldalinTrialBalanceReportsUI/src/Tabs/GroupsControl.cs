@@ -1355,12 +1355,13 @@ namespace Galdalin.TrialBalance.Reports.UI.Tabs
                     this.cbxGroupingList.SelectedIndex = this._lstGroupingList.FindIndex(param => param.GroupingListIntID == this._groupsInfo.GroupingListIntID);
                     // Index 0 is treated like "not found" here. A saved list at position 0 is
                     // loaded through the first-item branch and gets the same result.
-                    if (this.cbxGroupingList.SelectedIndex != 0)
+                    if (this.cbxGroupingList.SelectedIndex > 0)
                     {
                         this.PopulateGrouping(tbid, this._groupsInfo.GroupingListIntID);
                     }
                     else if (this.cbxGroupingList.Items.Count > 0)
                     {
+                        this.cbxGroupingList.SelectedIndex = 0;
                         this.PopulateGrouping(tbid, (this.cbxGroupingList.Items[0] as GroupingListInfo).GroupingListIntID);
                     }
                 }
