@@ -128,7 +128,7 @@ namespace Galdalin.TrialBalance.Reports.UI.Tabs
                rbtnSortByFund.Checked = _JEReportInfo.SortByFund;
 
                ckbxPrintBW.CheckState = _JEReportInfo.PrintBW;
-               ckbxCombineJETypes.Checked = true;
+               ckbxCombineJETypes.CheckState = _JEReportInfo.CombineJETypes;
             }
             tvJEFunds.AfterCheck += new TreeViewEventHandler(tvJEFunds_AfterCheck);
 
@@ -953,6 +953,7 @@ namespace Galdalin.TrialBalance.Reports.UI.Tabs
          try {
 
             tvJEFunds.Nodes[0].Checked = true;
+            ProcessNodes(tvJEFunds.Nodes[0]);
 
             mulptipleFundIndex = new StringBuilder();
             selectedTreeViewList = new StringBuilder();
@@ -970,6 +971,7 @@ namespace Galdalin.TrialBalance.Reports.UI.Tabs
          try {
 
             tvJEFunds.Nodes[0].Checked = false;
+            ProcessNodes(tvJEFunds.Nodes[0]);
 
             mulptipleFundIndex = new StringBuilder();
             selectedTreeViewList = new StringBuilder();
@@ -990,6 +992,10 @@ namespace Galdalin.TrialBalance.Reports.UI.Tabs
       /// </summary>
       public void SetJEFundTreeView(string fundSelectedIndex) {
          try {
+
+            if (fundSelectedIndex == string.Empty) {
+               return;
+            }
 
             if (fundSelectedIndex == "All") {
 
