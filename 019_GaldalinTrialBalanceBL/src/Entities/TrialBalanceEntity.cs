@@ -478,6 +478,7 @@ namespace Galdalin.TrialBalance.BL.Entities
 		{
 			_groupBalances.Reset();
 			_subgroupBalances.Reset();
+			_groupSubgroupNoneBalances.Reset();
 		}
 
 		/// <summary>
