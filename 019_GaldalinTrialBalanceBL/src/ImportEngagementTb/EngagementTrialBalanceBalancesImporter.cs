@@ -114,6 +114,8 @@ namespace Galdalin.TrialBalance.BL.ImportEngagementTb
                                     if (balancesDifference.Worked)
                                         this._diffChecker.SaveChanges(request.WindowHandle, balancesDifference);
                                     this._diffChecker.ShowChanges(request.WindowHandle, balancesDifference);
+                                    if (!balancesDifference.Worked)
+                                        return;
                                     // Destination document properties are written before any
                                     // balances are imported.
                                     this._translator.CreateDestinationDocumentProperties(request, balancesDifference);
