@@ -137,6 +137,9 @@ namespace Galdalin.TrialBalance.BL.ImportEngagementTb
         {
             try
             {
+                // Without a prior-period column range there is nothing to compare.
+                if (accountIds == null)
+                    return new List<PriorPeriodAccountBalanceDifferenceModel>();
                 using (var context = Context.Instance)
                 {
                     var sourceTb = context.GetTrialBalance(sourceBinderGuid, sourceWorkpaperGuid);
@@ -198,12 +201,14 @@ namespace Galdalin.TrialBalance.BL.ImportEngagementTb
                         columnIds.AddRange(priorColumnIds);
 
                         // The range covers only the prior-period columns with the same balance
-                        // type. The selected current column is not part of Min or Max. Min and Max
-                        // throw InvalidOperationException when no such prior column exists.
+                        // type. The selected current column is not part of Min or Max.
+                        if (priorColumnIds.Count == 0)
+                            return null;
                         return new MinMax {Min = priorColumnIds.Min(), Max = priorColumnIds.Max()};
                     }
 
-                    // Null means the given columnId is absent or is not a current-period column.
+                    // Null means the given columnId is absent, is not a current-period column, or
+                    // has no prior-period column with its balance type.
                     return null;
                 }
             }
