@@ -359,9 +359,9 @@ namespace Galdalin.TrialBalance.BL {
                     return @"['|:"",()[]";
 
                 case TBField.AccountGroupIndex:
-                    // This one has no enclosing brackets, so as a regex it matches the exact
-                    // sequence and not any single character from it.
-                    return @"'|:"",()";
+                    // Like the others, this is a character class, so any single listed character
+                    // matches.
+                    return @"['|:"",()]";
 
                 case TBField.FundTypeIndex:
                 case TBField.FundSubTypeIndex:
