@@ -69,10 +69,9 @@ namespace Galdalin.TrialBalance.BL.Models.Consolidate
 
                 foreach (var subGrp in grp.Subgroups)
                 {
-                    // This lookup reads the parent group's mapped accounts, not the subgroup's, so
-                    // any subgroup of a group that maps "ROUND" overwrites the result with the
-                    // subgroup Id and the parent's account.
-                    var subGrpMappedAccount = grp.MappedAccounts.FirstOrDefault(ma => ma.AccountCharNo == "ROUND");
+                    // This lookup reads the subgroup's own mapped accounts, so a subgroup that maps
+                    // "ROUND" sets the result to the subgroup Id and its account.
+                    var subGrpMappedAccount = subGrp.MappedAccounts.FirstOrDefault(ma => ma.AccountCharNo == "ROUND");
                     if (subGrpMappedAccount != null)
                     {
                         request.Results.GroupingId = subGrp.Id;
