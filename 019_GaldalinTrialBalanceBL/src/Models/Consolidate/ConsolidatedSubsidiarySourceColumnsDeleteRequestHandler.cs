@@ -58,7 +58,7 @@ namespace Galdalin.TrialBalance.BL.Models.Consolidate
                 .Where(c => c.BalanceType.Category == BalanceTypeCategory.WorkpaperReference)
                 .Where(c => subsidiaryColumns.Any(
                     sc => consolidatedTrialBalance.Columns.Where(
-                        ppsc => ppsc.ReferencedId == sc.Id).Any(
+                        ppsc => ppsc != null && ppsc.ReferencedId == sc.Id).Any(
                         ppsc => ppsc.Id == c.ReferencedId))
                 ).ToList();
             var columns = new List<IColumnEntity>();
