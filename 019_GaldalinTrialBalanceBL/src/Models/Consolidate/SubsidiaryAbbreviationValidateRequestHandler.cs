@@ -62,7 +62,7 @@ namespace Galdalin.TrialBalance.BL.Models.Consolidate
             }
 
             // Length
-            if ((request.Subsidiary.Abbreviation != null ? request.Subsidiary.Abbreviation.Trim().Length : 0) > 32)
+            if ((request.ProposedAbbreviation != null ? request.ProposedAbbreviation.Trim().Length : 0) > 32)
             {
                 var message = _errorHandler.GetMessage(MessageId.Message2880, "");
                 vr.Add("Abbreviation", message);
