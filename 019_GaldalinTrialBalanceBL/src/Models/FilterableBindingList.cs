@@ -181,6 +181,8 @@ namespace Galdalin.TrialBalance.BL.Models
         /// </summary>
         public void RemoveFilter()
         {
+            _filter = null;
+
             // With no filter active UnfilteredList is empty, so this guard keeps the visible list
             // from being cleared.
             if (_filtered)
