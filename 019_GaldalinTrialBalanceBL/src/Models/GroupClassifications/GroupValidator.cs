@@ -85,7 +85,7 @@ namespace Galdalin.TrialBalance.BL.Models.GroupClassifications
             // message.
             if (!group.IsNew && (group.FirstLevelIndex != firstLevelIndex) && !_guard.CheckTBLinkWarning())
             {
-                result.Add(nameof(GroupViewModel.Name), String.Empty,ValidationAction.RevertToOrignal);
+                result.Add(nameof(GroupViewModel.FirstLevelIndex), String.Empty,ValidationAction.RevertToOrignal);
             }
             return result;
         }
