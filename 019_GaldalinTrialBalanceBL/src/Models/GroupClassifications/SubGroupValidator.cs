@@ -279,7 +279,7 @@ namespace Galdalin.TrialBalance.BL.Models.GroupClassifications
                 // if it is refused, a revert is requested.
                 if (!subGroup.IsNew && subGroup.SecondLevelIndex != proposed && !_groupGuard.CheckTBLinkWarning())
                 {
-                    results.Add("Name", string.Empty, ValidationAction.RevertToOrignal);
+                    results.Add("SecondLevelIndex", string.Empty, ValidationAction.RevertToOrignal);
                     return results;
                 }
             }
