@@ -581,11 +581,9 @@ namespace Galdalin.TrialBalance.BL.Models
                         _parentGroup = Convert.ToString(dr["RootID1"]);
                         _parentSendToTax = !GlobalFunctions.IsT(Convert.ToString(dr["bDetail"])) && !IsZGroup;
                         _parentOptionCode = Convert.IsDBNull(dr["optioncode"]) ? string.Empty : Convert.ToString(dr["OptionCode"]);
-                        // A missing class on the parent becomes -1 here rather than 0, so
-                        // VerifyAccountClassId does not look one up, and UpdateGroup writes -1
-                        // instead of NULL.
-                        _accountClassId = Convert.IsDBNull(dr["AccClassID"]) ? -1 : Convert.ToInt32(dr["AccClassID"]);
-                        _ratioClassId = Convert.IsDBNull(dr["RatioClassID"]) ? -1 : Convert.ToInt32(dr["RatioClassID"]);
+                        // A missing class on the parent becomes 0 here, which means no class.
+                        _accountClassId = Convert.IsDBNull(dr["AccClassID"]) ? 0 : Convert.ToInt32(dr["AccClassID"]);
+                        _ratioClassId = Convert.IsDBNull(dr["RatioClassID"]) ? 0 : Convert.ToInt32(dr["RatioClassID"]);
                         _accountClassId = VerifyAccountClassId(_ratioClassId);
                     }
                 }
