@@ -351,10 +351,12 @@ namespace Galdalin.TrialBalance.BL.Models.GroupingListOptions
                 var groupingListTaxEntityNumber = activeRow.GetTaxEntityNumber();
 
                 WriteExportDataToFile(sharePath, groupingListId, groupingListName, groupingListTaxEntityNumber);
-                // An existing file at fileName is deleted before the zip is created.
-                if (File.Exists(fileName))
+                // An existing file at the zip's destination in the template folder is deleted
+                // before the zip is created.
+                var exportedGroupListPath = _fileSystem.CombinePath(_tbSettings.GetAGtmplPath(), fileName);
+                if (File.Exists(exportedGroupListPath))
                 {
-                    File.Delete(fileName);
+                    File.Delete(exportedGroupListPath);
                 }                
 
                 ZipUpAllExportFiles(fileName, sharePath);
