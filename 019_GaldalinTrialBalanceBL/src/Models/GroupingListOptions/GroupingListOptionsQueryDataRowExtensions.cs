@@ -104,7 +104,7 @@ namespace Galdalin.TrialBalance.BL.Models.GroupingListOptions {
         /// Passing null stores a null value, which GetM3Status later replaces with 0.
         /// </summary>
         public static void SetM3Status(this DataRow row, int? m3Status) {
-            row["iM3Status"] = m3Status;
+            row["iM3Status"] = (object)m3Status ?? DBNull.Value;
         }
 
         public static int GetCreationYear(this DataRow row) {
