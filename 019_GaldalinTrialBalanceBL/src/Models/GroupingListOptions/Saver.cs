@@ -56,9 +56,7 @@ namespace Galdalin.TrialBalance.BL.Models.GroupingListOptions
             var creationYear = row.GetCreationYear();
             var groupingListName = row.GetName().Trim();
 
-            // Escaped once here and escaped again in the private overload, so a name reaching the
-            // data layer through this path has gone through EscapeForSql twice.
-            groupingListName = _globalFunctions.EscapeForSql(groupingListName);
+            // The name is escaped once, in the private overload, before it reaches the data layer.
 
             // The creation year read from the row is written first and then overwritten by the two
             // calls below.
@@ -67,8 +65,8 @@ namespace Galdalin.TrialBalance.BL.Models.GroupingListOptions
             // The year is looked up by vendor type, and that year is also written back to the row
             // so the grid shows what was stored.
             var actualVendorYear = _queries.GetVendorYear(vendorTypeId);
-            // The id argument passed here is the vendor type id, not the row's grouping list id.
-            UpdateGroupingListCreationYear(vendorTypeId, actualVendorYear);
+            // The id argument passed here is the row's grouping list id.
+            UpdateGroupingListCreationYear(id, actualVendorYear);
             row.SetCreationYear(actualVendorYear);
         }
 
