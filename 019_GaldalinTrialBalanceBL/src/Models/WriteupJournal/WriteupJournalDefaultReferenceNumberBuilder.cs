@@ -84,9 +84,11 @@ namespace Galdalin.TrialBalance.BL.Models.WriteupJournal
                     oldRefNumDecimal++;
                     var refNumText = oldRefNumDecimal.ToString(System.Globalization.CultureInfo.InvariantCulture);
                     refNumText = currentRefNumLeftZeros + refNumText;
-                    // Replaces every occurrence of the number in the text, not only the trailing
-                    // one: "7-7" becomes "8-8".
-                    previousReferenceNumberText = previousReferenceNumberText.Replace(oldRefNumText, refNumText);
+                    // Replaces only the trailing occurrence of the number in the text: "7-7"
+                    // becomes "7-8".
+                    var refNumGroup = _rightDecimal.Match(previousReferenceNumberText).Groups["refnum"];
+                    previousReferenceNumberText = previousReferenceNumberText
+                        .Remove(refNumGroup.Index, refNumGroup.Length).Insert(refNumGroup.Index, refNumText);
                 }
             }
             else
