@@ -680,11 +680,17 @@ namespace Galdalin.TrialBalance.BL.NameDateLink
             string returnVal;
             try
             {
-                // There is no sentinel check here, unlike GetBinderDateAsString. A missing prior
-                // date is formatted as the 1899 epoch, e.g. "December 30, 1899".
+                // As in GetBinderDateAsString, a missing prior date (the 1899 epoch sentinel)
+                // gives an empty string.
+                var priorDate = GetBinderDateAsDateTime(binderGuid, binderDatePrior, period);
+                if (priorDate == DateTime.FromOADate(0))
+                {
+                    returnVal = string.Empty;
+                    return returnVal;
+                }
                 returnVal = NameDateLinkFormatter.FormatDateResult
                 (
-                    GetBinderDateAsDateTime(binderGuid, binderDatePrior, period)
+                    priorDate
                 );
                 return returnVal;
             }
@@ -915,9 +921,9 @@ namespace Galdalin.TrialBalance.BL.NameDateLink
                 // This drops the final character, expected to be ")". For "PYEDATE(1)" the result
                 // is "1". An empty text makes Left throw on the negative length.
                 text = Strings.Left(text, text.Length - 1);
-                // Only these three names shift the period by one, so "PYEDATE(1)" gives 2. Every
+                // Only these four names shift the period by one, so "PYEDATE(1)" gives 2. Every
                 // other name keeps the default of 1, whatever suffix it has.
-                if (sFunc == "PPBDATE" || sFunc == "PYEDATE" || sFunc == "PPEDATE")
+                if (sFunc == "PPBDATE" || sFunc == "PYBDATE" || sFunc == "PYEDATE" || sFunc == "PPEDATE")
                 {
                     num = Galdalin.CommonLibrary.GaldalinConvert.ToInt32(text) + 1;
                 }
