@@ -59,13 +59,10 @@ namespace Galdalin.TrialBalance.BL.Queries
                     .Select(dm => _entityFactory.CreateAoptxVendorYear(dm))
                     .ToList();
             }
-            // On this path, four extra rows are appended to what the data queries return. They are
-            // years 2006, 2009, 2011 and 2012 for vendor id 4, so a call here returns the database
-            // rows plus 4. The 64-bit path returns only what the COM server sends back.
+            // On this path, the rows are exactly what the data queries return, as on the
+            // 64-bit path, which returns only what the COM server sends back.
             return
-                _dataQueries.GetAllAoptxVendorYears(vendor.DataModel).Concat(
-                    new[] { 2006, 2009, 2011, 2012 }.Select(
-                        yr => new Data.DataModels.Aoptx.TaxVendorYearDataModel { AoptxVendorId = 4, Year = yr })).Select(
+                _dataQueries.GetAllAoptxVendorYears(vendor.DataModel).Select(
                             dm => _entityFactory.CreateAoptxVendorYear(dm)).ToList();
         }
 
