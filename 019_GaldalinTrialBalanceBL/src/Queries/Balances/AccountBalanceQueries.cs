@@ -234,9 +234,13 @@ namespace Galdalin.TrialBalance.BL.Queries.Balances
 			balanceEnumerator.MoveNext();
 			// Merge join over two lists both sorted by AccountIntId: each account gets exactly one
 			// balance, matched rows consume one raw row, and a raw row whose id matches no account
-			// stays Current and blocks any later matches. Example: accounts 1,2,3 with raw rows
+			// is skipped. Example: accounts 1,2,3 with raw rows
 			// 1,3 yield the stored values for 1 and 3 and zero for 2.
 			while (entityEnumerator.MoveNext())
+			{
+				while (balanceEnumerator.Current != null &&
+				       rawBalanceAccountIntId(balanceEnumerator.Current) < entityEnumerator.Current.AccountIntId)
+					balanceEnumerator.MoveNext();
 				if (balanceEnumerator.Current != null &&
 				    rawBalanceAccountIntId(balanceEnumerator.Current) == entityEnumerator.Current.AccountIntId)
 				{
@@ -247,6 +251,7 @@ namespace Galdalin.TrialBalance.BL.Queries.Balances
 				else if (balanceEnumerator.Current == null ||
 				         rawBalanceAccountIntId(balanceEnumerator.Current) != entityEnumerator.Current.AccountIntId)
 					balanceList.Add(Factory.CreateBalance(balances, entityEnumerator.Current, periodBalanceType, 0m));
+			}
 
 			balances.SetBalances(balanceList);
 			cube[periodBalanceType] = balances;
