@@ -143,6 +143,8 @@ namespace Galdalin.TrialBalance.BL.RequestHandlers
         {
             try
             {
+                _affectedAccounts.Clear();
+
                 // Delete deleted lines
                 foreach (IJournalEntryLineEntity line in journalEntry.Lines.Where(
                     l => request.Lines.All(rl => rl.Id != l.JournalEntryLineId)))
