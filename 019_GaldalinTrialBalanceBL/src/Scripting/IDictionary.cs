@@ -17,11 +17,15 @@ namespace Scripting
     [TypeIdentifier]
     public interface IDictionary : System.Collections.IEnumerable
     {
+        void _VtblGap1_3();
+
         /// <summary>
         /// Used in VB6 code.
         /// </summary>
         [MethodImpl(MethodImplOptions.InternalCall), DispId(1)]
         void Add([In, MarshalAs(UnmanagedType.Struct)] ref object Key, [In, MarshalAs(UnmanagedType.Struct)] ref object Item);
+
+        void _VtblGap2_1();
 
         /// <summary>
         /// Used in VB6 code.
