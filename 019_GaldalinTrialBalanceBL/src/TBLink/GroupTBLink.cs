@@ -7,7 +7,7 @@ namespace Galdalin.TrialBalance.BL.TBLink
     /// </summary>
     public class GroupTBLink : TBLink
     {
-        private readonly TBLinkTarget _groupIndex;
+        private readonly TBLinkTarget _groupIndex = new TBLinkTarget();
 
         public GroupTBLink(IBinderEntity binder) : base(binder)
         {
@@ -15,11 +15,10 @@ namespace Galdalin.TrialBalance.BL.TBLink
         }
 
         /// <summary>
-        /// The copy starts with an empty target; the source's group index is not carried over.
+        /// The base copy constructor sets Target, which fills this instance's own new GroupIndex.
         /// </summary>
         public GroupTBLink(GroupTBLink copy) : base(copy)
         {
-            _groupIndex = new TBLinkTarget();
         }
 
         /// <summary>

@@ -6,8 +6,8 @@ namespace Galdalin.TrialBalance.BL.TBLink
     public class SubgroupTBLink : TBLink
     {
         #region Fields
-        private readonly TBLinkTarget _groupIndex;
-        private readonly TBLinkTarget _subgroupIndex;
+        private readonly TBLinkTarget _groupIndex = new TBLinkTarget();
+        private readonly TBLinkTarget _subgroupIndex = new TBLinkTarget();
         #endregion
 
         #region Constructors
@@ -23,6 +23,7 @@ namespace Galdalin.TrialBalance.BL.TBLink
         {
             _groupIndex = new TBLinkTarget();
             _subgroupIndex = new TBLinkTarget();
+            Target = copy.Target;
         }
         #endregion
 
