@@ -28,11 +28,12 @@ namespace Galdalin.TrialBalance.BL.TBLink
         }
 
         /// <summary>
-        /// Formulas are joined with no operator between them, so each column formula must bring its
-        /// own sign or join.
+        /// Formulas are joined with "+" between them, matching the summed value.
         /// </summary>
         public string Formula => _rowOfSummedColumns.Aggregate(string.Empty,
-            (current, tbLinksSum) => current + tbLinksSum.Formula);
+            (current, tbLinksSum) => current + (string.IsNullOrEmpty(current)
+                ? tbLinksSum.Formula
+                : string.Format("+{0}", tbLinksSum.Formula)));
 
         public object Value => _rowOfSummedColumns.Sum(tbLinksSum => GaldalinConvert.ToDouble(tbLinksSum.Value));
     }
