@@ -355,8 +355,8 @@ namespace Galdalin.TrialBalance.BL.TBLink
             {
                 var groupStart = groupingList.Groups.First(g => string.Compare(g.FirstLevelIndex, startGroupIndex, StringComparison.OrdinalIgnoreCase) == 0);
                 var groupEnd = groupingList.Groups.First(g => string.Compare(g.FirstLevelIndex, endGroupIndex, StringComparison.OrdinalIgnoreCase) == 0);
-                // An end subgroup may be missing. In that case its group's Sequence is used as the
-                // subgroup bound.
+                // An end subgroup may be missing. In that case that side of the subgroup window is
+                // left open.
                 var subgroupStart = groupStart.Subgroups.FirstOrDefault(sg => string.Compare(sg.SecondLevelIndex, startSubgroupIndex, StringComparison.OrdinalIgnoreCase) == 0);
                 var subgroupEnd = groupEnd.Subgroups.FirstOrDefault(sg => string.Compare(sg.SecondLevelIndex, endSubgroupIndex, StringComparison.OrdinalIgnoreCase) == 0);
                 int startIndex = Math.Min(groupStart.Sequence, groupEnd.Sequence);
@@ -364,8 +364,8 @@ namespace Galdalin.TrialBalance.BL.TBLink
                 // The subgroup window applies to every group in the group window. Groups 2 to 4
                 // with subgroups 5 to 8 keep subgroups with sequence 5 to 8 from each of groups 2,
                 // 3 and 4.
-                int subStartIndex = Math.Min(subgroupStart?.Sequence ?? groupStart.Sequence, subgroupEnd?.Sequence ?? groupEnd.Sequence);
-                int subEndIndex = Math.Max(subgroupStart?.Sequence ?? groupStart.Sequence, subgroupEnd?.Sequence ?? groupEnd.Sequence);
+                int subStartIndex = Math.Min(subgroupStart?.Sequence ?? int.MinValue, subgroupEnd?.Sequence ?? int.MaxValue);
+                int subEndIndex = Math.Max(subgroupStart?.Sequence ?? int.MinValue, subgroupEnd?.Sequence ?? int.MaxValue);
                 return groupingList.Groups.Where(g => g.Sequence >= startIndex && g.Sequence <= endIndex).SelectMany(g => g.Subgroups).Where(sg => sg.Sequence >= subStartIndex && sg.Sequence <= subEndIndex);
             }
             catch (Exception ex)
