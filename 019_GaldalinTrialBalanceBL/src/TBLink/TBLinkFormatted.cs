@@ -38,9 +38,8 @@ namespace Galdalin.TrialBalance.BL.TBLink
 				{
 					//format the value.
 					FormatValue();
-					// The formatted text replaces the cached value, so each later read formats the
-					// already formatted text again.
-					_value = Options.PasteRequest.TbLinkResultValueText;
+					// The formatted text is returned without replacing the cached raw value.
+					return Options.PasteRequest.TbLinkResultValueText;
 				}
 
 				return _value;
