@@ -321,17 +321,25 @@ namespace Galdalin.TrialBalance.BL.TBLink
                 }
                 else
                 {
-                    // defaultCurrency is the zero-decimal currency pattern built in FormatValue(),
-                    // so it always renders parentheses for negatives whatever the NegativeStyle.
-                    Request.TbLinkResultValueText = String.Format(defaultCurrency,
+                    // The zero-decimal currency pattern is built from the midfix and postfix, so
+                    // negatives follow the chosen NegativeStyle.
+                    Request.TbLinkResultValueText = String.Format(BuildCurrencyFormat(numberFormat, formatMidfix, formatPostfix),
                         TBLinkStaticFunctions.Round(Request.TbLinkResultValue, Request.RoundingPrecision));
                 }
             }
             else
             {
                 Request.TbLinkResultValueText =
-                    String.Format(defaultCurrencyWithDecimalPoint, Request.TbLinkResultValue);
+                    String.Format(BuildCurrencyFormat(numberFormat + ".00", formatMidfix, formatPostfix), Request.TbLinkResultValue);
             }
+        }
+
+        private string BuildCurrencyFormat(string numberFormat, string formatMidfix, string formatPostfix)
+        {
+            var format = Localizer.IsFrenchCanada
+                ? numberFormat + " " + Localizer.CurrencySymbol
+                : Localizer.CurrencySymbol + numberFormat;
+            return "{0:" + format + formatMidfix + format + formatPostfix;
         }
 
         /// <summary>
