@@ -54,6 +54,7 @@ namespace Galdalin.TrialBalance.BL.TBLink
             PasteOption = request.PasteOption;
             OperatorOption = request.OperatorOption;
             UseRange = request.UseRange;
+            TargetExcel = request.TargetExcel;
         }
 
         private PasteOptions pasteOption;
