@@ -32,6 +32,7 @@ namespace Galdalin.TrialBalance.BL
 
         private string _oldWorkpaperGuid;
         private int _lockFileHandle = -1;
+        private int _tbEditLockFileHandle = -1;
         private bool _isLiveEditor;
         private string _parentWorkpaperGuid;
 
@@ -190,7 +191,18 @@ namespace Galdalin.TrialBalance.BL
             var lockFileName = ConstructLockFileName(binderGuid, workpaperGuid, isTbEditMode);
             // The held handle must be closed first, or the write open below fails against our own
             // share-read handle and the lock can never be cleared.
-            CloseLockFileHandle();
+            if (isTbEditMode)
+            {
+                if (_tbEditLockFileHandle != -1)
+                {
+                    kernel32.CloseHandle(_tbEditLockFileHandle);
+                    _tbEditLockFileHandle = -1;
+                }
+            }
+            else
+            {
+                CloseLockFileHandle();
+            }
             // CreateAlways truncates or creates the file; success means no other user holds it, so
             // it can be deleted.
             var fHandle = OpenLockFile(EnumFileAccessType.eWrite, binderGuid, workpaperGuid, isTbEditMode);
@@ -258,9 +270,16 @@ namespace Galdalin.TrialBalance.BL
             if (fHandle != -1)
             {
                 // The handle is kept open on purpose: while it lives, other users' write probes
-                // fail and they see the file as locked. Only one handle is tracked, so a second
-                // successful lock overwrites the first without closing it.
-                _lockFileHandle = fHandle;
+                // fail and they see the file as locked. The normal and TB edit mode locks are
+                // tracked in separate handles.
+                if (isTbEditMode)
+                {
+                    _tbEditLockFileHandle = fHandle;
+                }
+                else
+                {
+                    _lockFileHandle = fHandle;
+                }
                 return true;
             }
             return false;
