@@ -795,6 +795,7 @@ public class TBStateMgr
         }
         catch
         {
+            throw;
         }
     }
 
@@ -806,8 +807,8 @@ public class TBStateMgr
         try
         {
             // The action runs only when no location blocks it. The state is released in finally
-            // even when the action throws. The return value of SetTBState is not checked, so the
-            // action still runs when taking the lock failed.
+            // even when the action throws. The action does not run when taking the lock fails,
+            // unless there is no folder for the state files, where it runs without a lock.
             var state = FindTBStateWhichPreventsRequest(location, process, binderGuid);
             if (state.eTBProcess == TBProcess.eTBNoProcess)
             {
@@ -816,7 +817,10 @@ public class TBStateMgr
                 state.eTBLocation = location;
                 try
                 {
-                    SetTBState(state);
+                    if (!SetTBState(state) && !string.IsNullOrEmpty(GetTbStateFilePath(location, false, string.Empty)))
+                    {
+                        return;
+                    }
                     actionToRun();
                     return;
                 }

@@ -29,7 +29,7 @@ public class AccountGroupingsCommandTests
         // The state manager's files lie in the user's document folder, which the engagement program names: with none
         // here it says so in message boxes (closed by the timer on their message loop) and runs the command. The
         // presenter's first refresh then stops at the trial balance database's path (no install path here), which the
-        // state manager swallows, so the window is disposed unshown and no refresh is asked for.
+        // state manager passes on to the caller, so the window is disposed unshown and the refresh flag is not written.
         var refresh = true;
         using (var timer = new Timer { Interval = 200 })
         {
@@ -38,10 +38,10 @@ public class AccountGroupingsCommandTests
                 foreach (var form in Application.OpenForms.Cast<Form>().ToList()) form.Close();
             };
             timer.Start();
-            AccountGroupingsCommand.Invoke(context, 1, ref refresh);
+            Assert.ThrowsAny<Exception>(() => AccountGroupingsCommand.Invoke(context, 1, ref refresh));
         }
 
         Assert.True(modelAsked);
-        Assert.False(refresh);
+        Assert.True(refresh);
     }
 }
