@@ -301,6 +301,8 @@ namespace Galdalin.TrialBalance.BL.TBSummary
             {
                 var binder = context.GetBinder(binderGuid);
                 var root = builder.InitRoot("TBLIST");
+                if (binder == null)
+                    return builder.GetXmlString();
 
                 // Workpapers that do not convert to a trial balance (null) are skipped before the
                 // subsidiary check.
