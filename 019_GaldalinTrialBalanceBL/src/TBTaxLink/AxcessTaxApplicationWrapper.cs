@@ -40,9 +40,9 @@ namespace Galdalin.TrialBalance.BL.TBTaxLink
 		{
 			try
 			{
-				// An empty path with a class name returns the already-running object and throws if
+				// A null path with a class name returns the already-running object and throws if
 				// none is registered.
-				return Interaction.GetObject("", "GALDALIN.Application");
+				return Interaction.GetObject(null, "GALDALIN.Application");
 			}
 			catch
 			{

@@ -19,7 +19,7 @@ namespace Galdalin.TrialBalance.BL.Office.Excel
 				{
 					// Attaching to a running Excel comes first, so a new instance is only started
 					// when none is found.
-					xlApp = (Microsoft.Office.Interop.Excel.Application)Microsoft.VisualBasic.Interaction.GetObject("", "Excel.Application");
+					xlApp = (Microsoft.Office.Interop.Excel.Application)Microsoft.VisualBasic.Interaction.GetObject(null, "Excel.Application");
 					excelAlreadyStarted = (xlApp != null);
 				}
 				catch (Exception exc)
