@@ -152,13 +152,12 @@ namespace Galdalin.TrialBalance.BL.Tax
                 default:
                     // Default to property type set to none.
                     var qlc = GaldalinConvert.ToInt32(taxLine.QuikLinkCode.Substring(0, 3));
-                    // Only rentals are handled when the property type is not set. With
-                    // lineNumTaxReturn == 0 the rental method returns the code unchanged, so this
-                    // branch never changes the result.
+                    // Only rentals are handled when the property type is not set. A rental
+                    // property code is built only when lineNumTaxReturn is not 0.
                     if (qlc >= 400 && qlc <= 499) // All Rental Groups
                     {
                         // If lineNumTaxReturn = 0, then property assignment was not defined
-                        if (lineNumTaxReturn == 0)
+                        if (lineNumTaxReturn != 0)
                         {
                             return GetRentalPropertyQuikLinkCode(taxLine, lineNumTaxReturn, out isProperty, out outOfRange);
                         }
