@@ -364,18 +364,18 @@ namespace Galdalin.TrialBalance.BL.Tax
 
             var list = new List<MELRILIXTaxDataModel>();
             var vendorTypeId = TranslateVendorIdToAoptxVendorId(groupingList);
-            // The literal 1 is the AOPTX MELRILIX value. Only MELRILIX lists fetch vendor year data. Every
-            // other vendor caches an empty list, so GetTaxModel returns null for them and the year
-            // is not fetched again.
+            // The literal 1 is the AOPTX MELRILIX value. Only MELRILIX lists fetch and cache vendor
+            // year data. Every other vendor caches nothing, and GetTaxModel returns null for them.
             if (1 == vendorTypeId) // Constants.AoptxVendorType.MELRILIX
             {
                 list = _aoptx.GetVendorTaxYearTable(groupingList.CreationYear).ToList();
+                _taxDataModels.Add(groupingList.CreationYear, list);
             }
-            _taxDataModels.Add(groupingList.CreationYear, list);
         }
 
         public virtual MELRILIXTaxDataModel GetTaxModel(GroupingListDataModel groupingList, GroupingDataModel grouping)
         {
+            if (1 != TranslateVendorIdToAoptxVendorId(groupingList)) return null; // Constants.AoptxVendorType.MELRILIX
             var taxDataModels = _taxDataModels[groupingList.CreationYear];
             if (!taxDataModels.Any()) return null;
 
