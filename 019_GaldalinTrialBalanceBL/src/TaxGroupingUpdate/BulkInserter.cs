@@ -141,7 +141,7 @@ namespace Galdalin.TrialBalance.BL.TaxGroupingUpdate
                                          "  (" +
                                          "  SELECT  tc.[ConvCodeRange]" +
                                          "  FROM TaxCodeInfo tc" +
-                                         "  WHERE  tc.[Client Type Uid] = [Client Type Uid]" +
+                                         "  WHERE  tc.[Client Type Uid] = " + aoptxTableName + ".[Client Type Uid]" +
                                          "  AND tc.TaxYear=" + tguContext.TaxYear +
                                          "  AND tc.[Client Type Uid] is not null" +
                                          "  AND tc.TaxGroupType  = GroupType" +
@@ -154,7 +154,7 @@ namespace Galdalin.TrialBalance.BL.TaxGroupingUpdate
                                          "  AND tc.TaxYear=" + tguContext.TaxYear +
                                          "  AND tc.[Client Type Uid] is null" +
                                          "  AND iM3Default=1" +
-                                         "  AND [Client Type Uid]<4" +
+                                         "  AND " + aoptxTableName + ".[Client Type Uid]<4" +
                                          "  AND tc.TaxGroupType  = GroupType" +
                                          "  )" +
                                          " GROUP BY [Client Type Uid], grouptype, [property Number] ";
