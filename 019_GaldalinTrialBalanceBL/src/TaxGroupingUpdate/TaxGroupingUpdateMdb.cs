@@ -38,9 +38,10 @@ namespace Galdalin.TrialBalance.BL.TaxGroupingUpdate
 
                 using (var adoTaxYear = ADORecordSetHelper.Open(olecommand))
                 {
-                    // If no table has a row for this tax type the max is null, and converting it
-                    // does not yield a real year.
-                    return Convert.ToInt16(adoTaxYear["LatestTaxYear"]);
+                    // If no table has a row for this tax type the max is null, and zero is
+                    // returned in place of a real year.
+                    var latestTaxYear = adoTaxYear["LatestTaxYear"];
+                    return Convert.IsDBNull(latestTaxYear) ? (short)0 : Convert.ToInt16(latestTaxYear);
                 }
             }
         }
