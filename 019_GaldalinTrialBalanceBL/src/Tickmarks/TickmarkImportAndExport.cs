@@ -119,6 +119,7 @@ namespace Galdalin.TrialBalance.BL.Tickmarks
             catch (Exception ex)
             {
                 GaldalinTrace.WriteException(ex);
+                throw;
             }
         }
 
