@@ -86,8 +86,8 @@ namespace Galdalin.TorreZa.Model
 									m_IsDenyWriteData = true;
 								}
 
-								////Break for loop
-								break;
+								////Continue with remaining rules
+								continue;
 							}
 							else if (accessRule.AccessControlType == AccessControlType.Allow)
 							{
@@ -109,8 +109,8 @@ namespace Galdalin.TorreZa.Model
 									m_IsAllowWriteData = true;
 								}
 
-								////Break for loop
-								break;
+								////Continue with remaining rules
+								continue;
 							}
 							else
 							{
@@ -122,8 +122,7 @@ namespace Galdalin.TorreZa.Model
 					}
 
 
-					//If permission rules don't contain login user then compare again with login user's groups
-					if (!isConstainLogonUser)
+					//Compare permission rules also with login user's groups
 					{
 
 
@@ -156,8 +155,8 @@ namespace Galdalin.TorreZa.Model
 										}
 
 
-										//Break for loop
-										break;
+										//Continue with remaining rules
+										continue;
 									}
 									else if (AccessControlType.Allow.Equals(accessRule.AccessControlType))
 									{
@@ -178,8 +177,8 @@ namespace Galdalin.TorreZa.Model
 											m_IsAllowWriteData = true;
 										}
 
-										//Break for loop
-										break;
+										//Continue with remaining rules
+										continue;
 									}
 									else
 									{
