@@ -153,16 +153,19 @@ namespace Galdalin.TorreZa.StandAlone
 					XmlDocument xmlDoc = new XmlDocument();
 					xmlDoc.LoadXml(XML());
 					
-					//If client info file exists delete it first
-					if (File.Exists(fileName))
-					{
-						File.Delete(fileName);
-					}
+					string tempFileName = fileName + ".tmp";
 
 
 					try
 					{
-						xmlDoc.Save(fileName);
+						xmlDoc.Save(tempFileName);
+
+						//If client info file exists delete it first
+						if (File.Exists(fileName))
+						{
+							File.Delete(fileName);
+						}
+						File.Move(tempFileName, fileName);
 
 					}
 					catch (Exception ex)
@@ -176,12 +179,14 @@ namespace Galdalin.TorreZa.StandAlone
 							MessageBox.Show(Galdalin.KT.Model.Helper.Resources.Resource.MSG_ClientInfo_NoWritePermission, "DalsaNix fx TorreZa", MessageBoxButtons.OK, MessageBoxIcon.Error);
 							return false;
 						}
+						return false;
 					}
 
 				}
 				catch (Exception ex)
 				{
 					GaldalinTrace.WriteException(ex);					
+					return false;
 				}
 				return true;
 			}
