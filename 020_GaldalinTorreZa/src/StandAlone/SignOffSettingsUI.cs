@@ -119,6 +119,13 @@ namespace Galdalin.TorreZa.StandAlone
 						return;
 					}
 
+					if (m_SignOffSettings == null)
+					{
+						this.DialogResult = System.Windows.Forms.DialogResult.Cancel;
+						this.Close();
+						return;
+					}
+
 					// Each comparison must run before the assignment below it overwrites the old
 					// value, or the change would never be detected.
 					if (m_SignOffSettings.SignOffInitials != txtSignOffInitials.Text && !settingsChanged)
