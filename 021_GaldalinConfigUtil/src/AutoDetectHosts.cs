@@ -259,7 +259,8 @@ namespace GaldalinConfigUtil
                 }
                 catch (Exception err)
                 {
-                    parent.Invoke(new MethodInvoker(() =>
+                    if (WaitHandle.WaitAny(autoEventsReceiveThread, 0) == WaitHandle.WaitTimeout)
+                    parent.BeginInvoke(new MethodInvoker(() =>
                     {
                         MessageBox.Show(err.Message, Resources.Form1_Text);
                     }));
@@ -289,7 +290,7 @@ namespace GaldalinConfigUtil
                     if (listViewHostIP.InvokeRequired)
                     {
                         var d = new SetHostIpCallback(SetHostIp);
-                        Invoke(d, new object[] {hostIp});
+                        BeginInvoke(d, new object[] {hostIp});
                     }
                     else
                     {
