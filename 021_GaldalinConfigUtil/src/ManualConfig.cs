@@ -47,7 +47,7 @@ namespace GaldalinConfigUtil
                 var ipAddress = StringSpacesExtensions.RemoveSpaces(mskTextBoxIPAddress.Text);
                 // An empty mask still yields its literal dots, so trimming '.' is what detects a
                 // blank address ("..." becomes empty).
-                if ((textBoxPortNo.Text.Trim().Length == 0) || (ipAddress.Trim('.').Length == 0) || (textBoxNetServerName.Text.Trim().Length == 0))
+                if ((textBoxPortNo.Text.Trim().Length == 0) || (ipAddress.Trim('.').Length == 0) || (textBoxNetServerName.Text.Trim().Length == 0) || !IsValidIPv4(ipAddress))
                 {
                     var message = GaldalinConfigUtil.Properties.Resources.ProvideInfo_Text;
                     MessageBox.Show(this, message, GaldalinConfigUtil.Properties.Resources.Form1_Text, MessageBoxButtons.OK, MessageBoxIcon.Warning);
@@ -102,10 +102,10 @@ namespace GaldalinConfigUtil
                 if (serverName.Length > 0)
                 {
                     this.Cursor = Cursors.WaitCursor;
-                    // Only the first returned address is used. An unresolved name or an empty list
-                    // ends up in the catch below.
+                    // Only the first returned IPv4 address is used. An unresolved name or a list
+                    // without an IPv4 address ends up in the catch below.
                     var addresses = Dns.GetHostEntry(serverName);
-                    var address = addresses.AddressList[0].ToString();
+                    var address = Array.Find(addresses.AddressList, a => a.AddressFamily == System.Net.Sockets.AddressFamily.InterNetwork).ToString();
                     var paddedAddress = StringSpacesExtensions.InsertSpaces(address);
                     this.mskTextBoxIPAddress.Text = paddedAddress;
                     this.mskTextBoxIPAddress.ForeColor = System.Drawing.Color.Green;                                
@@ -151,6 +151,26 @@ namespace GaldalinConfigUtil
         private void ManualConfig_Load(object sender, System.EventArgs e)
         {
             this.CenterToParent();
+        }
+
+
+
+        private static bool IsValidIPv4(string address)
+        {
+            var parts = address.Split('.');
+            if (parts.Length != 4)
+            {
+                return false;
+            }
+            foreach (var part in parts)
+            {
+                byte value;
+                if (part.Length == 0 || !byte.TryParse(part, out value))
+                {
+                    return false;
+                }
+            }
+            return true;
         }
 
 
