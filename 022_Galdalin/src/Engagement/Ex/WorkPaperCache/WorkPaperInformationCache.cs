@@ -348,9 +348,9 @@ namespace Galdalin.Engagement.Ex.WorkPaperCache
                 {
                     m_UserProfileFolder = strUserProfile;
                     m_BinderGUID = binderGUID;
-                    // This name has no braces, so a cache configured here uses a different file
-                    // from one built by the two-argument constructor for the same binder.
-                    m_CachePath = "KTCache" + binderGUID.ToUpper() + ".xml";
+                    // The name matches the one built by the two-argument constructor, so both
+                    // use the same file for the same binder.
+                    m_CachePath = "KTCache{" + binderGUID.ToUpper() + "}.xml";
                     m_CachePath = Path.Combine(m_UserProfileFolder,m_CachePath);
                 }
                 catch (Exception exp)
