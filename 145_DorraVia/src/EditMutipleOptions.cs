@@ -723,7 +723,7 @@ namespace DorraVia
                 //When selected workpapers are KTWps , set mode to ONLY KT.
                 if (m_DisplayMode == DisplayColumnMode.ONLYKT)
                 {
-                    radioButtonRFReplacePlaceHld.Enabled = false;
+                    radioButtonRFReplacePlaceHld.Visible = false;
 
                     // The file box and Browse take radioButtonRFWithFile's old Top before that
                     // radio moves up. The KT template radio then moves into the placeholder's

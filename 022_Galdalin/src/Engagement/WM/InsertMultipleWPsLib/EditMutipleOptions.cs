@@ -787,7 +787,7 @@ namespace Galdalin.Engagement.WM.InsertMultipleWPsLib
 				}
 				if(m_DisplayMode == DisplayColumnMode.ONLYKT) // If KTWp, remove the placeholder option
 				{
-					radioButtonRFReplacePlaceHld.Enabled= false;
+					radioButtonRFReplacePlaceHld.Visible= false;
 					// The text box and Browse button take the file radio's old Top before that
 					// radio moves. Changing this order would leave them out of line.
 					textBoxFileName.Top = radioButtonRFWithFile.Top;
