@@ -67,9 +67,8 @@ namespace Galdalin.Engagement.WM.InsertMultipleWPsLib
 		private string            m_strBinderGUID            = string.Empty;
 		private string            m_strLFRGUID               = string.Empty;
 		/// <summary>
-		/// Written into every selectedWP element. AddSelectedWPToXML replaces it with each matched
-		/// tab GUID, so a template with no match gets the constructor value or the GUID from an
-		/// earlier template in the same pass.
+		/// Written into every selectedWP element whose template matches no tab. A matched template
+		/// gets its own tab GUID instead.
 		/// </summary>
 		private string            m_strTabGUID               = string.Empty;
 		private string            m_strTab                   = string.Empty;
@@ -297,14 +296,14 @@ namespace Galdalin.Engagement.WM.InsertMultipleWPsLib
 			if (!LoadTreeFolders())
 			{
 				labelNoTemplates.Visible = true;
+				GetTabListFromDB();
 				return;
 			}
 			else
 			{
 				labelNoTemplates.Visible = false;			
 			}
-			// The tab table is loaded only when templates exist. When the tree is empty,
-			// m_TabDataSet stays null.
+			// The tab table is loaded whether or not the first category has templates.
 			GetTabListFromDB();
 		}
 
@@ -720,6 +719,7 @@ namespace Galdalin.Engagement.WM.InsertMultipleWPsLib
 				string    strTabLocation = string.Empty;
 				string    strTabName     = string.Empty;
 				string    strWPIndex     = string.Empty;
+				string    strTabGUID     = m_strTabGUID;
 				if (System.IO.File.Exists(wpProp.SrcWPFullPath))
 				{
 					DsoFileWrapper dsoFile = new DsoFileWrapper();
@@ -764,7 +764,7 @@ namespace Galdalin.Engagement.WM.InsertMultipleWPsLib
 					if(guidTab != Guid.Empty)
 					{
 						// The "B" format wraps the GUID in braces, for example "{d0afcf60-...}".
-						m_strTabGUID = guidTab.ToString("B");
+						strTabGUID = guidTab.ToString("B");
 						wpProp.WPIndex = strWPIndex;
 						wpProp.TabLocation = strTabLocation;
 					}
@@ -773,7 +773,7 @@ namespace Galdalin.Engagement.WM.InsertMultipleWPsLib
 				XmlElement selectedWPNode = xmlDocSelectedWPs.CreateElement("selectedWP");
 				selectedWPNode.SetAttribute("wpDotExt", wpProp.WPDotExt);
 				selectedWPNode.SetAttribute("srcWPFullPath", wpProp.SrcWPFullPath);
-				selectedWPNode.SetAttribute("tabGUID", m_strTabGUID);
+				selectedWPNode.SetAttribute("tabGUID", strTabGUID);
 
 				XmlElement wpNode = xmlDocSelectedWPs.CreateElement("wpIndex");
 				wpNode.InnerXml = wpProp.WPIndex;
