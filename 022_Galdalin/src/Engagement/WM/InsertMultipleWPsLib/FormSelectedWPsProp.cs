@@ -1892,7 +1892,7 @@ namespace Galdalin.Engagement.WM.InsertMultipleWPsLib
         /// existing binder document unless overwrite is on and that document is neither deleted nor
         /// locked; and it must not repeat another grid row. Comparisons are case-insensitive on
         /// trimmed text. The first failure focuses the row, sets a column error and returns false.
-        /// An exception is reported but returns true.
+        /// An exception is reported and returns false.
         /// </summary>
         private bool ValidateWPIndexAndName()
         {
@@ -2054,6 +2054,7 @@ namespace Galdalin.Engagement.WM.InsertMultipleWPsLib
                 {
                     GaldalinTrace.WriteException(ex);
                     KtMessageBox.ShowError(ex.Message);
+                    return false;
                 }
 
                 return true;
