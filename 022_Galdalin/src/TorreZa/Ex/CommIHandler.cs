@@ -112,9 +112,8 @@ namespace Galdalin.TorreZa.Ex
                 }
                 catch (Exception ex)
                 {
-                    // Every step traces its own exceptions and returns normally. A failure in one
-                    // step therefore does not stop the later steps from running unless the caller
-                    // checks the state they leave behind.
+                    // Most steps trace their own exceptions and return normally. The fix and save
+                    // steps rethrow after tracing, so a failure there stops the later steps.
                     GaldalinTrace.WriteException(ex);
                 }
 
@@ -345,6 +344,7 @@ namespace Galdalin.TorreZa.Ex
                 catch (Exception ex)
                 {
                     GaldalinTrace.WriteException(ex);
+                    throw;
                 }
             }
 
@@ -508,6 +508,7 @@ namespace Galdalin.TorreZa.Ex
                 catch (Exception ex)
                 {
                     GaldalinTrace.WriteException(ex);
+                    throw;
                 }
             }
         }
