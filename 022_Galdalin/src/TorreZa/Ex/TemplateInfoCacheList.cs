@@ -20,12 +20,14 @@ namespace Galdalin.TorreZa.Ex
 
         protected String					m_sTemplateFolder		= String.Empty;
         /// <summary>
-        /// Set only while a scan runs; clearing it from another thread makes the scan stop at its
-        /// next check.
+        /// Set while a scan is starting or running; clearing it from another thread makes the scan
+        /// stop at its next check.
         /// </summary>
         protected Boolean					m_bIsCacheInProgress	= false;
         protected System.IO.FileSystemWatcher	m_objFileSystemWatcher	= null;
         protected Boolean					m_bRegistered			= false;
+        private volatile Boolean			m_bIsScanRunning		= false;
+        private readonly Object				m_objStartLock			= new Object();
         #endregion
 
         #region Consrtuctors & Destructors
@@ -43,9 +45,13 @@ namespace Galdalin.TorreZa.Ex
             {
                 try
                 {
-                    if (m_bIsCacheInProgress)
+                    lock (m_objStartLock)
                     {
-                        return;
+                        if (m_bIsCacheInProgress)
+                        {
+                            return;
+                        }
+                        m_bIsCacheInProgress = true;
                     }
 
                     m_sTemplateFolder = sTemplateFolder;
@@ -66,9 +72,13 @@ namespace Galdalin.TorreZa.Ex
             {
                 try
                 {
-                    if (m_bIsCacheInProgress)
+                    lock (m_objStartLock)
                     {
-                        return;
+                        if (m_bIsCacheInProgress)
+                        {
+                            return;
+                        }
+                        m_bIsCacheInProgress = true;
                     }
 
                     m_sTemplateFolder = sTemplateFolder;
@@ -158,6 +168,7 @@ namespace Galdalin.TorreZa.Ex
                 try
                 {
                     WaitforCacheBuilding();
+                    m_bIsScanRunning = true;
                     m_bIsCacheInProgress = true;
                     BuildTemplateCacheFromFolder(m_sTemplateFolder, false);
                     StartfileWatcher();
@@ -169,6 +180,7 @@ namespace Galdalin.TorreZa.Ex
                 finally
                 {
                     m_bIsCacheInProgress = false;
+                    m_bIsScanRunning = false;
                 }
             }
         }
@@ -262,7 +274,7 @@ namespace Galdalin.TorreZa.Ex
         }
 
         /// <summary>
-        /// Blocks the caller until the running scan clears its flag, for at most the worker's
+        /// Blocks the caller until the running scan thread has exited, for at most the worker's
         /// timeout.
         /// </summary>
         protected void WaitforCacheBuilding()
@@ -271,7 +283,7 @@ namespace Galdalin.TorreZa.Ex
             {
                 try
                 {
-                    if (m_bIsCacheInProgress)
+                    if (m_bIsScanRunning)
                     {
                         Thread newThread = new Thread(new ThreadStart(this.ThreadWaitforCacheBuilding));
                         newThread.Start();
@@ -291,7 +303,7 @@ namespace Galdalin.TorreZa.Ex
             {
                 DateTime dTimeOut = DateTime.Now;
 
-                while (m_bIsCacheInProgress)
+                while (m_bIsScanRunning)
                 {
                     // Gives up after 900 seconds (15 minutes) even if the scan is still marked as
                     // running.
@@ -423,14 +435,14 @@ namespace Galdalin.TorreZa.Ex
         }
 
         /// <summary>
-        /// A path with no extension is treated as a folder, and every entry under it is removed. A
-        /// file without an extension is handled the same way.
+        /// A path that is not a listed file is treated as a folder, and every entry under it is
+        /// removed.
         /// </summary>
         void m_objFileSystemWatcher_Deleted(object sender, FileSystemEventArgs e)
         {
             try
             {
-                if (Path.GetExtension(e.FullPath).Trim() == String.Empty)
+                if (!this.ContainsKey(e.FullPath.Trim().ToUpper()))
                 {
                     String sCompareString = e.FullPath.Trim().ToUpper();
                     String sDirectoryName = String.Empty;
@@ -445,9 +457,9 @@ namespace Galdalin.TorreZa.Ex
                         {
                             sDirectoryName = objIterator.Current.FullPath.Trim().ToUpper();
                             sDirectoryName = Path.GetDirectoryName(sDirectoryName);
-                            // The match is a substring test on the parent directory, so entries in
-                            // other folders whose paths contain this folder's path also match.
-                            if (sDirectoryName.Contains(sCompareString))
+                            // The parent directory must be this folder or lie below it, so sibling
+                            // folders sharing a name prefix do not match.
+                            if ((sDirectoryName + Path.DirectorySeparatorChar).StartsWith(sCompareString + Path.DirectorySeparatorChar, StringComparison.Ordinal))
                             {
                                 objfilesToBeDel.Add(objIterator.Current.FullPath.Trim().ToUpper());
                             }
@@ -488,8 +500,8 @@ namespace Galdalin.TorreZa.Ex
                     return;
                 }
 
-                // A path with no extension is taken to be a new folder and scanned in full.
-                if (Path.GetExtension(e.FullPath).Trim() == String.Empty)
+                // A path that is a folder is scanned in full.
+                if (Directory.Exists(e.FullPath))
                 {
                     BuildTemplateCacheFromFolder(e.FullPath, true);
                 }
@@ -506,7 +518,8 @@ namespace Galdalin.TorreZa.Ex
 
         /// <summary>
         /// Moves the entry to its new key, keeping its dates. A renamed folder has no entry of its
-        /// own, so the files under it keep their old keys.
+        /// own, so the files under it are moved to keys under the new name; a file renamed from an
+        /// unlisted name is added.
         /// </summary>
         void m_objFileSystemWatcher_Renamed(object sender, RenamedEventArgs e)
         {
@@ -519,6 +532,28 @@ namespace Galdalin.TorreZa.Ex
 
                     objTemplateInfo.FullPath = e.FullPath;
                     this.Add(objTemplateInfo.FullPath.Trim().ToUpper(), objTemplateInfo);
+                }
+                else if (Directory.Exists(e.FullPath))
+                {
+                    String sOldPrefix = e.OldFullPath.Trim().ToUpper() + Path.DirectorySeparatorChar;
+                    List<TemplateInfo> objMoved = new List<TemplateInfo>();
+                    foreach (TemplateInfo objInfo in this.Values)
+                    {
+                        if (objInfo.FullPath.Trim().ToUpper().StartsWith(sOldPrefix, StringComparison.Ordinal))
+                        {
+                            objMoved.Add(objInfo);
+                        }
+                    }
+                    foreach (TemplateInfo objInfo in objMoved)
+                    {
+                        this.Remove(objInfo.FullPath.Trim().ToUpper());
+                        objInfo.FullPath = e.FullPath + objInfo.FullPath.Trim().Substring(e.OldFullPath.Trim().Length);
+                        this.Add(objInfo.FullPath.Trim().ToUpper(), objInfo);
+                    }
+                }
+                else if (File.Exists(e.FullPath))
+                {
+                    UpdateFileToList(e.FullPath);
                 }
             }
             catch (Exception exp)
