@@ -170,37 +170,61 @@ namespace Galdalin.TorreZa.Ex
           {
             // Create a Word Application.
             objApp = new Word.ApplicationClass();
-
-            // Fire up Application and Document silently.
-            Mutex mutexInsert = KtMutexHelper.SetInsertWorkpaper(sWorkpaperFile);
-            objReadOnly = false;
-            objApp.Visible = false;
-            objDocument = objApp.Documents.Open(
-              ref objPath, ref objMissing, ref objMissing, ref objMissing,
-              ref objMissing, ref objMissing, ref objMissing, ref objMissing,
-              ref objMissing, ref objMissing, ref objMissing, ref objReadOnly,
-              ref objMissing, ref objMissing, ref objMissing, ref objMissing);
-            mutexInsert.ReleaseMutex();
-
-            // Give Word time to finish loading...
-            WaitForWord(objDocument);
-            SetDeltaRTFFromWorkpaper(nodeDelta, objDocument);
-
-            using (new ScopeTimer("Closing Word Doc"))
+            try
             {
-              objReadOnly = A.WdSaveOptions.wdDoNotSaveChanges;
-              objApp.ActiveWindow.Close(ref objReadOnly, ref objMissing);
-              objDocument = null;
+              // Fire up Application and Document silently.
+              Mutex mutexInsert = KtMutexHelper.SetInsertWorkpaper(sWorkpaperFile);
+              try
+              {
+                objReadOnly = false;
+                objApp.Visible = false;
+                objDocument = objApp.Documents.Open(
+                  ref objPath, ref objMissing, ref objMissing, ref objMissing,
+                  ref objMissing, ref objMissing, ref objMissing, ref objMissing,
+                  ref objMissing, ref objMissing, ref objMissing, ref objReadOnly,
+                  ref objMissing, ref objMissing, ref objMissing, ref objMissing);
+              }
+              finally
+              {
+                mutexInsert.ReleaseMutex();
+              }
+
+              // Give Word time to finish loading...
+              WaitForWord(objDocument);
+              SetDeltaRTFFromWorkpaper(nodeDelta, objDocument);
+
+              using (new ScopeTimer("Closing Word Doc"))
+              {
+                objReadOnly = A.WdSaveOptions.wdDoNotSaveChanges;
+                objApp.ActiveWindow.Close(ref objReadOnly, ref objMissing);
+                objDocument = null;
+              }
+              using (new ScopeTimer("Closing Word"))
+              {
+                object originalFormat = A.WdOriginalFormat.wdWordDocument;
+                object routeDocument = false;
+                objApp.Quit(
+                    ref objReadOnly,
+                    ref originalFormat,
+                    ref routeDocument);
+                objApp = null;
+              }
             }
-            using (new ScopeTimer("Closing Word"))
+            finally
             {
-              object originalFormat = A.WdOriginalFormat.wdWordDocument;
-              object routeDocument = false;
-              objApp.Quit(
-                  ref objReadOnly,
-                  ref originalFormat,
-                  ref routeDocument);
-              objApp = null;
+              if (objApp != null)
+              {
+                try
+                {
+                  object saveChanges = A.WdSaveOptions.wdDoNotSaveChanges;
+                  objApp.Quit(ref saveChanges, ref objMissing, ref objMissing);
+                }
+                catch (System.Exception exQuit)
+                {
+                  GaldalinTrace.WriteException(exQuit);
+                }
+                objApp = null;
+              }
             }
 
             // Allow time for shutdown...
