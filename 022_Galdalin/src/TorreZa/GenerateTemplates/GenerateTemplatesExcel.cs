@@ -201,8 +201,8 @@ namespace Galdalin.TorreZa.GenerateTemplates
                         // AddToMru false keeps template runs out of the recent-files list.
                         // IgnoreReadOnly false leaves read-only recommendation handling to Excel,
                         // and with DisplayAlerts off no prompt is shown.
-                        excelWorkbook = (Excel.Workbook)m_appExcel.Workbooks._Open(strFilename, AddToMru, Editable, missing, missing, 
-                                                    missing, missing, missing, missing, IgnoreReadOnly, missing, missing, missing);
+                        excelWorkbook = (Excel.Workbook)m_appExcel.Workbooks._Open(strFilename, missing, ReadOnly, Format, Password, 
+                                                    WriteResPassword, IgnoreReadOnly, Origin, Delimiter, Editable, Notify, missing, AddToMru);
                     }
                     // Excel likes to state that it is busy, so let's try to wait until it isn't busy
                     Galdalin.CommonLibrary.OfficeInterop.ExcelLibrary.WaitForExcel(excelWorkbook);
@@ -328,9 +328,9 @@ namespace Galdalin.TorreZa.GenerateTemplates
                 // Close the file
                 try
                 {
-                    // The workbook is closed with xlNoChange and without saving, so edits made
+                    // The workbook is closed without saving, so edits made
                     // after the save or the copy are discarded.
-                    excelWorkbook.Close(Excel.XlSaveAsAccessMode.xlNoChange, missing, missing);
+                    excelWorkbook.Close(false, missing, missing);
                     excelWorkbook = null;
                     bSucceeded = true;
                 }
@@ -509,11 +509,11 @@ namespace Galdalin.TorreZa.GenerateTemplates
                                 // Lock violations are retried with a one-second pause. The first
                                 // attempt plus six retries gives at most seven attempts, about six
                                 // seconds of waiting. After that the loop ends with bSuccess still
-                                // false and no error set on the task, so the caller only skips the
-                                // success trace.
+                                // false and an error set on the task.
                                 if (nCount > 5)
                                 {
                                     bDone = true;
+                                    task.SetError("Unable to save the workpaper meta data:  " + e.Message);
                                 }
                                 else
                                 {
