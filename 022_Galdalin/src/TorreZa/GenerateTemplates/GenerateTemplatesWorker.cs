@@ -207,7 +207,7 @@ namespace Galdalin.TorreZa.GenerateTemplates
                     {
                         // When the help-file copy fails, no templates, signatures or title changes
                         // are written.
-                        if (CopyCHMFilesToFolder(strEngagementTmplOutputDir, strStandaloneTmplOutputDir))
+                        if (m_form.RepairWorkpapersOnly || CopyCHMFilesToFolder(strEngagementTmplOutputDir, strStandaloneTmplOutputDir))
                         {
                             CreateSignatureXML();
                             GenerateFoldersAndFiles(m_TabWorkpaperInfoObject, strEngagementTmplOutputDir, strStandaloneTmplOutputDir);
