@@ -57,7 +57,7 @@ namespace Galdalin.KnowledgeCoach.Resources
                 string stringValue = GetResourceManager().GetString(szMessageID);
                 // Both the escaped two-character form and real line feeds are turned into the
                 // platform newline.
-                stringValue = stringValue?.Replace(@"\n", Environment.NewLine);
+                stringValue = stringValue?.Replace(@"\n", "\n").Replace("\r\n", "\n");
                 stringValue = stringValue?.Replace("\n", Environment.NewLine);
                 // A missing or empty entry comes back as an empty string; null is returned only
                 // when the lookup throws.
