@@ -21,9 +21,9 @@ namespace Galdalin.TrialBalance.ComServer32
 					Marshal.ThrowExceptionForHR(-2147221232);
 				}
 				GaldalinTrace.WriteLineWithContext(5u, $"riid= {riid} classId= {new Guid(ComAoptxQueries.ClassId)} dispId= {new Guid("00020400-0000-0000-C000-000000000046")} unkId= {new Guid("00000000-0000-0000-C000-000000000046")}");
-				// Accepts the class id, IDispatch or IUnknown as riid; every accepted id returns
-				// the IComAoptxQueries pointer.
-				if (riid == new Guid(ComAoptxQueries.ClassId) || riid == new Guid("00020400-0000-0000-C000-000000000046") || riid == new Guid("00000000-0000-0000-C000-000000000046"))
+				// Accepts the class id, IComAoptxQueries, IDispatch or IUnknown as riid; every
+				// accepted id returns the IComAoptxQueries pointer.
+				if (riid == new Guid(ComAoptxQueries.ClassId) || riid == typeof(IComAoptxQueries).GUID || riid == new Guid("00020400-0000-0000-C000-000000000046") || riid == new Guid("00000000-0000-0000-C000-000000000046"))
 					ppvObject = Marshal.GetComInterfaceForObject(new ComAoptxQueries(), typeof(IComAoptxQueries));
 				else
 				{

@@ -423,6 +423,7 @@ namespace Galdalin.TrialBalance.ComServer32
 
                 // The current InterfaceId must be IUnknown, IDispatch or your properly Guid'ed class
                 if (riid == new Guid(ComCsaImport.ClassId) ||
+                    riid == typeof(ICsaImport).GUID ||
                     riid == new Guid(Ole32.IID_IDispatch) ||
                     riid == new Guid(Ole32.IID_IUnknown))
                 {

@@ -22,9 +22,9 @@ namespace Galdalin.TrialBalance.ComServer32
 					Marshal.ThrowExceptionForHR(-2147221232);
 				}
 				GaldalinTrace.WriteLineWithContext(5u, $"riid= {riid} classId= {new Guid("085BD1C9-52B1-4CA9-BC56-2F6B87F83FD4")} dispId= {new Guid("00020400-0000-0000-C000-000000000046")} unkId= {new Guid("00000000-0000-0000-C000-000000000046")}");
-				// Accepts this class id, IDispatch or IUnknown as riid; every accepted id returns
-				// the ISyvofenImport pointer.
-				if (riid == new Guid("085BD1C9-52B1-4CA9-BC56-2F6B87F83FD4") || riid == new Guid("00020400-0000-0000-C000-000000000046") || riid == new Guid("00000000-0000-0000-C000-000000000046"))
+				// Accepts this class id, ISyvofenImport, IDispatch or IUnknown as riid; every
+				// accepted id returns the ISyvofenImport pointer.
+				if (riid == new Guid("085BD1C9-52B1-4CA9-BC56-2F6B87F83FD4") || riid == typeof(ISyvofenImport).GUID || riid == new Guid("00020400-0000-0000-C000-000000000046") || riid == new Guid("00000000-0000-0000-C000-000000000046"))
 					ppvObject = Marshal.GetComInterfaceForObject(new ComSyvofenImport(), typeof(ISyvofenImport));
 				else
 				{

@@ -34,9 +34,10 @@ namespace Galdalin.TrialBalance.ComServer32
                     riid, new Guid(ComTickmarkData.ClassId), new Guid(Ole32.IID_IDispatch), new Guid(Ole32.IID_IUnknown)),
                     0);
 
-                // Only the class id, IDispatch and IUnknown are accepted; any other interface id
-                // gets E_NOINTERFACE.
+                // Only the class id, IComTickmarkData, IDispatch and IUnknown are accepted; any
+                // other interface id gets E_NOINTERFACE.
                 if (riid != new Guid(ComTickmarkData.ClassId) &&
+                    riid != typeof(IComTickmarkData).GUID &&
                     riid != new Guid(Ole32.IID_IDispatch) &&
                     riid != new Guid(Ole32.IID_IUnknown))
                 {

@@ -65,7 +65,7 @@ namespace Galdalin.Engagement.ComServer32
         // Note: Depending on whether CoCreateInstance or the passed in riid was used, the riid
         // requesting might be IID_IObject or a more specific IID that is supported by the implementing class.
         // If the requested riid is not supported, E_NOINT is correct.
-        if ((riid == new Guid(ComDsoFileWrapper.ClassId)) || (riid == new Guid("00020400-0000-0000-C000-000000000046")) ||
+        if ((riid == new Guid(ComDsoFileWrapper.ClassId)) || (riid == typeof(IComDsoFileWrapper).GUID) || (riid == new Guid("00020400-0000-0000-C000-000000000046")) ||
             (riid == new Guid("00000000-0000-0000-C000-000000000046")))
         {
           // A new object, and so a new server lock, per successful request.

@@ -65,7 +65,7 @@ namespace Galdalin.Engagement.ComServer32
         // Note: Depending on whether CoCreateInstance or the passed in riid was used, the riid
         // requesting might be IID_IObject or a more specific IID that is supported by the implementing class.
         // If the requested riid is not supported, E_NOINT is correct.
-        if ((riid == new Guid(ComZipProviderWrapper.ClassId)) || (riid == new Guid("00020400-0000-0000-C000-000000000046")) ||
+        if ((riid == new Guid(ComZipProviderWrapper.ClassId)) || (riid == typeof(IComZipProviderWrapper).GUID) || (riid == new Guid("00020400-0000-0000-C000-000000000046")) ||
             (riid == new Guid("00000000-0000-0000-C000-000000000046")))
         {
           // Each successful request builds a new object, which takes another server lock.

@@ -253,10 +253,9 @@ namespace Galdalin.Engagement.ComServer32
                 // this class's id. That id is never used in the checks below.
                 GaldalinTrace.WriteLineWithContext(5, string.Format("riid= {0} classId= {1} dispId= {2} unkId= {3}", riid, iidIEngagementCreationService, iidDisp, iidUnk));
 
-                // Only the class id, IDispatch and IUnknown are answered. Any other riid gets
-                // E_NOINTERFACE, even if the object implements it, including ISupportGFXDynalink's
-                // own interface id if it differs from the class id.
-                if (riid == new Guid(SupportGFXDynalink.ClassId) || riid == iidDisp || riid == iidUnk)
+                // Only the class id, ISupportGFXDynalink's interface id, IDispatch and IUnknown are
+                // answered. Any other riid gets E_NOINTERFACE, even if the object implements it.
+                if (riid == new Guid(SupportGFXDynalink.ClassId) || riid == typeof(ISupportGFXDynalink).GUID || riid == iidDisp || riid == iidUnk)
                 {
                     // A fresh server object is built for every activation, so each client has its
                     // own stored key. A Login on one instance never carries over to objects made
