@@ -539,7 +539,8 @@ namespace Galdalin.KnowledgeCoach.TitleControlLibrary
 
                 foreach (CollectedMajorProgramComReqRisk riskData in majorProgramLevelRiskList)
                 {
-                    Node parentNode = mainNodeList[(MPRiskName + riskData.TitleID).Trim().ToUpper()];
+                    Node parentNode;
+                    mainNodeList.TryGetValue((MPRiskName + riskData.TitleID).Trim().ToUpper(), out parentNode);
                     if (parentNode != null)
                     {
                         parentNode.Visible = true;
@@ -572,6 +573,7 @@ namespace Galdalin.KnowledgeCoach.TitleControlLibrary
                             majorProgramRiskNode.Cells[0].Images.Image = drillDownImage;
                             majorProgramAssociationNode.Nodes.Add(majorProgramRiskNode);
 
+                            workPaperNode = null;
                             // A workpaper node is added only when the association names a
                             // workpaper instance; without a stored name the text comes from the
                             // binder's workpaper list.
@@ -640,7 +642,8 @@ namespace Galdalin.KnowledgeCoach.TitleControlLibrary
                 {
                     // Same grouping rules as the major program level, but without the workpaper
                     // and planned-response children.
-                    Node parentNode = mainNodeList[(CRiskName + riskData.TitleID).Trim().ToUpper()];
+                    Node parentNode;
+                    mainNodeList.TryGetValue((CRiskName + riskData.TitleID).Trim().ToUpper(), out parentNode);
                     if (parentNode != null)
                     {
                         parentNode.Visible = true;
@@ -707,7 +710,8 @@ namespace Galdalin.KnowledgeCoach.TitleControlLibrary
 
                 foreach (CollectedRiskDetail riskData in financialLevelRiskList)
                 {
-                    Node parentNode = mainNodeList[(FRiskName + riskData.TitleID).Trim().ToUpper()];
+                    Node parentNode;
+                    mainNodeList.TryGetValue((FRiskName + riskData.TitleID).Trim().ToUpper(), out parentNode);
                     if (parentNode != null)
                     {
                         parentNode.Visible = true;
@@ -771,7 +775,8 @@ namespace Galdalin.KnowledgeCoach.TitleControlLibrary
 
                 foreach (CollectedRiskDetail riskData in specificLevelRiskList)
                 {
-                    Node parentNode = mainNodeList[(SRiskName + riskData.TitleID).Trim().ToUpper()];
+                    Node parentNode;
+                    mainNodeList.TryGetValue((SRiskName + riskData.TitleID).Trim().ToUpper(), out parentNode);
                     if (parentNode != null)
                     {
                         parentNode.Visible = true;
@@ -1166,12 +1171,13 @@ namespace Galdalin.KnowledgeCoach.TitleControlLibrary
                     }
 
 
-                    // Searches only the top-level nodes and their direct children, expanding each
-                    // child visited; the break leaves only the inner loop, so later titles are
-                    // still walked.
+                    // Searches the nodes under each level node of every title, expanding each
+                    // node visited; the break leaves only the inner loop, so later levels and
+                    // titles are still walked.
                     foreach (Node parentNode in tvwCollectedRisks.Nodes)
                     {
-                        foreach (Node node in parentNode.Nodes)
+                        foreach (Node levelNode in parentNode.Nodes)
+                        foreach (Node node in levelNode.Nodes)
                         {
                             node.Expanded = true;
                             if (node.Tag != null && node.Tag is CollectedRiskDetail)
@@ -1179,6 +1185,7 @@ namespace Galdalin.KnowledgeCoach.TitleControlLibrary
                                 if (((CollectedRiskDetail)(node.Tag)).Id == RowId)
                                 {
                                     parentNode.Expanded = true;
+                                    levelNode.Expanded = true;
                                     tvwCollectedRisks.SelectedNode = node;
                                     break;
                                 }
@@ -1229,9 +1236,11 @@ namespace Galdalin.KnowledgeCoach.TitleControlLibrary
                         {
                             foreach (Node parentNode in tvwCollectedRisks.Nodes)
                             {
-                                foreach (Node node in parentNode.Nodes)
+                                foreach (Node levelNode in parentNode.Nodes)
+                                foreach (Node node in levelNode.Nodes)
                                 {
                                     parentNode.Expanded = true;
+                                    levelNode.Expanded = true;
                                     node.Expanded = true;
                                     if (node.Tag != null && node.Tag is CollectedRiskDetail)
                                     {
@@ -1249,9 +1258,11 @@ namespace Galdalin.KnowledgeCoach.TitleControlLibrary
                         {
                             foreach (Node parentNode in tvwCollectedRisks.Nodes)
                             {
-                                foreach (Node subParentNode in parentNode.Nodes)
+                                foreach (Node levelNode in parentNode.Nodes)
+                                foreach (Node subParentNode in levelNode.Nodes)
                                 {
                                     parentNode.Expanded = true;
+                                    levelNode.Expanded = true;
                                     subParentNode.Expanded = true;
                                     if (subParentNode.Tag != null && subParentNode.Tag is MajorProgramRiskAssociation)
                                     {
