@@ -609,9 +609,9 @@ namespace Galdalin.KnowledgeCoach.TitleControlLibrary
                     string strWPInfo = bndrSrvs.GetAllWorkpaperInfoInBinder(m_InfoToRiskPane.BinderID);
                     WorkpaperInformationList wpList = new WorkpaperInformationList();
 
-                    // The list is reloaded only when its size changes. The item count minus one
-                    // must equal the number of binder workpapers, otherwise the list is rebuilt.
-                    if (tempList != null && tempList.Count == this.cmbWorkpaper.Items.Count - 1)
+                    // The list is reloaded only when its size changes. The item count must equal
+                    // the number of binder workpapers, otherwise the list is rebuilt.
+                    if (tempList != null && tempList.Count == this.cmbWorkpaper.Items.Count)
                     {
                         return;
                     }
@@ -623,6 +623,8 @@ namespace Galdalin.KnowledgeCoach.TitleControlLibrary
 
                     if (tempList != null && tempList.Count > 0)
                     {
+                        // store the selected item.
+                        BaseWorkpaperDefinition selectedItem = (this.cmbWorkpaper.Items.Count > 0 ? ((BaseWorkpaperDefinition)this.cmbWorkpaper.SelectedItem) : null);
                         this.cmbWorkpaper.Items.Clear();
 
                         foreach (BaseWorkpaperDefinition workpaper in tempList)
@@ -638,9 +640,6 @@ namespace Galdalin.KnowledgeCoach.TitleControlLibrary
                                 this.cmbWorkpaper.Items.Add(workpaper);
                             }
                         }
-
-                        // store the selected item.
-                        BaseWorkpaperDefinition selectedItem = (this.cmbWorkpaper.Items.Count > 0 ? ((BaseWorkpaperDefinition)this.cmbWorkpaper.SelectedItem) : null);
 
                         // get the owner workpaper definition from the workpaper list.
                         this.m_OwnerWorkpaperDefinition = tempList.SearchBasedOnInstanceId(new Guid(m_InfoToRiskPane.WorkingWorkpaperInstanceID));
@@ -1619,6 +1618,10 @@ namespace Galdalin.KnowledgeCoach.TitleControlLibrary
                     }
 
                     MajorProgramRiskAssociation selectedMajorProgramRow = (this.gridRequirementsAffected.Rows[rowIndex].Cells[0].Value as MajorProgramRiskAssociation);
+                    if (selectedMajorProgramRow == null)
+                    {
+                        return;
+                    }
                     
 
                     optionList = CreateComplianceRequirementList(strSelectedValue, selectedMajorProgramRow);
@@ -1857,6 +1860,7 @@ namespace Galdalin.KnowledgeCoach.TitleControlLibrary
                 if (enteredText == ResourceHelper.GetString("DefaultText"))
                 {
                     ((TextBox)sender).Clear();
+                    enteredText = string.Empty;
                 }
 
                 ((TextBox)sender).ForeColor = Color.Black;
