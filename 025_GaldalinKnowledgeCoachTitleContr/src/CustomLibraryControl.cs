@@ -1176,11 +1176,11 @@ namespace Galdalin.KnowledgeCoach.TitleControlLibrary
                 {
                     XElement ps = null;
                     bool bInclude = false;
-                    // The lookup uses the trimmed, upper-cased Name. m_CheckedList is keyed by the
-                    // raw row ID, so only names already in that form find their checkbox entry.
+                    // m_CheckedList is keyed by the raw row ID; m_UserUpdates is keyed by the
+                    // trimmed, upper-cased Name.
                     string refTag = childdata.Name.Trim().ToUpper();
 
-                    if (this.m_CheckedList.TryGetValue(refTag, out bInclude))
+                    if (this.m_CheckedList.TryGetValue(childdata.Name, out bInclude))
                     {                                           
                             if (bInclude)
                             {
