@@ -254,11 +254,12 @@ namespace Galdalin.KnowledgeCoach.TitleControlLibrary
                   if (m_bgw.IsBusy)
                   {
                      m_bgw.CancelAsync();
+                     // Release a worker waiting on ProgressChangeCompleted so it can see the cancellation
+                     m_eventProgressChangeCompleted.Set();
                      // Wait for ThreadDoWork to finish
                      GaldalinTrace.WriteLine("Calling m_exitingDoWork.WaitOne()");
-                     // Calling this on the UI thread while the worker waits on
-                     // ProgressChangeCompleted, which the UI thread is expected to set, would
-                     // deadlock.
+                     // ProgressChangeCompleted is set above, so a worker waiting on it is released
+                     // even when this runs on the UI thread.
                      m_exitingDoWork.WaitOne();
                   }
                }

@@ -258,6 +258,8 @@ namespace Galdalin.TorreZa.Word.BusinessLogic
           if (m_bgw != null && m_bgw.IsBusy)
           {
             m_bgw.CancelAsync();
+            // Release a worker waiting on ProgressChangeCompleted so it can see the cancellation
+            m_eventProgressChangeCompleted.Set();
 
             GaldalinTrace.WriteLine("Calling m_exitingDoWork.WaitOne()");
 
