@@ -694,8 +694,12 @@ namespace Galdalin.KnowledgeCoach.TitleControlLibrary
                     gridDiagnostics.Rows[gridDiagnostics.Rows.Count - 1].Cells[colDescription].Selected)
                 {
                     // This statement prevents the tab key from leaving the grid
-                    gridDiagnostics.CurrentCell = gridDiagnostics[0, 0];
-                    gridDiagnostics.Rows[0].Cells[colType].Selected = true;
+                    int firstVisibleRow = gridDiagnostics.Rows.GetFirstRow(DataGridViewElementStates.Visible);
+                    if (firstVisibleRow >= 0)
+                    {
+                        gridDiagnostics.CurrentCell = gridDiagnostics[0, firstVisibleRow];
+                        gridDiagnostics.Rows[firstVisibleRow].Cells[colType].Selected = true;
+                    }
                 }
                 return base.ProcessDialogKey(keyData);
             }
