@@ -296,11 +296,11 @@ namespace Galdalin.KnowledgeCoach.TitleControlLibrary
                     string xmlWorkpaperInfo = binderServices.GetAllWorkpaperInfoInBinder(m_InfoToRiskPane.BinderID);
                     WorkpaperInformationList workpaperInformationList = new WorkpaperInformationList();
 
-                    // Returns early when the binder's workpaper count equals the combo item count
-                    // minus one, so the list is not rebuilt and the current selection is kept.
+                    // Returns early when the binder's workpaper count equals the combo item count,
+                    // so the list is not rebuilt and the current selection is kept.
                     // Because this runs on every drop-down, the count comparison is the only thing
                     // that stops a rebuild.
-                    if (workpaperListInBinder != null && workpaperListInBinder.Count == cmbWorkpaper.Items.Count - 1)
+                    if (workpaperListInBinder != null && workpaperListInBinder.Count == cmbWorkpaper.Items.Count)
                     {
                         return;
                     }
@@ -310,9 +310,9 @@ namespace Galdalin.KnowledgeCoach.TitleControlLibrary
                     }
                     if (workpaperListInBinder != null && workpaperListInBinder.Count > 0)
                     {
+                        BaseWorkpaperDefinition selectedWorkpaper = cmbWorkpaper.SelectedItem as BaseWorkpaperDefinition;
                         // Clearing the items also clears the current selection.
                         cmbWorkpaper.Items.Clear();
-                        BaseWorkpaperDefinition selectedWorkpaper;
                         foreach (BaseWorkpaperDefinition wp in workpaperListInBinder)
                         {
                             // Workpapers with no short definition in the content library, or
@@ -334,7 +334,7 @@ namespace Galdalin.KnowledgeCoach.TitleControlLibrary
                                 cmbWorkpaper.Items.Add(wp);
                             }
                         }
-                        selectedWorkpaper = cmbWorkpaper.Items.Count > 0 ? cmbWorkpaper.SelectedItem as BaseWorkpaperDefinition : null;
+                        selectedWorkpaper = cmbWorkpaper.Items.Count > 0 ? selectedWorkpaper : null;
                         // new Guid throws a FormatException if WorkingWorkpaperInstanceID is not a
                         // GUID string. The exception is logged and rethrown.
                         m_OwnerWorkpaperDefinition = workpaperListInBinder.SearchBasedOnInstanceId(new Guid(m_InfoToRiskPane.WorkingWorkpaperInstanceID));
@@ -905,6 +905,7 @@ namespace Galdalin.KnowledgeCoach.TitleControlLibrary
                 if (txtName == ResourceHelper.GetString("DefaultText"))
                 {
                     ((TextBox)sender).Clear();
+                    txtName = string.Empty;
                 }
                 ((TextBox)sender).ForeColor = Color.Black;
             }
