@@ -1277,6 +1277,8 @@ namespace Galdalin.KnowledgeCoach.TitleControlLibrary
                                             }
                                         }
                                     }
+                                    if (programData.ChildProgramSteps != null)
+                                        RefreshContents(programData.ChildProgramSteps, null, programData);
                                 }
                             }
                         }
@@ -1469,7 +1471,7 @@ namespace Galdalin.KnowledgeCoach.TitleControlLibrary
 
                             if (descriptionNode == null)
                             {
-                                if (programStepdata.Description != null && programStepdata.Description != null)
+                                if (string.IsNullOrEmpty(programStepdata.Name) && programStepdata.Description != null)
                                     nodeData.Data = programStepdata.Description;
                             }
                                 
