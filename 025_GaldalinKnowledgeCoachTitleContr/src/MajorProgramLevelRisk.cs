@@ -393,9 +393,9 @@ namespace Galdalin.KnowledgeCoach.TitleControlLibrary
                     string strWorkpaperInfoList = binderServices.GetAllWorkpaperInfoInBinder(m_InfoToRiskPane.BinderID);
                     WorkpaperInformationList workpaperInfoList = new WorkpaperInformationList();
 
-                    // The reload is skipped when the combo holds exactly one more item than the
-                    // binder has workpapers.
-                    if (binderWorkpapers != null && binderWorkpapers.Count == cmbWorkpaper.Items.Count - 1)
+                    // The reload is skipped when the combo holds as many items as the binder has
+                    // workpapers.
+                    if (binderWorkpapers != null && binderWorkpapers.Count == cmbWorkpaper.Items.Count)
                     {
                         return;
                     }
@@ -406,6 +406,9 @@ namespace Galdalin.KnowledgeCoach.TitleControlLibrary
                     // Add all workpapers to the combobox
                     if (binderWorkpapers != null && binderWorkpapers.Count > 0)
                     {
+                        // The selection is read before the items are reloaded. Any item it finds
+                        // is reselected by instance ID below.
+                        BaseWorkpaperDefinition curSelectedWorkpaper = cmbWorkpaper.Items.Count > 0 ? cmbWorkpaper.SelectedItem as BaseWorkpaperDefinition : null;
                         // clear items, otherwise will have duplicates each time this method is called
                         cmbWorkpaper.Items.Clear();
 
@@ -422,9 +425,6 @@ namespace Galdalin.KnowledgeCoach.TitleControlLibrary
                             }
                         }                        
                         
-                        // The selection is read after the items were reloaded. Any item it finds
-                        // is reselected by instance ID below.
-                        BaseWorkpaperDefinition curSelectedWorkpaper = cmbWorkpaper.Items.Count > 0 ? cmbWorkpaper.SelectedItem as BaseWorkpaperDefinition : null;
                         // The Guid constructor throws on a malformed ID string. That exception is
                         // traced and rethrown by the catch.
                         m_OwnerWorkpaperDefinition = binderWorkpapers.SearchBasedOnInstanceId(new Guid(m_InfoToRiskPane.WorkingWorkpaperInstanceID));
@@ -1036,6 +1036,7 @@ namespace Galdalin.KnowledgeCoach.TitleControlLibrary
                 if (textInput == ResourceHelper.GetString("DefaultText"))
                 {
                     (sender as TextBox).Clear();
+                    textInput = string.Empty;
                 }
                 (sender as TextBox).ForeColor = Color.Black;
             }

@@ -310,7 +310,7 @@ namespace Galdalin.KnowledgeCoach.TitleControlLibrary
 
                         // Rows whose assertion cell is null or empty are skipped, so an area with
                         // no assertions is not saved at all.
-                        if (row.Cells[1].Value != null && !string.IsNullOrEmpty(row.Cells[1].Value.ToString()))
+                        if (i < selectedAuditArea.Count && row.Cells[1].Value != null && !string.IsNullOrEmpty(row.Cells[1].Value.ToString()))
                         {
                             // Rows in gridAuditArea are assumed to be in the same order as
                             // selectedAuditArea, because row i is paired with
@@ -614,9 +614,9 @@ namespace Galdalin.KnowledgeCoach.TitleControlLibrary
                     String workpaperInformation = binderService.GetAllWorkpaperInfoInBinder(m_InfoToRiskPane.BinderID);
                     WorkpaperInformationList binderInformationList = new WorkpaperInformationList();
 
-                    // When the binder holds exactly one more workpaper than the combo, the list is
-                    // left unchanged. This check runs before the combo is rebuilt.
-                    if (workpaperList != null && workpaperList.Count == (cmbWorkpaper.Items.Count - 1))
+                    // When the binder holds as many workpapers as the combo, the list is left
+                    // unchanged. This check runs before the combo is rebuilt.
+                    if (workpaperList != null && workpaperList.Count == cmbWorkpaper.Items.Count)
                     {
                         // Avoid getting repeated for same binder.
                         return;
@@ -629,6 +629,7 @@ namespace Galdalin.KnowledgeCoach.TitleControlLibrary
 
                     if (workpaperList != null && workpaperList.Count > 0)
                     {
+                        BaseWorkpaperDefinition selectedWorkpaper = cmbWorkpaper.Items.Count > 0 ? cmbWorkpaper.SelectedItem as BaseWorkpaperDefinition : null;
                         cmbWorkpaper.Items.Clear();
 
                         foreach (BaseWorkpaperDefinition item in workpaperList)
@@ -651,7 +652,6 @@ namespace Galdalin.KnowledgeCoach.TitleControlLibrary
                             }
                         }
 
-                        BaseWorkpaperDefinition selectedWorkpaper = cmbWorkpaper.Items.Count > 0 ? cmbWorkpaper.SelectedItem as BaseWorkpaperDefinition : null;
                         // Throws if WorkingWorkpaperInstanceID is not a GUID string.
                         m_OwnerWorkpaperDefinition = workpaperList.SearchBasedOnInstanceId(new Guid(m_InfoToRiskPane.WorkingWorkpaperInstanceID));
 
@@ -2274,8 +2274,8 @@ namespace Galdalin.KnowledgeCoach.TitleControlLibrary
 
         private void txtName_TextChanged(object sender, EventArgs e)
         {
-            // Captured before the placeholder is cleared, so when the placeholder is cleared the
-            // cleaned placeholder text is written back.
+            // Captured before the placeholder is cleared; when the placeholder is cleared the
+            // captured text is emptied too, so the placeholder is not written back.
             string _tempRiskName = ((TextBox)sender).Text;
             
             if (((TextBox)sender).Focused)
@@ -2283,6 +2283,7 @@ namespace Galdalin.KnowledgeCoach.TitleControlLibrary
                 if (_tempRiskName == ResourceHelper.GetString("DefaultText"))
                 {
                     ((TextBox)sender).Clear();
+                    _tempRiskName = string.Empty;
                 }
                 
                 ((TextBox)sender).ForeColor = Color.Black;
