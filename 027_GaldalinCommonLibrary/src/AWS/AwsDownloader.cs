@@ -59,7 +59,7 @@ namespace Galdalin.CommonLibrary.AWS
                 // callers only ever see Result values from this method.
                 try
                 {
-                    return DownloadFromAws(request, credentialResult.Value, translateResult);
+                    return DownloadFromAws(request, credentialResult.Value, translateResult.Value);
                 }
                 catch (Exception ex)
                 {
