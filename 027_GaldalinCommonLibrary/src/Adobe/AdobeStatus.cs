@@ -79,7 +79,7 @@ namespace Galdalin.CommonLibrary.Adobe
                 {
                     // Numeric subkey names such as "10.0" are taken as versions; the largest one
                     // wins at the end.
-                    if (decimal.TryParse(subKeyName, out var decimalValue)) acrobatVersions.Add(decimalValue);
+                    if (decimal.TryParse(subKeyName, NumberStyles.Number, CultureInfo.InvariantCulture, out var decimalValue)) acrobatVersions.Add(decimalValue);
                     else
                     {
                         var innerkey = key.OpenSubKey(subKeyName);
@@ -122,7 +122,7 @@ namespace Galdalin.CommonLibrary.Adobe
 
                 foreach (string subKeyName in key.GetSubKeyNames())
                 {
-                    if (decimal.TryParse(subKeyName, out var decimalValue)) acrobatVersions.Add(decimalValue);
+                    if (decimal.TryParse(subKeyName, NumberStyles.Number, CultureInfo.InvariantCulture, out var decimalValue)) acrobatVersions.Add(decimalValue);
                     else
                     {
                         RegistryKey innerkey = key.OpenSubKey(subKeyName);
@@ -133,7 +133,7 @@ namespace Galdalin.CommonLibrary.Adobe
                             {
                                 if (innerInnerKey.GetValue("FirstInstallVersion") != null)
                                 {
-                                    if (decimal.TryParse(innerInnerKey.GetValue("FirstInstallVersion").ToString().Substring(0, 5), out decimalValue)) acrobatVersions.Add(decimalValue);
+                                    if (decimal.TryParse(innerInnerKey.GetValue("FirstInstallVersion").ToString().Substring(0, 5), NumberStyles.Number, CultureInfo.InvariantCulture, out decimalValue)) acrobatVersions.Add(decimalValue);
                                 }
                                 // The number is appended only when exactly one version has been
                                 // collected so far; otherwise the name ends with a trailing space.
