@@ -41,9 +41,9 @@ namespace CommonLib
                                 }
                             }
                         }
-                        foreach (var part in parts)
+                        foreach (var part in parts.Distinct().ToList())
                         {
-                            foreach (var relationship in relations)
+                            foreach (var relationship in relations.Where(r => r.SourceUri == part.Uri).ToList())
                             {
                                 TargetMode tm = relationship.TargetMode;
                                 string strURI = relationship.TargetUri.ToString();
@@ -72,7 +72,6 @@ namespace CommonLib
                                     }
                                 }
                             }
-                            part.Package.Close();
                             bResult = true;
                         }
                         package.Close();
@@ -217,15 +216,16 @@ namespace CommonLib
                     {
                         oldDT = File.GetLastWriteTime(sFileName);
                         var fileInfo = new FileInfo(sFileName);
+                        bool bExcel = new[] { ".XLSX", ".XLSM", ".XLTX", ".XLTM" }.Contains(Path.GetExtension(sFileName).ToUpper());
                         if (!fileInfo.IsReadOnly)
                         {
-                            bResult = OLELinkCleanupInternal(sFileName, sTargetPath, ref sError);
+                            bResult = bExcel ? OLELinkCleanupExcelInternal(sFileName, sTargetPath, ref sError) : OLELinkCleanupInternal(sFileName, sTargetPath, ref sError);
                         }
                         else
                         {
                             File.SetAttributes(sFileName, FileAttributes.Normal);
                             bReadOnly = true;
-                            bResult = OLELinkCleanupInternal(sFileName, sTargetPath, ref sError);
+                            bResult = bExcel ? OLELinkCleanupExcelInternal(sFileName, sTargetPath, ref sError) : OLELinkCleanupInternal(sFileName, sTargetPath, ref sError);
                         }
                     }
                     catch (Exception ex)
