@@ -492,12 +492,10 @@ namespace Galdalin.TorreZa.Common
 						m_strWorkPaperTemplateLocationStandAlone = RegistryHelper.GetStringSafely(objKtKey, REGVALUE_KT_WORKPAPERTEMPLATELOCATION_STANDALONE, String.Empty);
 						m_strWorkPaperLocationStandAlone = RegistryHelper.GetStringSafely(objKtKey, REGVALUE_KT_WORKPAPER_LOCATION_STANDALONE, String.Empty);
 						// Unlike the other switches, these two are stored as text and parsed with
-						// Boolean.Parse, so only "true" or "false" (any case, surrounding spaces
-						// allowed) are accepted. Any other stored text throws FormatException,
-						// which escapes Read and the static constructor, leaving the whole class
-						// unusable for the rest of the process.
-						m_bWordTickmarkToolbarState = Boolean.Parse(RegistryHelper.GetStringSafely(objKtKey, REG_VALUE_KT_WORDTICKMARKTOOLBARSTATE_STANDALONE, "false"));
-						m_bExcelTickmarkToolbarState = Boolean.Parse(RegistryHelper.GetStringSafely(objKtKey, REG_VALUE_KT_EXCELTICKMARKTOOLBARSTATE_STANDALONE, "false"));						
+						// Boolean.TryParse, so only "true" or "false" (any case, surrounding spaces
+						// allowed) are recognised. Any other stored text is read as false.
+						Boolean.TryParse(RegistryHelper.GetStringSafely(objKtKey, REG_VALUE_KT_WORDTICKMARKTOOLBARSTATE_STANDALONE, "false"), out m_bWordTickmarkToolbarState);
+						Boolean.TryParse(RegistryHelper.GetStringSafely(objKtKey, REG_VALUE_KT_EXCELTICKMARKTOOLBARSTATE_STANDALONE, "false"), out m_bExcelTickmarkToolbarState);						
 
 						// Skipped if a read above throws, because Close is not inside the finally
 						// block.
