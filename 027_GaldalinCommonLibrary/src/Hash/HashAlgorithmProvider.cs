@@ -64,7 +64,7 @@ namespace Galdalin.CommonLibrary.Hash
             {
                 // Only the first four bytes of the digest are kept, read in machine byte order, so
                 // the result depends on endianness.
-                return BitConverter.ToUInt32(Provider.ComputeHash(Encoding.UTF8.GetBytes(s)), 0);
+                lock (Provider) return BitConverter.ToUInt32(Provider.ComputeHash(Encoding.UTF8.GetBytes(s)), 0);
             }
             catch
             {
