@@ -222,8 +222,12 @@ namespace Galdalin.CommonLibrary.IO
                                             Math.Min(bytesRemaining, _bufferSize),
                                             (readIndex >= writeIndex) ? (_bufferSize - readIndex) : (writeIndex - readIndex));
                     // Read may return fewer bytes than asked; zero returned before the count is
-                    // reached keeps the loop going without progress.
+                    // reached means the source ended early.
                     int bytesRead = _readStream.Read(_buffer, readIndex, bytesToRead);
+                    if (bytesRead == 0)
+                    {
+                        throw new EndOfStreamException();
+                    }
                     bytesRemaining -= bytesRead;
                     ReadBufferIndex = readIndex + bytesRead;
                 }
