@@ -60,9 +60,10 @@ namespace Galdalin.CommonLibrary
         int Reset();
 
         /// <summary>
-        /// Without PreserveSig a failing HRESULT is thrown as an exception instead of being
-        /// returned.
+        /// With PreserveSig a failing HRESULT is returned as the int result instead of being
+        /// thrown as an exception.
         /// </summary>
+        [PreserveSig]
         int Clone(out IEnumSTATPROPSETSTG newEnum);
     }
 
@@ -92,6 +93,7 @@ namespace Galdalin.CommonLibrary
         [PreserveSig]
         int Reset();
 
+        [PreserveSig]
         int Clone(out IEnumSTATSTG newEnum);
     }
 
