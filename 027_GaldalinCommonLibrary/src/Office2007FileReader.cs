@@ -260,11 +260,10 @@ namespace Galdalin.CommonLibrary
                     if (IsSupported(_officeXFileName))
                     {
                         FileInfo fileInfo = new FileInfo(_officeXFileName);
-                        // The copy is named after the document with a .zip extension in the temp
-                        // folder. Two documents with the same base name in different folders
-                        // therefore share this path, and the later copy overwrites the earlier
-                        // one.
-                        _zipFileName = System.IO.Path.Combine(System.IO.Path.GetTempPath(),  System.IO.Path.GetFileNameWithoutExtension(_officeXFileName) + ".zip");
+                        // The copy is named after the document plus a unique suffix with a .zip
+                        // extension in the temp folder, so documents with the same base name in
+                        // different folders get separate copies.
+                        _zipFileName = System.IO.Path.Combine(System.IO.Path.GetTempPath(),  System.IO.Path.GetFileNameWithoutExtension(_officeXFileName) + "_" + Guid.NewGuid().ToString("N") + ".zip");
                         fileInfo.CopyTo(_zipFileName, true);
                     }
                     // GetTempPath ends with a directory separator, so plain concatenation below
