@@ -17,7 +17,7 @@ public enum ResourceLockAccess
 	/// </summary>
 	Bitcount = 0x6,
 	/// <summary>
-	/// 0x1F equals Read through Notes combined.
+	/// 0x1F equals Read through Attachassembly combined; Notes (0x20) is not included.
 	/// </summary>
 	All = 0x1F,
 	/// <summary>
