@@ -398,6 +398,8 @@ namespace Galdalin.CommonLibrary
               // timeout rethrows the WouldBlock.
               if (!Poll(timeout, SelectMode.SelectWrite))
               {
+                Buffer.BlockCopy(_queueSendBuffer, offset, _queueSendBuffer, 0, bytesLeft);
+                _queueSendBufferSize = bytesLeft;
                 throw;
               }
             }

@@ -380,6 +380,8 @@ namespace PortalToEngagementService
 
                         if (!Poll(timeout, SelectMode.SelectWrite))
                         {
+                            Buffer.BlockCopy(this.queueSendBuffer, offset, this.queueSendBuffer, 0, size);
+                            queueSendBufferSize = size;
                             return false;
                         }
                     }

@@ -705,6 +705,8 @@ namespace Galdalin.Engagement.WcfServices
                         {
                             if (!this.Poll(timeout, System.Net.Sockets.SelectMode.SelectWrite))
                             {
+                                System.Buffer.BlockCopy(queueSendBuffer, sentBytes, queueSendBuffer, 0, remainBytes);
+                                queueSendBufferSize = remainBytes;
                                 return false;
                             }
                             continue;
