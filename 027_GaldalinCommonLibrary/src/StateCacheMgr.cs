@@ -553,6 +553,8 @@ namespace Galdalin.CommonLibrary
 					// create new objects on the next access.
 					DocStateCaches = null;
 					AppStateCache = null;
+					DocStateCaches.CollectionName = "Doc";
+					AppStateCache.CacheId = "App";
 				}
 				catch (Exception e)
 				{
