@@ -151,7 +151,7 @@ namespace Galdalin.CommonLibrary.Support
         /// <returns></returns>
         public override int GetHashCode()
         {
-            return base.GetHashCode();
+            return Key == null ? 0 : Key.GetHashCode();
         }
 
         /// <summary>
