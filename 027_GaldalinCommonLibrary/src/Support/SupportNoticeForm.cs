@@ -77,7 +77,7 @@ namespace Galdalin.CommonLibrary.Support
             // Example: a panel growing from 159 to 190 raises the client height by 31, keeping the
             // bottom panel under the content.
             var tableLayoutHeightOffset = _topPanel.Height - tableLayoutHeight;
-            ClientSize = new System.Drawing.Size(Width, Height + tableLayoutHeightOffset);
+            ClientSize = new System.Drawing.Size(ClientSize.Width, ClientSize.Height + tableLayoutHeightOffset);
             Icon = GlobalResources.MainIcon;
             // Runs last, so resources applied here land after the dynamic layout above.
             LoadLocale();
