@@ -40,4 +40,33 @@ public class FloatieControlsFactoryTests
         Assert.Equal(2, controls.OfType<FlotieLink>().Count());
         Assert.Single(controls.OfType<FloatieComboBox>());
     }
+
+    // The drop-down holds only the answers, and choosing an item reports the answer it shows: a trailing link is not an
+    // item, and an "Add custom value" entry, which is never shown, does not shift the answers after it.
+    [Fact]
+    public void Combo_box_lists_only_the_answers_and_reports_the_one_chosen()
+    {
+        var options = new OptionDataList
+        {
+            new OptionData("High", FlotieItemType.Control),
+            new OptionData("Low", FlotieItemType.Control),
+            new OptionData("Edit list", FlotieItemType.Link),
+        };
+        var controls = new FloatieControlsFactory().GetFloatieControls(ControlType.ComboBox, options, null, "wp", "binder", "title", "table", "row", "cell", null);
+        Assert.Equal(new[] { "High", "Low" }, controls.OfType<FloatieComboBox>().Single().Items.Cast<string>().ToArray());
+
+        var comboBox = new FloatieComboBox(new OptionDataList
+        {
+            new OptionData("Add custom value", FlotieItemType.Control),
+            new OptionData("High", FlotieItemType.Control),
+            new OptionData("Low", FlotieItemType.Control),
+        }, null);
+        OptionData chosen = null;
+        comboBox.OnUpdateFloatieData = optionData => chosen = optionData;
+        comboBox.SelectedIndex = 1;
+
+        Assert.Equal("Low", (string)comboBox.SelectedItem);
+        Assert.Equal("Low", chosen.Text);
+        Assert.True(chosen.IsSelected);
+    }
 }

@@ -27,6 +27,7 @@ namespace Galdalin.KnowledgeCoach.Resources.Tests
             {
                 writer.AddResource("Msg_Escaped", @"First\nSecond");
                 writer.AddResource("Msg_LineFeed", "First\nSecond");
+                writer.AddResource("Msg_CrLf", "First\r\nSecond");
                 writer.AddResource("Msg_Empty", "");
                 writer.AddResource("img_ok", new Bitmap(4, 3));
                 writer.AddResource("icon_ok", SystemIcons.Information);
@@ -44,6 +45,7 @@ namespace Galdalin.KnowledgeCoach.Resources.Tests
         [Theory]
         [InlineData("Msg_Escaped")]
         [InlineData("Msg_LineFeed")]
+        [InlineData("Msg_CrLf")]
         public void GetString_TurnsBothNewlineFormsIntoThePlatformNewline(string id)
         {
             Assert.Equal("First" + Environment.NewLine + "Second", m_helper.GetString(id));

@@ -1,8 +1,14 @@
 using System;
 using System.Collections.Generic;
+using System.Reflection;
+using System.Reflection.Emit;
+using System.Runtime.CompilerServices;
 using System.Runtime.Remoting.Messaging;
 using System.Runtime.Remoting.Proxies;
+using System.Runtime.Serialization;
 using System.Windows.Forms;
+using System.Xml.Linq;
+using Galdalin.KnowledgeCoach.DataObjects;
 using Galdalin.KnowledgeCoach.Interface;
 using Galdalin.KnowledgeCoach.VstoFacade;
 using Galdalin.KnowledgeCoach.Word.BusinessLogic;
@@ -14,6 +20,20 @@ using Word = Microsoft.Office.Interop.Word;
 
 public class FacadeTests
 {
+    // The Word facade's progress window derives from WPF's Window, which Mono lacks; a bare Window lets the facade's
+    // class load (nothing here opens the window).
+    static FacadeTests()
+    {
+        AppDomain.CurrentDomain.AssemblyResolve += (s, e) =>
+        {
+            if (!e.Name.StartsWith("PresentationFramework,"))
+                return null;
+            var wpf = AppDomain.CurrentDomain.DefineDynamicAssembly(new AssemblyName(e.Name), AssemblyBuilderAccess.Run);
+            wpf.DefineDynamicModule("PresentationFramework").DefineType("System.Windows.Window", TypeAttributes.Public).CreateType();
+            return wpf;
+        };
+    }
+
     private class Fake : RealProxy
     {
         public readonly Dictionary<string, object> Values = new Dictionary<string, object>();
@@ -109,5 +129,44 @@ public class FacadeTests
     {
         Assert.Equal(bookmarkName, WordLibrary.GetBookmarkNameFromUIElementId("1a-2b", type, tableType));
         Assert.Equal("1a-2b", WordLibrary.GetUIElementIdFromBookmarkName(bookmarkName, type));
+    }
+
+    // Word's open documents are searched for a workpaper by its instance and binder ids; an ordinary document
+    // (without the workpaper's properties) open before it is passed over, not the end of the search.
+    [Fact]
+    public void An_open_workpaper_is_found_after_an_ordinary_document() => FindWorkpaperAfterOrdinaryDocument();
+
+    [MethodImpl(MethodImplOptions.NoInlining)]
+    private static void FindWorkpaperAfterOrdinaryDocument()
+    {
+        var noProperties = Make<Office.DocumentProperties>("get_Item", (Func<object[], object>)(a => throw new ArgumentException("no such property")));
+        Word.Document letter = Make<Word.Document>("CustomDocumentProperties", noProperties, "Name", "Letter.docx");
+        Word.Document workpaper = Document("True");
+        var documents = Make<Word.Documents>("GetEnumerator", (Func<object[], object>)(a => new[] { letter, workpaper }.GetEnumerator()));
+        var host = new Tools.Word.DocumentBase(null, null, null, null);
+        typeof(Tools.Word.DocumentBase).GetField("innerObject", BindingFlags.NonPublic | BindingFlags.Instance)
+            .SetValue(host, Make<Word.Document>("Application", Make<Word.Application>("Documents", documents)));
+        var facade = (FacadeWord)FormatterServices.GetUninitializedObject(typeof(FacadeWord));
+        facade.WorkPaperDocument = host;
+
+        Assert.True(ReferenceEquals(workpaper, WordLibrary.GetOpenedDocument(facade, "binder-1", "wp-1")));
+    }
+
+    // A table's rows are found by the row bookmark at their start; a header row, which has none, is passed over.
+    [Fact]
+    public void The_bookmarks_of_a_row_are_found_in_a_table_whose_header_row_has_none()
+    {
+        XNamespace w = "http://schemas.openxmlformats.org/wordprocessingml/2006/main";
+        var tableXml = new XElement(w + "tbl",
+            new XElement(w + "tr", new XElement(w + "tc")),
+            new XElement(w + "tr",
+                new XElement(w + "bookmarkStart", new XAttribute(w + "name", "T1_r_1")),
+                new XElement(w + "tc", new XElement(w + "bookmarkStart", new XAttribute(w + "name", "WPR_a")))));
+        var table = (WordTable)FormatterServices.GetUninitializedObject(typeof(WordTable));
+        typeof(WordTable).GetField("m_TableElement", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(table, tableXml);
+        var workpaperTable = new WorkpaperTable();
+        workpaperTable.Rows.Add(new RowContainer { Id = "r-1" });
+
+        Assert.Equal(new[] { "WPR_a" }, table.GetTableBookmarkWPRNames(workpaperTable));
     }
 }

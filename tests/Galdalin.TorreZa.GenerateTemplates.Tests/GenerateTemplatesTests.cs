@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using Galdalin.TorreZa.Common;
 using Galdalin.TorreZa.DataAccess;
 using Galdalin.TorreZa.Ex;
@@ -129,6 +130,50 @@ namespace Galdalin.TorreZa.GenerateTemplates.Tests
             Assert.NotNull(list.CreateTemplateInfo(@"C:\Titles\A1.xlt"));
             Assert.NotNull(list.CreateTemplateInfo(@"C:\Titles\Memo.DOT"));
             Assert.Null(list.CreateTemplateInfo(@"C:\Titles\A1.xls"));
+        }
+    }
+
+    public class TemplateCacheFolderEventsTests : IDisposable
+    {
+        private class Cache : TemplateInfoCacheList { }
+
+        private readonly string root = Path.Combine(Path.GetTempPath(), "tplcache" + Guid.NewGuid().ToString("N"));
+        private readonly Cache cache = new Cache();
+
+        public void Dispose() { Directory.Delete(root, true); }
+
+        private string Template(string folder, string name)
+        {
+            Directory.CreateDirectory(Path.Combine(root, folder));
+            File.WriteAllText(Path.Combine(root, folder, name), "");
+            return Path.Combine(root, folder, name).ToUpper();
+        }
+
+        // What the watcher reports, handed to the cache's handler for it.
+        private void Raise(string handler, FileSystemEventArgs e)
+        {
+            typeof(TemplateInfoCacheList).GetMethod("m_objFileSystemWatcher_" + handler, BindingFlags.NonPublic | BindingFlags.Instance)
+                .Invoke(cache, new object[] { null, e });
+        }
+
+        // A folder created in the template folder is scanned, whatever its name; deleting a folder drops only the
+        // templates under it, not those of a sibling whose name starts the same; a renamed folder keeps its
+        // templates under the new name.
+        [Fact]
+        public void FolderEvents_KeepTheCacheInStepWithTheFolders()
+        {
+            string a = Template("A", "a.xlt"), ab = Template("AB", "ab.xlt"), dotted = Template("Titles.2020", "t.xlt");
+            foreach (var folder in new[] { "A", "AB", "Titles.2020" })
+                Raise("Created", new FileSystemEventArgs(WatcherChangeTypes.Created, root, folder));
+            Assert.Equal(new[] { a, ab, dotted }.OrderBy(k => k), cache.Keys.OrderBy(k => k));
+
+            Directory.Delete(Path.Combine(root, "A"), true);
+            Raise("Deleted", new FileSystemEventArgs(WatcherChangeTypes.Deleted, root, "A"));
+            Assert.Equal(new[] { ab, dotted }.OrderBy(k => k), cache.Keys.OrderBy(k => k));
+
+            Directory.Move(Path.Combine(root, "AB"), Path.Combine(root, "AC"));
+            Raise("Renamed", new RenamedEventArgs(WatcherChangeTypes.Renamed, root, "AC", "AB"));
+            Assert.Equal(new[] { Path.Combine(root, "AC", "ab.xlt").ToUpper(), dotted }.OrderBy(k => k), cache.Keys.OrderBy(k => k));
         }
     }
 

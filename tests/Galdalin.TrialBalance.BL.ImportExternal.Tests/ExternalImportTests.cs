@@ -97,6 +97,45 @@ namespace Galdalin.TrialBalance.BL.ImportExternal.Tests
             Assert.Null(import.GroupingListNamePairs[2, 0]);
         }
 
+        private sealed class ApostropheLookup : IGetEngagementGroupingListFullName
+        {
+            public string GetEngagementGroupingListFullName(string lookup) => "Owner's Equity";
+        }
+
+        [Fact]
+        public void ListNamesWithAnApostropheAreRenamedLikeAnyOther()
+        {
+            var equity = new SyvofenGroupingListInfo("M", new ApostropheLookup());
+            var target = new DataTable("GroupingList");
+            target.Columns.Add("GrpName", typeof(string));
+            target.Rows.Add("Owner's Equity");
+            var import = new Import(equity) { GroupingListTable = target };
+
+            import.RenameDuplicateGroupingLists();
+
+            Assert.Equal("Owner's Equity_01", equity.EngagementGroupingListFullName);
+        }
+
+        // Resetting a list for a new engagement clears the engagement IDs of every node, the subgroups of later
+        // groups included, so no ID of the previous engagement is reused.
+        [Fact]
+        public void ResetClearsTheIdsOfEveryGroupAndSubgroup()
+        {
+            var list = new SyvofenGroupingListInfo("M", new Lookup());
+            var import = new Import(list);
+            import.AddRow(list, 1, "a1", "Cash");
+            import.AddRow(list, 2, "a1.1", "Petty cash");
+            import.AddRow(list, 1, "b2", "Receivables");
+            import.AddRow(list, 2, "b2.1", "Trade");
+            import.AddRow(list, 2, "b2.2", "Other");
+            foreach (var node in list.GroupingDictionary.Values)
+                node.EngagementGroupingIntId = 7;
+
+            list.FirstGroup.ResetForNewEntity();
+
+            Assert.All(list.GroupingDictionary.Values, node => Assert.Equal(0, node.EngagementGroupingIntId));
+        }
+
         [Fact]
         public void AccountsAreLinkedOnlyToKnownGroupingsOfConvertedLists()
         {

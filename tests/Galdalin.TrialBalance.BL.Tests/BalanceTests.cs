@@ -1,9 +1,12 @@
 using System.Collections.Generic;
+using System.Linq;
 using Galdalin.TrialBalance.BL.Entities;
 using Galdalin.TrialBalance.BL.Entities.Balances;
 using Galdalin.TrialBalance.BL.Enums;
 using Galdalin.TrialBalance.BL.Queries.Balances;
 using Galdalin.TrialBalance.BL.Requests;
+using Galdalin.TrialBalance.Data.DataModels.TbBin;
+using Galdalin.TrialBalance.Data.Queries.TbBin;
 using Xunit;
 
 // Balance query path: a balance cube built by the entity factory asks the balance queries for raw balances and works
@@ -97,5 +100,43 @@ public class BalanceTests
 
         Assert.Equal(0m, cube[percent]["1000"].Balance);
         Assert.Null(cube[percent]["2000"].Balance);
+    }
+
+    // The account cube of a trial balance reads the stored current-period balances (one row an account, sorted by
+    // account id) and pairs them with the trial balance's accounts. A stored row of an account that is no longer in
+    // the trial balance (a deleted account, id 1 here) is passed over; the accounts after it keep their balances.
+    [Fact]
+    public void StoredBalanceOfAnAccountNoLongerInTheTrialBalanceLeavesTheOthersTheirBalances()
+    {
+        var accounts = new[] { 2, 3, 4 }
+            .Select(id => StandIn.Of<IAccountEntity>(new Dictionary<string, object> { { "AccountIntId", id } })).ToList();
+        // The unadjusted, adjusting, adjusted, reclassifying, final, federal tax entry and federal tax columns.
+        var columns = new short[] { 3, 4, 5, 6, 7, 8, 9 }.Select(id => StandIn.Of<IColumnEntity>(new Dictionary<string, object>
+        {
+            { "Id", id },
+            { "PriorPeriodNumber", (short?)0 },
+            { "BalanceType", StandIn.Of<IBalanceTypeEntity>(new Dictionary<string, object>
+                { { "BalanceTypeIntId", id }, { "Category", BalanceTypeCategory.Balance } }) },
+        })).ToList();
+        var trialBalance = StandIn.Of<ITrialBalanceEntity>(new Dictionary<string, object>
+        {
+            { "Accounts", accounts },
+            { "Columns", columns },
+            { "DataModel", new Galdalin.TrialBalance.Data.DataModels.TbAdmin.TrialBalanceDataModel() },
+        });
+        var stored = StandIn.Of<IBalanceDataQueries>(new Dictionary<string, object>
+        {
+            { "GetAllCommonBalances", new List<CommonBalanceDataModel>
+            {
+                new CommonBalanceDataModel { AccountIntId = 1, UnadjustedBalance = 99m },
+                new CommonBalanceDataModel { AccountIntId = 2, UnadjustedBalance = 250m },
+                new CommonBalanceDataModel { AccountIntId = 4, UnadjustedBalance = -75m },
+            } },
+        });
+        var cube = new BalanceCube<IAccountEntity>(trialBalance, new EntityFactory(),
+            new AccountBalanceQueries(new EntityFactory(), stored));
+
+        var unadjusted = cube[columns[0]];
+        Assert.Equal(new decimal?[] { 250m, 0m, -75m }, accounts.Select(a => unadjusted[a].RawBalance).ToArray());
     }
 }

@@ -121,6 +121,21 @@ namespace Galdalin.TrialBalance.Import.Tests
         }
 
         [Fact]
+        public void Validator_MarksCellsTheGridLeftEmpty_AsBlank()
+        {
+            // A cell cleared in the grid holds no value at all (DBNull), not an empty string.
+            var grid = Grid(new[] { "100", "Cash" },
+                            new[] { null, "No number" },
+                            new[] { "200", null });
+            var result = Validate(grid);
+
+            Assert.Equal(2, result.BlankCount);
+            Assert.Equal(AccountsGridValidator.BlankError, grid.Rows[1].GetColumnError(0));
+            Assert.Equal(AccountsGridValidator.BlankError, grid.Rows[2].GetColumnError(1));
+            Assert.Equal(string.Empty, grid.Rows[0].GetColumnError(0));
+        }
+
+        [Fact]
         public void Validator_GroupIsRequiredOnlyWhereItsSubgroupIsFilled_AndGroupCodesRejectQuotes()
         {
             var grid = Grid(new[] { "100", "Cash", "", "S1" },
@@ -216,6 +231,30 @@ namespace Galdalin.TrialBalance.Import.Tests
             File.WriteAllText(path, "<TB><PERIODS>" + AnnualPeriod(2024).Replace(">Annual<", ">Quarterly<") + "</PERIODS>" +
                 "<ACCOUNTS><ACCOUNT><ID>1000</ID><UADJBL Period=\"Q1\" Year=\"CY\">1</UADJBL></ACCOUNT></ACCOUNTS></TB>");
             Assert.False(new GaldalinTbXmlDocument(path).LoadFile());
+        }
+
+        [Fact]
+        public void GaldalinTbExport_WithoutAccountsIsRejected()
+        {
+            var path = Path.Combine(_dir, "noaccounts.xml");
+            File.WriteAllText(path, "<TB><PERIODS>" + AnnualPeriod(2024) + "</PERIODS><ACCOUNTS></ACCOUNTS></TB>");
+            Assert.False(new GaldalinTbXmlDocument(path).LoadFile());
+        }
+
+        [Fact]
+        public void AccountDetailsFile_WithAFundColumn_KeepsAnEmptyFundFieldForAnAccountWithoutOne()
+        {
+            var accounts = new List<IAccountDetail>
+            {
+                AccountDetail.Create("1000", "Cash", "GEN", new[] { new Balance { Amount = 5 } }),
+                AccountDetail.Create("2000", "Bank", null, new[] { new Balance { Amount = 7 } }),
+            };
+            using (var file = new AccountDetailsTextFile(_dir, hasFundColumn: true))
+            {
+                file.WriteFile(accounts);
+                Assert.Equal("1000\tCash\tGEN\t5" + Environment.NewLine + "2000\tBank\t\t7" + Environment.NewLine,
+                    File.ReadAllText(file.Path));
+            }
         }
 
         [Fact]

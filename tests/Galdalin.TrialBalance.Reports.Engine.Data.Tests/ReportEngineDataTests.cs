@@ -1,6 +1,8 @@
 using System;
+using System.Collections.Generic;
 using System.Data;
 using System.Linq;
+using System.Reflection;
 using System.Runtime.Serialization;
 using System.Xml.Linq;
 using Galdalin.TrialBalance.Reports.Engine.Data;
@@ -32,6 +34,32 @@ namespace Galdalin.TrialBalance.Reports.Engine.Data.Tests
         {
             return new XElement("parameters", new XAttribute("type", "TBReport"),
                 new XElement("parameter", new XAttribute("name", "usercolumns"), columns));
+        }
+
+        public static XElement Report(string reportName, params XElement[] columns)
+        {
+            var parameters = TBReport(columns);
+            parameters.AddFirst(new XElement("parameter", new XAttribute("name", "rptdefnname"), new XAttribute("value", reportName)));
+            return parameters;
+        }
+
+        /// <summary>Puts a table in the data set cache, as LoadDataSets does after its query.</summary>
+        public void UseDataSet(string name, DataTable table)
+        {
+            var field = typeof(ReportEngineData).GetField("DataSets", BindingFlags.NonPublic | BindingFlags.Instance);
+            var sets = (Dictionary<string, DataSet>)field.GetValue(this) ?? new Dictionary<string, DataSet>();
+            var set = new DataSet();
+            set.Tables.Add(table);
+            sets[name] = set;
+            field.SetValue(this, sets);
+        }
+
+        public static DataTable Table(params string[] columns)
+        {
+            var table = new DataTable();
+            foreach (var column in columns)
+                table.Columns.Add(column);
+            return table;
         }
 
         public static XElement Column(string binding, int balanceTypeIntId)
@@ -84,6 +112,75 @@ namespace Galdalin.TrialBalance.Reports.Engine.Data.Tests
             Assert.Equal(new[] { "SumVariableName", "CY" }, sums.Columns.Cast<DataColumn>().Select(c => c.ColumnName));
             sums.Rows.Add("GroupTotal", "0");
             Assert.Throws<ConstraintException>(() => sums.Rows.Add("GroupTotal", "0"));
+        }
+
+        [Fact]
+        public void SumVariable_SkipsTheVarianceColumn_ThatTheSumTableDoesNotHold()
+        {
+            var data = OfflineEngineData.Create(OfflineEngineData.TBReport(
+                OfflineEngineData.Column("CY", 1), OfflineEngineData.Column("VAR", 101)));
+
+            var sums = new DataTable();
+            data.BuildSumDataTable(sums);
+            var sum = sums.Rows.Add("GroupTotal", "0");
+
+            var lines = OfflineEngineData.Table("CY", "VAR");
+            data.AddToSumVariable(lines.Rows.Add("10", "4"), sum);
+            data.AddToSumVariable(lines.Rows.Add("2.5", "-1"), sum);
+
+            Assert.Equal("12.5", data.GetValue(sum, "CY"));
+        }
+
+        [Fact]
+        public void BalanceRow_ConsecutiveLinesWithTheSameAccountOrGroup_GetTheirOwnBalance()
+        {
+            // Unclassified detail by fund: account 1000 under fund F01, then under fund F02.
+            var byFund = OfflineEngineData.Create(OfflineEngineData.Report("TRIAL BALANCE UNCLASSIFIED DETAIL BY FUND",
+                OfflineEngineData.Column("CY", 1)));
+            var balance = OfflineEngineData.Table("FirstLevelIndex", "SecondLevelIndex", "AccountCharNo", "fundcharid", "CY");
+            balance.PrimaryKey = balance.Columns.Cast<DataColumn>().Take(4).ToArray();
+            balance.Rows.Add("1", "", "1000", "F01", "100");
+            balance.Rows.Add("1", "", "1000", "F02", "250");
+            byFund.UseDataSet("BALANCE", balance);
+
+            var accountLines = OfflineEngineData.Table("FirstLevelIndex", "SecondLevelIndex", "AccountCharNo", "fundcharid");
+            Assert.Equal("100", byFund.GetValue(accountLines.Rows.Add("1", "", "1000", "F01"), "CY"));
+            Assert.Equal("250", byFund.GetValue(accountLines.Rows.Add("1", "", "1000", "F02"), "CY"));
+
+            // Classified summary by subgroup by fund: group 12 has no subgroup and no fund on two lines, of
+            // account classes 1 and 2; its balance row belongs to class 1 only.
+            var bySubgroup = OfflineEngineData.Create(OfflineEngineData.Report("TRIAL BALANCE CLASSIFIED SUMMARY BY SUBGROUP BY FUND",
+                OfflineEngineData.Column("CY", 1)));
+            balance = OfflineEngineData.Table("FirstLevelIndex", "SecondLevelIndex", "fundcharid", "SubGroupingAccountClassIntId", "CY");
+            balance.PrimaryKey = balance.Columns.Cast<DataColumn>().Take(3).ToArray();
+            balance.Rows.Add("12", "", "(blank)", "1", "75");
+            bySubgroup.UseDataSet("BALANCE", balance);
+
+            var groupLines = OfflineEngineData.Table("FirstLevelIndex", "SecondLevelIndex", "fundcharid", "AccountClassIntId");
+            Assert.Equal("75", bySubgroup.GetValue(groupLines.Rows.Add("12", DBNull.Value, "", "1"), "CY"));
+            Assert.Equal("0", bySubgroup.GetValue(groupLines.Rows.Add("12", DBNull.Value, "", "2"), "CY"));
+        }
+
+        [Fact]
+        public void FundZeroBalance_HoldsOnlyWhenEveryAccountOfTheFundAndGroupIsZero()
+        {
+            var data = OfflineEngineData.Create(OfflineEngineData.Report("TRIAL BALANCE CLASSIFIED DETAIL FOR FUND",
+                OfflineEngineData.Column("CY", 1)));
+            var balance = OfflineEngineData.Table("FirstLevelIndex", "SecondLevelIndex", "AccountCharNo", "CY");
+            balance.PrimaryKey = balance.Columns.Cast<DataColumn>().Take(3).ToArray();
+            balance.Rows.Add("1", "", "1000", "0");
+            balance.Rows.Add("1", "", "1010", "40");
+            balance.Rows.Add("1", "", "2000", "0");
+            data.UseDataSet("BALANCE", balance);
+            var accounts = OfflineEngineData.Table("fundintid", "groupingintid", "FirstLevelIndex", "SecondLevelIndex", "AccountCharNo");
+            accounts.Rows.Add("7", "3", "1", "", "1000");
+            accounts.Rows.Add("7", "3", "1", "", "1010");
+            accounts.Rows.Add("8", "3", "1", "", "2000");
+            data.UseDataSet("ACCOUNTS", accounts);
+
+            var funds = OfflineEngineData.Table("fundintid", "groupingintid");
+            Assert.Equal(false, data.ExecuteFunction("IsFundZeroBalance", funds.Rows.Add("7", "3")));
+            Assert.Equal(true, data.ExecuteFunction("IsFundZeroBalance", funds.Rows.Add("8", "3")));
         }
 
         [Fact]

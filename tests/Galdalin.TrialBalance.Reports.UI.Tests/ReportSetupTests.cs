@@ -75,6 +75,37 @@ public class ReportSetupTests
         Assert.Equal("F1", UserColumn.GetFundParamInString(selected));
     }
 
+    // Job: the fund page's Select All and Unselect All set the funds the report takes; a saved empty selection checks none.
+    [Fact]
+    public void FundPageSelectAllAndUnselectAllSetTheReportFunds()
+    {
+        var funds = new FundsInfo();
+        using (var form = new Form())
+        using (var page = new FundsControl(funds, null, false))
+        {
+            form.Controls.Add(page);
+            var root = new TreeNode("All fund types, fund subtypes and funds");
+            var fundType = new TreeNode("10 General") { Tag = "10:1:4" };
+            fundType.Nodes.Add(new TreeNode("G1 Operating") { Tag = "G1:3:88" });
+            fundType.Nodes.Add(new TreeNode("G2 Capital") { Tag = "G2:3:89" });
+            root.Nodes.Add(fundType);
+            ((TreeView)page.Controls.Find("tvFunds", true)[0]).Nodes.Add(root);
+            form.Show();
+
+            ((Button)page.Controls.Find("btnSelectAll", true)[0]).PerformClick();
+            Assert.Equal(new[] { 88, 89 }, funds.ListFunds.OrderBy(id => id));
+            Assert.Equal("All", funds.SelectedTreeViewData);
+
+            ((Button)page.Controls.Find("btnDeselectAll", true)[0]).PerformClick();
+            Assert.Empty(funds.ListFunds);
+            Assert.Equal(string.Empty, funds.SelectedTreeViewData);
+
+            page.SetFundTreeView(funds.SelectedTreeViewData);
+            Assert.False(root.Checked);
+            Assert.False(fundType.Checked);
+        }
+    }
+
     // What the settings page enables: totals are forced on even where the box is locked; references are cleared.
     [Fact]
     public void SettingsPageForcesTotalsOnAndClearsWorkpaperReferences()

@@ -28,6 +28,28 @@ public class PatchExecutorTests
         }
     }
 
+    // A patch run that cannot open its connection is reported as failed, not as applied.
+    [Fact]
+    public void Patch_run_without_a_database_is_marked_as_failed()
+    {
+        CommonFunctions.logFileName = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".log");
+        try
+        {
+            CommonFunctions.StartLog();
+            PatchExecutor.ErrorOccurred = false;
+
+            PatchExecutor.ExecuteUpdatesFromXML();
+
+            Assert.True(PatchExecutor.ErrorOccurred);
+        }
+        finally
+        {
+            PatchExecutor.ErrorOccurred = false;
+            File.Delete(CommonFunctions.logFileName);
+            CommonFunctions.logFileName = string.Empty;
+        }
+    }
+
     // A help-file update removes only the temp copies "~KC*!*<title>*.chm" of that title.
     [Fact]
     public void Help_file_update_deletes_only_the_titles_temp_help_files()
