@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Windows.Forms;
 using Galdalin.KnowledgeCoach.Interface;
 using Galdalin.CommonLibrary.Tracing;
@@ -114,9 +115,7 @@ namespace Galdalin.KnowledgeCoach.ControlLibrary
                 // example "Yes (Recommended)".
                 foreach (OptionData optionData in value)
                 {
-                    // The "Add custom value" entry is compared without regard to case and
-                    // surrounding spaces, and it is never shown in the list.
-                    if (optionData.Text.Trim().ToUpper() != "Add custom value".ToUpper())
+                    if (IsListed(optionData))
                     {
                         if (CommonFunctions.ContainsValue(optionData.Text, RecommendedAnswerList))
                         {
@@ -162,16 +161,18 @@ namespace Galdalin.KnowledgeCoach.ControlLibrary
         #endregion
 
         #region - Private Members -
+        /// <summary>
+        /// The "Add custom value" entry is compared without regard to case and surrounding
+        /// spaces, and it is never shown in the list.
+        /// </summary>
+        private static bool IsListed(OptionData optionData)
+        {
+            return optionData.Text.Trim().ToUpper() != "Add custom value".ToUpper();
+        }
+
         private OptionData GetOptionAtItemIndex(int itemIndex)
         {
-            foreach (OptionData optionData in OptionDataList)
-            {
-                if (optionData.Text.Trim().ToUpper() != "Add custom value".ToUpper() && itemIndex-- == 0)
-                {
-                    return optionData;
-                }
-            }
-            return null;
+            return OptionDataList.Where(IsListed).ElementAtOrDefault(itemIndex);
         }
 
         /// <summary>
