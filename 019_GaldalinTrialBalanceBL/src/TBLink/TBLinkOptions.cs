@@ -301,23 +301,9 @@ namespace Galdalin.TrialBalance.BL.TBLink
             {
                 if (Request.RoundingPrecision >= 0)
                 {
-                    var format = "";
-                    if (Localizer.IsFrenchCanada)
-                    {
-                        // The symbol follows the digits here, to match the French-Canadian
-                        // placement used in FormatValue().
-                        format = numberFormat + TBLinkStaticFunctions.GetDecimalPlaces(Request.RoundingPrecision) +
-                                 " " + Localizer.CurrencySymbol;
-                        format = "{0:" + format + formatMidfix + format + formatPostfix;
-                        Request.TbLinkResultValueText = String.Format(format, Request.TbLinkResultValue);
-                    }
-                    else
-                    {
-                        format = Localizer.CurrencySymbol + numberFormat +
-                                 TBLinkStaticFunctions.GetDecimalPlaces(Request.RoundingPrecision);
-                        format = "{0:" + format + formatMidfix + format + formatPostfix;
-                        Request.TbLinkResultValueText = String.Format(format, Request.TbLinkResultValue);
-                    }
+                    Request.TbLinkResultValueText = String.Format(BuildCurrencyFormat(
+                        numberFormat + TBLinkStaticFunctions.GetDecimalPlaces(Request.RoundingPrecision), formatMidfix, formatPostfix),
+                        Request.TbLinkResultValue);
                 }
                 else
                 {
@@ -334,6 +320,10 @@ namespace Galdalin.TrialBalance.BL.TBLink
             }
         }
 
+        /// <summary>
+        /// The symbol follows the digits for French-Canadian text, to match the placement used in
+        /// FormatValue(), and comes before them otherwise.
+        /// </summary>
         private string BuildCurrencyFormat(string numberFormat, string formatMidfix, string formatPostfix)
         {
             var format = Localizer.IsFrenchCanada
