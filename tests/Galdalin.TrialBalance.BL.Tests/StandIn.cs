@@ -6,7 +6,8 @@ using System.Runtime.Remoting.Messaging;
 using System.Runtime.Remoting.Proxies;
 
 // An interface that answers its members from a table (property getters by property name, methods by method name);
-// what the table lacks answers the type's default. It equals only itself, so it can key a dictionary.
+// what the table lacks answers the type's default, and a Func<object> value is asked at the call. It equals only
+// itself, so it can key a dictionary. (The Commands tests compile this file too.)
 internal class StandIn : RealProxy
 {
     readonly Dictionary<string, object> _values;

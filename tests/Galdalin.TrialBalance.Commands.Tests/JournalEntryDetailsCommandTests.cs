@@ -1,36 +1,10 @@
 using System;
 using System.Collections.Generic;
-using System.Reflection;
-using System.Runtime.Remoting.Messaging;
-using System.Runtime.Remoting.Proxies;
 using Galdalin.TrialBalance.BL;
 using Galdalin.TrialBalance.BL.Entities;
 using Galdalin.TrialBalance.Commands.TB;
 using Galdalin.TrialBalance.Infrastructure;
 using Xunit;
-
-// Answers each property of the interface from the values given by name (defaults otherwise); a Func<object> value
-// is asked at the call.
-internal class StandIn : RealProxy
-{
-    readonly Dictionary<string, object> _values;
-    StandIn(Type type, Dictionary<string, object> values) : base(type) { _values = values; }
-    public static T Of<T>(Dictionary<string, object> values)
-    {
-        return (T)new StandIn(typeof(T), values).GetTransparentProxy();
-    }
-    public override IMessage Invoke(IMessage msg)
-    {
-        var call = (IMethodCallMessage)msg;
-        var returnType = ((MethodInfo)call.MethodBase).ReturnType;
-        object value;
-        if (!_values.TryGetValue(call.MethodName.Substring(4), out value) && returnType.IsValueType && returnType != typeof(void))
-            value = Activator.CreateInstance(returnType);
-        if (value is Func<object> answer)
-            value = answer();
-        return new ReturnMessage(value, null, 0, call.LogicalCallContext, call);
-    }
-}
 
 // The trial balance dialogs of JournalEntryDetailsCommand.cs (quick view, column setup, TB link insert, journal entries,
 // tax link status) as the add-ins call them, on an engagement that answers from tables.
