@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Reflection;
-using System.Reflection.Emit;
 using System.Runtime.CompilerServices;
 using System.Runtime.Remoting.Messaging;
 using System.Runtime.Remoting.Proxies;
@@ -24,14 +23,7 @@ public class FacadeTests
     // class load (nothing here opens the window).
     static FacadeTests()
     {
-        AppDomain.CurrentDomain.AssemblyResolve += (s, e) =>
-        {
-            if (!e.Name.StartsWith("PresentationFramework,"))
-                return null;
-            var wpf = AppDomain.CurrentDomain.DefineDynamicAssembly(new AssemblyName(e.Name), AssemblyBuilderAccess.Run);
-            wpf.DefineDynamicModule("PresentationFramework").DefineType("System.Windows.Window", TypeAttributes.Public).CreateType();
-            return wpf;
-        };
+        BareWpfWindow.Supply();
     }
 
     private class Fake : RealProxy

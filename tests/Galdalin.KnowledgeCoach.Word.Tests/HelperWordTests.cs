@@ -1,6 +1,5 @@
 using System;
 using System.Reflection;
-using System.Reflection.Emit;
 using System.Runtime.CompilerServices;
 using System.Runtime.Remoting.Messaging;
 using System.Runtime.Remoting.Proxies;
@@ -19,14 +18,7 @@ public class HelperWordTests
     // class load (nothing here opens the window).
     static HelperWordTests()
     {
-        AppDomain.CurrentDomain.AssemblyResolve += (s, e) =>
-        {
-            if (!e.Name.StartsWith("PresentationFramework,"))
-                return null;
-            var wpf = AppDomain.CurrentDomain.DefineDynamicAssembly(new AssemblyName(e.Name), AssemblyBuilderAccess.Run);
-            wpf.DefineDynamicModule("PresentationFramework").DefineType("System.Windows.Window", TypeAttributes.Public).CreateType();
-            return wpf;
-        };
+        BareWpfWindow.Supply();
     }
 
     [Fact]
