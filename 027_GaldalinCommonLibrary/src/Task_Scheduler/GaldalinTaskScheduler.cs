@@ -103,11 +103,11 @@ namespace Galdalin.CommonLibrary.Task_Scheduler
                         };
 
                         // Only the first trigger is reported; a task with several triggers loses
-                        // the rest. A task with no triggers yields null, and the next statement
-                        // then throws.
+                        // the rest. A task with no triggers yields null, and the trigger data is
+                        // then left at its default.
                         var trigger = task.Definition.Triggers.FirstOrDefault();
 
-                        TriggerModel triggerModlel = new TriggerModel()
+                        TriggerModel triggerModlel = trigger == null ? default(TriggerModel) : new TriggerModel()
                         {
                             Enabled = trigger.Enabled,
                             EndBoundry = trigger.EndBoundary,
@@ -127,7 +127,7 @@ namespace Galdalin.CommonLibrary.Task_Scheduler
                             TaskName = task.Name,
                             NextRunTime = task.NextRunTime,
                             LastRunTime = task.LastRunTime,
-                            StartDateTime = trigger.StartBoundary,
+                            StartDateTime = trigger == null ? default(DateTime) : trigger.StartBoundary,
                             RunAsUser = task.Definition.Principal.UserId
                         };
 
