@@ -14,6 +14,7 @@ namespace Galdalin.CommonLibrary.Tracing
         /// thread, not globally unique.
         /// </summary>
         private static uint[] _nextIdArray = new uint[2];
+        private static readonly object _nextIdLock = new object();
         private readonly string _description;
         private readonly uint _id;
         private readonly uint _traceLevel;
@@ -85,15 +86,18 @@ namespace Galdalin.CommonLibrary.Tracing
             _enabled = GaldalinTrace.IsActive(uTraceLevel);
             if (_enabled)
             {
-                if (_nextIdArray.GetUpperBound(0) < Thread.CurrentThread.ManagedThreadId + 1)
+                lock (_nextIdLock)
                 {
-                    var nextArray = new uint[Thread.CurrentThread.ManagedThreadId + 10];
-                    _nextIdArray.CopyTo(nextArray, 0);
-                    _nextIdArray = nextArray;
+                    if (_nextIdArray.GetUpperBound(0) < Thread.CurrentThread.ManagedThreadId + 1)
+                    {
+                        var nextArray = new uint[Thread.CurrentThread.ManagedThreadId + 10];
+                        _nextIdArray.CopyTo(nextArray, 0);
+                        _nextIdArray = nextArray;
+                    }
+                    // Post-increment: the first enabled timer on a thread gets ID 0, which also equals
+                    // the id of every disabled timer.
+                    _id = _nextIdArray[Thread.CurrentThread.ManagedThreadId]++;
                 }
-                // Post-increment: the first enabled timer on a thread gets ID 0, which also equals
-                // the id of every disabled timer.
-                _id = _nextIdArray[Thread.CurrentThread.ManagedThreadId]++;
             }
             else
             {

@@ -12,9 +12,10 @@ namespace Galdalin.CommonLibrary.Tracing
 
         /// <summary>
         /// Nesting depth per thread, indexed by ManagedThreadId; grown on demand by
-        /// EnsureArraySizeForCurrentThread.
+        /// EnsureArraySizeForCurrentThread, always under _levelLock.
         /// </summary>
         private static uint[] _levelCounterArray = new uint [2];
+        private static readonly object _levelLock = new object();
         private readonly Func<string> _valueOnExit;
         private bool _disposed;
         private string _returnValue;
@@ -73,8 +74,11 @@ namespace Galdalin.CommonLibrary.Tracing
         {
             get
             {
-                EnsureArraySizeForCurrentThread();
-                return _levelCounterArray[Thread.CurrentThread.ManagedThreadId];
+                lock (_levelLock)
+                {
+                    EnsureArraySizeForCurrentThread();
+                    return _levelCounterArray[Thread.CurrentThread.ManagedThreadId];
+                }
             }
         }
 
@@ -122,15 +126,21 @@ namespace Galdalin.CommonLibrary.Tracing
         [DebuggerHidden]
         private static void IncrementLevelForCurrentThread()
         {
-            EnsureArraySizeForCurrentThread();
-            _levelCounterArray[Thread.CurrentThread.ManagedThreadId]++;
+            lock (_levelLock)
+            {
+                EnsureArraySizeForCurrentThread();
+                _levelCounterArray[Thread.CurrentThread.ManagedThreadId]++;
+            }
         }
 
         [DebuggerHidden]
         private static void DecrementLevelForCurrentThread()
         {
-            EnsureArraySizeForCurrentThread();
-            _levelCounterArray[Thread.CurrentThread.ManagedThreadId]--;
+            lock (_levelLock)
+            {
+                EnsureArraySizeForCurrentThread();
+                _levelCounterArray[Thread.CurrentThread.ManagedThreadId]--;
+            }
         }
 
         [DebuggerHidden]

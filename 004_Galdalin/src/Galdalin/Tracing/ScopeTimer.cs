@@ -35,6 +35,10 @@ namespace Galdalin.Tracing
 		/// Level counters for each thread
 		/// </summary>
 		private static uint[] m_uLevelCounterArray = new uint[2];
+		/// <summary>
+		/// Guards m_uLevelCounterArray
+		/// </summary>
+		private static readonly object m_oLevelLock = new object();
 		#endregion		//Protected Data
 
 		#region Construction
@@ -115,6 +119,8 @@ namespace Galdalin.Tracing
 			// Only start enabled timers
 			if ( Enabled )
 			{
+				lock ( m_oLevelLock )
+				{
 				// If we run out of thread count...
 				if ( m_uLevelCounterArray.GetUpperBound(0) < Thread.CurrentThread.ManagedThreadId + 1 )
 				{
@@ -128,6 +134,7 @@ namespace Galdalin.Tracing
 
 				// Use the current publish level for this instance and increment it for the next one
 				m_uLevel = m_uLevelCounterArray[ Thread.CurrentThread.ManagedThreadId ]++;
+				}
 
 				// Remember the source location of the code that created this timer
 				StackFrame sfMyCaller = new StackFrame(2, true);
@@ -160,7 +167,10 @@ namespace Galdalin.Tracing
 			if ( Enabled )
 			{
 				// Counter back up so that the level is correct for the next ScopeTimer
+				lock ( m_oLevelLock )
+				{
 				--m_uLevelCounterArray[ Thread.CurrentThread.ManagedThreadId ];
+				}
 
 				// Stop the timer
 				Stop();
