@@ -112,14 +112,14 @@ namespace Galdalin.CommonLibrary.Xml
             RSACryptoServiceProvider rsa,
             string keyName)
         {
-            // The final false argument selects PKCS#1 v1.5 padding, which must match the RSA 1.5
+            // The final true argument selects OAEP padding, which must match the RSA-OAEP
             // method URI declared below.
-            byte[] encrypted = EncryptedXml.EncryptKey(sessionKey.Key, rsa, false);
+            byte[] encrypted = EncryptedXml.EncryptKey(sessionKey.Key, rsa, true);
 
             var encryptedKey = new EncryptedKey
                                {
                                    CipherData = new CipherData(encrypted),
-                                   EncryptionMethod = new EncryptionMethod(EncryptedXml.XmlEncRSA15Url)
+                                   EncryptionMethod = new EncryptionMethod(EncryptedXml.XmlEncRSAOAEPUrl)
                                };
 
             // This reference must match the Id set on EncryptedData; both use the same constant,
