@@ -73,13 +73,13 @@ namespace Galdalin.CommonLibrary
             bool bExitCode = false;
             using (Ionic.Zip.ZipFile zip = new Ionic.Zip.ZipFile(ZipFileName))
             {
-                // Names arrive as 'a' 'b'; the gap between quotes becomes ':' and the remaining
+                // Names arrive as 'a' 'b'; the gap between quotes becomes '\0' and the remaining
                 // quotes are dropped, so "'a' 'b'" splits into a and b. A name containing ':'
-                // itself, such as a drive-letter path, is split at that colon too.
-                pSingleQuotedZipFileNames = pSingleQuotedZipFileNames.Replace("' '", ":");
+                // itself, such as a drive-letter path, stays whole.
+                pSingleQuotedZipFileNames = pSingleQuotedZipFileNames.Replace("' '", "\0");
                 pSingleQuotedZipFileNames = pSingleQuotedZipFileNames.Replace("'", string.Empty);
 
-                string[] splitStringArray = pSingleQuotedZipFileNames.Split(':');
+                string[] splitStringArray = pSingleQuotedZipFileNames.Split('\0');
 
                 foreach (string ZipFileToAdd in splitStringArray)
                 {
