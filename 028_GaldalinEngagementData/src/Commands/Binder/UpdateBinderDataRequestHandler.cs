@@ -107,6 +107,10 @@ AND lfrguid = @lfrguid";
             updateCommand.Parameters.AddWithValue("@RetentionOverridden", request.DataModel.RetentionOverridden);
             updateCommand.Parameters.AddWithValue("@CustomStatus", request.DataModel.CustomStatus);
             updateCommand.Parameters.AddWithValue("@finalizedby", request.DataModel.finalizedby);
+            foreach (SqlParameter parameter in updateCommand.Parameters)
+            {
+                if (parameter.Value == null) parameter.Value = DBNull.Value;
+            }
             // No row matching both bid and lfrguid means zero rows are updated and no error is
             // raised; the result is still Succeeded.
             updateCommand.ExecuteNonQuery();
