@@ -75,8 +75,8 @@ UPDATE [dbo].[GlobalOption]
                     // Unlike the insert path, the update stores the request's own LastChangedDate.
                     cmd.AddWithValue("@lastchangeddate", dataRequest.LastChangedDate);
                     cmd.AddWithValue("@dbflag", dataRequest.DbFlag);
-                    cmd.AddWithValue("@OptionValue", dataRequest.OptionValue);
-                    cmd.AddWithValue("@XMLData", dataRequest.XmlText);
+                    cmd.AddWithValue("@OptionValue", (object)dataRequest.OptionValue ?? DBNull.Value);
+                    cmd.AddWithValue("@XMLData", (object)dataRequest.XmlText ?? DBNull.Value);
                     cmd.ExecuteNonQuery();
                 }
             }
@@ -118,10 +118,10 @@ INSERT INTO [dbo].[GlobalOption]
                     // (1753-01-01); DateTime.MinValue would be out of range.
                     cmd.AddWithValue("@lastchangeddate", SqlDateTime.MinValue);
                     cmd.AddWithValue("@dbflag", dataRequest.DbFlag);
-                    // Unlike the update path, OptionValue is sent as a string, so a null
-                    // OptionValue throws here before anything is written.
-                    cmd.AddWithValue("@OptionValue", dataRequest.OptionValue.ToString());
-                    cmd.AddWithValue("@XMLData", dataRequest.XmlText);
+                    // Unlike the update path, OptionValue is sent as a string; a null
+                    // OptionValue is stored as NULL.
+                    cmd.AddWithValue("@OptionValue", dataRequest.OptionValue != null ? (object)dataRequest.OptionValue.ToString() : DBNull.Value);
+                    cmd.AddWithValue("@XMLData", (object)dataRequest.XmlText ?? DBNull.Value);
                     cmd.ExecuteNonQuery();
                 }
             }
