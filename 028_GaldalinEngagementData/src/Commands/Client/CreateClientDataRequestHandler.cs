@@ -77,13 +77,13 @@ VALUES(@clientguid, @clientid, @accams_acctnum, @entitytypeid, @busactivitycode,
                             command.Parameters.AddWithValue("@entitytypeid", request.DataModel.entitytypeid);
                             command.Parameters.AddWithValue("@busactivitycode", request.DataModel.busactivitycode);
                             command.Parameters.AddWithValue("@name", request.DataModel.name);
-                            command.Parameters.AddWithValue("@name2", request.DataModel.name2);
+                            command.Parameters.AddWithValue("@name2", (object)request.DataModel.name2 ?? DBNull.Value);
                             command.Parameters.AddWithValue("@sortname", request.DataModel.sortname);
                             command.Parameters.AddWithValue("@fiscalyearend", request.DataModel.fiscalyearend);
                             command.Parameters.AddWithValue("@industrytypeid", request.DataModel.industrytypeid);
-                            command.Parameters.AddWithValue("@url", request.DataModel.url);
+                            command.Parameters.AddWithValue("@url", (object)request.DataModel.url ?? DBNull.Value);
                             command.Parameters.AddWithValue("@primaryemail", request.DataModel.primaryemail);
-                            command.Parameters.AddWithValue("@secondaryemail", request.DataModel.secondaryemail);
+                            command.Parameters.AddWithValue("@secondaryemail", (object)request.DataModel.secondaryemail ?? DBNull.Value);
                             command.Parameters.AddWithValue("@stateid", request.DataModel.stateid);
                             command.Parameters.AddWithValue("@fedempid", request.DataModel.fedempid);
                             command.Parameters.AddWithValue("@acquireddate", request.DataModel.acquireddate);
@@ -129,10 +129,10 @@ VALUES(
                                 command.Parameters.AddWithValue("@clientaddressguid", request.AddressDataModel.clientaddressguid);
                                 command.Parameters.AddWithValue("@clientguid", request.AddressDataModel.clientguid);
                                 command.Parameters.AddWithValue("@street1", request.AddressDataModel.street1);
-                                command.Parameters.AddWithValue("@street2", request.AddressDataModel.street2);
-                                command.Parameters.AddWithValue("@aptnum", request.AddressDataModel.aptnum);
+                                command.Parameters.AddWithValue("@street2", (object)request.AddressDataModel.street2 ?? DBNull.Value);
+                                command.Parameters.AddWithValue("@aptnum", (object)request.AddressDataModel.aptnum ?? DBNull.Value);
                                 command.Parameters.AddWithValue("@city", request.AddressDataModel.city);
-                                command.Parameters.AddWithValue("@province", request.AddressDataModel.province);
+                                command.Parameters.AddWithValue("@province", (object)request.AddressDataModel.province ?? DBNull.Value);
                                 command.Parameters.AddWithValue("@state", request.AddressDataModel.state);
                                 command.Parameters.AddWithValue("@zip", request.AddressDataModel.zip);
                                 command.Parameters.AddWithValue("@country", request.AddressDataModel.country);
@@ -164,7 +164,7 @@ VALUES(
                                 command2.Parameters.AddWithValue("@phoneguid", request.PhoneDataModel.phoneguid);
                                 command2.Parameters.AddWithValue("@clientguid", request.PhoneDataModel.clientguid);
                                 command2.Parameters.AddWithValue("@phonenumber", request.PhoneDataModel.phonenumber);
-                                command2.Parameters.AddWithValue("@extension", request.PhoneDataModel.extension);
+                                command2.Parameters.AddWithValue("@extension", (object)request.PhoneDataModel.extension ?? DBNull.Value);
                                 // The bool is sent as 1 or 0 so the bdefault column receives an
                                 // integer.
                                 command2.Parameters.AddWithValue("@bdefault", request.PhoneDataModel.bdefault ? 1 : 0);
@@ -196,7 +196,7 @@ VALUES(
                                 command2.Parameters.AddWithValue("@phoneguid", request.FaxDataModel.phoneguid);
                                 command2.Parameters.AddWithValue("@clientguid", request.FaxDataModel.clientguid);
                                 command2.Parameters.AddWithValue("@phonenumber", request.FaxDataModel.phonenumber);
-                                command2.Parameters.AddWithValue("@extension", request.FaxDataModel.extension);
+                                command2.Parameters.AddWithValue("@extension", (object)request.FaxDataModel.extension ?? DBNull.Value);
                                 command2.Parameters.AddWithValue("@bdefault", request.FaxDataModel.bdefault ? 1 : 0);
                                 command2.Parameters.AddWithValue("@phonetypeid", request.FaxDataModel.phonetypeid);
                                 command2.Parameters.AddWithValue("@dbflag", request.FaxDataModel.dbflag);
