@@ -82,16 +82,16 @@ WHERE
                             command.Parameters.AddWithValue("@clientguid", request.DataModel.clientguid);
                             command.Parameters.AddWithValue("@clientid", request.DataModel.clientid);
                             command.Parameters.AddWithValue("@entitytypeid", request.DataModel.entitytypeid);
-                            command.Parameters.AddWithValue("@name", request.DataModel.name);
-                            command.Parameters.AddWithValue("@name2", request.DataModel.name2);
+                            command.Parameters.AddWithValue("@name", (object)request.DataModel.name ?? DBNull.Value);
+                            command.Parameters.AddWithValue("@name2", (object)request.DataModel.name2 ?? DBNull.Value);
                             command.Parameters.AddWithValue("@industrytypeid", request.DataModel.industrytypeid);
-                            command.Parameters.AddWithValue("@url", request.DataModel.url);
-                            command.Parameters.AddWithValue("@primaryemail", request.DataModel.primaryemail);
-                            command.Parameters.AddWithValue("@secondaryemail", request.DataModel.secondaryemail);
-                            command.Parameters.AddWithValue("@stateid", request.DataModel.stateid);
-                            command.Parameters.AddWithValue("@fedempid", request.DataModel.fedempid);
-                            command.Parameters.AddWithValue("@credithold", request.DataModel.credithold);
-                            command.Parameters.AddWithValue("@prospect", request.DataModel.prospect);
+                            command.Parameters.AddWithValue("@url", (object)request.DataModel.url ?? DBNull.Value);
+                            command.Parameters.AddWithValue("@primaryemail", (object)request.DataModel.primaryemail ?? DBNull.Value);
+                            command.Parameters.AddWithValue("@secondaryemail", (object)request.DataModel.secondaryemail ?? DBNull.Value);
+                            command.Parameters.AddWithValue("@stateid", (object)request.DataModel.stateid ?? DBNull.Value);
+                            command.Parameters.AddWithValue("@fedempid", (object)request.DataModel.fedempid ?? DBNull.Value);
+                            command.Parameters.AddWithValue("@credithold", (object)request.DataModel.credithold ?? DBNull.Value);
+                            command.Parameters.AddWithValue("@prospect", (object)request.DataModel.prospect ?? DBNull.Value);
 
                             // If no row matches clientguid, this updates nothing and raises no
                             // error, so the method still reports Success.
@@ -121,10 +121,10 @@ WHERE clientaddressguid = @clientaddressguid";
 
                                 command2.Parameters.AddWithValue("@addresstypeid", request.AddressDataModel.addresstypeid);
                                 command2.Parameters.AddWithValue("@street1", request.AddressDataModel.street1);
-                                command2.Parameters.AddWithValue("@street2", request.AddressDataModel.street2);
-                                command2.Parameters.AddWithValue("@aptnum", request.AddressDataModel.aptnum);
+                                command2.Parameters.AddWithValue("@street2", (object)request.AddressDataModel.street2 ?? DBNull.Value);
+                                command2.Parameters.AddWithValue("@aptnum", (object)request.AddressDataModel.aptnum ?? DBNull.Value);
                                 command2.Parameters.AddWithValue("@city", request.AddressDataModel.city);
-                                command2.Parameters.AddWithValue("@province", request.AddressDataModel.province);
+                                command2.Parameters.AddWithValue("@province", (object)request.AddressDataModel.province ?? DBNull.Value);
                                 command2.Parameters.AddWithValue("@state", request.AddressDataModel.state);
                                 command2.Parameters.AddWithValue("@zip", request.AddressDataModel.zip);
                                 command2.Parameters.AddWithValue("@country", request.AddressDataModel.country);
@@ -155,7 +155,7 @@ WHERE phoneguid = @phoneguid";
 
                                 command3.Parameters.AddWithValue("@phonetypeid", request.PhoneDataModel.phonetypeid);
                                 command3.Parameters.AddWithValue("@phonenumber", request.PhoneDataModel.phonenumber);
-                                command3.Parameters.AddWithValue("@extension", request.PhoneDataModel.extension);
+                                command3.Parameters.AddWithValue("@extension", (object)request.PhoneDataModel.extension ?? DBNull.Value);
                                 command3.Parameters.AddWithValue("@bdefault", request.PhoneDataModel.bdefault ? 1 : 0);
                                 command3.Parameters.AddWithValue("@phoneguid", request.PhoneDataModel.phoneguid);
 
@@ -183,7 +183,7 @@ WHERE phoneguid = @phoneguid";
 
                                 command3.Parameters.AddWithValue("@phonetypeid", request.FaxDataModel.phonetypeid);
                                 command3.Parameters.AddWithValue("@phonenumber", request.FaxDataModel.phonenumber);
-                                command3.Parameters.AddWithValue("@extension", request.FaxDataModel.extension);
+                                command3.Parameters.AddWithValue("@extension", (object)request.FaxDataModel.extension ?? DBNull.Value);
                                 command3.Parameters.AddWithValue("@bdefault", request.FaxDataModel.bdefault ? 1 : 0);
                                 command3.Parameters.AddWithValue("@phoneguid", request.FaxDataModel.phoneguid);
 
