@@ -79,8 +79,7 @@ namespace Galdalin.Engagement.Data.Commands.KnowledgeCoach
         }
 
         /// <summary>
-        /// A null string here reaches AddWithValue as a null value, not DBNull, and SqlClient then
-        /// reports the parameter as missing, so the insert fails and is rolled back.
+        /// A null string here is sent as DBNull, so the insert stores NULL in AssociationName.
         /// </summary>
         private string m_AssociationName;
         public string AssociationName

@@ -102,7 +102,7 @@ GETUTCDATE(),
                             sqlCmd.Parameters.AddWithValue("@workpaperGuid", request.WorkpaperGuid);
                             sqlCmd.Parameters.AddWithValue("@titleVersion", request.TitleVersionID);
                             sqlCmd.Parameters.AddWithValue("@assocType", request.AssociationTypeID);
-                            sqlCmd.Parameters.AddWithValue("@assocName", request.AssociationName);
+                            sqlCmd.Parameters.AddWithValue("@assocName", (object)request.AssociationName ?? DBNull.Value);
                             sqlCmd.Parameters.AddWithValue("@wpdefID", request.WorkpaperDefinitionID);
                             sqlCmd.Parameters.AddWithValue("@notificaitonFlg", request.NotificationDataChangeFlg);
                             sqlCmd.Parameters.AddWithValue("@wpState", request.WorkpaperState);
@@ -111,9 +111,9 @@ GETUTCDATE(),
                             sqlCmd.Parameters.AddWithValue("@updateSettings", request.UpdateWorkpaperSettings);
                             sqlCmd.Parameters.AddWithValue("@version", request.Version);
                             sqlCmd.Parameters.AddWithValue("@syncLastUpdated", request.SyncLastUpdated);
-                            sqlCmd.Parameters.AddWithValue("@wpRefInfo", request.WorkpaperReferencesInfo);
-                            sqlCmd.Parameters.AddWithValue("@wpDiagnosticsInfo", request.WorkpaperDiagnosticsInfo);
-                            sqlCmd.Parameters.AddWithValue("@workpaperOtherInfo", request.WorkpaperOtherInfo);
+                            sqlCmd.Parameters.AddWithValue("@wpRefInfo", (object)request.WorkpaperReferencesInfo ?? DBNull.Value);
+                            sqlCmd.Parameters.AddWithValue("@wpDiagnosticsInfo", (object)request.WorkpaperDiagnosticsInfo ?? DBNull.Value);
+                            sqlCmd.Parameters.AddWithValue("@workpaperOtherInfo", (object)request.WorkpaperOtherInfo ?? DBNull.Value);
                             sqlCmd.ExecuteNonQuery();
                         }
                         // Commit sits inside the try so a failed commit is also rolled back before
