@@ -55,9 +55,8 @@ namespace Galdalin.Engagement.Data.Commands.KnowledgeCoach
                     cmd.CommandType = CommandType.StoredProcedure;
                     cmd.Parameters.AddWithValue("@i_uBinderGuid", request.BinderGuid.Value);
                     cmd.Parameters.AddWithValue("@i_uWorkpaperGuid", request.WorkpaperGuid.Value);
-                    // TitleVersion is read through Value, so a request without it throws before
-                    // the command runs.
-                    cmd.Parameters.AddWithValue("@i_iTitleVersionID", request.TitleVersion.Value);
+                    // TitleVersion is optional; a request without it sends a database null.
+                    cmd.Parameters.AddWithValue("@i_iTitleVersionID", (object)request.TitleVersion ?? DBNull.Value);
                     // Each value travels with its own change flag, so the procedure can tell a
                     // field to update from one left alone.
                     cmd.Parameters.AddWithValue("@i_cTitleVersionID_ChgFlg", request.TitleVersionID_ChgFlg);
@@ -83,8 +82,8 @@ namespace Galdalin.Engagement.Data.Commands.KnowledgeCoach
                     cmd.Parameters.AddWithValue("@i_cWorkpaperDiagnosticsInfo_ChgFlg", request.WorkpaperDiagnosticsInfo_ChgFlg);
                     cmd.Parameters.AddWithValue("@i_sWorkpaperOtherInfo", request.KCWPOtherInfo);
                     cmd.Parameters.AddWithValue("@i_cWorkpaperOtherInfo_ChgFlg", request.KCWPOtherInfoChangeFlg);
-                    // This flag is always sent as 'T', whatever the request holds.
-                    cmd.Parameters.AddWithValue("@i_cWorkpaperHasCERights", 'T');
+                    // This flag is sent as 'T' unless the request sets it to false.
+                    cmd.Parameters.AddWithValue("@i_cWorkpaperHasCERights", request.KCWPHasCERights == false ? 'F' : 'T');
 
                     // No result or row count is read; any failure arrives as an exception from the
                     // call.
