@@ -23,6 +23,11 @@ namespace Galdalin.Engagement.Data.Commands.Staff
             _dataContextFactory = dataContextFactory;
         }
 
+        private static object DbValue(object value)
+        {
+            return value ?? Convert.DBNull;
+        }
+
         /// <inheritdoc />
         public RequestResult Handle(object request)
         {
@@ -94,32 +99,31 @@ VALUES(
                             comm.Parameters.AddWithValue("@staffguid", request.DataModel.staffguid);
                             comm.Parameters.AddWithValue("@stafftitleid", request.DataModel.stafftitleid);
                             comm.Parameters.AddWithValue("@departmentid", request.DataModel.departmentid);
-                            comm.Parameters.AddWithValue("@login", request.DataModel.login);
-                            comm.Parameters.AddWithValue("@lastname", request.DataModel.lastname);
-                            comm.Parameters.AddWithValue("@firstname", request.DataModel.firstname);
-                            comm.Parameters.AddWithValue("@middlename", request.DataModel.middlename);
-                            comm.Parameters.AddWithValue("@staffinitial", request.DataModel.staffinitial);
-                            comm.Parameters.AddWithValue("@personaltitle", request.DataModel.personaltitle);
-                            comm.Parameters.AddWithValue("@jobtitle", request.DataModel.jobtitle);
-                            comm.Parameters.AddWithValue("@ssn", request.DataModel.ssn);
-                            comm.Parameters.AddWithValue("@workemail", request.DataModel.workemail);
-                            comm.Parameters.AddWithValue("@homeemail", request.DataModel.homeemail);
+                            comm.Parameters.AddWithValue("@login", DbValue(request.DataModel.login));
+                            comm.Parameters.AddWithValue("@lastname", DbValue(request.DataModel.lastname));
+                            comm.Parameters.AddWithValue("@firstname", DbValue(request.DataModel.firstname));
+                            comm.Parameters.AddWithValue("@middlename", DbValue(request.DataModel.middlename));
+                            comm.Parameters.AddWithValue("@staffinitial", DbValue(request.DataModel.staffinitial));
+                            comm.Parameters.AddWithValue("@personaltitle", DbValue(request.DataModel.personaltitle));
+                            comm.Parameters.AddWithValue("@jobtitle", DbValue(request.DataModel.jobtitle));
+                            comm.Parameters.AddWithValue("@ssn", DbValue(request.DataModel.ssn));
+                            comm.Parameters.AddWithValue("@workemail", DbValue(request.DataModel.workemail));
+                            comm.Parameters.AddWithValue("@homeemail", DbValue(request.DataModel.homeemail));
                             comm.Parameters.AddWithValue("@active", request.DataModel.active);
                             comm.Parameters.AddWithValue("@builtin", request.DataModel.builtin);
-                            comm.Parameters.AddWithValue("@machinename", request.DataModel.machinename);
+                            comm.Parameters.AddWithValue("@machinename", DbValue(request.DataModel.machinename));
                             comm.Parameters.AddWithValue("@createdby", request.DataModel.createdby);
                             comm.Parameters.AddWithValue("@archive", request.DataModel.archive);
                             comm.Parameters.AddWithValue("@lastchangedby", request.DataModel.lastchangedby);
-                            // Only HomeCFRServer is mapped to DBNull when null; the other
-                            // parameters are passed as they are.
+                            // Optional values are mapped to DBNull when null.
                             comm.Parameters.AddWithValue("@HomeCFRServer", request.DataModel.HomeCFRServer ?? Convert.DBNull);
-                            comm.Parameters.AddWithValue("@ARMLoginID", request.DataModel.ARMLoginID);
-                            comm.Parameters.AddWithValue("@ARMPassword", request.DataModel.ARMPassword);
-                            comm.Parameters.AddWithValue("@portalLoginID", request.DataModel.PortalLoginID);
-                            comm.Parameters.AddWithValue("@portalPwd", request.DataModel.PortalPassword);
-                            comm.Parameters.AddWithValue("@NextGenSSOLoginID", request.DataModel.NextGenSSOLoginID);
-                            comm.Parameters.AddWithValue("@NextGenSSOPassword", request.DataModel.NextGenSSOPassword);
-                            comm.Parameters.AddWithValue("@NextGenSSOAccountNo", request.DataModel.NextGenSSOAccountNo);
+                            comm.Parameters.AddWithValue("@ARMLoginID", DbValue(request.DataModel.ARMLoginID));
+                            comm.Parameters.AddWithValue("@ARMPassword", DbValue(request.DataModel.ARMPassword));
+                            comm.Parameters.AddWithValue("@portalLoginID", DbValue(request.DataModel.PortalLoginID));
+                            comm.Parameters.AddWithValue("@portalPwd", DbValue(request.DataModel.PortalPassword));
+                            comm.Parameters.AddWithValue("@NextGenSSOLoginID", DbValue(request.DataModel.NextGenSSOLoginID));
+                            comm.Parameters.AddWithValue("@NextGenSSOPassword", DbValue(request.DataModel.NextGenSSOPassword));
+                            comm.Parameters.AddWithValue("@NextGenSSOAccountNo", DbValue(request.DataModel.NextGenSSOAccountNo));
 
                             comm.ExecuteNonQuery();
 
@@ -235,9 +239,9 @@ VALUES(
 
                             comm.Parameters.AddWithValue("@StaffGuid", request.DataModel.staffguid);
                             comm.Parameters.AddWithValue("@lastname", request.DataModel.lastname);
-                            comm.Parameters.AddWithValue("@staffinitial", request.DataModel.staffinitial);
+                            comm.Parameters.AddWithValue("@staffinitial", DbValue(request.DataModel.staffinitial));
                             comm.Parameters.AddWithValue("@firstname", request.DataModel.firstname);
-                            comm.Parameters.AddWithValue("@middlename", request.DataModel.middlename);
+                            comm.Parameters.AddWithValue("@middlename", DbValue(request.DataModel.middlename));
                             // The history startdate uses the caller's createddate, while the Staff
                             // row uses the server's UTC time, so the two values can differ.
                             comm.Parameters.AddWithValue("@createddate", request.DataModel.createddate);
