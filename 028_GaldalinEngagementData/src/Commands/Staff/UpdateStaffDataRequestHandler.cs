@@ -82,10 +82,10 @@ BEGIN
 END
 ";
 							cmdInfoHist.Parameters.AddWithValue("@StaffGuid", request.DataModel.staffguid);
-							cmdInfoHist.Parameters.AddWithValue("@lastname", request.DataModel.lastname);
-							cmdInfoHist.Parameters.AddWithValue("@staffinitial", request.DataModel.staffinitial);
-							cmdInfoHist.Parameters.AddWithValue("@firstname", request.DataModel.firstname);
-							cmdInfoHist.Parameters.AddWithValue("@middlename", request.DataModel.middlename);
+							cmdInfoHist.Parameters.AddWithValue("@lastname", (object)request.DataModel.lastname ?? System.DBNull.Value);
+							cmdInfoHist.Parameters.AddWithValue("@staffinitial", (object)request.DataModel.staffinitial ?? System.DBNull.Value);
+							cmdInfoHist.Parameters.AddWithValue("@firstname", (object)request.DataModel.firstname ?? System.DBNull.Value);
+							cmdInfoHist.Parameters.AddWithValue("@middlename", (object)request.DataModel.middlename ?? System.DBNull.Value);
 							cmdInfoHist.ExecuteNonQuery();
 						}
 						using(var cmdUpdateStaff = connection.CreateCommand()) {
@@ -116,7 +116,7 @@ WHERE	[staffguid]   = @staffguid";
 							cmdUpdateStaff.Parameters.AddWithValue("@login", request.DataModel.login);
 							cmdUpdateStaff.Parameters.AddWithValue("@lastname", request.DataModel.lastname);
 							cmdUpdateStaff.Parameters.AddWithValue("@firstname", request.DataModel.firstname);
-							cmdUpdateStaff.Parameters.AddWithValue("@middlename", request.DataModel.middlename);
+							cmdUpdateStaff.Parameters.AddWithValue("@middlename", (object)request.DataModel.middlename ?? System.DBNull.Value);
 							cmdUpdateStaff.Parameters.AddWithValue("@staffinitial", request.DataModel.staffinitial);
 							cmdUpdateStaff.Parameters.AddWithValue("@personaltitle", request.DataModel.personaltitle);
 							cmdUpdateStaff.Parameters.AddWithValue("@jobtitle", request.DataModel.jobtitle);
