@@ -87,9 +87,9 @@ VALUES
                             command.Parameters.AddWithValue("@subject", request.Subject);
                             command.Parameters.AddWithValue("@note", request.Note);
                             command.Parameters.AddWithValue("@createdby", (Guid)(EntityGuid)request.CreatedBy);
-                            // LocationId is read through .Value, so a request without a location
-                            // throws here, and the catch rolls the transaction back.
-                            command.Parameters.AddWithValue("@location", request.LocationId.Value);
+                            // LocationId is optional, so a request without a location
+                            // stores a database null here.
+                            command.Parameters.AddWithValue("@location", (object)request.LocationId ?? DBNull.Value);
 
                             command.ExecuteNonQuery();
                         }
