@@ -591,12 +591,12 @@ namespace Galdalin.Engagement.Data
             if (kCBinderDataModel == null)
             {
                 kCBinderDataModel = _dataQueryFactory.CreateKCBinderDataQueries().Get(KCbinderGuid);
-                _kCBinderDataModels.Add(kCBinderDataModel);
+                if (kCBinderDataModel != null)
+                    _kCBinderDataModels.Add(kCBinderDataModel);
             }
 
             // The null check covers only a missing model. A model whose KC_Bin is null would throw
-            // here. The Get result is added to the list before this check, so a null model can end
-            // up stored in the list.
+            // here. The Get result is added to the list only when it is not null.
             return kCBinderDataModel != null ? GetKCBinConnection(kCBinderDataModel.KC_Bin.DataBaseName) : null;
         }
 
