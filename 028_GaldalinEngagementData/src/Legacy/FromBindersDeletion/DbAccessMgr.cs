@@ -87,9 +87,10 @@ namespace Galdalin.Engagement.Data.Legacy.FromBindersDeletion
         {
 			using ( new FunctionTimer( ComputerName + " " + DatabaseName + " : " + strSql ) )
 			{
-            	// Opens a new connection before every command. Exceptions propagate, so true is
-            	// the only value ever returned.
-            	ConnectToDb();
+            	// Opens a new connection before every command run outside a transaction. Exceptions
+            	// propagate, so true is the only value ever returned.
+            	if (Transaction == null)
+            		ConnectToDb();
                 var command = new SqlCommand(strSql, Connection);
 				command.Transaction = Transaction;
 				command.ExecuteNonQuery();
