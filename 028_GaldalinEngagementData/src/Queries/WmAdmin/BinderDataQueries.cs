@@ -190,10 +190,10 @@ where
     clnt = @clientGuid;
 
 select 
-    * 
+    bb.* 
 from
     binder b with (NOLOCK) inner join
-    bin_binder bb with (NOLOCK) on b.bid = bb.bid
+    bin_binder bb with (NOLOCK) on b.bid = bb.bid and b.lfrguid = bb.lfrguid
 where 
     b.clnt = @clientGuid;
 
