@@ -237,14 +237,14 @@ FROM
 		}
 
 		/// <summary>
-		/// Always returns a 32-byte buffer; GetBytes with a null buffer gives the total field
-		/// length.
+		/// Always returns a buffer of at least 32 bytes; GetBytes with a null buffer gives the
+		/// total field length.
 		/// </summary>
 		private static byte[] GetRightBytes(System.Data.SqlClient.SqlDataReader reader)
 		{
 			var rightOrdinal = reader.GetOrdinal("Rights");
 			var bufferSize = reader.GetBytes(rightOrdinal, 0, null, 0, 0);
-			var rightByes = new byte[32];
+			var rightByes = new byte[Math.Max(32L, bufferSize)];
 			long retrieved = 0;
 			// Copies 32-byte chunks until the byte count read reaches the field length, each chunk
 			// at the same offset it has in the field.
