@@ -81,10 +81,10 @@ where
                 using (var dataContext = _dataContextFactory.Invoke())
                 {
                     var kcConnection = dataContext.GetBinConnection(binDataModel.BinDBName);
-                    // One binder whose database cannot be opened ends the whole search with null,
-                    // even if a later binder holds the match.
+                    // A binder whose database cannot be opened is skipped, and the search goes on
+                    // with the next binder.
                     if (kcConnection == null)
-                        return null;
+                        continue;
 
                     using (var command = new SqlCommand(@"
 select 
@@ -102,7 +102,7 @@ where
                     }
                 }
             }
-            // Reached only when every binder database was opened and none held the id.
+            // Reached only when no binder database that could be opened held the id.
             return null;
         }
 
