@@ -73,9 +73,9 @@ where
         /// <returns>The data model holding the values read by the passed SqlDataReader.</returns>
         private TabNoteDataModel ToDataModel(SqlDataReader reader)
         {
-            // response, createdby and clearedby are read as non-nullable Guids while dtcleared is
-            // nullable, so a NULL clearedby on an uncleared note throws unless the column stores a
-            // value there; version, location and lastchangeddate accept NULL.
+            // response and createdby are read as non-nullable Guids; a NULL clearedby on an
+            // uncleared note is read as Guid.Empty, and dtcleared, version, location and
+            // lastchangeddate accept NULL.
             return new TabNoteDataModel {
                 tabnoteguid = reader.GetGuid("tabnoteguid"),
                 Bid = reader.GetGuid("Bid"),
@@ -88,7 +88,7 @@ where
                 dtcreated = reader.GetDateTime("dtcreated"),
                 createdby = reader.GetGuid("createdby"),
                 dtcleared = reader.GetNullableDateTime("dtcleared"),
-                clearedby = reader.GetGuid("clearedby"),
+                clearedby = reader.GetNullableGuid("clearedby") ?? Guid.Empty,
                 version = reader.GetNullableDouble("version"),
                 dbflag = reader.GetShort("dbflag"),
                 location = reader.GetNullableGuid("location"),

@@ -88,7 +88,7 @@ where
                 dtcreated = reader.GetDateTime("dtcreated"),
                 createdby = reader.GetGuid("createdby"),
                 dtcleared = reader.GetNullableDateTime("dtcleared"),
-                clearedby = reader.GetGuid("clearedby"),
+                clearedby = reader.GetNullableGuid("clearedby") ?? Guid.Empty,
                 version = reader.GetNullableDouble("version"),
                 dbflag = reader.GetShort("dbflag"),
                 location = reader.GetNullableGuid("location"),
