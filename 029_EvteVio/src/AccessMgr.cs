@@ -47,10 +47,11 @@ namespace EvteVio
                         strPassword, m_strServerName);
 
                     //create a sql connection
-                    m_sqlCon = new SqlConnection(m_strDBConnString);
+                    SqlConnection sqlCon = new SqlConnection(m_strDBConnString);
 
                     //open connection
-                    m_sqlCon.Open();
+                    sqlCon.Open();
+                    m_sqlCon = sqlCon;
                 }
 
                 return true;
@@ -327,13 +328,10 @@ namespace EvteVio
                     //execute the SQL statement
                     SqlDataReader dr = sqlCmd.ExecuteReader();
 
-                    // Only the first row is read, so at most one mapping is added however many
-                    // rows AD_FieldMap holds. GetString will throw if Guid is stored as
+                    // Every row of AD_FieldMap is read and added as a mapping. GetString will throw if Guid is stored as
                     // uniqueidentifier or any column is NULL; the error is then returned in err.
-                    if (dr.HasRows)
+                    while (dr.Read())
                     {
-                        dr.Read();
-
                         //construct a new FieldMapInfo object
                         FieldMapInfo fieldInfo = new FieldMapInfo();
                         fieldInfo.m_strGuid = dr.GetString(0);
@@ -395,6 +393,7 @@ namespace EvteVio
         {
             using (new ScopeTimer("AccessMgr::LoadConfigurationData"))
             {
+                SqlDataReader dr = null;
                 try
                 {
                     err = "";
@@ -403,7 +402,7 @@ namespace EvteVio
                         m_sqlCon);
 
                     //execute the SQL statement
-                    SqlDataReader dr = sqlCmd.ExecuteReader();
+                    dr = sqlCmd.ExecuteReader();
 
                     // With no configuration row, config is left unchanged and only the rights
                     // group lookup below runs against its current id.
@@ -454,6 +453,8 @@ namespace EvteVio
                 {
                     GaldalinTrace.WriteException(ex);
                     err = ex.Message;
+                    if (dr != null && !dr.IsClosed)
+                        dr.Close();
                     return false;
                 }
                 return true;
