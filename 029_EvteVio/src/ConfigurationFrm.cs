@@ -545,7 +545,8 @@ namespace EvteVio
             // 
             resources.ApplyResources(this.gridColumnADField, "gridColumnADField");
             this.gridColumnADField.Name = "gridColumnADField";
-            this.gridColumnADField.OptionsColumn.ReadOnly = true;
+            this.gridColumnADField.ColumnEdit = this.repositoryItemLookUpEdit1;
+            this.gridColumnADField.OptionsColumn.ReadOnly = false;
             // 
             // repositoryItemLookUpEdit1
             // 
@@ -867,7 +868,7 @@ namespace EvteVio
 				dataColumn = (System.Data.DataColumn)m_dictStaffColumns[strAdminColumnName];						
 				strAdminColType = dataColumn.DataType.ToString();
 			}
-			if(!DataTypesMatch(strAdminTableName, strAdminColType, strADType))
+			if(!DataTypesMatch(strAdminColumnName, strAdminColType, strADType))
 			{
 				e.Valid = false;
 				e.ErrorText = Login.resMgr.GetString("ITEM_DATA_TYPE_NOT_MATCH");
@@ -924,8 +925,8 @@ namespace EvteVio
 
 
 		/// <summary>
-		/// Each loader called from the worker re-invokes itself on the UI thread and returns true
-		/// at once. The caller does not see the result of the marshalled call, only m_bCancel.
+		/// Each loader called from the worker re-invokes itself on the UI thread. This one returns
+		/// the result of the marshalled call; the others return true at once.
 		/// </summary>
 		private bool LoadGaldalinUserAndSettings()
 		{
@@ -933,8 +934,7 @@ namespace EvteVio
 
 			if(InvokeRequired)
 			{
-				Invoke(new LoadGaldalinUserAndSettingsDelegate(LoadGaldalinUserAndSettings));
-				return true;
+				return (bool)Invoke(new LoadGaldalinUserAndSettingsDelegate(LoadGaldalinUserAndSettings));
 			}
 			try
 			{
@@ -1617,6 +1617,7 @@ namespace EvteVio
 								{
 									staffInfo.m_strADGuid = adUser.m_strGuid;
 									staffInfo.m_bLinkedGUI = true;
+									adUser.m_bLinkedUI = true;
 								
 									break;
 								}
