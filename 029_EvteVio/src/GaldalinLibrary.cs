@@ -210,11 +210,11 @@ namespace EvteVio
 
          m_dtADLastModified = new DateTime( 1900,1,1);
 
-         // whenChanged is parsed with a fixed en-US culture so the result does not depend on the
-         // machine's regional settings; a text that will not parse throws and aborts construction.
+         // whenChanged is parsed with the same culture its text was formatted in, so the result
+         // matches the machine's regional settings; a text that will not parse throws and aborts construction.
          if( de.Properties["whenChanged"].Count == 1)
          {
-            System.Globalization.CultureInfo ci = new System.Globalization.CultureInfo("en-US");
+            System.Globalization.CultureInfo ci = System.Globalization.CultureInfo.CurrentCulture;
             string strDate = de.Properties["whenChanged"][0].ToString();
             m_dtADLastModified = DateTime.Parse( strDate, ci, System.Globalization.DateTimeStyles.NoCurrentDateDefault);
          }
