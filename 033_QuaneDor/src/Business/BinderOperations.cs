@@ -686,6 +686,7 @@ namespace QuaneDor.Business
                             strPath = dsBinders.Tables[0].Rows[0]["BinderPath"].ToString();
                         }
                     }
+                    dbAccess.Close();
                     return strPath;
                 }
             }
