@@ -718,10 +718,14 @@ namespace Galdalin.TrialBalance.Reports.ExcelWorkpaperManager
                         }
 
                         // The database is queried only when at least one id was collected.
-                        // Otherwise balanceColDataTable stays null.
+                        // Otherwise balanceColDataTable is an empty table.
                         if (aldTypeIntIdList != null && aldTypeIntIdList.Count() > 0)
                         {
                             balanceColDataTable = reportDAL.GetBalanceTypesByIds(tbIntId, aldTypeIntIdList);
+                        }
+                        else
+                        {
+                            balanceColDataTable = new DataTable();
                         }
                     }
 
@@ -1334,9 +1338,9 @@ namespace Galdalin.TrialBalance.Reports.ExcelWorkpaperManager
             }
             catch (Exception ex)
             {
-                // Unlike the other helpers, the error is logged but not rethrown. The caller gets
-                // the rows collected so far, possibly none.
+                // The error is logged and then rethrown so that the caller's refresh stops.
                 GaldalinTrace.WriteException(ex);
+                throw;
             }
 
             return fundVisitList;
