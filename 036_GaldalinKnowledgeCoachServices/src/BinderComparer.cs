@@ -69,9 +69,10 @@ namespace Galdalin.KnowledgeCoach.Services
             }
             catch (Exception ex)
             {
-                // Errors are logged and swallowed, so a failed comparison looks the same as one
+                // Errors are logged and rethrown, so a failed comparison is not mistaken for one
                 // with no differences.
                 GaldalinTrace.WriteException(ex);
+                throw;
             }
         }
 
