@@ -138,9 +138,8 @@ namespace Galdalin.KnowledgeCoach.Services
                     foreach (var workpaper in workpaperCollection) //sorted workpapers in chronological order.. 
                     {
                         // The definition lookup uses the binder's current TitleID, not the latest
-                        // one. The indexer result is null-checked here, but the else branch below
-                        // reads workpaperDef without a check, so the reference tag must exist in
-                        // the content library.
+                        // one. The indexer result can be null, so each use of workpaperDef below
+                        // checks it first.
                         BaseWorkpaperDefinition workpaperDef = ContentLibrary.ContentLibrary.GetShortWorkPaperDefinitions(workpaper.TitleID)[workpaper.ReferenceTag];
                         if (workpaperDef != null && workpaperDef.WorkpaperRenderType == WorkpaperRenderType.Excel && !workpaperDef.IsInterdependentWorkpaper)
                         {
@@ -172,7 +171,7 @@ namespace Galdalin.KnowledgeCoach.Services
                         {
                             //For Interdependent workpapers, we have to look into the entire list of workpapers for the latest 
                             //title version.
-                            if (workpaperDef.IsCoreWorkpaper || workpaperDef.IsInterdependentWorkpaper)
+                            if (workpaperDef != null && (workpaperDef.IsCoreWorkpaper || workpaperDef.IsInterdependentWorkpaper))
                             {
                                 if (!checkedOutTitle.Contains(workpaper.TitleID.Trim().ToUpper()))
                                     checkedOutTitle.Add(workpaper.TitleID.Trim().ToUpper());
@@ -452,11 +451,10 @@ namespace Galdalin.KnowledgeCoach.Services
                             if (string.IsNullOrEmpty(titleId) || titleId.IsStringEqual(wpDef.TitleID))
                             {
                                 GaldalinTrace.WriteLine("**** No latest title id found " + titleId);
-                                // When titleId is null, Trim throws and the outer catch ends the
-                                // whole call. When titleId is non-empty, it equals the current
-                                // TitleID, so the current title is what gets recorded.
-                                if (!nonUpdatedTitles.Contains(titleId.Trim().ToUpper()))
-                                    nonUpdatedTitles.Add(titleId.Trim().ToUpper());
+                                // The current TitleID is recorded. When titleId is non-empty, it
+                                // equals the current TitleID anyway.
+                                if (!nonUpdatedTitles.Contains(wpDef.TitleID.Trim().ToUpper()))
+                                    nonUpdatedTitles.Add(wpDef.TitleID.Trim().ToUpper());
                                 continue;
                             } 
                             else 
