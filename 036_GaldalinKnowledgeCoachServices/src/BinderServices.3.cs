@@ -36,6 +36,7 @@ namespace Galdalin.KnowledgeCoach.Services
                     if (diagnosticID.Contains("<DuplicateWpDiagnostics>") || diagnosticID.Contains("<IncompatibleWpDiagnostics>"))
                     {
                     MessageBox.Show(ResourceHelper.GetString("Msg_NoDeleteDiagnostics"), ResourceHelper.GetMessageCaption(), MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    return;
                     }
 
                     if (ClientServices.IsBinderExists(binderId, true))
