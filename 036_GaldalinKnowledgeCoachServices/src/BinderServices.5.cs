@@ -192,6 +192,7 @@ namespace Galdalin.KnowledgeCoach.Services
             objwrDetail.WorkpaperName = frmWPReference.SelectedWorkaperName;
             objwrDetail.ReferenceLinkType = ReferenceLinkType.WPRefTable;
             objwrDetail.WorkpaperIndex = frmWPReference.SelectedWorkaperIndex;
+            objwDetailList.Add(objwrDetail);
 
             ClientServices.UpdateWorkpaperReference(binderID, workpaperInstanceID, objwDetailList);
 
