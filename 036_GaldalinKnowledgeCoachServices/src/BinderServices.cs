@@ -644,6 +644,8 @@ namespace Galdalin.KnowledgeCoach.Services
                     foreach (BaseWorkpaperDefinition wp in wpList)
                     {
                         workpaperShortDefinition = Galdalin.KnowledgeCoach.ContentLibrary.ContentLibrary.GetShortWorkpaperDefination(wp.ReferenceTag, wp.TitleID);
+                        if (workpaperShortDefinition == null)
+                            continue;
 
                         if (workpaperShortDefinition.IsCoreWorkpaper == true)
                         {
