@@ -94,9 +94,10 @@ namespace Galdalin.KnowledgeCoach.Services
                     // show a Windows Forms dialog.
                     System.Windows.Forms.MessageBox.Show(ResourceHelper.GetString("Msg_NoDeleteDiagnostics"), ResourceHelper.GetMessageCaption(),
                         System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Error);
+                    return;
                 }
 
-                // The service call below is made whether or not the message box was shown.
+                // The service call below is made only when the message box was not shown.
                 SharedServiceClient client = null;
                 using (client = WcfClientHelper.CreateClient(binderId))
                 {
