@@ -961,8 +961,8 @@ namespace Galdalin.KnowledgeCoach.TitleControlLibrary
                             GaldalinTrace.WriteLine("Double Clicked Info : Row ID : " + dg.RowID + ", CellID : " + dg.CellID +
                                                ", ElementID : " + dg.ElementID + ", TableIndex : " + dg.TableIndex);
                             // Only the part of the row ID before the first '_' is used. "R12_3"
-                            // becomes "R12".
-                            drillDownInfo.RowId = dg.RowID.Split('_')[0];
+                            // becomes "R12". A null RowID is passed on as null.
+                            drillDownInfo.RowId = dg.RowID == null ? null : dg.RowID.Split('_')[0];
                             drillDownInfo.CellId = dg.CellID;
                             drillDownInfo.TableId = dg.ElementID;
                             drillDownInfo.WorkpaperInstanceId = m_workPaperInstanceID;

@@ -1193,9 +1193,8 @@ namespace Galdalin.KnowledgeCoach.Services.DiagnosticUI
                     DrillDownInfo drillDownInfo = new DrillDownInfo();
 
                     // Only the part before the first '_' identifies the row, so "r5_2" becomes
-                    // "r5". RowID must not be null here, or the drill-down ends in the logged
-                    // exception.
-                    drillDownInfo.RowId = diagInfo.RowID.Split('_')[0];
+                    // "r5". A null RowID is passed on as null.
+                    drillDownInfo.RowId = diagInfo.RowID == null ? null : diagInfo.RowID.Split('_')[0];
                     drillDownInfo.CellId = diagInfo.CellID;
                     drillDownInfo.TableId = diagInfo.ElementID;
                     drillDownInfo.WorkpaperInstanceId = diagInfo.WorkpaperInstanceID;
