@@ -137,6 +137,11 @@ namespace Galdalin.KnowledgeCoach.Services.DiagnosticUI
             catch (Exception ex)
             {
                 GaldalinTrace.WriteException(ex);
+                if (!WorkerDone)
+                {
+                    WorkerDone = true;
+                    _return2Caller();
+                }
             }
         }
 
@@ -164,6 +169,11 @@ namespace Galdalin.KnowledgeCoach.Services.DiagnosticUI
             catch (Exception ex)
             {
                 GaldalinTrace.WriteException(ex);
+                if (!WorkerDone)
+                {
+                    WorkerDone = true;
+                    _return2Caller();
+                }
             }
         }
 
@@ -421,7 +431,12 @@ namespace Galdalin.KnowledgeCoach.Services.DiagnosticUI
 
         public void LoadComplete()
         {
-            _preLoadComplete();
+            // The workers also call this from their catch blocks, where a throw would end the
+            // process, and the caller sets this delegate only after the thread has started.
+            if (_preLoadComplete != null)
+            {
+                _preLoadComplete();
+            }
         }
 
         public void UpdateLoad()
