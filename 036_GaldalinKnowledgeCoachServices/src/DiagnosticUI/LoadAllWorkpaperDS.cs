@@ -45,8 +45,8 @@ namespace Galdalin.KnowledgeCoach.Services.DiagnosticUI
                 m_cycleCount = m_cycleMessage.Count();
                 m_cycleIndex = 0;
                 label_message.Text = m_cycleMessage[m_cycleIndex];
-                // Message 0 is already showing, so the first timer tick moves on to message 1.
-                m_cycleIndex += 1;
+                // Message 0 is already showing, so the first timer tick moves on to the next message.
+                m_cycleIndex = (m_cycleIndex + 1) % m_cycleCount;
 
                 this.Text = ResourceHelper.GetMessageCaption();
                 label_1.Text = ResourceHelper.GetString("DSV_ProgressBarLabel");
