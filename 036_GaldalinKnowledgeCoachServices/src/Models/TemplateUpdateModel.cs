@@ -686,7 +686,7 @@ namespace Galdalin.KnowledgeCoach.Services.Models
                 }
                 if (System.IO.Directory.Exists(TEMPORARY_PATH))
                 {
-                    new Exception(TEMPORARY_PATH + " cannot be deleted");
+                    throw new Exception(TEMPORARY_PATH + " cannot be deleted");
                 }
                 IZipProvider zipProvider = new ZipProviderFactory().CreateZipProvider();
                 // The unzip error is captured inside the task and rethrown here, so it reaches the
