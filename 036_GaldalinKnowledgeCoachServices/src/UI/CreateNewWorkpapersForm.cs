@@ -804,11 +804,18 @@ namespace Galdalin.KnowledgeCoach.Services.UI
 
                     buttonOK.Enabled = GetEnabledDisabledOK();
 
-                    // The node is remembered as "REFTAG|KEY" in upper case. PopulateTreeView uses
-                    // these keys to re-check nodes after the tree is rebuilt by a search or filter
-                    // change.
-                    string refTag = oWorkpaperDefinition.ReferenceTag + "|" + oWorkpaperDefinition.DataBindingInfo.DataBindingKey;
-                    this.AllSelectedRefTags.Add(refTag.Trim().ToUpper());
+                    // A checked node is remembered as "REFTAG|KEY" in upper case, and an unchecked
+                    // node is forgotten. PopulateTreeView uses these keys to re-check nodes after
+                    // the tree is rebuilt by a search or filter change.
+                    string refTag = (oWorkpaperDefinition.ReferenceTag + "|" + oWorkpaperDefinition.DataBindingInfo.DataBindingKey).Trim().ToUpper();
+                    if (e.Node.Checked)
+                    {
+                        this.AllSelectedRefTags.Add(refTag);
+                    }
+                    else
+                    {
+                        this.AllSelectedRefTags.RemoveAll(pred => pred == refTag);
+                    }
                 }
 
                 // A group node that ends up checked while some children refused the cascade (core,
