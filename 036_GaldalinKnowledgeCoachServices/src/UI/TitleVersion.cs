@@ -407,7 +407,7 @@ namespace Galdalin.KnowledgeCoach.Services.UI
 
                     openFileDialog1 = new OpenFileDialog();
                     openFileDialog1.FileName = "*.KCP";
-                    openFileDialog1.Filter = "*.KCP|*.zip";
+                    openFileDialog1.Filter = "*.KCP|*.KCP";
                     openFileDialog1.InitialDirectory = "C:\\";
                     openFileDialog1.Title = ResourceHelper.GetString("Cntl_TitleVer_Package");
                 }
@@ -417,8 +417,8 @@ namespace Galdalin.KnowledgeCoach.Services.UI
                 if (openFileDialog1.ShowDialog() != System.Windows.Forms.DialogResult.Cancel)
                 {
                     string srcFile = openFileDialog1.FileName;
-                    // Only names ending in ".KCP" (trimmed, any case) go on to import. A file
-                    // picked with the .zip filter gets the invalid-file message.
+                    // Only names ending in ".KCP" (trimmed, any case) go on to import. Any other
+                    // file gets the invalid-file message.
                     if (srcFile != null && !(srcFile.Trim().ToUpper().EndsWith(".KCP")))
                     {
                         MessageBox.Show(ResourceHelper.GetString("Msg_InvalidFile"));
