@@ -216,6 +216,7 @@ namespace Galdalin.KnowledgeCoach.Services
                 Process[] processList = Process.GetProcessesByName("Galdalin.KnowledgeCoach.SharedServices", Environment.MachineName);
 
                 //get process id from shared memory to avoid steal service host by other binders
+                binderID = binderID.Trim().ToUpper();
                 string processIDInShareMemory = ClientServices.GetInfo(binderID);
                 if (!string.IsNullOrEmpty(processIDInShareMemory))
                 {
@@ -253,9 +254,9 @@ namespace Galdalin.KnowledgeCoach.Services
             //check whether process id recorded in shared memory has been started because of another new binder coming,
             //when every binder needs start own service, need check ids which are saved in shared memory of process
             string processIDInShareMemory = ClientServices.GetInfo(binderID);
-            // Any recorded id skips the start. Whether that process still runs is checked by
-            // IsServiceExists(string), not here.
-            if (processIDInShareMemory != string.Empty)
+            // A recorded id skips the start only while that process still runs, as checked by
+            // IsServiceExists(string).
+            if (processIDInShareMemory != string.Empty && IsServiceExists(binderID))
             {
                 return;
             }
@@ -309,10 +310,10 @@ namespace Galdalin.KnowledgeCoach.Services
             {
                 try
                 {
+                    binderID = binderID.Trim().ToUpper();
+
                     // get id from shared memory as process id is mixed in Citrix
                     string processIDInShareMemory = ClientServices.GetInfo(binderID);
-
-                    binderID = binderID.Trim().ToUpper();
 
                     // With no recorded id, nothing is killed and shared memory is left as is.
                     if (!string.IsNullOrEmpty(processIDInShareMemory))
