@@ -57,6 +57,9 @@ namespace Galdalin.TrialBalance.BL.Office.Excel
 				catch (Exception exc)
 				{
                     GaldalinTrace.WriteException(exc);
+					if (!excelAlreadyStarted && xlApp != null)
+						xlApp.Quit();
+					return clipboardText;
 				}
                     
 				try
