@@ -159,15 +159,13 @@ namespace Galdalin.TrialBalance.LegacyReports
 				{
 					if (TheDateFrmt.IndexOf(" AND ")+1 > 0)
 					{
-						// No " d," or " dd," means the day comes before the month, so every "d "
-						// is turned into "j ".
+						// No " d," or " dd," means the day comes before the month, so the day placed
+						// directly before the full month name is turned into "j".
 						if (TheDateFrmt.IndexOf("MMMM") >= 0 && TheDateFrmt.IndexOf(" DD,") < 0 && TheDateFrmt.IndexOf(" D,") < 0)
 						{
-							// " and " must be replaced before "d ", because " and " itself
-							// contains "d ". In the other order, "x and y" would become "x anj y".
 							NewFormula = Strings.Replace(InDateFormula, " and ", " et ", 1, -1, CompareMethod.Binary);
 							NewFormula = Strings.Replace(NewFormula, "yyyy", "aaaa", 1, -1, CompareMethod.Binary);
-							NewFormula = Strings.Replace(NewFormula, "d ", "j ", 1, -1, CompareMethod.Binary);
+							NewFormula = Strings.Replace(Strings.Replace(NewFormula, "dd mmmm", "jj mmmm", 1, -1, CompareMethod.Binary), "d mmmm", "j mmmm", 1, -1, CompareMethod.Binary);
 						}
 						else if (TheDateFrmt.IndexOf("MMMM") >= 0 && TheDateFrmt.IndexOf(" DD,") >= 0)
 						{
@@ -196,7 +194,7 @@ namespace Galdalin.TrialBalance.LegacyReports
 						{
 							NewFormula = Strings.Replace(InDateFormula, " et ", " and ", 1, -1, CompareMethod.Binary);
                             NewFormula = Strings.Replace(NewFormula, "aaaa", "yyyy", 1, -1, CompareMethod.Binary);
-							NewFormula = Strings.Replace(NewFormula, "j ", "d ", 1, -1, CompareMethod.Binary);
+							NewFormula = Strings.Replace(Strings.Replace(NewFormula, "jj mmmm", "dd mmmm", 1, -1, CompareMethod.Binary), "j mmmm", "d mmmm", 1, -1, CompareMethod.Binary);
 						}
 						else if (TheDateFrmt.IndexOf("MMMM") >= 0 && TheDateFrmt.IndexOf(" JJ,") >= 0)
 						{

@@ -335,7 +335,7 @@ public class ExcelFreezeUnfreeze
                 {
                     dateFormulaToReturn = formula.Replace(" and ", " et ");
                     dateFormulaToReturn = dateFormulaToReturn.Replace("yyyy", "aaaa");
-                    dateFormulaToReturn = dateFormulaToReturn.Replace("d ", "j ");
+                    dateFormulaToReturn = dateFormulaToReturn.Replace("dd mmmm", "jj mmmm").Replace("d mmmm", "j mmmm");
                 }
                 else if (dateFormulaToReturn.Contains("MMMM") && dateFormulaToReturn.Contains(" DD,"))
                 {
@@ -365,7 +365,7 @@ public class ExcelFreezeUnfreeze
                 {
                     dateFormulaToReturn = formula.Replace(" et ", " and ");
                     dateFormulaToReturn = dateFormulaToReturn.Replace("aaaa", "yyyy");
-                    dateFormulaToReturn = dateFormulaToReturn.Replace("j ", "d ");
+                    dateFormulaToReturn = dateFormulaToReturn.Replace("jj mmmm", "dd mmmm").Replace("j mmmm", "d mmmm");
                 }
                 else if (dateFormulaToReturn.Contains("MMMM") && dateFormulaToReturn.Contains(" JJ,"))
                 {

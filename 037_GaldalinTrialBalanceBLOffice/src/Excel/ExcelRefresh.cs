@@ -227,9 +227,9 @@ namespace Galdalin.TrialBalance.BL.Office.Excel
                         }
                         else
                         {
-                            // This fallback replaces every "d " in the formula, not only one
-                            // inside a date format.
-                            resultString = resultString.Replace("d ", "j ");
+                            // This fallback rewrites only a day placed directly before the full
+                            // month name.
+                            resultString = resultString.Replace("dd mmmm", "jj mmmm").Replace("d mmmm", "j mmmm");
                         }
                     }
                 }
@@ -252,7 +252,7 @@ namespace Galdalin.TrialBalance.BL.Office.Excel
                         }
                         else
                         {
-                            resultString = resultString.Replace("j ", "d ");
+                            resultString = resultString.Replace("jj mmmm", "dd mmmm").Replace("j mmmm", "d mmmm");
                         }
                     }
                 }
