@@ -70,7 +70,7 @@ namespace Galdalin.TrialBalance.BL.Office
             foreach (_Worksheet sheet in workbook.Worksheets)
                 sheet.Unprotect("NoSystem");
 
-            if (workbook.HasPassword)
+            if (workbook.ProtectStructure)
                 workbook.Unprotect("NoSystem");
             return null;
         }
@@ -101,19 +101,24 @@ namespace Galdalin.TrialBalance.BL.Office
             var displayAlerts = app.DisplayAlerts;
             app.DisplayAlerts = false;
 
-            // Deleting while enumerating the Worksheets collection; only xlSheetHidden sheets go,
-            // so very-hidden sheets are kept.
-            foreach (_Worksheet sheet in wb.Worksheets)
+            try
             {
-                //if the worksheet is hidden, don't save it
-                if (sheet.Visible == XlSheetVisibility.xlSheetHidden)
+                // Deleting while enumerating the Worksheets collection; only xlSheetHidden sheets go,
+                // so very-hidden sheets are kept.
+                foreach (_Worksheet sheet in wb.Worksheets)
                 {
-                    sheet.Delete();
+                    //if the worksheet is hidden, don't save it
+                    if (sheet.Visible == XlSheetVisibility.xlSheetHidden)
+                    {
+                        sheet.Delete();
+                    }
                 }
             }
-
-            // This is skipped if a Delete throws, which leaves DisplayAlerts off.
-            app.DisplayAlerts = displayAlerts;
+            finally
+            {
+                // This runs even if a Delete throws, so DisplayAlerts is always restored.
+                app.DisplayAlerts = displayAlerts;
+            }
         }
 
         public static _Workbook GetWorkbookByGuids(_Application excelApp, BinderGuid binderGuid, WorkpaperGuid workpaperGuid)
