@@ -332,10 +332,9 @@ namespace Galdalin.TrialBalance.BL.Office.JournalEntries
                     {
                         isOk = false;
 
-                        // An unreadable link is compared as 0 and makes the result false, but it
-                        // still counts toward an update. A line holding 250 whose link fails is
-                        // rewritten to 0.
-                        linkValue = 0;
+                        // An unreadable link makes the result false and does not count toward an
+                        // update. A line holding 250 whose link fails keeps its 250.
+                        continue;
                     }
 
                     // The line's signed amount is Debit minus Credit. A debit of 100 with no
@@ -390,8 +389,8 @@ namespace Galdalin.TrialBalance.BL.Office.JournalEntries
                         {
                             Id = l.Item1.JournalEntryLineId,
                             AccountId = l.Item1.Account.AccountIntId,
-                            Credit = string.IsNullOrEmpty(l.Item1.Link) ? l.Item1.Credit : l.Item2 > 0 ? 0 - l.Item2.Value : 0,
-                            Debit = string.IsNullOrEmpty(l.Item1.Link) ? l.Item1.Debit : l.Item2 < 0 ? l.Item2.Value : 0,
+                            Credit = string.IsNullOrEmpty(l.Item1.Link) || l.Item2 == null ? l.Item1.Credit : l.Item2 < 0 ? 0 - l.Item2.Value : 0,
+                            Debit = string.IsNullOrEmpty(l.Item1.Link) || l.Item2 == null ? l.Item1.Debit : l.Item2 > 0 ? l.Item2.Value : 0,
                             M3Type = l.Item1.M3Type,
                             Link = l.Item1.Link
                         }).ToList()
@@ -407,9 +406,11 @@ namespace Galdalin.TrialBalance.BL.Office.JournalEntries
 
         static decimal? GetLinkValueAsDecimal(string parameter0, string linkValueAsString)
         {
-            // The current culture is tried first and en-US is the fallback, so a value such as
+            // A stored number is read first in the invariant format without thousands separators.
+            // The current culture is tried next and en-US is the fallback, so a value such as
             // "1,234.50" still parses under a culture that uses a comma as its decimal mark.
-            if (decimal.TryParse(linkValueAsString, NumberStyles.Any, CultureInfo.CurrentCulture.NumberFormat, out var linkValue) ||
+            if (decimal.TryParse(linkValueAsString, NumberStyles.Float, CultureInfo.InvariantCulture.NumberFormat, out var linkValue) ||
+                decimal.TryParse(linkValueAsString, NumberStyles.Any, CultureInfo.CurrentCulture.NumberFormat, out linkValue) ||
                 decimal.TryParse(linkValueAsString, NumberStyles.Any, CultureInfo.GetCultureInfo("en-US").NumberFormat, out linkValue))
             {
                 // The sign comes from the "=-" prefix. For example, "=-" with a cell value of 40
