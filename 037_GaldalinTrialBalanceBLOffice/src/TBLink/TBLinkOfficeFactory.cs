@@ -41,7 +41,7 @@ namespace Galdalin.TrialBalance.BL.Office.TBLink
 
             // Row 10 of the selected column holds the balance type identifier; the same text is
             // later turned into the period mapping ID.
-            string cell1 = commandContext.ExcelApp.Cells[10, range.Column].Value2.ToString();
+            string cell1 = commandContext.ExcelApp.Cells[10, range.Column].Value2?.ToString();
             // Skip columns without a balance type identifier on this row.
             // e.g: the ID column
             if (string.IsNullOrEmpty(cell1) || cell1.Contains("ID-")) return tbLinks;
