@@ -367,7 +367,7 @@ namespace Galdalin.TrialBalance.BL.Office
                 int columnIndex = GetHeaderColumn(commandContext.ExcelApp, con_sACCOUNTHEADER);
                 // The key is upper-cased, and every comparison below also upper-cases its side, so
                 // matching ignores case.
-                string index = commandContext.ExcelApp.Cells[commandContext.ExcelApp.ActiveCell.Row, columnIndex].Value.ToString().ToUpper();
+                string index = Convert.ToString((object)commandContext.ExcelApp.Cells[commandContext.ExcelApp.ActiveCell.Row, columnIndex].Value).ToUpper();
 
                 // The sheet position decides how the Account cell is read. Sheet 1 holds an
                 // account number. Sheet 2 holds a group index. Sheet 3 holds "group|subgroup". Any
