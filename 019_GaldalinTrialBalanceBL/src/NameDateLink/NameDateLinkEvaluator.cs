@@ -857,14 +857,14 @@ namespace Galdalin.TrialBalance.BL.NameDateLink
                 int num = ParsePeriodNumber(sFunc, sFuncNo);
                 switch (sFunc)
                 {
-                    // Current and prior beginning-of-year names both resolve to the prior year-end
-                    // date, not to PYBDATE. The rewritten sFunc still says PYBDATE.
+                    // Current and prior beginning-of-year names both resolve to the prior year
+                    // begin date, PYBDATE, as the rewritten sFunc says.
                     case "CYBDATE":
                     case "PYBDATE":
                         // sFunc is passed by ref, so the caller sees the normalised prior-period
                         // name with its number, e.g. "PYEDATE(2)".
                         sFunc = $"PYBDATE({num})";
-                        sRet = AutoAppProxy.PYEDATE(binderGuid, num);
+                        sRet = GetBinderDateAsDateTime(binderGuid, NameDateLinkField.BinderDatePrior.PYBDATE, num).ToString();
                         break;
                     case "CYEDATE":
                     case "PYEDATE":

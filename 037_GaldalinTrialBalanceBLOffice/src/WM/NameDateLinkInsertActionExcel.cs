@@ -30,7 +30,7 @@ namespace Galdalin.TrialBalance.BL.Office.WM
                     // The current-year and current-period functions take no argument, so the
                     // second year comes from the matching prior function at period 1.
                     case "CYBDATE":
-                        target.Formula = string.Format("=CONCATENATE(TEXT({0}(),\"{1}\"),\" and \",TEXT(PYEDATE(1),\"yyyy\"))", fieldName, dateFormat);
+                        target.Formula = string.Format("=CONCATENATE(TEXT({0}(),\"{1}\"),\" and \",TEXT(PYBDATE(1),\"yyyy\"))", fieldName, dateFormat);
                         break;
                     case "CYEDATE":
                         target.Formula = string.Format("=CONCATENATE(TEXT({0}(),\"{1}\"),\" and \",TEXT(PYEDATE(1),\"yyyy\"))", fieldName, dateFormat);
