@@ -354,7 +354,7 @@ namespace Galdalin.TrialBalance.BL.Office.WM
             field.Result.Bold = 0;
 
             // Example: with a value of length 5 and a refreshed result of length 8, the selection
-            // moves left 3 and then 3 words are deleted.
+            // moves left 3 and then 3 characters are deleted.
             int excess = value.Length;
             WordRefresh.RefreshField(commandContext, field, headerAndFooter);
             excess = Strings.Len(Convert.ToString(field.Result.Text)) - excess;
@@ -362,7 +362,7 @@ namespace Galdalin.TrialBalance.BL.Office.WM
             if (excess > 0)
             {
                 wordApp.Selection.MoveLeft(Microsoft.Office.Interop.Word.WdUnits.wdCharacter, excess);
-                wordApp.Selection.Delete(Microsoft.Office.Interop.Word.WdUnits.wdWord, excess);
+                wordApp.Selection.Delete(Microsoft.Office.Interop.Word.WdUnits.wdCharacter, excess);
             }
         }
     }
