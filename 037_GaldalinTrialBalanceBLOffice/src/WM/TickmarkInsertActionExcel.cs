@@ -66,7 +66,8 @@ namespace Galdalin.TrialBalance.BL.Office.WM
             {
                 // A control with a parameter inserts a picture by id, so its caption is not
                 // written into the cell.
-                if (!string.IsNullOrEmpty(excelApplication.CommandBars.ActionControl.Parameter)) return;
+                if (excelApplication.CommandBars.ActionControl == null ||
+                    !string.IsNullOrEmpty(excelApplication.CommandBars.ActionControl.Parameter)) return;
                 
                 // The cell is only written when its value differs, which avoids a needless change
                 // to the workbook.
@@ -143,7 +144,7 @@ namespace Galdalin.TrialBalance.BL.Office.WM
         {
             var filteredName = FilterOutInvalidCharacters(text);
             // For example, the name "A/B" becomes "TextTickmark_A_B.bmp".
-            var tickmarkName = Path.ChangeExtension(string.Format("TextTickmark_{0}", filteredName), "bmp");
+            var tickmarkName = string.Format("TextTickmark_{0}.bmp", filteredName);
             var filePath = Path.Combine(TickmarkFileSystem.TickmarkDatabaseDirectory, tickmarkName);
 
             // A text image made earlier is reused rather than drawn again.

@@ -47,6 +47,7 @@ namespace Galdalin.TrialBalance.BL.Office.WM
                 // that was clicked.
                 var tickmarkId = (index != -1) && (label != "NoLabel")
                     ? index
+                    : commandContext.WordApp.CommandBars.ActionControl == null ? -1
                     : GaldalinConvert.ToInt32(commandContext.WordApp.CommandBars.ActionControl.Parameter);
 
                 var tickmarkDataModel = manager.AllTickmarks().FirstOrDefault(t => t.Id == tickmarkId);
