@@ -25,9 +25,9 @@ namespace Galdalin.TrialBalance.BL.Office.WM
             {
                 throw new ErrorMessageException(MessageId.Tickmark_FileMustBeUnprotectedToInsert, MsgBoxStyle.Critical);
             }
-            // Read-only protection is tolerated only for engagement-level workpapers; every other
+            // Tracked-changes protection is tolerated only for engagement-level workpapers; every other
             // type is rejected here.
-            if (commandContext.Document.ProtectionType == WdProtectionType.wdAllowOnlyReading && commandContext.Workpaper.WorkpaperType != WorkpaperType.EngagementLevel)
+            if (commandContext.Document.ProtectionType == WdProtectionType.wdAllowOnlyRevisions && commandContext.Workpaper.WorkpaperType != WorkpaperType.EngagementLevel)
             {
                 throw new ErrorMessageException(MessageId.Tickmark_FileTrackedChanges, MsgBoxStyle.Critical);
             }
