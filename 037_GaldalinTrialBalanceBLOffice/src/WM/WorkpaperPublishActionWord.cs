@@ -159,9 +159,10 @@ namespace Galdalin.TrialBalance.BL.Office.WM
             }
             catch (Exception ex)
             {
-                // Any failure while publishing is traced and swallowed here, so the caller's
-                // handler for this step never sees it and the steps after it still run.
+                // Any failure while publishing is traced here and passed on to the caller's
+                // handler for this step.
                 GaldalinTrace.WriteException(ex);
+                throw;
             }
         }
 
