@@ -142,7 +142,7 @@ namespace Galdalin.TrialBalance.BL.Office.Word
                 {
                     object value = TbLinkEvaluator.Evaluate(TBLinkFactory.CreateTBLinks(formula, commandContext.Binder));
 
-                    result = value is decimal ? FormatTbLink((decimal)value, format) : value.ToString();
+                    result = value is decimal && !string.IsNullOrEmpty(format) ? FormatTbLink((decimal)value, format) : value.ToString();
                 }
                 else
                 {
