@@ -128,7 +128,7 @@ namespace Galdalin.TrialBalance.BL.Office.Word
 				{
 					WordTickmarkToolbar.SetTickmarkOn(true);
 				}
-				else if (isTickmarkOn)
+				else if (isTickmarkOn && (commandBarSafely == null || !commandBarSafely.Visible))
 				{
 					WordTickmarkToolbar.SetTickmarkOn(false);
 				}
