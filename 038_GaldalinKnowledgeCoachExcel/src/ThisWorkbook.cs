@@ -248,6 +248,12 @@ namespace Galdalin.KnowledgeCoach.Excel
                             if (BeforeSaveValidations())
                             {
                                 SaveDocument();
+                                if (this.Saved == false)
+                                {
+                                    MessageBox.Show("The changes could not be saved.", (ResourceHelper.GetString("Msg_Caption_Text")), MessageBoxButtons.OK, MessageBoxIcon.Error);
+                                    Cancel = true;
+                                    return;
+                                }
                             }
                             else
                             {

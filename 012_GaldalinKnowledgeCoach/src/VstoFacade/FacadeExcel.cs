@@ -293,9 +293,15 @@ namespace Galdalin.KnowledgeCoach.VstoFacade
 
                             if (SaveDocument == true)
                             {
-                                // SaveDocument swallows its own errors, so the close goes on even
-                                // if the binder save or the file save failed.
+                                // SaveDocument swallows its own errors, so a failed save is seen
+                                // by Saved staying false, and the close is then cancelled.
                                 this.SaveDocument();
+                                if (ThisWorkbook.Saved == false)
+                                {
+                                    MessageBox.Show("The changes could not be saved.", ResourceHelper.GetString("Msg_Caption_Text"), MessageBoxButtons.OK, MessageBoxIcon.Error);
+                                    Cancel = true;
+                                    return;
+                                }
                             }
                             else
                             {
