@@ -226,7 +226,9 @@ namespace MELRILIX.BackupRestoreUtil.BL.Restore {
 				var databaseBackupChain = new DatabaseBackupChain(bs.DatabaseName);
 				if (TryToBuildSingleDatabaseBackupChainRecursively(smosvr, bs, ref databaseBackupChain)) {
 					DatabaseBackupChains.Add(databaseBackupChain);
-					countChainsBuilt++;
+					if (!databaseBackupChain.MissingBackupFiles) {
+						countChainsBuilt++;
+					}
 				}
 			}
 		}
@@ -428,7 +430,7 @@ namespace MELRILIX.BackupRestoreUtil.BL.Restore {
 					combinedBackupSetChainQueue.Enqueue(incomingChain.Dequeue());
 				} else if (mainChain.Where(a => a.ExternalBackupType == incomingFile.ExternalBackupType && a.FoundInSelectedFolder == incomingFile.FoundInSelectedFolder && !a.FoundInSelectedFolder).Any()) {
 					combinedBackupSetChainQueue.Enqueue(mainChain.Dequeue());
-				} else if (!combinedBackupSetChainQueue.Last().FoundInSelectedFolder && !incomingFile.FoundInSelectedFolder && combinedBackupSetChainQueue.Last().ExternalBackupType == ExternalBackupType.TransactionLog && incomingFile.ExternalBackupType == ExternalBackupType.Full) {
+				} else if (combinedBackupSetChainQueue.Any() && !combinedBackupSetChainQueue.Last().FoundInSelectedFolder && !incomingFile.FoundInSelectedFolder && combinedBackupSetChainQueue.Last().ExternalBackupType == ExternalBackupType.TransactionLog && incomingFile.ExternalBackupType == ExternalBackupType.Full) {
 					incomingChain.Dequeue();
 				} else {
 					combinedBackupSetChainQueue.Enqueue(incomingChain.Dequeue());
