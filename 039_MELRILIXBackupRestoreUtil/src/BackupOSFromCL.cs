@@ -199,6 +199,10 @@ namespace MELRILIX.BackupRestoreUtil
                 _backupDirectory = _backupDirectory.Replace("\"", "");
                 _backupDirectory = _backupDirectory.Replace("'", "");
                 _backupDirectory = _backupDirectory.TrimEnd('\\');
+                if (_backupDirectory.EndsWith(":"))
+                {
+                    _backupDirectory += "\\";
+                }
                 _backupDirectory = System.IO.Path.GetFullPath(_backupDirectory);
                 isValidDirectory = true;
             }
@@ -364,8 +368,7 @@ namespace MELRILIX.BackupRestoreUtil
             _backupDBDesc = "FromCL";
             _isAppendToMedia = false;
 
-            // The boolean result is not checked, so Succeeded is returned even when the wizard
-            // backup reports failure.
+            // ExecutionFailed is returned when the wizard backup reports failure.
             bool backupResult = wizard.BackupOfficeServer(
                 _backupName,
                 _backupDBDesc,
@@ -380,7 +383,7 @@ namespace MELRILIX.BackupRestoreUtil
 
             wizard.CleanupWhenFinished();
 
-            return ReturnValue.Succeeded;
+            return backupResult ? ReturnValue.Succeeded : ReturnValue.ExecutionFailed;
         }
 
         private string _backupFilePath = null;
