@@ -3906,9 +3906,9 @@ namespace MELRILIX.BackupRestoreUtil
                             objRestoreLogDB.Database = objRestoreDB.Database;
                             objRestoreLogDB.FileNumber = GetLogBackUpFileNumber(strCurDbName, FullbkHeader);
                             objRestoreLogDB.NoRecovery = false;
-                            // Row i of the full-file header gives the mark name for this log
-                            // restore.
-                            objRestoreLogDB.StopAtMarkName = FullbkHeader.Rows[i][0].ToString();
+                            // The log set for this database in the full-file header gives the
+                            // mark name for this log restore.
+                            objRestoreLogDB.StopAtMarkName = GetLogBackUpStopAtMarkName(strCurDbName, FullbkHeader);
 
                             if (iCurFileTag == 5)
                             {
@@ -3972,7 +3972,7 @@ namespace MELRILIX.BackupRestoreUtil
 
                             objRestoreLogDB.FileNumber = GetLogBackUpFileNumber(strCurDbName, FullbkHeader);
                             objRestoreLogDB.NoRecovery = false;
-                            objRestoreLogDB.StopAtMarkName = FullbkHeader.Rows[i][0].ToString();
+                            objRestoreLogDB.StopAtMarkName = GetLogBackUpStopAtMarkName(strCurDbName, FullbkHeader);
 
 
                             if (iCurFileTag == 5)
@@ -4480,7 +4480,7 @@ namespace MELRILIX.BackupRestoreUtil
                     BinDBVersion = ds.Tables[0].Rows[0][0].ToString();
                     Galdalin.CommonLibrary.Tracing.GaldalinTrace.WriteLine(BinDBVersion);
                     int intVal2 = 0;
-                    intVal2 = System.Convert.ToInt32(AdminDBVersion.Substring(0, 1));
+                    intVal2 = System.Convert.ToInt32(BinDBVersion.Substring(0, 1));
                     if (intVal2 < 4)
                     {
                         return bResult;
