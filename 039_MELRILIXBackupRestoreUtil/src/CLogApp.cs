@@ -84,6 +84,7 @@ namespace MELRILIX.BackupRestoreUtil
             }
             catch(Exception ex)
             {
+                writer = new StreamWriter(Stream.Null);
                 MessageBox.Show(this,
                     ex.Message,
                     BackupRestoreWizard.resMgr.GetString("APPLICATION_TITLE"),
