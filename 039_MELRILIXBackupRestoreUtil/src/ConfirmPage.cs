@@ -56,7 +56,8 @@ namespace MELRILIX.BackupRestoreUtil
 			{
 				Cursor.Current = Cursors.WaitCursor;
 				Object objEmpty = System.Reflection.Missing.Value;
-				this.WebBrowser1.Navigate(theURL);
+				if (this.WebBrowser1.Document == null || this.body == null)
+					this.WebBrowser1.Navigate(theURL);
 				// On later calls the document already exists, so the old content is cleared and
 				// the whole report is rewritten through the document's write stream rather than
 				// innerHTML.
@@ -67,7 +68,6 @@ namespace MELRILIX.BackupRestoreUtil
 					doc.clear();
 					doc.writeln(m_strHTML.ToString(0, m_strHTML.Length));
 					doc.close();
-					this.WebBrowser1.Refresh();
 				}
 				else
 				{
