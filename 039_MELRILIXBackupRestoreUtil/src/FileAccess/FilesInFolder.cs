@@ -151,7 +151,12 @@ namespace MELRILIX.BackupRestoreUtil.FileAccess
         internal void ResetQueue()
         {
             // Rotates until the selected file is at the head. If SelectedFile is null or no longer
-            // in the queue this never ends, and an empty queue makes First() throw.
+            // in the queue, the queue is left as it is.
+            if (!FileQueue.Contains(SelectedFile))
+            {
+                return;
+            }
+
             while (!FileQueue.First().Equals(SelectedFile))
             {
                 FileQueue.Enqueue(FileQueue.Dequeue());
