@@ -797,13 +797,13 @@ namespace MELRILIX.BackupRestoreUtil
                 cb_Incremental.Enabled = true;
                 this.cb_TransactionLog.Enabled = true;
                 tbFileNameValue.Clear();
-                btnSelecBackupFile.Enabled = true;
                 rbWindowsAuth.Enabled = false;
                 rbSqlAuth.Enabled = false;
                 txtLoginName.Clear();
                 txtLoginName.Enabled = false;
                 txtPassword.Clear();
                 txtPassword.Enabled = false;
+                btnSelecBackupFile.Enabled = true;
                 for (int i = cbBackupAndRestore.Height; i > 108; i--)
                 {
                     cbBackupAndRestore.Height = i;
@@ -1225,20 +1225,25 @@ namespace MELRILIX.BackupRestoreUtil
                 if (headerName.ToUpper() == "CENTRALADMIN")
                 {
                     // A version mismatch stops the scan. The later step that picks the type is
-                    // skipped, so the type is whatever the rows read so far set.
+                    // skipped, and the type is reset to None.
                     if (Wizard.AdminDBVersion != getDBVersionFromBak(smoHeader))
                     {
                         MessageBox.Show(this, BackupRestoreWizard.resMgr.GetString("ADMIN_DB_VERSION_MISMATCH"),
                             BackupRestoreWizard.resMgr.GetString("APPLICATION_TITLE"), MessageBoxButtons.OK, MessageBoxIcon.Stop);
+                        externalBackupType = ExternalBackupType.None;
                         return;
                     }
                 }
                 else if (headerName.StartsWith("CENTRALBIN_"))
                 {
-                    if (Wizard.BinDBVersion != getDBVersionFromBak(smoHeader))
+                    // A binder set whose description holds no version, such as the full backup
+                    // taken in a differential for a binder added after the last full, is not compared.
+                    string binRowVersion = smoHeader.Rows[index][1].ToString();
+                    if (Regex.IsMatch(binRowVersion, @"^(\d+\.){3}(\d+)$") && Wizard.BinDBVersion != binRowVersion)
                     {
                         MessageBox.Show(this, BackupRestoreWizard.resMgr.GetString("BIN_DB_VERSION_MISMATCH"),
                             BackupRestoreWizard.resMgr.GetString("APPLICATION_TITLE"), MessageBoxButtons.OK, MessageBoxIcon.Stop);
+                        externalBackupType = ExternalBackupType.None;
                         return;
                     }
                 }
