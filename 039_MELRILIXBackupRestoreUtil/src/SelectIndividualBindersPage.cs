@@ -462,7 +462,7 @@ namespace MELRILIX.BackupRestoreUtil
 
             // Any selection change that leaves Next disabled is handled here; a lone -1 is treated
             // as no real selection, so the buttons are left as they were.
-            if (iSelectedRowsArray == null)
+            if (iSelectedRowsArray == null || iSelectedRowsArray.Length == 0)
             {
                 this.Wizard.SetWizardButtons(BRWizardButton.Back);
                 return;
