@@ -32,6 +32,11 @@ namespace MELRILIX.BackupRestoreUtil
         internal System.Windows.Forms.ProgressBar pbStatus;
 
         private System.Windows.Forms.Button button1;
+
+        /// <summary>
+        /// Set while the backup or restore started by button1 is in progress
+        /// </summary>
+        private bool bOperationRunning;
  
         internal System.Windows.Forms.Label lbl_Message;
         
@@ -232,6 +237,11 @@ namespace MELRILIX.BackupRestoreUtil
         private void button1_Click(object sender, System.EventArgs e)
         {
             IAsyncResult ar;
+
+            // The handler is wired to both Click and Enter; only the first call starts the work.
+            if (bOperationRunning)
+                return;
+            bOperationRunning = true;
             
             // Only one of the three branches is expected to run. Each branch raises OnUserRequest
             // to move to the summary page, and that event must have a subscriber or this call
@@ -279,6 +289,8 @@ namespace MELRILIX.BackupRestoreUtil
 
                 this.OnUserRequest(this, new UserRequestEventArgs(RequestType.NextPage));
             }
+
+            bOperationRunning = false;
         }
 
         /// <summary>
