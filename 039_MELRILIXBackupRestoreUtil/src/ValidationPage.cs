@@ -356,7 +356,7 @@ namespace MELRILIX.BackupRestoreUtil
                     if (selectedRow >= 0)
                     {
                         SelectedRow = selectedRow;
-                        var filteredRow = _alternativeOptionHiddenTable.Rows[selectedRow];
+                        var filteredRow = _alternativeOptionHiddenTable.Rows[GvAlternativeOptions.GetDataSourceRowIndex(selectedRow)];
                         // The backup is matched by comparing IDs as strings, because the hidden
                         // table stores them as text. First throws if no backup in the chain has
                         // that ID.
@@ -389,6 +389,7 @@ namespace MELRILIX.BackupRestoreUtil
                     return null;
                 }
 
+                MessageBox.Show(exception.Message, BackupRestoreWizard.resMgr.GetString("APPLICATION_TITLE"), MessageBoxButtons.OK, MessageBoxIcon.Error);
                 nextPage = "ValidationPage";
             }
             return nextPage;
@@ -469,15 +470,23 @@ namespace MELRILIX.BackupRestoreUtil
 
             if (_hasValidationErrorRows)
             {
-                // The data source is bound only when rows exist. With no rows, the grid keeps its
-                // previous binding.
+                // Columns are repopulated only when rows exist. With no rows, the empty table is
+                // bound so the grid does not keep showing earlier rows.
                 _gcValidationError.DataSource = _validationErrorDataTable;
                 _gcValidationError.MainView.PopulateColumns();
+            }
+            else
+            {
+                _gcValidationError.DataSource = _validationErrorDataTable;
             }
             if (_hasAlternativeOptionRows)
             {
                 GcAlternativeOptions.DataSource = _alternativeOptionDataTable;
                 GcAlternativeOptions.MainView.PopulateColumns();
+            }
+            else
+            {
+                GcAlternativeOptions.DataSource = _alternativeOptionDataTable;
             }
 
             PbRestoreTempDatabase.Visible = false;
@@ -698,7 +707,7 @@ namespace MELRILIX.BackupRestoreUtil
                 return;
             }
 
-            var color = _alternativeOptionHiddenTable.Rows[e.RowHandle]["Color"].ToString();
+            var color = _alternativeOptionHiddenTable.Rows[GvAlternativeOptions.GetDataSourceRowIndex(e.RowHandle)]["Color"].ToString();
             switch (color)
             {
                 case "DarkGreen":
@@ -784,7 +793,7 @@ namespace MELRILIX.BackupRestoreUtil
             var selectedRow = selectedRows[0];
             if (selectedRow >= 0)
             {
-                var filteredRow = _alternativeOptionHiddenTable.Rows[selectedRow];
+                var filteredRow = _alternativeOptionHiddenTable.Rows[GvAlternativeOptions.GetDataSourceRowIndex(selectedRow)];
                 // LightGray and LightBlue rows cannot be chosen. The row is unselected and only
                 // Back stays enabled, so OnWizardNext never receives such a row.
                 if (filteredRow["Color"].ToString() == "LightGray" ||
@@ -808,8 +817,12 @@ namespace MELRILIX.BackupRestoreUtil
         private void gvAlternativeOptions_FocusedRowChanged(object sender, DevExpress.XtraGrid.Views.Base.FocusedRowChangedEventArgs e)
         {
             // This indexes the hidden table with the new focused handle. A negative handle, such
-            // as one reported while the grid has no rows, would not be a valid index.
-            DataRow filteredRow = _alternativeOptionHiddenTable.Rows[e.FocusedRowHandle];
+            // as one reported while the grid has no rows, is not a valid index and is skipped.
+            if (e.FocusedRowHandle < 0)
+            {
+                return;
+            }
+            DataRow filteredRow = _alternativeOptionHiddenTable.Rows[GvAlternativeOptions.GetDataSourceRowIndex(e.FocusedRowHandle)];
             // Focus follows the same rule as selection. Next is enabled only when the focused row
             // is restorable.
             if (filteredRow["Color"].ToString() == "LightGray" ||
@@ -885,7 +898,7 @@ namespace MELRILIX.BackupRestoreUtil
                 }
                 else
                 {
-                    var filteredRow = _alternativeOptionHiddenTable.Rows[hitInfo.RowHandle];
+                    var filteredRow = _alternativeOptionHiddenTable.Rows[GvAlternativeOptions.GetDataSourceRowIndex(hitInfo.RowHandle)];
                     controlText = filteredRow["ToolTipOptions"].ToString();
 
                 }
