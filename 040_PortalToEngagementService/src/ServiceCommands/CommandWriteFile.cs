@@ -46,7 +46,7 @@ namespace PortalToEngagementService.ServiceCommands
                     try
                     {
                         // Creates "filePath" whether or not it exists.
-                        fileStream = File.OpenWrite(filePath);
+                        fileStream = new FileStream(filePath, FileMode.Create, FileAccess.Write);
 
                         SendSuccess();
                     }
