@@ -2068,9 +2068,8 @@ namespace Galdalin.KnowledgeCoach.Interface
                         IObjectProperty property = this.GetObjectProperty(objectData, "visible");
                         if (property != null)
                         {
-                            // The row is always hidden, since "visible" is set to
-                            // bool.FalseString. The visibilityValue argument is not used.
-                            this.SetObjectPropertyValue(property, bool.FalseString);
+                            // "visible" is set to the visibilityValue argument.
+                            this.SetObjectPropertyValue(property, visibilityValue);
                         }
                     }
                 }

@@ -400,9 +400,7 @@ namespace Galdalin.KnowledgeCoach.Base.Extension
 
                         if (propVisible != null)
                         {
-                            // This always writes False whatever visibilityValue is passed; the
-                            // parameter is not read.
-                            propVisible.Value = bool.FalseString;
+                            propVisible.Value = visibilityValue;
                         }
                     }
                 }

@@ -758,7 +758,6 @@ namespace Galdalin.KnowledgeCoach.Base.Clarity.Extension
         {
             try
             {
-                // The visibilityValue argument is not used; the flag is always set to false.
                 if (objectCollection != null && objectCollection.ObjectList != null && objectCollection.ObjectList.Count > 0
                     && !string.IsNullOrEmpty(objectKey))
                 {
@@ -768,7 +767,7 @@ namespace Galdalin.KnowledgeCoach.Base.Clarity.Extension
                         IObjectProperty objVisibleProperty = GetObjectProperty(objectData, "visible");
                         if (objVisibleProperty != null)
                         {
-                            objVisibleProperty.Value = bool.FalseString;
+                            objVisibleProperty.Value = visibilityValue;
                         }
                     }
                 }
