@@ -141,15 +141,16 @@ namespace Galdalin.KnowledgeCoach.Interface
                 SortedList<int, AuditAreaData> filteredOutList = new SortedList<int, AuditAreaData>();
                 foreach (AuditAreaData area in this)
                 {
-                    // SortedList rejects duplicate keys, so a clashing area is moved to the index
-                    // Count - 1.
+                    // SortedList rejects duplicate keys, so a clashing area is moved to the first
+                    // free index from Count - 1 upwards.
                     if (!filteredOutList.ContainsKey(area.Index))
                         filteredOutList.Add(area.Index, area);
                     else
                     {
-                        // If Count - 1 is also taken, Add throws and the catch returns the
-                        // unsorted list; the moved area's Index stays changed.
-                        area.Index = this.Count - 1;
+                        // If Count - 1 is also taken, the next free index above it is used.
+                        int newIndex = this.Count - 1;
+                        while (filteredOutList.ContainsKey(newIndex)) newIndex++;
+                        area.Index = newIndex;
                         filteredOutList.Add(area.Index, area);
                     }
                 }
