@@ -311,8 +311,8 @@ namespace Galdalin.KnowledgeCoach.Interface
                 _xmlParentNode.AppendChild(_xmlNode);
 
                 _xmlNode = xmlDocument.CreateElement("recans");
-                if (this.RecommendedAnswer != null)
-                    _xmlNode.AppendChild(((BaseDREData)this.RecommendedAnswer).Serialize(ref xmlDocument));
+                if (m_RecommendedAnswer != null)
+                    _xmlNode.AppendChild(((BaseDREData)m_RecommendedAnswer).Serialize(ref xmlDocument));
                 _xmlParentNode.AppendChild(_xmlNode);
 
                 return _xmlParentNode;
@@ -336,7 +336,7 @@ namespace Galdalin.KnowledgeCoach.Interface
                 xmlNode = xmlNode.SelectSingleNode("dredata");
                 if (xmlNode == null) return;
 
-                this.DoRefresh = CommonFunctions.GetBoolSafely(((XmlElement)xmlNode).GetAttribute("dorefresh"), false);
+                this.DoRefresh = CommonFunctions.GetBoolSafely(xmlNode.SelectSingleNode("dorefresh") != null ? xmlNode.SelectSingleNode("dorefresh").InnerText : ((XmlElement)xmlNode).GetAttribute("dorefresh"), false);
                 if (xmlNode.SelectSingleNode("srcdata") != null)
                     this.SourceData = xmlNode.SelectSingleNode("srcdata").InnerText;
                 // Goes through the Value setter, so a differing value fires notification and
