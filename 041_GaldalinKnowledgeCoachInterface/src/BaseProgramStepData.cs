@@ -252,8 +252,7 @@ namespace Galdalin.KnowledgeCoach.Interface
         /// <returns>copied program step</returns>
         public BaseProgramStepData Clone(BaseProgramStepDataList parentProgramStepList)
         {
-            // IsCustomStep, IsStepModified and AuditIds are not copied, so the clone keeps the
-            // constructor defaults for them.
+            // AuditIds is not copied, so the clone keeps the constructor default for it.
             try
             {
                 BaseProgramStepData programstep = new BaseProgramStepData(parentProgramStepList);
@@ -265,6 +264,8 @@ namespace Galdalin.KnowledgeCoach.Interface
                 programstep.IsSelected = this.IsSelected;
                 programstep.IsApplicable = this.IsApplicable;
                 programstep.IsDeleted = this.IsDeleted;
+                programstep.IsCustomStep = this.IsCustomStep;
+                programstep.IsStepModified = this.IsStepModified;
                 programstep.IsPSFromCSL = this.IsPSFromCSL;
                 programstep.IsConvertedStep = this.IsConvertedStep;
                 programstep.TMA = this.TMA;
