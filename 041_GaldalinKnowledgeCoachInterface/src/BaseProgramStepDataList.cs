@@ -127,8 +127,8 @@ namespace Galdalin.KnowledgeCoach.Interface
         }
 
         /// <summary>
-        /// As written, a match at this level returns null, and the recursion only continues past
-        /// non-matching steps, so this overload never returns a non-null step.
+        /// A match at the top level returns null; otherwise the step whose direct child has the
+        /// given ID is returned.
         /// </summary>
         public IProgramStepData GetParentProgramStepData(string programStepId, BaseProgramStepDataList programStepDataList)
         {
@@ -142,6 +142,8 @@ namespace Galdalin.KnowledgeCoach.Interface
                         return null;
                     if (programstepdata.ChildProgramSteps != null && programstepdata.ChildProgramSteps.Count > 0)
                     {
+                        if (programstepdata.ChildProgramSteps.Any(child => child.ID.IsStringEqual(programStepId)))
+                            return programstepdata;
                         IProgramStepData t_progarmStepData = GetParentProgramStepData(programStepId, programstepdata.ChildProgramSteps);
                         if (t_progarmStepData != null)
                             return t_progarmStepData;
@@ -312,11 +314,9 @@ namespace Galdalin.KnowledgeCoach.Interface
             {
                 foreach (IProgramStepData programstepdata in programStepList)
                 {
-                    // This is a substring match: the step is returned when its trimmed,
-                    // upper-cased ID appears anywhere inside strPSID. For example, strPSID "PS10"
-                    // matches a step with ID "PS1" if that step is reached first, and a step with
-                    // an empty ID matches any strPSID.
-                    if (strPSID.Trim().ToUpper().Contains(programstepdata.ID.Trim().ToUpper()))
+                    // The step is returned when its trimmed, upper-cased ID equals the trimmed,
+                    // upper-cased strPSID.
+                    if (strPSID.Trim().ToUpper() == programstepdata.ID.Trim().ToUpper())
                     {
                         return programstepdata;
                     }
