@@ -178,8 +178,8 @@ namespace  Galdalin. KnowledgeCoach.Interface
                 ruleInfo.ConditionalExpression = ruleTemplate.ConditionalExpressionTemplate;
                 ruleInfo.ThenActionExpression = ruleTemplate.ThenActionExpressionTemplate.Trim();
                 // ElseActionExpressionTemplate is not checked for null above, so a template
-                // without an else action throws here, and the method returns null after tracing.
-                ruleInfo.ElseActionExpression = ruleTemplate.ElseActionExpressionTemplate.Trim();
+                // without an else action gets an empty else action here.
+                ruleInfo.ElseActionExpression = (ruleTemplate.ElseActionExpressionTemplate ?? string.Empty).Trim();
                 if (ruleInfo.ConditionalDataReferenceExpressions != null && ruleInfo.ConditionalDataReferenceExpressions.Count > 0)
                 {
                     // Templates with object placeholders skip the duplicate check, since each one
