@@ -81,8 +81,7 @@ namespace Galdalin.KnowledgeCoach.Interface
 
         /// <summary>
         /// Not initialised by the constructor, so it stays null until Deserialize or an override
-        /// sets it; ResolveRelativeDataReferences calls Trim on it and the resulting exception is
-        /// only traced.
+        /// sets it; ResolveRelativeDataReferences skips it while it is null.
         /// </summary>
         public string OnGenerateDiagnosticsRule { get; set; }
 
@@ -604,7 +603,7 @@ namespace Galdalin.KnowledgeCoach.Interface
         {
             try
             {
-                if (this.OnGenerateDiagnosticsRule.Trim().ToUpper().Contains("[TABLE]"))
+                if (this.OnGenerateDiagnosticsRule != null && this.OnGenerateDiagnosticsRule.Trim().ToUpper().Contains("[TABLE]"))
                 {
                     this.OnGenerateDiagnosticsRule = this.OnGenerateDiagnosticsRule.Trim().ToUpper().Replace("[TABLE]", this.DataReference);
                 }
