@@ -180,6 +180,7 @@ namespace Galdalin.KnowledgeCoach.Interface
                 cellElement.SetAttribute("bldre", (this.BusinessLogicDataReferenceBindingExpression));
                 cellElement.SetAttribute("tgtcnt", (this.TargetContext));
                 cellElement.SetAttribute("dataentryexpr", (this.DataEntryExpression));
+                cellElement.SetAttribute("dataentryexprproperty", (this.DataEntryExpressionProperty ?? string.Empty));
                 cellElement.SetAttribute("isdualdd", this.IsDualDrillDown.ToString());
 
                 cellElement.SetAttribute("tipexpr", (this.TipExpression));
@@ -250,8 +251,7 @@ namespace Galdalin.KnowledgeCoach.Interface
                 }
 
                 this.DataEntryExpression = templateCellData.GetAttribute("dataentryexpr");
-                // Read but never written by Serialize, so this value does not survive a
-                // save-and-load round trip.
+                // Written back by Serialize as the dataentryexprproperty attribute.
                 this.DataEntryExpressionProperty = templateCellData.GetAttribute("dataentryexprproperty");
                 this.IsDualDrillDown = CommonFunctions.GetBoolSafely(templateCellData.GetAttribute("isdualdd"), this.IsDualDrillDown);
                 this.TipExpression = templateCellData.GetAttribute("tipexpr");
