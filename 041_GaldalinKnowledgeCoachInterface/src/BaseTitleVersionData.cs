@@ -314,7 +314,8 @@ namespace Galdalin.KnowledgeCoach.Interface {
                 //now the rest
                 this.ExtensionDLL = xmld.DocumentElement.GetAttribute("ExtensionDLL");
                 //Add the version number to the extensionDLL attribute
-                this.ExtensionDLL = Path.GetFileNameWithoutExtension(this.ExtensionDLL) + "-" + CommonFunctions.GetProductVersionToString() + Path.GetExtension(this.ExtensionDLL);
+                if (!string.IsNullOrEmpty(this.ExtensionDLL))
+                    this.ExtensionDLL = Path.GetFileNameWithoutExtension(this.ExtensionDLL) + "-" + CommonFunctions.GetProductVersionToString() + Path.GetExtension(this.ExtensionDLL);
 
                 // A named assembly gets the product version inserted before its extension, e.g.
                 // "Panes.dll" with version "7.1" becomes "Panes-7.1.dll". The default library name
