@@ -177,6 +177,9 @@ namespace Galdalin.KnowledgeCoach.Interface
             set;
         }
 
+        // True on a clone, whose reference detail list belongs to the source definition.
+        private bool referenceDetailsShared;
+
         public WorkpaperReferenceDetailList WorkpaperReferenceDetails
         {
             get;
@@ -290,6 +293,7 @@ namespace Galdalin.KnowledgeCoach.Interface
                 ReferenceName = xNode.GetAttribute("rwpname");
                 SkeletonID = xNode.GetAttribute("skid");
                 TitleID = xNode.GetAttribute("titleid");
+                Description = xNode.GetAttribute("description");
                 // Integer and boolean attributes keep the current value when missing or
                 // unparsable; string attributes become empty when absent.
                 this.DataBindingInfo.DataBindingTypeID = CommonFunctions.GetIntSafely(xNode.GetAttribute("wpdbtype"), this.DataBindingInfo.DataBindingTypeID);
@@ -390,6 +394,7 @@ namespace Galdalin.KnowledgeCoach.Interface
                 retVal.IsTitleUpgraded = this.IsTitleUpgraded;
                 retVal.State = this.State;
                 retVal.OldTitleID = this.OldTitleID;
+                retVal.referenceDetailsShared = true;
                 return retVal;
             }
             catch (Exception ex)
@@ -505,7 +510,7 @@ namespace Galdalin.KnowledgeCoach.Interface
                 CopyPasteSettings = null;
                 UpdateWorkpaperSettings = null;
 
-                if (WorkpaperReferenceDetails != null)
+                if (WorkpaperReferenceDetails != null && !referenceDetailsShared)
                 {
                     WorkpaperReferenceDetails.Dispose();
                 }
