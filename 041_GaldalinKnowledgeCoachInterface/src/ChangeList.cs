@@ -62,8 +62,8 @@ namespace Galdalin.KnowledgeCoach.Interface
                 if (changedList != null)
                 {
                     WorkpaperBasedChangedList wpChangeLogForActivedWp = null;
-                    // Only the first change list that belongs to another workpaper is examined,
-                    // because of the break below. Any others keep the deleted row.
+                    // Every change list that belongs to another workpaper is examined and has the
+                    // deleted row removed.
                     foreach (KeyValuePair<Guid, WorkpaperBasedChangedList> guidChangeListKvp in this)
                     {
                         // Ignore the active workpaper change list.
@@ -94,7 +94,7 @@ namespace Galdalin.KnowledgeCoach.Interface
                                 }
                                 wpChangeLogForActivedWp.UpdatedRows.Add(row);
                             }
-                            break;
+                            continue;
                         }
                     }
                     // Deletion is recorded in the active list after the other workpaper's lists
