@@ -1274,7 +1274,15 @@ namespace Galdalin.KnowledgeCoach.Interface
 
         public static object GetEnumSafely(Type enumType, string value, object defaultValue)
         {
-            object obj = Enum.Parse(enumType, value);
+            object obj = null;
+            try
+            {
+                obj = Enum.Parse(enumType, value);
+            }
+            catch (Exception EXPGetEnum)
+            {
+                GaldalinTrace.WriteException(EXPGetEnum);
+            }
             if (null == obj)
             {
                 obj = defaultValue;
