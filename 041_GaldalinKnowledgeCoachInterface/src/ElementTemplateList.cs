@@ -108,8 +108,11 @@ namespace Galdalin.KnowledgeCoach.Interface
                                 baseElementType = new BaseTableTemplate();
                             }
                         }
-                        // A child without an element type reuses the previous child's template
-                        // object, or throws if it is the first one.
+                        else
+                        {
+                            // A child without an element type is skipped.
+                            continue;
+                        }
                         baseElementType.Deserialize(childNode as XmlElement);
                         this.Add(baseElementType);
                     }
