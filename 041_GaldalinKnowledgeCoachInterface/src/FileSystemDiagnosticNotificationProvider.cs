@@ -76,17 +76,21 @@ namespace Galdalin.KnowledgeCoach.Interface
                     // for the same save does not start a nested drilldown.
                     notifier.EnableRaisingEvents = false;
 
-                    // The result of the "wpid" read is not used; the drilldown payload comes from
-                    // the document text below.
-                    var readData = ReadElement(e.FullPath, "wpid");
-                    if (OnWorkpaperDrilldown != null)
+                    try
                     {
-                        OnWorkpaperDrilldown(GetDiagnosticDrill(e.FullPath));
+                        // The result of the "wpid" read is not used; the drilldown payload comes from
+                        // the document text below.
+                        var readData = ReadElement(e.FullPath, "wpid");
+                        if (OnWorkpaperDrilldown != null)
+                        {
+                            OnWorkpaperDrilldown(GetDiagnosticDrill(e.FullPath));
+                        }
                     }
-
-                    // If the handler throws, this line is skipped and the watcher stays disabled
-                    // for the rest of the session.
-                    notifier.EnableRaisingEvents = true;
+                    finally
+                    {
+                        // The watcher is switched back on even if the handler throws.
+                        notifier.EnableRaisingEvents = true;
+                    }
                 }
                 catch (Exception ex)
                 {
@@ -233,6 +237,12 @@ namespace Galdalin.KnowledgeCoach.Interface
                     catch (IOException)
                     {
                     }
+                    catch (Exception ex)
+                    {
+                        GaldalinTrace.WriteException(ex);
+                        _dsvEnableRaisingEvents = true;
+                        return;
+                    }
                 }
             }
 
@@ -310,18 +320,20 @@ namespace Galdalin.KnowledgeCoach.Interface
                 {
                     try
                     {
-                        var reader = new XmlTextReader(filePath);
-                        reader.XmlResolver = null;
-
-                        while (reader.Read())
+                        using (var reader = new XmlTextReader(filePath))
                         {
-                            if (reader.MoveToAttribute(attribute))                            
-                            {
-                                readData = reader.Value;
-                            }
-                        }
+                            reader.XmlResolver = null;
 
-                        reader.Close();
+                            while (reader.Read())
+                            {
+                                if (reader.MoveToAttribute(attribute))                            
+                                {
+                                    readData = reader.Value;
+                                }
+                            }
+
+                            reader.Close();
+                        }
                         break;
                     }
 
@@ -371,7 +383,7 @@ namespace Galdalin.KnowledgeCoach.Interface
                 XmlDocument _xdata = new XmlDocument();
                 // Opened with ReadWrite sharing so the writer of the signal file can keep it open
                 // while it is read.
-                using (var fs = new FileStream(filePath, FileMode.Open, FileAccess.ReadWrite, FileShare.ReadWrite))
+                using (var fs = new FileStream(filePath, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
                 {
                     _xdata.Load(fs);
                     readData = _xdata.DocumentElement.InnerText;

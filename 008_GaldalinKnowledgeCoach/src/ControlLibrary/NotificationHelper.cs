@@ -155,7 +155,8 @@ namespace Galdalin.KnowledgeCoach.ControlLibrary
             {
                 try
                 {
-                    XmlTextReader xmlTxtRdr = new XmlTextReader(filePath);            
+                    using (XmlTextReader xmlTxtRdr = new XmlTextReader(filePath))
+                    {
                     xmlTxtRdr.XmlResolver = null;
 
             while (xmlTxtRdr.Read())
@@ -169,6 +170,7 @@ namespace Galdalin.KnowledgeCoach.ControlLibrary
                         }
 
                        xmlTxtRdr.Close();
+                    }
                     break;
                 }
                 catch
