@@ -76,12 +76,16 @@ namespace Galdalin.KnowledgeCoach.Interface
                     // this line has finished.
                     SetRefreshNodeInFile(e.FullPath, false);
 
-                    // Any exception above skips this line and leaves the watcher disabled.
+                    // An exception above skips this line; the finally block re-enables the watcher then.
                     notifier.EnableRaisingEvents = true;
                 }
                 catch (Exception ex)
                 {
                     GaldalinTrace.WriteException(ex);
+                }
+                finally
+                {
+                    ((FileSystemWatcher)source).EnableRaisingEvents = true;
                 }
             }
 
@@ -102,25 +106,35 @@ namespace Galdalin.KnowledgeCoach.Interface
                 }
                 string readData = string.Empty;
                 bool flag = false;
-                // IO errors are retried every second without a limit; a file that stays locked
+                // IO errors other than a missing file or directory are retried every second without a limit; a file that stays locked
                 // blocks the watcher thread.
                 while (true)
                 {
                     try
                     {
-                        var reader = new XmlTextReader(filePath);
-                        reader.XmlResolver = null;
-
-                        while (reader.Read())
+                        using (var reader = new XmlTextReader(filePath))
                         {
-                            if (reader.MoveToAttribute("Refresh"))
-                            {
-                                readData = reader.Value;
-                            }
-                        }
+                            reader.XmlResolver = null;
 
-                        reader.Close();
+                            while (reader.Read())
+                            {
+                                if (reader.MoveToAttribute("Refresh"))
+                                {
+                                    readData = reader.Value;
+                                }
+                            }
+
+                            reader.Close();
+                        }
                         break;
+                    }
+                    catch (FileNotFoundException)
+                    {
+                        throw;
+                    }
+                    catch (DirectoryNotFoundException)
+                    {
+                        throw;
                     }
                     catch (IOException)
                     {
