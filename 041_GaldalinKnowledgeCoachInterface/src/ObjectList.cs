@@ -590,6 +590,10 @@ namespace Galdalin.KnowledgeCoach.Interface
                             // list and not this one.
                             int currentIndex = row.ParentObjectList.IndexOf(row);
                             int expectedIndex = row.ParentObjectList.IndexOf(prevRow) + 1;
+                            if (currentIndex < expectedIndex)
+                            {
+                                expectedIndex--;
+                            }
                             if (currentIndex != expectedIndex)
                             {
                                 row.ParentObjectList.Move(currentIndex, expectedIndex);
@@ -612,13 +616,18 @@ namespace Galdalin.KnowledgeCoach.Interface
                         }
                     }
                 }
-                // The rules of each newly inserted row run against the property list of a
-                // customization row from newRowList, matched by position in the two lists.
+                // The rules of each newly inserted row run against the property list of the
+                // customization row from newRowList that has the same key.
                 if (newRowsAdded != null && newRowsAdded.Count > 0)
                 {
-                    for (int i = 0; i < newRowList.Count; i++)
+                    for (int i = 0; i < newRowsAdded.Count; i++)
                     {
-                        newRowsAdded[i].PropertyList.RunRules(newRowList[i].PropertyList);
+                        IObject addedRow = newRowsAdded[i];
+                        IObject savedRow = newRowList.Find(r => ExtentionMethods.IsStringEqual(r.Key, addedRow.Key));
+                        if (savedRow != null)
+                        {
+                            addedRow.PropertyList.RunRules(savedRow.PropertyList);
+                        }
                     }
                 }
             }
@@ -930,7 +939,7 @@ namespace Galdalin.KnowledgeCoach.Interface
 
                 // Children are removed one by one, last to first, so each removal raises its own
                 // event and drops its keys from the lookups.
-                for (int rowIndex = row.ChildObjectList.Count - 1; rowIndex >= 0; rowIndex--)
+                for (int rowIndex = (row.ChildObjectList?.Count ?? 0) - 1; rowIndex >= 0; rowIndex--)
                 {
                     row.ChildObjectList.Remove(row.ChildObjectList[rowIndex]);
                 }
