@@ -236,7 +236,8 @@ namespace Galdalin.KnowledgeCoach.Interface
                     {
                         //Check by the key and ID instead of name
                         if (progarmLinkItem.ContainerKey.IsStringEqual(wpDataStore.DataBindingInfo.DataBindingKey)
-                            && progarmLinkItem.Id.IsStringEqual(programStepData.ID))
+                            && progarmLinkItem.Id.IsStringEqual(programStepData.ID)
+                            && progarmLinkItem.MajorContainerList.IsStringEqual(wpDataStore.DataBindingInfo.MajorContainerList))
                         {
                             if (!progarmLinkItem.Name.IsStringEqual(programStepData.Name))
                             {
