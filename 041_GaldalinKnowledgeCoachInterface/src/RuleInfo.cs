@@ -293,6 +293,8 @@ namespace Galdalin.KnowledgeCoach.Interface
                             {
                                 // Keys are compared only when both sides have one; otherwise both
                                 // display values are compared.
+                                nLHS = string.Empty;
+                                nRHS = string.Empty;
                                 if ((!string.IsNullOrEmpty(lhsDataRef.ValueKey)) && (!string.IsNullOrEmpty(rhsDataRef.ValueKey)))
                                 {
                                     if (lhsDataRef.ValueKey != null) nLHS = lhsDataRef.ValueKey.Trim();
