@@ -59,14 +59,14 @@ namespace Galdalin.KnowledgeCoach.Interface
         }
         public String Serialize()
         {
-            // The render type is written as 1 or 0 rather than its numeric value. Any non-default
-            // type therefore reads back as the type with value 1.
+            // The render type is written as its numeric value, which Deserialize reads back
+            // as the same type.
             return BindingInfo.DataBindingKey + "|" +
                     BindingInfo.DataBindingKey + "|" +
                     IsCustomized.ToString() + "|" +
                     IsUsed.ToString() + "|" +
                     BindingName + "|" +
-                    (RenderType != default(WorkpaperRenderType)?1:0).ToString() + "|" +
+                    ((int)RenderType).ToString() + "|" +
                     BindingInfo.MajorContainerList + "|" +
                     OldTitleID + "|" +
                     Level2AssociationKey;
