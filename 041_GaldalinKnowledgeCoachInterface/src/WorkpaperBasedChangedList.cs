@@ -310,13 +310,13 @@ namespace Galdalin.KnowledgeCoach.Interface
                     }
                 }
 
-                // The cast assumes every updated cell is a BaseDREData. Any other type throws
-                // here, and the catch then skips the clears that follow.
+                // Only updated cells that are a BaseDREData run their rules here. Other types
+                // are skipped, so the clears that follow still run.
                 if (UpdatedCellsToUndo != null)
                 {
                     foreach (IObjectProperty updatedCell in UpdatedCellsToUndo)
                     {
-                        ((BaseDREData)updatedCell).RunRules();
+                        (updatedCell as BaseDREData)?.RunRules();
                     }
                 }
 
