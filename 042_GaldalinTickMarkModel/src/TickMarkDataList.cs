@@ -65,6 +65,7 @@ namespace Galdalin.TickMarkModel
         {
             using (FunctionTimer timer = new FunctionTimer(3u))
             {
+                IDataReader _dbReader = null;
                 try
                 {
                     TickMarkData _TickData = null;
@@ -72,7 +73,7 @@ namespace Galdalin.TickMarkModel
                     m_TickMarkImageDirectory = pTickImageDirectory;
                     IDbCommand _dbCommand = pDbOpenConnection.CreateCommand();
                     _dbCommand.CommandText = "Select * from Tickmark";
-                    IDataReader _dbReader = _dbCommand.ExecuteReader();
+                    _dbReader = _dbCommand.ExecuteReader();
                     while (_dbReader.Read())
                     {
                         _TickData = new TickMarkData();
@@ -90,8 +91,8 @@ namespace Galdalin.TickMarkModel
                         if (OnAddTickMark != null)
                             OnAddTickMark(_TickData);
                     }
-                    // The reader is closed only after every row has been read. When an exception
-                    // occurs it stays open, and further commands on the connection may fail.
+                    // The reader is closed here after every row has been read. When an exception
+                    // occurs the finally block closes it.
                     if (_dbReader != null)
                     {
                         _dbReader.Close();
@@ -102,6 +103,14 @@ namespace Galdalin.TickMarkModel
                 catch (Exception _Error)
                 {
                     GaldalinTrace.WriteException(_Error);
+                }
+                finally
+                {
+                    if (_dbReader != null)
+                    {
+                        _dbReader.Close();
+                        _dbReader.Dispose();
+                    }
                 }
             }
         }
@@ -269,16 +278,16 @@ namespace Galdalin.TickMarkModel
             try
             {
                 DataRow _Row = null;
-                int i = 0;
+                int i = 0, n = 0;
                 foreach (DataRow _tmpRow in m_TickDataSet.Tables[0].Rows)
                 {
+                    n++;
                     if (_tmpRow.RowState != DataRowState.Deleted)
-                        i++;
+                        i = n;
                 }
                 // Only the last live row is checked: when it still carries the default name, no
-                // second blank row is added. The index i - 1 counts non-deleted rows, so when
-                // deleted rows sit before the end it points at an earlier position, not at the
-                // last live row.
+                // second blank row is added. The index i - 1 is the position of the last live
+                // row.
                 if (i == 0 || m_TickDataSet.Tables[0].Rows[i - 1][1].ToString().Trim() != TickMarkStatic.DEFAULTNAME)
                 {
                     //Adding a new row
@@ -419,7 +428,8 @@ namespace Galdalin.TickMarkModel
                     // RemoveAt drops a newly added row entirely, but a saved row with this name is
                     // taken out of the table without being marked deleted, so the database keeps
                     // it.
-                    if (dt.Rows[i]["Name"].ToString().Trim() == TickMarkStatic.DEFAULTNAME)
+                    if (dt.Rows[i].RowState != DataRowState.Deleted &&
+                        dt.Rows[i]["Name"].ToString().Trim() == TickMarkStatic.DEFAULTNAME)
                         dt.Rows.RemoveAt(i);
                 }
             }
@@ -437,13 +447,15 @@ namespace Galdalin.TickMarkModel
         {
             try
             {
-                if (m_TickDataSet.Tables[0].Rows.Count == 0)
+                if (m_TickDataSet.Tables.Count == 0 || m_TickDataSet.Tables[0].Rows.Count == 0)
                     return TickError.NONE;
 
                 string columnName = string.Empty, columnDesc = string.Empty;
                 DataTable dt = m_TickDataSet.Tables[0];
                 for (int i = 0; i < dt.Rows.Count; i++)
                 {
+                    if (dt.Rows[i].RowState == DataRowState.Deleted)
+                        continue;
                     // An empty file name is allowed. Only a non-blank one has to pass the name
                     // check.
                     if (dt.Rows[i]["FileName"].ToString().Trim() != String.Empty)
@@ -455,6 +467,8 @@ namespace Galdalin.TickMarkModel
                 for (int i = 0; i < dt.Rows.Count; i++)
                 {
 
+                    if (dt.Rows[i].RowState == DataRowState.Deleted)
+                        continue;
                     columnName = dt.Rows[i]["Name"].ToString().Trim();
                     columnDesc = dt.Rows[i]["Description"].ToString().Trim();
                     // A row is rejected when just one of name and description was changed from the
@@ -469,8 +483,8 @@ namespace Galdalin.TickMarkModel
             catch (Exception _Error)
             {
                 GaldalinTrace.WriteException(_Error);
-                // When validation throws, the result is NONE, so the entry is treated as valid.
-                return TickError.NONE;
+                // When validation throws, an error is returned, so the entry is not treated as valid.
+                return TickError.INVALIDFILENAME;
             }
         }
 
@@ -479,7 +493,7 @@ namespace Galdalin.TickMarkModel
     public enum TickError
     {
         /// <summary>
-        /// NONE is also returned when validation fails with an exception.
+        /// INVALIDFILENAME is also returned when validation fails with an exception.
         /// </summary>
         INVALIDFILENAME, DEFAULTENTRYCHANGE, NONE
     };
