@@ -143,10 +143,11 @@ namespace Galdalin.TickMarkModel
                 gridUserControl1.GridDataSet = m_TickMarkController.Data.GetDataSet();
                 gridUserControl1.GridControlColumnList = this.GetTickMarkGridColumnList();
                 gridUserControl1.PopulateGrid();
-                // These handlers are added on every LoadGrid call; after an import reloads the
-                // grid they are subscribed again, so each event then runs its handler more than
-                // once.
+                // These handlers are removed before being added on every LoadGrid call, so after
+                // an import reloads the grid each event still runs its handler once.
+                gridUserControl1.OnGridButtonClicked -= this.GridButtonClickedEvent;
                 gridUserControl1.OnGridButtonClicked += this.GridButtonClickedEvent;
+                gridUserControl1.gridView1.CellValueChanged -= new CellValueChangedEventHandler(gridView1_CellValueChanged);
                 gridUserControl1.gridView1.CellValueChanged += new CellValueChangedEventHandler(gridView1_CellValueChanged);
             }
             catch (Exception exp)
@@ -411,6 +412,8 @@ namespace Galdalin.TickMarkModel
                 catch (Exception exp)
                 {
                     GaldalinTrace.WriteException(exp);
+                    AppMessageBox.ShowError(exp.Message, Galdalin_TickMarkModel_MessageResources.TITLE_KTStandAlone);
+                    e.Cancel = true;
                 }
                 finally
                 {
