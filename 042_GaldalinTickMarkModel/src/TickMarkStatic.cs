@@ -41,10 +41,11 @@ namespace Galdalin.TickMarkModel
                 try
                 {
                     // The image is re-encoded as BMP whatever the source format, so the stored
-                    // bytes are always bitmap data; the loaded Image is never disposed here, so
-                    // the file may stay locked after this call.
-                    System.Drawing.Image returnImage = System.Drawing.Image.FromFile(ImagePath);
-                    returnImage.Save(memoryStream, System.Drawing.Imaging.ImageFormat.Bmp);
+                    // bytes are always bitmap data; the loaded Image is disposed once saved.
+                    using (System.Drawing.Image returnImage = System.Drawing.Image.FromFile(ImagePath))
+                    {
+                        returnImage.Save(memoryStream, System.Drawing.Imaging.ImageFormat.Bmp);
+                    }
                     imageByte = memoryStream.ToArray();
                 }
                 finally
