@@ -125,10 +125,12 @@ namespace Galdalin.TorreZa.Compare
                         if (CreateDataAcces(sWorkpaperFile, out m_objWorkpaperXMLData) != null)
                         {
                             m_objTemplateXMLData = WorkpaperDataAccess.WorkpaperDAInstance.WPXMLData.STXmlDocument.DocumentElement.SelectSingleNode("TemplateData");
-                            // DeltaData is optional; when it is absent m_objDeltaXMLData keeps
-                            // whatever it held before.
+                            // DeltaData is optional; when it is absent m_objDeltaXMLData is
+                            // cleared.
                             if (WorkpaperDataAccess.WorkpaperDAInstance.WPXMLData.STXmlDocument.DocumentElement.SelectSingleNode("DeltaData") != null)
                                 m_objDeltaXMLData = WorkpaperDataAccess.WorkpaperDAInstance.WPXMLData.STXmlDocument.DocumentElement.SelectSingleNode("DeltaData").ChildNodes[0];
+                            else
+                                m_objDeltaXMLData = null;
                         }
                     }
                 }
