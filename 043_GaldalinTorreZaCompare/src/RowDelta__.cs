@@ -87,9 +87,10 @@ namespace Galdalin.TorreZa.Compare
                         {
                             // Otherwise matching is by column ID and cell type, and the column
                             // type by a case-insensitive ID search. If no column matches, colType
-                            // keeps the value left from the previous cell.
+                            // is Undefined.
                             objCellData = CellDeltaList[xmlCellNode.Attributes["colID"].Value,
                                 (CellType)Enum.Parse(typeof(CellType), xmlCellNode.Attributes.GetNamedItem("cellType").Value, true)];
+                            colType = ColumnType.Undefined;
                             foreach (ColumnDelta colTypePair in lstColumnTypes)
                             {
                                 if (colTypePair.ID.Trim().ToUpper() == xmlCellNode.Attributes["colID"].Value.Trim().ToUpper())
