@@ -34,7 +34,7 @@ namespace Galdalin.CommonControls
 				if (e.SubItem is ListViewControlItem.ListViewControlSubItem)
 				{
 					ListViewControlItem.ListViewControlSubItem ISubItem = e.SubItem as ListViewControlItem.ListViewControlSubItem;
-					if (ISubItem.ItemImageIndex > -1 && this.LargeImageList != null && this.LargeImageList.Images.Count >= ISubItem.ItemImageIndex)
+					if (ISubItem.ItemImageIndex > -1 && this.LargeImageList != null && this.LargeImageList.Images.Count > ISubItem.ItemImageIndex)
 					{
 						Image Iimage = this.LargeImageList.Images[ISubItem.ItemImageIndex];
 						e.DrawDefault = false;
@@ -67,7 +67,7 @@ namespace Galdalin.CommonControls
 						if ((e.ItemState & ListViewItemStates.Selected) != 0)
 						{
 							e.Graphics.FillRectangle(new SolidBrush(Color.FromArgb(49, 106, 197)), e.SubItem.Bounds);
-							if (ISubItem.SelectedItemImageIndex > -1 && this.LargeImageList.Images.Count >= ISubItem.SelectedItemImageIndex)
+							if (ISubItem.SelectedItemImageIndex > -1 && this.LargeImageList.Images.Count > ISubItem.SelectedItemImageIndex)
 							{
 								Image image = this.LargeImageList.Images[ISubItem.SelectedItemImageIndex];
 								e.Graphics.DrawImage(image, p);
