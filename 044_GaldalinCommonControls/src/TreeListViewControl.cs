@@ -1125,7 +1125,10 @@ namespace Galdalin.CommonControls
                     // The flag is cleared before the callback so that check changes made by the
                     // handler through code are not mistaken for user clicks.
                     isNodeCheckStateChanged = false;
-                    OnNodeCheckedChanged(e.Cell.CheckState, e.Cell.Parent.Tag as INodeRowData, e.Cell.Name);
+                    if (OnNodeCheckedChanged != null)
+                    {
+                        OnNodeCheckedChanged(e.Cell.CheckState, e.Cell.Parent.Tag as INodeRowData, e.Cell.Name);
+                    }
                 }
             }
             catch (Exception ex)
@@ -1154,8 +1157,8 @@ namespace Galdalin.CommonControls
                 //Handled differently because e.Cell in the NodeClick event is not initialized.
                 //Another downside of  this design is that, e.Cell.Name and e.Cell.CheckState is read completely by 
                 //Event selector. Simple we rely on after check for validation.
-                INodeColumn data = GetNodeData(e.Node.SelectedCell.Name);
-                // GetNodeData only matches visible columns, so clicks on hidden or unknown columns
+                INodeColumn data = GetNodeDataByHeaderName(e.Node.SelectedCell.Name);
+                // GetNodeDataByHeaderName only matches visible columns, so clicks on hidden or unknown columns
                 // never cycle the state.
                 if ((data != null) && (data.IsCellCheckChange == true))
                 {
@@ -1177,6 +1180,7 @@ namespace Galdalin.CommonControls
                         {
                             e.Node.SelectedCell.CheckState = CheckState.Unchecked;
                         }
+                        isNodeCheckStateChanged = false;
                     }
                 }
             }
@@ -1186,6 +1190,18 @@ namespace Galdalin.CommonControls
             }
         }
 
+
+        private INodeColumn GetNodeDataByHeaderName(string headerName)
+        {
+            foreach (INodeColumn nodeData in treeViewColumnList)
+            {
+                if ((nodeData.HeaderName == headerName) && (nodeData.IsVisible))
+                {
+                    return nodeData;
+                }
+            }
+            return null;
+        }
 
         #endregion
 
