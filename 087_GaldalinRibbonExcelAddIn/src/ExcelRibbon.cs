@@ -513,13 +513,16 @@ namespace Galdalin.Ribbon.ExcelAddIn
                 string locale = string.Empty;
                 string brandId = string.Empty;
                 // Without the engagement key, brandId and locale stay empty and the US ribbon is
-                // used. BrandID "1" overrides the locale choice. If the WM subkey is missing,
-                // OpenSubKey returns null, the call on it throws, and the method returns an empty
-                // string, which then makes LoadXml fail in InitializeRibbonData.
+                // used. BrandID "1" overrides the locale choice. If the WM subkey is missing, the
+                // locale stays empty and the US ribbon is used too.
                 if (EngagementKey != null)
                 {
                     brandId = EngagementKey.GetValue("BrandID", string.Empty).ToString();
-                    locale = EngagementKey.OpenSubKey("WM").GetValue("Locale", string.Empty).ToString();
+                    Microsoft.Win32.RegistryKey wmKey = EngagementKey.OpenSubKey("WM");
+                    if (wmKey != null)
+                    {
+                        locale = wmKey.GetValue("Locale", string.Empty).ToString();
+                    }
                 }
                 if (brandId.Trim() == "1")
                 {

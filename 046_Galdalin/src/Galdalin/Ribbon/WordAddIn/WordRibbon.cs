@@ -117,7 +117,11 @@ namespace Galdalin.Ribbon.WordAddIn
                     if (EngagementKey != null)
                     {
                         brand = EngagementKey.GetValue("BrandID", string.Empty).ToString();
-                        locale = EngagementKey.OpenSubKey("WM").GetValue("Locale", string.Empty).ToString();
+                        Microsoft.Win32.RegistryKey wmKey = EngagementKey.OpenSubKey("WM");
+                        if (wmKey != null)
+                        {
+                            locale = wmKey.GetValue("Locale", string.Empty).ToString();
+                        }
                     }
                     GaldalinTrace.WriteLine(brand + "  " + locale);
                     // Brand "1" takes precedence over locale. For example, brand "1" with locale
@@ -744,7 +748,11 @@ namespace Galdalin.Ribbon.WordAddIn
                 string locale = string.Empty;
                 if (EngagementKey != null)
                 {
-                    locale = EngagementKey.OpenSubKey("WM").GetValue("Locale", string.Empty).ToString();
+                    Microsoft.Win32.RegistryKey wmKey = EngagementKey.OpenSubKey("WM");
+                    if (wmKey != null)
+                    {
+                        locale = wmKey.GetValue("Locale", string.Empty).ToString();
+                    }
                 }
                 // Only the EN-AU locale loses the website button. Every other locale, including an
                 // empty one, keeps it enabled.
