@@ -184,8 +184,10 @@ namespace Galdalin.KnowledgeCoach.PersistentBDS
               if (binderInfo != null)
               {
                   // The binder row is saved before any workpaper, so workpaper rows are written
-                  // for a binder that has already been saved.
-                  SaveBinderData(binderInfo);
+                  // for a binder that has already been saved. The store is called directly, so a
+                  // failed binder save stops the import (SaveBinderData only logs it).
+                  if (!string.IsNullOrEmpty(binderInfo.ID))
+                      Factory.GetPersistentBinderDataStore().SaveBinderData(new Guid(binderInfo.ID));
                   
                   // Only direct Workpaper children of the root element are imported; nested
                   // Workpaper elements are not selected.
@@ -193,10 +195,11 @@ namespace Galdalin.KnowledgeCoach.PersistentBDS
 
                   foreach (XmlElement workpaperElement in workpaperElements)
                   {
-                      // The flag is overwritten on each pass, so after the loop it holds the
-                      // result for the last workpaper only. With no Workpaper elements it stays
-                      // false.
-                      XmlNode workpaperNode = GetWorkpaperXML(binderInfo, workpaperElement, out strWorkpaperInstanceId, out doesContainOlderFormat);
+                      // The flag is true after the loop when any workpaper was in the older
+                      // format. With no Workpaper elements it stays false.
+                      bool wpOlderFormat;
+                      XmlNode workpaperNode = GetWorkpaperXML(binderInfo, workpaperElement, out strWorkpaperInstanceId, out wpOlderFormat);
+                      doesContainOlderFormat |= wpOlderFormat;
                       // The WorkpaperGuid attribute must parse as a Guid. A missing or empty
                       // attribute throws here, and the rethrow below stops the whole import.
                       workpaperInstanceID = new Guid(strWorkpaperInstanceId);
