@@ -71,10 +71,10 @@ namespace Galdalin.CommonLibrary.Office.Excel
         /// <returns>Applied page break preview state</returns>
         public override sealed bool ApplyState(bool state)
         {
-            // True restores the captured view; false leaves the captured view unless it was page
+            // True applies page break preview; false leaves the captured view unless it was page
             // break preview, which becomes normal view. Example: captured page layout view with
             // false stays page layout.
-            XlWindowView wndView = state ? CapturedView : 
+            XlWindowView wndView = state ? XlWindowView.xlPageBreakPreview : 
                     (CapturedView == XlWindowView.xlPageBreakPreview ? XlWindowView.xlNormalView : CapturedView);
 
             // The view is written only for an active worksheet window whose view differs, so chart
