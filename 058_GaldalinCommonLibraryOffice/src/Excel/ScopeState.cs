@@ -159,7 +159,7 @@ namespace Galdalin.CommonLibrary.Office.Excel
                 _worksheet = worksheet;
                 _password = password;
                 // False means unprotected while the scope is active.
-                Initialize(false,InitializeStateToRestoreOnDispose());
+                Initialize(false, CaptureState());
             } catch (Exception e) {
                 throw;
             }
