@@ -116,7 +116,7 @@ namespace Galdalin.CommonLibrary.Office
 				{
 					//Iterate the sheets explicitly. The built in Sheets.ContainsKey function will also return sheets that were previously removed. This has something
 					//to do with how excel handles stored sheets.
-					return workbook.Sheets.Cast<Worksheet>().Any(sheet => sheet.Name.Trim().ToUpper() == sheetName.Trim().ToUpper());
+					return workbook.Sheets.Cast<object>().Any(sheet => GetSheetName(sheet) != null && GetSheetName(sheet).Trim().ToUpper() == sheetName.Trim().ToUpper());
 				}
 				return false;
 			}
@@ -124,6 +124,15 @@ namespace Galdalin.CommonLibrary.Office
 			{
 				throw;
 			}
+		}
+
+		private static string GetSheetName(object sheet)
+		{
+			var worksheet = sheet as Worksheet;
+			if (worksheet != null)
+				return worksheet.Name;
+			var chart = sheet as Chart;
+			return chart != null ? chart.Name : null;
 		}
 
 		/// <summary>
