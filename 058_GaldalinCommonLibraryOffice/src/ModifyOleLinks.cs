@@ -725,12 +725,13 @@ namespace Galdalin.CommonLibrary.Office
                                                                                                                                                 sourcePath,
                                                                                                                                                 updatedListoflinks)))
             {
+                Package docPackage = null;
                 try
                 {
                     string filePath = string.Concat(Path.GetDirectoryName(fileName), @"\");
 
 
-                    Package docPackage = Package.Open(fileName);
+                    docPackage = Package.Open(fileName);
                     GaldalinTrace.WriteLine(TraceFlags.GaldalinCommonLibraryOffice, ">>>>>>>>>>Opened package<<<<<<<<<<<<<");
                     if (docPackage != null)
                     {
@@ -787,6 +788,9 @@ namespace Galdalin.CommonLibrary.Office
                                         target = @"file:///\\" + target;
                                     }
 
+                                    if (!updatePath)
+                                        newlink = target;
+
 
                                     // Without a '!' realoldfilename stays empty, its extension is
                                     // empty, and the link is never treated as a .doc/.xls link.
@@ -806,7 +810,8 @@ namespace Galdalin.CommonLibrary.Office
                                     // A link already pointing at this folder is still rewritten
                                     // when it names a .doc or .xls file, so the extension step can
                                     // run.
-                                    if (searchstring.ToUpper() != target.ToUpper() || linkfileextIsAnOfficeFile)
+                                    if ((searchstring.ToUpper() != target.ToUpper() || linkfileextIsAnOfficeFile) &&
+                                        (!updatePath || sourcePath.ToUpper().Contains(Path.GetFileNameWithoutExtension(exlamatpos >= 0 ? realoldfilename : oldfilenameOnly).ToUpper())))
                                     {
                                         if (linkfileextIsAnOfficeFile && updateExtensions)
                                         {
@@ -817,7 +822,7 @@ namespace Galdalin.CommonLibrary.Office
                                         hasupdatedLink = true;
                                     }
 
-                                    if (updateFilenameonly && realoldfilename.ToUpper().CompareTo(sourcePath.ToUpper()) != 0)
+                                    if (updateFilenameonly && realoldfilename != string.Empty && realoldfilename.ToUpper().CompareTo(sourcePath.ToUpper()) != 0)
                                     {
                                         newlink = newlink.Replace(realoldfilename, sourcePath);
                                         hasupdatedLink = true;
@@ -829,11 +834,15 @@ namespace Galdalin.CommonLibrary.Office
                                         // same Id. Document content that refers to that Id
                                         // therefore still resolves to the new target.
                                         GetEscapedLink(newlink, out newlink);
+                                        // The new target is parsed before the old relationship
+                                        // goes, so a bad link leaves it in place when the package
+                                        // is closed on the error.
+                                        Uri newUri = new Uri(newlink);
                                         //Delete the relationship
                                         documentPart.DeleteRelationship(SourceId);
 
                                         //Create the relationship with the appropriate link
-                                        documentPart.CreateRelationship(new Uri(newlink), oleLinkRelationshipItem.TargetMode, @"http://schemas.openxmlformats.org/officeDocument/2006/relationships/oleObject", SourceId);
+                                        documentPart.CreateRelationship(newUri, oleLinkRelationshipItem.TargetMode, @"http://schemas.openxmlformats.org/officeDocument/2006/relationships/oleObject", SourceId);
 
 
                                         if (realoldfilename != string.Empty)
@@ -878,6 +887,8 @@ namespace Galdalin.CommonLibrary.Office
                     // error string. Every failure path below also ends in a throw through the
                     // check after this block.
                     GaldalinTrace.WriteException(TraceFlags.GaldalinCommonLibraryOffice, ex);
+                    if (docPackage != null)
+                        docPackage.Close();
                     throw;
                 }
 
