@@ -131,8 +131,8 @@ namespace Galdalin.CommonLibrary.Office
             if (registryKey != null)
             {
                 // Any subkey containing ".0" is parsed, so a name that is not a number throws, and
-                // Max throws when no subkey matches.
-                officeVersion = registryKey.GetSubKeyNames().Where(k => k.Contains(".0")).Select(k => decimal.Parse(k, CultureInfo.InvariantCulture)).Max();
+                // 0 is returned when no subkey matches.
+                officeVersion = registryKey.GetSubKeyNames().Where(k => k.Contains(".0")).Select(k => decimal.Parse(k, CultureInfo.InvariantCulture)).DefaultIfEmpty(0m).Max();
             }
             return officeVersion;
         }
@@ -144,12 +144,16 @@ namespace Galdalin.CommonLibrary.Office
 
         public static string GetApplicationCurrentVersionPath(OfficeApplication appName)
         {
-            // The 64-bit process looks under Wow6432Node, i.e. at the 32-bit application's
+            // The 64-bit process falls back to Wow6432Node, i.e. to the 32-bit application's
             // registration.
             var wow64 = Environment.Is64BitProcess ? "Wow6432Node\\\\" : string.Empty;
             // Empty value name reads the key's default value; an empty string is returned when
             // nothing is found.
-            string path = RegistryHelper.GetStringSafelyTheRightWay($@"HKEY_LOCAL_MACHINE\SOFTWARE\{wow64}Microsoft\Windows\CurrentVersion\App Paths\{appName}.exe", string.Empty, string.Empty);
+            string path = RegistryHelper.GetStringSafelyTheRightWay($@"HKEY_LOCAL_MACHINE\SOFTWARE\Microsoft\Windows\CurrentVersion\App Paths\{appName}.exe", string.Empty, string.Empty);
+            if (string.IsNullOrEmpty(path) && wow64.Length > 0)
+            {
+                path = RegistryHelper.GetStringSafelyTheRightWay($@"HKEY_LOCAL_MACHINE\SOFTWARE\{wow64}Microsoft\Windows\CurrentVersion\App Paths\{appName}.exe", string.Empty, string.Empty);
+            }
             return path;
         }
     }
