@@ -67,10 +67,10 @@ namespace Galdalin.CommonLibrary.Office.OpenXml
 		{
 			if (cell == null) return string.Empty;
 
-			// With a formula the cached result is taken from CellValue, which throws if the
+			// With a formula the cached result is taken from CellValue, which reads as empty if the
 			// formula has no cached value; without one the whole inner text is used.
 			var value = cell.CellFormula != null
-						   ? cell.CellValue.InnerText
+						   ? (cell.CellValue != null ? cell.CellValue.InnerText : string.Empty)
 							: cell.InnerText;
 
 			// If the cell represents an integer number, you're done.
@@ -183,11 +183,23 @@ namespace Galdalin.CommonLibrary.Office.OpenXml
 			if (calculationChainPart == null || calculationChainPart.CalculationChain == null)
 				return null;
 
-			// Matches by reference text only; the sheet id of the chain entry is not compared, so
-			// a cell with the same address on another sheet can match.
-			return
-				calculationChainPart.CalculationChain.Elements<CalculationCell>()
-					.FirstOrDefault(c => c.CellReference == cell.CellReference);
+			// Matches by reference text and by the sheet id of the chain entry; an entry without
+			// a sheet id belongs to the same sheet as the entry before it.
+			var workbookPart = cell.GetWorkbookPart();
+			var relationshipId = workbookPart.GetIdOfPart(cell.Ancestors<Worksheet>().First().WorksheetPart);
+			var sheet = workbookPart.Workbook.Sheets?.Elements<Sheet>()
+				.FirstOrDefault(s => s.Id != null && s.Id.Value == relationshipId);
+			if (sheet == null || sheet.SheetId == null)
+				return null;
+			long currentSheetId = 0;
+			foreach (var c in calculationChainPart.CalculationChain.Elements<CalculationCell>())
+			{
+				if (c.SheetId != null)
+					currentSheetId = c.SheetId.Value;
+				if (currentSheetId == sheet.SheetId.Value && c.CellReference == cell.CellReference)
+					return c;
+			}
+			return null;
 		}
 
 		#endregion
