@@ -1,6 +1,7 @@
 using System;
 using System.Linq;
 using System.Collections.Generic;
+using System.Globalization;
 using DocumentFormat.OpenXml;
 using DocumentFormat.OpenXml.Packaging;
 using DocumentFormat.OpenXml.CustomProperties;
@@ -88,6 +89,7 @@ namespace Galdalin.CommonLibrary.Office.OpenXml
         /// <param name="propertyValue">属性值</param>
         protected void SetPropertyInCustomPropertiesPart(CustomFilePropertiesPart customPropertiesPart, string propertyName, object propertyValue)
         {
+            var newProperty = CreateProperty(propertyName, propertyValue);
             try
             {
                 // 获取或创建Properties部分
@@ -111,7 +113,7 @@ namespace Galdalin.CommonLibrary.Office.OpenXml
 
                 // 创建新属性 - 根据propertyValue的类型设置对应的属性类型
                 // 注意：AppendChild会在尾部添加，需要重新校正PropertyId
-                properties.AppendChild(CreateProperty(propertyName, propertyValue));
+                properties.AppendChild(newProperty);
 
                 // 重新校正属性ID（从2开始，连续递增）
                 int propertyId = 2;
@@ -122,8 +124,8 @@ namespace Galdalin.CommonLibrary.Office.OpenXml
                     ((CustomDocumentProperty)property).PropertyId = propertyId++;
                 }
 
-                // Any failure here, including an unsupported value type from CreateProperty, is
-                // swallowed, so the caller gets no sign the property was not written.
+                // Any failure here is swallowed, so the caller gets no sign the property was not
+                // written; an unsupported value type is rejected before the try block.
                 properties.Save();
             }
             catch (Exception)
@@ -157,15 +159,16 @@ namespace Galdalin.CommonLibrary.Office.OpenXml
             }
             else if (propertyValue is double)
             {
-                // Uses the current culture, so a comma decimal separator can appear in the stored
-                // text.
-                newProperty.VTFloat = new VTFloat(propertyValue.ToString());
+                // Uses the invariant culture, so the stored text always has a dot decimal
+                // separator.
+                newProperty.VTFloat = new VTFloat(Convert.ToDouble(propertyValue).ToString("R", CultureInfo.InvariantCulture));
             }
             else if (propertyValue is DateTime)
             {
                 // Written in sortable form with a Z suffix, for example 2000-01-02T03:04:05Z,
-                // without converting local time to UTC first.
-                newProperty.VTFileTime = new VTFileTime(string.Format("{0:s}Z", Convert.ToDateTime(propertyValue)));
+                // after converting local time to UTC.
+                var dateValue = Convert.ToDateTime(propertyValue);
+                newProperty.VTFileTime = new VTFileTime(string.Format(CultureInfo.InvariantCulture, "{0:s}Z", dateValue.Kind == DateTimeKind.Local ? dateValue.ToUniversalTime() : dateValue));
             }
             else
             {
