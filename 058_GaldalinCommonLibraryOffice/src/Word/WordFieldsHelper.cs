@@ -14,7 +14,7 @@ namespace Galdalin.CommonLibrary.Office.Word
             // Matches on Contains, not prefix, despite the parameter name; the filter is
             // case-sensitive.
             foreach (Field fc in oFields.Cast<Field>()
-                .Where(oField => oField.Code.Text.Contains(startsWith)))
+                .Where(oField => oField.Code.Text.Contains(startsWith)).ToList())
             {
                 // Unlink replaces the field with its current result text.
                 fc.Unlink();
