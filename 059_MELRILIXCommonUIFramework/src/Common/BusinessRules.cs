@@ -99,7 +99,7 @@ namespace MELRILIX.CommonUIFramework.Common
             {
                 return (false);
             }
-            string strRegEx = "^[a-z][a-z|0-9|]*([_][a-z|0-9]+)*([.][a-z|0-9]+([_][a-z|0-9]+)*)?@[a-z][a-z|0-9|]*\\.([a-z][a-z|0-9]*(\\.[a-z][a-z|0-9]*)?)$";
+            string strRegEx = "^[a-z0-9][a-z0-9+]*([._-][a-z0-9+]+)*@[a-z0-9]([a-z0-9-]*[a-z0-9])?(\\.[a-z0-9]([a-z0-9-]*[a-z0-9])?)*\\.[a-z][a-z0-9]*$";
             // Surrounding spaces are trimmed first and letter case is ignored.
             Match objMatch = Regex.Match(inputData.Trim(), strRegEx, RegexOptions.IgnoreCase);
             if (!objMatch.Success)
