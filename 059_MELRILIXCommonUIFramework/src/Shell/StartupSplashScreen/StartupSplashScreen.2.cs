@@ -109,7 +109,7 @@ namespace MELRILIX.CommonUIFramework.Shell.StartupSplashScreen
             [DllImport("kernel32.dll")]
             private static extern IntPtr GlobalUnlock(IntPtr hMem);
 
-            [DllImport("kernel32", CharSet = CharSet.Ansi, ExactSpelling = true)]
+            [DllImport("kernel32", CharSet = CharSet.Ansi, ExactSpelling = true, EntryPoint = "RtlZeroMemory")]
             public static extern void ZeroMemory(IntPtr pointer, int size);
 
             [DllImport("kernel32.dll", SetLastError = true)]
