@@ -463,7 +463,10 @@ namespace Galdalin.TorreZa.DataAccess
 				case XmlSeverityType.Warning:
 					m_strXmlValidationLastMessage = "XML Warning: " + e.Message;
 					GaldalinTrace.WriteLine(m_strXmlValidationLastMessage);
-					m_eXMLDocumentValid = XmlValidationResult.Warning;
+					if(m_eXMLDocumentValid != XmlValidationResult.Error)
+					{
+						m_eXMLDocumentValid = XmlValidationResult.Warning;
+					}
 					break;
 			}
 		}
