@@ -351,6 +351,7 @@ namespace Galdalin.TorreZa.DataAccess
 					// Hashtable is not thread safe. This function should be guarded in calling code in
 					//    DA ops and the GUI framework.
 					TitleLists.Add(newList.ID, newList);
+					TitleNameLists[newList.Name] = newList;
 			
 					return newList;
 				}
