@@ -68,6 +68,7 @@ namespace Galdalin.TorreZa.DataAccess
             : base(objParent)
         {
             m_strBookmark = strBookmark;
+            m_bBelongToTable = bBelongToTable;
             m_arrTips = new ArrayList();
 
             XmlElement eleTips = xmlDoc.CreateElement("tips");
