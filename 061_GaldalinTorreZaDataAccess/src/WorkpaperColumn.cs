@@ -268,7 +268,18 @@ namespace Galdalin.TorreZa.DataAccess
         public string GUID
         {
             get { return m_sGUID; }
-            set { m_sGUID = value; }
+            set
+            {
+                m_sGUID = value;
+                if (XmlNodeData.Attributes.GetNamedItem("colGUID") != null)
+                {
+                    XmlNodeData.Attributes.GetNamedItem("colGUID").Value = m_sGUID;
+                }
+                else
+                {
+                    CreateColumnGUIDAttribute();
+                }
+            }
         }
 
 		//Convenience propery mapping to the parent object as a WorkpaperTable.

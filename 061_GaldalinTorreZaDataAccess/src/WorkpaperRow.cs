@@ -78,7 +78,14 @@ namespace Galdalin.TorreZa.DataAccess
 		public string GUID
 		{
 			get {return m_sGUID;}
-			set {m_sGUID = value;}
+			set
+			{
+				m_sGUID = value;
+				if (XmlNodeData.Attributes.GetNamedItem("rowGUID") != null)
+					XmlNodeData.Attributes.GetNamedItem("rowGUID").Value = m_sGUID;
+				else
+					CreateRowGUIDAttribute();
+			}
 		}
 		//tipcollection
 		public WorkpaperTipsCollection TipsCollection
