@@ -478,13 +478,12 @@ namespace Galdalin.TorreZa.DataAccess
 
                     sdServerDoc = new ServerDocument(m_strServerDoc);
                     // With no host items, one is added under the document's file name followed by
-                    // ".ThisDocument". The name drops the last four characters of the file name:
-                    // "C:\Docs\Audit.doc" has its last backslash at 7 and a length of 17, so
-                    // Substring(8, 5) gives "Audit" and the host item is "Audit.ThisDocument".
+                    // ".ThisDocument". The name drops the extension of the file name:
+                    // "C:\Docs\Audit.doc" gives "Audit" and the host item is "Audit.ThisDocument".
                     if (sdServerDoc.CachedData.HostItems.Count == 0)
                     {
                         int index = m_strServerDoc.LastIndexOf('\\');
-                        string strNodeName = m_strServerDoc.Substring(index + 1, m_strServerDoc.Length - index - 5) + ".ThisDocument";
+                        string strNodeName = Path.GetFileNameWithoutExtension(m_strServerDoc.Substring(index + 1)) + ".ThisDocument";
                         CachedDataHostItem chdi = sdServerDoc.CachedData.HostItems[strNodeName];
                         if (chdi == null)
                         {
@@ -829,6 +828,7 @@ namespace Galdalin.TorreZa.DataAccess
                 {
                     m_listKnowledgeCoachTags.Clear();
                     m_arrKnowledgeCoachTags.Clear();
+                    m_PrimaryKnowledgeCoachWorkpaper = null;
                     XmlNodeList nodeKnowledgeCoachTag = m_WPXMLData.GetSelectedNode("/pstWorkpaper").SelectNodes("./KnowledgeCoachTag");
                     for (int i = 0; i < nodeKnowledgeCoachTag.Count; i++)
                     {
@@ -839,7 +839,7 @@ namespace Galdalin.TorreZa.DataAccess
                     }
 
                     // The primary tag lives in its own wrapper element under the root. If the
-                    // wrapper is absent, the current value is left unchanged.
+                    // wrapper is absent, no primary tag is set.
                     XmlNode xnPrimaryKnowledgeCoachWorkpaper = m_WPXMLData.GetSelectedNode("/pstWorkpaper").SelectSingleNode("PrimaryKnowledgeCoachWorkpaper");
                     if (xnPrimaryKnowledgeCoachWorkpaper != null)
                     {
