@@ -64,6 +64,7 @@ namespace Galdalin.TorreZa.DataAccess
 		{
 			m_strValue = strValue;
 			m_strValueWithMnemonic = strValueWithMnemonic;
+			m_bDefault = bDefault;
 			XmlElement xmlEl = xmlDoc.CreateElement("listItem");
 			xmlEl.SetAttribute("value", strValue);
 			xmlEl.SetAttribute("valueWithMnemonic", strValueWithMnemonic);
