@@ -12,7 +12,7 @@ namespace Galdalin.TorreZa.DataAccess
 		{    
 			if(String.Compare(customPropValue.PropertyName, strCDPName, true) == 0)
 			{
-				strVariableByRef = customPropValue.PropertyValue.ToString();
+				strVariableByRef = Convert.ToString(customPropValue.PropertyValue);
 				return true;
 			}
 			else
