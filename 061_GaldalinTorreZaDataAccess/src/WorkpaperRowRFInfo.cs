@@ -14,6 +14,7 @@ namespace Galdalin.TorreZa.DataAccess
         { 
             ID = id;
             Guid = guid;
+            WorkpaperCellRFInfos = new Dictionary<string, WorkpaperCellRFInfo>();
         }
         public WorkpaperRowRFInfo(string id, string guid, Dictionary<string, WorkpaperCellRFInfo> workpaperCellRFInfos)
         {
