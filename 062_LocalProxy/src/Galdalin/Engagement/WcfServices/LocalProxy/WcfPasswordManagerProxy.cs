@@ -137,7 +137,7 @@ namespace Galdalin.Engagement.WcfServices.LocalProxy
 
         public bool SetPassword(string handShake, String value)
         {
-            var bResult = true;
+            var bResult = false;
             using (new FunctionTimer())
             {
                 try
