@@ -9,6 +9,8 @@ namespace Melrilix.Portal.UI.Common.Services
 	{
 		#region Member Variables
 		CultureInfo _objCultureInfo = new CultureInfo("en-US");
+		// Null until SetCulture is called; look-ups then follow the thread's UI culture.
+		CultureInfo _objRequestedCulture;
 		#endregion Member Variables
 		
 		#region Properties
@@ -59,13 +61,13 @@ namespace Melrilix.Portal.UI.Common.Services
 			string resourceString;
 			try
 			{
-				resourceString = resourceManager.GetString(resourceKey);
+				resourceString = resourceManager.GetString(resourceKey, _objRequestedCulture);
 				// An empty or missing text triggers one reload from the current assembly and
 				// filename before giving up.
 				if (string.IsNullOrEmpty(resourceString))
 				{
                     resourceManager = LoadResourceManager();
-					resourceString = resourceManager.GetString(resourceKey);
+					resourceString = resourceManager.GetString(resourceKey, _objRequestedCulture);
 				}
 
 				// Callers always get a string, empty when the key is absent.
@@ -93,12 +95,12 @@ namespace Melrilix.Portal.UI.Common.Services
 
 		public void SetCulture(CultureInfo culture)
 		{
-			_objCultureInfo = culture;
+			_objCultureInfo = _objRequestedCulture = culture;
 		}
 
 		public void SetCulture(CultureInfo culture, Assembly assembly)
 		{
-			_objCultureInfo = culture;
+			_objCultureInfo = _objRequestedCulture = culture;
 		}
 		#endregion Methods
 		
