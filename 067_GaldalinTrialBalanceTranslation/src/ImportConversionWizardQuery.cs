@@ -310,8 +310,8 @@ namespace Galdalin.TrialBalance.Translation
         /// <summary>
         /// Checks that the value is a GUID, with or without one pair of surrounding single quotes,
         /// and throws ArgumentException otherwise. Null, empty or malformed input never reaches the
-        /// query text. The value comes back exactly as given, so a quoted input stays quoted and a
-        /// bare one stays bare.
+        /// query text. The value comes back wrapped in one pair of single quotes, whether it was
+        /// given quoted or bare.
         /// </summary>
         private static string RequireGuidLiteral(string value)
         {
@@ -327,9 +327,9 @@ namespace Galdalin.TrialBalance.Translation
             {
                 throw new ArgumentException("JournalEntryGUID is not a valid GUID.", "JournalEntryGUID");
             }
-            // The original string is returned, not the parsed Guid, so the caller's formatting and
-            // quoting carry into the SQL unchanged.
-            return value;
+            // The caller's text is returned, not the parsed Guid, so the caller's formatting
+            // carries into the SQL inside a single quoted literal.
+            return "'" + inner + "'";
         }
     }
 }
