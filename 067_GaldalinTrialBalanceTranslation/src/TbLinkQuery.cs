@@ -214,7 +214,7 @@ namespace Galdalin.TrialBalance.Translation
       if (groupingLevel == 1)
       {
         returnString += " AND (g2.FirstLevelIndex = '" + EscapeSqlString(firstLevelIndex) + "') " +
-                        "AND (g3.FirstLevelIndex = '" + EscapeSqlString(secondLevelIndex) + "') ORDER BY g1.Sequence";
+                        "AND (g3.FirstLevelIndex = '" + EscapeSqlString(firstLevelIndex2) + "') ORDER BY g1.Sequence";
       }
       else
       {
