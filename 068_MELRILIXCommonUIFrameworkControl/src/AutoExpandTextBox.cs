@@ -200,7 +200,7 @@ namespace MELRILIX.CommonUIFramework.Controls
 
         /// <summary>
         /// Keys typed into txtDesc. Tab closes the popup without saving and Escape restores the
-        /// snapshot. Any other key except Shift opens the popup.
+        /// snapshot while the popup is open. Any other key except Shift opens the popup.
         /// </summary>
         private void txtDesc_KeyDown(object sender, KeyEventArgs e)
         {
@@ -214,7 +214,10 @@ namespace MELRILIX.CommonUIFramework.Controls
             }
             if (e.Key == Key.Escape)
             {
-                Cancel();
+                if (this.Isopend)
+                {
+                    Cancel();
+                }
                 e.Handled = true;
                 txtDesc.Focus();
                 return;
