@@ -141,7 +141,7 @@ namespace MELRILIX.CommonUIFramework.Controls.ChartControlsV2
         /// <summary>
         /// Dependency Property Defining PieDataChart which defines the XamPieChart sent by the client applications
         /// </summary>
-        public static readonly DependencyProperty PieDataChartProperty = DependencyProperty.Register("PieChart", typeof(XamPieChart), typeof(GaldalinChartControl), new UIPropertyMetadata(null));
+        public static readonly DependencyProperty PieDataChartProperty = DependencyProperty.Register("PieDataChart", typeof(XamPieChart), typeof(GaldalinChartControl), new UIPropertyMetadata(null));
 
         /// <summary>
         /// Dependency Property Defining DataSheet which defines datagrid sent by the client applications
@@ -393,13 +393,14 @@ namespace MELRILIX.CommonUIFramework.Controls.ChartControlsV2
             {
                 xamDataChart.Legend = legend;
             }
+            latestSeriesIndex = xamDataChart.Series.Count;
             xamDataChart.Series.Add((Series)series);
             LoadChartAndLegend(xamDataChart);
         }
 
         /// <summary>
-        /// Each series in the list is added in order to the DataChart instance, so the first entry
-        /// becomes Series[0], which feeds the generated data sheet.
+        /// Each series in the list is added in order to the DataChart instance, and the first entry
+        /// feeds the generated data sheet.
         /// </summary>
         public void ShowChart<T>(List<T> series) where T : Series
         {
@@ -409,6 +410,7 @@ namespace MELRILIX.CommonUIFramework.Controls.ChartControlsV2
             {
                 xamDataChart.Legend = legend;
             }
+            latestSeriesIndex = xamDataChart.Series.Count;
             for (int i = 0; i < series.Count; i++)
             {
                 xamDataChart.Series.Add((Series)series[i]);
@@ -667,22 +669,21 @@ namespace MELRILIX.CommonUIFramework.Controls.ChartControlsV2
                     // The chart-type name is compared after underscores become spaces, so this
                     // matches an enum or custom entry spelled with an underscore between the two
                     // words. Any other chart type falls to the branch below and reads the first
-                    // series of xamDataChart.
+                    // series added by the latest ShowChart call.
                     if (((GaldalinChartTypeEntity)cboChartType.SelectedItem).ChartType == "Pie Series")
                     {
-                        // xamPieChart is only assigned in ShowPieChart, so ShowPieChart must have
-                        // run before the data sheet view is shown for this chart type.
-                        ItemsSource = xamPieChart.ItemsSource;
+                        // xamPieChart is only assigned in ShowPieChart; before that the grid is empty.
+                        ItemsSource = xamPieChart != null ? xamPieChart.ItemsSource : null;
                         dataSheet = new GALDALINDataGrid();
                         dataSheet.FieldLayoutSettings.AutoGenerateFields = true;
                         dataSheet.DataSource = ItemsSource;
                     }
                     else
                     {
-                        // This reads Series[0], so at least one series must have been shown
-                        // through ShowChart before the data sheet view opens with a non-pie chart
-                        // type selected.
-                        ItemsSource = xamDataChart.Series[0].ItemsSource;
+                        // Before ShowChart has added a series the grid is empty.
+                        ItemsSource = (xamDataChart != null && xamDataChart.Series.Count > latestSeriesIndex)
+                            ? xamDataChart.Series[latestSeriesIndex].ItemsSource
+                            : null;
                         dataSheet = new GALDALINDataGrid();
                         if (DataSheetFieldLayout != null)
                         {
@@ -828,6 +829,7 @@ namespace MELRILIX.CommonUIFramework.Controls.ChartControlsV2
         private List<GaldalinChartTypeEntity> customChartTypeList;
         private IEnumerable ItemsSource;
         private Infragistics.Controls.Charts.XamDataChart xamDataChart;
+        private int latestSeriesIndex;
         private Infragistics.Controls.Charts.XamPieChart xamPieChart;
         private GALDALINDataGrid dataSheet;
         private InputGestureCollection inputGestures;
