@@ -37,6 +37,7 @@ namespace MELRILIX.CommonUIFramework.Controls.ChartControlsV2
     public partial class GaldalinChartControlV2 : System.Windows.Controls.UserControl, IDisposable
     {
         private Infragistics.Controls.Charts.XamDataChart xamDataChart;
+        private int latestSeriesIndex;
         private List<ViewItem> viewItemCollection = new List<ViewItem>();
         private Infragistics.Controls.Charts.Legend _legend = new Infragistics.Controls.Charts.Legend() { Content = "Legend", Margin = new Thickness(20), VerticalAlignment = VerticalAlignment.Top, HorizontalAlignment = HorizontalAlignment.Right };
         private GALDALINDataGrid dataSheet;
@@ -94,6 +95,7 @@ namespace MELRILIX.CommonUIFramework.Controls.ChartControlsV2
             }
             // Series are appended to DataChart, not replaced, so calling again adds to the series
             // already shown. DataChart must be set before this call.
+            latestSeriesIndex = xamDataChart.Series.Count;
             xamDataChart.Series.Add(series);
             LoadChartAndLegend(xamDataChart);
         }
@@ -112,6 +114,7 @@ namespace MELRILIX.CommonUIFramework.Controls.ChartControlsV2
                 xamDataChart.Legend = legend;
             }
             // Each call appends all given series to those already on DataChart.
+            latestSeriesIndex = xamDataChart.Series.Count;
             for (int i = 0; i < series.Count; i++)
             {
                 xamDataChart.Series.Add(series[i]);
@@ -322,9 +325,12 @@ namespace MELRILIX.CommonUIFramework.Controls.ChartControlsV2
                 }
                 else
                 {
-                    // Requires ShowChart to have run with at least one series. Only the first
-                    // series' items appear, with columns generated from their properties.
-                    ItemsSource = xamDataChart.Series[0].ItemsSource;
+                    // Before ShowChart has added a series the grid is empty. Only the items of the
+                    // first series added by the latest ShowChart call appear, with columns
+                    // generated from their properties.
+                    ItemsSource = (xamDataChart != null && xamDataChart.Series.Count > latestSeriesIndex)
+                        ? xamDataChart.Series[latestSeriesIndex].ItemsSource
+                        : null;
                     dataSheet = new GALDALINDataGrid();
                     dataSheet.FieldLayoutSettings.AutoGenerateFields = true;
                     dataSheet.DataSource = ItemsSource;
