@@ -178,13 +178,18 @@ namespace MELRILIX.CommonUIFramework.Controls
         /// </summary>
         private bool SaveData()
         {
+            // Nothing is saved while the country or the state combo has no selection.
+            if (cmbCountry.SelectedItem == null || cmbStateProvince.SelectedItem == null)
+            {
+                return false;
+            }
+
             // Text fields are trimmed, so a line holding only spaces is saved as an empty string.
             this.CurrentAddressData.AddressLine1 = this.txtLine1.Text.Trim();
             this.CurrentAddressData.AddressLine2 = this.txtLine2.Text.Trim();
             this.CurrentAddressData.AddressLine3 = this.txtLine3.Text.Trim();
             this.CurrentAddressData.City = this.txtCity.Text.Trim();
-            // Throws when no country is selected, because SelectedItem is null; the same applies
-            // to the state combo below.
+            // Both combos are known to have a selection here.
             this.CurrentAddressData.Country = ((ComboBoxItem)cmbCountry.SelectedItem).Tag.ToString();
             this.CurrentAddressData.PostalCode = this.txtZip.Text.Trim();
             this.CurrentAddressData.StateOrRegion = ((ComboBoxItem)cmbStateProvince.SelectedItem).Tag.ToString();
