@@ -34,9 +34,9 @@ namespace MELRILIX.CommonUIFramework.Controls.Converters
 
         static DynamicImageURIResolver()
         {
-            // The full assembly name is used as the component segment of pack URIs for built-in
+            // The short assembly name is used as the component segment of pack URIs for built-in
             // images.
-            DEFAULT_FALLBACK_IMAGE_COMPONENT = Assembly.GetExecutingAssembly().FullName;
+            DEFAULT_FALLBACK_IMAGE_COMPONENT = Assembly.GetExecutingAssembly().GetName().Name;
             _imagesCache = new Dictionary<string, Uri>();
             _imagesCache = new Dictionary<string, Uri>();
             string text = ConfigurationManager.AppSettings["ImageResolveRouting"];
@@ -78,7 +78,8 @@ namespace MELRILIX.CommonUIFramework.Controls.Converters
 
         private static Uri GetDefaultFallbackImageUri()
         {
-            return new Uri(GetImagePathFromComponent("placeholder_24.png", DEFAULT_FALLBACK_IMAGE_COMPONENT));
+            string path = GetImagePathFromComponent("placeholder_24.png", DEFAULT_FALLBACK_IMAGE_COMPONENT);
+            return string.IsNullOrEmpty(path) ? null : new Uri(path);
         }
 
         private static string GetImagePathFromComponent(string imageName, string resolvingImagePath)
