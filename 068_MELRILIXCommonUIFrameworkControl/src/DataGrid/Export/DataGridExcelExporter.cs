@@ -75,9 +75,11 @@ namespace MELRILIX.CommonUIFramework.Controls.DataGrid.Export
 
             // Save the file to disk.
             excelWorkbook.Save(FileName);
-            // Resetting the counter lets a second export start writing at the top row again,
-            // although the same workbook and sheet are reused.
+            // Resetting the counter and starting a fresh sheet in the same format lets a second
+            // export start writing at the top row of an empty worksheet.
             excelWorksheetCounter = 0;
+            excelWorkbook = new Workbook(excelWorkbook.CurrentFormat);
+            excelWorksheet = excelWorkbook.Worksheets.Add("XamDataGridWorkSheet1");
         }
 
         /// <summary>
@@ -93,6 +95,8 @@ namespace MELRILIX.CommonUIFramework.Controls.DataGrid.Export
             // Save the file to disk.
             excelWorkbook.Save(FileStreamLocation);
             excelWorksheetCounter = 0;
+            excelWorkbook = new Workbook(excelWorkbook.CurrentFormat);
+            excelWorksheet = excelWorkbook.Worksheets.Add("XamDataGridWorkSheet1");
         }
 
         [SuppressMessage("MELRILIX.NextGen.Correctness", "NG1002:DirectRecursion", Justification = "TODO: Review suppression.")]
@@ -176,9 +180,9 @@ namespace MELRILIX.CommonUIFramework.Controls.DataGrid.Export
                 if ((!record.FieldLayout.Fields[x].IsExpandableResolved) && (record.FieldLayout.Fields[x].Visibility == Visibility.Visible))
                 {
                     excelWorkSheetRow = FormatHeaderCells(excelWorkSheetRow, level, x, record);
-                    // Only when both flags are false are labels placed by field index; otherwise
-                    // they go at the field's grid column plus the depth, and labels containing
-                    // "guid" in any case are left out.
+                    // Only when both flags are false are labels placed by field index with none
+                    // left out; otherwise labels containing "guid" in any case are left out and
+                    // the rest are placed the same way as the data cells.
                     if (IsActualPositionExist == false && this.IsGuidFieldHidden == false)
                     {
                         excelWorkSheetRow.Cells[x].Value = record.FieldLayout.Fields[x].Label.ToString();
@@ -186,7 +190,7 @@ namespace MELRILIX.CommonUIFramework.Controls.DataGrid.Export
                     else
                         if (record.FieldLayout.Fields[x].Label.ToString().ToUpperInvariant().Contains("guid".ToUpperInvariant()) == false)
                         {
-                            excelWorkSheetRow.Cells[record.FieldLayout.Fields[x].ActualPosition.Column + level].Value = record.FieldLayout.Fields[x].Label.ToString();
+                            excelWorkSheetRow.Cells[IsActualPositionExist ? record.FieldLayout.Fields[x].ActualPosition.Column + level : x].Value = record.FieldLayout.Fields[x].Label.ToString();
                         }
                 }
             }
@@ -198,8 +202,9 @@ namespace MELRILIX.CommonUIFramework.Controls.DataGrid.Export
         {
             // The same column offset used for the label is used for the shading, so the grey fill
             // lands under the header text.
-            excelWorkSheetRow.Cells[record.FieldLayout.Fields[i].ActualPosition.Column + level].CellFormat.FillPatternForegroundColor = System.Drawing.Color.LightGray;
-            excelWorkSheetRow.Cells[record.FieldLayout.Fields[i].ActualPosition.Column + level].CellFormat.FillPattern = FillPatternStyle.Solid;
+            int column = IsActualPositionExist ? record.FieldLayout.Fields[i].ActualPosition.Column + level : i;
+            excelWorkSheetRow.Cells[column].CellFormat.FillPatternForegroundColor = System.Drawing.Color.LightGray;
+            excelWorkSheetRow.Cells[column].CellFormat.FillPattern = FillPatternStyle.Solid;
             return excelWorkSheetRow;
         }
 
