@@ -197,7 +197,7 @@ namespace MELRILIX.CommonUIFramework.Controls.DataGrid.Export
             XRTable table = null;
             try
             {
-                using (XRTable tempTable = new XRTable())
+                XRTable tempTable = new XRTable();
                 {
                     tempTable.BorderWidth = 1;
                     tempTable.Borders = DevExpress.XtraPrinting.BorderSide.Right |
@@ -211,7 +211,7 @@ namespace MELRILIX.CommonUIFramework.Controls.DataGrid.Export
                     for (int i = 0; i < records.Count; i++)
                     {
                         GALDALINRecord currentRecord = records[i];
-                        using (XRTableRow row = new XRTableRow())
+                        XRTableRow row = new XRTableRow();
                         {
                             if (currentRecord.Style != null)
                             {
@@ -221,7 +221,7 @@ namespace MELRILIX.CommonUIFramework.Controls.DataGrid.Export
                             XRTableCell[] cells = new XRTableCell[currentRecord.Fields.Count];
                             for (int j = 0; j < currentRecord.Fields.Count; j++)
                             {
-                                using (XRTableCell cell = new XRTableCell())
+                                XRTableCell cell = new XRTableCell();
                                 {
                                     GALDALINCell currentCell = currentRecord.Fields[j];
                                     cell.Text = currentCell.Value;
