@@ -273,8 +273,7 @@ namespace MELRILIX.CommonUIFramework.Controls.DataGrid.Export
         /// <returns>GALDALINStyle object</returns>
         public object Clone()
         {
-            // HorizontalAlignment, BackAlternateColor and BorderAlternateColor are not copied, so
-            // a clone holds their default values.
+            // All style values are copied; brushes and font family are shared with the source.
             return new GALDALINStyle
             {
                 Height = this.Height,
@@ -288,6 +287,9 @@ namespace MELRILIX.CommonUIFramework.Controls.DataGrid.Export
                 FontWeight = this.FontWeight,
                 ForeColor = this.ForeColor,
                 VerticalAlignment = this.VerticalAlignment,
+                HorizontalAlignment = this.HorizontalAlignment,
+                BackAlternateColor = this.BackAlternateColor,
+                BorderAlternateColor = this.BorderAlternateColor,
                 Width = this.Width,
             };
         }
