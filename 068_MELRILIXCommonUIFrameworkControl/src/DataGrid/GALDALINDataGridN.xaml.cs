@@ -33,10 +33,10 @@ namespace MELRILIX.CommonUIFramework.Controls.DataGrid
            "IsLoadinProgress", typeof(bool), typeof(GALDALINDataGridN));
 
         public static readonly DependencyProperty DefaultPageSizeProperty = DependencyProperty.Register(
-           "DefaultPageSize", typeof(int), typeof(GALDALINDataGridN));
+           "DefaultPageSize", typeof(int), typeof(GALDALINDataGridN), new PropertyMetadata(0, OnDefaultPageSizePropertyChanged));
 
         public static readonly DependencyProperty TotalRecordCountProperty = DependencyProperty.Register(
-           "TotalRecordCount", typeof(int), typeof(GALDALINDataGridN));
+           "TotalRecordCount", typeof(int), typeof(GALDALINDataGridN), new PropertyMetadata(0, OnTotalRecordCountPropertyChanged));
 
         public static readonly DependencyProperty SortedFieldProperty = DependencyProperty.Register(
         "SortedField", typeof(string), typeof(GALDALINDataGridN));
@@ -59,7 +59,7 @@ namespace MELRILIX.CommonUIFramework.Controls.DataGrid
         public GALDALINDataGridN()
         {
             this.InitializeComponent();
-            this.dtgWPaging.SizeChanged += OnLabelPresenterSizeChanged;
+            this.dtgWPaging.ColumnSizeChanged += OnLabelPresenterSizeChanged;
             imgbtnShow200.CommandName = "Show " + __defaultPageLimit + " _More";          
             this.dtgWPaging.Sorted += new EventHandler<SortedEventArgs>(dtgWPaging_Sorted);
             this.KeyDown += new KeyEventHandler(GALDALINDataGridN_KeyDown);
@@ -67,6 +67,16 @@ namespace MELRILIX.CommonUIFramework.Controls.DataGrid
             this.dtgWPaging.Sorting += new EventHandler<Infragistics.Windows.DataPresenter.Events.SortingEventArgs>(dtgWPaging_Sorting);
             this.dtgWPaging.RecordFilterChanged += new EventHandler<Infragistics.Windows.DataPresenter.Events.RecordFilterChangedEventArgs>(dtgWPaging_RecordFilterChanged);
             this.Loaded += GALDALINDataGridN_Loaded;
+        }
+
+        private static void OnDefaultPageSizePropertyChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
+        {
+            ((GALDALINDataGridN)d).DefaultPageSize = (int)e.NewValue;
+        }
+
+        private static void OnTotalRecordCountPropertyChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
+        {
+            ((GALDALINDataGridN)d).TotalRecordCount = (int)e.NewValue;
         }
 
         private void GALDALINDataGridN_Loaded(object sender, RoutedEventArgs e)
@@ -87,6 +97,11 @@ namespace MELRILIX.CommonUIFramework.Controls.DataGrid
                 if (AlternativeRowStyle == null)
                 {
                     AlternativeRowStyle = new Style(typeof(DataRecordCellArea));
+                }
+
+                if (AlternativeRowStyle.IsSealed)
+                {
+                    AlternativeRowStyle = new Style(typeof(DataRecordCellArea), AlternativeRowStyle);
                 }
 
                 if (AlternativeRowStyle.Setters != null && AlternativeRowStyle.Setters.Count > 0)
@@ -167,7 +182,7 @@ namespace MELRILIX.CommonUIFramework.Controls.DataGrid
                 // label.
                 this.imgbtnCancel_Click(null, null);
             }
-            if (e.SystemKey == Key.Q && Keyboard.Modifiers == ModifierKeys.Control)
+            if (e.Key == Key.Q && Keyboard.Modifiers == ModifierKeys.Control)
             {
                 // Ignored if a load is already running, because the ShowAll handler returns early.
                 this.imgbtnShowAll_Click(null, null);
