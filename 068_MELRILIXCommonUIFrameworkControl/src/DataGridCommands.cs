@@ -383,8 +383,11 @@ namespace MELRILIX.CommonUIFramework.Controls
             for (int i = 0; i < datagrid.Records.Count; i++)
             {
 
-                // Every top-level record is cast to DataRecord and must have more than fieldIndex
-                // fields. A group-by record or a short layout throws here.
+                // Every top-level data record must have more than fieldIndex fields. A group-by
+                // record is skipped; a short layout throws here.
+                if (!(datagrid.Records[i] is DataRecord))
+                    continue;
+
                 Field field = ((DataRecord)datagrid.Records[i]).FieldLayout.Fields[fieldIndex];
 
 
@@ -433,6 +436,10 @@ namespace MELRILIX.CommonUIFramework.Controls
             if (recordIndex >= datagrid.Records.Count)
                 return;
 
+            // A group-by record has no cells to toggle.
+            if (!(datagrid.Records[recordIndex] is DataRecord))
+                return;
+
             // Out-of-range indexes return quietly. Negative indexes are not checked and throw.
             if (fieldIndex >= ((DataRecord)datagrid.Records[recordIndex]).FieldLayout.Fields.Count)
                 return;
@@ -462,6 +469,8 @@ namespace MELRILIX.CommonUIFramework.Controls
             // pick up no change.
             for (int i = 0; i < datagrid.Records.Count; i++)
             {
+                if (!(datagrid.Records[i] is DataRecord))
+                    continue;
 
                 Field field = ((DataRecord)datagrid.Records[i]).FieldLayout.Fields[fieldIndex];
 
@@ -576,15 +585,15 @@ namespace MELRILIX.CommonUIFramework.Controls
         // --- Helper methods used for creating fields ---
         private static int GetFirstColumnIndex(GALDALINDataGrid datagrid, int fieldIndex)
         {
-            int cIndex = 0;
+            int cIndex = fieldIndex;
 
             // Scans from fieldIndex - 1 down to 0 and keeps the last index whose "SelectAll" + i
-            // header is not found. The result is the lowest such index, not the nearest. With
-            // fieldIndex 0 the loop does not run and 0 is returned, so field 0 is always its own
-            // first column.
+            // header is found. The result is the lowest checkbox column before fieldIndex, or
+            // fieldIndex itself when there is none. With fieldIndex 0 the loop does not run and 0
+            // is returned, so field 0 is always its own first column.
             for (int i = fieldIndex - 1; i >= 0; i--)
             {
-                if (Utilities.GetDescendantFromName(datagrid, "SelectAll" + i) == null)
+                if (Utilities.GetDescendantFromName(datagrid, "SelectAll" + i) != null)
                 {
                     cIndex = i;
                 }
@@ -717,10 +726,8 @@ namespace MELRILIX.CommonUIFramework.Controls
                             if (checkedRecords == null)
                                 checkedRecords = new System.Collections.Generic.List<DataRecord>();
                             
-                                // This makes checkedRecords null on every path, so the Exists/Add
-                                // step in the loop below never runs. When the header is checked,
-                                // the value later stored in CheckedRecords stays null.
-                                checkedRecords = null;
+                            // checkedRecords now holds the list that the loop below fills when
+                            // the header is checked.
 
                             // ToggleAllCheckBoxSelection walks every record, and it is called once
                             // per record here. The work grows with the square of the row count:
@@ -733,7 +740,7 @@ namespace MELRILIX.CommonUIFramework.Controls
                                     {
                                         if (firstColumnIndex == fieldIndex)
                                         {
-                                            if (checkedRecords != null)
+                                            if (checkedRecords != null && record is DataRecord)
                                             {
                                                 if (!checkedRecords.Exists(d => d.Equals(record)))
                                                 {
