@@ -185,7 +185,7 @@ namespace MELRILIX.CommonUIFramework.Controls
             DateTime? date = null;
             if (SelectedType == SelectedDateType.Date)
             {
-                var data = DoParse(Text);
+                var data = DoParse(Text ?? string.Empty);
                 // ReSharper disable once UsePatternMatching
                 if (data is DateTime)
                 {
