@@ -180,7 +180,7 @@ namespace MELRILIX.CommonUIFramework.Controls
             {
                 validatedateformat();
             }
-            if (!dtpstart.IsFocused || !dtpend.IsFocused)
+            if (!dtpstart.IsKeyboardFocusWithin && !dtpend.IsKeyboardFocusWithin)
             {
                 if (popupData.IsOpen)
                 {
