@@ -76,22 +76,21 @@ namespace MELRILIX.CommonUIFramework.Controls
                     sText = strDateTimeValue;
                     // Text shorter than the short date pattern that still holds a separator is
                     // taken to lack its year, for example "29/02" against "dd/MM/yyyy".
-                    if ((sText.Length < CultureInfo.CurrentCulture.DateTimeFormat.ShortDatePattern.ToString().Length) && (sText.Contains(CultureInfo.CurrentCulture.DateTimeFormat.DateSeparator)))
+                    if ((sText.Length < culture.DateTimeFormat.ShortDatePattern.ToString().Length) && (sText.Contains(culture.DateTimeFormat.DateSeparator)))
                     {
                         // A leap year is appended so that a 29 February entry still parses; in
                         // 2023 the previous leap year is used, giving "29/02/2020".
                         if (DateTime.IsLeapYear(DateTime.Now.Year))
-                            sText = sText + CultureInfo.CurrentCulture.DateTimeFormat.DateSeparator + DateTime.Now.Year;
+                            sText = sText + culture.DateTimeFormat.DateSeparator + DateTime.Now.Year;
                         else
                         {
                             // Utility.GetPreviousLeapYear is given the current date only when the
                             // current year is not a leap year.
                             DateTime LeapYear = Utility.GetPreviousLeapYear(DateTime.Now);
-                            sText = sText + CultureInfo.CurrentCulture.DateTimeFormat.DateSeparator + LeapYear.Year;
+                            sText = sText + culture.DateTimeFormat.DateSeparator + LeapYear.Year;
                         }
-                        // The year is added with the current culture's separator but parsed with
-                        // the supplied culture, so the two cultures need to agree for this step to
-                        // succeed.
+                        // The year is added with the supplied culture's separator and parsed with
+                        // the same culture.
                         if (DateTime.TryParse(sText, culture.DateTimeFormat, DateTimeStyles.None, out dtTemp))
                         {
                             return dtTemp;
