@@ -121,12 +121,14 @@ namespace MELRILIX.CommonUIFramework.Controls
                         if (((TreeViewItem)_tvFrom.SelectedItem).Parent != null)
                         {
                             _node.Header = ((TreeViewItem)((TreeViewItem)_tvFrom.SelectedItem).Parent).Header;
+                            _node.Tag = ((TreeViewItem)_item.Parent).Tag;
                             // If this code is the last child of its group, the now-empty group
                             // node is removed from the source tree too.
                             if (((TreeViewItem)_item.Parent).Items.Count == 1)
                             {
-                                (_item.Parent as TreeViewItem).Items.Remove(_tvFrom.SelectedItem);
-                                _tvFrom.Items.Remove(_tvFrom.SelectedItem);
+                                TreeViewItem _parent = (TreeViewItem)_item.Parent;
+                                _parent.Items.Remove(_item);
+                                _tvFrom.Items.Remove(_parent);
                             }
                             else
                             {
@@ -197,7 +199,7 @@ namespace MELRILIX.CommonUIFramework.Controls
 
         /// <summary>
         /// Index is the node's position at construction time; Parent is its trimmed header text.
-        /// Nodes added later get no tag, and moving a group then fails its cast.
+        /// Group nodes created later by moving a single code take the tag of their source group.
         /// </summary>
         void PopulateTag(TreeView _tvFrom)
         {
