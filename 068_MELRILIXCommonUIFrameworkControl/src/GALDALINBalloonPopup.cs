@@ -63,7 +63,7 @@ namespace MELRILIX.CommonUIFramework.Controls
                 try
                 {
                     // location of the element on which this Popup is anchored
-                    Point targetLocation = placementTarget.PointToScreen(new Point(0, 0));
+                    Point targetLocation = placementTarget != null ? placementTarget.PointToScreen(new Point(0, 0)) : adornedElementLocation;
                     // The brush is rebuilt from the stored channels, so the adorner keeps the
                     // color given at construction even if BalloonBorder changes later.
                     Pen border = new Pen(new SolidColorBrush(Color.FromArgb(_border.A, _border.R, _border.G, _border.B)), 1.5);
@@ -74,12 +74,12 @@ namespace MELRILIX.CommonUIFramework.Controls
                     // draw a rounded rectangle that's the size of the underlying grid.            
                     drawingContext.DrawRoundedRectangle(Brushes.Transparent, border, renderReact, arc, arc);
 
-                    // in this case the BalloonPopup has been placed above the target;  we need to draw the balloon connector.
+                    // in this case the BalloonPopup has been placed below the target;  we need to draw the balloon connector.
                     double connectorStart = 0;
 
-                    // Screen Y grows downward, so a smaller Y means the grid's top is above the
+                    // Screen Y grows downward, so a larger Y means the grid's top is below the
                     // target's top; the connector is drawn only in that case.
-                    if (adornedElementLocation.Y < targetLocation.Y)
+                    if (adornedElementLocation.Y > targetLocation.Y)
                     {
                         // Draw the connector for the balloon popup
                         // so we'll check if the x value of the adornedelementLocation.X > targetLocation.X it means that Balloon Popup
