@@ -268,8 +268,11 @@ namespace MELRILIX.CommonUIFramework.Controls
               // The lists must be filled before the defaults are read, because EnableRestoreButton
               // compares the added list against defaultFields.
               GetFieldsList();
-              dataGridFiledCollection = datagrid.DefaultGALDALINDataGridFieldLayouts();
-              GetDefaultFieldSettings(dataGridFiledCollection);
+              if (datagrid != null)
+              {
+                  dataGridFiledCollection = datagrid.DefaultGALDALINDataGridFieldLayouts();
+                  GetDefaultFieldSettings(dataGridFiledCollection);
+              }
               // Restore starts disabled because the lists have just been loaded from the grid's
               // current state.
               restoreDefaultButton.IsEnabled = false;
@@ -1519,7 +1522,7 @@ namespace MELRILIX.CommonUIFramework.Controls
                                         if (parentField.IsGroupBy)
                                         {
 
-                                            datagrid.FieldLayouts[i].SortedFields.RemoveAt(datagrid.FieldLayouts[i].SortedFields.IndexOf(parentField));
+                                            parentField.Owner.SortedFields.RemoveAt(parentField.Owner.SortedFields.IndexOf(parentField));
                                         }
                                         parentField.Visibility = Visibility.Collapsed;
                                         break;
