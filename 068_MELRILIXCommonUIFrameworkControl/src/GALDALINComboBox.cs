@@ -41,8 +41,8 @@ namespace MELRILIX.CommonUIFramework.Controls
             if (ValidateCallBack != null)
             {
 
-                // The callback always receives an empty string, not the current text.
-                isValid = ValidateCallBack(string.Empty);
+                // The callback receives the current text.
+                isValid = ValidateCallBack(Text);
 
             }
             else
