@@ -111,7 +111,7 @@ namespace MELRILIX.CommonUIFramework.Controls
             {
                 DataRecord activeRecord = (DataRecord)ComboBoxGrid.ActiveRecord;
                 // For example, ColumnIndex 2 shows the third cell of the activated row.
-                SelectedItemtoDisplay = (activeRecord.Cells[ColumnIndex].Value).ToString();
+                SelectedItemtoDisplay = Convert.ToString(activeRecord.Cells[ColumnIndex].Value);
             }
             // Replacing the grid with the plain string lets the closed box show just that value as
             // its selected item.
