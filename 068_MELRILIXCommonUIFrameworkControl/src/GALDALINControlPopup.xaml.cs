@@ -41,6 +41,8 @@ namespace MELRILIX.CommonUIFramework.Controls
 		private double initialOwnerTop;
 		private double initialOwnerLeft;
 
+		private bool navigationRequested;
+
 		public GALDALINWindowPopupBrowser()
 		{
 			InitializeComponent();
@@ -55,10 +57,12 @@ namespace MELRILIX.CommonUIFramework.Controls
             {
                 // Navigation failures are swallowed, so a bad address leaves the popup on its
                 // current page without notice.
+                navigationRequested = true;
                 webBrowser1.Navigate(source);
             }
             catch (Exception)
             {
+                navigationRequested = false;
             }
         }
 
@@ -98,11 +102,16 @@ namespace MELRILIX.CommonUIFramework.Controls
 		}
 
         /// <summary>
-        /// Every navigation raised by the WPF browser is cancelled, including any started by
+        /// Every navigation raised by the WPF browser is cancelled, except one started by
         /// Navigate.
         /// </summary>
         private void webBrowser1_Navigating(object sender, NavigatingCancelEventArgs e)
         {
+            if (navigationRequested)
+            {
+                navigationRequested = false;
+                return;
+            }
             e.Cancel = true;
         }
 
