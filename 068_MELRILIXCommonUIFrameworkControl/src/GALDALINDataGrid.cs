@@ -346,7 +346,7 @@ namespace MELRILIX.CommonUIFramework.Controls
             {
                 // Shift+F10 opens the menu only when the grid has records; an empty grid gets no
                 // keyboard context menu.
-                if ((Keyboard.Modifiers == ModifierKeys.Shift && e.Key == System.Windows.Input.Key.F10) && this.Records != null && this.Records.Count > 0)
+                if ((Keyboard.Modifiers == ModifierKeys.Shift && e.Key == System.Windows.Input.Key.F10) && this.Records != null && this.Records.Count > 0 && this.ContextMenu != null)
                 {
                     this.ContextMenu.IsOpen = true;
                 }
@@ -1505,11 +1505,12 @@ namespace MELRILIX.CommonUIFramework.Controls
             GALDALINDataGrid galdalinDataGrid = (GALDALINDataGrid)e.Source;            
             if (!string.IsNullOrEmpty(comboColumnName))
             {
-                // Direct cast to DataRecord, so this fails when the records are grouped; OnSorted
-                // handles the grouped case instead.
+                // Group rows are skipped here; OnSorted handles the grouped case instead.
                 foreach (Record record in galdalinDataGrid.RecordManager.Current)
                 {
-                    DataRecord rec = (DataRecord)record;
+                    DataRecord rec = record as DataRecord;
+                    if (rec == null)
+                        continue;
                     foreach (Cell cell in rec.Cells)
                     {
                         CellValuePresenter presenter = CellValuePresenter.FromCell(cell);
@@ -1609,7 +1610,9 @@ namespace MELRILIX.CommonUIFramework.Controls
             {
                 foreach (Record record in galdalinDataGrid.RecordManager.Current)
                 {
-                    DataRecord rec = (DataRecord)record;
+                    DataRecord rec = record as DataRecord;
+                    if (rec == null)
+                        continue;
                     foreach (Cell cell in rec.Cells)
                     {
                         CellValuePresenter presenter = CellValuePresenter.FromCell(cell);
