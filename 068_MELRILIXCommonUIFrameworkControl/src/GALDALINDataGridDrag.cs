@@ -37,9 +37,23 @@ namespace MELRILIX.CommonUIFramework.Controls
                 return;
             }
 			DataRecord dr = this.ActiveRecord as DataRecord;
+			if (dr == null)
+			{
+				return;
+			}
 
 			DataRecordPresenter rp = this.GetRecordPresenter(e.OriginalSource as DependencyObject) as DataRecordPresenter;
+			if (rp == null)
+			{
+				return;
+			}
+
 			this._presenter = Utilities.GetDescendantFromType(rp, typeof(DataRecordCellArea), false) as DataRecordCellArea;
+			if (this._presenter == null)
+			{
+				return;
+			}
+
 			// The start point is taken relative to the row's cell area, so later drag positions
 			// become offsets from where the row was grabbed.
 			this._initialPoint = e.MouseDevice.GetPosition(this._presenter);
