@@ -163,7 +163,7 @@ namespace MELRILIX.CommonUIFramework.Controls
             {
                 // -- The control and Shift does not seem to show the default context menu when the control is showing ONLY column headings
                 // -- Task 738889. Changed from Control to Shift key
-                if (Keyboard.Modifiers == ModifierKeys.Shift && e.Key == Key.F10 && this.Records != null && this.Records.Count > 0)
+                if (Keyboard.Modifiers == ModifierKeys.Shift && e.Key == Key.F10 && this.Records != null && this.Records.Count > 0 && this.ContextMenu != null)
                 {
                     this.ContextMenu.IsOpen = true;
                 }
@@ -684,7 +684,7 @@ namespace MELRILIX.CommonUIFramework.Controls
                             }
                         }
                     }
-                    else if (ActiveRecord is Infragistics.Windows.DataPresenter.DataRecord)
+                    else
                     {
                         if (this.Records.Count > 0)
                         {

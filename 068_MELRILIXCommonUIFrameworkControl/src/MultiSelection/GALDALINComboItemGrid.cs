@@ -76,7 +76,7 @@ namespace MELRILIX.CommonUIFramework.Controls.MultiSelection
             // handled only when Shift is not the sole modifier held.
             if (System.Windows.Input.Keyboard.Modifiers == System.Windows.Input.ModifierKeys.Shift)
             {
-                if (e.Key == System.Windows.Input.Key.F10 && this.Records != null && this.Records.Count > 0)
+                if (e.Key == System.Windows.Input.Key.F10 && this.Records != null && this.Records.Count > 0 && this.ContextMenu != null)
                 {
                     this.ContextMenu.IsOpen = true;
                 }
