@@ -720,7 +720,7 @@ namespace MELRILIX.CommonUIFramework.Controls
                    typeof(DateTime?),
                    typeof(GALDALINDatePicker),
                    new FrameworkPropertyMetadata(null, FrameworkPropertyMetadataOptions.BindsTwoWayByDefault | FrameworkPropertyMetadataOptions.Journal,
-                       new PropertyChangedCallback(OnValueChanged), new CoerceValueCallback(CoerceValue)
+                       null, new CoerceValueCallback(CoerceValue)
                        )
                );
 
