@@ -151,10 +151,8 @@ namespace MELRILIX.CommonUIFramework.Controls
         private void item_Click(object sender, RoutedEventArgs e)
         {
             var item = (MenuItem)sender;
-            // The check state follows the item's Tag rather than its current IsChecked, so an item
-            // whose Tag is "Checked" always ends up unchecked and every other item always ends up
-            // checked; a non-string Tag throws InvalidCastException at this cast.
-            if ((string)item.Tag == "Checked")
+            // The check state is toggled from the item's current IsChecked value.
+            if (item.IsChecked)
             {
                 item.IsChecked = false;
             }
