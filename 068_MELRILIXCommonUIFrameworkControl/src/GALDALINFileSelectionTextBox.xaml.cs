@@ -195,9 +195,9 @@ namespace MELRILIX.CommonUIFramework.Controls
             GALDALINFileSelectionTextBox fileSelectTxtBox = (GALDALINFileSelectionTextBox)d;
             if (fileSelectTxtBox != null)
             {
-                // The new value is passed straight to IsEnabled, so true enables the text box and
-                // false disables it.
-                fileSelectTxtBox.EnableDisableFilePathTextBox((bool)e.NewValue);
+                // The new value is negated before it reaches IsEnabled, so true disables the text
+                // box and false enables it.
+                fileSelectTxtBox.EnableDisableFilePathTextBox(!(bool)e.NewValue);
             }
         }
 
