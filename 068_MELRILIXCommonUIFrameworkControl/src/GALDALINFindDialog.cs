@@ -317,12 +317,12 @@ namespace MELRILIX.CommonUIFramework.Controls
         }
 
         /// <summary>
-        /// Only the XamDataGrid path restores the selection type. The presenter constructor sets
-        /// IsDataPresenter, so its saved selection type is not put back.
+        /// Restores the saved record selection type on the XamDataGrid or on the presenter,
+        /// whichever the dialog was opened with.
         /// </summary>
         private void OnCloseWindow()
         {
-            if (!IsDataPresenter)
+            if (!IsDataPresenter || dataPresenter != null)
             {
                 if (datagrid != null)
                 {
