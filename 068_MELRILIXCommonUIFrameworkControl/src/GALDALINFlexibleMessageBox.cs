@@ -190,7 +190,7 @@ namespace MELRILIX.CommonUIFramework.Controls
                 // One contiguous block sized for every recipient, e.g. 3 recipients of size S take
                 // 3 * S bytes.
                 _handle = Marshal.AllocHGlobal(_count * size);
-                int ptr = (int)_handle;
+                long ptr = (long)_handle;
                 foreach (Recipient native in outer)
                 {
                     // fDeleteOld is false because the memory was just allocated and holds no
@@ -210,7 +210,7 @@ namespace MELRILIX.CommonUIFramework.Controls
                 {
                     Type recipientType = typeof(MapiMailMessage.MAPIHelperInterop.MapiRecipDesc);
                     int size = Marshal.SizeOf(recipientType);
-                    int ptr = (int)_handle;
+                    long ptr = (long)_handle;
                     for (int i = 0; i < _count; i++)
                     {
                         // Frees the unmanaged strings that StructureToPtr allocated for each
