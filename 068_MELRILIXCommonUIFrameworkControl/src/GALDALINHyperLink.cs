@@ -5,7 +5,7 @@ using System.Windows.Documents;
 namespace MELRILIX.CommonUIFramework.Controls
 {
     /// <summary>
-    /// Hyperlink with a bindable HyperlinkText property that appends its text to the link's
+    /// Hyperlink with a bindable HyperlinkText property that sets its text as the link's
     /// inlines.
     /// </summary>
     public class GALDALINHyperlink : Hyperlink, IDisposable
@@ -25,12 +25,14 @@ namespace MELRILIX.CommonUIFramework.Controls
         }
 
         /// <summary>
-        /// Each non-null change appends a new run and never removes the previous one, so setting
-        /// the text twice shows both values; null adds nothing.
+        /// Each change removes the previous runs and adds a run for a non-null value, so only the
+        /// latest text is shown; null adds nothing.
         /// </summary>
         private static void OnHyperLinkTextChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
         {
             var link = d as GALDALINHyperlink;
+            if (link != null)
+                link.Inlines.Clear();
             if (d != null && e.NewValue != null)
                 link.Inlines.Add(e.NewValue.ToString());
         }
