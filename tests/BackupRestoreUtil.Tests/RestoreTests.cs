@@ -1,8 +1,14 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Runtime.Serialization;
+using System.Threading.Tasks;
 using MELRILIX.BackupRestoreUtil;
 using MELRILIX.BackupRestoreUtil.BL.Restore;
+using MELRILIX.BackupRestoreUtil.FileAccess;
 using Xunit;
 using H = MELRILIX.BackupRestoreUtil.Helper.Helper;
 
@@ -115,6 +121,44 @@ namespace BackupRestoreUtil.Tests
             DateTime when;
             Assert.Equal(ok, H.TryToInferBackupDateFromFullBackupFileName(name, out when));
             if (ok) Assert.Equal(new DateTime(y, m, d, 15, 2, 54), when);
+        }
+
+        // A bin's chain whose newest file is not in the main chain, merged into a main chain with only its full file.
+        [Fact]
+        public void A_chain_whose_newest_file_is_not_in_the_main_chain_is_merged_ahead_of_it()
+        {
+            var builder = (BackupChainBuilder)FormatterServices.GetUninitializedObject(typeof(BackupChainBuilder));
+            var full = new BackupFile("CentralAdmin_Full 07032024 14 05 09.bak", ExternalBackupType.Full, null) { Status = BackupFileStatus.CanBeRestored };
+            var log = new BackupFile("CentralBin_1 log.bak", ExternalBackupType.TransactionLog, null) { Status = BackupFileStatus.CanBeRestored };
+            MethodInfo merge = typeof(BackupChainBuilder).GetMethod("MergeSingleBackupChainIntoMainBackupFileChain", BindingFlags.Instance | BindingFlags.NonPublic);
+
+            var merged = (Queue<BackupFile>)merge.Invoke(builder, new object[] { new Queue<BackupFile>(new[] { full }), new Queue<BackupFile>(new[] { log }), new List<BackupSet>() });
+
+            Assert.Equal(new[] { log, full }, merged.ToArray());
+        }
+
+        // The selected log backup is deleted before the chains are built again: the search queue is left as it is.
+        [Fact]
+        public void Resetting_the_search_queue_ends_when_the_selected_file_has_been_deleted()
+        {
+            string folder = Path.Combine(Path.GetTempPath(), "brtests-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(folder);
+            try
+            {
+                string selected = Path.Combine(folder, "a.bak");
+                System.IO.File.WriteAllText(selected, "");
+                System.IO.File.WriteAllText(Path.Combine(folder, "b.bak"), "");
+                var files = new FilesInFolder(null, selected, null);
+                System.IO.File.Delete(selected);
+                files.Changefolder(selected);
+
+                Assert.True(Task.Run(() => files.ResetQueue()).Wait(10000));
+                Assert.Equal(new[] { "b.bak" }, files.FileQueue.Select(f => f.Name).ToArray());
+            }
+            finally
+            {
+                Directory.Delete(folder, true);
+            }
         }
     }
 }

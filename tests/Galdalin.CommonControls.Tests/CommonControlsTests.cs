@@ -105,13 +105,13 @@ namespace Galdalin.CommonControls.Tests
             };
         }
 
-        private static TreeListViewControl NewTree()
+        private static TreeListViewControl NewTree(string signOffHeader = "SignOff")
         {
             TreeListViewControl tree = new TreeListViewControl();
             tree.PopulateColumn(new List<INodeColumn>
             {
                 new Column { Name = "Ref", HeaderName = "Reference", Width = 60, IsVisible = true, ControlType = ColumnType.Label },
-                new Column { Name = "SignOff", HeaderName = "SignOff", Width = 30, MinimumColumnWidth = 20, IsVisible = true, ControlType = ColumnType.CheckBox, IsCellCheckChange = true },
+                new Column { Name = "SignOff", HeaderName = signOffHeader, Width = 30, MinimumColumnWidth = 20, IsVisible = true, ControlType = ColumnType.CheckBox, IsCellCheckChange = true },
                 new Column { Name = "Step", HeaderName = "Program step", Width = 200, IsVisible = true, ControlType = ColumnType.Label },
                 new Column { Name = "Hidden", HeaderName = "Hidden", Width = 10, IsVisible = false, ControlType = ColumnType.Label },
             });
@@ -187,6 +187,34 @@ namespace Galdalin.CommonControls.Tests
             tree.ClickNode(node, cell, MouseButtons.Left, 5, 5);
             Assert.Equal(CheckState.Unchecked, cell.CheckState);
             Assert.Single(reported);
+        }
+
+        // Cells carry the column's header name. A click on a check column headed apart from its name cycles it, also
+        // with nobody listening; a click the licence refuses leaves later code checks unreported.
+        [Fact]
+        public void Clicks_CycleACheckColumnHeadedApartFromItsName_AndARefusedClickLeavesCodeChecksUnreported()
+        {
+            TreeListViewControl tree = NewTree("Signed off");
+            Row row = NewRow("P1", "Plan", false);
+            tree.AddParent(row);
+            DevComponents.AdvTree.Node node = tree.Nodes[0] as DevComponents.AdvTree.Node;
+            DevComponents.AdvTree.Cell cell = FindCell(node, "Signed off");
+            cell.TextBounds = new Rectangle(0, 0, 20, 20);
+
+            tree.ClickNode(node, cell, MouseButtons.Left, 5, 5);
+            Assert.Equal(CheckState.Checked, cell.CheckState);
+
+            List<string> reported = new List<string>();
+            bool licence = false;
+            tree.OnNodeCheckedChanged += (state, data, column) => reported.Add(state + " " + data.ID);
+            tree.OnCheckLicence += state => licence;
+            tree.ClickNode(node, cell, MouseButtons.Left, 5, 5);
+            Assert.Equal(CheckState.Checked, cell.CheckState);
+
+            licence = true;
+            tree.CheckNode("SignOff", row, false);
+            Assert.Equal(CheckState.Unchecked, cell.CheckState);
+            Assert.Empty(reported);
         }
 
         private static DevComponents.AdvTree.Cell FindCell(DevComponents.AdvTree.Node node, string name)

@@ -33,6 +33,33 @@ namespace Galdalin.CommonLibrary.Office.Tests
             }
         }
 
+        private class SheetProtection : RealProxy
+        {
+            public bool Protected = true;
+
+            public SheetProtection() : base(typeof(XL._Worksheet)) { }
+
+            public override IMessage Invoke(IMessage msg)
+            {
+                var call = (IMethodCallMessage)msg;
+                if (call.MethodName == "Protect" || call.MethodName == "Unprotect")
+                    Protected = call.MethodName == "Protect";
+                object result = call.MethodName == "get_ProtectContents" ? (object)Protected : null;
+                return new ReturnMessage(result, null, 0, call.LogicalCallContext, call);
+            }
+        }
+
+        [Fact]
+        public void AProtectedSheetIsOpenInsideTheScopeAndProtectedAgainAfterIt()
+        {
+            var protection = new SheetProtection();
+            using (new ScopeExcelWorksheetProtection((XL._Worksheet)protection.GetTransparentProxy(), "NoSystem"))
+            {
+                Assert.False(protection.Protected);
+            }
+            Assert.True(protection.Protected);
+        }
+
         [Fact]
         public void SettingsComeBackAsSavedOrAsExcelsDefaultByTheScopesBehavior()
         {

@@ -9,6 +9,7 @@ using Galdalin.CommonLibrary.Office;
 using Galdalin.CommonLibrary.Office.Common;
 using Galdalin.CommonLibrary.Office.OpenXml;
 using Xunit;
+using XL = DocumentFormat.OpenXml.Spreadsheet;
 
 namespace Galdalin.CommonLibrary.Office.Tests
 {
@@ -65,7 +66,7 @@ namespace Galdalin.CommonLibrary.Office.Tests
 
             CdpHelper.SetCustomDocumentProperty(docx, "Done", false);
             CdpHelper.SetCustomDocumentProperty(docx, "Closed", new DateTime(2020, 3, 4, 5, 6, 7));
-            CdpHelper.SetCustomDocumentProperty(docx, "Amount", 12.5m);
+            Assert.Throws<ArgumentException>(() => CdpHelper.SetCustomDocumentProperty(docx, "Amount", 12.5m));
 
             using (var doc = WordprocessingDocument.Open(docx, false))
             {
@@ -74,6 +75,88 @@ namespace Galdalin.CommonLibrary.Office.Tests
                 Assert.Equal("2020-03-04T05:06:07Z", props["Closed"].VTFileTime.Text);
                 Assert.False(props.ContainsKey("Amount"));
             }
+        }
+
+        [Fact]
+        public void PropertiesAreStoredCultureFreeAndInUtcAndAnUnsupportedValueKeepsTheOldOne()
+        {
+            string docx = NewDocx("values.docx");
+            var local = new DateTime(2020, 3, 4, 5, 6, 7, DateTimeKind.Local);
+            var culture = System.Threading.Thread.CurrentThread.CurrentCulture;
+            System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+            try
+            {
+                CdpHelper.SetCustomDocumentProperty(docx, "Rate", 1.5);
+                CdpHelper.SetCustomDocumentProperty(docx, "Closed", local);
+                CdpHelper.SetCustomDocumentProperty(docx, "Amount", "12,50");
+                Assert.Throws<ArgumentException>(() => CdpHelper.SetCustomDocumentProperty(docx, "Amount", 12.5m));
+            }
+            finally
+            {
+                System.Threading.Thread.CurrentThread.CurrentCulture = culture;
+            }
+
+            using (var doc = WordprocessingDocument.Open(docx, false))
+            {
+                var props = doc.CustomFilePropertiesPart.Properties.Elements<CustomDocumentProperty>().ToDictionary(p => p.Name.Value);
+                Assert.Equal("1.5", props["Rate"].VTFloat.Text);
+                Assert.Equal(local.ToUniversalTime().ToString("s") + "Z", props["Closed"].VTFileTime.Text);
+                Assert.Equal("12,50", props["Amount"].VTLPWSTR.Text);
+            }
+        }
+
+        [Fact]
+        public void FormulaCellsReadWithoutACachedValueAndClearingOneRemovesOnlyItsOwnChainEntry()
+        {
+            string xlsx = Path.Combine(m_folder, "chain.xlsx");
+            using (var doc = SpreadsheetDocument.Create(xlsx, DocumentFormat.OpenXml.SpreadsheetDocumentType.Workbook))
+            {
+                var wb = doc.AddWorkbookPart();
+                var sheets = new XL.Sheets();
+                wb.Workbook = new XL.Workbook(sheets);
+                for (uint id = 1; id <= 2; id++)
+                {
+                    var ws = wb.AddNewPart<WorksheetPart>();
+                    ws.Worksheet = new XL.Worksheet(new XL.SheetData(new XL.Row(new XL.Cell(new XL.CellFormula("1+1")) { CellReference = "A1" }) { RowIndex = 1 }));
+                    sheets.Append(new XL.Sheet { Id = wb.GetIdOfPart(ws), SheetId = id, Name = "S" + id });
+                }
+                wb.AddNewPart<CalculationChainPart>().CalculationChain = new XL.CalculationChain(
+                    new XL.CalculationCell { CellReference = "A1", SheetId = 1 },
+                    new XL.CalculationCell { CellReference = "A1", SheetId = 2 });
+
+                var second = wb.WorksheetParts.Select(p => p.Worksheet.Descendants<XL.Cell>().Single())
+                    .Single(c => wb.GetIdOfPart(c.Ancestors<XL.Worksheet>().First().WorksheetPart) == sheets.Elements<XL.Sheet>().Last().Id.Value);
+                Assert.Equal(string.Empty, second.GetValue());
+                second.SetFormula(null);
+
+                Assert.Equal(new[] { 1 }, wb.CalculationChainPart.CalculationChain.Elements<XL.CalculationCell>().Select(c => c.SheetId.Value));
+            }
+        }
+
+        [Fact]
+        public void OleLinksKeepTheirFolderWhenOnlyTheFileIsRenamedAndMoveOnlyWhenListed()
+        {
+            Func<string[], string> docWithLinks = targets =>
+            {
+                string path = NewDocx(Guid.NewGuid().ToString("N") + ".docx");
+                using (var doc = WordprocessingDocument.Open(path, true))
+                    foreach (string t in targets)
+                        doc.MainDocumentPart.AddExternalRelationship("http://schemas.openxmlformats.org/officeDocument/2006/relationships/oleObject", new Uri(t));
+                return path;
+            };
+            Func<string, string[]> links = f => { using (var d = WordprocessingDocument.Open(f, false)) return d.MainDocumentPart.ExternalRelationships.Select(r => r.Uri.ToString()).ToArray(); };
+            var modify = new ModifyOleLinks();
+            string list = string.Empty, error = string.Empty;
+
+            string renamed = docWithLinks(new[] { "file:///C:/other/Book1.xlsx!Sheet1!R1C1" });
+            Assert.True(modify.UpdateOleLinksFilenameOnlyForWordAndExcel(renamed, "Book2.xlsx", ref list, ref error), error);
+            Assert.Equal(new[] { "file:///C:/other/Book2.xlsx!Sheet1!R1C1" }, links(renamed));
+
+            string moved = docWithLinks(new[] { "file:///C:/other/Book1.xlsx!Sheet1!R1C1", "file:///C:/other/Notes.xlsx!Sheet1!R1C1" });
+            Assert.True(modify.UpdateOleLinksForWordAndExcel(moved, "Book1.xlsx", ref list, ref error), error);
+            string[] after = links(moved);
+            Assert.DoesNotContain("/other/", after[0]);
+            Assert.Equal("file:///C:/other/Notes.xlsx!Sheet1!R1C1", after[1]);
         }
 
         [Fact]

@@ -43,6 +43,25 @@ namespace Galdalin.CommonLibrary.Tests
         }
 
         [Fact]
+        public void ZipKeepsEachQuotedNameWholeWhenItHoldsAColon()
+        {
+            var folder = Path.Combine(_dir, "C:data"); // the colon stands where a drive letter's would
+            Directory.CreateDirectory(folder);
+            File.WriteAllText(Path.Combine(folder, "a.txt"), "one");
+            File.WriteAllText(Path.Combine(_dir, "b.txt"), "two");
+            var zip = Path.Combine(_dir, "out.zip");
+
+            Assert.True(ZipUnZipWrapper.Zip(zip, "'" + Path.Combine(folder, "a.txt") + "' '" + Path.Combine(_dir, "b.txt") + "'"));
+
+            using (var z = Ionic.Zip.ZipFile.Read(zip))
+            {
+                Assert.Equal(2, z.Count);
+                Assert.Contains(z.EntryFileNames, n => n.EndsWith("a.txt"));
+                Assert.Contains(z.EntryFileNames, n => n.EndsWith("b.txt"));
+            }
+        }
+
+        [Fact]
         public void UnZipRefusesAnEntryThatLeavesTheTargetFolder()
         {
             var zip = Path.Combine(_dir, "evil.zip");

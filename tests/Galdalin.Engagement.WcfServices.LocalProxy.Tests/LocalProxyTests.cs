@@ -32,5 +32,14 @@ namespace Galdalin.Engagement.WcfServices.LocalProxy.Tests
                 Assert.Null(proxy.GetEncryptedPassword("wrong"));
             }
         }
+
+        [Fact]
+        public void SettingThePasswordWithoutTheServiceReportsFailure()
+        {
+            using (var proxy = new WcfPwdMgrLocalProxy())
+            {
+                Assert.False(proxy.SetPassword(new StringObfuscator().GetHandshake(), "new"));
+            }
+        }
     }
 }

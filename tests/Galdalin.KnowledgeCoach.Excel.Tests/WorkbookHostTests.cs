@@ -75,4 +75,49 @@ public class WorkbookHostTests
         Assert.True(excelRibbon.CommunicateRibbonToOfficeList.TryGetValue(@"C:\BINDER\RISKS.XLSX", out ICommunicateRibbonToOffice handler));
         Assert.IsType<KCRibbon>(handler);
     }
+
+    // The user answers Yes to saving on close, and the save fails: the close is cancelled so the changes stay open.
+    [Fact]
+    public void Close_with_a_failed_save_is_cancelled()
+    {
+        var properties = Make<Office.DocumentProperties>("get_Item", (Func<object[], object>)(a => Make<Office.DocumentProperty>("Value", "1")));
+        var windows = Make<Excel.Windows>("get_Item", (Func<object[], object>)(a => Make<Excel.Window>("Caption", "Risks.xlsx")));
+        var workbook = Make<Excel.Workbook>("FullName", @"c:\Binder\Risks.xlsx", "CustomDocumentProperties", properties, "Saved", false, "ReadOnly", false,
+            "Windows", windows, "Save", (Func<object[], object>)(a => throw new System.IO.IOException("disk full")));
+        var host = new Host();
+        host.Items["Application"] = Make<Excel.Application>();
+        host.Items["ThisWorkbook"] = workbook;
+        var factory = Make<Microsoft.Office.Tools.Excel.Factory>("CreateActionsPane", (Func<object[], object>)(a => Make<Microsoft.Office.Tools.ActionsPane>()));
+        // Answers Yes to the save question and closes the other message boxes.
+        var answer = new Timer { Interval = 200 };
+        answer.Tick += (s, e) =>
+        {
+            foreach (Form form in Application.OpenForms)
+            {
+                if (!form.Visible) continue;
+                foreach (Control c in form.Controls) if (c is Button && c.Text.Replace("&", "") == "Yes") { ((Button)c).PerformClick(); return; }
+                form.Close();
+                return;
+            }
+        };
+        answer.Start();
+
+        // The workbook globals take one workbook a process: cleared before and after for this second one.
+        Action clear = () => { foreach (var name in new[] { "_factory", "_ThisWorkbook" }) typeof(ThisWorkbook).Assembly.GetType("Galdalin.KnowledgeCoach.Excel.Globals").GetField(name, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null); };
+        var args = new object[] { false };
+        clear();
+        try
+        {
+            IEntryPoint document = new ThisWorkbook(factory, host);
+            document.Initialize(host);
+            typeof(ThisWorkbook).GetMethod("ThisWorkbook_BeforeClose", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(document, args);
+        }
+        finally
+        {
+            answer.Stop();
+            clear();
+        }
+
+        Assert.True((bool)args[0]);
+    }
 }

@@ -18,7 +18,13 @@ namespace Galdalin.KnowledgeCoach.PersistentBDS.Tests
         public static readonly List<string> Calls = new List<string>();
         public static readonly List<XElement> SavedWorkpapers = new List<XElement>();
 
-        public override void SaveBinderData(Guid? binderGuid) { Calls.Add("SaveBinderData " + binderGuid); }
+        public static bool FailBinderSave;
+
+        public override void SaveBinderData(Guid? binderGuid)
+        {
+            if (FailBinderSave) throw new InvalidOperationException("store down");
+            Calls.Add("SaveBinderData " + binderGuid);
+        }
         public override void DeleteBinderData(Guid? binderGuid) { Calls.Add("DeleteBinderData " + binderGuid); }
         public override void SaveWorkpaperData(Guid? binderGuid, XElement workpaperData, bool wpHasCERights)
         {
@@ -56,6 +62,7 @@ namespace Galdalin.KnowledgeCoach.PersistentBDS.Tests
         {
             RecordingStore.Calls.Clear();
             RecordingStore.SavedWorkpapers.Clear();
+            RecordingStore.FailBinderSave = false;
         }
 
         private string WriteTemplate(string workpapers)
@@ -116,6 +123,21 @@ namespace Galdalin.KnowledgeCoach.PersistentBDS.Tests
             Assert.Single(RecordingStore.SavedWorkpapers);
 
             Assert.ThrowsAny<FormatException>(() => DataStorage.SaveBinder(new BinderInfo(BinderID), WriteTemplate("<Workpaper/>"), out olderFormat));
+        }
+
+        [Fact]
+        public void SaveBinder_ReportsOlderFormatWhenAnyWorkpaperHasIt_AndFailsWhenTheBinderRowIsNotSaved()
+        {
+            bool olderFormat;
+            DataStorage.SaveBinder(new BinderInfo(BinderID), WriteTemplate(
+                "<Workpaper WorkpaperGuid='" + WorkpaperID + "'><WorkpaperContentType ContentTypeIntID='5' ContainerCharID='C1'/></Workpaper>" +
+                "<Workpaper WorkpaperGuid='" + Guid.NewGuid() + "'/>"), out olderFormat);
+            Assert.True(olderFormat);
+
+            RecordingStore.Calls.Clear();
+            RecordingStore.FailBinderSave = true;
+            Assert.Throws<InvalidOperationException>(() => DataStorage.SaveBinder(new BinderInfo(BinderID), WriteTemplate("<Workpaper WorkpaperGuid='" + WorkpaperID + "'/>"), out olderFormat));
+            Assert.Empty(RecordingStore.Calls);
         }
 
         [Fact]

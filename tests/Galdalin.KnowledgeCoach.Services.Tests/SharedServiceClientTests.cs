@@ -121,6 +121,19 @@ namespace Galdalin.KnowledgeCoach.Services.Tests
     
 
         [Fact]
+        public void BinderHostRecord_IsLookedUpAndClearedUnderTheUpperCaseBinderID()
+        {
+            // The host start records its process id under the trimmed, upper-cased binder id.
+            m_Service.m_Info["{B1}"] = "999999";
+
+            Assert.False(WcfServiceHost.IsServiceExists(" {b1} "));
+            WcfServiceHost.ShutDownServiceProcess(" {b1} ");
+
+            Assert.Equal("GetInfo {B1} at " + new Uri(m_Address).AbsolutePath, m_Service.Calls[0]);
+            Assert.Equal(string.Empty, m_Service.m_Info["{B1}"]);
+        }
+
+        [Fact]
         public void ServicePerBinder_TheAllZeroBinderID_IsServedByTheSharedService_WithNoHostOfItsOwn()
         {
             SetStatic(typeof(WcfClientHelper), "m_ServicePerBinder", ServicePerBinder.Yes);

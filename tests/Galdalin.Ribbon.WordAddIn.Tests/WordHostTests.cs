@@ -7,6 +7,7 @@ using System.Runtime.Remoting.Proxies;
 using System.Text.RegularExpressions;
 using Galdalin.Ribbon.WordAddIn;
 using Microsoft.VisualStudio.Tools.Applications.Runtime;
+using Microsoft.Win32;
 using Xunit;
 using Word = Microsoft.Office.Interop.Word;
 
@@ -118,5 +119,32 @@ public class WordHostTests
 
         WordFake.Values["Run"] = (Func<object[], object>)(a => { throw new InvalidOperationException("macro not found"); });
         Assert.Null(ribbon.RunMacro("GetAppState"));
+    }
+
+    private class KeyedRibbon : WordRibbon
+    {
+        public RegistryKey Key;
+        public override RegistryKey EngagementKey { get { return Key; } }
+    }
+
+    // An engagement key without its WM subkey has no locale: the ribbon is the US one, as with no engagement key.
+    [Fact]
+    public void An_engagement_key_without_a_WM_subkey_gives_the_US_ribbon()
+    {
+        MethodInfo xml = typeof(WordRibbon).GetMethod("GetRibbonXML", BindingFlags.Instance | BindingFlags.NonPublic);
+        string path = @"Software\WordRibbonTests-" + Guid.NewGuid().ToString("N");
+        try
+        {
+            using (RegistryKey key = Registry.CurrentUser.CreateSubKey(path))
+            {
+                string us = (string)xml.Invoke(new KeyedRibbon(), null);
+                Assert.Contains("customUI", us);
+                Assert.Equal(us, (string)xml.Invoke(new KeyedRibbon { Key = key }, null));
+            }
+        }
+        finally
+        {
+            Registry.CurrentUser.DeleteSubKeyTree(path, false);
+        }
     }
 }

@@ -1,4 +1,5 @@
 using System.Data;
+using System.Linq;
 using System.Reflection;
 using Galdalin.TickMarkModel;
 using Xunit;
@@ -69,6 +70,28 @@ namespace Galdalin.TickMarkModel.Tests
 
             Assert.False(list.CheckForDuplicate());
             Assert.False(list.CheckForDuplicate("Name", "Tick"));
+        }
+
+        [Fact]
+        public void DeletedRowsAreSkippedWhenRowsAreAddedValidatedAndDiscarded()
+        {
+            TickMarkDataList list = ListOf(new[] { "Gone", "x", "" }, new[] { "Tick", TickMarkStatic.DEFAULTDESC, "" });
+            DataTable table = TableOf(list);
+            table.Rows[0].Delete();
+
+            Assert.Equal(TickError.DEFAULTENTRYCHANGE, list.ValidateEntry());
+            list.AddRows();
+            Assert.Equal(3, table.Rows.Count);
+
+            list = ListOf(new[] { TickMarkStatic.DEFAULTNAME, TickMarkStatic.DEFAULTDESC, "" }, new[] { "Gone", "x", "" });
+            table = TableOf(list);
+            table.Rows[1].Delete();
+            list.DiscardInvalidRow();
+            Assert.Equal(DataRowState.Deleted, table.Rows.Cast<DataRow>().Single().RowState);
+
+            // A list whose table never loaded has nothing to check, so the dialog can still close.
+            typeof(TickMarkDataList).GetField("m_TickDataSet", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(list, new DataSet());
+            Assert.Equal(TickError.NONE, list.ValidateEntry());
         }
 
         [Theory]

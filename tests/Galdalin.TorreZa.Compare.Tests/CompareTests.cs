@@ -52,6 +52,20 @@ namespace Galdalin.TorreZa.Compare.Tests
             Assert.Equal(1, rows.Single(r => r.ID == "R3").AbsolutePositionIndex);
         }
 
+        [Fact]
+        public void ACellOfNoListedColumnDoesNotTakeThePreviousCellsColumnType()
+        {
+            string cell = "<cell colID='{0}' cellType='TextField' overrideEnabled='true' overrideResetBehavior='unanswered' overrideRetainValue='retain'>" +
+                "<textValue>{1}</textValue></cell>";
+            XmlNode template = Workpaper(new[] { "R1", "Question", "Yes" }), workpaper = Workpaper(new[] { "R1", "Question", "No" });
+            template.SelectSingleNode("//cells").InnerXml += string.Format(cell, "C9", "a");
+            workpaper.SelectSingleNode("//cells").InnerXml += string.Format(cell, "C9", "b");
+
+            RowDelta row = (RowDelta)((TableDelta)Compare(template, workpaper, true).TableDeltaList[0]).RowDeltaList[0];
+
+            Assert.Equal(new[] { "C1:Text" }, row.CellDeltaList.Cast<CellDelta>().Select(c => c.ID + ":" + c.ColumnType).ToArray());
+        }
+
         [Theory]
         [InlineData(true, 1)]
         [InlineData(false, 0)]

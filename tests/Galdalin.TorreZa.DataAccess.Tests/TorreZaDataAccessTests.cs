@@ -113,6 +113,43 @@ namespace Galdalin.TorreZa.DataAccess.Tests
         }
 
         [Fact]
+        public void TitleList_OnceInserted_IsFoundByName_AndItsNewDefaultItemIsTheDefault()
+        {
+            string path = Path.Combine(Path.GetTempPath(), "title-" + Guid.NewGuid().ToString("N") + ".xml");
+            File.WriteAllText(path, "<GaldalinTorreZaTitle><lists/></GaldalinTorreZaTitle>");
+            try
+            {
+                KtDataAccess kt = new KtDataAccess();
+                Assert.True(kt.LoadDataFromTitleXml(path));
+                kt.InsertTitleList("L9", "Yes or no");
+
+                WorkpaperList list = kt.GetTitleListByName("Yes or no");
+                Assert.NotNull(list);
+                Assert.True(list.InsertListItem("Yes", "&Yes", true).Default);
+            }
+            finally
+            {
+                File.Delete(path);
+            }
+        }
+
+        [Fact]
+        public void NewWorkpaperObjects_KeepWhatTheyAreGiven_AndANewGuidGoesIntoTheXml()
+        {
+            XmlDocument doc = new XmlDocument();
+            Assert.True(new WorkpaperTipsCollection(doc, "", true, null).IsBelongToTable);
+            new WorkpaperRowRFInfo("R1", "{A}").WorkpaperCellRFInfos.Add("C1", new WorkpaperCellRFInfo());
+
+            WorkpaperColumn column = new WorkpaperColumn(ref doc, "C1", ColumnType.Text, null);
+            WorkpaperRow row = new WorkpaperRow(ref doc, "R1", RowType.TableHdr, null);
+            column.GUID = "{C0000000-0000-0000-0000-000000000001}";
+            row.GUID = "{B0000000-0000-0000-0000-000000000001}";
+
+            Assert.Equal(column.GUID, ((XmlElement)column.XmlNodeData).GetAttribute("colGUID"));
+            Assert.Equal(row.GUID, ((XmlElement)row.XmlNodeData).GetAttribute("rowGUID"));
+        }
+
+        [Fact]
         public void Taxonomy_ShippedBesideTheLibrary_Loads_AsTheWordWorkpaperLoadsIt()
         {
             string taxonomy = Path.Combine(Path.GetDirectoryName(typeof(KtDataAccess).Assembly.Location), "Galdalin.TorreZa.Taxonomy.xml");

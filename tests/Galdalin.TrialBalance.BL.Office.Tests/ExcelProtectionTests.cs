@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Reflection;
 using System.Runtime.Remoting.Messaging;
 using System.Runtime.Remoting.Proxies;
@@ -76,6 +77,30 @@ namespace Galdalin.TrialBalance.BL.Office.Tests
             var users = Sheet(true, false);
             users.OnCall = (name, args) => { if (name == "Unprotect") throw new UnauthorizedAccessException(); return null; };
             Assert.Equal(ProtectionStatus.ProtectedNotByNoSystem, new ExcelProtection().UnprotectSheet((_Worksheet)users.GetTransparentProxy(), true, false));
+        }
+
+        [Fact]
+        public void PublishLiftsTheWorkbookProtectionAndRestoresAlertsWhenASheetCannotGo()
+        {
+            var sheet = new StandIn(typeof(_Worksheet));
+            sheet.Values["Visible"] = XlSheetVisibility.xlSheetHidden;
+            sheet.OnCall = (name, args) => { if (name == "Delete") throw new InvalidOperationException(); return null; };
+            var sheets = new StandIn(typeof(Sheets));
+            sheets.OnCall = (name, args) => new[] { sheet.GetTransparentProxy() }.GetEnumerator();
+            var app = new StandIn(typeof(Application));
+            app.Values["DisplayAlerts"] = true;
+            var book = new StandIn(typeof(_Workbook));
+            book.Values["Worksheets"] = sheets.GetTransparentProxy();
+            book.Values["Application"] = app.GetTransparentProxy();
+            // ProtectWB protects the structure with the fixed password and sets no file-open password.
+            book.Values["ProtectStructure"] = true;
+            book.Values["HasPassword"] = false;
+
+            ExcelGlobalFunctions.UnProtectWB((_Workbook)book.GetTransparentProxy());
+            Assert.Contains("Unprotect(NoSystem)", book.Calls);
+
+            Assert.Throws<InvalidOperationException>(() => ExcelGlobalFunctions.RemoveHiddenSheets((_Workbook)book.GetTransparentProxy()));
+            Assert.Equal("set_DisplayAlerts(True)", app.Calls.Last());
         }
     }
 }

@@ -63,5 +63,26 @@ namespace Galdalin.TrialBalance.Translation.Tests
             Assert.Contains("TrialBalanceIntID = 42", sql);
             Assert.Contains(expected, sql);
         }
+
+        // A journal entry GUID, given bare or already quoted, goes into the query as one quoted literal.
+        [Theory]
+        [InlineData("3F2504E0-4F89-11D3-9A0C-0305E82C3301")]
+        [InlineData("'3F2504E0-4F89-11D3-9A0C-0305E82C3301'")]
+        public void JournalEntryGuid_IsOneQuotedLiteral(string guid)
+        {
+            string sql = ImportConversionWizardQuery.SelectJEDetailAllbyGUID(4, guid);
+
+            Assert.Contains("JournalEntryGuid = '3F2504E0-4F89-11D3-9A0C-0305E82C3301' AND", sql);
+        }
+
+        // At grouping level one the range runs from the first first-level index to the second one.
+        [Fact]
+        public void SubgroupRange_AtLevelOne_EndsAtTheSecondFirstLevelIndex()
+        {
+            string sql = TbLinkQuery.GetGroupSubgroupByBoundSeq(1, 2, 1, "100", "", "300", "");
+
+            Assert.Contains("(g2.FirstLevelIndex = '100')", sql);
+            Assert.Contains("(g3.FirstLevelIndex = '300')", sql);
+        }
     }
 }

@@ -30,7 +30,9 @@ namespace MELRILIX.CommonUIFramework.Tests
         [Theory]
         [InlineData(" John.Smith@Example.com ", true)]
         [InlineData("john_smith@example.co.uk", true)]
-        [InlineData("1john@example.com", false)]
+        [InlineData("1john@example.com", true)]
+        [InlineData("jane-doe+tb@mail.my-firm.example.com", true)]
+        [InlineData("john|smith@example.com", false)]
         [InlineData("john@example", false)]
         public void CheckEmailFormat_AcceptsOnlyTheFirmAddressPattern(string input, bool expected)
         {

@@ -1,5 +1,7 @@
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
+using System.Globalization;
+using System.Threading;
 using Melrilix.Portal.UI.Common.Services;
 using Melrilix.Portal.UI.Common.UIClasses;
 using Xunit;
@@ -42,6 +44,27 @@ namespace Melrilix.Portal.UI.Common.Tests
 
             Assert.Equal("Portal", service.GetString("Common_Title"));
             Assert.Equal(string.Empty, service.GetString("No_Such_Key"));
+        }
+
+        [Fact]
+        public void LocalizationService_ReadsTheCultureItIsSetTo_AndOtherwiseTheThreadsUICulture()
+        {
+            var service = new LocalizationService();
+            service.ResourceFilename = "Melrilix.Portal.UI.Common.Tests.PortalText";
+            service.ResourceAssembly = typeof(LocalizationTests).Assembly.FullName;
+            service.SetCulture(new CultureInfo("fr"));
+            Assert.Equal("Portail", service.GetString("Common_Title"));
+
+            var uiCulture = Thread.CurrentThread.CurrentUICulture;
+            Thread.CurrentThread.CurrentUICulture = new CultureInfo("fr-CA");
+            try
+            {
+                Assert.Equal("Portail", new LocalizationService().GetString("Common_Title"));
+            }
+            finally
+            {
+                Thread.CurrentThread.CurrentUICulture = uiCulture;
+            }
         }
 
         [Fact]

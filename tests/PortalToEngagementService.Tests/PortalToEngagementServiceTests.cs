@@ -114,6 +114,29 @@ namespace PortalToEngagementService.Tests
         }
 
         [Fact]
+        public void Write_file_over_a_longer_file_leaves_only_the_new_content()
+        {
+            var path = Path.Combine(Path.GetTempPath(), "p2e-" + Guid.NewGuid().ToString("N") + ".txt");
+            try
+            {
+                File.WriteAllText(path, "old content that is longer");
+                Serve(socket => new CommandWriteFile(socket).Execute(), s =>
+                {
+                    SendString(s, path);
+                    s.Write(BitConverter.GetBytes(3L), 0, 8);
+                    Assert.Equal("ok", ReadResult(s));
+                    s.Write(Encoding.ASCII.GetBytes("new"), 0, 3);
+                    Assert.Equal("ok", ReadResult(s));
+                });
+                Assert.Equal("new", File.ReadAllText(path));
+            }
+            finally
+            {
+                File.Delete(path);
+            }
+        }
+
+        [Fact]
         public void Write_file_refuses_an_empty_path_or_an_empty_file()
         {
             Serve(socket => new CommandWriteFile(socket).Execute(), s =>

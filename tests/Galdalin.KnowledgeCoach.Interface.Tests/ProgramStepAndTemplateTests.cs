@@ -1,0 +1,75 @@
+using Xunit;
+
+namespace Galdalin.KnowledgeCoach.Interface.Tests
+{
+    /// <summary>
+    /// Program steps are found by ID and parent, audit areas are ordered by index, table templates built in
+    /// code resolve their row placeholders, and title metadata names its extension.
+    /// </summary>
+    public class ProgramStepAndTemplateTests
+    {
+        private static BaseProgramStepData Step(BaseProgramStepDataList list, string id)
+        {
+            BaseProgramStepData step = new BaseProgramStepData(list) { ID = id };
+            list.Add(step);
+            return step;
+        }
+
+        [Fact]
+        public void ProgramSteps_AreFoundByWholeIdAndParent_AndCopiedWithTheirFlags()
+        {
+            BaseProgramStepDataList steps = new BaseProgramStepDataList(null);
+            BaseProgramStepData ps1 = Step(steps, "PS1");
+            BaseProgramStepData ps10 = Step(steps, "PS10");
+            Step(ps10.ChildProgramSteps, "PS10.1");
+            ps1.IsCustomStep = true;
+            ps1.IsStepModified = true;
+
+            Assert.Same(ps10, steps.GetProgramStepBasedOnID(steps, "ps10"));
+            Assert.Same(ps10, steps.GetParentProgramStepData("PS10.1", steps));
+            Assert.Null(steps.GetParentProgramStepData("PS1", steps));
+
+            BaseProgramStepData copy = ps1.Clone(null);
+            Assert.True(copy.IsCustomStep);
+            Assert.True(copy.IsStepModified);
+        }
+
+        [Fact]
+        public void AuditAreas_WithoutAnIndex_AreAllKeptInOrder()
+        {
+            AuditAreaDataList areas = new AuditAreaDataList();
+            areas.Add(new AuditAreaData("Cash", "CASH"));
+            areas.Add(new AuditAreaData("Payables", "AP"));
+            areas.Add(new AuditAreaData("Revenue", "REV"));
+
+            AuditAreaDataList sorted = areas.SortBasedOnIndex();
+
+            Assert.NotSame(areas, sorted);
+            Assert.Equal(new[] { "CASH", "AP", "REV" }, sorted.ConvertAll(a => a.Key).ToArray());
+        }
+
+        [Fact]
+        public void TableTemplate_BuiltInCode_ResolvesItsRows()
+        {
+            BaseTableTemplate table = new BaseTableTemplate { DataReference = "T1" };
+            BaseTableTemplateRowTemplate row = new BaseTableTemplateRowTemplate { DataReference = "[TABLE].Row" };
+            table.Rows.Add(row);
+
+            table.ResolveRelativeDataReferences();
+
+            Assert.Equal("T1.ROW", row.DataReference);
+        }
+
+        [Theory]
+        [InlineData("", "")]
+        [InlineData("Ext.dll", "Ext-{0}.dll")]
+        public void TitleMetadata_NamesItsExtensionOnlyWhenGiven(string extension, string expected)
+        {
+            BaseTitleVersionData title = new BaseTitleVersionData();
+
+            title.ReadMetaDataXML("<title doestitleusenewdatareferencemodel=\"False\" ExtensionDLL=\"" + extension + "\" />");
+
+            Assert.Equal(string.Format(expected, CommonFunctions.GetProductVersionToString()), title.ExtensionDLL);
+        }
+    }
+}
