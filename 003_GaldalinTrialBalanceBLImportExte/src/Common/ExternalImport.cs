@@ -465,7 +465,7 @@ namespace Galdalin.TrialBalance.BL.ImportExternal.Common
                 {
                     using (new ScopeTimer("Transfer group " + groupingList.EngagementGroupingListFullName))
                     {
-                        var rowArray = SqlNativeClientLibrary.SelectRows(this.m_TargetGroupingListTable, "GrpName = '" + groupingList.EngagementGroupingListFullName.Replace("'", "''") + "'");
+                        var rowArray = SqlNativeClientLibrary.SelectRows(this.m_TargetGroupingListTable, "GrpName = '" + GlobalFunctions.EscapeForSql(groupingList.EngagementGroupingListFullName) + "'");
 
                         if (rowArray.Length != 0)
                         {
@@ -481,7 +481,7 @@ namespace Galdalin.TrialBalance.BL.ImportExternal.Common
                                 ncountGroupingLists++;
 
                                 rowArray = SqlNativeClientLibrary.SelectRows(this.m_TargetGroupingListTable,
-                                    "GrpName = '" + groupingList.EngagementGroupingListFullName.Replace("'", "''") + "'");
+                                    "GrpName = '" + GlobalFunctions.EscapeForSql(groupingList.EngagementGroupingListFullName) + "'");
                             }
                             GaldalinTrace.WriteLine("New group name:  " + groupingList.EngagementGroupingListFullName);
                         }
@@ -1326,7 +1326,7 @@ namespace Galdalin.TrialBalance.BL.ImportExternal.Common
                     if (groupingList.ShouldConvert())
                     {
                         // Check if grouping list exists
-                        var rowArray = OleDbLibrary.SelectRows(m_TargetGroupingListTable, "GrpName = '" + groupingList.EngagementGroupingListFullName.Replace("'", "''") + "'");
+                        var rowArray = OleDbLibrary.SelectRows(m_TargetGroupingListTable, "GrpName = '" + GlobalFunctions.EscapeForSql(groupingList.EngagementGroupingListFullName) + "'");
 
                         // if it does, start naming the duplicates...
                         if (rowArray.Length != 0)
@@ -1342,7 +1342,7 @@ namespace Galdalin.TrialBalance.BL.ImportExternal.Common
 
                                 // Recheck for existing grouping list
                                 rowArray = OleDbLibrary.SelectRows(m_TargetGroupingListTable,
-                                    "GrpName = '" + groupingList.EngagementGroupingListFullName.Replace("'", "''") + "'");
+                                    "GrpName = '" + GlobalFunctions.EscapeForSql(groupingList.EngagementGroupingListFullName) + "'");
                             }
                         }
 
