@@ -93,7 +93,7 @@ namespace Galdalin.TrialBalance.Import.AccountsGrid
 
         private void ValidateRowInternal(DataRow row)
         {
-            List<string> cellValues = row.CellsAs<string>();
+            List<string> cellValues = row.CellsAs<string>().Select(v => v ?? string.Empty).ToList();
             int length = cellValues.Count;
             var rowResult = new AccountsGridValidationRowResult(length);
             // The row result is appended in validation order, so RowResults lines up with the
@@ -209,7 +209,7 @@ namespace Galdalin.TrialBalance.Import.AccountsGrid
         {
             foreach (int subgroupTagColumn in subgroupTagColumns.Select(s => s.ColumnIndex))
             {
-                string subgroupCell = cellValues[subgroupTagColumn] ?? string.Empty;
+                string subgroupCell = cellValues[subgroupTagColumn];
                 if (subgroupCell.IsInvalidGroupIndex() > 0)
                 {
                     rowResult.InvalidCells[subgroupTagColumn] = true;
@@ -222,7 +222,7 @@ namespace Galdalin.TrialBalance.Import.AccountsGrid
         {
             foreach (int groupIndex in groupTagColumns.Select(g => g.ColumnIndex))
             {
-                string cellValue = cellValues[groupIndex] ?? string.Empty;
+                string cellValue = cellValues[groupIndex];
 
                 if (cellValue.IsInvalidGroupIndex() > 0)
                 {
@@ -235,7 +235,7 @@ namespace Galdalin.TrialBalance.Import.AccountsGrid
             int fundColumnIndex)
         {
             // With no fund column mapped, an empty string is validated instead.
-            string fundValue = fundColumnIndex != -1 ? cellValues[fundColumnIndex] ?? string.Empty : string.Empty;
+            string fundValue = fundColumnIndex != -1 ? cellValues[fundColumnIndex] : string.Empty;
 
             if (fundValue.Length > 10)
             {
@@ -251,7 +251,7 @@ namespace Galdalin.TrialBalance.Import.AccountsGrid
 
         private void ValidateAccountDescription(List<string> cellValues, AccountsGridValidationRowResult rowResult)
         {
-            string accountDescriptionValue = cellValues[1] ?? string.Empty;
+            string accountDescriptionValue = cellValues[1];
 
             // Over 255 characters sets a separate flag rather than an Invalid cell, so it is
             // reported only when no blank or invalid cell exists in the row.
@@ -268,7 +268,7 @@ namespace Galdalin.TrialBalance.Import.AccountsGrid
 
         private static void ValidateAccountNumber(List<string> cellValues, AccountsGridValidationRowResult rowResult)
         {
-            string accountNumber = cellValues[0] ?? string.Empty;
+            string accountNumber = cellValues[0];
 
             // Over 64 characters sets a separate flag that is surfaced later by SetColumnError,
             // not as an Invalid cell here.
