@@ -170,24 +170,14 @@ namespace Galdalin.KnowledgeCoach.Excel
 
                     using (ScopeTimer timer = new ScopeTimer("GetActiveObject(\"Word.Application\")"))
                     {
-                        try
-                        {
-                            // Reuses a running Word through the Running Object Table. When no Word
-                            // is registered, GetActiveObject throws, and the empty catch treats
-                            // that the same as not found.
-                            objWordApplication =
-                                (Microsoft.Office.Interop.Word.Application)
-                                Marshal.GetActiveObject("Word.Application");
+                        // Reuses a running Word through the Running Object Table. When no Word
+                        // is registered, GetRunningWordApplication returns null, and a new
+                        // Word is instantiated below.
+                        objWordApplication = GetRunningWordApplication();
 
-                            if (objWordApplication != null)
-                            {
-                                GaldalinTrace.WriteLine("Found existing Word.Application object");
-                            }
-                        }
-                        catch
+                        if (objWordApplication != null)
                         {
-                            // nothing to do here because if it is not an exception scenario, we will 
-                            // instantiate new object for word object
+                            GaldalinTrace.WriteLine("Found existing Word.Application object");
                         }
                     }
 
