@@ -106,7 +106,6 @@ namespace Galdalin.KnowledgeCoach.ControlLibrary
                 try
                 {
                     (source as FileSystemWatcher).EnableRaisingEvents = false;
-                    FileSystemWatcher watcher = source as FileSystemWatcher;
 
                     // The file is read before the name check, because the non-short-circuit &
                     // below does not skip the read.
@@ -126,8 +125,6 @@ namespace Galdalin.KnowledgeCoach.ControlLibrary
                         // true again to raise the next notification.
                         SetRefreshNodeInFile(e.FullPath, false);
                     }
-
-                    watcher.EnableRaisingEvents = true;
                 }
                 catch (Exception ex)
                 {
@@ -168,8 +165,6 @@ namespace Galdalin.KnowledgeCoach.ControlLibrary
                     nodeInnerText = xmlTxtRdr.Value;       
                             }
                         }
-
-                       xmlTxtRdr.Close();
                     }
                     break;
                 }
