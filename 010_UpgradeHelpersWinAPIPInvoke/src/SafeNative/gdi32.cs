@@ -82,33 +82,23 @@ namespace UpgradeHelpers.WinAPI.PInvoke.SafeNative
 		public static int GetDIBits<T>(int aHDC, int hBitmap, int nStartScan, int nNumScans, int lpBits, ref T lpBI, int wUsage) where T:struct
 		{
 			int result = 0;
-			GCHandle h = System.Runtime.InteropServices.GCHandle.Alloc(lpBits, GCHandleType.Pinned);
-			try
-			{
-				// The size comes from the runtime layout of T. With T = BITMAPINFOHEADER, for
-				// example, that is 40 bytes.
-				IntPtr lpBI_ptr = Marshal.AllocHGlobal(Marshal.SizeOf(lpBI));
-				// The final argument true asks the marshaller to release any previous content at
-				// the destination first.
-				Marshal.StructureToPtr(lpBI, lpBI_ptr, true);
-				
-				IntPtr lpBits_ptr = new IntPtr(lpBits);
-				
-				result = (UnsafeNative.gdi32.GetDIBits(aHDC, hBitmap, nStartScan, nNumScans, lpBits_ptr, lpBI_ptr, wUsage));
-				
-				// The copy back must come before FreeHGlobal. Reading after the free would use
-				// released memory.
-				lpBI = (T) (Marshal.PtrToStructure(lpBI_ptr, lpBI.GetType()));
-				// This free is not in the finally block, so an exception from the native call
-				// leaves this block allocated.
-				Marshal.FreeHGlobal(lpBI_ptr);
-				lpBits = ((Int16) (Marshal.ReadInt16(h.AddrOfPinnedObject())));
-				
-			}
-			finally
-			{
-				h.Free();
-			}
+			// The size comes from the runtime layout of T. With T = BITMAPINFOHEADER, for
+			// example, that is 40 bytes.
+			IntPtr lpBI_ptr = Marshal.AllocHGlobal(Marshal.SizeOf(lpBI));
+			// The final argument true asks the marshaller to release any previous content at
+			// the destination first.
+			Marshal.StructureToPtr(lpBI, lpBI_ptr, true);
+			
+			IntPtr lpBits_ptr = new IntPtr(lpBits);
+			
+			result = (UnsafeNative.gdi32.GetDIBits(aHDC, hBitmap, nStartScan, nNumScans, lpBits_ptr, lpBI_ptr, wUsage));
+			
+			// The copy back must come before FreeHGlobal. Reading after the free would use
+			// released memory.
+			lpBI = (T) (Marshal.PtrToStructure(lpBI_ptr, lpBI.GetType()));
+			// This free is not in a finally block, so an exception from the native call
+			// leaves this block allocated.
+			Marshal.FreeHGlobal(lpBI_ptr);
 			
 			return result;
 		}
