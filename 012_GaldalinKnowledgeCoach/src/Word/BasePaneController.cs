@@ -35,10 +35,8 @@ namespace Galdalin.KnowledgeCoach.Word {
 
                 try {
                     COMAddIn addin = Galdalin.KnowledgeCoach.Word.BusinessLogic.WordLibrary.GetActiveCOMAddIn(Word, addInName, out bWordAddinErr);
-                    // An add-in that is missing or reported as erroneous sets bWordAddinErr and
-                    // skips registration.
-                    if (addin == null)
-                        bWordAddinErr = true;
+                    // For an add-in that is missing or not connected, GetActiveCOMAddIn returns
+                    // null with bWordAddinErr set, so registration is skipped.
                     if (!bWordAddinErr && addin != null) {
 
                         m_AddinCommands = addin.Object as IKCAddinCommands;
