@@ -128,7 +128,6 @@ namespace Galdalin.TrialBalance.Reports.UI.Tabs
                rbtnSortByFund.Checked = _JEReportInfo.SortByFund;
 
                ckbxPrintBW.CheckState = _JEReportInfo.PrintBW;
-               ckbxCombineJETypes.CheckState = _JEReportInfo.CombineJETypes;
             }
             tvJEFunds.AfterCheck += new TreeViewEventHandler(tvJEFunds_AfterCheck);
 
