@@ -2246,11 +2246,10 @@ namespace Galdalin.TrialBalance.Reports.UI.Tabs
             try
             {
                 GaldalinTrace.WriteLine(@"FormatColumnsControl_Load : Edit Mode");
-                DataRow selectedColumnRow = null;
 
                 foreach (SelectedColumnInfo o in _formatInfo.ListSelectedColumns)
                 {
-                    selectedColumnRow = null;
+                    DataRow selectedColumnRow = null;
                     // Variances and unset (-1) columns have no mapping row to refresh from, so
                     // they keep the values they were saved with.
                     if (o.BalanceTypePeriodMappingIntID != -1 && o.BalanceTypeIntID != Variance)
@@ -2277,8 +2276,8 @@ namespace Galdalin.TrialBalance.Reports.UI.Tabs
                             o.RightWpRefInfo = availableColumn.RightWpRefInfo;
                         }
                     }
-                    // selectedColumnRow is reset for each column, so a variance row has no mapping
-                    // row and gets the year-end date.
+                    // selectedColumnRow is declared for each column, so a variance row has no
+                    // mapping row and gets the year-end date.
                     DateTime? prvPeriod = DateTime.MinValue;
                     if (selectedColumnRow != null && selectedColumnRow["PriorPeriodNo"] != DBNull.Value)
                     {
