@@ -98,7 +98,7 @@ namespace Galdalin.TrialBalance.Import.TextFileOrClipboard
                 // A null fund index leaves the fund column empty, so that row has as many columns
                 // as rows that carry a fund.
                 return string.Format("{0}\t{1}{2}{3}{4}",
-                    accountNumber, accountDescription, "\t" + (fundIndex ?? string.Empty), balances.Aggregate(string.Empty, (s, b) => s + "\t" + b), Environment.NewLine);
+                    accountNumber, accountDescription, "\t" + fundIndex, balances.Aggregate(string.Empty, (s, b) => s + "\t" + b), Environment.NewLine);
             }
             catch (Exception ex)
             {
