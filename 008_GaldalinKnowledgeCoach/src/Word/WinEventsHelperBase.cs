@@ -36,9 +36,6 @@ namespace Galdalin.KnowledgeCoach.Word
         [DllImport("user32.dll", CallingConvention = CallingConvention.Winapi)]
         static extern bool UnhookWindowsHookEx(IntPtr hhk);
 
-        [DllImport("kernel32.dll")]
-        private static extern uint GetCurrentThreadId();
-
         [DllImport("user32.dll", CallingConvention = CallingConvention.Winapi)]
         static extern int CallNextHookEx(IntPtr hhk, int nCode, IntPtr wParam, IntPtr lParam);
 
@@ -83,7 +80,7 @@ namespace Galdalin.KnowledgeCoach.Word
             // OS still calls it.
             foreach (var messagehelpertype in AttachTypes)
             {
-                IntPtr ptr = SetWindowsHookEx(messagehelpertype, attacherproc, (IntPtr)0, GetCurrentThreadId());
+                IntPtr ptr = SetWindowsHookEx(messagehelpertype, attacherproc, (IntPtr)0, Galdalin.CommonLibrary.Win32Api.Kernel32.GetCurrentThreadId());
                 attachpointers.Add(ptr);
             }
         }
