@@ -53,14 +53,13 @@ namespace Galdalin.KnowledgeCoach.VstoFacade
                 {
                     if (this.WorkPaperDocument.Application.Selection.Tables.Count > 0)
                     {
-                        object index = -1;
                         // Places a collapsed range one character before the first table in the
                         // selection, so the caret lands just above the table rather than inside a
                         // cell. If the table starts the document, the caret is left where it is.
                         int tableStart = this.WorkPaperDocument.Application.Selection.Tables[1].Range.Start;
                         if (tableStart > 0)
                         {
-                            index = tableStart - 1;
+                            object index = tableStart - 1;
                             this.WorkPaperDocument.Range(ref index, ref index).Select();
                         }
                     }
