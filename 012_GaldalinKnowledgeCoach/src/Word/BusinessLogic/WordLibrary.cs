@@ -675,9 +675,8 @@ namespace Galdalin.KnowledgeCoach.Word.BusinessLogic
                     range.UnLockAllContentControls();
                     // The controls are unlocked beforehand because Delete fails on a locked
                     // control. Delete(true) keeps the contents and removes only the control.
-                    foreach (object contentControlObj in range.ContentControls.OfType<ContentControl>().ToArray())
+                    foreach (ContentControl contentControl in range.ContentControls.OfType<ContentControl>().ToArray())
                     {
-                        ContentControl contentControl = contentControlObj as ContentControl;
                         contentControl.Delete(true);
                     }
                 }
