@@ -11,7 +11,6 @@ namespace Galdalin.TrialBalance.BL.TBLink
 
         public GroupTBLink(IBinderEntity binder) : base(binder)
         {
-            _groupIndex = new TBLinkTarget();
         }
 
         /// <summary>

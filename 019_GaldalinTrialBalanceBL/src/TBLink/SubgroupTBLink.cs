@@ -14,16 +14,15 @@ namespace Galdalin.TrialBalance.BL.TBLink
         public SubgroupTBLink(IBinderEntity binder)
             : base(binder)
         {
-            _groupIndex = new TBLinkTarget();
-            _subgroupIndex = new TBLinkTarget();
         }
 
+        /// <summary>
+        /// The base copy constructor sets Target, which fills this instance's own new GroupIndex
+        /// and SubgroupIndex.
+        /// </summary>
         public SubgroupTBLink(SubgroupTBLink copy)
             : base(copy)
         {
-            _groupIndex = new TBLinkTarget();
-            _subgroupIndex = new TBLinkTarget();
-            Target = copy.Target;
         }
         #endregion
 
