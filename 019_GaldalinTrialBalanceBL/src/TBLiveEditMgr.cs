@@ -193,15 +193,11 @@ namespace Galdalin.TrialBalance.BL
             // share-read handle and the lock can never be cleared.
             if (isTbEditMode)
             {
-                if (_tbEditLockFileHandle != -1)
-                {
-                    kernel32.CloseHandle(_tbEditLockFileHandle);
-                    _tbEditLockFileHandle = -1;
-                }
+                CloseLockFileHandle(ref _tbEditLockFileHandle);
             }
             else
             {
-                CloseLockFileHandle();
+                CloseLockFileHandle(ref _lockFileHandle);
             }
             // CreateAlways truncates or creates the file; success means no other user holds it, so
             // it can be deleted.
@@ -333,14 +329,14 @@ namespace Galdalin.TrialBalance.BL
         }
 
         /// <summary>
-        /// Close lock file handle.
+        /// Close the given lock file handle and mark it as closed.
         /// </summary>
-        private void CloseLockFileHandle()
+        private void CloseLockFileHandle(ref int handle)
         {
-            if (_lockFileHandle != -1)
+            if (handle != -1)
             {
-                kernel32.CloseHandle(_lockFileHandle);
-                _lockFileHandle = -1;
+                kernel32.CloseHandle(handle);
+                handle = -1;
             }
         }
 
