@@ -71,7 +71,8 @@ namespace Galdalin.TrialBalance.BL.Models.WriteupJournal
                 return "1";
             if (_rightDecimal.IsMatch(previousReferenceNumberText))
             {
-                var oldRefNumText = _rightDecimal.Match(previousReferenceNumberText).Groups["refnum"].Value;
+                var refNumGroup = _rightDecimal.Match(previousReferenceNumberText).Groups["refnum"];
+                var oldRefNumText = refNumGroup.Value;
                 // Leading zeros are lost when parsing, so they are kept aside and put back: "007"
                 // parses to 7, becomes 8, and is rebuilt as "008".
                 var currentRefNumLeftZeros = LeftZeros(oldRefNumText);
@@ -86,7 +87,6 @@ namespace Galdalin.TrialBalance.BL.Models.WriteupJournal
                     refNumText = currentRefNumLeftZeros + refNumText;
                     // Replaces only the trailing occurrence of the number in the text: "7-7"
                     // becomes "7-8".
-                    var refNumGroup = _rightDecimal.Match(previousReferenceNumberText).Groups["refnum"];
                     previousReferenceNumberText = previousReferenceNumberText
                         .Remove(refNumGroup.Index, refNumGroup.Length).Insert(refNumGroup.Index, refNumText);
                 }
