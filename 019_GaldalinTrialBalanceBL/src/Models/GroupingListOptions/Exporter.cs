@@ -351,13 +351,6 @@ namespace Galdalin.TrialBalance.BL.Models.GroupingListOptions
                 var groupingListTaxEntityNumber = activeRow.GetTaxEntityNumber();
 
                 WriteExportDataToFile(sharePath, groupingListId, groupingListName, groupingListTaxEntityNumber);
-                // An existing file at the zip's destination in the template folder is deleted
-                // before the zip is created.
-                var exportedGroupListPath = _fileSystem.CombinePath(_tbSettings.GetAGtmplPath(), fileName);
-                if (File.Exists(exportedGroupListPath))
-                {
-                    File.Delete(exportedGroupListPath);
-                }                
 
                 ZipUpAllExportFiles(fileName, sharePath);
             }
@@ -418,6 +411,11 @@ namespace Galdalin.TrialBalance.BL.Models.GroupingListOptions
             // temporary folder.
             var agtmplPath = _tbSettings.GetAGtmplPath();
             var exportedGroupListPath = _fileSystem.CombinePath(agtmplPath, fileName);
+            // An existing file at the zip's destination is deleted before the zip is created.
+            if (File.Exists(exportedGroupListPath))
+            {
+                File.Delete(exportedGroupListPath);
+            }
             // The literal and the flags are passed to the zip provider as they stand.
             _zipProvider.Zip(files, exportedGroupListPath, "MELRILIX1", false, false, "");
         }
