@@ -362,20 +362,18 @@ namespace Galdalin.TrialBalance.BL.Tax
                 return;
             }
 
-            var list = new List<MELRILIXTaxDataModel>();
             var vendorTypeId = TranslateVendorIdToAoptxVendorId(groupingList);
             // The literal 1 is the AOPTX MELRILIX value. Only MELRILIX lists fetch and cache vendor
             // year data. Every other vendor caches nothing, and GetTaxModel returns null for them.
             if (1 == vendorTypeId) // Constants.AoptxVendorType.MELRILIX
             {
-                list = _aoptx.GetVendorTaxYearTable(groupingList.CreationYear).ToList();
-                _taxDataModels.Add(groupingList.CreationYear, list);
+                _taxDataModels.Add(groupingList.CreationYear, _aoptx.GetVendorTaxYearTable(groupingList.CreationYear).ToList());
             }
         }
 
         public virtual MELRILIXTaxDataModel GetTaxModel(GroupingListDataModel groupingList, GroupingDataModel grouping)
         {
-            if (1 != TranslateVendorIdToAoptxVendorId(groupingList)) return null; // Constants.AoptxVendorType.MELRILIX
+            if (TranslateVendorIdToAoptxVendorId(groupingList) != Constants.AoptxVendorType.MELRILIX) return null;
             var taxDataModels = _taxDataModels[groupingList.CreationYear];
             if (!taxDataModels.Any()) return null;
 
