@@ -48,7 +48,6 @@ namespace Galdalin.TorreZa.Model
 			{
 				try
 				{
-					bool isConstainLogonUser = false;
                     FileSystemAccessRule accessRule = null;
                     //Get file permission
                     System.IO.FileInfo fileInfo = new System.IO.FileInfo(m_Filepath);
@@ -64,8 +63,6 @@ namespace Galdalin.TorreZa.Model
 						//Check rule's identity against login user
 						if (currentIdentity.User.Value.Equals(rule.IdentityReference.Value))
 						{
-							isConstainLogonUser = true;
-
 							if (accessRule.AccessControlType == AccessControlType.Deny)
 							{
 
@@ -85,9 +82,6 @@ namespace Galdalin.TorreZa.Model
 								{
 									m_IsDenyWriteData = true;
 								}
-
-								////Continue with remaining rules
-								continue;
 							}
 							else if (accessRule.AccessControlType == AccessControlType.Allow)
 							{
@@ -108,9 +102,6 @@ namespace Galdalin.TorreZa.Model
 								{
 									m_IsAllowWriteData = true;
 								}
-
-								////Continue with remaining rules
-								continue;
 							}
 							else
 							{
@@ -123,71 +114,59 @@ namespace Galdalin.TorreZa.Model
 
 
 					//Compare permission rules also with login user's groups
+					for (int i = 0; i < currentIdentity.Groups.Count; i++)
 					{
-
-
-						for (int i = 0; i < currentIdentity.Groups.Count; i++)
+						for (int j = 0; j < rules.Count; j++)
 						{
-							for (int j = 0; j < rules.Count; j++)
+                            accessRule = (FileSystemAccessRule)rules[j];
+							if (currentIdentity.Groups[i].Equals(accessRule.IdentityReference))
 							{
-                                accessRule = (FileSystemAccessRule)rules[j];
-								if (currentIdentity.Groups[i].Equals(accessRule.IdentityReference))
+
+								if (AccessControlType.Deny.Equals(accessRule.AccessControlType))
 								{
 
-									if (AccessControlType.Deny.Equals(accessRule.AccessControlType))
+									if ((HasPermission(FileSystemRights.Read, accessRule)))
 									{
-
-										if ((HasPermission(FileSystemRights.Read, accessRule)))
-										{
-											m_IsDenyRead = true;
-										}
-										if ((HasPermission(FileSystemRights.ReadData, accessRule)))
-										{
-											m_IsDenyReadData = true;
-										}
-										if ((HasPermission(FileSystemRights.Write, accessRule)))
-										{
-											m_IsDenyWrite = true;
-										}
-										if ((HasPermission(FileSystemRights.WriteData, accessRule)))
-										{
-											m_IsDenyWriteData = true;
-										}
-
-
-										//Continue with remaining rules
-										continue;
+										m_IsDenyRead = true;
 									}
-									else if (AccessControlType.Allow.Equals(accessRule.AccessControlType))
+									if ((HasPermission(FileSystemRights.ReadData, accessRule)))
 									{
-										if ((HasPermission(FileSystemRights.Read, accessRule)))
-										{
-											m_IsAllowRead = true;
-										}
-										if ((HasPermission(FileSystemRights.ReadData, accessRule)))
-										{
-											m_IsAllowReadData = true;
-										}
-										if ((HasPermission(FileSystemRights.Write, accessRule)))
-										{
-											m_IsAllowWrite = true;
-										}
-										if ((HasPermission(FileSystemRights.WriteData, accessRule)))
-										{
-											m_IsAllowWriteData = true;
-										}
-
-										//Continue with remaining rules
-										continue;
+										m_IsDenyReadData = true;
 									}
-									else
+									if ((HasPermission(FileSystemRights.Write, accessRule)))
 									{
-										break;
+										m_IsDenyWrite = true;
 									}
+									if ((HasPermission(FileSystemRights.WriteData, accessRule)))
+									{
+										m_IsDenyWriteData = true;
+									}
+								}
+								else if (AccessControlType.Allow.Equals(accessRule.AccessControlType))
+								{
+									if ((HasPermission(FileSystemRights.Read, accessRule)))
+									{
+										m_IsAllowRead = true;
+									}
+									if ((HasPermission(FileSystemRights.ReadData, accessRule)))
+									{
+										m_IsAllowReadData = true;
+									}
+									if ((HasPermission(FileSystemRights.Write, accessRule)))
+									{
+										m_IsAllowWrite = true;
+									}
+									if ((HasPermission(FileSystemRights.WriteData, accessRule)))
+									{
+										m_IsAllowWriteData = true;
+									}
+								}
+								else
+								{
+									break;
 								}
 							}
 						}
-
 					}
 
 					GaldalinTrace.WriteLine("Access permission for folder " + m_Filepath);
