@@ -177,7 +177,6 @@ namespace Galdalin.TorreZa.StandAlone
 						if (ex is UnauthorizedAccessException)
 						{
 							MessageBox.Show(Galdalin.KT.Model.Helper.Resources.Resource.MSG_ClientInfo_NoWritePermission, "DalsaNix fx TorreZa", MessageBoxButtons.OK, MessageBoxIcon.Error);
-							return false;
 						}
 						return false;
 					}
