@@ -45,9 +45,9 @@ namespace GaldalinConfigUtil
             try
             {
                 var ipAddress = StringSpacesExtensions.RemoveSpaces(mskTextBoxIPAddress.Text);
-                // An empty mask still yields its literal dots, so trimming '.' is what detects a
-                // blank address ("..." becomes empty).
-                if ((textBoxPortNo.Text.Trim().Length == 0) || (ipAddress.Trim('.').Length == 0) || (textBoxNetServerName.Text.Trim().Length == 0) || !IsValidIPv4(ipAddress))
+                // An empty mask still yields its literal dots ("..."); IsValidIPv4 rejects that
+                // blank address along with any other malformed one.
+                if ((textBoxPortNo.Text.Trim().Length == 0) || (textBoxNetServerName.Text.Trim().Length == 0) || !IsValidIPv4(ipAddress))
                 {
                     var message = GaldalinConfigUtil.Properties.Resources.ProvideInfo_Text;
                     MessageBox.Show(this, message, GaldalinConfigUtil.Properties.Resources.Form1_Text, MessageBoxButtons.OK, MessageBoxIcon.Warning);
@@ -165,7 +165,7 @@ namespace GaldalinConfigUtil
             foreach (var part in parts)
             {
                 byte value;
-                if (part.Length == 0 || !byte.TryParse(part, out value))
+                if (!byte.TryParse(part, out value))
                 {
                     return false;
                 }
