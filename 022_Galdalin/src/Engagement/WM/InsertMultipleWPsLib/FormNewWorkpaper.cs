@@ -293,16 +293,7 @@ namespace Galdalin.Engagement.WM.InsertMultipleWPsLib
 			LoadSmallIcons();
 
 			// Load TreeView.
-			if (!LoadTreeFolders())
-			{
-				labelNoTemplates.Visible = true;
-				GetTabListFromDB();
-				return;
-			}
-			else
-			{
-				labelNoTemplates.Visible = false;			
-			}
+			labelNoTemplates.Visible = !LoadTreeFolders();
 			// The tab table is loaded whether or not the first category has templates.
 			GetTabListFromDB();
 		}
