@@ -17,6 +17,7 @@ using Galdalin.TorreZa.DataAccess;
 using Galdalin.Engagement.Common;
 using Galdalin.Engagement.Ex.Helper.Resources;
 using Galdalin.CommonLibrary;
+using Galdalin.CommonLibrary.OfficeInterop;
 using Galdalin.CommonLibrary.Tracing;
 
 namespace Galdalin.TorreZa.Ex
@@ -157,7 +158,7 @@ namespace Galdalin.TorreZa.Ex
           CompareKTWorkpaper objCompare = new CompareKTWorkpaper();
 
           // Declare the Word Objects and Variables.
-          Word.ApplicationClass objApp = null;
+          Word._Application objApp = null;
           Word.Document objDocument = null;
           object objPath = sWorkpaperFile;
           object objReadOnly = null;
@@ -212,19 +213,8 @@ namespace Galdalin.TorreZa.Ex
             }
             finally
             {
-              if (objApp != null)
-              {
-                try
-                {
-                  object saveChanges = A.WdSaveOptions.wdDoNotSaveChanges;
-                  objApp.Quit(ref saveChanges, ref objMissing, ref objMissing);
-                }
-                catch (System.Exception exQuit)
-                {
-                  GaldalinTrace.WriteException(exQuit);
-                }
-                objApp = null;
-              }
+              // Does nothing once the normal path has quit Word and cleared objApp.
+              WordLibrary.QuitWordInstance(ref objApp);
             }
 
             // Allow time for shutdown...
