@@ -334,7 +334,6 @@ namespace Galdalin.KnowledgeCoach.TitleControlLibrary
                                 cmbWorkpaper.Items.Add(wp);
                             }
                         }
-                        selectedWorkpaper = cmbWorkpaper.Items.Count > 0 ? selectedWorkpaper : null;
                         // new Guid throws a FormatException if WorkingWorkpaperInstanceID is not a
                         // GUID string. The exception is logged and rethrown.
                         m_OwnerWorkpaperDefinition = workpaperListInBinder.SearchBasedOnInstanceId(new Guid(m_InfoToRiskPane.WorkingWorkpaperInstanceID));
