@@ -217,16 +217,12 @@ namespace CommonLib
                         oldDT = File.GetLastWriteTime(sFileName);
                         var fileInfo = new FileInfo(sFileName);
                         bool bExcel = new[] { ".XLSX", ".XLSM", ".XLTX", ".XLTM" }.Contains(Path.GetExtension(sFileName).ToUpper());
-                        if (!fileInfo.IsReadOnly)
-                        {
-                            bResult = bExcel ? OLELinkCleanupExcelInternal(sFileName, sTargetPath, ref sError) : OLELinkCleanupInternal(sFileName, sTargetPath, ref sError);
-                        }
-                        else
+                        if (fileInfo.IsReadOnly)
                         {
                             File.SetAttributes(sFileName, FileAttributes.Normal);
                             bReadOnly = true;
-                            bResult = bExcel ? OLELinkCleanupExcelInternal(sFileName, sTargetPath, ref sError) : OLELinkCleanupInternal(sFileName, sTargetPath, ref sError);
                         }
+                        bResult = bExcel ? OLELinkCleanupExcelInternal(sFileName, sTargetPath, ref sError) : OLELinkCleanupInternal(sFileName, sTargetPath, ref sError);
                     }
                     catch (Exception ex)
                     {
