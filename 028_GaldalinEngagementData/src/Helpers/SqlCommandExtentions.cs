@@ -1,3 +1,4 @@
+using System;
 using System.Data.SqlClient;
 
 namespace Galdalin.Engagement.Data.Helpers
@@ -25,6 +26,15 @@ namespace Galdalin.Engagement.Data.Helpers
 
       command.Parameters.Add( parm );
       return parm;
+    }
+
+    /// <summary>
+    /// Turns a null into DBNull.Value so the column is written as SQL NULL. Non-null values,
+    /// including default dates, pass through unchanged.
+    /// </summary>
+    internal static object ToDb<T>( T value )
+    {
+      return value != null ? (object)value : DBNull.Value;
     }
   }
 }

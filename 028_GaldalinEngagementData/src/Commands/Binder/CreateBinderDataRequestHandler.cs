@@ -2,6 +2,7 @@ using System;
 using System.Data.SqlClient;
 using Galdalin.CommonLibrary.Infrastructure.Requests;
 using Galdalin.Engagement.Data.DataModels.WmAdmin;
+using Galdalin.Engagement.Data.Helpers;
 using Galdalin.Engagement.Data.Queries.WmAdmin;
 using Galdalin.Engagement.Infrastructure.Guids;
 
@@ -30,15 +31,6 @@ namespace Galdalin.Engagement.Data.Commands.Binder
             // A request of any other type becomes null here and fails when DataModel is read in
             // the typed overload.
             return Handle(request as CreateBinderDataRequest);
-        }
-
-        /// <summary>
-        /// Turns a null into DBNull.Value so the column is written as SQL NULL. Non-null values,
-        /// including default dates, pass through unchanged.
-        /// </summary>
-        private static object ToDb<T>(T value)
-        {
-            return value != null ? (object)value : DBNull.Value;
         }
 
         /// <summary>
@@ -117,7 +109,7 @@ VALUES(@bid, @lfrguid, @pybid, @clnt, @rfbndguid, @bndtemplateguid, @cfrid, @bnd
                             command.Parameters.AddWithValue("@finalizeversion", request.DataModel.finalizeversion);
                             // Only converteddate goes through ToDb. Every other value is passed
                             // exactly as the data model holds it.
-                            command.Parameters.AddWithValue("@converteddate", ToDb(request.DataModel.converteddate));
+                            command.Parameters.AddWithValue("@converteddate", SqlCommandExtentions.ToDb(request.DataModel.converteddate));
                             command.Parameters.AddWithValue("@lastchangeddateDestCFR", request.DataModel.lastchangeddateDestCFR);
                             command.Parameters.AddWithValue("@lastchangeddateNewCFR", request.DataModel.lastchangeddateNewCFR);
                             command.Parameters.AddWithValue("@dbflagex", request.DataModel.dbflagex);

@@ -2,6 +2,7 @@ using System;
 using System.Data.SqlClient;
 using Galdalin.CommonLibrary.Data.SqlClient;
 using Galdalin.CommonLibrary.Infrastructure.Requests;
+using Galdalin.Engagement.Data.Helpers;
 using Galdalin.Engagement.Data.Models;
 using Galdalin.Engagement.Infrastructure.Guids;
 
@@ -21,11 +22,6 @@ namespace Galdalin.Engagement.Data.Commands.Staff
         public CreateStaffDataRequestHandler(Func<ISqlDataContext> dataContextFactory)
         {
             _dataContextFactory = dataContextFactory;
-        }
-
-        private static object DbValue(object value)
-        {
-            return value ?? Convert.DBNull;
         }
 
         /// <inheritdoc />
@@ -99,31 +95,31 @@ VALUES(
                             comm.Parameters.AddWithValue("@staffguid", request.DataModel.staffguid);
                             comm.Parameters.AddWithValue("@stafftitleid", request.DataModel.stafftitleid);
                             comm.Parameters.AddWithValue("@departmentid", request.DataModel.departmentid);
-                            comm.Parameters.AddWithValue("@login", DbValue(request.DataModel.login));
-                            comm.Parameters.AddWithValue("@lastname", DbValue(request.DataModel.lastname));
-                            comm.Parameters.AddWithValue("@firstname", DbValue(request.DataModel.firstname));
-                            comm.Parameters.AddWithValue("@middlename", DbValue(request.DataModel.middlename));
-                            comm.Parameters.AddWithValue("@staffinitial", DbValue(request.DataModel.staffinitial));
-                            comm.Parameters.AddWithValue("@personaltitle", DbValue(request.DataModel.personaltitle));
-                            comm.Parameters.AddWithValue("@jobtitle", DbValue(request.DataModel.jobtitle));
-                            comm.Parameters.AddWithValue("@ssn", DbValue(request.DataModel.ssn));
-                            comm.Parameters.AddWithValue("@workemail", DbValue(request.DataModel.workemail));
-                            comm.Parameters.AddWithValue("@homeemail", DbValue(request.DataModel.homeemail));
+                            comm.Parameters.AddWithValue("@login", SqlCommandExtentions.ToDb(request.DataModel.login));
+                            comm.Parameters.AddWithValue("@lastname", SqlCommandExtentions.ToDb(request.DataModel.lastname));
+                            comm.Parameters.AddWithValue("@firstname", SqlCommandExtentions.ToDb(request.DataModel.firstname));
+                            comm.Parameters.AddWithValue("@middlename", SqlCommandExtentions.ToDb(request.DataModel.middlename));
+                            comm.Parameters.AddWithValue("@staffinitial", SqlCommandExtentions.ToDb(request.DataModel.staffinitial));
+                            comm.Parameters.AddWithValue("@personaltitle", SqlCommandExtentions.ToDb(request.DataModel.personaltitle));
+                            comm.Parameters.AddWithValue("@jobtitle", SqlCommandExtentions.ToDb(request.DataModel.jobtitle));
+                            comm.Parameters.AddWithValue("@ssn", SqlCommandExtentions.ToDb(request.DataModel.ssn));
+                            comm.Parameters.AddWithValue("@workemail", SqlCommandExtentions.ToDb(request.DataModel.workemail));
+                            comm.Parameters.AddWithValue("@homeemail", SqlCommandExtentions.ToDb(request.DataModel.homeemail));
                             comm.Parameters.AddWithValue("@active", request.DataModel.active);
                             comm.Parameters.AddWithValue("@builtin", request.DataModel.builtin);
-                            comm.Parameters.AddWithValue("@machinename", DbValue(request.DataModel.machinename));
+                            comm.Parameters.AddWithValue("@machinename", SqlCommandExtentions.ToDb(request.DataModel.machinename));
                             comm.Parameters.AddWithValue("@createdby", request.DataModel.createdby);
                             comm.Parameters.AddWithValue("@archive", request.DataModel.archive);
                             comm.Parameters.AddWithValue("@lastchangedby", request.DataModel.lastchangedby);
                             // Optional values are mapped to DBNull when null.
                             comm.Parameters.AddWithValue("@HomeCFRServer", request.DataModel.HomeCFRServer ?? Convert.DBNull);
-                            comm.Parameters.AddWithValue("@ARMLoginID", DbValue(request.DataModel.ARMLoginID));
-                            comm.Parameters.AddWithValue("@ARMPassword", DbValue(request.DataModel.ARMPassword));
-                            comm.Parameters.AddWithValue("@portalLoginID", DbValue(request.DataModel.PortalLoginID));
-                            comm.Parameters.AddWithValue("@portalPwd", DbValue(request.DataModel.PortalPassword));
-                            comm.Parameters.AddWithValue("@NextGenSSOLoginID", DbValue(request.DataModel.NextGenSSOLoginID));
-                            comm.Parameters.AddWithValue("@NextGenSSOPassword", DbValue(request.DataModel.NextGenSSOPassword));
-                            comm.Parameters.AddWithValue("@NextGenSSOAccountNo", DbValue(request.DataModel.NextGenSSOAccountNo));
+                            comm.Parameters.AddWithValue("@ARMLoginID", SqlCommandExtentions.ToDb(request.DataModel.ARMLoginID));
+                            comm.Parameters.AddWithValue("@ARMPassword", SqlCommandExtentions.ToDb(request.DataModel.ARMPassword));
+                            comm.Parameters.AddWithValue("@portalLoginID", SqlCommandExtentions.ToDb(request.DataModel.PortalLoginID));
+                            comm.Parameters.AddWithValue("@portalPwd", SqlCommandExtentions.ToDb(request.DataModel.PortalPassword));
+                            comm.Parameters.AddWithValue("@NextGenSSOLoginID", SqlCommandExtentions.ToDb(request.DataModel.NextGenSSOLoginID));
+                            comm.Parameters.AddWithValue("@NextGenSSOPassword", SqlCommandExtentions.ToDb(request.DataModel.NextGenSSOPassword));
+                            comm.Parameters.AddWithValue("@NextGenSSOAccountNo", SqlCommandExtentions.ToDb(request.DataModel.NextGenSSOAccountNo));
 
                             comm.ExecuteNonQuery();
 
@@ -239,9 +235,9 @@ VALUES(
 
                             comm.Parameters.AddWithValue("@StaffGuid", request.DataModel.staffguid);
                             comm.Parameters.AddWithValue("@lastname", request.DataModel.lastname);
-                            comm.Parameters.AddWithValue("@staffinitial", DbValue(request.DataModel.staffinitial));
+                            comm.Parameters.AddWithValue("@staffinitial", SqlCommandExtentions.ToDb(request.DataModel.staffinitial));
                             comm.Parameters.AddWithValue("@firstname", request.DataModel.firstname);
-                            comm.Parameters.AddWithValue("@middlename", DbValue(request.DataModel.middlename));
+                            comm.Parameters.AddWithValue("@middlename", SqlCommandExtentions.ToDb(request.DataModel.middlename));
                             // The history startdate uses the caller's createddate, while the Staff
                             // row uses the server's UTC time, so the two values can differ.
                             comm.Parameters.AddWithValue("@createddate", request.DataModel.createddate);
