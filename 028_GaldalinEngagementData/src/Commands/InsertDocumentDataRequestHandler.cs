@@ -50,6 +50,7 @@ namespace Galdalin.Engagement.Data.Commands
 
             //map documentdatamodel
 
+            DateTime? when = request.When == DateTime.MinValue ? (DateTime?)null : request.When;
             var dataModel = new DocDataModel
             {
                 LfrGuid = request.FileRoomId.Guid,
@@ -61,9 +62,9 @@ namespace Galdalin.Engagement.Data.Commands
                 rollforward = request.RollForward,
                 doctype = request.DocType,
                 createdby = request.StaffId.Guid,
-                dtcreated = request.When == DateTime.MinValue ? (DateTime?)null : request.When,
+                dtcreated = when,
                 modifiedby = request.StaffId.Guid,
-                dtmodified = request.When == DateTime.MinValue ? (DateTime?)null : request.When,
+                dtmodified = when,
                 ee_fileext = request.FileExtension,
                 locked = request.Locked,
                 freeze = request.IsFrozen,
