@@ -82,8 +82,9 @@ namespace Galdalin.Engagement.Data.Commands.KnowledgeCoach
                     cmd.Parameters.AddWithValue("@i_cWorkpaperDiagnosticsInfo_ChgFlg", request.WorkpaperDiagnosticsInfo_ChgFlg);
                     cmd.Parameters.AddWithValue("@i_sWorkpaperOtherInfo", request.KCWPOtherInfo);
                     cmd.Parameters.AddWithValue("@i_cWorkpaperOtherInfo_ChgFlg", request.KCWPOtherInfoChangeFlg);
-                    // This flag is sent as 'T' unless the request sets it to false.
-                    cmd.Parameters.AddWithValue("@i_cWorkpaperHasCERights", request.KCWPHasCERights == false ? 'F' : 'T');
+                    // This flag is sent as 'T' only when KCWPHasCERights is true; a request that
+                    // never sets it holds false and sends 'F'.
+                    cmd.Parameters.AddWithValue("@i_cWorkpaperHasCERights", request.KCWPHasCERights ? 'T' : 'F');
 
                     // No result or row count is read; any failure arrives as an exception from the
                     // call.
