@@ -253,10 +253,9 @@ namespace Galdalin.KnowledgeCoach.Services
 
             //check whether process id recorded in shared memory has been started because of another new binder coming,
             //when every binder needs start own service, need check ids which are saved in shared memory of process
-            string processIDInShareMemory = ClientServices.GetInfo(binderID);
-            // A recorded id skips the start only while that process still runs, as checked by
-            // IsServiceExists(string).
-            if (processIDInShareMemory != string.Empty && IsServiceExists(binderID))
+            // A recorded id skips the start only while that process still runs. IsServiceExists
+            // reads the id from shared memory and is false when none is recorded.
+            if (IsServiceExists(binderID))
             {
                 return;
             }
