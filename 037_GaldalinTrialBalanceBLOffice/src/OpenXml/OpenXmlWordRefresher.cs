@@ -50,7 +50,7 @@ namespace Galdalin.TrialBalance.BL.Office.OpenXml
                             object tbLinkValue = TbLinkEvaluator.Evaluate(tbLinks);
                             // Numeric results are formatted with the field's format switch; any
                             // other result is shown as plain text.
-                            if (tbLinkValue is decimal && !string.IsNullOrEmpty(format))
+                            if (tbLinkValue is decimal)
                             {
                                 value = WordRefresh.FormatTbLink((decimal)tbLinkValue, format);
                             }

@@ -142,7 +142,7 @@ namespace Galdalin.TrialBalance.BL.Office.Word
                 {
                     object value = TbLinkEvaluator.Evaluate(TBLinkFactory.CreateTBLinks(formula, commandContext.Binder));
 
-                    result = value is decimal && !string.IsNullOrEmpty(format) ? FormatTbLink((decimal)value, format) : value.ToString();
+                    result = value is decimal ? FormatTbLink((decimal)value, format) : value.ToString();
                 }
                 else
                 {
@@ -335,6 +335,9 @@ namespace Galdalin.TrialBalance.BL.Office.Word
 
         public static string FormatTbLink(decimal value, string format)
         {
+            // A field without a format switch shows the value's plain text.
+            if (string.IsNullOrEmpty(format)) return value.ToString();
+
             // The format text is expected as FORMAT([a],[b],...) with exactly six bracketed parts;
             // RemoveEmptyEntries means an empty part such as a blank reverse/absolute slot shifts
             // the later parts down and the indexing below no longer lines up, and fewer than six
