@@ -124,13 +124,10 @@ namespace Galdalin.TrialBalance.BL.Office.Word
 			{
 				bool isTickmarkOn = WordTickmarkToolbar.IsTickmarkOn();
 				CommandBar commandBarSafely = application.GetCommandBarSafely(TickmarkToolBarCaption);
-				if (commandBarSafely != null && commandBarSafely.Visible && !isTickmarkOn)
+				bool visible = commandBarSafely != null && commandBarSafely.Visible;
+				if (visible != isTickmarkOn)
 				{
-					WordTickmarkToolbar.SetTickmarkOn(true);
-				}
-				else if (isTickmarkOn && (commandBarSafely == null || !commandBarSafely.Visible))
-				{
-					WordTickmarkToolbar.SetTickmarkOn(false);
+					WordTickmarkToolbar.SetTickmarkOn(visible);
 				}
 			}
 			catch (Exception ex)
