@@ -384,13 +384,13 @@ namespace Galdalin.TrialBalance.BL.Office.JournalEntries
                     PeriodTypeIntId = journalEntry.PeriodTypeIntId,
                     PeriodIntNo = journalEntry.PeriodIntNo,
                     Note = journalEntry.Note,
-                    Lines = journalEntry.Lines.Select(l => new Tuple<IJournalEntryLineEntity, decimal?>(l, string.IsNullOrEmpty(l.Link) ? 0 : linkValues[l.Link]))
+                    Lines = journalEntry.Lines.Select(l => new Tuple<IJournalEntryLineEntity, decimal?>(l, string.IsNullOrEmpty(l.Link) ? null : linkValues[l.Link]))
                         .Select(l => new JournalEntryWithLinesUpdateRequest.JournalEntryLine()
                         {
                             Id = l.Item1.JournalEntryLineId,
                             AccountId = l.Item1.Account.AccountIntId,
-                            Credit = string.IsNullOrEmpty(l.Item1.Link) || l.Item2 == null ? l.Item1.Credit : l.Item2 < 0 ? 0 - l.Item2.Value : 0,
-                            Debit = string.IsNullOrEmpty(l.Item1.Link) || l.Item2 == null ? l.Item1.Debit : l.Item2 > 0 ? l.Item2.Value : 0,
+                            Credit = l.Item2 == null ? l.Item1.Credit : l.Item2 < 0 ? 0 - l.Item2.Value : 0,
+                            Debit = l.Item2 == null ? l.Item1.Debit : l.Item2 > 0 ? l.Item2.Value : 0,
                             M3Type = l.Item1.M3Type,
                             Link = l.Item1.Link
                         }).ToList()
