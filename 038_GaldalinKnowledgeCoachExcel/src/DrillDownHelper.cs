@@ -167,19 +167,12 @@ namespace Galdalin.KnowledgeCoach.Excel
                     Microsoft.Office.Interop.Word.Application application = null;
                     using (new ScopeTimer("GetActiveObject(\"Word.Application\")"))
                     {
-                        try
+                        // GetRunningWordApplication returns null when no Word instance is running,
+                        // and that null is what makes the next step create a new instance.
+                        application = GetRunningWordApplication();
+                        if (application != null)
                         {
-                            // GetActiveObject throws when no Word instance is running. The empty
-                            // catch leaves application null, and that null is what makes the next
-                            // step create a new instance.
-                            application = (Microsoft.Office.Interop.Word.Application)Marshal.GetActiveObject("Word.Application");
-                            if (application != null)
-                            {
-                                GaldalinTrace.WriteLine("Found existing Word.Application object");
-                            }
-                        }
-                        catch
-                        {
+                            GaldalinTrace.WriteLine("Found existing Word.Application object");
                         }
                     }
                     if (application == null)
@@ -197,6 +190,21 @@ namespace Galdalin.KnowledgeCoach.Excel
                 {
                     GaldalinTrace.WriteException(ex);
                 }
+                return null;
+            }
+        }
+
+        /// <summary>
+        /// Attaches to the running Word instance, or returns null when none is running.
+        /// </summary>
+        private Microsoft.Office.Interop.Word.Application GetRunningWordApplication()
+        {
+            try
+            {
+                return (Microsoft.Office.Interop.Word.Application)Marshal.GetActiveObject("Word.Application");
+            }
+            catch
+            {
                 return null;
             }
         }
@@ -252,12 +260,8 @@ namespace Galdalin.KnowledgeCoach.Excel
                 Microsoft.Office.Interop.Word.Document document = null;
                 // Uses the running Word instance only. When no Word is running, no workpaper can be
                 // open, so null is returned without starting Word.
-                Microsoft.Office.Interop.Word.Application wordApp;
-                try
-                {
-                    wordApp = (Microsoft.Office.Interop.Word.Application)Marshal.GetActiveObject("Word.Application");
-                }
-                catch
+                var wordApp = GetRunningWordApplication();
+                if (wordApp == null)
                 {
                     return null;
                 }
