@@ -468,25 +468,17 @@ namespace MELRILIX.BackupRestoreUtil
 
             PopulateGridViewData();
 
+            // The table is always bound, so with no rows the grid does not keep showing earlier
+            // rows. Columns are repopulated only when rows exist.
+            _gcValidationError.DataSource = _validationErrorDataTable;
             if (_hasValidationErrorRows)
             {
-                // Columns are repopulated only when rows exist. With no rows, the empty table is
-                // bound so the grid does not keep showing earlier rows.
-                _gcValidationError.DataSource = _validationErrorDataTable;
                 _gcValidationError.MainView.PopulateColumns();
             }
-            else
-            {
-                _gcValidationError.DataSource = _validationErrorDataTable;
-            }
+            GcAlternativeOptions.DataSource = _alternativeOptionDataTable;
             if (_hasAlternativeOptionRows)
             {
-                GcAlternativeOptions.DataSource = _alternativeOptionDataTable;
                 GcAlternativeOptions.MainView.PopulateColumns();
-            }
-            else
-            {
-                GcAlternativeOptions.DataSource = _alternativeOptionDataTable;
             }
 
             PbRestoreTempDatabase.Visible = false;
