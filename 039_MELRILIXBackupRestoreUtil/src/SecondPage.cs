@@ -54,6 +54,9 @@ namespace MELRILIX.BackupRestoreUtil
         private const int ERROR_BAD_DEVICE = 1200;
         private const int ERROR_NOT_CONNECTED = 2250;
 
+        // A database version such as "12.0.4100.1": exactly four dot-separated numbers.
+        private static readonly Regex DbVersionRegex = new Regex(@"^(\d+\.){3}(\d+)$", RegexOptions.IgnoreCase);
+
         [DllImport("mpr.dll", EntryPoint = "WNetGetConnection")]
         public static extern int WNetGetConnection(string strLocalName, StringBuilder strbldRemoteName, ref int intRemoteNameLength);
 
@@ -1239,7 +1242,7 @@ namespace MELRILIX.BackupRestoreUtil
                     // A binder set whose description holds no version, such as the full backup
                     // taken in a differential for a binder added after the last full, is not compared.
                     string binRowVersion = smoHeader.Rows[index][1].ToString();
-                    if (Regex.IsMatch(binRowVersion, @"^(\d+\.){3}(\d+)$") && Wizard.BinDBVersion != binRowVersion)
+                    if (DbVersionRegex.IsMatch(binRowVersion) && Wizard.BinDBVersion != binRowVersion)
                     {
                         MessageBox.Show(this, BackupRestoreWizard.resMgr.GetString("BIN_DB_VERSION_MISMATCH"),
                             BackupRestoreWizard.resMgr.GetString("APPLICATION_TITLE"), MessageBoxButtons.OK, MessageBoxIcon.Stop);
@@ -1406,13 +1409,12 @@ namespace MELRILIX.BackupRestoreUtil
         /// </summary>
         private string getDBVersionFromBak(DataTable backupset)
         {
-            Regex rx = new Regex(@"^(\d+\.){3}(\d+)$", RegexOptions.IgnoreCase);
             string sOutputVal = "";
             for (int index = 0; index < smoHeader.Rows.Count; index++)
             {
                 string temp = backupset.Rows[index][1].ToString();
 
-                MatchCollection matches = rx.Matches(temp);
+                MatchCollection matches = DbVersionRegex.Matches(temp);
                 if (matches.Count > 0)
                 {
                     sOutputVal = backupset.Rows[index][1].ToString();
