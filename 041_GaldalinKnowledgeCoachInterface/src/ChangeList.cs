@@ -94,7 +94,6 @@ namespace Galdalin.KnowledgeCoach.Interface
                                 }
                                 wpChangeLogForActivedWp.UpdatedRows.Add(row);
                             }
-                            continue;
                         }
                     }
                     // Deletion is recorded in the active list after the other workpaper's lists
