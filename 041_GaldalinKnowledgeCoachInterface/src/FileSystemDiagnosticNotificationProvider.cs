@@ -331,8 +331,6 @@ namespace Galdalin.KnowledgeCoach.Interface
                                     readData = reader.Value;
                                 }
                             }
-
-                            reader.Close();
                         }
                         break;
                     }

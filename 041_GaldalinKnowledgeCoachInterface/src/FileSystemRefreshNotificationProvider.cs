@@ -75,9 +75,6 @@ namespace Galdalin.KnowledgeCoach.Interface
                     // Clearing the flag rewrites the file, so the watcher has to stay off until
                     // this line has finished.
                     SetRefreshNodeInFile(e.FullPath, false);
-
-                    // An exception above skips this line; the finally block re-enables the watcher then.
-                    notifier.EnableRaisingEvents = true;
                 }
                 catch (Exception ex)
                 {
@@ -123,8 +120,6 @@ namespace Galdalin.KnowledgeCoach.Interface
                                     readData = reader.Value;
                                 }
                             }
-
-                            reader.Close();
                         }
                         break;
                     }
