@@ -91,14 +91,6 @@ namespace Galdalin.TickMarkModel
                         if (OnAddTickMark != null)
                             OnAddTickMark(_TickData);
                     }
-                    // The reader is closed here after every row has been read. When an exception
-                    // occurs the finally block closes it.
-                    if (_dbReader != null)
-                    {
-                        _dbReader.Close();
-                        _dbReader.Dispose();
-                        _dbReader = null;
-                    }
                 }
                 catch (Exception _Error)
                 {
@@ -106,6 +98,8 @@ namespace Galdalin.TickMarkModel
                 }
                 finally
                 {
+                    // The reader is closed here, both after every row has been read and when an
+                    // exception occurs.
                     if (_dbReader != null)
                     {
                         _dbReader.Close();
