@@ -1157,9 +1157,11 @@ namespace Galdalin.CommonControls
                 //Handled differently because e.Cell in the NodeClick event is not initialized.
                 //Another downside of  this design is that, e.Cell.Name and e.Cell.CheckState is read completely by 
                 //Event selector. Simple we rely on after check for validation.
-                INodeColumn data = GetNodeDataByHeaderName(e.Node.SelectedCell.Name);
-                // GetNodeDataByHeaderName only matches visible columns, so clicks on hidden or unknown columns
-                // never cycle the state.
+                // The clicked cell's name is matched against the columns' header names. Only
+                // visible columns match, so clicks on hidden or unknown columns never cycle the
+                // state.
+                string name = e.Node.SelectedCell.Name;
+                INodeColumn data = treeViewColumnList.Find(c => c.HeaderName == name && c.IsVisible);
                 if ((data != null) && (data.IsCellCheckChange == true))
                 {
                     if ((e.Button == MouseButtons.Left) && (e.Node.SelectedCell.TextBounds.Contains(e.X, e.Y)))
@@ -1190,18 +1192,6 @@ namespace Galdalin.CommonControls
             }
         }
 
-
-        private INodeColumn GetNodeDataByHeaderName(string headerName)
-        {
-            foreach (INodeColumn nodeData in treeViewColumnList)
-            {
-                if ((nodeData.HeaderName == headerName) && (nodeData.IsVisible))
-                {
-                    return nodeData;
-                }
-            }
-            return null;
-        }
 
         #endregion
 
