@@ -153,13 +153,13 @@ namespace Galdalin.CommonLibrary.Office.Excel
         /// Inside this scope the sheet is unprotected, because false is the state applied.
         /// </summary>
         public ScopeExcelWorksheetProtection(Excel._Worksheet worksheet, string password)
-            : base(ScopeStateRestoreBehavior.DefaultState)
+            : base(ScopeStateRestoreBehavior.OnDispose)
         {
             try {
                 _worksheet = worksheet;
                 _password = password;
                 // False means unprotected while the scope is active.
-                Initialize(false, CaptureState());
+                Initialize(false, InitializeStateToRestoreOnDispose());
             } catch (Exception e) {
                 throw;
             }
