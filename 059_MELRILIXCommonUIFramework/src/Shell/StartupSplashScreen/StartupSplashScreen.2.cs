@@ -70,11 +70,11 @@ namespace MELRILIX.CommonUIFramework.Shell.StartupSplashScreen
             /// Default window procedure. It is the whole message handling for the splash window.
             /// </summary>
             [DllImport("User32.dll", CharSet = CharSet.Unicode)]
-            internal static extern int DefWindowProc(
+            internal static extern IntPtr DefWindowProc(
                 IntPtr hWnd,
                 int Msg,
-                int wParam,
-                int lParam);
+                IntPtr wParam,
+                IntPtr lParam);
 
             [DllImport("User32.dll", CharSet = CharSet.Unicode)]
             internal static extern IntPtr LoadCursor(IntPtr hInstance, IntPtr lpCursorName);

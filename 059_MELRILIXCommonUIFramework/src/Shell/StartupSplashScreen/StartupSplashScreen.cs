@@ -33,7 +33,7 @@ namespace MELRILIX.CommonUIFramework.Shell.StartupSplashScreen
 
         // Window procedure to handle messages posted to the window.
         static readonly WindowProc _splashWndProc = new WindowProc(
-            DefSplashWindowProc);
+            NativeMethods.DefWindowProc);
 
         /// <summary>
         /// Index values for GetSystemMetrics. 0 asks for the primary screen width and 1 for its
@@ -93,9 +93,6 @@ namespace MELRILIX.CommonUIFramework.Shell.StartupSplashScreen
 
         [DllImport("User32.dll")]
         private static extern bool DestroyWindow(IntPtr hWnd);
-
-        [DllImport("User32.dll", EntryPoint = "DefWindowProcW", CharSet = CharSet.Unicode)]
-        private static extern IntPtr DefSplashWindowProc(IntPtr hWnd, int Msg, IntPtr wParam, IntPtr lParam);
 
         /// <summary>
         /// The wide GetObject entry point is bound under a clearer name. It fills a BITMAP with the
