@@ -34,7 +34,6 @@ namespace MELRILIX.CommonUIFramework.Controls
         private SelectionType initialSelectionType;
         XamDataGrid datagrid;
         GALDALINDataPresenter dataPresenter;
-        private bool IsDataPresenter;
         #endregion Fields
 
         #region Constructor
@@ -161,7 +160,6 @@ namespace MELRILIX.CommonUIFramework.Controls
             initialSelectionType = dataPresenter.FieldLayoutSettings.SelectionTypeRecord;
             dataPresenter.FieldLayoutSettings.SelectionTypeRecord = SelectionType.Single;
             dataPresenter.SelectedItems.Records.Clear();
-            IsDataPresenter = true;
         }
 
         /// <summary>
@@ -322,16 +320,13 @@ namespace MELRILIX.CommonUIFramework.Controls
         /// </summary>
         private void OnCloseWindow()
         {
-            if (!IsDataPresenter || dataPresenter != null)
+            if (datagrid != null)
             {
-                if (datagrid != null)
-                {
-                    datagrid.FieldLayoutSettings.SelectionTypeRecord = initialSelectionType;
-                }
-                else if (dataPresenter != null)
-                {
-                    dataPresenter.FieldLayoutSettings.SelectionTypeRecord = initialSelectionType;
-                }
+                datagrid.FieldLayoutSettings.SelectionTypeRecord = initialSelectionType;
+            }
+            else if (dataPresenter != null)
+            {
+                dataPresenter.FieldLayoutSettings.SelectionTypeRecord = initialSelectionType;
             }
         }
         
