@@ -518,11 +518,7 @@ namespace Galdalin.Ribbon.ExcelAddIn
                 if (EngagementKey != null)
                 {
                     brandId = EngagementKey.GetValue("BrandID", string.Empty).ToString();
-                    Microsoft.Win32.RegistryKey wmKey = EngagementKey.OpenSubKey("WM");
-                    if (wmKey != null)
-                    {
-                        locale = wmKey.GetValue("Locale", string.Empty).ToString();
-                    }
+                    locale = GetWmLocale();
                 }
                 if (brandId.Trim() == "1")
                 {

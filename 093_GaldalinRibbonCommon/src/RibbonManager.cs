@@ -2366,6 +2366,25 @@ namespace Galdalin.Ribbon.Common
 		}
 
 		/// <summary>
+		/// Locale value of the engagement key's WM subkey. Empty when there is no engagement key,
+		/// no WM subkey or no Locale value.
+		/// </summary>
+		/// <returns></returns>
+		protected string GetWmLocale()
+		{
+			RegistryKey engagementKey = EngagementKey;
+			if (engagementKey != null)
+			{
+				RegistryKey wmKey = engagementKey.OpenSubKey("WM");
+				if (wmKey != null)
+				{
+					return wmKey.GetValue("Locale", string.Empty).ToString();
+				}
+			}
+			return string.Empty;
+		}
+
+		/// <summary>
 		/// Checks the brand of the engagement installation
 		/// </summary>
 		/// <param name="pEngagementKey"></param>

@@ -117,11 +117,7 @@ namespace Galdalin.Ribbon.WordAddIn
                     if (EngagementKey != null)
                     {
                         brand = EngagementKey.GetValue("BrandID", string.Empty).ToString();
-                        Microsoft.Win32.RegistryKey wmKey = EngagementKey.OpenSubKey("WM");
-                        if (wmKey != null)
-                        {
-                            locale = wmKey.GetValue("Locale", string.Empty).ToString();
-                        }
+                        locale = GetWmLocale();
                     }
                     GaldalinTrace.WriteLine(brand + "  " + locale);
                     // Brand "1" takes precedence over locale. For example, brand "1" with locale
@@ -745,15 +741,7 @@ namespace Galdalin.Ribbon.WordAddIn
                     this.SetEnabled("KTCustomizationReviewPane", false);
                 }
 
-                string locale = string.Empty;
-                if (EngagementKey != null)
-                {
-                    Microsoft.Win32.RegistryKey wmKey = EngagementKey.OpenSubKey("WM");
-                    if (wmKey != null)
-                    {
-                        locale = wmKey.GetValue("Locale", string.Empty).ToString();
-                    }
-                }
+                string locale = GetWmLocale();
                 // Only the EN-AU locale loses the website button. Every other locale, including an
                 // empty one, keeps it enabled.
                 if(locale.Trim().ToUpper() == "EN-AU")
