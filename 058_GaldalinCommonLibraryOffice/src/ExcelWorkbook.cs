@@ -116,7 +116,7 @@ namespace Galdalin.CommonLibrary.Office
 				{
 					//Iterate the sheets explicitly. The built in Sheets.ContainsKey function will also return sheets that were previously removed. This has something
 					//to do with how excel handles stored sheets.
-					return workbook.Sheets.Cast<object>().Any(sheet => GetSheetName(sheet) != null && GetSheetName(sheet).Trim().ToUpper() == sheetName.Trim().ToUpper());
+					return workbook.Sheets.Cast<object>().Select(GetSheetName).Any(name => name != null && name.Trim().ToUpper() == sheetName.Trim().ToUpper());
 				}
 				return false;
 			}
