@@ -179,13 +179,13 @@ namespace Galdalin.CommonLibrary.Office.OpenXml
 		/// <returns></returns>
 		public static DocumentFormat.OpenXml.Spreadsheet.CalculationCell GetCalculationCell(this Cell cell)
 		{
-			var calculationChainPart = cell.GetWorkbookPart()?.CalculationChainPart;
+			var workbookPart = cell.GetWorkbookPart();
+			var calculationChainPart = workbookPart?.CalculationChainPart;
 			if (calculationChainPart == null || calculationChainPart.CalculationChain == null)
 				return null;
 
 			// Matches by reference text and by the sheet id of the chain entry; an entry without
 			// a sheet id belongs to the same sheet as the entry before it.
-			var workbookPart = cell.GetWorkbookPart();
 			var relationshipId = workbookPart.GetIdOfPart(cell.Ancestors<Worksheet>().First().WorksheetPart);
 			var sheet = workbookPart.Workbook.Sheets?.Elements<Sheet>()
 				.FirstOrDefault(s => s.Id != null && s.Id.Value == relationshipId);
