@@ -75,11 +75,7 @@ namespace MELRILIX.CommonUIFramework.Controls.DataGrid.Export
 
             // Save the file to disk.
             excelWorkbook.Save(FileName);
-            // Resetting the counter and starting a fresh sheet in the same format lets a second
-            // export start writing at the top row of an empty worksheet.
-            excelWorksheetCounter = 0;
-            excelWorkbook = new Workbook(excelWorkbook.CurrentFormat);
-            excelWorksheet = excelWorkbook.Worksheets.Add("XamDataGridWorkSheet1");
+            ResetForNextExport();
         }
 
         /// <summary>
@@ -94,6 +90,15 @@ namespace MELRILIX.CommonUIFramework.Controls.DataGrid.Export
 
             // Save the file to disk.
             excelWorkbook.Save(FileStreamLocation);
+            ResetForNextExport();
+        }
+
+        /// <summary>
+        /// Resetting the counter and starting a fresh sheet in the same format lets a second
+        /// export start writing at the top row of an empty worksheet.
+        /// </summary>
+        private void ResetForNextExport()
+        {
             excelWorksheetCounter = 0;
             excelWorkbook = new Workbook(excelWorkbook.CurrentFormat);
             excelWorksheet = excelWorkbook.Worksheets.Add("XamDataGridWorkSheet1");
@@ -179,7 +184,8 @@ namespace MELRILIX.CommonUIFramework.Controls.DataGrid.Export
                 // skipped so the sheet matches what is shown.
                 if ((!record.FieldLayout.Fields[x].IsExpandableResolved) && (record.FieldLayout.Fields[x].Visibility == Visibility.Visible))
                 {
-                    excelWorkSheetRow = FormatHeaderCells(excelWorkSheetRow, level, x, record);
+                    int column = IsActualPositionExist ? record.FieldLayout.Fields[x].ActualPosition.Column + level : x;
+                    excelWorkSheetRow = FormatHeaderCells(excelWorkSheetRow, column);
                     // Only when both flags are false are labels placed by field index with none
                     // left out; otherwise labels containing "guid" in any case are left out and
                     // the rest are placed the same way as the data cells.
@@ -190,7 +196,7 @@ namespace MELRILIX.CommonUIFramework.Controls.DataGrid.Export
                     else
                         if (record.FieldLayout.Fields[x].Label.ToString().ToUpperInvariant().Contains("guid".ToUpperInvariant()) == false)
                         {
-                            excelWorkSheetRow.Cells[IsActualPositionExist ? record.FieldLayout.Fields[x].ActualPosition.Column + level : x].Value = record.FieldLayout.Fields[x].Label.ToString();
+                            excelWorkSheetRow.Cells[column].Value = record.FieldLayout.Fields[x].Label.ToString();
                         }
                 }
             }
@@ -198,11 +204,10 @@ namespace MELRILIX.CommonUIFramework.Controls.DataGrid.Export
             return excelWorkSheetRow;
         }
 
-        private WorksheetRow FormatHeaderCells(WorksheetRow excelWorkSheetRow, int level, int i, Record record)
+        private WorksheetRow FormatHeaderCells(WorksheetRow excelWorkSheetRow, int column)
         {
-            // The same column offset used for the label is used for the shading, so the grey fill
-            // lands under the header text.
-            int column = IsActualPositionExist ? record.FieldLayout.Fields[i].ActualPosition.Column + level : i;
+            // The caller passes the column it uses for the label, so the grey fill lands under
+            // the header text.
             excelWorkSheetRow.Cells[column].CellFormat.FillPatternForegroundColor = System.Drawing.Color.LightGray;
             excelWorkSheetRow.Cells[column].CellFormat.FillPattern = FillPatternStyle.Solid;
             return excelWorkSheetRow;
