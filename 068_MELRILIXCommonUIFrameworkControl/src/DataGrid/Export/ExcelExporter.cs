@@ -198,51 +198,45 @@ namespace MELRILIX.CommonUIFramework.Controls.DataGrid.Export
             try
             {
                 XRTable tempTable = new XRTable();
+                tempTable.BorderWidth = 1;
+                tempTable.Borders = DevExpress.XtraPrinting.BorderSide.Right |
+                                    DevExpress.XtraPrinting.BorderSide.Left |
+                                    DevExpress.XtraPrinting.BorderSide.Bottom |
+                                    DevExpress.XtraPrinting.BorderSide.Top;
+
+                // One table row per record and one cell per field; rows may have different
+                // numbers of cells.
+                XRTableRow[] rows = new XRTableRow[records.Count];
+                for (int i = 0; i < records.Count; i++)
                 {
-                    tempTable.BorderWidth = 1;
-                    tempTable.Borders = DevExpress.XtraPrinting.BorderSide.Right |
-                                        DevExpress.XtraPrinting.BorderSide.Left |
-                                        DevExpress.XtraPrinting.BorderSide.Bottom |
-                                        DevExpress.XtraPrinting.BorderSide.Top;
-
-                    // One table row per record and one cell per field; rows may have different
-                    // numbers of cells.
-                    XRTableRow[] rows = new XRTableRow[records.Count];
-                    for (int i = 0; i < records.Count; i++)
+                    GALDALINRecord currentRecord = records[i];
+                    XRTableRow row = new XRTableRow();
+                    if (currentRecord.Style != null)
                     {
-                        GALDALINRecord currentRecord = records[i];
-                        XRTableRow row = new XRTableRow();
-                        {
-                            if (currentRecord.Style != null)
-                            {
-                                ApplyStyle(row, currentRecord);
-                            }
-
-                            XRTableCell[] cells = new XRTableCell[currentRecord.Fields.Count];
-                            for (int j = 0; j < currentRecord.Fields.Count; j++)
-                            {
-                                XRTableCell cell = new XRTableCell();
-                                {
-                                    GALDALINCell currentCell = currentRecord.Fields[j];
-                                    cell.Text = currentCell.Value;
-
-                                    if (currentCell.Style != null)
-                                    {
-                                        ApplyStyle(cell, currentCell);
-                                    }
-                                    cells[j] = cell;
-                                }
-                            }
-                            row.Cells.AddRange(cells);
-                            rows[i] = row;
-                        }
+                        ApplyStyle(row, currentRecord);
                     }
-                    tempTable.Rows.AddRange(rows);
-                    // Fixed table size of 900 by 100 with word wrap turned off.
-                    tempTable.Size = new Size(900, 100);
-                    tempTable.WordWrap = false;
-                    table = tempTable;
+
+                    XRTableCell[] cells = new XRTableCell[currentRecord.Fields.Count];
+                    for (int j = 0; j < currentRecord.Fields.Count; j++)
+                    {
+                        XRTableCell cell = new XRTableCell();
+                        GALDALINCell currentCell = currentRecord.Fields[j];
+                        cell.Text = currentCell.Value;
+
+                        if (currentCell.Style != null)
+                        {
+                            ApplyStyle(cell, currentCell);
+                        }
+                        cells[j] = cell;
+                    }
+                    row.Cells.AddRange(cells);
+                    rows[i] = row;
                 }
+                tempTable.Rows.AddRange(rows);
+                // Fixed table size of 900 by 100 with word wrap turned off.
+                tempTable.Size = new Size(900, 100);
+                tempTable.WordWrap = false;
+                table = tempTable;
             }
             catch
             {
