@@ -152,14 +152,7 @@ namespace MELRILIX.CommonUIFramework.Controls
         {
             var item = (MenuItem)sender;
             // The check state is toggled from the item's current IsChecked value.
-            if (item.IsChecked)
-            {
-                item.IsChecked = false;
-            }
-            else
-            {
-                item.IsChecked = true;
-            }
+            item.IsChecked = !item.IsChecked;
         }
 
         /// <summary>
