@@ -4,8 +4,6 @@ using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Reflection;
-using System.Runtime.Remoting.Messaging;
-using System.Runtime.Remoting.Proxies;
 using System.Threading;
 using DocumentFormat.OpenXml.Packaging;
 using DocumentFormat.OpenXml.Spreadsheet;
@@ -20,24 +18,6 @@ namespace Galdalin.TrialBalance.BL.Office.Tests
 {
     public class LinksAndFormulasTests
     {
-        // An entity or Excel object that answers its properties from a table and keeps what is set on it.
-        private class StandIn : RealProxy
-        {
-            public readonly Dictionary<string, object> Values = new Dictionary<string, object>();
-            public StandIn(Type type) : base(type) { }
-            public override IMessage Invoke(IMessage msg)
-            {
-                var call = (IMethodCallMessage)msg;
-                var returnType = ((MethodInfo)call.MethodBase).ReturnType;
-                object result = null;
-                if (call.MethodName.StartsWith("set_"))
-                    Values[call.MethodName.Substring(4)] = call.Args[0];
-                else if (!Values.TryGetValue(call.MethodName.Substring(4), out result) && returnType.IsValueType && returnType != typeof(void))
-                    result = Activator.CreateInstance(returnType);
-                return new ReturnMessage(result, null, 0, call.LogicalCallContext, call);
-            }
-        }
-
         private static T Of<T>(params object[] namesAndValues)
         {
             var standIn = new StandIn(typeof(T));
@@ -116,7 +96,8 @@ namespace Galdalin.TrialBalance.BL.Office.Tests
 
             NameDateLinkInsertActionExcel.InsertFormula((Microsoft.Office.Interop.Excel.Range)range.GetTransparentProxy(), "CYBDATE", "mmmm d, yyyy\"zzzz\"", -1);
 
-            Assert.Equal("=CONCATENATE(TEXT(CYBDATE(),\"mmmm d, yyyy\"),\" and \",TEXT(PYBDATE(1),\"yyyy\"))", range.Values["Formula"]);
+            Assert.Equal(new[] { "set_Formula(=CONCATENATE(TEXT(CYBDATE(),\"mmmm d, yyyy\"),\" and \",TEXT(PYBDATE(1),\"yyyy\")))" },
+                range.Calls.Where(c => c.StartsWith("set_Formula")));
         }
     }
 }
