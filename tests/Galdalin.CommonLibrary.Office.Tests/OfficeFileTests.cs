@@ -114,18 +114,18 @@ namespace Galdalin.CommonLibrary.Office.Tests
                 var wb = doc.AddWorkbookPart();
                 var sheets = new XL.Sheets();
                 wb.Workbook = new XL.Workbook(sheets);
+                XL.Cell second = null;
                 for (uint id = 1; id <= 2; id++)
                 {
                     var ws = wb.AddNewPart<WorksheetPart>();
-                    ws.Worksheet = new XL.Worksheet(new XL.SheetData(new XL.Row(new XL.Cell(new XL.CellFormula("1+1")) { CellReference = "A1" }) { RowIndex = 1 }));
+                    second = new XL.Cell(new XL.CellFormula("1+1")) { CellReference = "A1" };
+                    ws.Worksheet = new XL.Worksheet(new XL.SheetData(new XL.Row(second) { RowIndex = 1 }));
                     sheets.Append(new XL.Sheet { Id = wb.GetIdOfPart(ws), SheetId = id, Name = "S" + id });
                 }
                 wb.AddNewPart<CalculationChainPart>().CalculationChain = new XL.CalculationChain(
                     new XL.CalculationCell { CellReference = "A1", SheetId = 1 },
                     new XL.CalculationCell { CellReference = "A1", SheetId = 2 });
 
-                var second = wb.WorksheetParts.Select(p => p.Worksheet.Descendants<XL.Cell>().Single())
-                    .Single(c => wb.GetIdOfPart(c.Ancestors<XL.Worksheet>().First().WorksheetPart) == sheets.Elements<XL.Sheet>().Last().Id.Value);
                 Assert.Equal(string.Empty, second.GetValue());
                 second.SetFormula(null);
 
