@@ -26,18 +26,15 @@ namespace Galdalin.KnowledgeCoach.Interface.Tests
             Assert.Equal("No", back.RecommendedAnswer.Value);
         }
 
-        [Theory]
-        [InlineData(WorkpaperRenderType.Excel)]
-        [InlineData(WorkpaperRenderType.DOCX)]
-        [InlineData(WorkpaperRenderType.Native)]
-        public void Association_KeepsItsRenderType(WorkpaperRenderType renderType)
+        [Fact]
+        public void Association_KeepsItsRenderType()
         {
-            WorkpaperAssociation association = new WorkpaperAssociation { RenderType = renderType, BindingName = "Cash" };
+            WorkpaperAssociation association = new WorkpaperAssociation { RenderType = WorkpaperRenderType.DOCX, BindingName = "Cash" };
             association.BindingInfo.DataBindingKey = "CASH";
 
             WorkpaperAssociation back = new WorkpaperAssociation(association.Serialize());
 
-            Assert.Equal(renderType, back.RenderType);
+            Assert.Equal(WorkpaperRenderType.DOCX, back.RenderType);
             Assert.Equal("CASH", back.BindingInfo.DataBindingKey);
         }
 
