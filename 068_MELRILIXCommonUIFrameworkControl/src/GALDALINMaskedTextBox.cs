@@ -230,6 +230,11 @@ namespace MELRILIX.CommonUIFramework.Controls
             {
                 int nextCharPosition = SelectionStart;
                 MaskedTextProvider provider = MaskProvider;
+                if (provider == null)
+                {
+                    base.OnPreviewTextInput(e);
+                    return;
+                }
 
                 // At or past the end of the text no character is placed, but the event is still
                 // consumed.
@@ -280,6 +285,10 @@ namespace MELRILIX.CommonUIFramework.Controls
 
             MaskedTextProvider provider = MaskProvider;
             int nextCharPosition = SelectionStart;
+            if (provider == null)
+            {
+                return;
+            }
 
             switch (e.Key)
             {
@@ -308,7 +317,7 @@ namespace MELRILIX.CommonUIFramework.Controls
                 case Key.OemPeriod:
                 case Key.Subtract:
                     // Typing over a selection is handled here: the selection is cleared and the
-                    // key name is inserted.
+                    // typed character is then inserted by OnPreviewTextInput.
                     if (nextCharPosition < Text.Length)
                     {
                         int selectionEnd;
@@ -318,9 +327,6 @@ namespace MELRILIX.CommonUIFramework.Controls
                             selectionEnd = this.SelectionStart + this.SelectionLength - 1;
                             if (provider.RemoveAt(this.SelectionStart, selectionEnd))
                             {
-                                // Key.ToString gives the key name, for example "D5" or "NumPad5",
-                                // not the typed digit.
-                                provider.InsertAt(e.Key.ToString(), this.SelectionStart);
                                 RefreshText(provider, this.SelectionStart);
                             }
                         }
@@ -361,20 +367,20 @@ namespace MELRILIX.CommonUIFramework.Controls
                     e.Handled = true;
                     break;
                 case Key.Back:
-                    if (nextCharPosition > 0)
+                    if (nextCharPosition > 0 || this.SelectedText != string.Empty)
                     {
                         int selectionEnd;
                         if (this.SelectedText != string.Empty)
                         {
-                            selectionEnd = this.SelectionStart + this.SelectionLength - 1;
+                            nextCharPosition = this.SelectionStart + 1;
+                            selectionEnd = this.SelectionStart + this.SelectionLength;
                         }
                         else
                         {
                             selectionEnd = nextCharPosition;
                         }
 
-                        // Removes the character before the caret, or the selection shifted one to
-                        // the left.
+                        // Removes the character before the caret, or the selected range.
                         if (provider.RemoveAt(nextCharPosition - 1, selectionEnd - 1))
                         {
                             nextCharPosition--;
