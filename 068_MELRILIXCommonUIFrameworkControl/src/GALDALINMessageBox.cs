@@ -417,7 +417,8 @@ namespace MELRILIX.CommonUIFramework.Controls
                 Title = title,
                 message = message,
                 _showTwoButtonsOnly = showTwoButtonsOnly,
-                GALDALINMessageBoxImageType = messageBoxImage
+                GALDALINMessageBoxImageType = messageBoxImage,
+                Content = content
             };
 
             galdalinMessageBox.Show();
@@ -440,7 +441,8 @@ namespace MELRILIX.CommonUIFramework.Controls
             {
                 Title = title,
                 message = message,
-                _showTwoButtonsOnly = showTwoButtonsOnly
+                _showTwoButtonsOnly = showTwoButtonsOnly,
+                Content = content
             };
 
             galdalinMessageBox.Show();
@@ -604,7 +606,8 @@ namespace MELRILIX.CommonUIFramework.Controls
                 message = message,
                 _showTwoButtonsOnly = showTwoButtonsOnly,
                 GALDALINMessageBoxImageType = messageBoxImage,
-                Resources = resourceDictionary
+                Resources = resourceDictionary,
+                Content = content
             };
 
             galdalinMessageBox.Show();
@@ -1358,12 +1361,12 @@ namespace MELRILIX.CommonUIFramework.Controls
             else
             {
                 // Three-button Custom dialogs also come here. The mapping keys on
-                // _showCancelButton, which the custom Show overloads never set.
+                // _showCancelButton, or on the Custom type, which shows all three buttons here.
                 switch (_defaultButtonIndex)
                 {
                     // Switch between Yes == 1 || OK == 1
                     case 1:
-                        if (_showCancelButton == true)
+                        if (_showCancelButton == true || _messageBoxType == GALDALINMessageBoxType.Custom)
                         {
                             _FirstButton.Focus();
                         }
@@ -1377,7 +1380,7 @@ namespace MELRILIX.CommonUIFramework.Controls
 
                     // Switch between NO == 2 || DONT SAVE == 2 || DONT DELETE == 2
                     case 2:
-                        if (_showCancelButton == true)
+                        if (_showCancelButton == true || _messageBoxType == GALDALINMessageBoxType.Custom)
                         {
                             _SecondButton.Focus();
                         }
