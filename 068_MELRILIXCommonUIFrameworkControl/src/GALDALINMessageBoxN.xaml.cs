@@ -192,13 +192,14 @@ namespace MELRILIX.CommonUIFramework.Controls
 			galdalinMessageBox.isopend = true;
 			// Blocks until a button, Escape or a Close call ends the dialog. The result fields are
 			// set by then.
-			galdalinMessageBox.ShowDialog();
+			GALDALINMessageBoxN shownMessageBox = galdalinMessageBox;
+			shownMessageBox.ShowDialog();
 
 			//Activate while switching between the GALDALINMessageBox.
-			galdalinMessageBox.Activate();
+			shownMessageBox.Activate();
 			// The window itself is returned as the result holder, so its properties reflect the
 			// dialog that just closed.
-			return galdalinMessageBox;
+			return shownMessageBox;
 		}
 
 		/// <summary>
@@ -444,6 +445,7 @@ namespace MELRILIX.CommonUIFramework.Controls
 		/// <returns>Dialog result</returns>
 		public static IPFXMessageBoxResult Show(List<Inline> messageText)
 		{
+			GALDALINMessageBoxN shownMessageBox = null;
 			try
 			{
 				galdalinMessageBox.CheckHasInstance();
@@ -483,10 +485,11 @@ namespace MELRILIX.CommonUIFramework.Controls
 					}
 				}
 
-				galdalinMessageBox.ShowDialog();
+				shownMessageBox = galdalinMessageBox;
+				shownMessageBox.ShowDialog();
 
 				//Activate while switching between the MessageBox.
-				galdalinMessageBox.Activate();
+				shownMessageBox.Activate();
 			}
 			catch (Exception ex)
 			{
@@ -496,7 +499,7 @@ namespace MELRILIX.CommonUIFramework.Controls
 				throw;
 			}
 
-			return galdalinMessageBox;
+			return shownMessageBox;
 		}
 
 		/// <summary>
@@ -506,6 +509,7 @@ namespace MELRILIX.CommonUIFramework.Controls
 		/// <returns>Dialog result</returns>
 		public static IPFXMessageBoxResult ShowAnyways(List<Inline> messageText)
 		{
+			GALDALINMessageBoxN shownMessageBox = null;
 			try
 			{
 				// Unlike Show, this assigns no owner and attaches no Activated handlers, so the
@@ -519,10 +523,11 @@ namespace MELRILIX.CommonUIFramework.Controls
 				}
 
 				galdalinMessageBox.isopend = true;
-				galdalinMessageBox.ShowDialog();
+				shownMessageBox = galdalinMessageBox;
+				shownMessageBox.ShowDialog();
 
 				//Activate while switching between the MessageBox.
-				galdalinMessageBox.Activate();
+				shownMessageBox.Activate();
 			}
 			catch (Exception ex)
 			{
@@ -530,7 +535,7 @@ namespace MELRILIX.CommonUIFramework.Controls
 				throw;
 			}
 
-			return galdalinMessageBox;
+			return shownMessageBox;
 		}
 
 		/// <summary>
@@ -693,9 +698,11 @@ namespace MELRILIX.CommonUIFramework.Controls
 		/// <returns>GALDALINMessageBoxResult</returns>
 		public static IPFXMessageBoxResult ShowWithNewMessageBoxInstance(bool ParentWindow, List<Inline> messageText, string caption, GALDALINMessageBoxButtons messagebuttons, GALDALINMessageBoxImage messageImage, GALDALINMessageBoxDefaultButton defaultButton)
 		{
-			// Replaces the shared window before configuring it. The chained Show overloads then
-			// call CheckHasInstance on this new window.
+			// Replaces the shared window before configuring it, and claims it, so the
+			// CheckHasInstance calls of the chained Show overloads keep this new window.
 			galdalinMessageBox = new GALDALINMessageBoxN();
+			galdalinMessageBox.hasinstance = true;
+			_isFirstTime = false;
 			galdalinMessageBox._isDefaultButton = true;
 			galdalinMessageBox.DefaultButton = defaultButton;
 			return Show(ParentWindow, messageText, caption, messagebuttons, messageImage);
@@ -1828,10 +1835,10 @@ namespace MELRILIX.CommonUIFramework.Controls
 		/// <param name="urisourcepath">uri path for Icon.</param>
 		private void AddIcon(string urisourcepath)
 		{
-			Directory.SetCurrentDirectory((Path.GetDirectoryName(Assembly.GetExecutingAssembly().GetName().CodeBase) + @"\").Substring(6));
+			string assemblyDirectory = Path.GetDirectoryName(new Uri(Assembly.GetExecutingAssembly().GetName().CodeBase).LocalPath);
 			BitmapImage myBitmapImage = new BitmapImage();
 
-			UriBuilder fileUri = new UriBuilder(new Uri(Path.GetFullPath(urisourcepath)));
+			UriBuilder fileUri = new UriBuilder(new Uri(Path.GetFullPath(Path.Combine(assemblyDirectory, urisourcepath))));
 			myBitmapImage.BeginInit();
 			myBitmapImage.UriSource = fileUri.Uri;
 			try
@@ -1942,15 +1949,15 @@ namespace MELRILIX.CommonUIFramework.Controls
 			{
 				if (button.Equals(this.FirstButton))
 				{
-					galdalinMessageBox.customSelectedButton = GALDALINMessageBoxSelectedCustomButton.First;
+					this.customSelectedButton = GALDALINMessageBoxSelectedCustomButton.First;
 				}
 				else if (button.Equals(this.SecondButton))
 				{
-					galdalinMessageBox.customSelectedButton = GALDALINMessageBoxSelectedCustomButton.Second;
+					this.customSelectedButton = GALDALINMessageBoxSelectedCustomButton.Second;
 				}
 				else
 				{
-					galdalinMessageBox.customSelectedButton = GALDALINMessageBoxSelectedCustomButton.Third;
+					this.customSelectedButton = GALDALINMessageBoxSelectedCustomButton.Third;
 				}
 			}
 			else
@@ -1961,31 +1968,31 @@ namespace MELRILIX.CommonUIFramework.Controls
 					// by removing a single leading underscore.
 					if (button.Content.ToString() == CommonUIStrings.DontSaveAltD)
 					{
-						galdalinMessageBox.resultType = GALDALINMessageBoxResult.DontSave;
+						this.resultType = GALDALINMessageBoxResult.DontSave;
 					}
 					else if (button.Content.ToString() == CommonUIStrings.DontRemoveAltD)
 					{
-						galdalinMessageBox.resultType = GALDALINMessageBoxResult.DontRemove;
+						this.resultType = GALDALINMessageBoxResult.DontRemove;
 					}
 					else if (button.Content.ToString() == CommonUIStrings.DontDeleteAltD)
 					{
-						galdalinMessageBox.resultType = GALDALINMessageBoxResult.DontDelete;
+						this.resultType = GALDALINMessageBoxResult.DontDelete;
 					}
 					else if (button.Content.ToString() == CommonUIStrings.DontSkipAltD)
 					{
-						galdalinMessageBox.resultType = GALDALINMessageBoxResult.DontSkip;
+						this.resultType = GALDALINMessageBoxResult.DontSkip;
 					}
 					else if (button.Content.ToString() == CommonUIStrings._Open)
 					{
-						galdalinMessageBox.resultType = GALDALINMessageBoxResult.Open;
+						this.resultType = GALDALINMessageBoxResult.Open;
 					}
 					else if (button.Content.ToString() == "_Recover")
 					{
-						galdalinMessageBox.resultType = GALDALINMessageBoxResult.Recover;
+						this.resultType = GALDALINMessageBoxResult.Recover;
 					}
 					else if (button.Content.ToString() == CommonUIStrings.TryAgain)
 					{
-						galdalinMessageBox.resultType = GALDALINMessageBoxResult.TryAgain;
+						this.resultType = GALDALINMessageBoxResult.TryAgain;
 					}
 					else
 					{
@@ -2007,12 +2014,12 @@ namespace MELRILIX.CommonUIFramework.Controls
 							resultTypeString = content;
 						}
 
-						galdalinMessageBox.resultType = (GALDALINMessageBoxResult)Enum.Parse(typeof(GALDALINMessageBoxResult), resultTypeString, true);
+						this.resultType = (GALDALINMessageBoxResult)Enum.Parse(typeof(GALDALINMessageBoxResult), resultTypeString, true);
 					}
 
 					// Standard buttons report through resultType and clear the custom selection,
 					// so callers read only one of the two.
-					galdalinMessageBox.customSelectedButton = GALDALINMessageBoxSelectedCustomButton.None;
+					this.customSelectedButton = GALDALINMessageBoxSelectedCustomButton.None;
 				}
 				catch
 				{
@@ -2060,7 +2067,7 @@ namespace MELRILIX.CommonUIFramework.Controls
 			{
 				if (checkBox.IsChecked == true)
 				{
-					galdalinMessageBox.IsShowCheckBoxStatus = true;
+					this.IsShowCheckBoxStatus = true;
 				}
 			}
 		}
@@ -2078,7 +2085,7 @@ namespace MELRILIX.CommonUIFramework.Controls
 			{
 				if (checkBox.IsChecked == false)
 				{
-					galdalinMessageBox.IsShowCheckBoxStatus = false;
+					this.IsShowCheckBoxStatus = false;
 				}
 			}
 		}
@@ -2192,7 +2199,7 @@ namespace MELRILIX.CommonUIFramework.Controls
 			{
 				if (e.Key == Key.Escape)
 				{
-					galdalinMessageBox.resultType = GALDALINMessageBoxResult.None;
+					this.resultType = GALDALINMessageBoxResult.None;
 					e.Handled = true;
 					this.Close();
 				}
