@@ -24,18 +24,18 @@ namespace MELRILIX.CommonUIFramework.Controls
 
         bool isTextFieldReadOnly;
         /// <summary>
-        /// Reads and writes only the backing field, never the registered dependency property, so
-        /// the two stay in step only through the change callback.
+        /// Reads and writes the registered dependency property; the change callback keeps the
+        /// backing field in step.
         /// </summary>
         public bool IsTextFieldReadOnly
         {
             get
             {
-                return this.isTextFieldReadOnly;
+                return (bool)GetValue(IsTextFieldReadOnlyProperty);
             }
             set
             {
-                this.isTextFieldReadOnly = value;
+                SetValue(IsTextFieldReadOnlyProperty, value);
             }
         }
 
@@ -52,12 +52,11 @@ namespace MELRILIX.CommonUIFramework.Controls
             return value;
         }
         /// <summary>
-        /// Copies the new dependency property value into the plain field that the CLR property
-        /// reads.
+        /// Copies the new dependency property value into the plain backing field.
         /// </summary>
         protected virtual void OnIsTextFieldReadOnlyChanged(DependencyPropertyChangedEventArgs e)
         {
-            this.IsTextFieldReadOnly = (bool)e.NewValue;
+            this.isTextFieldReadOnly = (bool)e.NewValue;
         }
 
         #endregion
