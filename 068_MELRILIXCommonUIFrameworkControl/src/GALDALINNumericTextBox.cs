@@ -666,10 +666,10 @@ namespace MELRILIX.CommonUIFramework.Controls
 
         private void SetMaskToTextBox(string mask)
         {
-            // A non-null mask is applied only while Value is non-zero and DefaultValue is set.
+            // A non-null mask is applied while Value is non-zero or no DefaultValue is set.
             // Otherwise it is only remembered in previousMask. For example, with Value 0 and
             // DefaultValue "N/A", Mask is left untouched.
-            if (!Value.Equals(0) && !string.IsNullOrEmpty(DefaultValue))
+            if (!Value.Equals(0) || string.IsNullOrEmpty(DefaultValue))
             {
                 Mask = mask;
             }
