@@ -70,13 +70,13 @@ namespace MELRILIX.CommonUIFramework.Controls
                 // Apply the settings to the outlook bar.
                 this.Width = outlookCustomization.Width;
                 this.NavigationAreaMaxGroups = outlookCustomization.NavigationMaxGroups;
-                // For each live group, every saved entry is checked by name. Live groups with no
+                // For each saved entry, the live groups are checked by name. Live groups with no
                 // saved entry keep their place, and saved names with no live group are ignored.
-                for (int i = 0; i < this.Groups.Count; i++)
+                for (int j = 0; j < outlookCustomization.OutlookGroups.Count; j++)
                 {
-                    GALDALINOutlookBarGroup groupNew = this.Groups[i] as GALDALINOutlookBarGroup;
-                    for (int j = 0; j < outlookCustomization.OutlookGroups.Count; j++)
+                    for (int i = 0; i < this.Groups.Count; i++)
                     {
+                        GALDALINOutlookBarGroup groupNew = this.Groups[i] as GALDALINOutlookBarGroup;
                         //Sort the group based on the saved customizations
                         if (outlookCustomization.OutlookGroups[j].Name.Equals(groupNew.Name))
                         {
@@ -90,6 +90,7 @@ namespace MELRILIX.CommonUIFramework.Controls
                             {
                                 this.Groups.Move(i, j);
                             }
+                            break;
                         }
                     }
                 }
@@ -143,11 +144,11 @@ namespace MELRILIX.CommonUIFramework.Controls
                 // Apply the settings to the outlook bar.
                 this.Width = outlookCustomization.Width;
                 this.NavigationAreaMaxGroups = outlookCustomization.NavigationMaxGroups;
-                for (int i = 0; i < this.Groups.Count; i++)
+                for (int j = 0; j < outlookCustomization.OutlookGroups.Count; j++)
                 {
-                    GALDALINOutlookBarGroup groupNew = this.Groups[i] as GALDALINOutlookBarGroup;
-                    for (int j = 0; j < outlookCustomization.OutlookGroups.Count; j++)
+                    for (int i = 0; i < this.Groups.Count; i++)
                     {
+                        GALDALINOutlookBarGroup groupNew = this.Groups[i] as GALDALINOutlookBarGroup;
                         //Sort the group based on the saved customizations
                         if (outlookCustomization.OutlookGroups[j].Name.Equals(groupNew.Name))
                         {
@@ -157,6 +158,7 @@ namespace MELRILIX.CommonUIFramework.Controls
                             {
                                 this.Groups.Move(i, j);
                             }
+                            break;
                         }
                     }
                 }
