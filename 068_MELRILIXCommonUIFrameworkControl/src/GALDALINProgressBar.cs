@@ -50,9 +50,11 @@ namespace MELRILIX.CommonUIFramework.Controls
         #region Properties
 
         /// <summary>
-        /// Never registered in the static constructor, so this field stays null.
+        /// Identifies the GALDALINProgressBarType dependency property.
         /// </summary>
-        public static readonly DependencyProperty ProgressBarTypeProperty;
+        public static readonly DependencyProperty ProgressBarTypeProperty =
+            DependencyProperty.Register("GALDALINProgressBarType", typeof(GALDALINProgressBarTypes), typeof(GALDALINProgressBar),
+                new FrameworkPropertyMetadata(GALDALINProgressBarTypes.ModelDeterminate));
 
         public GALDALINProgressBarTypes GALDALINProgressBarType
         {
