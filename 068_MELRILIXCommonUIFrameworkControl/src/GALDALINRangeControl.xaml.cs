@@ -88,10 +88,15 @@ namespace MELRILIX.CommonUIFramework.Controls
 
             if (!string.IsNullOrEmpty(startvalue) && !string.IsNullOrEmpty(endvalue))
             {
-                // Convert.ToDecimal throws FormatException on text that is not a number, for
-                // example a keyword left over from a date range.
-                dialog.BeginningAmount = Convert.ToDecimal(startvalue);
-                dialog.EndAmount = Convert.ToDecimal(endvalue);
+                // Text that is not a number, for example a keyword left over from a date range,
+                // leaves the dialog with its defaults.
+                decimal beginningAmount;
+                decimal endAmount;
+                if (decimal.TryParse(startvalue, out beginningAmount) && decimal.TryParse(endvalue, out endAmount))
+                {
+                    dialog.BeginningAmount = beginningAmount;
+                    dialog.EndAmount = endAmount;
+                }
             }
 
             dialog.ShowDialog();
