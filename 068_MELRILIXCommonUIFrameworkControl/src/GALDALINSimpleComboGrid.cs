@@ -313,15 +313,14 @@ namespace MELRILIX.CommonUIFramework.Controls
         #region SelectedItemProp
         /// <summary>
         /// Reads the public property at the given position in reflection order, not a grid field.
-        /// An index past the end gives an empty string, and a null property value throws on
-        /// ToString.
+        /// An index past the end or a null property value gives an empty string.
         /// </summary>
         private string GetSelectedItemProperty(object item, int index)
         {
             PropertyInfo[] properties = item.GetType().GetProperties();
             if (index >= properties.Length) return string.Empty;
 
-            return properties[index].GetValue(item, null).ToString();
+            return Convert.ToString(properties[index].GetValue(item, null)) ?? string.Empty;
         }
         #endregion
 
@@ -496,9 +495,13 @@ namespace MELRILIX.CommonUIFramework.Controls
 
                     if (null == lp) return;
 
-                    // The active item is cast to KeyValuePair<string, string>, so this path works
-                    // only when the data source holds such pairs.
-                    tx.Text  = ((KeyValuePair<string, string>)lp.ActiveDataItem).Key;
+                    // A KeyValuePair<string, string> item shows its Key; any other item shows the
+                    // value of its display column.
+                    var activeItem = lp.ActiveDataItem;
+                    if (activeItem is KeyValuePair<string, string>)
+                        tx.Text = ((KeyValuePair<string, string>)activeItem).Key;
+                    else if (activeItem != null)
+                        tx.Text = GetSelectedItemProperty(activeItem, DisplayColumnIndex);
 
                     tx.Focus();
                 }
