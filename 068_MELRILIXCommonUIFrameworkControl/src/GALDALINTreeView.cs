@@ -236,6 +236,11 @@ namespace MELRILIX.CommonUIFramework.Controls
                 for (int count = 0; count < this.Items.Count; count++)
                 {
                     TreeViewItem rootitem = this.Items[count] as TreeViewItem;
+                    if (rootitem == null)
+                    {
+                        continue;
+                    }
+
                     datacollection.TreeViewDataColletion.Add(GetItemData(rootitem));
                 }
             }
@@ -257,6 +262,11 @@ namespace MELRILIX.CommonUIFramework.Controls
                 for (int count = 0; count < this.Items.Count; count++)
                 {
                     TreeViewItem rootitem = this.Items[count] as TreeViewItem;
+                    if (rootitem == null)
+                    {
+                        continue;
+                    }
+
                     datacollection.TreeViewDataColletion.Add(GetItemData(rootitem));
                 }
             }
@@ -281,6 +291,11 @@ namespace MELRILIX.CommonUIFramework.Controls
                 for (int count = 0; count < this.Items.Count; count++)
                 {
                     TreeViewItem rootItem = this.Items[count] as TreeViewItem;
+                    if (rootItem == null)
+                    {
+                        continue;
+                    }
+
                     GALDALINTreeViewData itemData = GetGALDALINTreeViewData(rootItem, datacollection);
                     if (itemData != null)
                     {
@@ -302,6 +317,11 @@ namespace MELRILIX.CommonUIFramework.Controls
                 for (int count = 0; count < this.Items.Count; count++)
                 {
                     TreeViewItem rootItem = this.Items[count] as TreeViewItem;
+                    if (rootItem == null)
+                    {
+                        continue;
+                    }
+
                     GALDALINTreeViewData itemData = GetGALDALINTreeViewData(rootItem, datacollecton);
                     if (itemData != null)
                     {
@@ -946,10 +966,10 @@ namespace MELRILIX.CommonUIFramework.Controls
                                     }
                                 }
 
-                                if (idx < parentItemIdx2)
+                                if (idx > parentItemIdx2 && idx < parentItemIdx1)
                                 {
                                     counter = 0;
-                                    for (int childIdx = counter; childIdx < parentItem.Items.Count; childIdx--)
+                                    for (int childIdx = counter; childIdx < parentItem.Items.Count; childIdx++)
                                     {
                                         AddSelectedItem(parentItem.Items[childIdx] as GALDALINTreeViewItem);
                                     }
@@ -1021,6 +1041,11 @@ namespace MELRILIX.CommonUIFramework.Controls
                 for (int count = 0; count < item.Items.Count; count++)
                 {
                     var childItem = item.Items[count] as TreeViewItem;
+                    if (childItem == null)
+                    {
+                        continue;
+                    }
+
                     // Each child is saved recursively, so the data mirrors the whole item tree.
                     GALDALINTreeViewData childItemData = GetItemData(childItem);
                     if (childItemData != null)
@@ -1094,6 +1119,11 @@ namespace MELRILIX.CommonUIFramework.Controls
                 for (int count = 0; count < item.Items.Count; count++)
                 {
                     var childItem = item.Items[count] as TreeViewItem;
+                    if (childItem == null)
+                    {
+                        continue;
+                    }
+
                     // Children without a matching entry keep their current state.
                     GALDALINTreeViewData childItemData = this.GetGALDALINTreeViewData(childItem, itemData.TreeViewDataList);
                     if (childItemData != null)
