@@ -49,6 +49,8 @@ namespace MELRILIX.CommonUIFramework.Controls
             {
                 (newItem.Header as DockPanel).Background = new LinearGradientBrush(Colors.AliceBlue, Colors.CornflowerBlue, 0);
             }
+
+            base.OnSelectedItemChanged(e);
         }
 
         /// <summary>
