@@ -211,16 +211,10 @@ namespace MELRILIX.CommonUIFramework.Controls
                 this.ContextMenu = _textBoxContextMenu;
                 _textBox.ContextMenu = _textBoxContextMenu;
 
-                if (string.IsNullOrEmpty(_textBox.SelectedText))
-                {
-                    _copyMenuItem.IsEnabled = false;
-                    _cutMenuItem.IsEnabled = false;
-                }
+                _copyMenuItem.IsEnabled = !string.IsNullOrEmpty(_textBox.SelectedText);
+                _cutMenuItem.IsEnabled = !string.IsNullOrEmpty(_textBox.SelectedText);
 
-                if (!Clipboard.ContainsText(TextDataFormat.Text))
-                {
-                    _pasteMenuItem.IsEnabled = false;
-                }
+                _pasteMenuItem.IsEnabled = Clipboard.ContainsText(TextDataFormat.Text);
             }
         }
         /// <summary>
@@ -269,15 +263,20 @@ namespace MELRILIX.CommonUIFramework.Controls
             //if the folder name already exists then the new folder name will have an incremental number at the end   
             string initialFolderName = CommonUIStrings.NewFolder;
 
-            // A single pass in item order: with "New Folder" and then "New Folder 1" present, the
-            // result is "New Folder 1 2".
-            foreach (GALDALINTreeViewImageItem item in this.Items)
+            // Passes repeat until no child holds the candidate name, so item order does not matter.
+            bool found = true;
+            while (found)
             {
-                if (item.Text.Equals(initialFolderName, StringComparison.OrdinalIgnoreCase) == true)
+                found = false;
+                foreach (GALDALINTreeViewImageItem item in this.Items)
                 {
-                    count++;
+                    if (item.Text.Equals(initialFolderName, StringComparison.OrdinalIgnoreCase) == true)
+                    {
+                        count++;
 
-                    initialFolderName +=  " " + count;
+                        initialFolderName = CommonUIStrings.NewFolder + " " + count;
+                        found = true;
+                    }
                 }
             }
 
@@ -455,7 +454,7 @@ namespace MELRILIX.CommonUIFramework.Controls
 
                 _textBox.TextChanged += _textBox_TextChanged;
 
-                _textBox.SelectionStart = positionCaretIndex - 1;
+                _textBox.SelectionStart = Math.Max(0, positionCaretIndex - 1);
 
                 e.Handled = true;
             }
@@ -474,7 +473,7 @@ namespace MELRILIX.CommonUIFramework.Controls
         private void OnRenamed()
         {
             // to rename item if the name already exist in that level then alert the user error message like windows explorer
-            foreach (GALDALINTreeViewImageItem item in (this.Parent as GALDALINTreeViewImageItem).Items)
+            foreach (GALDALINTreeViewImageItem item in (this.Parent as ItemsControl).Items)
             {
                 if (item != this && item.Text.Equals(_textBox.Text, StringComparison.OrdinalIgnoreCase))
                 {
