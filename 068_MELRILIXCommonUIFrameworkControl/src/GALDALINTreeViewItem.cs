@@ -331,6 +331,8 @@ namespace MELRILIX.CommonUIFramework.Controls
 			GALDALINTreeViewItem item = (GALDALINTreeViewItem)d;
 			//apply the template to get the image control
 			item.ApplyTemplate();
+			if (item._image == null)
+				return;
 			if (!string.IsNullOrEmpty(e.NewValue as string))
 			{
 				BitmapImage b = new BitmapImage();
@@ -339,6 +341,7 @@ namespace MELRILIX.CommonUIFramework.Controls
 				// not accepted here.
 				b.UriSource = new Uri(e.NewValue.ToString(), UriKind.Relative);
 				item._image.Width = 16;
+				item._image.ClearValue(FrameworkElement.HeightProperty);
 				item._image.Source = b;
 				// DecodePixelWidth is set between BeginInit and EndInit, so the image is decoded
 				// at 16 pixels wide no matter how large the source file is.
@@ -362,10 +365,14 @@ namespace MELRILIX.CommonUIFramework.Controls
 		{
 			GALDALINTreeViewItem item = (GALDALINTreeViewItem)d;
 			item.ApplyTemplate();
+			if (item._image == null)
+				return;
 			// Setting null or a value that is not an ImageSource hides the image by giving it zero
 			// size; the old Source stays assigned.
 			if (e.NewValue is ImageSource)
 			{
+				item._image.ClearValue(FrameworkElement.WidthProperty);
+				item._image.ClearValue(FrameworkElement.HeightProperty);
 				item._image.Source = e.NewValue as ImageSource;
 			}
 			else
@@ -385,7 +392,8 @@ namespace MELRILIX.CommonUIFramework.Controls
 			item.ApplyTemplate();
 			// Convert.ToInt16 throws OverflowException for values above 32767, so MaxLength must
 			// stay within the Int16 range.
-			item._textBox.MaxLength = Convert.ToInt16(e.NewValue);
+			if (item._textBox != null)
+				item._textBox.MaxLength = Convert.ToInt16(e.NewValue);
 		}
 		/// <summary>
 		/// Handles the OnRenameItemCommand event.
@@ -432,7 +440,10 @@ namespace MELRILIX.CommonUIFramework.Controls
 		{
 			GALDALINTreeViewItem item = sender as GALDALINTreeViewItem;
 			if (item != null)
+			{
+				_newItemValue = (e.Parameter as string) ?? System.String.Empty;
 				item.OnNewItem();
+			}
 		}
 		/// <summary>
 		/// Defines when the NewCommand should be executed.
@@ -446,9 +457,8 @@ namespace MELRILIX.CommonUIFramework.Controls
 				GALDALINTreeViewItem item = sender as GALDALINTreeViewItem;
 				GALDALINTreeView tree = item.GetTreeViewFormItem(item);
 
-				// A string command parameter is kept in a static field, so the name chosen by the
-				// last CanExecute query is shared by all items and is used by the next New command
-				// on any item.
+				// A string command parameter is kept in a static field by the last CanExecute query;
+				// OnNewItemCommand replaces it with the executing command's own parameter.
 				if (e.Parameter is string)
 				{
 					_newItemValue = e.Parameter as string;
@@ -646,6 +656,13 @@ namespace MELRILIX.CommonUIFramework.Controls
 			_grid = this.GetTemplateChild("grd") as Grid;
 			_expanderbutton = this.GetTemplateChild("Expander") as ToggleButton;
 			_imagebutton = this.GetTemplateChild("imgError1") as GALDALINImageButton;
+			if (_image != null)
+			{
+				if (!string.IsNullOrEmpty(ImageSource))
+					OnImageSourceChanged(this, new DependencyPropertyChangedEventArgs(ImageSourceProperty, null, ImageSource));
+				if (BitmapImageSource != null)
+					OnBitmapImageSourceChanged(this, new DependencyPropertyChangedEventArgs(BitmapImageSourceProperty, null, BitmapImageSource));
+			}
 
 			if (_textBox != null)
 			{
