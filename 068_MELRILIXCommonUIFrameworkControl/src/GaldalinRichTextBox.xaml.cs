@@ -132,6 +132,7 @@ namespace MELRILIX.CommonUIFramework.Controls
                 e.Handled = true;
                 return;
             }
+            e.CanExecute = true;
         }
         /// <summary>
         /// Method that executes on the Paste Command.  Checks if the pasteAll flag is true.  If so, the Clipboard is pasted directly.  If not, the Clipboard text property is extracted and pasted to this instance of the object.  
@@ -186,7 +187,7 @@ namespace MELRILIX.CommonUIFramework.Controls
                         // The overflow is cut from the end of the selected text. For example, with
                         // maxLength 10 and a length of 13, 3 characters are removed from that
                         // text.
-                        Selection.Text = Selection.Text.Substring(0, Selection.Text.Length - (contentlength - maxLength));
+                        Selection.Text = Selection.Text.Substring(0, Math.Max(0, Selection.Text.Length - (contentlength - maxLength)));
                     }
                     else
                     {
