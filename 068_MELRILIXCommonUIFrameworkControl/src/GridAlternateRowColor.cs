@@ -335,10 +335,12 @@ namespace MELRILIX.CommonUIFramework.Controls
             {
                 XamDataGrid grid = d as XamDataGrid;
 
-                // This style is based on the current cell area style, so the alternate colour from
-                // the RowColor handlers is inherited. The alternate setter below reapplies it
-                // explicitly.
-                Style recordCellAreaStyle = new Style(typeof(DataRecordCellArea), grid.FieldLayoutSettings.DataRecordCellAreaStyle);
+                // When the dark look is on, this style is based on the current cell area style, so
+                // the alternate colour from the RowColor handlers is inherited. The alternate
+                // setter below reapplies it explicitly.
+                Style recordCellAreaStyle = (bool)e.NewValue
+                    ? new Style(typeof(DataRecordCellArea), grid.FieldLayoutSettings.DataRecordCellAreaStyle)
+                    : new Style(typeof(DataRecordCellArea));
 
                 var setterAlternate = new Setter(DataRecordCellArea.BackgroundAlternateProperty, GetAlternateGridRowColor(d));
 
@@ -366,8 +368,11 @@ namespace MELRILIX.CommonUIFramework.Controls
                 linearGradient = new Setter(DataRecordCellArea.BackgroundSelectedProperty, gradientBrush);
 
                 recordCellAreaStyle.Setters.Add(setterAlternate);
-                recordCellAreaStyle.Setters.Add(linearGradient);
-                recordCellAreaStyle.Setters.Add(setter);
+                if ((bool)e.NewValue)
+                {
+                    recordCellAreaStyle.Setters.Add(linearGradient);
+                    recordCellAreaStyle.Setters.Add(setter);
+                }
 
                 // Setting the style to null and then reassigning it makes the grid apply the new
                 // style even if it compares equal.
