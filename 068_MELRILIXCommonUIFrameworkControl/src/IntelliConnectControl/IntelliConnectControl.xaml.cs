@@ -238,15 +238,19 @@ namespace MELRILIX.CommonUIFramework.Controls.IntelliConnectControl
             Window w = Window.GetWindow(intelliConnectSearchTextBox);
             if (w != null)
             {
-                // A new LocationChanged handler is added on every size change, so the handlers
-                // pile up. Nudging the offset by one and back makes the popup reposition when the
+                // The LocationChanged handler is removed before it is added, so only one is
+                // attached. Nudging the offset by one and back makes the popup reposition when the
                 // window moves.
-                w.LocationChanged += (objSender, args) => {
-                                          var horizontalOffset = popup.HorizontalOffset;
-                                          popup.HorizontalOffset = horizontalOffset + 1;
-                                          popup.HorizontalOffset = horizontalOffset;
-                                      };
+                w.LocationChanged -= Window_LocationChanged;
+                w.LocationChanged += Window_LocationChanged;
             }
+        }
+
+        private void Window_LocationChanged(object sender, EventArgs e)
+        {
+            var horizontalOffset = popup.HorizontalOffset;
+            popup.HorizontalOffset = horizontalOffset + 1;
+            popup.HorizontalOffset = horizontalOffset;
         }
 
         ///<summary>
@@ -269,9 +273,9 @@ namespace MELRILIX.CommonUIFramework.Controls.IntelliConnectControl
                 }
 
                 Uri targetSite;
-                // RelativeOrAbsolute accepts an empty string, but reading Scheme on a relative Uri
-                // throws, and this path can be reached for any culture that is not en-CA or en-US.
-                if (Uri.TryCreate(url,UriKind.RelativeOrAbsolute,out targetSite))
+                // Only an absolute URL is accepted, so an empty URL for a culture that is not
+                // en-CA or en-US opens nothing.
+                if (Uri.TryCreate(url,UriKind.Absolute,out targetSite))
                 {
                     if (targetSite.Scheme.Equals(Uri.UriSchemeHttp) || targetSite.Scheme.Equals(Uri.UriSchemeHttps))
                     {
