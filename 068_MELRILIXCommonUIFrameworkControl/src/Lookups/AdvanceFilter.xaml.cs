@@ -356,8 +356,11 @@ namespace MELRILIX.CommonUIFramework.Controls.Lookups
 
                     // The operator list depends on the data type chosen for the row, which
                     // FieldName_SelectionChanged stores in the hidden DataType cell.
-                    cb.ItemsSource = DataManipulation.GetComparisonOperatorsForAdvanceFilter(
-                        ((DataRecord)this.AdvanceCriteriaGrid.ActiveRecord).Cells["DataType"].Value as Type);
+                    if (this.AdvanceCriteriaGrid.ActiveRecord != null)
+                    {
+                        cb.ItemsSource = DataManipulation.GetComparisonOperatorsForAdvanceFilter(
+                            ((DataRecord)this.AdvanceCriteriaGrid.ActiveRecord).Cells["DataType"].Value as Type);
+                    }
 
                     if (this.AdvanceCriteriaGrid.ActiveRecord != null)
                     {
