@@ -52,7 +52,7 @@ namespace MELRILIX.CommonUIFramework.Controls.Lookups
                                     string fieldValue, string closeParenthesis, LogicalOperators logicalOperator, Type dataType,string groupName):
             this(openParenthesis, fieldName, comparisonOperator, fieldValue, closeParenthesis, logicalOperator, dataType)
         {
-            this.groupName = GroupName;
+            this.GroupName = groupName;
         }
         #endregion
 
