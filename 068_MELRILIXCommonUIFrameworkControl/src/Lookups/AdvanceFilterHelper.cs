@@ -344,9 +344,10 @@ namespace MELRILIX.CommonUIFramework.Controls.Lookups
                         // A lone "$" is written back into the cell as "$0" and read as zero.
                         if (rec.Cells["FieldValue"].Value.ToString() == "$")
                             rec.Cells["FieldValue"].Value = "$0";
-                        if (rec.Cells["FieldValue"].Value.ToString() != "$")
-                            Money = Decimal.Parse(rec.Cells["FieldValue"].Value.ToString(), System.Globalization.NumberStyles.AllowCurrencySymbol | System.Globalization.NumberStyles.AllowDecimalPoint | System.Globalization.NumberStyles.AllowThousands);
-                        fieldValue = Money.ToString();
+                        if (rec.Cells["FieldValue"].Value.ToString() != "$" && !Decimal.TryParse(rec.Cells["FieldValue"].Value.ToString(), System.Globalization.NumberStyles.AllowCurrencySymbol | System.Globalization.NumberStyles.AllowDecimalPoint | System.Globalization.NumberStyles.AllowThousands | System.Globalization.NumberStyles.AllowLeadingSign, CultureInfo.CurrentCulture, out Money))
+                            fieldValue = rec.Cells["FieldValue"].Value.ToString();
+                        else
+                            fieldValue = Money.ToString();
                     }
                     break;
                 case "DATETIME":
@@ -380,8 +381,8 @@ namespace MELRILIX.CommonUIFramework.Controls.Lookups
                         {
                             // Parsed and formatted with the current culture, so the stored text
                             // depends on the user's locale.
-                            datetimeValue = Convert.ToDateTime(datetime);
-                            datetime = datetimeValue.ToString(Thread.CurrentThread.CurrentCulture);
+                            if (DateTime.TryParse(datetime, CultureInfo.CurrentCulture, DateTimeStyles.None, out datetimeValue))
+                                datetime = datetimeValue.ToString(Thread.CurrentThread.CurrentCulture);
                         }
                         fieldValue = datetime;
                     }
