@@ -355,7 +355,7 @@ namespace MELRILIX.CommonUIFramework.Controls.Lookups
                 this.AddDefaultRow();
 
                 #region UI Keywords
-                List<string> dateKeywords = this.GetPopupValueByReference(1, "DateKeywords");
+                List<string> dateKeywords = this.GetPopupValueByReference != null ? this.GetPopupValueByReference(1, "DateKeywords") : null;
                 if(dateKeywords != null)
                 {
                     foreach (string dataItemKeyword in dateKeywords)
@@ -573,7 +573,10 @@ namespace MELRILIX.CommonUIFramework.Controls.Lookups
                 {
                     ComboBox c = sender as ComboBox;
 
-                    c.ItemsSource = DataManipulation.GetComparisonOperators(((DataRecord)this.AdvanceCriteriaGrid.ActiveRecord).Cells["DataType"].Value as Type);
+                    if (null != this.AdvanceCriteriaGrid.ActiveRecord)
+                    {
+                        c.ItemsSource = DataManipulation.GetComparisonOperators(((DataRecord)this.AdvanceCriteriaGrid.ActiveRecord).Cells["DataType"].Value as Type);
+                    }
                     
                     //// To diable the combobox in the default row
                     if (null != this.AdvanceCriteriaGrid.ActiveRecord)
