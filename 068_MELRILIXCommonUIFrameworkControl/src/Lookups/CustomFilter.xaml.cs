@@ -368,9 +368,10 @@ namespace MELRILIX.CommonUIFramework.Controls.Lookups
             }
             else
             {
-                // A value error is raised only when the text is empty and empty text also fails
-                // the type check. Non-empty text has already passed the check while typing.
-                if (cboFirstCriteriaValue.Text == string.Empty && !DataManipulation.CheckValueForDataType(cboFirstCriteriaValue.Text, m_FieldDataType, false))
+                // A value error is raised only when the value box is enabled, the text is empty
+                // and empty text also fails the type check. Non-empty text has already passed the
+                // check while typing.
+                if (cboFirstCriteriaValue.IsEnabled && cboFirstCriteriaValue.Text == string.Empty && !DataManipulation.CheckValueForDataType(cboFirstCriteriaValue.Text, m_FieldDataType, false))
                 {
                     ValidationHelper.SetHasError(cboFirstCriteriaValue, true);
                     ValidationHelper.SetValidationErrorMessage(cboFirstCriteriaValue, CommonMessages.GaldalinCustom230);
@@ -381,7 +382,7 @@ namespace MELRILIX.CommonUIFramework.Controls.Lookups
             // it.
             if (cboSecondCriteriaOperator.SelectedIndex > 0)
             {
-                if (cboSecondCriteriaValue.Text == string.Empty && !DataManipulation.CheckValueForDataType(cboSecondCriteriaValue.Text, m_FieldDataType, false))
+                if (cboSecondCriteriaValue.IsEnabled && cboSecondCriteriaValue.Text == string.Empty && !DataManipulation.CheckValueForDataType(cboSecondCriteriaValue.Text, m_FieldDataType, false))
                 {
                     ValidationHelper.SetHasError(cboSecondCriteriaValue, true);
                     ValidationHelper.SetValidationErrorMessage(cboSecondCriteriaValue, CommonMessages.GaldalinCustom230);
