@@ -274,8 +274,8 @@ namespace MELRILIX.CommonUIFramework.Controls.Lookups
                     if (additionalFilter.Count >= 2)
                     {
                         // A "between" needs two criteria rows. The first between row stores the
-                        // field, operator marker and lower value. The row at index 1 supplies the
-                        // upper value through CreateFilterConditionForBetween.
+                        // field, operator marker and lower value. The row right after it supplies
+                        // the upper value through CreateFilterConditionForBetween.
                         if (filter.ComparisonOperatorString.ToUpperInvariant().Equals("between".ToUpperInvariant()) || fieldName1.Equals("between"))
                         {
                             if (valueBeginIndex == -1)
@@ -285,9 +285,11 @@ namespace MELRILIX.CommonUIFramework.Controls.Lookups
                                 betweenFieldName = fieldName;
                                 valuebwn = filter.FieldValue;
                             }
-                            else if (index == 1)
+                            else if (index == valueBeginIndex + 1)
                             {
                                 filterBuilder.Append(" " + filter.OpenParenthesis + CreateFilterConditionForBetween(betweenFieldName, fieldName1, valuebwn, filter.FieldValue, filter.DataType) + filter.CloseParenthesis);
+                                fieldName1 = string.Empty;
+                                valueBeginIndex = -1;
                             }
                         }
                         else
@@ -301,8 +303,8 @@ namespace MELRILIX.CommonUIFramework.Controls.Lookups
                     }
                 }
 
-                // Once a between has started (valueBeginIndex set), logical operators are no
-                // longer appended after rows.
+                // While a between is open (valueBeginIndex set), no logical operator is
+                // appended after its first row.
                 if (index != additionalFilter.Count - 1 && valueBeginIndex == -1)
                 {
                     filterBuilder.Append(" " + filter.LogicalOperator.ToString());
@@ -729,8 +731,9 @@ namespace MELRILIX.CommonUIFramework.Controls.Lookups
                 for (int rIndex = 0; rIndex < validateGrid.Records.Count; rIndex++)
                 {
                     DataRecord record = validateGrid.Records[rIndex] as DataRecord;
-                    // FieldValue is read before the null check below, so a null value throws here.
-                    string fieldv = record.Cells["FieldValue"].Value.ToString();
+                    // FieldValue is read before the null check below, so a null value is taken as
+                    // empty here.
+                    string fieldv = (record.Cells["FieldValue"].Value ?? string.Empty).ToString();
                     string[] datev = fieldv.Split(new char[] { ',' });
 
                     if (record.Visibility == Visibility.Collapsed || record.Cells["FieldName"].Value.ToString().Equals(CommonMessages.GaldalinCustom269))
@@ -794,14 +797,17 @@ namespace MELRILIX.CommonUIFramework.Controls.Lookups
 
                     if (string.IsNullOrEmpty(record.Cells["FieldValue"].Value.ToString()))
                     {
-                        // This overload rejects an empty value for every operator, including the
-                        // blank ones.
-                        SetHasErrorField(validateGrid, record, "FieldValue");
-
-                        if (isValidVal)
+                        // "Is blank" and "Is not blank" are the only operators that accept an
+                        // empty value.
+                        if (!record.Cells["ComparisonOperatorString"].Value.ToString().ToUpperInvariant().Equals("IS BLANK".ToUpperInvariant()) && !record.Cells["ComparisonOperatorString"].Value.ToString().ToUpperInvariant().Equals("IS NOT BLANK".ToUpperInvariant()))
                         {
-                            validateMessage = validateMessage + CommonMessages.GaldalinCustom234.Replace("{0}", "\n");
-                            isValidVal = false;
+                            SetHasErrorField(validateGrid, record, "FieldValue");
+
+                            if (isValidVal)
+                            {
+                                validateMessage = validateMessage + CommonMessages.GaldalinCustom234.Replace("{0}", "\n");
+                                isValidVal = false;
+                            }
                         }
                     }
                     else
