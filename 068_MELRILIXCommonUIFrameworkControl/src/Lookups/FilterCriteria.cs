@@ -159,7 +159,7 @@ namespace MELRILIX.CommonUIFramework.Controls.Lookups
         /// <summary>
         /// Public Property to Set\Get Data Type member
         /// </summary>
-        [System.Xml.Serialization.XmlAttribute("DataType")]
+        [System.Xml.Serialization.XmlIgnore]
         public Type DataType
         {
             get { return m_DataType; }
