@@ -1296,8 +1296,8 @@ namespace MELRILIX.CommonUIFramework.Controls.Lookups
         /// <param name="e">The <see cref="DependencyPropertyChangedEventArgs"/> instance containing the event data.</param>
         private static void OnListWidthChanged(DependencyObject sender, DependencyPropertyChangedEventArgs e)
         {
-            var width = (double)e.NewValue;
-            ((Lookup) sender).LookupDataGrid.Width = width;
+            var width = (double?)e.NewValue;
+            ((Lookup) sender).LookupDataGrid.Width = width ?? double.NaN;
         }
 
         /// <summary>
