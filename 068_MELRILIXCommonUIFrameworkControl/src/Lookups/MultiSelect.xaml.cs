@@ -556,11 +556,12 @@ namespace MELRILIX.CommonUIFramework.Controls.Lookups
         {
             ArrayList arlist = new ArrayList();
             ArrayList selectedItems = new ArrayList();
-            // Every record is scanned, including the hidden empty row. Only rows whose
+            // Every record is scanned except the hidden empty row. Only rows whose
             // AdditionalColumn cell reads "True" are returned as DataRecord objects.
             foreach (var item in CriteriaResultsGrid.Records)
             {
-                if ((((item as DataRecord).Cells[m_AdditionalColumn].Value) != null)
+                if ((item as DataRecord).Visibility != Visibility.Collapsed
+                  && (((item as DataRecord).Cells[m_AdditionalColumn].Value) != null)
                   && (((item as DataRecord).Cells[m_AdditionalColumn].Value.ToString()).Equals("True")) == true)
                 {
                     arlist.Add((item as DataRecord).Index);
@@ -576,9 +577,9 @@ namespace MELRILIX.CommonUIFramework.Controls.Lookups
         {
             criteriaRun.IsEnabled = isRunEnabled;
             criteriaClearAll.IsEnabled = isRunEnabled;
-            // Both buttons off means no filter is selected. The grid is reloaded with no
+            // No filter selected turns both buttons off. The grid is reloaded with no
             // conditions and the result buttons are disabled.
-            if (!criteriaRun.IsEnabled && !criteriaClearAll.IsEnabled)
+            if (!isRunEnabled)
             {
                 LoadDataOnFilter(null);
                 HideEmptyRow();
