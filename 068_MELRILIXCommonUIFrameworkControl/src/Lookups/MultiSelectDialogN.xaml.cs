@@ -541,7 +541,7 @@ namespace MELRILIX.CommonUIFramework.Controls.Lookups
                 ValidateQuickSelectionCriteria();
 
                 //Loading the Date(Short) keywords
-                List<string> result = GetPopupValueByReference(1, "DateKeywords"); //Here 1 is the firmid
+                List<string> result = GetPopupValueByReference != null ? GetPopupValueByReference(1, "DateKeywords") : null; //Here 1 is the firmid
                 if (result != null)
                 {
                     foreach (string s in result)
@@ -662,7 +662,7 @@ namespace MELRILIX.CommonUIFramework.Controls.Lookups
         {
             try
             {
-                if (sender != null)
+                if (sender != null && m_CriteriaGrid.ActiveRecord != null)
                 {
                     (sender as ComboBox).ItemsSource = DataManipulation.GetComparisonOperators(((DataRecord)m_CriteriaGrid.ActiveRecord).Cells["DataType"].Value as Type);
                 }
@@ -1313,6 +1313,7 @@ namespace MELRILIX.CommonUIFramework.Controls.Lookups
                         if (selectedList.Count == 1 && (!(m_AdditionalCriteria[selectedList[0]].Deletable)))
                         {
                             GALDALINMessageBox.Show(GALDALINMessageBoxType.Information, Melrilix.Galdalin.ResourceLibrary.CommonUIStrings.Delete, GALDALIN.CommonMessages.GaldalinCustom244, string.Empty, true, GALDALINMessageBoxImage.Error);
+                            return;
                         }
                         else
                         {
