@@ -348,7 +348,7 @@ namespace MELRILIX.CommonUIFramework.Controls.Lookups
         {
             try
             {
-                popData.MinWidth = this.Width - 20;
+                popData.MinWidth = (double.IsNaN(this.Width) ? this.ActualWidth : this.Width) - 20;
                 Load();
                 if (!m_LoadAsync)
                 {

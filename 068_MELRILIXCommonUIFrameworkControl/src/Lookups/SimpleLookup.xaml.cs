@@ -76,9 +76,8 @@ namespace MELRILIX.CommonUIFramework.Controls.Lookups
         {
             try
             {
-                // Uses Width, not ActualWidth, so when Width is unset (NaN) the popup keeps no
-                // usable minimum width.
-                this.popupData.MinWidth = this.Width;
+                // Uses Width, falling back to ActualWidth when Width is unset (NaN).
+                this.popupData.MinWidth = double.IsNaN(this.Width) ? this.ActualWidth : this.Width;
                 this.Load();
             }
             catch (Exception)
