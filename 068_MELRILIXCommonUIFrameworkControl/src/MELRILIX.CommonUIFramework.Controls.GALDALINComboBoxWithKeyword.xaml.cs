@@ -13,7 +13,7 @@ namespace MELRILIX.CommonUIFramework.Controls
 
         /// <summary>
         /// Built lazily by AddKeywordsList; stays null until a non-empty keyword list is assigned,
-        /// so UnCheckMenuItems must not run before then.
+        /// so UnCheckMenuItems does nothing before then.
         /// </summary>
         private ContextMenu contextMenu;
 
@@ -113,6 +113,8 @@ namespace MELRILIX.CommonUIFramework.Controls
         /// </summary>
         void UnCheckMenuItems(string item)
         {
+            if (contextMenu == null)
+                return;
             foreach (MenuItem menuitem in contextMenu.Items)
             {
                 if (menuitem.Header.ToString() != item)
@@ -169,7 +171,7 @@ namespace MELRILIX.CommonUIFramework.Controls
         void cmbkeyword_SelectionChanged(object sender, SelectionChangedEventArgs e)
         {
             ClearErrors();
-            Text = cmbkeyword.Text;
+            Text = cmbkeyword.SelectedItem as string ?? cmbkeyword.Text;
             // Picking from the list means no keyword is in effect, so every menu check is cleared.
             UnCheckMenuItems("");
         }
@@ -201,7 +203,7 @@ namespace MELRILIX.CommonUIFramework.Controls
             {
                 if (!Source.Contains(cmbkeyword.Text))
                 {
-                    if (!KeyWordsList.Contains(cmbkeyword.Text))
+                    if (KeyWordsList == null || !KeyWordsList.Contains(cmbkeyword.Text))
                     {
                         ValidationHelper.SetValidation(cmbkeyword, errormessage, Validate);
                         cmbkeyword.Validate();
