@@ -138,11 +138,12 @@ namespace MELRILIX.CommonUIFramework.Controls
         {
             if (e.Key == Key.Down)
             {
-                // Nothing selected yet: Down picks the first top-level node. This throws if the
+                // Nothing selected yet: Down picks the first top-level node. Nothing happens if the
                 // tree is empty.
                 if (tvData.SelectedItem == null)
                 {
-                    ((GALDALINTreeViewItem)tvData.Items[0]).IsSelected = true;
+                    if (tvData.Items.Count > 0)
+                        ((GALDALINTreeViewItem)tvData.Items[0]).IsSelected = true;
                 }
                 else
                 {
@@ -330,11 +331,13 @@ namespace MELRILIX.CommonUIFramework.Controls
 
         /// <summary>
         /// Header text becomes DisplayMember, ValueMember and SelectedValue alike; the item has no
-        /// separate value. A cleared selection (NewValue null) would throw here.
+        /// separate value. A cleared selection (NewValue null) is ignored here.
         /// </summary>
         protected internal void tvData_SelectedItemChanged(object sender, RoutedPropertyChangedEventArgs<object> e)
         {
             GALDALINTreeViewItem treeItemSelected = (GALDALINTreeViewItem)e.NewValue;
+            if (treeItemSelected == null)
+                return;
 
             SelectedItem = treeItemSelected;
             DisplayMember = treeItemSelected.Header.ToString();
