@@ -296,13 +296,13 @@ namespace MELRILIX.CommonUIFramework.Controls.MultiSelection
             // A true flag excludes every item and a false flag includes every item; only true
             // clears SelectedValue. No OnComboGridItemIncluded event is raised for these changes,
             // but each IsIncluded assignment raises PropertyChanged.
-            foreach (DataRecord record in this.Records)
+            foreach (Record record in this.Records)
             {
                 if (record != null)
                 {
-                    if (record != null)
+                    if (record is DataRecord)
                     {
-                        DataRecord currentRecord = record;
+                        DataRecord currentRecord = record as DataRecord;
                         if (currentRecord.DataItem is ILookUpDataItem)
                             (currentRecord.DataItem as ILookUpDataItem).IsIncluded = !isClearedFlag;
                     }
