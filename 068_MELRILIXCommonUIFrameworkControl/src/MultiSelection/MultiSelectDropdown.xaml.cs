@@ -29,8 +29,7 @@ namespace MELRILIX.CommonUIFramework.Controls.MultiSelection
         /// <summary>
         /// Called with Text by IsValid and Validate, and a null callback counts as valid.
         /// ShowInPlaceError replaces it with a callback that always fails.
-        /// ResetControlsForValidateInPlaceError sets it back to null, which also drops a callback
-        /// the consumer assigned.
+        /// ResetControlsForValidateInPlaceError puts back the callback that ShowInPlaceError replaced.
         /// </summary>
         public ValidateCallBack ValidateCallBack;
         #region "Member variables"

@@ -33,9 +33,8 @@ namespace MELRILIX.CommonUIFramework.Controls.MultiSelection
         private void chbxInclude_Click(object sender, RoutedEventArgs e)
         {
             mainCombo.Text = GetDelimitedValues();
-            // Text is the committed value. When it is empty, the grid goes back to the full seed
-            // list with nothing checked.
-            if (String.IsNullOrEmpty(Text))
+            // When no item is included, the grid goes back to the full seed list with nothing checked.
+            if (!mainComboGrid.Records.OfType<DataRecord>().Any(r => r.DataItem is ILookUpDataItem && ((ILookUpDataItem)r.DataItem).IsIncluded))
             {
                 BindGrid(ComboGridDataSource, true);
                 mainComboGrid.SelectAllClearAllSelections(true);
@@ -562,8 +561,7 @@ namespace MELRILIX.CommonUIFramework.Controls.MultiSelection
 
                 if (_isFocusMovedOut)
                 {
-                    // Any in-place error is cleared first. This also drops a consumer
-                    // ValidateCallBack.
+                    // Any in-place error is cleared first; a consumer ValidateCallBack is kept.
                     ResetControlsForValidateInPlaceError();
                     if (SelectedItem != null && SelectedItem != null)
                     {
@@ -588,6 +586,7 @@ namespace MELRILIX.CommonUIFramework.Controls.MultiSelection
                             {
                                 if (ValidateForInPlaceError)
                                 {
+                                    _callBackBeforeInPlaceError = this.ValidateCallBack;
                                     ShowInPlaceError();
                                 }
                             }
@@ -705,11 +704,19 @@ namespace MELRILIX.CommonUIFramework.Controls.MultiSelection
         /// </summary>
         private void ResetControlsForValidateInPlaceError()
         {
-            // Removes whatever callback is set, so Validate passes and the error icon and state
-            // are cleared.
+            // Sets aside whatever callback is set, so Validate passes and the error icon and state
+            // are cleared. The callback is put back afterwards; the always-failing one of the
+            // in-place error gives way to the consumer's callback that it replaced.
+            var callBack = this.ValidateCallBack;
             this.ValidateCallBack = null;
             Validate();
+            this.ValidateCallBack = callBack == (ValidateCallBack)ValidateThisDropDown ? _callBackBeforeInPlaceError : callBack;
         }
+
+        /// <summary>
+        /// The consumer's callback while ShowInPlaceError has it replaced.
+        /// </summary>
+        private ValidateCallBack _callBackBeforeInPlaceError;
 
         private void selectAllCommandBinding_Executed(object sender, ExecutedRoutedEventArgs e)
         {
