@@ -145,11 +145,12 @@ namespace MELRILIX.CommonUIFramework.Controls.MultipleSelection
         /// <param name="e"></param>
         protected override void OnPreviewLostKeyboardFocus(KeyboardFocusChangedEventArgs e)
         {
-            // Whatever the new focus target is, the event is marked handled, so keyboard focus
-            // never leaves the control this way.
+            // Only a move to a check box is marked handled; any other focus change goes ahead.
             if (!(e.NewFocus is CheckBox))
             {
                 TextBox textbox = e.NewFocus as TextBox;
+                base.OnPreviewLostKeyboardFocus(e);
+                return;
             }
             // Handling the preview event cancels the focus change, which keeps the text box and
             // drop-down from losing focus to each other.
@@ -362,7 +363,7 @@ namespace MELRILIX.CommonUIFramework.Controls.MultipleSelection
             {
                 if (item.IsSelected == true)
                 {
-                    if (!currentInstance.SelectedItems.Contains(item))
+                    if (!currentInstance.SelectedItems.OfType<IBindableItemLargeLists>().Any(o => o.ID.Equals(item.ID)))
                     {
                         // Metadata items go to the front so they come first in the summary and
                         // tooltip.
