@@ -158,7 +158,7 @@ namespace MELRILIX.CommonUIFramework.Controls.MultipleSelection
                         bindedItem.IsSelected = parentIsSelected.HasValue ? parentIsSelected : false;
 
                         // Add only those items to the selected items list, which are selected. 
-                        if (parentIsSelected.Equals(true))
+                        if (parentIsSelected.Equals(true) && !currentInstance.SelectedItems.Contains(bindedItem))
                         {
                             currentInstance.SelectedItems.Add(bindedItem);
                         }
