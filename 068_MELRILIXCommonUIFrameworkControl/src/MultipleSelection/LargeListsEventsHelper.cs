@@ -224,6 +224,9 @@ namespace MELRILIX.CommonUIFramework.Controls.MultipleSelection
                 }
                 else
                 {
+                    // Reset the variable
+                    this._isTabPressed = false;
+
                     /* if already the text was showing the edit text box we don;t change the way that string is shown*/
                     // Remove all the text
                     this._LargeListsInstance._textBoxHelper.SetText(string.Empty);
@@ -570,6 +573,13 @@ namespace MELRILIX.CommonUIFramework.Controls.MultipleSelection
 
                 // Selected items collection changed event
                 this._LargeListsInstance.SelectedItems.CollectionChanged -= this.Control_SelectedItems_CollectionChanged;
+
+                // The descriptor is static and would keep the control and this helper alive.
+                DependencyPropertyDescriptor dpd = DependencyPropertyDescriptor.FromProperty(GALDALINMultiColumnComboEditorLargeLists.SelectedItemProperty, typeof(GALDALINMultiColumnComboEditorLargeLists));
+                if (dpd != null)
+                {
+                    dpd.RemoveValueChanged(this._LargeListsInstance, new EventHandler(this._LargeListsInstance_SelectedItemChanged));
+                }
             }
         }
 
