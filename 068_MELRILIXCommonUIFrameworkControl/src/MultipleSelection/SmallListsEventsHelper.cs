@@ -221,7 +221,7 @@ namespace MELRILIX.CommonUIFramework.Controls.MultipleSelection
         }
 
         /// <summary>
-        /// Only the Loaded and SelectedItems handlers are removed here.
+        /// Only the Loaded, SelectedItems and SelectedItem value-changed handlers are removed here.
         /// </summary>
         public void Dispose()
         {
@@ -229,6 +229,11 @@ namespace MELRILIX.CommonUIFramework.Controls.MultipleSelection
             {
                 this._smallListsInstance.Loaded -= Control_Loaded;
                 this._smallListsInstance.SelectedItems.CollectionChanged -= Control_SelectedItems_CollectionChanged;
+                var dpd = System.ComponentModel.DependencyPropertyDescriptor.FromProperty(GALDALINMultiColumnComboEditorSmallLists.SelectedItemProperty, typeof(GALDALINMultiColumnComboEditorSmallLists));
+                if (dpd != null)
+                {
+                    dpd.RemoveValueChanged(this._smallListsInstance, new EventHandler(_smallListsInstance_SelectedItemChanged));
+                }
             }
         }
     }
