@@ -55,6 +55,7 @@ namespace MELRILIX.CommonUIFramework.Controls.MultipleSelection
                     {
                         // With the default of 2, typing "a" or clearing the box filters locally at
                         // once, while "ab" waits for the remote search.
+                        _timer.IsEnabled = false;
                         _multiComboEditor.DoLocalSearch(hostControl.FilterText.Trim());
                     }
 
