@@ -34,6 +34,41 @@ namespace MELRILIX.CommonUIFramework.Controls.Tests
             Assert.Equal(new[] { first }, model.GetExcludedDataSourceItems());
         }
 
+        private static void Include(Row row)
+        {
+            row.Include = true;
+            row.OnIsIncludedChanged(new GaldalinPaginationExtendedEventArgs(row));
+        }
+
+        [Fact]
+        public void ANewSourceIsTrackedInPlaceOfTheOldOne()
+        {
+            Row old = new Row(1);
+            GaldalinPaginationExtendedModel model = new GaldalinPaginationExtendedModel(new List<GaldalinPaginationExtendedDataSource> { old });
+            Row fresh = new Row(2);
+            model.SetDataItemsSource(new List<GaldalinPaginationExtendedDataSource> { fresh });
+
+            Include(fresh);
+            Include(old);
+            Assert.Equal(new[] { fresh }, model.GetIncludedDataSourceItems());
+
+            Row third = new Row(3);
+            model.ListAllDataItems = new List<GaldalinPaginationExtendedDataSource> { third };
+            Include(fresh);
+            Assert.Empty(model.GetIncludedDataSourceItems());
+        }
+
+        [Fact]
+        public void ADisposedModelIgnoresLaterIncludes()
+        {
+            Row row = new Row(1);
+            GaldalinPaginationExtendedModel model = new GaldalinPaginationExtendedModel(new List<GaldalinPaginationExtendedDataSource> { row });
+            model.Dispose();
+
+            Include(row);
+            Assert.Null(model.GetIncludedDataSourceItems());
+        }
+
         [Fact]
         public void UnincludingARowThatMeetsTheCriteriaKeepsItAssigned()
         {

@@ -16,10 +16,10 @@ namespace MELRILIX.CommonUIFramework.Controls.PaginationControl
 				return _lstSource;
 			}
 			// The value must not be null, since FindAll is called on it. The lists are rebuilt
-			// from each page's current flags. Every assignment adds another handler pair per page
-			// and never removes earlier ones.
+			// from each page's current flags, and the previous pages' handlers are removed first.
 			set 
 			{
+				UnregisterEvents();
 				_lstSource = value;
 				_lstExcludedDataItems = _lstSource.FindAll(d => d.Exclude);
 				_lstIncludedDataItems = _lstSource.FindAll(d => d.Include);
@@ -128,7 +128,24 @@ namespace MELRILIX.CommonUIFramework.Controls.PaginationControl
         /// </summary>
         public void SetDataItemsSource(List<GaldalinPaginationExtendedDataSource> listAllDataItems)
         {
+            UnregisterEvents();
             _lstSource = listAllDataItems;
+            _lstExcludedDataItems = _lstSource != null ? _lstSource.FindAll(d => d.Exclude) : new List<GaldalinPaginationExtendedDataSource>();
+            _lstIncludedDataItems = _lstSource != null ? _lstSource.FindAll(d => d.Include) : new List<GaldalinPaginationExtendedDataSource>();
+            RegisterEvents();
+        }
+
+        private void UnregisterEvents()
+        {
+            if (_lstSource == null)
+            {
+                return;
+            }
+            foreach (GaldalinPaginationExtendedDataSource item in _lstSource)
+            {
+                item.IsIncludedChanged -= pItem_IsIncludedChanged;
+                item.IsExludedChanged -= pItem_IsExludedChanged;
+            }
         }
 
         /// <summary>
@@ -160,12 +177,14 @@ namespace MELRILIX.CommonUIFramework.Controls.PaginationControl
             GC.SuppressFinalize(this);
         }
         /// <summary>
-        /// Only the references are dropped. After this, every getter returns null.
+        /// The pages' handlers are removed and the references dropped. After this, every getter
+        /// returns null.
         /// </summary>
         protected virtual void Dispose(bool disposing)
         {
             if (disposing)
             {
+				UnregisterEvents();
 				if (_lstSource != null)
 				{
 					_lstSource = null;
