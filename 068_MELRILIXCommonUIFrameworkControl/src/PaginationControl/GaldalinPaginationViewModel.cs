@@ -115,6 +115,8 @@ namespace MELRILIX.CommonUIFramework.Controls.PaginationControl
                 // only HasItems is cleared.
                 if (recordCount > 0)
                 {
+                    HasItems = true;
+
                     // The float division feeds the page count. Rounding up happens only when the
                     // record count is not an exact multiple of the page size. Examples: 47 records
                     // at 15 per page gives 3.13 and then 4 pages. 45 records gives exactly 3
@@ -130,6 +132,7 @@ namespace MELRILIX.CommonUIFramework.Controls.PaginationControl
                     HasItems = false;
 
                 OnPropertyChanged("RecordCount");
+                OnPropertyChanged("PaginationBarVisiblity");
             }
         }
 
