@@ -410,9 +410,11 @@ namespace MELRILIX.CommonUIFramework.Controls.PaginationControl
                 {
                     assignedData = new List<GaldalinPaginationForMultiSelectSource>();
                 }
-                // Each call appends the item, so checking the same row twice leaves it in
-                // assignedData twice.
-                assignedData.Add(dataSorceItem);
+                // A row already in assignedData is not added again.
+                if (!assignedData.Exists(s => s.Identifier.ToString() == dataSorceItem.Identifier.ToString()))
+                {
+                    assignedData.Add(dataSorceItem);
+                }
             }
         }
 
@@ -445,15 +447,21 @@ namespace MELRILIX.CommonUIFramework.Controls.PaginationControl
             if (dataSorceItem != null)
             {
                 // A row ticked on this page goes into assignedData, and an unticked row goes into
-                // unAssignedData. Removing a row from assignedData happens only when the row is
-                // absent from the grid's source.
+                // unAssignedData; each row is kept in at most one of the two lists.
                 if (!isUnChecked)
                 {
                     if (assignedData == null)
                     {
                         assignedData = new List<GaldalinPaginationForMultiSelectSource>();
                     }
-                    assignedData.Add(dataSorceItem);
+                    if (!assignedData.Exists(s => s.Identifier.ToString() == dataSorceItem.Identifier.ToString()))
+                    {
+                        assignedData.Add(dataSorceItem);
+                    }
+                    if (unAssignedData != null)
+                    {
+                        unAssignedData.RemoveAll(s => s.Identifier.ToString() == dataSorceItem.Identifier.ToString());
+                    }
                 }
                 else
                 {
@@ -461,7 +469,14 @@ namespace MELRILIX.CommonUIFramework.Controls.PaginationControl
                     {
                         unAssignedData = new List<GaldalinPaginationForMultiSelectSource>();
                     }
-                    unAssignedData.Add(dataSorceItem);
+                    if (!unAssignedData.Exists(s => s.Identifier.ToString() == dataSorceItem.Identifier.ToString()))
+                    {
+                        unAssignedData.Add(dataSorceItem);
+                    }
+                    if (assignedData != null)
+                    {
+                        assignedData.RemoveAll(s => s.Identifier.ToString() == dataSorceItem.Identifier.ToString());
+                    }
                 }
             }
             else
