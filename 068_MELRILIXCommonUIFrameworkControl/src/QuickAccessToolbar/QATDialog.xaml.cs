@@ -1074,7 +1074,7 @@ namespace MELRILIX.CommonUIFramework.Controls.QuickAccessToolbar
                 else
                 {
                     // Check for selected item is not last and atleast one item is selected.
-                    if (count + 1 <= SelectedCommandsListBox.Items.Count && count != -1 && SelectedCommandsListBox.Items.Count != count)
+                    if (count + 1 < SelectedCommandsListBox.Items.Count && count != -1 && SelectedCommandsListBox.Items.Count != count)
                     {
                         //If null Item exist below selectedItem, then move to first free previous space.
                         if (SelectedCommandsListBox.Items[count + 1] != null)
@@ -1085,7 +1085,7 @@ namespace MELRILIX.CommonUIFramework.Controls.QuickAccessToolbar
                         }
                         else //Find the initial null Item and move into it.
                         {
-                            for (int index = count + 1; index < SelectedCommandsListBox.Items.Count; index++)
+                            for (int index = count + 1; index < SelectedCommandsListBox.Items.Count - 1; index++)
                             {
                                 if (SelectedCommandsListBox.Items[index + 1] != null)
                                 {
