@@ -61,6 +61,10 @@ namespace MELRILIX.CommonUIFramework.Controls.RibbonControls
         /// group panel was meant.
         /// </summary>
         private ButtonDropDown _contextButton;
+        /// <summary>
+        /// Keeps the notifiers that pass state changes of ribbon originals on to their toolbar copies.
+        /// </summary>
+        private List<PropertyChangeNotifier> _qatNotifiers = new List<PropertyChangeNotifier>();
         private object stickyNotesCommand;
         private List<object> defaultCommands;
         private List<CommandItem> otherModuleCommands;
@@ -377,42 +381,38 @@ namespace MELRILIX.CommonUIFramework.Controls.RibbonControls
             {
                 for (int i = 0; i < originalRibList.Count; i++)
                 {
-                    using(new PropertyChangeNotifier(originalRibList[i] as FrameworkElement, ButtonDropDown.VisibilityProperty, OnVisibleEnabledChanged))
-                    {
-                        using (new PropertyChangeNotifier(originalRibList[i] as FrameworkElement, ButtonDropDown.IsEnabledProperty, OnVisibleEnabledChanged))
-                        {
-                            // Lets disabled toolbar copies still show their tooltip.
-                            ToolTipService.SetShowOnDisabled(copiedRibList[i] as ButtonDropDown, true);
+                    _qatNotifiers.Add(new PropertyChangeNotifier(originalRibList[i] as FrameworkElement, ButtonDropDown.VisibilityProperty, OnVisibleEnabledChanged));
+                    _qatNotifiers.Add(new PropertyChangeNotifier(originalRibList[i] as FrameworkElement, ButtonDropDown.IsEnabledProperty, OnVisibleEnabledChanged));
+                    // Lets disabled toolbar copies still show their tooltip.
+                    ToolTipService.SetShowOnDisabled(copiedRibList[i] as ButtonDropDown, true);
 
-                            (copiedRibList[i] as ButtonDropDown).IsEnabled = (originalRibList[i] as ButtonDropDown).IsEnabled;
-                            (copiedRibList[i] as ButtonDropDown).Visibility = (originalRibList[i] as ButtonDropDown).Visibility;
-                            // These default commands stay enabled on the toolbar even when their
-                            // ribbon original is disabled.
-                            if ((copiedRibList[i] as ButtonDropDown).Header != null && (copiedRibList[i] as ButtonDropDown).Header is string)
-                            {
-                                if ((copiedRibList[i] as ButtonDropDown).Header.ToString().Trim().Equals("Dashboard") ||
-                                     (copiedRibList[i] as ButtonDropDown).Header.ToString().Trim().Equals("Quick Print") ||
-                                     (copiedRibList[i] as ButtonDropDown).Header.ToString().Trim().Equals("Sticky Notes") ||
-                                     (copiedRibList[i] as ButtonDropDown).Name.ToString().Trim().Equals("IntelliConnect"))
-                                {
-                                    (copiedRibList[i] as ButtonDropDown).IsEnabled = true;
-                                }
-                            }
-                            // Index 0 is the top-level toolbar item, which keeps its own key tip;
-                            // only nested items take the key tip of the original.
-                            if (i > 0)
-                            {
-                                Ribbon.SetKeyTip(copiedRibList[i] as ButtonDropDown, Ribbon.GetKeyTip(originalRibList[i] as ButtonDropDown));
-                            }
-                            // A header given as a TextBlock carries the tooltip on the TextBlock,
-                            // so it is lifted onto the copy when the original has no tooltip of
-                            // its own.
-                            if ((originalRibList[i] as ButtonDropDown).ToolTip == null && (originalRibList[i] as ButtonDropDown).Header is TextBlock)
-                            {
-                                TextBlock block = (TextBlock)(originalRibList[i] as ButtonDropDown).Header;
-                                (copiedRibList[i] as ButtonDropDown).ToolTip = block.ToolTip;
-                            }
+                    (copiedRibList[i] as ButtonDropDown).IsEnabled = (originalRibList[i] as ButtonDropDown).IsEnabled;
+                    (copiedRibList[i] as ButtonDropDown).Visibility = (originalRibList[i] as ButtonDropDown).Visibility;
+                    // These default commands stay enabled on the toolbar even when their
+                    // ribbon original is disabled.
+                    if ((copiedRibList[i] as ButtonDropDown).Header != null && (copiedRibList[i] as ButtonDropDown).Header is string)
+                    {
+                        if ((copiedRibList[i] as ButtonDropDown).Header.ToString().Trim().Equals("Dashboard") ||
+                             (copiedRibList[i] as ButtonDropDown).Header.ToString().Trim().Equals("Quick Print") ||
+                             (copiedRibList[i] as ButtonDropDown).Header.ToString().Trim().Equals("Sticky Notes") ||
+                             (copiedRibList[i] as ButtonDropDown).Name.ToString().Trim().Equals("IntelliConnect"))
+                        {
+                            (copiedRibList[i] as ButtonDropDown).IsEnabled = true;
                         }
+                    }
+                    // Index 0 is the top-level toolbar item, which keeps its own key tip;
+                    // only nested items take the key tip of the original.
+                    if (i > 0)
+                    {
+                        Ribbon.SetKeyTip(copiedRibList[i] as ButtonDropDown, Ribbon.GetKeyTip(originalRibList[i] as ButtonDropDown));
+                    }
+                    // A header given as a TextBlock carries the tooltip on the TextBlock,
+                    // so it is lifted onto the copy when the original has no tooltip of
+                    // its own.
+                    if ((originalRibList[i] as ButtonDropDown).ToolTip == null && (originalRibList[i] as ButtonDropDown).Header is TextBlock)
+                    {
+                        TextBlock block = (TextBlock)(originalRibList[i] as ButtonDropDown).Header;
+                        (copiedRibList[i] as ButtonDropDown).ToolTip = block.ToolTip;
                     }
                 }
             }
@@ -793,6 +793,9 @@ namespace MELRILIX.CommonUIFramework.Controls.RibbonControls
                                     success = true;
                                     result.Visibility = control.Visibility;
                                     result.IsEnabled = control.IsEnabled;
+                                    // The default commands stay enabled on the toolbar, as in GaldalinRibbon_AfterAddToQat.
+                                    if (result.Header is string && (new[] { "Dashboard", "Quick Print", "Sticky Notes" }.Contains(result.Header.ToString().Trim()) || result.Name.Trim().Equals("IntelliConnect")))
+                                        result.IsEnabled = true;
                                     if (control.ToolTip == null && control.Header is TextBlock)
                                     {
                                         TextBlock block = (TextBlock)control.Header;
@@ -1138,8 +1141,9 @@ namespace MELRILIX.CommonUIFramework.Controls.RibbonControls
                                     {
                                         MenuItem item = (MenuItem)_menuButton.ContextMenu.Items[i];
                                         // A Click handler is added each time the menu opens;
-                                        // menuItem_Click removes itself when it runs, so handlers
+                                        // any earlier copy is removed first, so handlers
                                         // do not keep piling up across clicks.
+                                        item.Click -= new RoutedEventHandler(menuItem_Click);
                                         item.Click += new RoutedEventHandler(menuItem_Click);
                                         // The header is rewritten from the saved state so one
                                         // entry toggles between Minimize and Maximize.
