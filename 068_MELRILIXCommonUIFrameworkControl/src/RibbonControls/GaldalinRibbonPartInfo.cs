@@ -186,10 +186,12 @@ namespace MELRILIX.CommonUIFramework.Controls.RibbonControls
                     if (_galdalinRibbon.DefaultCommands[i] is ButtonDropDown)
                     {
                         ButtonDropDown btn = (ButtonDropDown)_galdalinRibbon.DefaultCommands[i];
+                        if (_qatCollection.FindIndex(c => c.Split(';')[0] == btn.Name) != -1)
+                            continue;
                         if (btn.Header is string)
-                            _qatCollection.Insert(i, btn.Name + ";" + btn.Header.ToString());
+                            _qatCollection.Insert(Math.Min(i, _qatCollection.Count), btn.Name + ";" + btn.Header.ToString());
                         else
-                            _qatCollection.Insert(i, btn.Name + ";" + string.Empty);
+                            _qatCollection.Insert(Math.Min(i, _qatCollection.Count), btn.Name + ";" + string.Empty);
                     }
                 }
             }
@@ -267,9 +269,9 @@ namespace MELRILIX.CommonUIFramework.Controls.RibbonControls
                     if (_galdalinRibbon.StickyNotesCommand != null && _galdalinRibbon.StickyNotesCommand is ButtonDropDown)
                     {
                         ButtonDropDown stikyNoteButton = _galdalinRibbon.StickyNotesCommand as ButtonDropDown;
-                        if (btn.Name == stikyNoteButton.Name)
+                        if (btn.Name == stikyNoteButton.Name && qat.Items.Contains(item))
                         {
-                            qat.Items.RemoveAt(0);
+                            qat.Items.Remove(item);
                             qat.Items.Insert(index, item);
                             continue;
                         }
