@@ -53,9 +53,8 @@ namespace MELRILIX.CommonUIFramework.Controls.RibbonControls
         {
             base.OnContextMenuOpening(e);
 
-            // A plain HeaderedContentControl is matched by its type-name string, while the other
-            // two checks need the exact type, so subclasses are not affected.
-            if (e.Source.ToString() == "System.Windows.Controls.HeaderedContentControl" && ((HeaderedContentControl)e.Source).ContextMenu != null)
+            // All three checks need the exact type, so subclasses are not affected.
+            if (e.Source.GetType() == typeof(HeaderedContentControl) && ((HeaderedContentControl)e.Source).ContextMenu != null)
             {
                 // Removing an item while counting forward skips the item that follows it. Only one
                 // entry with this header is expected.
