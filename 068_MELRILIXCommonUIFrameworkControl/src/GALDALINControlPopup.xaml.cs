@@ -86,14 +86,16 @@ namespace MELRILIX.CommonUIFramework.Controls
 			// subscribe to movement notifications of the owner window
 			var parentWindow = this.Owner;
 
-			// Requires Owner to be set before the window loads; with no owner these calls throw on
-			// the null window.
-			initialOwnerTop = this.GetWindowTop(this.Owner);
-			initialOwnerLeft = this.GetWindowLeft(this.Owner);
+			// With no owner there is no window to follow.
+			if (parentWindow != null)
+			{
+				initialOwnerTop = this.GetWindowTop(this.Owner);
+				initialOwnerLeft = this.GetWindowLeft(this.Owner);
 
-			parentWindow.Unloaded += this.w_Unloaded;
-			parentWindow.LocationChanged += this.w_LocationChanged;
-			parentWindow.SizeChanged += w_SizeChanged;
+				parentWindow.Unloaded += this.w_Unloaded;
+				parentWindow.LocationChanged += this.w_LocationChanged;
+				parentWindow.SizeChanged += w_SizeChanged;
+			}
 			positionWindow();
 
 
@@ -117,9 +119,6 @@ namespace MELRILIX.CommonUIFramework.Controls
 
 	    private void positionWindow()
 		{
-			var initialOwnerLeft = GetWindowLeft(this.Owner);
-			var initialOwnerTop = GetWindowTop(this.Owner);
-
             // These defaults are overwritten by TryParse, which writes zero when the setting is
             // missing or not a number, so an absent setting gives a minimum size of 0 rather than
             // 300.

@@ -318,8 +318,8 @@ namespace MELRILIX.CommonUIFramework.Controls
 
             this.GALDALINWindowPopupBrowser = new GALDALINWindowPopupBrowser();
             this.GALDALINWindowPopupBrowser.PlacementTarget = this.DropDownImageButton1;
-            // Owner may be null when the control is not hosted in a Window, and the Title line
-            // below would then throw.
+            // Owner may be null when the control is not hosted in a Window; the Title line
+            // below then uses an empty owner title.
             Window parentWindow = Window.GetWindow(this);
             this.GALDALINWindowPopupBrowser.Owner = parentWindow;
 
@@ -328,7 +328,7 @@ namespace MELRILIX.CommonUIFramework.Controls
             if (this.StatusBarSupportObjectData != null)
             {
                 url = this.StatusBarSupportObjectData.GetUrl();
-                this.GALDALINWindowPopupBrowser.Title = FAMCommonMessages.Get_Support_For + parentWindow.Title;
+                this.GALDALINWindowPopupBrowser.Title = FAMCommonMessages.Get_Support_For + (parentWindow != null ? parentWindow.Title : string.Empty);
                 this.GALDALINWindowPopupBrowser.Navigate(url);
             }
             this.GALDALINWindowPopupBrowser.Show();
@@ -380,8 +380,12 @@ namespace MELRILIX.CommonUIFramework.Controls
 
             // Centres the window on its owner, for example a 1200-wide owner with a 698 content
             // width gives Left = ownerLeft + 251.
-            this.GALDALINWindowPopupBrowser.Left = this.GALDALINWindowPopupBrowser.GetWindowLeft(this.GALDALINWindowPopupBrowser.Owner) + (this.GALDALINWindowPopupBrowser.Owner.ActualWidth - browserWidth) / 2;
-            this.GALDALINWindowPopupBrowser.Top = this.GALDALINWindowPopupBrowser.GetWindowTop(this.GALDALINWindowPopupBrowser.Owner) + (this.GALDALINWindowPopupBrowser.Owner.ActualHeight - browserHeight) / 2;
+            // Without an owner there is nothing to centre on, and the position is left as it is.
+            if (this.GALDALINWindowPopupBrowser.Owner != null)
+            {
+                this.GALDALINWindowPopupBrowser.Left = this.GALDALINWindowPopupBrowser.GetWindowLeft(this.GALDALINWindowPopupBrowser.Owner) + (this.GALDALINWindowPopupBrowser.Owner.ActualWidth - browserWidth) / 2;
+                this.GALDALINWindowPopupBrowser.Top = this.GALDALINWindowPopupBrowser.GetWindowTop(this.GALDALINWindowPopupBrowser.Owner) + (this.GALDALINWindowPopupBrowser.Owner.ActualHeight - browserHeight) / 2;
+            }
 
             this.GALDALINWindowPopupBrowser.WindowStartupLocation = WindowStartupLocation.CenterOwner;
         }
@@ -396,9 +400,9 @@ namespace MELRILIX.CommonUIFramework.Controls
             Dictionary<string, string> parameters = new Dictionary<string, string>();
             string context = string.Empty;
             Window mainWindow = Window.GetWindow(this);
-            // A null AppContaint throws here; unknown names leave the context empty, so no "c"
-            // parameter is added.
-            switch (this.StatusBarSupportObjectData.AppContaint.ToUpperInvariant())
+            // A null AppContaint is treated as empty; unknown names leave the context empty, so no
+            // "c" parameter is added.
+            switch ((this.StatusBarSupportObjectData.AppContaint ?? string.Empty).ToUpperInvariant())
             {
                 case "DASHBOARDPROFILE":
                     context = "ADB";
