@@ -20,7 +20,7 @@ namespace MELRILIX.CommonUIFramework.Controls
               Justification = "TODO: Review suppression.")]
         internal static void AlignTreeViewItems(ItemCollection ItemCollection, ItemCollection rootItemCollection)
         {
-            int iLevel = 0;
+            int iLevel = GetLevel(ItemCollection, rootItemCollection) - 1;
             bool bIsChildFd = false;
             // check If child items and increment the level, if no child items set their column width to zero
             foreach (Object obj in ItemCollection)
@@ -28,8 +28,9 @@ namespace MELRILIX.CommonUIFramework.Controls
                 GALDALINTreeViewItem child = obj as GALDALINTreeViewItem;
                 if (child != null)
                 {
-                    // The scan stops at the first item with children, so iLevel is never more than
-                    // 1; leaves found before it get a width of zero.
+                    // The scan stops at the first item with children, so iLevel becomes the depth of
+                    // this collection (at least 0); leaves found before it get a width of zero until
+                    // the alignment below sets every item of that depth.
                     if (child.Items.Count > 0)
                     {
                         bIsChildFd = true;
@@ -121,6 +122,34 @@ namespace MELRILIX.CommonUIFramework.Controls
                 }
             }
             return childItemCollection;
+        }
+
+        /// <summary>
+        /// Gets the depth of the given item collection below the root item collection (0 for the root).
+        /// </summary>
+        private static int GetLevel(ItemCollection items, ItemCollection rootItemCollection)
+        {
+            int level = 0;
+            if (items == rootItemCollection)
+                return level;
+            Collection<System.Windows.Controls.TreeViewItem> current = new Collection<System.Windows.Controls.TreeViewItem>();
+            foreach (Object obj in rootItemCollection)
+            {
+                GALDALINTreeViewItem rootItem = obj as GALDALINTreeViewItem;
+                if (rootItem != null)
+                    current.Add(rootItem);
+            }
+            while (current.Count > 0)
+            {
+                level++;
+                foreach (System.Windows.Controls.TreeViewItem item in current)
+                {
+                    if (((GALDALINTreeViewItem)item).Items == items)
+                        return level;
+                }
+                current = getTheChildItems(current);
+            }
+            return 0;
         }
 
 
