@@ -66,8 +66,9 @@ namespace Galdalin.Engagement.UI.AdminView
                 if (SetupReportFilters(viewModel, displayFiltered, report, view, threadStartInfo))
                 {
                     _view.ShowProgressBar();
-                    // The context is disposed when this block ends, before the worker runs DoWork
-                    // with it; the worker reads the same context object from the start info.
+                    // Disposing this handle when the block ends only releases its count: the admin
+                    // view's orchestrator holds the context for the whole session, so the worker can
+                    // still use it from the start info.
                     _reportBackgroundWorker.RunWorkerAsync(threadStartInfo);
                 }
             } // Context
@@ -282,12 +283,11 @@ namespace Galdalin.Engagement.UI.AdminView
         }
 
         /// <summary>
-        /// e.Result is read without checking e.Error, so an exception thrown in DoWork surfaces
-        /// here when the result is accessed.
+        /// When DoWork threw, e.Result is not read and an empty view is loaded.
         /// </summary>
         private void _reportBackgroundWorker_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
-            ReportBackgroundThreadResult result = (ReportBackgroundThreadResult)e.Result;
+            ReportBackgroundThreadResult result = e.Error == null ? (ReportBackgroundThreadResult)e.Result : null;
 
             object content = null;
             string gridXml = null;
