@@ -180,9 +180,9 @@ namespace Galdalin.Engagement.UI.AdminView
 
                 if (!string.IsNullOrEmpty(adminViewViewModel.GridXml))
                 {
-                    // The layout XML is turned into bytes as ASCII, so any non-ASCII characters in
-                    // it become '?' before the layout is restored.
-                    using (var stream = new MemoryStream(System.Text.Encoding.ASCII.GetBytes(adminViewViewModel.GridXml)))
+                    // The layout XML is turned into bytes as UTF-8, so non-ASCII characters in it
+                    // are kept when the layout is restored.
+                    using (var stream = new MemoryStream(System.Text.Encoding.UTF8.GetBytes(adminViewViewModel.GridXml)))
                     {
                         // Restoring the layout after captions are applied lets a saved caption
                         // override them. It must come before FixColumnFilterOnLoadView, which
