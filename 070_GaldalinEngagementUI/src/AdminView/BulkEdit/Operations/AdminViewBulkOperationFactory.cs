@@ -30,7 +30,7 @@ namespace Galdalin.Engagement.UI.AdminView.BulkEdit.Operations
                 {
                     // Rows whose team Guid is empty are dropped before the operation sees them.
                     var binderTeams = _adminViewTranslator.GetBinderTeamsFromAdminBinderTeamView(adminViewRows)
-                        .Where(t => t.Item2.TeamGuid != Guid.Empty)
+                        .Where(t => t.Item2 != null && t.Item2.TeamGuid != Guid.Empty)
                         .ToList();
                     return new BinderTeamUnassignmentAdminViewBulkOperation(context, new MessageHelper(), binderTeams);
                 }
