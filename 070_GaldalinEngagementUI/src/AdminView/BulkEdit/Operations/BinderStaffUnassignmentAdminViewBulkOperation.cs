@@ -53,7 +53,7 @@ namespace Galdalin.Engagement.UI.AdminView.BulkEdit.Operations
                 LoggedInStaffGuid = LoggedInUserInfo.LoggedInUserStaffGuid
             };
                    
-            if (_context.RequestSink.Handle(request) == RequestResult.Failure)
+            if (_context.RequestSink.Handle(request) != RequestResult.Success)
             {
 
                 // Only a lock failure gets a message; other failures return false silently.

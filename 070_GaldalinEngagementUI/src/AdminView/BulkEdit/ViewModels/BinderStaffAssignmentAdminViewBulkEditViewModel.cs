@@ -47,12 +47,12 @@ namespace Galdalin.Engagement.UI.AdminView.BulkEdit.ViewModels
         Binders = _binders,
         LoggedInStaffGuid = LoggedInUserInfo.LoggedInUserStaffGuid
       };
-      // Only a validation error stops the success message; any other result falls through to the
-      // tally below.
-      if (_context.RequestSink.Handle(request) == Galdalin.CommonLibrary.Infrastructure.Requests.RequestResult.ValidationFailure)
+      // Any result but Handled (the handler's NotHandled, e.g. a failed lock) stops the success
+      // message.
+      if (_context.RequestSink.Handle(request) != Galdalin.CommonLibrary.Infrastructure.Requests.RequestResult.Handled)
       {
-        // A lock failure is the only validation error given its own message; other validation
-        // errors return false without a message.
+        // A lock failure is the only failure given its own message; other failures return false
+        // without a message.
         if(request.BinderLockFailed)
         {
           _messageHelper.Show(Resources.LOCK_BINDERS_ERR, Resources.LOCK_BINDERS_ERR_TITLE, MessageBoxButtons.OK, MessageBoxIcon.Error);

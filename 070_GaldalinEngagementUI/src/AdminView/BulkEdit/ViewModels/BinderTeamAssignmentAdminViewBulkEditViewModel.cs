@@ -78,7 +78,7 @@ namespace Galdalin.Engagement.UI.AdminView.BulkEdit.ViewModels
                 LoggedInStaffGuid = LoggedInUserInfo.LoggedInUserStaffGuid
             };
            
-            if (_context.RequestSink.Handle(request) == RequestResult.Failure)
+            if (_context.RequestSink.Handle(request) != RequestResult.Ok)
             {
                 // Only a lock failure gets its own message; any other failure returns false
                 // without telling the user.
