@@ -83,5 +83,17 @@ namespace Galdalin.Engagement.UI.Tests
                 }
             }
         }
+
+        // Opened with no login name (an unknown staff), the change password window lets the user type one.
+        [Fact]
+        public void ChangePassword_WithoutLoginNameTheLoginBoxCanBeTyped()
+        {
+            using (var view = new ChangePassWordView())
+            {
+                view.Set(new ChangePasswordViewModel { UserId = string.Empty, FormMessage = string.Empty });
+                view.DataBind();
+                Assert.True(view.Controls.Find("_userIdTextBox", true)[0].Enabled);
+            }
+        }
     }
 }

@@ -135,6 +135,7 @@ namespace Galdalin.Engagement.UI.Authentication
             // instance is assigned again.
             _gridControl.DataSource = null;
             _gridControl.DataSource = _viewModel.ValidationResults;
+            _gridControl.DataBindings.Clear();
             _gridControl.DataBindings.Add("Visible", 
                                         _bindingSource, 
                                         "ShowPasswordRuleValidations", 
@@ -171,7 +172,7 @@ namespace Galdalin.Engagement.UI.Authentication
             _userIdTextBox.Properties.MaxLength = 16;
             // This reads the text the binding above has just filled in. A login name that arrives
             // empty leaves the box enabled so it can be typed.
-            _userIdTextBox.Enabled = !string.IsNullOrEmpty(_userIdTextBox.Text);
+            _userIdTextBox.Enabled = string.IsNullOrEmpty(_userIdTextBox.Text);
         }
 
         private void DataBindExistingPassword()
