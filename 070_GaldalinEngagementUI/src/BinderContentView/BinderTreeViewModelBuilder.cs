@@ -166,7 +166,7 @@ namespace Galdalin.Engagement.UI.BinderContentView
                             SecondReviewed = reviewed2,
                             ThirdReviewed = reviewed3,
                             ForthReviewed = reviewed4,
-                            ModifiedDate = workpaper.ModifiedDate.Value.ToLocalTime(),
+                            ModifiedDate = workpaper.ModifiedDate?.ToLocalTime(),
                             CurrentEditor = currentEditor,
                             IconType = typeString.ToUpper()
                         };

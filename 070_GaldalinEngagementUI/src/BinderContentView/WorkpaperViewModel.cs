@@ -27,7 +27,7 @@ namespace Galdalin.Engagement.UI.BinderContentView
 
         public string CurrentEditor { get; set; }
 
-        public DateTime ModifiedDate { get; set; }
+        public DateTime? ModifiedDate { get; set; }
 
         public string Reviewed { get; set; }
 
@@ -92,8 +92,9 @@ namespace Galdalin.Engagement.UI.BinderContentView
                 case "Index":
                     info.CellData = tab.Index;
                     break;
-                // Locked, Frozen and Notes are returned as bool and ModifiedDate as DateTime, so
-                // the column editors must accept those types.
+                // Locked, Frozen and Notes are returned as bool and ModifiedDate as DateTime (null
+                // when the workpaper has none, as for tabs), so the column editors must accept those
+                // types.
                 case "Locked":
                     info.CellData = tab.Locked;
                     break;
