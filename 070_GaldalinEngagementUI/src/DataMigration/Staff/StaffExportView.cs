@@ -85,9 +85,9 @@ public class StaffExportView : Form, IStaffExportView
         Invoke(
             new Action(() =>
             {
-                // SelectedText sets highlighted edit text and does not pick a list entry, so it
-                // does not raise SelectedIndexChanged.
-                comboBoxGridPresenter.SelectedText = mode;
+                // Picks the list entry matching the mode; this raises SelectedIndexChanged when the
+                // selected entry changes.
+                comboBoxGridPresenter.SelectedIndex = comboBoxGridPresenter.FindStringExact(mode);
             })
         );
     }
@@ -195,7 +195,11 @@ public class StaffExportView : Form, IStaffExportView
     private void OnGridPresenterChanged(object sender, EventArgs e)
     {
         // With DropDownList style, SelectedItem can be null while the data source is being
-        // replaced, which would make ToString throw here.
+        // replaced, so the change is ignored then.
+        if (comboBoxGridPresenter.SelectedItem == null)
+        {
+            return;
+        }
         _presenter.ChangeGridPresenter(comboBoxGridPresenter.SelectedItem.ToString());
     }
 
