@@ -108,7 +108,7 @@ namespace Galdalin.Engagement.UI.DefineWorkpaperProperties
 
             // EditValue is bound only after the tree is filled and its selection is set.
             _tabLocationLookup.DataBindings.Clear();
-            _tabLocationLookup.DataBindings.Add("EditValue", ViewModel, "SelectedTab");
+            _tabLocationLookup.DataBindings.Add("EditValue", ViewModel, "SelectedTab.Id", true, DataSourceUpdateMode.Never);
         }
 
         private void DataBindRollforwardOptions()
@@ -157,7 +157,7 @@ namespace Galdalin.Engagement.UI.DefineWorkpaperProperties
             // The handler is only useful when it is raised by a RadioGroup. Any other sender is
             // ignored.
             var radioGroup = sender as RadioGroup;
-            if (radioGroup is null)
+            if (radioGroup is null || radioGroup.SelectedIndex < 0)
                 return;
 
             ViewModel.SelectedRollForward =
