@@ -5,6 +5,7 @@ using Galdalin.Engagement.BL;
 using Galdalin.Engagement.BL.Entities.Enums;
 using Galdalin.Engagement.BL.Features.AddWorkpapers;
 using Galdalin.Engagement.BL.Features.BinderContentView;
+using Galdalin.Engagement.BL.Features.FileAccess;
 using Galdalin.Engagement.BL.Models;
 using Galdalin.Engagement.UI.Shared;
 using PostSharp.Patterns.Diagnostics;
@@ -34,6 +35,13 @@ namespace Galdalin.Engagement.UI.DefineWorkpaperProperties
             List<WorkpaperProperties> selectedWorkpapers = _translator.Translate(selectedWorkpapersViewModels, selectedBinder);
             WorkpaperProperties workpaperPropertiesEntry = _translator.Translate(currentEntry, selectedBinder);
             ValidateDefineWorkpaperRequest request = new ValidateDefineWorkpaperRequest(selectedBinder, selectedWorkpapers, workpaperPropertiesEntry);
+            // The whole-entry check also asks whether the source file exists; as the add itself
+            // does, it looks on this computer.
+            using (IContext c = Context.Instance)
+            using (request.FileAccessLayerInstance = new FileAccessLayerFactory().CreateFileAccessLayer(Environment.MachineName))
+            {
+                c.RequestSink.Handle(request);
+            }
             if (request.Results.IsValid == false)
             {
                 ApplyValidationErrors(currentEntry, request.Results);
