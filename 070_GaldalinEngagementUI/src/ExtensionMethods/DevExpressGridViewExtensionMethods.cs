@@ -29,7 +29,7 @@ namespace Galdalin.Engagement.UI.ExtensionMethods
             foreach (GridColumn c in view.Columns)
             {
                var filter = filterColumn == c
-                               ? view.ActiveEditor == null ? string.Empty : view.ActiveEditor.EditValue.ToString()
+                               ? view.ActiveEditor == null || view.ActiveEditor.EditValue == null ? string.Empty : view.ActiveEditor.EditValue.ToString()
                                : c.FilterInfo == null || c.FilterInfo.Value == null ? string.Empty : c.FilterInfo.Value.ToString();
 
                // A filter containing * or ? goes straight to the wildcard match on display text,

@@ -49,7 +49,7 @@ namespace Galdalin.TrialBalance.UI.ExtensionMethods
                 foreach (GridColumn column in view.Columns)
                 {
                     var columnFilter = column == focusedColumn
-                        ? view.ActiveEditor == null ? string.Empty : view.ActiveEditor.EditValue.ToString()
+                        ? view.ActiveEditor == null || view.ActiveEditor.EditValue == null ? string.Empty : view.ActiveEditor.EditValue.ToString()
                         : column.FilterInfo == null || column.FilterInfo.Value == null ? string.Empty : column.FilterInfo.Value.ToString();
 
                     if (columnFilter.Contains("*") || columnFilter.Contains("?"))
