@@ -12,14 +12,15 @@ namespace Galdalin.TrialBalance.Reports.Engine
         /// </summary>
         public static XElement GetFirstParameterElementByName(XElement parameterXmlForSingleReport, string parameterName)
         {
-            return GetParameterElementsByName(parameterXmlForSingleReport, parameterName).FirstOrDefault();
+            var elements = GetParameterElementsByName(parameterXmlForSingleReport, parameterName);
+            return elements != null ? elements.FirstOrDefault() : null;
         }
 
         public static List<XElement> GetParameterElementsByName(XElement parameterXmlForSingleReport, string parameterName)
         {
             var parameters = parameterXmlForSingleReport.Element("parameters");
             // Returns null, not an empty list, when there is no parameters element;
-            // GetFirstParameterElementByName would then throw on FirstOrDefault.
+            // GetFirstParameterElementByName then returns null.
             return parameters != null
                 ? parameters.Elements("parameter").Where(p => { var a = p.Attribute("name"); return a != null && a.Value == parameterName; }).ToList()
                 : null;
