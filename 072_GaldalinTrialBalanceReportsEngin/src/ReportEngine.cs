@@ -547,6 +547,7 @@ namespace Galdalin.TrialBalance.Reports.Engine
                             if (sumNameAttribure != null)
                             {
                                 DeclareSumVariable(sumNameAttribure.Value);
+                                DeclareSumFormula(sumNameAttribure.Value);
                             }
                         }
                         break;
@@ -1127,6 +1128,7 @@ namespace Galdalin.TrialBalance.Reports.Engine
                                 if (parentRow != null && parentRow.Table.Columns[parentRowCondtion[1]] != null && item.IsStringEqual(parentRow[parentRowCondtion[1]].ToString()))
                                 {
                                     AddToSumVariable(currentRow, sumFormulaAndVariables[0]);
+                                    ProcessAddToSumFormula(sumFormulaAndVariables[0], rowTag);
                                     break;
                                 }
                             }
@@ -1134,6 +1136,7 @@ namespace Galdalin.TrialBalance.Reports.Engine
                         else
                         {
                             AddToSumVariable(currentRow, sumFormulaAndVariables[0]);
+                            ProcessAddToSumFormula(sumFormulaAndVariables[0], rowTag);
                         }
                     }
                 }
@@ -2170,13 +2173,13 @@ namespace Galdalin.TrialBalance.Reports.Engine
                     {
                         cutOffIndex = conditionalExpression.Length;
                     }
-                    else if (orIndex < andIndex || andIndex == -1)
+                    else if (andIndex == -1 || (orIndex != -1 && orIndex < andIndex))
                     {
-                        cutOffIndex = andIndex;
+                        cutOffIndex = orIndex;
                     }
                     else if (andIndex < orIndex || orIndex == -1)
                     {
-                        cutOffIndex = orIndex;
+                        cutOffIndex = andIndex;
                     }
 
                     // Extract Expression
@@ -2258,13 +2261,13 @@ namespace Galdalin.TrialBalance.Reports.Engine
                     {
                         cutOffIndex = hideCondition.Length;
                     }
-                    else if (orIndex < andIndex || andIndex == -1)
+                    else if (andIndex == -1 || (orIndex != -1 && orIndex < andIndex))
                     {
-                        cutOffIndex = andIndex;
+                        cutOffIndex = orIndex;
                     }
                     else if (andIndex < orIndex || orIndex == -1)
                     {
-                        cutOffIndex = orIndex;
+                        cutOffIndex = andIndex;
                     }
 
                     // Extract Expression

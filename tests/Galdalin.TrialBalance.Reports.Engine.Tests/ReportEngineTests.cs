@@ -61,6 +61,17 @@ namespace Galdalin.TrialBalance.Reports.Engine.Tests
             Assert.Equal("3", ParameterXmlHelper.GetFirstParameterElementByName(read, "selectedbalancetypelist").Elements().Single().Attribute("balancetypeintid").Value);
             Assert.Empty(read.Descendants("other"));
         }
+
+        [Fact]
+        public void OldFormatReportWithoutParametersIsReadAsItIs()
+        {
+            var cells = new List<string> { "<report name=\"TB\" />", "<fund fundtypeintid=\"1\" />" };
+
+            XElement read = new SheetReader(new List<List<string>> { cells }).ReadParametersForAllReports().Single();
+
+            Assert.Null(ParameterXmlHelper.GetFirstParameterElementByName(read, "Funds"));
+            Assert.Equal("TB", read.Attribute("name").Value);
+        }
     }
 
     public class ExpressionTests
@@ -81,6 +92,12 @@ namespace Galdalin.TrialBalance.Reports.Engine.Tests
         public void ConditionsCompareBothSidesIgnoringCase(string condition, bool expected)
         {
             Assert.Equal(expected, new ReportEngine().EvaluateCondition(condition, null, null));
+        }
+
+        [Fact]
+        public void AnOrConditionHoldsWhenItsSecondPartHolds()
+        {
+            Assert.True(new ReportEngine().EvaluateConditionExpression("NUMBER[abc]==NUMBER[abd] || NUMBER[abc]==NUMBER[abc]", null, null));
         }
     }
 
