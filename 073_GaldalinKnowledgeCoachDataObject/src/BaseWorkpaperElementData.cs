@@ -159,8 +159,8 @@ namespace Galdalin.KnowledgeCoach.DataObjects
         }
 
         /// <summary>
-        /// Returns false for a null rule or an error. With several condition lists, only the
-        /// evaluation made after the last list is returned.
+        /// Returns false for a null rule or an error. With several condition lists, all of them
+        /// are indexed before the rule is evaluated once.
         /// </summary>
         public bool EvaluateHideConditionalRule(IRuleInfo ruleInfo, List<string> CurrentIndexLst)
         {
@@ -174,12 +174,12 @@ namespace Galdalin.KnowledgeCoach.DataObjects
                     string RHS = string.Empty;
 
                     List<ICondition> conditions = new List<ICondition>();
+                    List<ICondition> indexedConditions = new List<ICondition>();
                     foreach (ConditionList conditionList in ruleInfo.ConditionalDataReferenceExpressions)
                     {
                         // Each condition is indexed in place so EvaluateCondition sees concrete
                         // indexes. The saved copies restore the templates afterwards, so the rule
                         // can be reused with other indexes.
-                        conditions.Clear();
                         foreach (ICondition currCondition in conditionList)
                         {
                             condition = new BaseCondition();
@@ -188,15 +188,16 @@ namespace Galdalin.KnowledgeCoach.DataObjects
                             currCondition.LHS = ReplacewithIndex(currCondition.LHS, CurrentIndexLst);
                             currCondition.RHS = ReplacewithIndex(currCondition.RHS, CurrentIndexLst);
                             conditions.Add(condition);
+                            indexedConditions.Add(currCondition);
                         }
-                        bEvalHideCondition = ruleInfo.EvaluateCondition(BinderDataStore.DataReferenceEngine, WorkpaperDataStore);
-                        // Restores the original LHS/RHS. Skipping this would leave the shared rule
-                        // bound to this one set of indexes.
-                        for (int i = 0; i < conditions.Count; i++)
-                        {
-                            conditionList[i].LHS = conditions[i].LHS;
-                            conditionList[i].RHS = conditions[i].RHS;
-                        }
+                    }
+                    bEvalHideCondition = ruleInfo.EvaluateCondition(BinderDataStore.DataReferenceEngine, WorkpaperDataStore);
+                    // Restores the original LHS/RHS. Skipping this would leave the shared rule
+                    // bound to this one set of indexes.
+                    for (int i = 0; i < conditions.Count; i++)
+                    {
+                        indexedConditions[i].LHS = conditions[i].LHS;
+                        indexedConditions[i].RHS = conditions[i].RHS;
                     }
                     return bEvalHideCondition;
                 }
