@@ -43,8 +43,8 @@ namespace Galdalin.KnowledgeCoach.DataObjects
                     diagnosticsAssociatedProperty = rowData.PropertyList.SearchBasedOnKey(cellKey);
                     if (diagnosticsAssociatedProperty != null)
                     {
-                        // One diagnostic object is built once and reused for every workpaper
-                        // found, so each pass reads the description left by the previous pass.
+                        // A diagnostic object is built here to learn its type; each workpaper
+                        // found then gets a fresh diagnostic object of its own.
                         DiagnosticData diagData = CreateDiagnosticsData(titleID, property, ruleID);
                         if (diagData != null)
                         {
@@ -70,9 +70,9 @@ namespace Galdalin.KnowledgeCoach.DataObjects
                                                               ? GetWorkpaperNameBasedOnWorkpaperInstanceId(wp.InstanceID.ToString())
                                                               : wp.WorkpaperName;
 
-                                        // The description is overwritten in place, so after the
-                                        // first match its placeholders may already be filled and
-                                        // later workpapers may not change the text.
+                                        // A fresh diagnostic is created for each workpaper so its
+                                        // description placeholders are filled from the template.
+                                        diagData = CreateDiagnosticsData(titleID, property, ruleID);
                                         diagData.Description = CommonFunctions.ReplaceFormattedString1(diagData.Description,
                                                                                                         new[]
                                                                 {
@@ -80,9 +80,9 @@ namespace Galdalin.KnowledgeCoach.DataObjects
                                                                     wpNotUsedInAssociation
                                                                 });
 
-                                        // The same diagnostic object and ID prefix are passed for
-                                        // every workpaper that has no entry in the special
-                                        // collection.
+                                        // A separate diagnostic object and the same ID prefix are
+                                        // passed for every workpaper that has no entry in the
+                                        // special collection.
                                         AddDiagnosticData(diagnosticsAssociatedProperty, diagData, diagIDPrefix);
                                     }
                                 }
