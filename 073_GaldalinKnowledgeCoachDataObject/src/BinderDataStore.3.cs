@@ -86,9 +86,8 @@ namespace Galdalin.KnowledgeCoach.DataObjects
                 {
                     return;
                 }
-                //// filter out all working papers for a given title that has the specified container
-                IList wpDataStoreList = WorkpaperDataStores.FindAll(pred => pred.TitleID.IsStringEqual(titleID) &&
-                    objectCollection.ObjectList.SearchBasedOnKey(pred.DataBindingInfo.DataBindingKey) != null);
+                //// filter out all working papers for a given title
+                IList wpDataStoreList = WorkpaperDataStores.FindAll(pred => pred.TitleID.IsStringEqual(titleID));
                 //// declare property
                 IObjectProperty primaryProperty = null;
                 // The primary row is looked up among the siblings of the property's row by rowKey.
@@ -116,14 +115,14 @@ namespace Galdalin.KnowledgeCoach.DataObjects
                             {
                                 foreach (WorkpaperDataStore wpDataStore in wpDataStoreList)
                                 {
-                                    // This check repeats the filter used to build the list, so for
-                                    // every store in the list the collection lookup is non-null
-                                    // and no diagnostic is added here.
+                                    // A store whose bound row is no longer in the collection is
+                                    // reported as unnecessary.
                                     if (objectCollection.ObjectList.SearchBasedOnKey(wpDataStore.DataBindingInfo.DataBindingKey) == null)
                                     {
                                         //// get the working paper name
                                         workPaperName = string.IsNullOrEmpty(wpDataStore.WorkpaperName) ? GetWorkpaperNameBasedOnWorkpaperInstanceId(wpDataStore.InstanceID.ToString()) : wpDataStore.WorkpaperName;
-                                        //// replace the diagnostic description
+                                        //// replace the diagnostic description on a fresh diagnostic for each workpaper
+                                        diagData = CreateDiagnosticsData(titleID, property, ruleID);
                                         diagData.Description = CommonFunctions.ReplaceFormattedString1(diagData.Description, new string[] { associationName, workPaperName });
                                         //// add the diag
                                         AddDiagnosticData(primaryProperty, diagData, diagIDPrefix);
