@@ -168,9 +168,9 @@ namespace Galdalin.KnowledgeCoach.DataObjects
         }
 
         /// <summary>
-        /// Returns true when no check fails, including when an exception is caught partway, so a
-        /// thrown error counts as a valid token. Tokens are compared by position, so their order
-        /// must match the order of the deserialized flow list.
+        /// Returns true when no check fails; an exception caught partway makes it return false.
+        /// Tokens are compared by position, so their order must match the order of the
+        /// deserialized flow list.
         /// </summary>
         [CLSCompliant(false)]
         public bool ValidateToken(IDREData dreData, CellDataTokenList cellDataTokens, out DataFlowInformationList dataFlowInformationList, DrillDownType drillDownType, bool bDrillFromSource)
@@ -264,6 +264,7 @@ namespace Galdalin.KnowledgeCoach.DataObjects
             catch (Exception ex)
             {
                 GaldalinTrace.WriteException(ex);
+                return false;
             }
 
             return true;
