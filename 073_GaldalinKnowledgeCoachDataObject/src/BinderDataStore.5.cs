@@ -37,8 +37,11 @@ namespace Galdalin.KnowledgeCoach.DataObjects
                             // is found; the cached host list is not consulted there.
                             if (!CommonFunctions.IsSharedFileRoom)
                             {
-                                // This reads the cached list as it stands and does not refresh it
-                                // when it is empty, so an empty cache yields true.
+                                // The cached list is reloaded first when it is empty.
+                                if (WorkpaperInformationListFromWM == null || WorkpaperInformationListFromWM.Count == 0)
+                                {
+                                    UpdateWorkpapersInfoFromWM();
+                                }
                                 var wp502 = WorkpaperInformationListFromWM.FirstOrDefault(x => x.WorkpaperInstanceID.IsStringEqual(wp502InstanceID));
                                 if (wp502 == null)
                                 {
@@ -667,7 +670,7 @@ namespace Galdalin.KnowledgeCoach.DataObjects
 
         /// <summary>
         /// Persists the binder file only when the binder is not already open.
-        /// IsBinderOperationInProgress stays true if saving throws, because the reset is skipped.
+        /// If saving throws, IsBinderOperationInProgress is reset and the error is rethrown.
         /// </summary>
         public void Create()
         {
@@ -694,6 +697,8 @@ namespace Galdalin.KnowledgeCoach.DataObjects
                 catch (Exception ex)
                 {
                     GaldalinTrace.WriteException(ex);
+                    IsBinderOperationInProgress = false;
+                    throw;
                 }
             }
         }
