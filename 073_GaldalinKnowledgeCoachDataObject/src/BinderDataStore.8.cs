@@ -31,15 +31,12 @@ namespace Galdalin.KnowledgeCoach.DataObjects
             {
                 // Each title's definitions are fetched once per call and cached under the trimmed
                 // upper-case TitleID, so "abc " and "ABC" share one entry. A null result from the
-                // content library is also stored, but TryGetValue then returns null again, so such
-                // a title is looked up again on every workpaper and Add throws a duplicate key
-                // exception. That exception is caught below, which ends the scan and returns the
-                // titles found so far.
+                // content library is also stored and is not looked up again for that title.
                 foreach (WorkpaperDataStore workpaperDataStore in WorkpaperDataStores)
                 {
                     wpDefinitionList.TryGetValue(workpaperDataStore.TitleID.Trim().ToUpper(), out wpDefinition);
 
-                    if (wpDefinition == null)
+                    if (!wpDefinitionList.ContainsKey(workpaperDataStore.TitleID.Trim().ToUpper()))
                     {
                         wpDefinition = ContentLibrary.ContentLibrary.GetShortWorkPaperDefinitions(workpaperDataStore.TitleID);
                         wpDefinitionList.Add(workpaperDataStore.TitleID.Trim().ToUpper(), wpDefinition);
@@ -92,11 +89,11 @@ namespace Galdalin.KnowledgeCoach.DataObjects
                 foreach (WorkpaperDataStore workpaperDataStore in WorkpaperDataStores)
                 {
                     // This uses the same per-call definition cache as
-                    // GetTitlesWithFoundationWorkpaper, with the same repeat and duplicate-key
-                    // behaviour when a title has no definitions.
+                    // GetTitlesWithFoundationWorkpaper, with the same cached null when a title
+                    // has no definitions.
                     wpDefinitionList.TryGetValue(workpaperDataStore.TitleID.Trim().ToUpper(), out wpDefinition);
 
-                    if (wpDefinition == null)
+                    if (!wpDefinitionList.ContainsKey(workpaperDataStore.TitleID.Trim().ToUpper()))
                     {
                         wpDefinition = ContentLibrary.ContentLibrary.GetShortWorkPaperDefinitions(workpaperDataStore.TitleID);
                         wpDefinitionList.Add(workpaperDataStore.TitleID.Trim().ToUpper(), wpDefinition);
@@ -141,7 +138,7 @@ namespace Galdalin.KnowledgeCoach.DataObjects
                 {
                     wpDefinitionList.TryGetValue(workpaperDataStore.TitleID.Trim().ToUpper(), out wpDefinition);
 
-                    if (wpDefinition == null)
+                    if (!wpDefinitionList.ContainsKey(workpaperDataStore.TitleID.Trim().ToUpper()))
                     {
                         wpDefinition = ContentLibrary.ContentLibrary.GetShortWorkPaperDefinitions(workpaperDataStore.TitleID);
                         wpDefinitionList.Add(workpaperDataStore.TitleID.Trim().ToUpper(), wpDefinition);
