@@ -502,7 +502,8 @@ namespace Galdalin.KnowledgeCoach.DataObjects
         /// Resolves a data reference to one object. Order matters: the major container list is
         /// resolved first, then the list key, then the container key, and each one that turns out
         /// to be a number consumes one parameter. iParamPointer then marks where row parameters
-        /// start. With every container in the list, the result of the last container wins.
+        /// start. The first container that finds the row supplies the result; otherwise the last
+        /// one does.
         /// </summary>
         [Obsolete]
         private object GetDREDataFromSource(IDREParameters dreParameters, params string[] arrParameters)
@@ -546,10 +547,11 @@ namespace Galdalin.KnowledgeCoach.DataObjects
                 {
                     foreach (IObjectContainer objContainer in objContainerLst)
                     {
-                        // retObject is overwritten on every pass, so only the last container's
-                        // result comes back. The returned bool is ignored here.
-                        GetDataFromSource(dreParameters, iParamPointer, objContainer, out retObject,
-                                      arrParameters);
+                        // The first container that finds the requested row supplies the result.
+                        // If none does, the last container's result comes back.
+                        if (GetDataFromSource(dreParameters, iParamPointer, objContainer, out retObject,
+                                      arrParameters) && retObject != null)
+                            break;
                     }
                 }
             }
