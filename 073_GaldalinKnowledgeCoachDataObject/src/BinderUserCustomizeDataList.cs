@@ -115,6 +115,7 @@ namespace Galdalin.KnowledgeCoach.DataObjects
                     currentContainer.OldTitleID = majorContainerOldKey;
                     Add(currentContainer);
                 }
+                List<Container> readContainers = new List<Container> { currentContainer };
                 //CAS-30384-W3VM8L Added the condition to check CC node is not null or empty
                 IEnumerable<XElement> workpaperContentNodes = workPaperNode.Elements("WorkpaperContentType");
                 if (workpaperContentNodes != null && workpaperContentNodes.Any())
@@ -200,6 +201,10 @@ namespace Galdalin.KnowledgeCoach.DataObjects
                                 currentContainer.MajorContainerList = majorContainerBindingInfo2.MajorContainerList;
                                 currentContainer.OldTitleID = majorContainerOldKey;
                                 Add(currentContainer);
+                            }
+                            if (!readContainers.Contains(currentContainer))
+                            {
+                                readContainers.Add(currentContainer);
                             }
                         }
 
@@ -376,9 +381,13 @@ namespace Galdalin.KnowledgeCoach.DataObjects
                     }
                 }
 
-                // This gets only the last container, so the arranging step covers that container
-                // alone. Orphans are resolved across all containers.
-                TakeCareOfOrphanRowAndArrangeContent(orphanRowList, rowList, currentContainer);
+                // Orphans are resolved across all containers first, then every container read
+                // here is arranged.
+                TakeCareOfOrphanRowAndArrangeContent(orphanRowList, rowList, null);
+                foreach (Container readContainer in readContainers)
+                {
+                    TakeCareOfOrphanRowAndArrangeContent(null, rowList, readContainer);
+                }
 
             }
             catch (Exception ex)
@@ -451,6 +460,7 @@ namespace Galdalin.KnowledgeCoach.DataObjects
                     currentContainer.OldTitleID = oldTitleID;
                     Add(currentContainer);
                 }
+                List<Container> readContainers = new List<Container> { currentContainer };
                 //CAS-30384-W3VM8L Added the condition to check CC node is not null or empty
                 IEnumerable<XElement> containerNodes = workpaperOtherInfo.Elements("oc");
                 if (containerNodes != null && containerNodes.Any())
@@ -480,6 +490,10 @@ namespace Galdalin.KnowledgeCoach.DataObjects
                                 currentContainer.MajorContainerList = mCListKey;
                                 currentContainer.OldTitleID = oldTitleID;
                                 Add(currentContainer);
+                            }
+                            if (!readContainers.Contains(currentContainer))
+                            {
+                                readContainers.Add(currentContainer);
                             }
                         }
 
@@ -575,7 +589,11 @@ namespace Galdalin.KnowledgeCoach.DataObjects
                         }
                     }
                 }
-                TakeCareOfOrphanRowAndArrangeContent(orphanRowList, rowList, currentContainer);
+                TakeCareOfOrphanRowAndArrangeContent(orphanRowList, rowList, null);
+                foreach (Container readContainer in readContainers)
+                {
+                    TakeCareOfOrphanRowAndArrangeContent(null, rowList, readContainer);
+                }
             }
             catch (Exception ex)
             {
