@@ -1328,18 +1328,21 @@ namespace Galdalin.KnowledgeCoach.DataObjects
                         string dataLinks = WorkpaperReferenceDetails.Serialize();
 
                         // Data from the older layout is removed only on the first save in the new
-                        // format. IsSaveInNewFormat is set to true below, so later saves skip this
-                        // delete.
-                        if (!IsSaveInNewFormat)
+                        // format, and only when the sync check below lets the save go ahead.
+                        // IsSaveInNewFormat is set to true once that save is written, so later
+                        // saves skip this delete.
+                        bool hasSyncDateChanged = this.HasWorkpaperSyncDateChanged(wmBinderGuid, wmBinderPath);
+                        if (!IsSaveInNewFormat && hasSyncDateChanged == false)
                             DataStorage.DeleteWorkpaperDataFromOtherTables(BinderDataStore, InstanceID);
 
                         // The save goes ahead only if the workpaper's sync timestamp in storage
                         // still matches the value cached for this binder. Otherwise the write is
                         // skipped and the user is told, but the state changes made above stay in
                         // memory.
-                        if (this.HasWorkpaperSyncDateChanged(wmBinderGuid, wmBinderPath) == false)
+                        if (hasSyncDateChanged == false)
                         {
                             DataStorage.SaveWorkpaperData(BinderDataStore, this.InstanceID, root, diaognostics, otherInfo, dataLinks, isCurrentEditor);
+                            IsSaveInNewFormat = true;
                         }
                         else
                         {
@@ -1350,10 +1353,6 @@ namespace Galdalin.KnowledgeCoach.DataObjects
                             MessageBox.Show("Your changes could not be saved to the following Knowledge Coach workpaper because of a synchronization timing mismatch. Close and reopen your binder to resolve the timing mismatch." + Environment.NewLine + "WorkpaperGuid=>" + this.InstanceID.ToString(), ResourceHelper.GetMessageCaption(), MessageBoxButtons.OK, MessageBoxIcon.Error);
 
                         }
-
-                        // This is set even when the sync check blocked the write, so a later save
-                        // will not delete the older-layout tables again.
-                        IsSaveInNewFormat = true;
                     }
                     SaveForceFully = false;
                 }
