@@ -135,7 +135,11 @@ namespace Galdalin.KnowledgeCoach.DataObjects
                 }
                 else if (NotificationTransactionType == NotificationTransactionType.NotifyElementVisibilityChange)
                 {
-                    (ActiveWorkpaperDataStore as BinderWorkpaperDataStore).NotificationDispatcher.WorkpaperChangeCount++;
+                    BinderWorkpaperDataStore activeBinderStore = ActiveWorkpaperDataStore as BinderWorkpaperDataStore;
+                    if (activeBinderStore != null)
+                    {
+                        activeBinderStore.NotificationDispatcher.WorkpaperChangeCount++;
+                    }
                 }
 
                 // Dispatch runs for all stores even when only the active one was counted, so every
