@@ -94,6 +94,7 @@ namespace Galdalin.KnowledgeCoach.DataObjects
                 info.CellID = string.Empty;
                 info.ElementID = string.Empty;
                 info.RowID = string.Empty;
+                info.TableIndex = -1;
 
                 return info;
             }
