@@ -50,9 +50,8 @@ namespace Galdalin.KnowledgeCoach.DataObjects
                     return;
                 }
                 
-                // Start watches IsDeleted and CustomizationStatus but StopWatchingObject removes
-                // Visible and IsDeleted, so a CustomizationStatus handler stays until
-                // RemoveAllObjectPropertyFromWatchList.
+                // Start watches IsDeleted and CustomizationStatus; StopWatchingObject removes
+                // Visible, IsDeleted and CustomizationStatus.
                 objProperty = bindedObject.SearchCellsBasedOnKey("IsDeleted");
                 if (null != objProperty)
                 {
@@ -135,6 +134,11 @@ namespace Galdalin.KnowledgeCoach.DataObjects
                 {
                     StopWatchingObjectProperty(objProperty);
                 }
+                objProperty = bindedObject.SearchCellsBasedOnKey("CustomizationStatus");
+                if (null != objProperty)
+                {
+                    StopWatchingObjectProperty(objProperty);
+                }
             }
             catch (Exception e)
             {
@@ -169,15 +173,16 @@ namespace Galdalin.KnowledgeCoach.DataObjects
         {
             try
             {
-                // The lists are cleared without unsubscribing, so watched objects keep calling
-                // back into this instance; call RemoveAllFromWatchList first to detach.
+                // Each list is detached from its watched objects before it is cleared.
                 if (ObjectCollectionList != null)
                 {
+                    RemoveAllObjectCollectionFromWatchList();
                     ObjectCollectionList.Clear();
                 }
                 ObjectCollectionList = null;
                 if (ObjectPropertyList != null)
                 {
+                    RemoveAllObjectPropertyFromWatchList();
                     ObjectPropertyList.Clear();
                 }
                 ObjectPropertyList = null;
