@@ -23,9 +23,9 @@ namespace Galdalin.KnowledgeCoach.DataObjects {
         private IBinderCommands m_BinderCommands = null;
         private Dictionary<string, Object> m_VariableList;
         /// <summary>
-        /// Nesting depth counters used to name iterator variables; they only ever increase within
-        /// this executor, so a second sibling iterator gets the next suffix rather than reusing the
-        /// first name.
+        /// Nesting depth counters used to name iterator variables; they are restored at the start of
+        /// each enclosing loop pass, so a second sibling iterator gets the next suffix rather than
+        /// reusing the first name.
         /// </summary>
         private int IteratorcontainerLevel = 0;
         private int IteratorobjectLevel = 0;
@@ -238,7 +238,10 @@ namespace Galdalin.KnowledgeCoach.DataObjects {
                 string containerListKey = GetActualValue(xmlElement.SelectSingleNode("containerlistkey").Attributes["value"].InnerText) as string;
                 ContainerList containerList = m_BinderCommands.GetContainerListWOTitleID(majorContainerList, containerListKey);
                 string IteratorContainerLevel = IteratorcontainerLevel == 1 ? IteratorContainer : IteratorContainer + (IteratorcontainerLevel - 1).ToString();
+                int containerLevel = IteratorcontainerLevel, objectLevel = IteratorobjectLevel;
                 foreach (Container container in containerList) {
+                    IteratorcontainerLevel = containerLevel;
+                    IteratorobjectLevel = objectLevel;
                     CreateOrUpdateVariable(IteratorContainerLevel, container);
                     // Children sit under "items" elements, and each one is run as an item;
                     // ExecuteItemList switches on the "type" attribute of these elements.
@@ -271,7 +274,10 @@ namespace Galdalin.KnowledgeCoach.DataObjects {
                 // loop, which takes no title.
                 ObjectList objectList = m_BinderCommands.GetObjectList(majorContainerList, m_WorkpaperInfo.TitleID, containerListKey, containerKey, objectcollectionKey);
                 string IteratorObjectLevel = IteratorobjectLevel == 1 ? IteratorObject : IteratorObject + (IteratorobjectLevel - 1).ToString();
+                int containerLevel = IteratorcontainerLevel, objectLevel = IteratorobjectLevel;
                 foreach (IObject data in objectList) {
+                    IteratorcontainerLevel = containerLevel;
+                    IteratorobjectLevel = objectLevel;
                     CreateOrUpdateVariable(IteratorObjectLevel, data);
                     objectItemList = xmlElement.SelectNodes("items");
                     ExecuteItemList(objectItemList);
