@@ -70,6 +70,11 @@ namespace Galdalin.KnowledgeCoach.DataObjects
 
                 foreach (GenericData guiDiagnosticsObject in this.UIDiagnosticsObjects)
                 {
+                    if (guiDiagnosticsObject.Data == null)
+                    {
+                        continue;
+                    }
+
                     // Skips diagnostics flagged deleted on the object and those recorded in the
                     // binder's deleted list for this title, so user-deleted messages never raise
                     // the status.
@@ -195,8 +200,8 @@ namespace Galdalin.KnowledgeCoach.DataObjects
                             foreach (DiagnosticData diagnostic in guiDiagnosticsObject.Data.DiagnosticList)
                             {
                                 // An entry may match either the diagnostic ID or its description
-                                // text; the value passed in, not the stored ID, is what gets
-                                // recorded as deleted.
+                                // text; the stored ID of the match is what gets recorded as
+                                // deleted.
                                 if (!string.IsNullOrEmpty(diagnostic.ID) && 
                                     (diagnostic.ID.IsStringEqual(diagnosticId) || diagnostic.Description.IsStringEqual(diagnosticId)))
                                 {
@@ -204,7 +209,7 @@ namespace Galdalin.KnowledgeCoach.DataObjects
                                     // survive regeneration, since CollectAllDiagnostics and
                                     // GetDiagnosticsStatus both check that list.
                                     this.WorkpaperDataStore.BinderDataStore.DeletedDiagnosticsList.
-                                       DeleteDiagnostic(diagnosticId, this.WorkpaperDataStore.InstanceID.ToString(), this.WorkpaperDataStore.TitleID);
+                                       DeleteDiagnostic(diagnostic.ID, this.WorkpaperDataStore.InstanceID.ToString(), this.WorkpaperDataStore.TitleID);
                                     diagnostic.IsDeleted = true;
                                     isDeleted = true;
                                     // Only the first match is deleted per ID; later diagnostics
@@ -259,7 +264,7 @@ namespace Galdalin.KnowledgeCoach.DataObjects
                                     if (diagnostic.ID.IsStringEqual(diagnosticId) || diagnostic.Description.IsStringEqual(diagnosticId))
                                     {
                                         this.WorkpaperDataStore.BinderDataStore.DeletedDiagnosticsList.
-                                           DeleteDiagnostic(diagnosticId, this.WorkpaperDataStore.InstanceID.ToString(), this.WorkpaperDataStore.TitleID);
+                                           DeleteDiagnostic(diagnostic.ID, this.WorkpaperDataStore.InstanceID.ToString(), this.WorkpaperDataStore.TitleID);
                                         diagnostic.IsDeleted = true;
                                         isDeleted = true;
                                         break;
@@ -306,6 +311,13 @@ namespace Galdalin.KnowledgeCoach.DataObjects
                             this.WorkpaperDataStore.BinderDataStore.DeletedDiagnosticsList.DeleteDiagnostic(diagnostic.ID, this.WorkpaperDataStore.InstanceID.ToString(), this.WorkpaperDataStore.TitleID);
                             diagnostic.IsDeleted = true;
                         }
+                    }
+
+                    //Workpaper Diagnostics
+                    foreach (DiagnosticData diagnostic in this.WorkpaperDataStore.DiagnosticList)
+                    {
+                        this.WorkpaperDataStore.BinderDataStore.DeletedDiagnosticsList.DeleteDiagnostic(diagnostic.ID, this.WorkpaperDataStore.InstanceID.ToString(), this.WorkpaperDataStore.TitleID);
+                        diagnostic.IsDeleted = true;
                     }
 
                     //Table Diagnostics
@@ -627,7 +639,7 @@ namespace Galdalin.KnowledgeCoach.DataObjects
                                     }
 
                                     /*Removing previously added wp diagnostic if the corresponding wp is added and vice versa*/
-                                    if (data != null)
+                                    if (data is IObjectProperty)
                                     {
                                         IObjectProperty objProperty = data as IObjectProperty;
                                         DiagnosticData oldDiagnostic = objProperty.DiagnosticList.FirstOrDefault(pred => pred.ID.IsStringEqual(diagTypeFlip + fetchwpreftag));
@@ -765,7 +777,11 @@ namespace Galdalin.KnowledgeCoach.DataObjects
                                 // After the first serialize, the stored hide flag is used; before
                                 // that, the hide rule is evaluated and cached per element ID,
                                 // upper cased.
-                                if (guiDiagnosticsObject.WorkpaperElement.HasSerializeOccurredOnce)
+                                if (guiDiagnosticsObject.WorkpaperElement == null)
+                                {
+                                    isElementNotVisible = true;
+                                }
+                                else if (guiDiagnosticsObject.WorkpaperElement.HasSerializeOccurredOnce)
                                 {
                                     isElementNotVisible = guiDiagnosticsObject.WorkpaperElement.HideElement;
                                 }
