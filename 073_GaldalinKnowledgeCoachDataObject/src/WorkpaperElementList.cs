@@ -49,6 +49,10 @@ namespace Galdalin.KnowledgeCoach.DataObjects
                 BaseWorkpaperElementData baseWorkpaperElementData = null;
                 foreach (XmlNode xnode in node.ChildNodes)
                 {
+                    if (xnode.NodeType != XmlNodeType.Element)
+                    {
+                        continue;
+                    }
                     // The first pass reads only the element type, to pick the concrete class. The
                     // node is then read again into that class.
                     baseWorkpaperElementData = new BaseWorkpaperElementData();
@@ -67,7 +71,7 @@ namespace Galdalin.KnowledgeCoach.DataObjects
                             relWorkpaperElementData = new WorkpaperTable();
                             break;
                         default:
-                            break;
+                            continue;
                     }
                     // Store inside the List
                     relWorkpaperElementData.Deserialize(xnode);
