@@ -79,7 +79,7 @@ namespace Galdalin.KnowledgeCoach.DataObjects
                                 data = BinderDataStore.DataReferenceEngine.GetCachedDREData(dataReference, WorkpaperDataStore);
 
                             bool bChanged = false;
-                            string strText = ResolveExpression(data, out bChanged);
+                            string strText = (data != null) ? ResolveExpression(data, out bChanged) : null;
                             if (bChanged == true)
                             {
                                 IObjectProperty iProp2 = null;
@@ -149,8 +149,8 @@ namespace Galdalin.KnowledgeCoach.DataObjects
                             dataReference = ElementTemplate.DataReference.ReplaceKeywords(WorkpaperDataStore);
                             IDREData myData = BinderDataStore.DataReferenceEngine.GetCachedDREData(dataReference,WorkpaperDataStore);
                             bool bChanged = false;
-                            string strText = ResolveExpression(myData, out bChanged);
-                            Data.Data.Value = strText;
+                            if (myData != null)
+                                Data.Data.Value = ResolveExpression(myData, out bChanged);
                         }
 
                         // The comparison runs before CachedText is updated, so it checks the new
