@@ -723,7 +723,10 @@ namespace Galdalin.KnowledgeCoach.DataObjects
                                 }
                                 else if (rowTemplate.ID.Length > 5)
                                 {
-                                    strIdentifier = rowTemplate.ID.Substring(parentId.Length - 5, 5) + parentId;
+                                    // Where the parent ID's length gives no valid start (a root
+                                    // row), the last five characters are used; other rows keep
+                                    // the identifiers already saved.
+                                    strIdentifier = rowTemplate.ID.Substring(parentId.Length >= 5 && parentId.Length <= rowTemplate.ID.Length ? parentId.Length - 5 : rowTemplate.ID.Length - 5, 5) + parentId;
                                 }
                                 else
                                 {
@@ -1214,7 +1217,7 @@ namespace Galdalin.KnowledgeCoach.DataObjects
                             }
 
                             int oldDiagnosticCount = cellData.CachedDiagnosticCount;
-                            cellData.CachedDiagnosticCount = cellData.Data.DiagnosticList.DiagnosticCount;
+                            cellData.CachedDiagnosticCount = cellData.Data != null ? cellData.Data.DiagnosticList.DiagnosticCount : 0;
                             // Only a change between zero and non-zero diagnostics sets the flag.
                             // For example, 2 to 3 does not set it, but 2 to 0 or 0 to 1 does.
                             if (oldDiagnosticCount > 0)
@@ -2337,7 +2340,7 @@ namespace Galdalin.KnowledgeCoach.DataObjects
                         {
                             // Same identifier rules as in FillRowDataList, so the test XML rows
                             // get the same IDs as the live rows.
-                            identifier = rowTemplate.ID.Substring(parentId.Length - 5, 5) + parentId;
+                            identifier = rowTemplate.ID.Substring(parentId.Length >= 5 && parentId.Length <= rowTemplate.ID.Length ? parentId.Length - 5 : rowTemplate.ID.Length - 5, 5) + parentId;
                         }
                         else
                         {
