@@ -31,6 +31,15 @@ namespace WMDBUpgradeFrom611To70.Tests
             Assert.Contains("Error Code: FailedWithSQLError", text);
         }
 
+        [Fact]
+        public void ALogFolderThatDoesNotExistIsReturnedAsUnknownError()
+        {
+            ProcessUpgrade.conn = null;
+            var log = Path.Combine(TempDir(), "missing", "upgrade.log");
+
+            Assert.Equal(ProcessUpgrade.ReturnValues.UnknownError, ProcessUpgrade.UpgradeDatabases(true, log, "localhost"));
+        }
+
         [Theory]
         [InlineData("-s", "-l/tmp/x.log")]
         [InlineData("-s", "/tmp/x.log", "-hlocalhost")]

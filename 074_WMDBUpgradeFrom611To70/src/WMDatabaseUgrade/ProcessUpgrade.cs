@@ -306,6 +306,7 @@ namespace WMDatabaseUgrade
                 dr = sqlcmd.ExecuteReader();
 
                 // Only the first row of ydbversion is read. Any further rows are ignored.
+                CurrentVersion = string.Empty;
                 while (dr.Read())
                 {
                     CurrentVersion = dr.GetValue(0).ToString();
@@ -534,12 +535,12 @@ namespace WMDatabaseUgrade
         }
 
         /// <summary>
-        /// This overload takes the database name from the shared static connection, so it needs
-        /// conn to be set.
+        /// This overload takes the database name from the shared static connection, or none when
+        /// conn is not set.
         /// </summary>
         private static void HandleErrors(string ErrorText, ProcessUpgrade.ReturnValues returnValue)
         {
-            HandleErrors(ErrorText, returnValue, ProcessUpgrade.conn.Database);
+            HandleErrors(ErrorText, returnValue, ProcessUpgrade.conn?.Database);
         }
 
         private static void HandleErrors(string ErrorText, ProcessUpgrade.ReturnValues returnValue, string DatabaseName)
