@@ -25,41 +25,45 @@ namespace Galdalin.Engagement.API
         /// </summary>
         public static IApiContext CreateApiContext(string machineName, bool isCentral, string userName, string password)
         {
-            // Credentials are checked before any static data settings change, so a failed login
-            // leaves them as they were.
-            if (!AuthenticateUserCommand.InvokeNoUi(machineName, isCentral, userName, password))
+            // Sign-in sets and clears the same process-wide data settings that ApiInvoker guards.
+            lock (ApiInvoker.DataContextLock)
             {
-                throw new Exception("Authentication failure");
-            }
-
-            // These are process-wide statics; they must be set before Context.Instance so the
-            // staff lookup reaches the chosen server.
-            DataContext.SingletonSqlComputerName = machineName;
-            DataContext.SingletonIsCentral = isCentral;
-
-            using (IContext context = Context.Instance)
-            {
-                var staff = context.GetStaffByUserId(userName);
-
-                // An inactive staff member gets the same message as bad credentials, so callers
-                // cannot tell the two cases apart.
-                if (!staff.Active)
+                // Credentials are checked before the data settings are pointed at this machine
+                // below; sign-in leaves them cleared whether or not it succeeds.
+                if (!AuthenticateUserCommand.InvokeNoUi(machineName, isCentral, userName, password))
                 {
                     throw new Exception("Authentication failure");
                 }
 
-                // The same factory goes into the context so Dispose can later reach the broker and
-                // revoke this token.
-                var brokerClientFactory = new BrokerClientFactory();
-                // The broker client is disposed on return, but the granted token lives on in the
-                // returned context.
-                using (var broker = brokerClientFactory.CreateBrokerClient(new EngagementBrokerInfo(machineName)))
+                // These are process-wide statics; they must be set before Context.Instance so the
+                // staff lookup reaches the chosen server.
+                DataContext.SingletonSqlComputerName = machineName;
+                DataContext.SingletonIsCentral = isCentral;
+
+                using (IContext context = Context.Instance)
                 {
-                    IToken token = broker.GrantToken();
+                    var staff = context.GetStaffByUserId(userName);
 
-                    var _apiContext = new ApiContext(machineName, isCentral, staff.StaffGuid, token, brokerClientFactory);
+                    // An inactive staff member gets the same message as bad credentials, so callers
+                    // cannot tell the two cases apart.
+                    if (!staff.Active)
+                    {
+                        throw new Exception("Authentication failure");
+                    }
 
-                    return _apiContext;
+                    // The same factory goes into the context so Dispose can later reach the broker and
+                    // revoke this token.
+                    var brokerClientFactory = new BrokerClientFactory();
+                    // The broker client is disposed on return, but the granted token lives on in the
+                    // returned context.
+                    using (var broker = brokerClientFactory.CreateBrokerClient(new EngagementBrokerInfo(machineName)))
+                    {
+                        IToken token = broker.GrantToken();
+
+                        var _apiContext = new ApiContext(machineName, isCentral, staff.StaffGuid, token, brokerClientFactory);
+
+                        return _apiContext;
+                    }
                 }
             }
         }

@@ -13,6 +13,8 @@ namespace Galdalin.Engagement.API
     {
         private readonly IBrokerClientFactory _brokerClientFactory;
 
+        internal static readonly object DataContextLock = new object();
+
         public ApiInvoker()
             : this(new BrokerClientFactory()) { }
 
@@ -23,26 +25,33 @@ namespace Galdalin.Engagement.API
 
         /// <summary>
         /// Checks the token, then resets the process-wide data settings to this context before
-        /// running the call, since another context may have changed them.
+        /// running the call, since another context may have changed them; the lock keeps them
+        /// unchanged until the call ends.
         /// </summary>
         public T Invoke<T>(IApiContext apiContext, Func<T> apiCall)
         {
             ValidateContext(apiContext);
 
-            DataContext.SingletonSqlComputerName = apiContext.MachineName;
-            DataContext.SingletonIsCentral = apiContext.IsCentral;
+            lock (DataContextLock)
+            {
+                DataContext.SingletonSqlComputerName = apiContext.MachineName;
+                DataContext.SingletonIsCentral = apiContext.IsCentral;
 
-            var toReturn = apiCall();
+                var toReturn = apiCall();
 
-            return toReturn;
+                return toReturn;
+            }
         }
 
         public void Invoke(IApiContext apiContext, Action apiCall)
         {
             ValidateContext(apiContext);
-            DataContext.SingletonSqlComputerName = apiContext.MachineName;
-            DataContext.SingletonIsCentral = apiContext.IsCentral;
-            apiCall();
+            lock (DataContextLock)
+            {
+                DataContext.SingletonSqlComputerName = apiContext.MachineName;
+                DataContext.SingletonIsCentral = apiContext.IsCentral;
+                apiCall();
+            }
         }
 
         /// <summary>

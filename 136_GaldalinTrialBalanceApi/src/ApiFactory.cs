@@ -13,40 +13,44 @@ namespace Galdalin.TrialBalance.Api
 		/// </summary>
 		public static IApiContext CreateApiContext(string machineName, bool isCentral, string userName, string password)
 		{
-			var isAuthenticated = Galdalin.Engagement.Commands.Authentication.AuthenticateUserCommand.InvokeNoUi(machineName, isCentral, userName, password);
-			if (!isAuthenticated)
+			// Sign-in sets and clears the same process-wide data settings that ApiInvoker guards.
+			lock (ApiInvoker.DataContextLock)
 			{
-				throw new Exception("Authentication failure");
-			}
-
-			// Points the shared data context at this machine before any staff or licence lookup.
-			// The lookups below read through it, so this must come after authentication succeeds
-			// and before the engagement context is opened.
-			Galdalin.Engagement.Data.DataContext.SingletonSqlComputerName = machineName;
-			Galdalin.Engagement.Data.DataContext.SingletonIsCentral = isCentral;
-
-			using (var engagementContext = Galdalin.Engagement.BL.Context.Instance)
-			{
-				var staff = engagementContext.GetStaffByUserId(userName);
-				var isDefaultUser = staff.StaffGuid.Equals(Galdalin.Engagement.BL.Entities.Constants.DefaultAdminStaffGuid);
-				// True only if a licence of the trial-balance type belongs to this staff member
-				// and is not unassigned. A staff member with no such licence gets false, not an
-				// exception.
-				var hasTBLicense =
-					engagementContext.GetAllLicenses()
-						.Where(l => l.LicenseType.LicenseGuid == Galdalin.Engagement.BL.Entities.Enums.LicenseTypeGuidConstants.TrialBalance)
-						.Where(l => l.Staff.StaffGuid == staff.StaffGuid)
-						.Where(l => !l.Unassigned)
-						.ToList()
-						.Count > 0;
-
-				var factory = new BrokerClientFactory();
-				// The client is disposed once the token is granted. The factory itself is kept in
-				// the context for later broker calls.
-				using (var client = factory.CreateBrokerClient(new EngagementBrokerInfo(machineName)))
+				var isAuthenticated = Galdalin.Engagement.Commands.Authentication.AuthenticateUserCommand.InvokeNoUi(machineName, isCentral, userName, password);
+				if (!isAuthenticated)
 				{
-					var token = client.GrantToken();
-					return new ApiContext(machineName, isCentral, staff.StaffGuid.Guid, token, factory, hasTBLicense, isDefaultUser);
+					throw new Exception("Authentication failure");
+				}
+
+				// Points the shared data context at this machine before any staff or licence lookup.
+				// The lookups below read through it, so this must come after authentication succeeds
+				// and before the engagement context is opened.
+				Galdalin.Engagement.Data.DataContext.SingletonSqlComputerName = machineName;
+				Galdalin.Engagement.Data.DataContext.SingletonIsCentral = isCentral;
+
+				using (var engagementContext = Galdalin.Engagement.BL.Context.Instance)
+				{
+					var staff = engagementContext.GetStaffByUserId(userName);
+					var isDefaultUser = staff.StaffGuid.Equals(Galdalin.Engagement.BL.Entities.Constants.DefaultAdminStaffGuid);
+					// True only if a licence of the trial-balance type belongs to this staff member
+					// and is not unassigned. A staff member with no such licence gets false, not an
+					// exception.
+					var hasTBLicense =
+						engagementContext.GetAllLicenses()
+							.Where(l => l.LicenseType.LicenseGuid == Galdalin.Engagement.BL.Entities.Enums.LicenseTypeGuidConstants.TrialBalance)
+							.Where(l => l.Staff.StaffGuid == staff.StaffGuid)
+							.Where(l => !l.Unassigned)
+							.ToList()
+							.Count > 0;
+
+					var factory = new BrokerClientFactory();
+					// The client is disposed once the token is granted. The factory itself is kept in
+					// the context for later broker calls.
+					using (var client = factory.CreateBrokerClient(new EngagementBrokerInfo(machineName)))
+					{
+						var token = client.GrantToken();
+						return new ApiContext(machineName, isCentral, staff.StaffGuid.Guid, token, factory, hasTBLicense, isDefaultUser);
+					}
 				}
 			}
 		}

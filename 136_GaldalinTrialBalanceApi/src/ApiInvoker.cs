@@ -14,6 +14,8 @@ namespace Galdalin.TrialBalance.Api
 	{
 		private readonly IBrokerClientFactory _brokerClientFactory;
 
+		internal static readonly object DataContextLock = new object();
+
 		public ApiInvoker() :
 			this(new BrokerClientFactory())
 		{
@@ -32,34 +34,39 @@ namespace Galdalin.TrialBalance.Api
 		{
 			ValidateContext(apiContext, requireLicense);
 
-			Engagement.Data.DataContext.SingletonSqlComputerName = apiContext.MachineName;
-			Engagement.Data.DataContext.SingletonIsCentral = apiContext.IsCentral;
+			lock (DataContextLock)
+			{
+				Engagement.Data.DataContext.SingletonSqlComputerName = apiContext.MachineName;
+				Engagement.Data.DataContext.SingletonIsCentral = apiContext.IsCentral;
 
-			// All three data contexts are set here. A call that reads any of them would otherwise
-			// use whatever machine an earlier call left behind.
-			Data.TBDataContext.SingletonSqlComputerName = apiContext.MachineName;
-			Data.TBDataContext.SingletonIsCentral = apiContext.IsCentral;
+				// All three data contexts are set here. A call that reads any of them would otherwise
+				// use whatever machine an earlier call left behind.
+				Data.TBDataContext.SingletonSqlComputerName = apiContext.MachineName;
+				Data.TBDataContext.SingletonIsCentral = apiContext.IsCentral;
 
-			Data.WMDataContext.SingletonSqlComputerName = apiContext.MachineName;
-			Data.WMDataContext.SingletonIsCentral = apiContext.IsCentral;
+				Data.WMDataContext.SingletonSqlComputerName = apiContext.MachineName;
+				Data.WMDataContext.SingletonIsCentral = apiContext.IsCentral;
 
-
-			return apiCall.Invoke();
+				return apiCall.Invoke();
+			}
 		}
 		public void Invoke(IApiContext apiContext, Action apiCall, bool requireLicense = false)
 		{
 			ValidateContext(apiContext, requireLicense);
 
-			Engagement.Data.DataContext.SingletonSqlComputerName = apiContext.MachineName;
-			Engagement.Data.DataContext.SingletonIsCentral = apiContext.IsCentral;
+			lock (DataContextLock)
+			{
+				Engagement.Data.DataContext.SingletonSqlComputerName = apiContext.MachineName;
+				Engagement.Data.DataContext.SingletonIsCentral = apiContext.IsCentral;
 
-			Data.TBDataContext.SingletonSqlComputerName = apiContext.MachineName;
-			Data.TBDataContext.SingletonIsCentral = apiContext.IsCentral;
+				Data.TBDataContext.SingletonSqlComputerName = apiContext.MachineName;
+				Data.TBDataContext.SingletonIsCentral = apiContext.IsCentral;
 
-			Data.WMDataContext.SingletonSqlComputerName = apiContext.MachineName;
-			Data.WMDataContext.SingletonIsCentral = apiContext.IsCentral;
+				Data.WMDataContext.SingletonSqlComputerName = apiContext.MachineName;
+				Data.WMDataContext.SingletonIsCentral = apiContext.IsCentral;
 
-			apiCall.Invoke();
+				apiCall.Invoke();
+			}
 		}
 
         /// <summary>
