@@ -147,7 +147,7 @@ namespace Galdalin.Engagement.API.Binder.RollForward
 				case PeriodSequence.Calendar:
 					return currentPeriod == 1;
 				case PeriodSequence.Quarterly:
-					return currentPeriod == 2;
+					return currentPeriod == 4;
 				case PeriodSequence.ThirteenSixPerPeriod:
 					return currentPeriod == 4;
 				case PeriodSequence.Monthly:
