@@ -40,15 +40,23 @@ namespace Galdalin.Engagement.API.Binder.RollForward
                     }).ToList();
 
                 // Replies still point at the prior-period note id, so each is remapped to the new
-                // id of its parent. First throws if the parent was not copied, for example a
-                // deleted parent.
+                // id of its parent. A reply whose parent was not copied, for example a deleted
+                // parent, is kept with no parent.
                 if (primaryRequest.Any())
                 {
                     // ToList fixes the set of replies before the Response values are rewritten
                     // inside the loop.
                     foreach (var noteItem in primaryRequest.Where(n => n.Response != Guid.Empty).ToList())
                     {
-                        noteItem.Response = primaryRequest.First(i => i.OriginalNoteGUID == noteItem.Response).WorkpaperNoteGuid;
+                        var parentNote = primaryRequest.FirstOrDefault(i => i.OriginalNoteGUID == noteItem.Response);
+                        if (parentNote != null)
+                        {
+                            noteItem.Response = parentNote.WorkpaperNoteGuid;
+                        }
+                        else
+                        {
+                            noteItem.Response = Guid.Empty;
+                        }
                     }
                 }
                 // The bulk request is sent even when the list is empty.
