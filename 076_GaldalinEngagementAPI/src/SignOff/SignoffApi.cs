@@ -36,11 +36,12 @@ namespace Galdalin.Engagement.API.SignOff
                         // isCentral flag is passed in but is not read in Validate.
                         Validate(fileRoomGuid, binderGuid, context, staff,
                             apiContext.IsCentral);
-                        // Find returns null when no workpaper matches the guid, and reading
-                        // Signoffs from that result then throws NullReferenceException.
-                        return binder.Workpapers.Find(
-                                w => w.WorkpaperGuid == workpaperGuid)
-                            .Signoffs.Select(Translate).ToList();
+                        // Find returns null when no workpaper matches the guid.
+                        var workpaper = binder.Workpapers.Find(
+                                w => w.WorkpaperGuid == workpaperGuid);
+                        if (workpaper == null)
+                            throw new System.ArgumentException("Workpaper does not exist.");
+                        return workpaper.Signoffs.Select(Translate).ToList();
                     }
                 });
             return result;
