@@ -135,6 +135,10 @@ namespace Galdalin.Engagement.API.Staff
                         {
                             throw new UnauthorizedAccessException(Resource.InsufficientRights);
                         }
+                        // When no RightsGroupId is sent, the target's current group is kept.
+                        IStaffEntity targetEntity = entityContext.GetStaff((StaffGuid)onrequest.StaffGuid);
+                        if (!onrequest.RightsGroupId.HasValue && targetEntity != null && targetEntity.StaffGroup != null)
+                            onrequest.RightsGroupId = targetEntity.StaffGroup.StaffGroupId;
                         UpdateStaffRequest updateRequest = new UpdateStaffRequest
                         {
                             LoggedinStaffGuid = oncontxt.StaffGuid,
