@@ -59,9 +59,9 @@ namespace Galdalin.Engagement.API.Team
 			{
 				using (IContext entityContext = Context.Instance)
 				{
-					// Deleted teams are not filtered out here, so paged results can differ from
-					// GetAll.
-					return entityContext.GetPageTeams(pageNumber, pageSize).Select(Translate).ToList();
+					// Deleted teams are dropped after the page is fetched, so a page may hold fewer
+					// than pageSize teams.
+					return entityContext.GetPageTeams(pageNumber, pageSize).Where(t => !t.Deleted).Select(Translate).ToList();
 				}
 			});
 		}
