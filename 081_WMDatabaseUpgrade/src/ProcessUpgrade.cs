@@ -300,7 +300,7 @@ namespace WMDatabaseUpgrade
         /// <summary>
         /// Stores the first row's versionname into CurrentVersion, trimmed and cut to 7 characters,
         /// e.g. "2019.1.05" gives "2019.1.". A value shorter than 7 characters throws and returns
-        /// UnknownError. With no rows, CurrentVersion keeps the previous database's value.
+        /// UnknownError, and so does a table with no rows.
         /// </summary>
         public ReturnValue CheckDbVersion(string dbName)
         {
@@ -318,6 +318,7 @@ namespace WMDatabaseUpgrade
                 Sqlcmd.CommandText = "select versionname from ydbversion";
 
                 reader = Sqlcmd.ExecuteReader();
+                CurrentVersion = String.Empty;
                 if (reader.Read())
                 {
                     CurrentVersion = reader.GetValue(0).ToString();
@@ -551,11 +552,11 @@ namespace WMDatabaseUpgrade
             }
         }
         /// <summary>
-        /// Reports against Conn's current database, so Conn must not be null here.
+        /// Reports against Conn's current database, or none when Conn is null.
         /// </summary>
         private static void HandleErrors(String errorText, ReturnValue returnValue)
         {
-            HandleErrors(errorText, returnValue, Conn.Database);
+            HandleErrors(errorText, returnValue, Conn?.Database);
         }
 
         private static void HandleErrors(String errorText, ReturnValue returnValue, String databaseName)

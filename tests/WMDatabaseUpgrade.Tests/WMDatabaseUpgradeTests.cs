@@ -41,6 +41,15 @@ namespace WMDatabaseUpgrade.Tests
         }
 
         [Fact]
+        public void ALogFolderThatDoesNotExistIsReturnedAsUnknownError()
+        {
+            ProcessUpgrade.Conn = null;
+            var request = new UpgradeRequest { SilentMode = true, HostName = "localhost", LogFilePath = Path.Combine(TempDir(), "missing", "upgrade.log") };
+
+            Assert.Equal(ReturnValue.UnknownError, new ProcessUpgrade(request).UpgradeDatabases());
+        }
+
+        [Fact]
         public void ArgumentsAreReadInTheirFixedOrder()
         {
             var request = new UpgradeRequest();
