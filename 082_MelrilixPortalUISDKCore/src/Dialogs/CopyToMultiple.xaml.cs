@@ -121,11 +121,11 @@ namespace Melrilix.Portal.UI.SDKCore.Dialogs
                 if (this._currentUser.UserArea == UserArea.MELRILIX)
                 {
                     // For internal users, only portals on which the user holds Add on module code
-                    // 705 are kept; the join matches permission and portal on PortalIntID, so a
-                    // portal with several matching permission rows appears once per row.
+                    // 705 are kept; the join matches permission and portal on PortalIntID, and a
+                    // portal with several matching permission rows is kept once.
                     availablePortals = (from perm in permissions join portal in managePortalsList on perm.PortalIntID equals portal.PortalIntID
                                         where perm.ModuleCode == 705 && perm.Add == true
-                                        select new { perm, portal }).Select(a => a.portal).ToCustomList<ManagePortalInformation, ManagePortalInformationList>();
+                                        select new { perm, portal }).Select(a => a.portal).Distinct().ToCustomList<ManagePortalInformation, ManagePortalInformationList>();
                 }
 
                 else if (permissions.Any(perm => perm.ModuleCode == 405 && perm.Add == true))

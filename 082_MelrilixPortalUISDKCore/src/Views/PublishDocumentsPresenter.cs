@@ -151,7 +151,7 @@ namespace Melrilix.Portal.UI.SDKCore.Views
                             join portal in portalList on
                             perm.PortalIntID equals portal.PortalIntID
                             where perm.ModuleCode == 705 && perm.Add
-                            select portal).ToCustomList<ManagePortalInformation, ManagePortalInformationList>();
+                            select portal).Distinct().ToCustomList<ManagePortalInformation, ManagePortalInformationList>();
                 }
 
                 // Non-provider users get either every listed portal or none at all, depending on
