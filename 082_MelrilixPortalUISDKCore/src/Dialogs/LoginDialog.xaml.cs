@@ -51,9 +51,9 @@ namespace Melrilix.Portal.UI.SDKCore.Dialogs
         {
             InitializeComponent();
 
-            // The first command-line argument is the running executable's path; it names the
-            // per-process registry value that sets the browser control's rendering mode.
-            var exeName = System.Environment.GetCommandLineArgs()[0];
+            // The first command-line argument is the running executable's path; its file name
+            // names the per-process registry value that sets the browser control's rendering mode.
+            var exeName = System.IO.Path.GetFileName(System.Environment.GetCommandLineArgs()[0]);
             if (!string.IsNullOrEmpty(exeName))
             {
                 // This must run before the first Navigate, since the emulation setting is read
