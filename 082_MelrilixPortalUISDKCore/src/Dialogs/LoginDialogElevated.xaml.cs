@@ -170,27 +170,37 @@ namespace Melrilix.Portal.UI.SDKCore.Dialogs
             var previousToken = _factory.AuthenticationToken;
             var previousIdleTime = _factory._AllowedTokenIdleTime;
             var previousExpiryTime = _factory._AllowedTokenExpiryTime;
-            _factory.AuthenticationToken = loginResponse.Token;
-            _factory._AllowedTokenIdleTime = int.Parse(loginResponse.TokenRefreshTime);
-            _factory._AllowedTokenExpiryTime = int.Parse(loginResponse.TokenTimeout);
             bool sameFirm = false;
-            using (AdminServiceClient adminclient = _factory.GetAdminService())
+            try
             {
-                var loginInfo = adminclient.PortalSDKDataOnLogin();
-                if (loginInfo != null)
+                _factory.AuthenticationToken = loginResponse.Token;
+                _factory._AllowedTokenIdleTime = int.Parse(loginResponse.TokenRefreshTime);
+                _factory._AllowedTokenExpiryTime = int.Parse(loginResponse.TokenTimeout);
+                using (AdminServiceClient adminclient = _factory.GetAdminService())
                 {
-                    response.User.UserIntID = loginInfo.UserIntID;
-                    response.User.FirmIntID = loginInfo.FirmIntID;
-                    response.User.UserGUID = loginInfo.UserGuid;
-                    response.User.FirmGUID = loginInfo.FirmGuid;
-                    response.User.FirstName = loginInfo.FirstName;
-                    response.User.UserID = loginInfo.UserID;
-                    response.User.EmailAddress =loginInfo.UserID;
-                    // When the admin service returns nothing, or no earlier login exists, the user
-                    // counts as being from a different firm and is rejected.
-                    sameFirm = _previousLogonResponse != null && _previousLogonResponse.User != null
-                        && response.User.FirmIntID == _previousLogonResponse.User.FirmIntID;
+                    var loginInfo = adminclient.PortalSDKDataOnLogin();
+                    if (loginInfo != null)
+                    {
+                        response.User.UserIntID = loginInfo.UserIntID;
+                        response.User.FirmIntID = loginInfo.FirmIntID;
+                        response.User.UserGUID = loginInfo.UserGuid;
+                        response.User.FirmGUID = loginInfo.FirmGuid;
+                        response.User.FirstName = loginInfo.FirstName;
+                        response.User.UserID = loginInfo.UserID;
+                        response.User.EmailAddress =loginInfo.UserID;
+                        // When the admin service returns nothing, or no earlier login exists, the
+                        // user counts as being from a different firm and is rejected.
+                        sameFirm = _previousLogonResponse != null && _previousLogonResponse.User != null
+                            && response.User.FirmIntID == _previousLogonResponse.User.FirmIntID;
+                    }
                 }
+            }
+            catch
+            {
+                _factory.AuthenticationToken = previousToken;
+                _factory._AllowedTokenIdleTime = previousIdleTime;
+                _factory._AllowedTokenExpiryTime = previousExpiryTime;
+                throw;
             }
             if (!sameFirm)
             {
