@@ -38,11 +38,10 @@ namespace Melrilix.Portal.UI.SDKCore.UIClasses
         public Dictionary<Guid, UploadInformation> UploadStatus;
 
         /// <summary>
-        /// Static, so it is shared by every controller in the process. UploadFiles sets it to the
-        /// number of validated entries, then counts it down once per skipped entry and once per
-        /// finished worker.
+        /// Held per controller instance. UploadFiles sets it to the number of validated entries,
+        /// then counts it down once per skipped entry and once per finished worker.
         /// </summary>
-        private static int _pendingUploadsCount = 0;
+        private int _pendingUploadsCount = 0;
         private PortalServiceFactory _factory;
         private string _sdkTempFolder;
         private bool _isNonInteractiveIntegratedPortalUser;
@@ -68,9 +67,10 @@ namespace Melrilix.Portal.UI.SDKCore.UIClasses
         private static object mappingLockObject = new object();
         private bool _isdisposed;
         /// <summary>
-        /// Can run only once, guarded by _isdisposed. JobDetails, _allClientApplications and
-        /// CollaborationTemplates are cleared without a null check. Permissions and AllPortals are
-        /// null-checked because Intitialize leaves them unset for non-interactive integrated users.
+        /// Can run only once, guarded by _isdisposed. JobDetails and CollaborationTemplates are
+        /// cleared without a null check. _allClientApplications is null-checked because ParseFiles
+        /// may not have set it. Permissions and AllPortals are null-checked because Intitialize
+        /// leaves them unset for non-interactive integrated users.
         /// </summary>
         public void Dispose()
         {
@@ -82,7 +82,10 @@ namespace Melrilix.Portal.UI.SDKCore.UIClasses
                 JobDetails.Clear();
                 JobDetails = null;
                 _factory = null;
-                _allClientApplications.Clear();
+                if (_allClientApplications != null)
+                {
+                    _allClientApplications.Clear();
+                }
                 _allClientApplications = null;
                 CollaborationTemplates.Clear();
                 CollaborationTemplates = null;
@@ -290,7 +293,7 @@ namespace Melrilix.Portal.UI.SDKCore.UIClasses
                     metadataObject.ReadOnlyModeFlg = "T";  //So that it will not checkOut to the files that are uploaded to power user portal from Office12 client or NEXTGEN client
                     metadataObject.Overwrite = jobin.Overwrite;
 
-                    if (mappingSearchResult != null && mappingSearchResult.Count > 0 && mappingSearchResult[jobin.GetKey()].Resolved)
+                    if (mappingSearchResult != null && mappingSearchResult.Count > 0 && mappingSearchResult[jobin.GetKey()] != null && mappingSearchResult[jobin.GetKey()].Resolved)
                     {
                         var mapping = mappingSearchResult[jobin.GetKey()];
                         // The mapped portal is not among the portals this user may add to. This
@@ -342,7 +345,10 @@ namespace Melrilix.Portal.UI.SDKCore.UIClasses
                     metadataObject.Comments = PublishInput.General == null ? "Uploaded from unknown application." : "Uploaded from " + PublishInput.General.SourceProcessorSystemID.ToString() + ".";
 
                     //Task logs should display which application performed the publish
-                    metadataObject.CheckOutuser = ((int)PublishInput.General.SourceProcessorSystemID).ToString(CultureInfo.CurrentCulture);
+                    if (PublishInput.General != null)
+                    {
+                        metadataObject.CheckOutuser = ((int)PublishInput.General.SourceProcessorSystemID).ToString(CultureInfo.CurrentCulture);
+                    }
                     // Only jobs whose file was copied reach MetadataToPublish, whether or not a
                     // mapping was found.
                     this.MetadataToPublish.Add(metadataObject);
@@ -456,8 +462,7 @@ namespace Melrilix.Portal.UI.SDKCore.UIClasses
                     finally
                     {
                         // Whichever worker brings the count to zero releases the waiting caller.
-                        Interlocked.Decrement(ref _pendingUploadsCount);
-                        if (_pendingUploadsCount == 0)
+                        if (Interlocked.Decrement(ref _pendingUploadsCount) == 0)
                         {
                             allUploadsCompletedEvent.Set();
                         }
@@ -504,7 +509,7 @@ namespace Melrilix.Portal.UI.SDKCore.UIClasses
                 BatchClientIntegration integrationToUpdate;
                 lock (mappingLockObject)
                 {
-                    if (mappingSearchResult.TryGetValue(key, out integrationToUpdate) && integrationToUpdate.Resolved)
+                    if (mappingSearchResult.TryGetValue(key, out integrationToUpdate) && integrationToUpdate != null && integrationToUpdate.Resolved)
                     {
                         if (integrationToUpdate.PortalIntID != portalIntId)
                         {
