@@ -118,9 +118,10 @@ namespace Melrilix.Portal.UI.SDKCore.Views
                         return false;
                     }
 
-                    // Convert.ToInt16 throws for text that is not a number or lies outside
-                    // -32768..32767. The later apply step parses the same text with ToInt32.
-                    if (Convert.ToInt16(this.txtFileRetention.Text, CultureInfo.CurrentCulture) < 0)
+                    // Text that is not a number or lies outside -32768..32767 is rejected here.
+                    // The later apply step parses the same text with ToInt32.
+                    short retentionValue;
+                    if (!short.TryParse(this.txtFileRetention.Text, NumberStyles.Integer, CultureInfo.CurrentCulture, out retentionValue) || retentionValue < 0)
                     {
                         this.txtFileRetention.Focus();
                         ValidationHelper.SetValidationErrorMessage(this.txtFileRetention, UIResource.SDKCore_Msg_BPVFileretentionsettingmustbeaintegervalu);
@@ -1244,7 +1245,7 @@ namespace Melrilix.Portal.UI.SDKCore.Views
 
             // There is one entry per job for the selected rows. A duplicate JobInGuid makes
             // ToDictionary throw.
-            foreach (var item in _controller.MetadataToPublish.Where(x => x.IsSelected).ToDictionary(c => c.JobInGuid, d => d.PortalIntID))
+            foreach (var item in _controller.MetadataToPublish.Where(x => x.IsSelected && x.JobInGuid != System.Guid.Empty).ToDictionary(c => c.JobInGuid, d => d.PortalIntID))
             {
                 var selectedBatchIntegration = integrationResult.SingleOrDefault(c => c.PortalIntID == item.Value);
                 key = this._controller.JobDetails[item.Key].JobIn.GetKey();
