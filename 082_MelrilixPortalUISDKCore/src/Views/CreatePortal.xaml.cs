@@ -142,7 +142,7 @@ namespace Melrilix.Portal.UI.SDKCore.Views
                 // by keyboard goes through the same save confirmation as a mouse click.
                 if ((Keyboard.IsKeyDown(Key.LeftCtrl) && Keyboard.IsKeyDown(Key.Tab))
                     || (Keyboard.IsKeyDown(Key.RightCtrl) && Keyboard.IsKeyDown(Key.Tab))
-                    || (e.Key == Key.Right || e.Key == Key.Left))
+                    || ((e.Key == Key.Right || e.Key == Key.Left) && e.OriginalSource is TabItem))
                 {
                     if (!this.tabUsers.IsSelected)
                     {
@@ -965,8 +965,7 @@ namespace Melrilix.Portal.UI.SDKCore.Views
                                     // Unchanged so the server can skip it.
                                     if (userPortal.Expiry != up.Expiry || userPortal.ApproverFlag != up.ApproverFlag)
                                     {
-                                        if (up.Expiry.HasValue)
-                                            userPortal.Expiry = up.Expiry.Value.ToUniversalTime();
+                                        userPortal.Expiry = up.Expiry.HasValue ? up.Expiry.Value.ToUniversalTime() : up.Expiry;
                                         userPortal.BasedOn = UserPortalBasedOn.Portal;
                                         userPortal.ApproverFlag = up.ApproverFlag;
                                         userPortal.Mode = EntityMode.Modified;
