@@ -199,10 +199,9 @@ namespace Melrilix.Portal.UI.SDKCore.Views
                     upInfo.UploadAction = CurrentUploadAction.ServerUpload;
                     UploadInformation validateInformation = service.UploadDocumentWithoutEmail(upInfo, this.View.LoginInfo.User.UserID);
 
-                    // The duplicate flag is read from the server's reply, but the error flag is
-                    // read from the caller's own upInfo. Either one ends the batch with the error
-                    // notification.
-                    if (validateInformation.UploadFileList[0].IsDuplicate || upInfo.UploadFileList[0].HasError)
+                    // The duplicate flag and the error flag are both read from the server's
+                    // reply. Either one ends the batch with the error notification.
+                    if (validateInformation.UploadFileList[0].IsDuplicate || validateInformation.UploadFileList[0].HasError)
                     {
                         BatchEmailHelper.SendEmailOnBatchCompletion(upInfo.UploadFileList[0].FileInfo.FileGUID, true);
                     }
