@@ -76,9 +76,9 @@ namespace RunSQLPackage_Form
             }
             catch (Exception ex)
             {
-                // A failure to start or read the process is only traced; no log file is written in
-                // that case.
+                // A failure to start or read the process is traced and recorded in the log file.
                 Trace.WriteLine("error starting process: " + ex.Message);
+                CreateLogFile("Error starting or reading SqlPackage.exe: " + ex.Message, location, targetdb, DateTime.Now, false);
             }
 
         }

@@ -42,13 +42,13 @@ namespace RunSQLPackage_Form.Tests
         }
 
         [Fact]
-        public void Writes_no_log_when_SqlPackage_is_not_there()
+        public void Logs_the_error_when_SqlPackage_is_not_there()
         {
             string dir = NewUpgradeDir(false);
 
             new DoWork().RunExeWithParameters(dir, "Upgrade", NoServer, "KC");
 
-            Assert.Empty(Directory.GetFiles(dir));
+            Assert.Contains("Error starting or reading SqlPackage.exe: ", File.ReadAllText(Path.Combine(dir, "KCTB_DBUpgrade_KC.log")));
             Directory.Delete(dir, true);
         }
     }
