@@ -25,10 +25,10 @@ namespace RunSQLPackage_Form
             }
 
             //make sure runsqlpackage.exe is not already running
-            procs = Process.GetProcessesByName("runsqlpackage.exe");
-            // Process names are looked up without the ".exe" extension, so this lookup matches by
-            // that exact name.
-            if (procs.Length > 1)
+            procs = Process.GetProcessesByName("runsqlpackage");
+            // Process names are looked up without the ".exe" extension. This program's own process
+            // has another name, so any match is a separate runsqlpackage process.
+            if (procs.Length > 0)
             {
                 Trace.WriteLine("runsqlpackage.exe is already running. Exiting...");
                 Environment.Exit(1);
