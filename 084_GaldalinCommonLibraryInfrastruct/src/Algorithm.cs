@@ -53,8 +53,9 @@ namespace Galdalin.CommonLibrary.Infrastructure.Sync
                 }
              */
             int countFirst = viewFirst.Count;
-            // The counts are read only once. If a handler adds or removes rows in either view
-            // while Execute runs, the indexes here no longer point at the rows they were meant to.
+            // The counts are read here; countSecond is read again below when a handler adds rows to
+            // or deletes rows from the second view. Other changes while Execute runs leave the
+            // indexes wrong.
             int countSecond = viewSecond.Count;
             int index1 = 0, index2 = 0;
 
@@ -71,7 +72,13 @@ namespace Galdalin.CommonLibrary.Infrastructure.Sync
                     // has no row with that key.
                     if (identify < 0)
                     {
+                        int countBefore = viewSecond.Count;
                         AddRow(viewFirst[index1], viewSecond);
+                        if (viewSecond.Count > countBefore)
+                        {
+                            countSecond = viewSecond.Count;
+                            index2++;
+                        }
 
                         index1++;
                     }
@@ -85,7 +92,13 @@ namespace Galdalin.CommonLibrary.Infrastructure.Sync
                         }
                         else
                         {
+                            int countBefore = viewSecond.Count;
                             DeleteRow(viewSecond[index2], viewSecond);
+                            if (viewSecond.Count < countBefore)
+                            {
+                                countSecond = viewSecond.Count;
+                                index2--;
+                            }
                         }
 
                         index2++;
@@ -135,7 +148,13 @@ namespace Galdalin.CommonLibrary.Infrastructure.Sync
                     }
                     else
                     {
+                        int countBefore = viewSecond.Count;
                         DeleteRow(viewSecond[index2], viewSecond);
+                        if (viewSecond.Count < countBefore)
+                        {
+                            countSecond = viewSecond.Count;
+                            index2--;
+                        }
                     }
 
                     index2++;
