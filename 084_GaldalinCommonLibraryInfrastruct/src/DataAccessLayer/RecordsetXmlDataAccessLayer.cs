@@ -153,9 +153,12 @@ namespace Galdalin.CommonLibrary.Infrastructure.Sync.DataAccessLayer {
                 result = filteredTable;
             } else {
                 var subsetPattern = new SubsetPattern();
-                subsetPattern.AddExpression(BuildSubsetFilter(subset));
-                // An empty subset filter is still added as an expression here.
+                var subsetFilter = BuildSubsetFilter(subset);
+                if (!string.IsNullOrWhiteSpace(subsetFilter)) subsetPattern.AddExpression(subsetFilter);
+                // An empty subset filter is not added as an expression here; the caller's
+                // PostExpression is kept.
                 subsetPattern.AddExpression(GetSectionFilter(tableName, section));
+                subsetPattern.PostExpression = subset?.PostExpression;
                 result = GetData(tableName, subsetPattern, filter, null);
             }
 
@@ -411,8 +414,8 @@ namespace Galdalin.CommonLibrary.Infrastructure.Sync.DataAccessLayer {
                     DataRow newTableRow = newTableSchema.NewRow();
                     foreach (DataColumn column in table.Columns) {
                         // Each old value is copied into the column of the same name in the new
-                        // schema, so a column removed from the new schema causes this assignment
-                        // to fail.
+                        // schema; a column removed from the new schema is skipped.
+                        if (!newTableSchema.Columns.Contains(column.ColumnName)) continue;
                         newTableRow[column.ColumnName] = row[column];
                     }
                     foreach (DataColumn column in newTableSchemaNotNullableColumns) {
