@@ -221,6 +221,10 @@ namespace Galdalin.CommonLibrary.Infrastructure.Sync.DataAccessLayer
                     // part of the join text instead.
                     sqlFromClause.Remove(sqlFromClause.Length - 4, 4);
                 }
+                // Without a join, DELETE and UPDATE (the callers that pass noLock false) would hit
+                // every row of the table, so they refuse.
+                else if (!noLock)
+                    throw new InvalidOperationException("Table " + tableName + " has no primary key to join the filter on.");
                 return sqlFromClause.ToString();
             }
             catch (Exception ex)
@@ -379,6 +383,9 @@ namespace Galdalin.CommonLibrary.Infrastructure.Sync.DataAccessLayer
         protected int
           GetRowCount(string tableName, ISubsetPattern subset)
         {
+            if (subset != null && subset.PostExpression != null)
+                return GetData(tableName, subset, null, null).Rows.Count;
+
             StringBuilder sql = new StringBuilder();
             sql.Append("SELECT COUNT(*) ");
             sql.Append(BuildFromClause(tableName, null));
@@ -393,16 +400,7 @@ namespace Galdalin.CommonLibrary.Infrastructure.Sync.DataAccessLayer
                 using (var reader = command.ExecuteReader(CommandBehavior.KeyInfo))
                     table.Load(reader);
 
-                if (subset != null && subset.PostExpression != null)
-                {
-                    var newRows = table.Rows.OfType<DataRow>().Where(r => subset.PostExpression(r)).ToArray();
-                    table = table.Clone();
-                    foreach (var row in newRows)
-                        table.ImportRow(row);
-                    table.AcceptChanges();
-                }
-                // The result always has a single COUNT(*) row. If PostExpression rejects that row,
-                // the table is empty and Rows[0] throws.
+                // The result always has a single COUNT(*) row; a PostExpression is counted above.
                 rowCount = (int)table.Rows[0][0];
             }
             return rowCount;
@@ -585,7 +583,7 @@ END", Connection, Transaction))
             DataTable t = GetData("DatabaseInfo", new SubsetPattern(), null, new List<string>() );
             var versionColumnName = t.Columns.Contains("VersionName") ? "VersionName" : "DatabaseVersion";  //Temporary workaround after renaming DatabaseVersion column to VersionName.
             var databaseVersion = Version.Parse(t.Rows[0][versionColumnName].ToString());
-            var databaseDescription = (string)t.Rows[0]["ItemXML"];
+            var databaseDescription = t.Rows[0]["ItemXML"] as string;
             var minimumSoftwareVersionToSync = string.IsNullOrEmpty(databaseDescription) ? null : ((IEnumerable)XDocument.Parse(databaseDescription).XPathEvaluate("/ItemXml/VersionConstraints/MinSoftwareToSync/@Version")).Cast<XAttribute>().FirstOrDefault();
             var minimumSoftwareVersion = minimumSoftwareVersionToSync == null ? new Version("0.0.0.0") : new Version(minimumSoftwareVersionToSync.Value);
             if (Assembly.GetExecutingAssembly().GetName().Version.CompareTo(minimumSoftwareVersion) < 0)
