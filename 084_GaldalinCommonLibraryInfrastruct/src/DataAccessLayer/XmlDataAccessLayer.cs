@@ -118,7 +118,6 @@ namespace Galdalin.CommonLibrary.Infrastructure.Sync.DataAccessLayer
                     CachedData.AcceptChanges();
 
                     Loaded = true;
-                    HasChanges = false;
                 }
             }
         }
@@ -187,6 +186,8 @@ namespace Galdalin.CommonLibrary.Infrastructure.Sync.DataAccessLayer
             {
                 File.Delete(unCommitedFileName);
             }
+
+            HasChanges = false;
 
             Loaded = false;
         }
@@ -290,11 +291,16 @@ namespace Galdalin.CommonLibrary.Infrastructure.Sync.DataAccessLayer
             else
             {
                 // No section file exists yet, so the section is read from the cached unsectioned
-                // table by combining the caller's subset with the section filter into one Select
-                // expression.
+                // table by combining the caller's subset, when it has one, with the section filter
+                // into one Select expression; the caller's PostExpression is kept.
                 ISubsetPattern sectionedSubsetPattern = new SubsetPattern();
-                sectionedSubsetPattern.AddExpression(BuildSubsetFilter(subsetPattern));
+                string subsetFilter = BuildSubsetFilter(subsetPattern);
+                if (!string.IsNullOrWhiteSpace(subsetFilter))
+                {
+                    sectionedSubsetPattern.AddExpression(subsetFilter);
+                }
                 sectionedSubsetPattern.AddExpression(GetSectionFilter(tableName, section));
+                sectionedSubsetPattern.PostExpression = subsetPattern?.PostExpression;
 
                 return GetData(tableName, sectionedSubsetPattern, filter, null);
             }
@@ -425,6 +431,11 @@ namespace Galdalin.CommonLibrary.Infrastructure.Sync.DataAccessLayer
                 DataTable unorderedData = GetSectionedData(tableName, subset, null, (int)section);
 
                 dt = OrderData(unorderedData, orderByColumns);
+
+                if (dt == null)
+                {
+                    return null;
+                }
             }
             else
             {
