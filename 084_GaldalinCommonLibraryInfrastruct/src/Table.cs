@@ -209,6 +209,8 @@ namespace Galdalin.CommonLibrary.Infrastructure.Sync
                         else if (ow && deleteRows)
                         {
                             ///delete destination
+                            _sourceFilter = null;
+                            _destinationFilter = null;
                             ProcessFilterList(true, dataSection);
                         }
                     }
