@@ -47,7 +47,10 @@ namespace Galdalin.TrialBalance.Commands.Office.TB
             ValidateBefore(commandContext);
 
             if (commandContext.Binder.PeriodSequenceType != PeriodType.Monthly)
+            {
                 ErrorHandler.DisplayMessageBox(MessageId.WorksheetMustBeMonthlyForYTD, MsgBoxStyle.Exclamation);
+                return;
+            }
 
             // - factory
             var factory = new LegacyReportGeneralLedgerCreateFactory(commandContext);
