@@ -60,16 +60,20 @@ public static class QuickBooksCopyToClipboardCommandExcel
                 // Get starting information
                 int iRow = qbCoord.iDataStartRow;
 
-                // The loop stops only when column A exactly equals "TOTAL" (case-sensitive). Blank
-                // cells in column A keep the previous label, so empty rows do not end the loop.
+                // The loop stops when column A exactly equals "TOTAL" (case-sensitive) or after the
+                // last used row. Blank cells in column A keep the previous label, so empty rows do
+                // not end the loop.
+                Range usedRange = ((Worksheet)application.ActiveSheet).UsedRange;
+                int lastUsedRow = usedRange.Row + usedRange.Rows.Count - 1;
                 if (application.Cells[iRow, 1].Value != null)
                 {
                     rowLabel = application.Cells[iRow, 1].Value;
                 }
 
                 // Process each row with data down to the total line
-                while (rowLabel != aCell)
+                while (rowLabel != aCell && iRow <= lastUsedRow)
                 {
+                    aVal = String.Empty;
                     var accountValue = application.Cells[iRow, 2].Value;
                     if (accountValue != null)
                     {
