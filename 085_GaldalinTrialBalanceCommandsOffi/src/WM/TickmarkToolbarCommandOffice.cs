@@ -57,16 +57,20 @@ namespace Galdalin.TrialBalance.Commands.Office.WM
 
                     WordGlobalFunctions.SetScreenUpdating(false);
 
-                    WordTickmarkToolbar.ToggleTickmarkToolbarState(word);
+                    try
+                    {
+                        WordTickmarkToolbar.ToggleTickmarkToolbarState(word);
 
 
-                    // Clears the clipboard text after the toggle.
-                    EnhancedClipboardHelper.SetText(string.Empty);
-
-
-                    // Not in a finally, so if the toggle throws, screen updating stays off in
-                    // Word.
-                    WordGlobalFunctions.SetScreenUpdating(true);
+                        // Clears the clipboard text after the toggle.
+                        EnhancedClipboardHelper.SetText(string.Empty);
+                    }
+                    finally
+                    {
+                        // In a finally, so screen updating is turned back on in Word on every
+                        // path.
+                        WordGlobalFunctions.SetScreenUpdating(true);
+                    }
                 }
             }
             catch (Exception ex)
