@@ -700,6 +700,7 @@ namespace MasterListsLib
 				{
 					GaldalinTrace.WriteException(err);
 					ReportError(err.Message);
+					strErrMsg = err.Message;
 				}
 			}
 		}
@@ -985,6 +986,7 @@ namespace MasterListsLib
 
 				// Save changes to Database
 				SqlTransaction sqlTran = sqlCon.BeginTransaction("SaveBinderStatus");
+				bool bSaveOk = true;
 				try
 				{
 					nCounterMax = m_dBdataSet.Tables[0].Rows.Count;
@@ -998,13 +1000,17 @@ namespace MasterListsLib
 						{
 							//retore if previously deleted
 							CheckAndHandleUndeleted(sqlCon,sqlTran,oRow,out strErrMsg);
+							if (strErrMsg.Length > 0)
+								bSaveOk = false;
 							//save to DB
-							CommitToDB (sqlCon,sqlTran,ref oRow,ModifyState.eEdit, out strErrMsg);
+							if (!CommitToDB (sqlCon,sqlTran,ref oRow,ModifyState.eEdit, out strErrMsg))
+								bSaveOk = false;
 						}	//only save if new if it has new IS other wise will re trigger the getting of a new ID
 						else if (nCounterTypeID >= m_nNewTypeIDstart)
 						{
 							//save new row
-							CommitToDB (sqlCon,sqlTran,ref oRow,ModifyState.eNew, out strErrMsg);
+							if (!CommitToDB (sqlCon,sqlTran,ref oRow,ModifyState.eNew, out strErrMsg))
+								bSaveOk = false;
 						}
 					}
 
@@ -1019,11 +1025,15 @@ namespace MasterListsLib
 						if((bool)dr["deleted"])
 						{
 							delRow["StatusID"] = dr["StatusID"];
-							CommitToDB (sqlCon,sqlTran,ref delRow,ModifyState.eDeleted, out strErrMsg);
+							if (!CommitToDB (sqlCon,sqlTran,ref delRow,ModifyState.eDeleted, out strErrMsg))
+								bSaveOk = false;
 						}
 					}
 					
-					sqlTran.Commit();
+					if (bSaveOk)
+						sqlTran.Commit();
+					else
+						sqlTran.Rollback("SaveBinderStatus");
 				}
 				catch(Exception err)
 				{
