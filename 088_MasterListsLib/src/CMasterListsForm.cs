@@ -1299,6 +1299,7 @@ namespace MasterListsLib
 				{
 					GaldalinTrace.WriteException(err);
 					ReportError(err.Message);
+					strErrMsg = err.Message;
 				}
 			}
 		}
@@ -1664,9 +1665,10 @@ namespace MasterListsLib
 
 				// Every insert, update, undelete and delete below runs on this one transaction, so
 				// the whole save either commits together or rolls back together. Each CommitToDB
-				// and CheckAndHandleUndeleted call catches its own exceptions and reports them, so
-				// a failed command does not reach the catch here and does not roll back the rest.
+				// and CheckAndHandleUndeleted call catches its own exceptions and reports them, and
+				// a failed command makes the whole save roll back instead of commit.
 				System.Data.SqlClient.SqlTransaction oTransaction = sqlCon.BeginTransaction("SaveBinderTypes");
+				bool bSaveOk = true;
 
 				//
 				// Try, to:
@@ -1698,18 +1700,28 @@ namespace MasterListsLib
 							// Need to check if it is not a new record that was not saved before. If so,
 							// record is not in the deleted dataset.
 							CheckAndHandleUndeleted(sqlCon, oTransaction, theRow, out strLocalErrMsg);
+							if (strLocalErrMsg.Length > 0)
+							{
+								bSaveOk = false;
+							}
 
 							//
 							// Modify
 							//
-							CommitToDB(sqlCon, oTransaction, ref theRow, ModifyState.eEdit, out strLocalErrMsg);
+							if (!CommitToDB(sqlCon, oTransaction, ref theRow, ModifyState.eEdit, out strLocalErrMsg))
+							{
+								bSaveOk = false;
+							}
 						}
 						else if (nTypeid >= m_nNewTypeIDstart)
 						{
 							//
 							// Insert
 							//
-							CommitToDB(sqlCon, oTransaction, ref theRow, ModifyState.eNew, out strLocalErrMsg);
+							if (!CommitToDB(sqlCon, oTransaction, ref theRow, ModifyState.eNew, out strLocalErrMsg))
+							{
+								bSaveOk = false;
+							}
 						}
 					} // for all records 
 
@@ -1724,13 +1736,23 @@ namespace MasterListsLib
 						if ((bool)theRow["deleted"])
 						{
 							tempRow["BinderTypeid"] = theRow["BinderTypeid"];
-							CommitToDB(sqlCon, oTransaction, ref tempRow, ModifyState.eDeleted, out strLocalErrMsg);
+							if (!CommitToDB(sqlCon, oTransaction, ref tempRow, ModifyState.eDeleted, out strLocalErrMsg))
+							{
+								bSaveOk = false;
+							}
 						}
 					} // for all records 
 
 					// The commit comes only after both loops have finished. The connection stays
 					// open so OnOK can close it.
-					oTransaction.Commit();
+					if (bSaveOk)
+					{
+						oTransaction.Commit();
+					}
+					else
+					{
+						oTransaction.Rollback("SaveBinderTypes");
+					}
 					// sqlCon will be Closed in OnOk() method.
 				}
 				catch (Exception err)
