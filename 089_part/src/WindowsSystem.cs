@@ -80,7 +80,7 @@ public class WindowsSystem
                 SqlDataReader dataReader = command.ExecuteReader();
 
                 string rowData = "<ROOT>";
-                if(dataReader.Read())
+                while(dataReader.Read())
                 {
                     string bufferString = dataReader.GetString(0);
                     rowData += bufferString.ToString();
