@@ -93,6 +93,21 @@ namespace Galdalin.KnowledgeCoach.Sync.Tests
         }
 
         [Fact]
+        public void AStoreWithoutWorkpapersHasNoWorkpaperInstance()
+        {
+            string empty = Path.Combine(_folder, "empty");
+            Directory.CreateDirectory(empty);
+            DataSet bin = new DataSet();
+            bin.Tables.Add("BinderData.Binder").Columns.Add("KCBinderGuid", typeof(Guid));
+            bin.WriteXml(Path.Combine(empty, "KC_Bin.xml"), XmlWriteMode.WriteSchema);
+
+            bool found = new XmlKcBinDataAccessLayer(empty).DoesWorkpaperInstanceExist(null, Binder, Audit2023, "AUD-100", "A1", "Cash", out Guid workpaper);
+
+            Assert.False(found);
+            Assert.Equal(Guid.Empty, workpaper);
+        }
+
+        [Fact]
         public void BinderAndWorkpaperRecordsAreKeptAndTheLastWorkpaperDeletedIsReported()
         {
             XmlKcBinDataAccessLayer bin = new XmlKcBinDataAccessLayer(_folder);

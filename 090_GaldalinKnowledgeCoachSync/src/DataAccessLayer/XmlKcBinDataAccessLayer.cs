@@ -221,6 +221,12 @@ namespace Galdalin.KnowledgeCoach.Sync.DataAccessLayer
             DataTable workpaperTable = GetData(
                 "BinderData.Workpaper", subsetPattern, null, new List<string>(), null);
 
+            if (workpaperTable == null)
+            {
+                workpaper = Guid.Empty;
+                return false;
+            }
+
             // Parse thought all rows and try to find the right workpaper instance.
             foreach (DataRow workpaperRow in workpaperTable.Rows)
             {
