@@ -14,7 +14,8 @@ namespace ELDETEC.LORDETRA.Web.API.Business.Collections.SRM
     public class ClientConfigResponseEntity
     {
         /// <summary>
-        /// Both lists start empty so GetItem can search them even when the payload leaves them out.
+        /// Both lists start empty; the JSON reader skips this constructor, so a list the payload
+        /// leaves out stays null, and GetItem allows for that.
         /// </summary>
         public ClientConfigResponseEntity()
         {
@@ -38,8 +39,8 @@ namespace ELDETEC.LORDETRA.Web.API.Business.Collections.SRM
         /// </summary>
         public ConfigurationItemEntity GetItem(string Key)
         {
-            ConfigurationItemEntity Item = ConfigurationItems.Find(c1 => c1.Name.ToUpper() == Key.ToUpper());
-            if (Item == null)
+            ConfigurationItemEntity Item = ConfigurationItems == null ? null : ConfigurationItems.Find(c1 => c1.Name.ToUpper() == Key.ToUpper());
+            if (Item == null && DefaultConfigurationItems != null)
                 Item = DefaultConfigurationItems.Find(c1 => c1.Name.ToUpper() == Key.ToUpper());
 
             return Item;
