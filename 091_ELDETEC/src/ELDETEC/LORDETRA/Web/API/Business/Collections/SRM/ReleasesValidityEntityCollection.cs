@@ -27,7 +27,7 @@ namespace ELDETEC.LORDETRA.Web.API.Business.Collections.SRM
         /// Build info
         /// </summary>
         [DataMember(Name = "Version", Order = 1, EmitDefaultValue = false)]
-        [XmlElement("Version", Order = 1)]
+        [XmlElement("Version")]
         public string Version { get; set; }
 
         [DataMember(Name = "ReleasedDate", Order = 2, EmitDefaultValue = false)]
@@ -70,8 +70,7 @@ namespace ELDETEC.LORDETRA.Web.API.Business.Collections.SRM
 
         #region "Preferred Release"
         [DataMember(Name = "Preferreds", Order = 5, EmitDefaultValue = false)]
-        [XmlArray("Preferreds")]
-        [XmlArrayItem("Preferred")]
+        [XmlElement("Preferreds")]
         public ReleaseValidityEntity PreferredRelease { get; set; }
         #endregion "Preferred Release"
         /// <summary>
