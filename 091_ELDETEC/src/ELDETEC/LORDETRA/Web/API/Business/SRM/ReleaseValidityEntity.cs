@@ -15,7 +15,7 @@ namespace ELDETEC.LORDETRA.Web.API.Business.SRM
         /// Build info
         /// </summary>
         [DataMember(Name = "Version", Order = 1, EmitDefaultValue = false)]
-        [XmlElement("Version", Order = 1)]
+        [XmlElement("Version")]
         public string Version { get; set; }
 
         #region "Release Status"
@@ -79,11 +79,10 @@ namespace ELDETEC.LORDETRA.Web.API.Business.SRM
 
         #region "PreferredRelease"
         /// <summary>
-        /// Although marked as an array, this holds a single nested entity.
+        /// This holds a single nested entity.
         /// </summary>
         [DataMember(Name = "Preferreds", EmitDefaultValue = false)]
-        [XmlArray("Preferreds")]
-        [XmlArrayItem("Preferred")]
+        [XmlElement("Preferreds")]
         public ReleaseValidityEntity PreferredRelease { get; set; }
         #endregion "PreferredRelease"
 
