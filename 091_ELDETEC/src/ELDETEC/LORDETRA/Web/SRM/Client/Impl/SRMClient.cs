@@ -106,7 +106,7 @@ namespace ELDETEC.LORDETRA.Web.SRM.Client.Impl
                 WriteLog("GetTokenValueFromSSP()", strEventText, false);
             }
             //--------TD#75354 - Web Services not processed-----
-            if (string.Compare(g_strPreviousReturnGUID, request.TaxReturnGUID, true) != 0 || (g_strSavedConfigItemValue != "0" && g_strSavedConfigItemValue != "1"))
+            if (string.Compare(g_strPreviousReturnGUID, request.TaxReturnGUID, true) != 0 || g_strPreviousToken != request.Token || g_strPreviousOpCode != request.OperationCode || (g_strSavedConfigItemValue != "0" && g_strSavedConfigItemValue != "1"))
             {
                 strEventText = string.Format("g_strPreviousReturnGUID={0} is not the same of request.TaxReturnGUID={1}, continue call web service.", g_strPreviousReturnGUID, request.TaxReturnGUID);
                 WriteLog("GetTokenValueFromSSP()", strEventText, false);
@@ -118,10 +118,12 @@ namespace ELDETEC.LORDETRA.Web.SRM.Client.Impl
                 return g_strSavedConfigItemValue;
             }
 
-            // The GUID is recorded before any request is made, so the cache check above depends on
-            // g_strSavedConfigItemValue being set on every exit path below. Each path does set it,
-            // to "0"/"1", "-1" or "2".
+            // The GUID, token and operation code are recorded before any request is made, so the
+            // cache check above depends on g_strSavedConfigItemValue being set on every exit path
+            // below. Each path does set it, to "0"/"1", "-1" or "2".
             g_strPreviousReturnGUID = request.TaxReturnGUID;
+            g_strPreviousToken = request.Token;
+            g_strPreviousOpCode = request.OperationCode;
             // Only an IOException while reading an error body moves on to the next attempt. Every
             // other outcome returns from inside the loop. The count starts at 5 but is replaced by
             // SetNumberOfRetries and by every Connect() call.
@@ -295,6 +297,8 @@ namespace ELDETEC.LORDETRA.Web.SRM.Client.Impl
 
         //-----------------------
         private string g_strPreviousReturnGUID = string.Empty;
+        private string g_strPreviousToken = string.Empty;
+        private string g_strPreviousOpCode = string.Empty;
         private string g_strSavedConfigItemValue = string.Empty;
         private string g_strTaxSystem = string.Empty;
         private string g_strCalcVersion = string.Empty;
