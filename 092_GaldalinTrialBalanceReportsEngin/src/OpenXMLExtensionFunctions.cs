@@ -53,9 +53,9 @@ namespace Galdalin.TrialBalance.Reports.Engine.Excel
                 SheetFormatProperties sheetFormatProperties1 = new SheetFormatProperties() { DefaultRowHeight = 15D };
                 SheetData sheetData1 = new SheetData();
                 PageMargins pageMargins1 = new PageMargins() { Left = 0.7D, Right = 0.7D, Top = 0.75D, Bottom = 0.75D, Header = 0.3D, Footer = 0.3D };
-                // The page setup refers to relationship "rId1", but no part is added under that id
+                // The page setup refers to no relationship, as no printer settings part is added
                 // here.
-                PageSetup pageSetup1 = new PageSetup() { Orientation = OrientationValues.Portrait, Id = "rId1" };
+                PageSetup pageSetup1 = new PageSetup() { Orientation = OrientationValues.Portrait };
 
                 blankWorksheet.Append(sheetDimension1);
                 blankWorksheet.Append(sheetViews1);
@@ -101,6 +101,18 @@ namespace Galdalin.TrialBalance.Reports.Engine.Excel
                     // AddPart brings the source part into the target package under a new
                     // relationship id, which must then be read back for the Sheet entry.
                     target = spDocTarget.WorkbookPart.AddPart(sourceSheetPart);
+                    SharedStringTablePart sourceStrings = spDocSource.WorkbookPart.SharedStringTablePart;
+                    if (sourceStrings != null)
+                    {
+                        SharedStringItem[] items = sourceStrings.SharedStringTable.Elements<SharedStringItem>().ToArray();
+                        foreach (Cell cell in target.Worksheet.Descendants<Cell>().Where(c => c.DataType != null && c.DataType.Value == CellValues.SharedString && c.CellValue != null).ToList())
+                        {
+                            SharedStringItem item = items[int.Parse(cell.CellValue.Text)];
+                            cell.CellValue = null;
+                            cell.DataType = CellValues.InlineString;
+                            cell.InlineString = new InlineString(item.ChildElements.Select(e => e.CloneNode(true)));
+                        }
+                    }
                     target.Worksheet.Save();
 
                     Sheets sheets = spDocTarget.WorkbookPart.Workbook.GetFirstChild<Sheets>();
