@@ -54,7 +54,10 @@ namespace Galdalin.TrialBalance.Reports.Engine.Excel
 
             // Headers are optional and since we're starting at the B column some reports will have a null header so we need Cell
             // elements rather than just the header names
-            reader.ReadFirstChild();
+            if (!reader.ReadFirstChild())
+            {
+                return result;
+            }
 
             do
             {
@@ -62,10 +65,9 @@ namespace Galdalin.TrialBalance.Reports.Engine.Excel
                 if (reader.ElementType == typeof(Cell))
                 {
                     var cell = (Cell)reader.LoadCurrentElement();
-                    // Any cell whose text parses as an integer is looked up as a shared string
-                    // index, e.g. text "3" returns the fourth shared string; other text is kept as
-                    // is.
-                    var text = Int32.TryParse(cell.InnerText, out var id) ? _sharedStringTable.ElementAt(id).InnerText : cell.InnerText;
+                    // A shared string cell's text is looked up as a shared string index, e.g. text
+                    // "3" returns the fourth shared string; other text is kept as is.
+                    var text = cell.DataType != null && cell.DataType.Value == CellValues.SharedString && Int32.TryParse(cell.InnerText, out var id) ? _sharedStringTable.ElementAt(id).InnerText : cell.InnerText;
                     result.Add(text);
                 }
             } 
