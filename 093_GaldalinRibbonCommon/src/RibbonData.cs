@@ -98,6 +98,7 @@ namespace Galdalin.Ribbon.Common
 				m_ScreenTip = screenTip;
 				m_KeyTip = keyTip;
 				m_Tag = tag;
+				m_Type = type;
 				m_MethodName = methodName;
 
 				m_ComboList = new ComboDataList();
@@ -336,8 +337,8 @@ namespace Galdalin.Ribbon.Common
 		/// <summary>
 		/// Copies fields into an instance from CreateNewObject, so a subclass gets its own type
 		/// back. ControlID is not copied, and ComboList and ChildList start empty. Image and Tag
-		/// are shared references. Node is deep-cloned: a null Node makes the call throw, and the
-		/// catch logs it and returns null.
+		/// are shared references. Node is deep-cloned when set; a null Node stays null in the
+		/// copy.
 		/// </summary>
 		public virtual RibbonData Clone()
 		{
@@ -353,7 +354,7 @@ namespace Galdalin.Ribbon.Common
 				objRibbon.SuperTip = m_SuperTip;
 				objRibbon.Tag = m_Tag;
 				objRibbon.Type = m_Type;
-				objRibbon.Node = (m_Node.Clone() as XmlElement);
+				objRibbon.Node = (m_Node == null ? null : (m_Node.Clone() as XmlElement));
 				objRibbon.ParentControlID = m_ParentControlID;
 				objRibbon.MethodName = m_MethodName;
 
@@ -495,7 +496,7 @@ namespace Galdalin.Ribbon.Common
                         this.m_CachRibbonData = null;
                     }
 
-                    if (this.m_CachRibbonData != null)
+                    if (this.m_CachRibbonData != null && this.Contains(this.m_CachRibbonData))
                     {
                         if (this.m_CachRibbonData.ControlID.Trim().ToUpper() == rControlID.Trim().ToUpper())
                         {
