@@ -300,9 +300,14 @@ namespace Galdalin.Ribbon.Common
 				//tag
 				if (!hasPeriodCode)
 				{
-					foreach (XmlElement eachElement in nodeData.ChildNodes)
+					foreach (XmlNode eachNode in nodeData.ChildNodes)
 					{
-						this.ReadNodeToListAndAttachEvent(eachElement, uniqueRibbonData, uniqueRibbonData.ChildList);
+						XmlElement eachElement = eachNode as XmlElement;
+						if (eachElement != null)
+						{
+							this.ReadNodeToListAndAttachEvent(eachElement, uniqueRibbonData ?? parentRibbonData,
+								uniqueRibbonData != null ? uniqueRibbonData.ChildList : objRibbonDataList);
+						}
 					}
 				}
 			}

@@ -58,8 +58,27 @@ namespace Galdalin.Ribbon.Common.Tests
         }
     }
 
+    // The host's ribbon XML with a comment before the first button of a group.
+    public class CommentedRibbon : TestRibbon
+    {
+        public override void InitializeRibbonData(ref XmlDocument pRibbonXMLNode, out string pAllTickMarkContainerID,
+            out string pRecentTickMarkContainerID, out string pMacroForShowTickmarkWindow, out string pMacroForInsertTickmark)
+        {
+            base.InitializeRibbonData(ref pRibbonXMLNode, out pAllTickMarkContainerID, out pRecentTickMarkContainerID, out pMacroForShowTickmarkWindow, out pMacroForInsertTickmark);
+            pRibbonXMLNode.LoadXml(RibbonXml.Replace("<button id=\"Calc\"", "<!-- tools --><button id=\"Calc\""));
+        }
+    }
+
     public class RibbonActionTests
     {
+        [Fact]
+        public void ButtonClick_WorksAfterACommentInTheRibbonXml()
+        {
+            var ribbon = new CommentedRibbon();
+            ribbon.Callback("HandleButtonEvent", ribbon.Generated("Calc"));
+            Assert.Equal(new[] { "Calculate:Calculate()" }, ribbon.Log);
+        }
+
         [Theory]
         [InlineData("Calc", "Calculate:Calculate()")]      // a method of the host ribbon, by reflection
         [InlineData("Macro", "macro:RunMe")]               // {name}: a document macro
