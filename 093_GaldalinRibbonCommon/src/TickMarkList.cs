@@ -78,8 +78,15 @@ namespace Galdalin.Ribbon.Common
                     TickData objTickData = null;
                     IDbCommand objCmdRecentTickMarks = pDbOpenConnection.CreateCommand();
                     objCmdRecentTickMarks.CommandText = "Select * from " + pTableName;
-                    this.m_ShowIndexExistsinDB = true;
                     IDataReader idr = objCmdRecentTickMarks.ExecuteReader();
+                    this.m_ShowIndexExistsinDB = false;
+                    for (int c = 0; c < idr.FieldCount; c++)
+                    {
+                        if (string.Equals(idr.GetName(c), "ShowIndex", StringComparison.OrdinalIgnoreCase))
+                        {
+                            this.m_ShowIndexExistsinDB = true;
+                        }
+                    }
                     string strShowIndex = null;
                     // Set all check flags to false initially
                     foreach(RibbonData objTick in this)
@@ -114,8 +121,8 @@ namespace Galdalin.Ribbon.Common
                         }
 
                         // No entry matched, so this row becomes a new entry. A DBNull ShowIndex
-                        // reads as empty text. A missing ShowIndex column throws and aborts the
-                        // read after the list has already been partly changed.
+                        // reads as empty text. Without a ShowIndex column the entry keeps its
+                        // default ShowIndex.
                         if (objTickData == null)
                         {
                             objTickData = new TickData(idr[pNameFld].ToString(),
