@@ -489,10 +489,16 @@ namespace AppCheckerUI
                 // twice adds its entries twice.
                 foreach (string file in openFileDialog.FileNames)
                 {
-                    using (StreamReader reader = new StreamReader(file))
+                    try
                     {
-                        textData = reader.ReadToEnd();
-                        Logs.AddRange(JsonConvert.DeserializeObject<List<LogModel>>(textData));
+                        using (StreamReader reader = new StreamReader(file))
+                        {
+                            textData = reader.ReadToEnd();
+                            Logs.AddRange(JsonConvert.DeserializeObject<List<LogModel>>(textData));
+                        }
+                    }
+                    catch (Exception)
+                    {
                     }
                 }
                 RefreshLogGrid();
