@@ -73,7 +73,7 @@ namespace AppCheckerUI.ViewModels
 
         /// <summary>
         /// There are three outcomes. If the process is running, the image is Correct and the button
-        /// is hidden. If it is not running but a file of that name exists under the WM path, the
+        /// is hidden. If it is not running but its .exe exists under the WM path, the
         /// image is Stop and the button is shown. Otherwise the image is Incorrect and the button
         /// is hidden. Button and tooltip changes go through Invoke so they run on the control's UI
         /// thread.
@@ -91,7 +91,7 @@ namespace AppCheckerUI.ViewModels
             }
             else
             {
-                if (File.Exists(Path.Combine(Paths.GetGaldalinEngagementWmPath(), processName)))
+                if (File.Exists(Path.Combine(Paths.GetGaldalinEngagementWmPath(), Path.ChangeExtension(processName, ".exe"))))
                 {
                     pictureBox.BackgroundImage = Properties.Resources.Stop;
                     button.Invoke((MethodInvoker)(() =>
@@ -314,7 +314,7 @@ namespace AppCheckerUI.ViewModels
         private static void RestartProcess(string processName, PictureBox pictureBox, Button button)
         {
             Services.RestartProcess(processName);
-            IsProcessRunning(processName, pictureBox, button);
+            IsProcessRunning(Path.GetFileNameWithoutExtension(processName), pictureBox, button);
         }
 
         /// <summary>
@@ -333,12 +333,12 @@ namespace AppCheckerUI.ViewModels
                 {
                     ExtractEmbeddedAssemblies.Execute(ExtractEmbeddedAssemblies.AssemblyList.All);
                     string args = $"/s {service}";
-                    Process.Start("ProcessWrapper.exe", args);
+                    Process.Start("ProcessWrapper.exe", args)?.WaitForExit();
                     return;
                 });
 
-                // Delay the tasks being done in correct order
-                await Task.Delay(1000);
+                // Cleanup starts only after the launch task has finished
+                await elevate;
 
                 // Task to cleanup extracted assemlies
                 Task cleanup = Task.Run(() => 
@@ -348,8 +348,8 @@ namespace AppCheckerUI.ViewModels
                 }
                 );
 
-                // Blocks the calling thread until the launch task has finished.
-                elevate.ContinueWith(a => cleanup).Wait();
+                // Waits for the cleanup task to finish.
+                await cleanup;
 
             }
             catch (System.ComponentModel.Win32Exception ex)
