@@ -34,7 +34,7 @@ namespace ApplicationChecker
             RegistryKey regkey = Registry.LocalMachine.OpenSubKey(@"SOFTWARE\Microsoft\Windows\CurrentVersion\App Paths\AcroRd32.exe");
 
             if (regkey == null) { return false; }
-            if (string.IsNullOrWhiteSpace(regkey.GetValue(null).ToString())) { return false; }
+            if (string.IsNullOrWhiteSpace(regkey.GetValue(null) as string)) { return false; }
 
             return true;
         }
