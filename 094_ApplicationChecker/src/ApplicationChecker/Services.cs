@@ -23,7 +23,7 @@ namespace ApplicationChecker
         {
             using (var key = Registry.LocalMachine.OpenSubKey(@"SOFTWARE\WOW6432Node\SelvaRenENGAGEMENT30\WM"))
             {
-                var sqlserver = key?.GetValue("LocalDBServer").ToString() ?? string.Empty;
+                var sqlserver = key?.GetValue("LocalDBServer")?.ToString() ?? string.Empty;
 
                 // An empty server name, or one equal to this machine's name, means the database is
                 // local, not a terminal-server setup.
