@@ -201,6 +201,11 @@ namespace ApplicationChecker
             {
                 if (adminVersionKey != null)
                 {
+                    if (adminVersionKey.GetValue("WMVersionInfo") == null)
+                    {
+                        return "Not installed";
+                    }
+
                     dynamic versionObject = JsonConvert.DeserializeObject(adminVersionKey.GetValue("WMVersionInfo").ToString());
                     return $"{versionObject["major"]}.{versionObject["minor"]}.{versionObject["release"]}";
                 }
@@ -208,7 +213,7 @@ namespace ApplicationChecker
 
             using (RegistryKey adminVersionKey = Registry.LocalMachine.OpenSubKey(@"SOFTWARE\WOW6432Node\SelvaRenENGAGEMENT30\WM"))
             {
-                return adminVersionKey != null ? adminVersionKey.GetValue("InstallationVersion").ToString() : "Not installed";
+                return adminVersionKey != null && adminVersionKey.GetValue("InstallationVersion") != null ? adminVersionKey.GetValue("InstallationVersion").ToString() : "Not installed";
             }
         }
 
@@ -222,6 +227,11 @@ namespace ApplicationChecker
             {
                 if (adminVersionKey != null)
                 {
+                    if (adminVersionKey.GetValue("TBVersionInfo") == null)
+                    {
+                        return "Not installed";
+                    }
+
                     dynamic versionObject = JsonConvert.DeserializeObject(adminVersionKey.GetValue("TBVersionInfo").ToString());
                     return $"{versionObject["major"]}.{versionObject["minor"]}.{versionObject["release"]}";
                 }
@@ -229,7 +239,7 @@ namespace ApplicationChecker
 
             using (RegistryKey adminVersionKey = Registry.LocalMachine.OpenSubKey(@"SOFTWARE\WOW6432Node\SelvaRenENGAGEMENT30\WM"))
             {
-                return adminVersionKey != null ? adminVersionKey.GetValue("TBVersion").ToString() : "Not installed";
+                return adminVersionKey != null && adminVersionKey.GetValue("TBVersion") != null ? adminVersionKey.GetValue("TBVersion").ToString() : "Not installed";
             }
         }
 
@@ -260,7 +270,7 @@ namespace ApplicationChecker
             {
                 // LocalDBServer names the SQL host. Only when it is this machine, or is blank, is
                 // the local instance examined; otherwise the host name is reported as is.
-                var catalog = wmKey_64 != null ? wmKey_64.GetValue("LocalDBServer").ToString() : string.Empty;
+                var catalog = wmKey_64 != null && wmKey_64.GetValue("LocalDBServer") != null ? wmKey_64.GetValue("LocalDBServer").ToString() : string.Empty;
 
                 if (string.Equals(Environment.MachineName, catalog) || string.IsNullOrWhiteSpace(catalog))
                 {
@@ -274,7 +284,7 @@ namespace ApplicationChecker
                         // folder name, whose Setup key holds Version and EditionType.
                         RegistryKey sqlInstanceRegistry_64 = hklm_base.OpenSubKey(@"SOFTWARE\Microsoft\Microsoft SQL Server\Instance Names\SQL");
 
-                        var sql_64Instance_64 = sqlInstanceRegistry_64 != null
+                        var sql_64Instance_64 = sqlInstanceRegistry_64 != null && sqlInstanceRegistry_64.GetValue("PROFXENGAGEMENT") != null
                             ? sqlInstanceRegistry_64.GetValue("PROFXENGAGEMENT").ToString()
                             : string.Empty;
                         RegistryKey sqlInstance_64 = hklm_base.OpenSubKey(@"SOFTWARE\Microsoft\Microsoft SQL Server\" + sql_64Instance_64 + @"\Setup");
@@ -292,7 +302,7 @@ namespace ApplicationChecker
                             RegistryKey sqlInstanceRegistry_32 =
                                 hklm_base.OpenSubKey(@"SOFTWARE\WOW6432Node\Microsoft\Microsoft SQL Server\Instance Names\SQL");
 
-                            var sql_32Instance = sqlInstanceRegistry_32 != null
+                            var sql_32Instance = sqlInstanceRegistry_32 != null && sqlInstanceRegistry_32.GetValue("PROFXENGAGEMENT") != null
                                 ? sqlInstanceRegistry_32.GetValue("PROFXENGAGEMENT").ToString()
                                 : string.Empty;
 
@@ -351,7 +361,7 @@ namespace ApplicationChecker
                     // highest one wins.
                     foreach (var subKey in subKeys)
                     {
-                        if (decimal.TryParse(subKey, out decimal parsedVersion))
+                        if (decimal.TryParse(subKey, System.Globalization.NumberStyles.Number, System.Globalization.CultureInfo.InvariantCulture, out decimal parsedVersion))
                         {
                             installedVersion.Add(parsedVersion);
                         }
@@ -370,7 +380,7 @@ namespace ApplicationChecker
                                     // parsed, for example "15.00" from "15.006.30033"; a value
                                     // shorter than five characters throws.
                                     if (installKey.GetValue("FirstInstallVersion") != null && decimal.TryParse(
-                                        installKey.GetValue("FirstInstallVersion").ToString().Substring(0, 5), out
+                                        installKey.GetValue("FirstInstallVersion").ToString().Substring(0, 5), System.Globalization.NumberStyles.Number, System.Globalization.CultureInfo.InvariantCulture, out
                                         parsedVersion))
                                     {
                                         installedVersion.Add(parsedVersion);
@@ -407,7 +417,7 @@ namespace ApplicationChecker
 
                     foreach (var subKey in subKeys)
                     {
-                        if (decimal.TryParse(subKey, out decimal parsedVersion))
+                        if (decimal.TryParse(subKey, System.Globalization.NumberStyles.Number, System.Globalization.CultureInfo.InvariantCulture, out decimal parsedVersion))
                         {
                             installedVersions.Add(parsedVersion);
                         }
@@ -420,7 +430,7 @@ namespace ApplicationChecker
                                 if (installKey != null)
                                 {
                                     if (installKey.GetValue("FirstInstallVersion") != null && decimal.TryParse(
-                                        installKey.GetValue("FirstInstallVersion").ToString().Substring(0, 5), out
+                                        installKey.GetValue("FirstInstallVersion").ToString().Substring(0, 5), System.Globalization.NumberStyles.Number, System.Globalization.CultureInfo.InvariantCulture, out
                                         parsedVersion))
                                     {
                                         installedVersions.Add(parsedVersion);
