@@ -210,7 +210,8 @@ namespace ApplicationChecker
             {
                 if (ribbonFileInfo.RibbonPath.Directory != null)
                 {
-                    Directory.Delete(ribbonFileInfo.RibbonPath.Directory.FullName, true);
+                    if (Directory.Exists(ribbonFileInfo.RibbonPath.Directory.FullName))
+                        Directory.Delete(ribbonFileInfo.RibbonPath.Directory.FullName, true);
                 }
 
                 foreach (var extension in new[] { ".manifest", ".cdf-ms" })
@@ -388,10 +389,12 @@ namespace ApplicationChecker
         }
 
         /// <summary>
-        /// Expects both the WM folder and the cache folder to exist; GetFiles throws otherwise.
+        /// Expects the WM folder to exist; GetFiles throws otherwise. A missing cache folder adds nothing.
         /// </summary>
         private static void CleanupAllVstoDlls(List<IRibbonFileInfoModel> filesToDelete, string path)
         {
+            if (!Directory.Exists(Path.Combine(Paths.GetAppDataLocalFilePath(), path)))
+                return;
             var di = new DirectoryInfo(Paths.GetGaldalinEngagementWmPath());
 
             var vstoFiles = di.GetFiles("*.vsto").ToList();
