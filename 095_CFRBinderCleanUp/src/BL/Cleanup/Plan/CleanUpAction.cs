@@ -85,9 +85,9 @@ namespace CFRBinderCleanUp.BL.Cleanup.Plan
 			{
 				try
 				{
-					// Returns as soon as an offline server is met, so later servers in the list
-					// are skipped.
-					if (!server.IsOnline()) return;
+					// An offline server is skipped, and later servers in the list are still
+					// processed.
+					if (!server.IsOnline()) continue;
 					DataAccess.DeleteNonHostedBinderRecords(server.Name, binder.Bid);
 				}
 				catch (Exception)
@@ -117,12 +117,12 @@ namespace CFRBinderCleanUp.BL.Cleanup.Plan
 		}
 
 		/// <summary>
-		/// Connects without starting transactions; commit is still attempted on every online
-		/// server.
+		/// Connects and starts a transaction on every online server; commit is then attempted on
+		/// every online server.
 		/// </summary>
 		public void DeleteBinderRecordFromAllServers(string bid, string lfrGuid, bool deleteBinRecords = true)
 		{
-			if (!TryToConnectToAllServers())
+			if (!TryToConnectToAllServers(true))
 				return;
 
 			if (TryToDeleteBindersOnAllServers(bid, lfrGuid, deleteBinRecords))
