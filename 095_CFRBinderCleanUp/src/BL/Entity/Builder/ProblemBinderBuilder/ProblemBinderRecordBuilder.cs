@@ -39,11 +39,12 @@ namespace CFRBinderCleanUp.BL.Entity.Builder.ProblemBinderBuilder
                 .FindAll(r => r.IsLocal).ForEach(r =>
                 {
                     // Find returns null when no online server holds a Cfr with this LfrGuid, and
-                    // the chained lookup then throws.
+                    // such a record is skipped.
                     r.Cfr = ServerCache.GetOnlineServers()
                         .Find(s =>
                             s.CfRs.Exists(c => c.Guid == r.LfrGuid))
-                        .CfRs.Find(c => c.Guid == r.LfrGuid); // Find the CFR
+                        ?.CfRs.Find(c => c.Guid == r.LfrGuid); // Find the CFR
+                    if (r.Cfr == null) return;
 
                     // The record path is the Cfr folder plus the Bid in braces, for example
                     // "{1234}" under the Cfr path.
