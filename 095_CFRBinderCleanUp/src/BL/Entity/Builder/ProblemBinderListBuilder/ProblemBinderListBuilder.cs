@@ -41,7 +41,8 @@ namespace CFRBinderCleanUp.BL.Entity.Builder.ProblemBinderListBuilder
 
             var sourceServer = ServerCache.GetOnlineServers().Exists(s => s.IsPrimary)
                                 ? ServerCache.GetOnlineServers().Find(s => s.IsPrimary)
-                                : ServerCache.GetOnlineServers().Find(s => s.IsLocalComputer);
+                                : ServerCache.GetOnlineServers().Find(s => s.IsLocalComputer)
+                                  ?? ServerCache.GetOnlineServers().First();
 
             // The source scan seeds the merged queue, so its entries win on equal keys and absorb
             // the flags of later servers.
