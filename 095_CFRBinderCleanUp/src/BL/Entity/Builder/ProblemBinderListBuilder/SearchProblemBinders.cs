@@ -55,14 +55,16 @@ namespace CFRBinderCleanUp.BL.Entity.Builder.ProblemBinderListBuilder
                 if (nextNode.Bid == node.Bid && nextNode.CfrGuid != node.CfrGuid)
                 {
                     var guids = new List<System.Guid> { nextNode.CfrGuid, node.CfrGuid };
-                    // Copies flags seen on earlier entries of this Bid onto the node before it is
-                    // built.
-                    MergeInconsistantStates(node);
-                    duplicatedBinders.Add(ProblemBinderBuilder.Build(node, guids));
+                    var binder = node;
 
                     // Pass through all nodes with the same Bid until we find a new node
                     while (node.Bid == nextNode.Bid && binderCfrQueue.Any())
                         node = PopupNextNode(binderCfrQueue);
+
+                    // Copies flags seen on all entries of this Bid onto the node before it is
+                    // built.
+                    MergeInconsistantStates(binder);
+                    duplicatedBinders.Add(ProblemBinderBuilder.Build(binder, guids));
 
                     continue;
                 }
