@@ -134,10 +134,10 @@ namespace CFRBinderCleanUp.DataAccess
 
             server.Command.Connection = server.Connection;
 
-            // Any transaction still attached to the command is rolled back, and a failed rollback
-            // is ignored, so work left over from an earlier operation is dropped rather than
-            // committed.
-            if (server.Command.Transaction != null)
+            // A transaction left on the command by an earlier operation is rolled back, ignoring a
+            // failed rollback, so its work is dropped rather than committed. The open one begun by
+            // TryToConnect(server, true) is kept.
+            if (server.Command.Transaction != null && !server.TransactionStarted)
             {
                 try
                 {
