@@ -739,7 +739,7 @@ namespace Galdalin.KnowledgeCoach.DataReferenceEngine
                 {
                     if (parameters == null)
                     {
-                        parameters = new object[1];
+                        parameters = new object[0];
                     }
 
                     // The parameter is appended after any existing parameters, never replacing
@@ -823,9 +823,9 @@ namespace Galdalin.KnowledgeCoach.DataReferenceEngine
                                 stringValue = stringValue.Replace(strTempDescription, strValue);
                                 // Moves the search past the text just inserted, so a substituted
                                 // value is not scanned again for braces. For example, if "{A}"
-                                // starts at index 4 and becomes "12", iEnd becomes 4 + 2 + 1 = 7
-                                // and the next search starts at index 8.
-                                iEnd = iStart + strValue.Length + 1;
+                                // starts at index 4 and becomes "12", iEnd becomes 4 + 2 - 1 = 5
+                                // and the next search starts at index 6.
+                                iEnd = iStart + strValue.Length - 1;
                             }
                         }
                     }
