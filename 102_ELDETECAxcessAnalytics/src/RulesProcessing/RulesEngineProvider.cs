@@ -92,8 +92,11 @@ namespace ELDETEC.Axcess.Analytics.RulesProcessing
 							String overrideRulesFilePath = RulesEngine.GetOverrideRulesFilePath();
 							if (File.Exists(overrideRulesFilePath))
 								File.Delete(overrideRulesFilePath);
-							// The LocalApplicationData\ELDETEC folder must already exist;
-							// otherwise the write throws and the refresh returns false.
+							// The LocalApplicationData\ELDETEC folder is created first if it does
+							// not exist yet.
+							String overrideRulesFolder = Path.GetDirectoryName(overrideRulesFilePath);
+							if (!String.IsNullOrEmpty(overrideRulesFolder))
+								Directory.CreateDirectory(overrideRulesFolder);
 							File.WriteAllText(overrideRulesFilePath, fileContents);
 							return true;
 						}
