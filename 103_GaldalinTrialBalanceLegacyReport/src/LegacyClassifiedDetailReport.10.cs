@@ -125,7 +125,7 @@ namespace Galdalin.TrialBalance.LegacyReports
 					}
 					else if (rs.Type == 6)
 					{
-						((Range)LegacyReportsGlobalVariables.oxlAPP.Cells[12, myCell.Column]).Value2 = DateTime.Parse(AutoAppProxy.PPEDATE((BinderGuid)LegacyReportsGlobalVariables.binderGuid, rs.Sequence));
+						((Range)LegacyReportsGlobalVariables.oxlAPP.Cells[12, iColumn + 1]).Value2 = DateTime.Parse(AutoAppProxy.PPEDATE((BinderGuid)LegacyReportsGlobalVariables.binderGuid, rs.Sequence));
 						((Range)LegacyReportsGlobalVariables.oxlAPP.Cells[12, iColumn + 1]).NumberFormat = m_sDateFormat;
 					}
 					if (rs.Type == 5)
