@@ -290,6 +290,7 @@ namespace Galdalin.TrialBalance.LegacyReports
                         HeaderCollection.Add(Guid.NewGuid().ToString(), cell);
                         // Column 7 is left empty between Description and the first balance column.
                         column += 2;
+                        bool hasRecords = !g_DBIdsRS.EOF;
                         while (!g_DBIdsRS.EOF)
                         {
                             if ((FoundTotal && Convert.ToDouble(g_DBIdsRS["UID"]) == 1) || (FoundTotal && Convert.ToDouble(g_DBIdsRS["UID"]) == 2))
@@ -337,7 +338,7 @@ namespace Galdalin.TrialBalance.LegacyReports
                             column += 1;
                             g_DBIdsRS.MoveNext();
                         }
-                        if (!g_DBIdsRS.EOF)
+                        if (hasRecords)
                         {
                             g_DBIdsRS.MoveFirst();
                             while (!g_DBIdsRS.EOF)
