@@ -52,15 +52,15 @@ namespace Galdalin.TrialBalance.LegacyReports
 				string[,] sTempStrDescription;
 				sTempStrComment = null;
 				sTempStrDescription = null;
-				object oTempComment = LegacyReportsGlobalVariables.oxlAPP.Columns["d"].Text;
-				object oTempDescription = LegacyReportsGlobalVariables.oxlAPP.Columns["e"].Text;
+				object oTempComment = LegacyReportsGlobalVariables.oxlAPP.Columns["d"].Value2;
+				object oTempDescription = LegacyReportsGlobalVariables.oxlAPP.Columns["e"].Value2;
 				if (oTempComment != DBNull.Value)
 				{
-					sTempStrComment = (string[,])oTempComment;
+					sTempStrComment = ToStringMatrix(oTempComment);
 				}
 				if (oTempDescription != DBNull.Value)
 				{
-					sTempStrDescription = (string[,])oTempDescription;
+					sTempStrDescription = ToStringMatrix(oTempDescription);
 				}
 				iCounter = 12;
 				if (sTempStrComment != null && sTempStrDescription != null)
@@ -115,6 +115,25 @@ namespace Galdalin.TrialBalance.LegacyReports
 				AppMessageBox.ShowError(Reflector.GetFunctionName(true), exc);
 			}
 			return null;
+		}
+		private static string[,] ToStringMatrix(object oValue)
+		{
+			object[,] oSource = oValue as object[,];
+			if (oSource == null)
+			{
+				return null;
+			}
+			int[] iLengths = { oSource.GetLength(0), oSource.GetLength(1) };
+			int[] iLowerBounds = { oSource.GetLowerBound(0), oSource.GetLowerBound(1) };
+			string[,] sResult = (string[,])Array.CreateInstance(typeof(string), iLengths, iLowerBounds);
+			for (int iRow = iLowerBounds[0]; iRow <= oSource.GetUpperBound(0); iRow++)
+			{
+				for (int iCol = iLowerBounds[1]; iCol <= oSource.GetUpperBound(1); iCol++)
+				{
+					sResult[iRow, iCol] = Convert.ToString(oSource[iRow, iCol]);
+				}
+			}
+			return sResult;
 		}
 		/// <summary>
 		/// Create Dictionary of ID and Sheet1 index
