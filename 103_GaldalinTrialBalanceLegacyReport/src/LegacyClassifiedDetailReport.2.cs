@@ -24,6 +24,7 @@ namespace Galdalin.TrialBalance.LegacyReports
         {
             using (new FunctionTimer(null))
             {
+                bool sheetCalcOff = false;
                 try
                 {
                     //UPGRADE_INFO (#0590): Chaque module standard contient une variable myApp dont l'étendue globale peut bloquer l'utilisation d'application dans les autres projets.
@@ -40,8 +41,8 @@ namespace Galdalin.TrialBalance.LegacyReports
 
                         // Events, calculation and screen updating are switched off only for this
                         // block and restored when it ends, even on an exception. The per-sheet
-                        // calc mode is restored after the block, so an exception inside it skips
-                        // that restore.
+                        // calc mode is restored after the block, or in the finally block when
+                        // the block is left early or by an exception.
                         using (new ScopeExcelEnableEvents(myApp, false))
                         using (new ScopeExcelCalculation(myApp, Microsoft.Office.Interop.Excel.XlCalculation.xlCalculationManual))
                         using (new ScopeExcelScreenUpdating(myApp, false))
@@ -52,6 +53,7 @@ namespace Galdalin.TrialBalance.LegacyReports
                             IsPropertyOrCreate = isProperty;
 
                             LegacyReportsStaticFunctions.SetCalcModeForAllWS(myApp.ActiveWorkbook, false);
+                            sheetCalcOff = true;
 
                             // This must happen before any sheet is renamed, unhidden or cleared
                             // below, because those steps fail on a protected workbook.
@@ -114,8 +116,7 @@ namespace Galdalin.TrialBalance.LegacyReports
 
                             // A result of -1 means no grouping list, so the report is not built.
                             // The sheets are hidden and the method returns. The finally block
-                            // still reprotects the workbook, but per-sheet calc mode is not turned
-                            // back on for this path.
+                            // still turns per-sheet calc mode back on and reprotects the workbook.
                             if (GroupingID == -1)
                             {
                                 LegacyReportsStaticFunctions.HideSheets((int)SheetType.CLASSIFIEDDETAIL);
@@ -266,6 +267,7 @@ namespace Galdalin.TrialBalance.LegacyReports
                         }
 
                         LegacyReportsStaticFunctions.SetCalcModeForAllWS(myApp.ActiveWorkbook, true);
+                        sheetCalcOff = false;
 
                         // 100
                         _progressBar.UpdateBar(97);
@@ -283,6 +285,10 @@ namespace Galdalin.TrialBalance.LegacyReports
                 }
                 finally
                 {
+                    if (sheetCalcOff)
+                    {
+                        LegacyReportsStaticFunctions.SetCalcModeForAllWS(myApp.ActiveWorkbook, true);
+                    }
                     ProtectWBSheet();
                 }
             }

@@ -55,8 +55,9 @@ namespace Galdalin.TrialBalance.LegacyReports
         {
           _progressBar.ShowBar();
           _progressBar.ResetRange(5);
-          // Events and calculation mode are saved here and restored only at the end of the
-          // successful path. Calculation stays manual while the many cell writes below run.
+          // Events and calculation mode are saved here and restored at the end of the
+          // successful path and on the early return below. Calculation stays manual while the
+          // many cell writes below run.
           var bEvents = LegacyReportsGlobalVariables.oxlAPP.EnableEvents;
           var lCalcSave = (int)LegacyReportsGlobalVariables.oxlAPP.Calculation;
           LegacyReportsGlobalVariables.oxlAPP.EnableEvents = false;
@@ -125,12 +126,16 @@ namespace Galdalin.TrialBalance.LegacyReports
           if (LegacyReportsStaticFunctions.IsPivotTableExist("PivotTable1"))
           {
             GroupingID = GaldalinConvert.ToInt32(((PivotItem)((PivotField)((PivotTable)((_Worksheet)LegacyReportsGlobalVariables.oxlAPP.ActiveWorkbook.Worksheets[1]).PivotTables("PivotTable1")).PivotFields("UID")).PivotItems(1)).Value);
-            // If the grouping no longer exists, the sheets are hidden and the method returns
-            // without rebuilding. The finally block still reprotects the workbook.
+            // If the grouping no longer exists, the sheets are hidden, calculation and events
+            // are restored and the method returns without rebuilding. The finally block still
+            // reprotects the workbook.
             if (GroupingListHelper.WarnUserIfGroupingListIdNotExist(LegacyReportsGlobalVariables.gConnectionObject, GroupingID))
             {
               LegacyReportsStaticFunctions.HideSheets(sheetType);
               LegacyReportsStaticFunctions.HideTBSheets(sheetType, LegacyReportsGlobalVariables.oxlAPP.ActiveWorkbook.Sheets);
+              LegacyReportsGlobalVariables.oxlAPP.Calculation = (Microsoft.Office.Interop.Excel.XlCalculation)lCalcSave;
+              LegacyReportsGlobalVariables.oxlAPP.EnableEvents = bEvents;
+              LegacyReportsStaticFunctions.SetCalcModeForAllWS(LegacyReportsGlobalVariables.oxlAPP.ActiveWorkbook, true);
               return;
             }
 
