@@ -156,7 +156,7 @@ namespace Galdalin.TrialBalance.LegacyReports
 		{
 			try
 			{
-				if (ProcessWriteToIndex(string.Empty))
+				if (!ProcessWriteToIndex(string.Empty))
 				{
 					int LRow = Sheet4.UsedRange.Rows.Count;
 					{
