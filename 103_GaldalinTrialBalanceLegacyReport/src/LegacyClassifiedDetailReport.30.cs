@@ -75,7 +75,7 @@ namespace Galdalin.TrialBalance.LegacyReports
 									Sheet4.Cells[RowB, 2].Value2 = -1;
 
 									// Mark the following rows of the group (blank first column) as well.
-									while (string.IsNullOrEmpty(Convert.ToString(((Excel.Range)Sheet4.Cells[RowB + 1, 1]).Value)))
+									while (RowB < Sheet4Rows && string.IsNullOrEmpty(Convert.ToString(((Excel.Range)Sheet4.Cells[RowB + 1, 1]).Value)))
 									{
 										Sheet4.Cells[RowB + 1, 2].Value2 = -1;
 										RowB++;
