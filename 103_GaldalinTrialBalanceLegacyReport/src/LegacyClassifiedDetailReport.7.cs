@@ -241,7 +241,7 @@ namespace Galdalin.TrialBalance.LegacyReports {
 											}
 											else
 											{
-												var v = "SHOW.DETAIL(1," + iStartRow.ToString() + ",TRUE,iJEStartRow)";
+												var v = "SHOW.DETAIL(1," + iAcctStartRow.ToString() + ",TRUE)";
 												LegacyReportsGlobalVariables.oxlAPP.ExecuteExcel4Macro(v);
 											}
 										}
@@ -253,7 +253,7 @@ namespace Galdalin.TrialBalance.LegacyReports {
 											}
 											else
 											{
-												var v = "SHOW.DETAIL(1," + iStartRow.ToString() + ",FALSE,iJEStartRow)";
+												var v = "SHOW.DETAIL(1," + iAcctStartRow.ToString() + ",FALSE)";
 												LegacyReportsGlobalVariables.oxlAPP.ExecuteExcel4Macro(v);                                                                                                                                                                               
 											}
 										}
