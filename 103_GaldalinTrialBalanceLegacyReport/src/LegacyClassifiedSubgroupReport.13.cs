@@ -82,9 +82,9 @@ public partial class LegacyClassifiedSubgroupReport : LegacyReport
                 }
                 rsTB.MoveNext();
             }
-            // This second pass runs only if the first loop left the recordset short of EOF, which
-            // that loop does not do, so the block runs only if EOF changes by some other route.
-            if (!rsTB.EOF)
+            // This second pass runs only if the recordset returned any rows; it rewinds to the
+            // first row before scanning the formulas.
+            if (rsTB.RecordCount > 0)
             {
                 rsTB.MoveFirst();
                 while (!rsTB.EOF)

@@ -195,8 +195,9 @@ namespace Galdalin.TrialBalance.LegacyReports
                 rsLS.MoveNext();
             }
 
-            // The second pass only runs if the first loop left the recordset short of EOF.
-            if (rsLS.EOF == false)
+            // The second pass runs only if the recordset returned any rows; it rewinds to the
+            // first row before scanning the formulas.
+            if (rsLS.RecordCount > 0)
             {
                 rsLS.MoveFirst();
                 while (!rsLS.EOF)
