@@ -148,7 +148,7 @@ namespace Galdalin.TrialBalance.LegacyReports
 
 												//  Add More Row for each JD UID
 
-												if (dc <= 1)
+												if (lngJDStartRow + dc > lngJDRow)
 												{
 													// The new row is cleared and tagged "G4" in column
 													// 3, and Sheet1Bottom and lngJDRow move down with
@@ -364,7 +364,7 @@ namespace Galdalin.TrialBalance.LegacyReports
 										}
 										else
 										{
-											LegacyReportsGlobalVariables.oxlAPP.ExecuteExcel4Macro("SHOW.DETAIL(1," + lngJDRow.ToString() + ",TRUE,iJEStartRow)");
+											LegacyReportsGlobalVariables.oxlAPP.ExecuteExcel4Macro("SHOW.DETAIL(1," + lngJDStartRow.ToString() + ",TRUE)");
 										}
 									}
 									else
@@ -375,7 +375,7 @@ namespace Galdalin.TrialBalance.LegacyReports
 										}
 										else
 										{
-											LegacyReportsGlobalVariables.oxlAPP.ExecuteExcel4Macro("SHOW.DETAIL(1," + lngJDRow.ToString() + ",FALSE,iJEStartRow)");
+											LegacyReportsGlobalVariables.oxlAPP.ExecuteExcel4Macro("SHOW.DETAIL(1," + lngJDStartRow.ToString() + ",FALSE)");
 										}
 									}
 
