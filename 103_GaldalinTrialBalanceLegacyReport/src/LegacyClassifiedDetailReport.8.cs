@@ -43,7 +43,7 @@ namespace Galdalin.TrialBalance.LegacyReports
                  " WHERE " +
                  " wuj.TransactionDt BETWEEN '" + DateTime.Parse(sWUStartDate).ToString("yyyy-MM-dd") + "' AND '" + DateTime.Parse(sWUEndDate).ToString("yyyy-MM-dd") + "' AND " +
                  " a.TrialBalanceIntID = " + (LegacyReportsGlobalVariables.gTrialBalanceIntID).ToString() +
-                 " ORDER BY wuj.TransactionDt, " +
+                 " ORDER BY a.AccountCharNo, wuj.TransactionDt, " +
                  "wuj.JournalEntryCharNo, " +
                  "wuj.JournalEntryGuid";
 
@@ -176,14 +176,14 @@ namespace Galdalin.TrialBalance.LegacyReports
                               {
                                  // Excel versions below 12 expand or collapse through the row's
                                  // ShowDetail; later versions go through the SHOW.DETAIL Excel 4
-                                 // macro on the group's last row.
+                                 // macro on the account row above the group.
                                  if (Conversion.Val(LegacyReportsGlobalVariables.oxlAPP.Version) < 12)
                                  {
                                     LegacyReportsGlobalVariables.oxlAPP.Rows[(System.Int32)(iEndRow + 1), Type.Missing].ShowDetail = true;
                                  }
                                  else
                                  {
-                                    LegacyReportsGlobalVariables.oxlAPP.ExecuteExcel4Macro("SHOW.DETAIL(1," + iStartRow + ",TRUE,iJEStartRow)");
+                                    LegacyReportsGlobalVariables.oxlAPP.ExecuteExcel4Macro("SHOW.DETAIL(1," + iEndRow + ",TRUE)");
                                  }
                               }
                               else
@@ -194,7 +194,7 @@ namespace Galdalin.TrialBalance.LegacyReports
                                  }
                                  else
                                  {
-                                    LegacyReportsGlobalVariables.oxlAPP.ExecuteExcel4Macro("SHOW.DETAIL(1," + iStartRow + ",FALSE,iJEStartRow)");
+                                    LegacyReportsGlobalVariables.oxlAPP.ExecuteExcel4Macro("SHOW.DETAIL(1," + iEndRow + ",FALSE)");
                                  }
                               }
 

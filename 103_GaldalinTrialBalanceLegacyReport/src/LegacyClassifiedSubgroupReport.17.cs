@@ -44,14 +44,13 @@ namespace Galdalin.TrialBalance.LegacyReports
                 // one cannot be parsed, the method throws before any query is run.
                 LegacyReportsStaticFunctions.GetWUBinderDate(ref startDate, ref endDate);
 
-                // The ORDER BY does not sort by account. Consecutive rows for one account are only
-                // treated as a single block when they happen to come next to each other in this
-                // order.
+                // The ORDER BY sorts by account first, so all rows for one account come next to
+                // each other and are treated as a single block.
                 string sql = "SELECT  DISTINCT wuj.JournalEntryGuid AS WUJ_ID, wuj.JournalEntryCharNo AS Number, wujt.Abbreviation AS Abbrev, wuj.Amount, a.AccountCharNo AS Account,wuj. TransactionDt " +
                              "FROM  Account AS a INNER JOIN WriteUpJournalType wujt INNER JOIN WriteUpJournalEntry wuj ON  wujt.WriteUpJournalTypeIntID = wuj.WriteUpJournalTypeIntID ON  (a.AccountIntID = wuj.AccountIntID AND  a.TrialBalanceIntID = wuj.TrialBalanceIntID) " +
                              "WHERE  wuj.TransactionDt BETWEEN '" + DateTime.Parse(startDate).ToString("yyyy-MM-dd") + "' AND '" + DateTime.Parse(endDate).ToString("yyyy-MM-dd") + "' " +
                              "AND  a.TrialBalanceIntID = " + LegacyReportsGlobalVariables.gTrialBalanceIntID.ToString() +
-                             " ORDER BY wuj.TransactionDt, wuj.JournalEntryCharNo, wuj.JournalEntryGuid";
+                             " ORDER BY a.AccountCharNo, wuj.TransactionDt, wuj.JournalEntryCharNo, wuj.JournalEntryGuid";
 
                 RecordSetHelper rs = LegacyReportsGlobalVariables.gConnectionObject.GetConnDataSetCI(sql);
                 if (!rs.EOF)
@@ -67,12 +66,12 @@ namespace Galdalin.TrialBalance.LegacyReports
                         Range searchTo = (Range)LegacyReportsGlobalVariables.oxlAPP.Cells[Sheet1Bottom + 1, accountColumn];
                         LegacyReportsGlobalVariables.oxlAPP.Range[searchFrom, searchTo].Select();
 
-                        // The lookup uses xlPart, so a cell that only contains the account number
-                        // also counts as a match. Searching starts at the active cell, so each
+                        // The lookup uses xlWhole, so only a cell holding exactly the account number
+                        // counts as a match. Searching starts at the active cell, so each
                         // find moves forward from the last cell that was activated.
-                        if (((Range)LegacyReportsGlobalVariables.oxlAPP.Selection).Find(rs["Account"], LegacyReportsGlobalVariables.oxlAPP.ActiveCell, XlFindLookIn.xlFormulas, XlLookAt.xlPart, XlSearchOrder.xlByRows, XlSearchDirection.xlNext, false) != null)
+                        if (((Range)LegacyReportsGlobalVariables.oxlAPP.Selection).Find(rs["Account"], LegacyReportsGlobalVariables.oxlAPP.ActiveCell, XlFindLookIn.xlFormulas, XlLookAt.xlWhole, XlSearchOrder.xlByRows, XlSearchDirection.xlNext, false) != null)
                         {
-                            ((Range)LegacyReportsGlobalVariables.oxlAPP.Selection).Find(rs["Account"], LegacyReportsGlobalVariables.oxlAPP.ActiveCell, XlFindLookIn.xlFormulas, XlLookAt.xlPart, XlSearchOrder.xlByRows, XlSearchDirection.xlNext, false).Activate();
+                            ((Range)LegacyReportsGlobalVariables.oxlAPP.Selection).Find(rs["Account"], LegacyReportsGlobalVariables.oxlAPP.ActiveCell, XlFindLookIn.xlFormulas, XlLookAt.xlWhole, XlSearchOrder.xlByRows, XlSearchDirection.xlNext, false).Activate();
                             // The row of the matching account becomes the anchor. Entry rows are
                             // written at startRow + offset, which is the row directly under the
                             // account.
@@ -176,14 +175,14 @@ namespace Galdalin.TrialBalance.LegacyReports
                                         // Before version 12, the detail is shown or hidden through
                                         // the Range ShowDetail property. From version 12 on, the
                                         // Excel 4 SHOW.DETAIL macro is used, and it is given the
-                                        // last inserted row.
+                                        // account row above the group.
                                         if (Conversion.Val(LegacyReportsGlobalVariables.oxlAPP.Version) < 12d)
                                         {
                                             ((Range)LegacyReportsGlobalVariables.oxlAPP.Rows[startRow + 1]).ShowDetail = true;
                                         }
                                         else
                                         {
-                                            LegacyReportsGlobalVariables.oxlAPP.ExecuteExcel4Macro("SHOW.DETAIL(1," + row.ToString() + ",TRUE,iJEStartRow)");
+                                            LegacyReportsGlobalVariables.oxlAPP.ExecuteExcel4Macro("SHOW.DETAIL(1," + startRow.ToString() + ",TRUE)");
                                         }
                                     }
                                     else
@@ -194,7 +193,7 @@ namespace Galdalin.TrialBalance.LegacyReports
                                         }
                                         else
                                         {
-                                            LegacyReportsGlobalVariables.oxlAPP.ExecuteExcel4Macro("SHOW.DETAIL(1," + row.ToString() + ",FALSE,iJEStartRow)");
+                                            LegacyReportsGlobalVariables.oxlAPP.ExecuteExcel4Macro("SHOW.DETAIL(1," + startRow.ToString() + ",FALSE)");
                                         }
                                     }
                                     ((Worksheet)LegacyReportsGlobalVariables.oxlAPP.ActiveSheet).Outline.SummaryRow = XlSummaryRow.xlSummaryAbove;

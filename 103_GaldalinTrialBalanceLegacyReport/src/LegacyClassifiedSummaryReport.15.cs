@@ -241,7 +241,7 @@ namespace Galdalin.TrialBalance.LegacyReports
 								}
 								else
 								{
-									LegacyReportsGlobalVariables.oxlAPP.ExecuteExcel4Macro("SHOW.DETAIL(1," + num.ToString() + ",TRUE,iJEStartRow)");
+									LegacyReportsGlobalVariables.oxlAPP.ExecuteExcel4Macro("SHOW.DETAIL(1," + num3.ToString() + ",TRUE)");
 								}
 							}
 							else if (Conversion.Val(LegacyReportsGlobalVariables.oxlAPP.Version) < 12.0)
@@ -250,7 +250,7 @@ namespace Galdalin.TrialBalance.LegacyReports
 							}
 							else
 							{
-								LegacyReportsGlobalVariables.oxlAPP.ExecuteExcel4Macro("SHOW.DETAIL(1," + num.ToString() + ",FALSE,iJEStartRow)");
+								LegacyReportsGlobalVariables.oxlAPP.ExecuteExcel4Macro("SHOW.DETAIL(1," + num3.ToString() + ",FALSE)");
 							}
 						}
 						// On leaving the inner loop the recordset already points at the next

@@ -56,9 +56,8 @@ namespace Galdalin.TrialBalance.LegacyReports
 
                     LegacyReportsStaticFunctions.GetWUBinderDate(ref startDate, ref endDate);
 
-                    // Rows come ordered by date and entry number, not by account, so entries for
-                    // one account are grouped only while consecutive rows share that account; a
-                    // later row for the same account starts a new block under it.
+                    // Rows come ordered by account first, so all entries for one account come
+                    // next to each other and are grouped as a single block.
                     string q = "SELECT  DISTINCT wuj.JournalEntryGuid AS WUJ_ID, wuj.JournalEntryCharNo AS Number, wujt.Abbreviation AS Abbrev, " 
                              + "wuj.Amount, a.AccountCharNo AS Account," 
                              + "wuj. TransactionDt " 
@@ -66,7 +65,7 @@ namespace Galdalin.TrialBalance.LegacyReports
                              + "  a.TrialBalanceIntID = wuj.TrialBalanceIntID) WHERE " 
                              + " wuj.TransactionDt BETWEEN '" + DateTime.Parse(startDate).ToString("yyyy-MM-dd") + "' AND '" + DateTime.Parse(endDate).ToString("yyyy-MM-dd") + "' AND" 
                              + "  a.TrialBalanceIntID = " + gTrialBalanceIntID.ToString() + 
-                             " ORDER BY wuj.TransactionDt, wuj.JournalEntryCharNo, wuj.JournalEntryGuid";
+                             " ORDER BY a.AccountCharNo, wuj.TransactionDt, wuj.JournalEntryCharNo, wuj.JournalEntryGuid";
 
                     ADORecordSetHelper rs = gConnectionObject.GetConnDataSetCI(q);
 
@@ -82,12 +81,11 @@ namespace Galdalin.TrialBalance.LegacyReports
                             // inserted row.
                             oxlAPP.get_Range(oxlAPP.Cells[amountColumn, breakoutColumn], oxlAPP.Cells[Sheet1Bottom + 1, breakoutColumn]).Select();
 
-                            // xlPart matching means an account number that is contained in another
-                            // cell's text can match that cell; the first match after the active
-                            // cell wins.
-                            if (oxlAPP.Selection.Find(rs["Account"], oxlAPP.ActiveCell, XlFindLookIn.xlFormulas, XlLookAt.xlPart, XlSearchOrder.xlByRows, XlSearchDirection.xlNext, false) != null)
+                            // xlWhole matching means only a cell holding exactly the account number
+                            // matches; the first match after the active cell wins.
+                            if (oxlAPP.Selection.Find(rs["Account"], oxlAPP.ActiveCell, XlFindLookIn.xlFormulas, XlLookAt.xlWhole, XlSearchOrder.xlByRows, XlSearchDirection.xlNext, false) != null)
                             {
-                                oxlAPP.Selection.Find(rs["Account"], oxlAPP.ActiveCell, XlFindLookIn.xlFormulas, XlLookAt.xlPart, XlSearchOrder.xlByRows, XlSearchDirection.xlNext, false).Activate();
+                                oxlAPP.Selection.Find(rs["Account"], oxlAPP.ActiveCell, XlFindLookIn.xlFormulas, XlLookAt.xlWhole, XlSearchOrder.xlByRows, XlSearchDirection.xlNext, false).Activate();
 
                                 iRow = oxlAPP.ActiveCell.Row;
 
@@ -205,7 +203,7 @@ namespace Galdalin.TrialBalance.LegacyReports
                                             }
                                             else
                                             {
-                                                oxlAPP.ExecuteExcel4Macro("SHOW.DETAIL(1," + iRow + ",TRUE,iJEStartRow)");
+                                                oxlAPP.ExecuteExcel4Macro("SHOW.DETAIL(1," + iPlaceColumn + ",TRUE)");
                                             }
                                         }
                                         else
@@ -216,7 +214,7 @@ namespace Galdalin.TrialBalance.LegacyReports
                                             }
                                             else
                                             {
-                                                oxlAPP.ExecuteExcel4Macro("SHOW.DETAIL(1," + iRow + ",FALSE,iJEStartRow)");
+                                                oxlAPP.ExecuteExcel4Macro("SHOW.DETAIL(1," + iPlaceColumn + ",FALSE)");
                                             }
                                         }
 

@@ -137,16 +137,15 @@ namespace Galdalin.TrialBalance.LegacyReports
                     {
                         // Excel versions before 12.0 expand or collapse through Rows[].ShowDetail;
                         // later versions go through the SHOW.DETAIL Excel 4 macro, which is
-                        // addressed by the last row of the group.
+                        // addressed by the account row above the group.
                         if (Conversion.Val(LegacyReportsGlobalVariables.oxlAPP.Version) < 12.0)
                         {
                             LegacyReportsGlobalVariables.oxlAPP.Rows[my_row].ShowDetail = true;
                         }
                         else
                         {
-                            // The row argument is my_row + current_JE_Group_Row_counter, the same
-                            // last detail row returned by this method.
-                            LegacyReportsGlobalVariables.oxlAPP.ExecuteExcel4Macro("SHOW.DETAIL(1," + (my_row + current_JE_Group_Row_counter).ToString() + ",TRUE,iJEStartRow)");
+                            // The row argument is my_row, the group's summary row.
+                            LegacyReportsGlobalVariables.oxlAPP.ExecuteExcel4Macro("SHOW.DETAIL(1," + my_row.ToString() + ",TRUE)");
                         }
                     }
                     else
@@ -157,7 +156,7 @@ namespace Galdalin.TrialBalance.LegacyReports
                         }
                         else
                         {
-                            LegacyReportsGlobalVariables.oxlAPP.ExecuteExcel4Macro("SHOW.DETAIL(1," + (my_row + current_JE_Group_Row_counter).ToString() + ",FALSE,iJEStartRow)");
+                            LegacyReportsGlobalVariables.oxlAPP.ExecuteExcel4Macro("SHOW.DETAIL(1," + my_row.ToString() + ",FALSE)");
                         }
                     }
                     //If user chose to hide account w/o any JE, then unhide the row we just processed.

@@ -308,7 +308,7 @@ namespace Galdalin.TrialBalance.LegacyReports
                                 else
                                 {
                                     //pivot table is hosed when user has GroupShowDetail enabled for Excel 2007/2010
-                                    LegacyReportsGlobalVariables.oxlAPP.ExecuteExcel4Macro("SHOW.DETAIL(1," + currentRow + ",TRUE,iJEStartRow)");
+                                    LegacyReportsGlobalVariables.oxlAPP.ExecuteExcel4Macro("SHOW.DETAIL(1," + offBalRow + ",TRUE)");
                                 }
                             }
                             else
@@ -320,7 +320,7 @@ namespace Galdalin.TrialBalance.LegacyReports
                                 else
                                 {
                                     //pivot table is hosed when user has GroupShowDetail enabled for Excel 2007/2010
-                                    LegacyReportsGlobalVariables.oxlAPP.ExecuteExcel4Macro("SHOW.DETAIL(1," + currentRow + ",FALSE,iJEStartRow)");
+                                    LegacyReportsGlobalVariables.oxlAPP.ExecuteExcel4Macro("SHOW.DETAIL(1," + offBalRow + ",FALSE)");
                                 }
                             }
 

@@ -26,9 +26,9 @@ namespace Galdalin.TrialBalance.LegacyReports
 			// not a parseable date.
 			LegacyReportsStaticFunctions.GetWUBinderDate(ref C_Date, ref D_Date);
 
-			// The ORDER BY sorts by date and number, not by account, so one account's entries form
-			// a run only while consecutive records share that account.
-			string selectStatement = " SELECT  wuj.JournalEntryGuid AS WUJ_ID, wuj.JournalEntryCharNo AS Number,  wujt.Abbreviation AS Abbrev, wuj.Amount,  a.AccountCharNo AS Account, wuj. TransactionDt  FROM  Account AS a  INNER JOIN WriteUpJournalEntry wuj  ON  (a.AccountIntID = wuj.AccountIntID AND  a.TrialBalanceIntID = wuj.TrialBalanceIntID)  INNER JOIN WriteUpJournalType wujt  ON (wujt.WriteUpJournalTypeIntID = wuj.WriteUpJournalTypeIntID AND wujt.TrialBalanceIntID = wuj.TrialBalanceIntID)  WHERE  wuj.TransactionDt BETWEEN '"+DateTime.Parse(C_Date).ToString("yyyy-MM-dd")+"' AND '" + DateTime.Parse(D_Date).ToString("yyyy-MM-dd") + "' AND  a.TrialBalanceIntID = " +LegacyReportsGlobalVariables.gTrialBalanceIntID.ToString() +" ORDER BY wuj.TransactionDt, wuj.JournalEntryCharNo, wuj.JournalEntryGuid";
+			// The ORDER BY sorts by account first, so all of one account's entries form a single
+			// run.
+			string selectStatement = " SELECT  wuj.JournalEntryGuid AS WUJ_ID, wuj.JournalEntryCharNo AS Number,  wujt.Abbreviation AS Abbrev, wuj.Amount,  a.AccountCharNo AS Account, wuj. TransactionDt  FROM  Account AS a  INNER JOIN WriteUpJournalEntry wuj  ON  (a.AccountIntID = wuj.AccountIntID AND  a.TrialBalanceIntID = wuj.TrialBalanceIntID)  INNER JOIN WriteUpJournalType wujt  ON (wujt.WriteUpJournalTypeIntID = wuj.WriteUpJournalTypeIntID AND wujt.TrialBalanceIntID = wuj.TrialBalanceIntID)  WHERE  wuj.TransactionDt BETWEEN '"+DateTime.Parse(C_Date).ToString("yyyy-MM-dd")+"' AND '" + DateTime.Parse(D_Date).ToString("yyyy-MM-dd") + "' AND  a.TrialBalanceIntID = " +LegacyReportsGlobalVariables.gTrialBalanceIntID.ToString() +" ORDER BY a.AccountCharNo, wuj.TransactionDt, wuj.JournalEntryCharNo, wuj.JournalEntryGuid";
 
 			var L_WUJEnties1 = LegacyReportsGlobalVariables.gConnectionObject.GetConnDataSetCI(selectStatement);
 			// With no entries in the period the sheet is left untouched.
@@ -150,7 +150,7 @@ namespace Galdalin.TrialBalance.LegacyReports
                   }
                   else
                   {
-                      LegacyReportsGlobalVariables.oxlAPP.ExecuteExcel4Macro("SHOW.DETAIL(1," + L_LastRow + ",TRUE,iJEStartRow)");
+                      LegacyReportsGlobalVariables.oxlAPP.ExecuteExcel4Macro("SHOW.DETAIL(1," + L_FirstRow + ",TRUE)");
 		        }
                 }
 								else
@@ -162,7 +162,7 @@ namespace Galdalin.TrialBalance.LegacyReports
                   }
                   else
                   {
-                      LegacyReportsGlobalVariables.oxlAPP.ExecuteExcel4Macro("SHOW.DETAIL(1," + L_LastRow + ",FALSE,iJEStartRow)");
+                      LegacyReportsGlobalVariables.oxlAPP.ExecuteExcel4Macro("SHOW.DETAIL(1," + L_FirstRow + ",FALSE)");
 		        }
                 }
                 // The detail rows sit below the account row, so the summary is placed above them.

@@ -149,9 +149,9 @@ namespace Galdalin.TrialBalance.LegacyReports
 					else
 					{
 						// From version 12 on the outline is toggled through this macro string at
-						// the summary row my_row + iJEAdded; below 12 the row's ShowDetail is set
+						// the summary row my_row; below 12 the row's ShowDetail is set
 						// directly.
-						LegacyReportsGlobalVariables.oxlAPP.ExecuteExcel4Macro("SHOW.DETAIL(1," + (my_row + iJEAdded) + ",TRUE,iJEStartRow)");
+						LegacyReportsGlobalVariables.oxlAPP.ExecuteExcel4Macro("SHOW.DETAIL(1," + my_row + ",TRUE)");
 					}
 				}
 				else
@@ -162,7 +162,7 @@ namespace Galdalin.TrialBalance.LegacyReports
 					}
 					else
 					{
-						LegacyReportsGlobalVariables.oxlAPP.ExecuteExcel4Macro("SHOW.DETAIL(1," + (my_row + iJEAdded) + ",FALSE,iJEStartRow)");
+						LegacyReportsGlobalVariables.oxlAPP.ExecuteExcel4Macro("SHOW.DETAIL(1," + my_row + ",FALSE)");
 					}
 				}								
 				// Grouping can leave the account row hidden; with bHideEmptyAccounts set it is

@@ -264,15 +264,15 @@ namespace Galdalin.TrialBalance.LegacyReports
 										{
 											// Excel versions before 12 accept ShowDetail on the
 											// first grouped row. Later versions go through the
-											// Excel 4 SHOW.DETAIL macro, given the last row of the
-											// group.
+											// Excel 4 SHOW.DETAIL macro, given the account row above
+											// the group.
 											if ( Conversion.Val(LegacyReportsGlobalVariables.oxlAPP.Version) < 12 )
 											{
 												LegacyReportsGlobalVariables.oxlAPP.Rows[jeRow + 1].ShowDetail = true;
 											}
 											else
 											{
-												LegacyReportsGlobalVariables.oxlAPP.ExecuteExcel4Macro("SHOW.DETAIL(1," + numRow.ToString() + ",TRUE,iJEStartRow)");
+												LegacyReportsGlobalVariables.oxlAPP.ExecuteExcel4Macro("SHOW.DETAIL(1," + jeRow.ToString() + ",TRUE)");
 											}
 										}
 										else
@@ -283,7 +283,7 @@ namespace Galdalin.TrialBalance.LegacyReports
 											}
 											else
 											{
-												LegacyReportsGlobalVariables.oxlAPP.ExecuteExcel4Macro("SHOW.DETAIL(1," + numRow.ToString() + ",FALSE,iJEStartRow)");
+												LegacyReportsGlobalVariables.oxlAPP.ExecuteExcel4Macro("SHOW.DETAIL(1," + jeRow.ToString() + ",FALSE)");
 											}
 										}
 										((Worksheet) LegacyReportsGlobalVariables.oxlAPP.ActiveSheet).Outline.SummaryRow = Microsoft.Office.Interop.Excel.XlSummaryRow.xlSummaryAbove;

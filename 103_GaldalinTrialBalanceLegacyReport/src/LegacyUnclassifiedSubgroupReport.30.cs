@@ -49,7 +49,7 @@ namespace Galdalin.TrialBalance.LegacyReports
 						DateTime.Parse(endDate).ToString("yyyy-MM-dd"),
 						"' AND  a.TrialBalanceIntID = ",
 						LegacyReportsGlobalVariables.gTrialBalanceIntID.ToString(),
-						" ORDER BY wuj.TransactionDt, wuj.JournalEntryCharNo, wuj.JournalEntryGuid"
+						" ORDER BY a.AccountCharNo, wuj.TransactionDt, wuj.JournalEntryCharNo, wuj.JournalEntryGuid"
 					});
 					ADORecordSetHelper connDataSetCI = LegacyReportsGlobalVariables.gConnectionObject.GetConnDataSetCI(sSQLString);
 					// With no entries the sheet is left untouched.
@@ -63,10 +63,10 @@ namespace Galdalin.TrialBalance.LegacyReports
 							Excel.Range lastCell = (Excel.Range)LegacyReportsGlobalVariables.oxlAPP.Cells[this.Sheet1Bottom + 1, startColumn];
 							LegacyReportsGlobalVariables.oxlAPP.Range[firstCell, lastCell].Select();
 							// Searches column 5 from row 13 to one row past Sheet1Bottom for a
-							// partial match of the account number, starting after the active cell.
-							if (((Excel.Range)LegacyReportsGlobalVariables.oxlAPP.Selection).Find(connDataSetCI["Account"], LegacyReportsGlobalVariables.oxlAPP.ActiveCell, Excel.XlFindLookIn.xlFormulas, Excel.XlLookAt.xlPart, Excel.XlSearchOrder.xlByRows, Excel.XlSearchDirection.xlNext, false, Type.Missing, Type.Missing) != null)
+							// whole-cell match of the account number, starting after the active cell.
+							if (((Excel.Range)LegacyReportsGlobalVariables.oxlAPP.Selection).Find(connDataSetCI["Account"], LegacyReportsGlobalVariables.oxlAPP.ActiveCell, Excel.XlFindLookIn.xlFormulas, Excel.XlLookAt.xlWhole, Excel.XlSearchOrder.xlByRows, Excel.XlSearchDirection.xlNext, false, Type.Missing, Type.Missing) != null)
 							{
-								((Excel.Range)LegacyReportsGlobalVariables.oxlAPP.Selection).Find(connDataSetCI["Account"], LegacyReportsGlobalVariables.oxlAPP.ActiveCell, Excel.XlFindLookIn.xlFormulas, Excel.XlLookAt.xlPart, Excel.XlSearchOrder.xlByRows, Excel.XlSearchDirection.xlNext, false, Type.Missing, Type.Missing).Activate();
+								((Excel.Range)LegacyReportsGlobalVariables.oxlAPP.Selection).Find(connDataSetCI["Account"], LegacyReportsGlobalVariables.oxlAPP.ActiveCell, Excel.XlFindLookIn.xlFormulas, Excel.XlLookAt.xlWhole, Excel.XlSearchOrder.xlByRows, Excel.XlSearchDirection.xlNext, false, Type.Missing, Type.Missing).Activate();
 								currentRow = LegacyReportsGlobalVariables.oxlAPP.ActiveCell.Row;
 								if (currentRow > 0)
 								{
@@ -80,8 +80,8 @@ namespace Galdalin.TrialBalance.LegacyReports
 										while (!connDataSetCI.EOF)
 										{
 											column = LegacyReportsStaticFunctions.FindColumnInRow10(columnKey);
-											// Rows come ordered by date, not account, so a change
-											// of account ends this block. The outer loop then
+											// Rows come ordered by account, so a change of
+											// account ends this block. The outer loop then
 											// searches for the new account's row.
 											if (Convert.ToString(connDataSetCI["Account"]) != lastAccount)
 											{
@@ -163,7 +163,7 @@ namespace Galdalin.TrialBalance.LegacyReports
 											}
 											else
 											{
-												LegacyReportsGlobalVariables.oxlAPP.ExecuteExcel4Macro("SHOW.DETAIL(1," + currentRow.ToString() + ",TRUE,iJEStartRow)");
+												LegacyReportsGlobalVariables.oxlAPP.ExecuteExcel4Macro("SHOW.DETAIL(1," + startRow.ToString() + ",TRUE)");
 											}
 										}
 										else if (Conversion.Val(LegacyReportsGlobalVariables.oxlAPP.Version) < 12.0)
@@ -172,7 +172,7 @@ namespace Galdalin.TrialBalance.LegacyReports
 										}
 										else
 										{
-											LegacyReportsGlobalVariables.oxlAPP.ExecuteExcel4Macro("SHOW.DETAIL(1," + currentRow.ToString() + ",FALSE,iJEStartRow)");
+											LegacyReportsGlobalVariables.oxlAPP.ExecuteExcel4Macro("SHOW.DETAIL(1," + startRow.ToString() + ",FALSE)");
 										}
 										((Excel.Worksheet)LegacyReportsGlobalVariables.oxlAPP.ActiveSheet).Outline.SummaryRow = Excel.XlSummaryRow.xlSummaryAbove;
 									}

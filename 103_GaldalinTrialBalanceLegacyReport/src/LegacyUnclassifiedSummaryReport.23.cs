@@ -141,14 +141,14 @@ namespace Galdalin.TrialBalance.LegacyReports
                 if (bShowJEDetail)
                 {
                     // Versions below 12 use ShowDetail on the account row; later ones use the
-                    // SHOW.DETAIL macro on the last grouped row.
+                    // SHOW.DETAIL macro on the account row.
                     if (Conversion.Val(LegacyReportsGlobalVariables.oxlAPP.Version) < 12)
                     {
                         ((Range)LegacyReportsGlobalVariables.oxlAPP.Rows[my_row, Type.Missing]).ShowDetail = true;
                     }
                     else
                     {
-                        LegacyReportsGlobalVariables.oxlAPP.ExecuteExcel4Macro("SHOW.DETAIL(1," + (my_row + iExtraRows).ToString() + ",TRUE,iJEStartRow)");
+                        LegacyReportsGlobalVariables.oxlAPP.ExecuteExcel4Macro("SHOW.DETAIL(1," + my_row.ToString() + ",TRUE)");
                     }
                 }
                 else
@@ -159,7 +159,7 @@ namespace Galdalin.TrialBalance.LegacyReports
                     }
                     else
                     {
-                        LegacyReportsGlobalVariables.oxlAPP.ExecuteExcel4Macro("SHOW.DETAIL(1," + (my_row + iExtraRows).ToString() + ",FALSE,iJEStartRow)");
+                        LegacyReportsGlobalVariables.oxlAPP.ExecuteExcel4Macro("SHOW.DETAIL(1," + my_row.ToString() + ",FALSE)");
                     }
                 }
 

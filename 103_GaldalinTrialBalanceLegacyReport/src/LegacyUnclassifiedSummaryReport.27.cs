@@ -319,7 +319,7 @@ namespace Galdalin.TrialBalance.LegacyReports
                                         }
                                         else
                                         {
-                                            LegacyReportsGlobalVariables.oxlAPP.ExecuteExcel4Macro("SHOW.DETAIL(1," + (iJEStartRow).ToString() + ",TRUE,iJEStartRow)");
+                                            LegacyReportsGlobalVariables.oxlAPP.ExecuteExcel4Macro("SHOW.DETAIL(1," + iJEHdrRow.ToString() + ",TRUE)");
                                         }
                                     }
                                     else
@@ -331,7 +331,7 @@ namespace Galdalin.TrialBalance.LegacyReports
                                         }
                                         else
                                         {
-                                            LegacyReportsGlobalVariables.oxlAPP.ExecuteExcel4Macro("SHOW.DETAIL(1," + (iJEStartRow).ToString() + ",FALSE,iJEStartRow)");
+                                            LegacyReportsGlobalVariables.oxlAPP.ExecuteExcel4Macro("SHOW.DETAIL(1," + iJEHdrRow.ToString() + ",FALSE)");
                                         }
                                     }
                                     // With the summary row above, the account row acts as the

@@ -63,6 +63,7 @@ namespace Galdalin.TrialBalance.LegacyReports
                     "' AND " +
                     " a.TrialBalanceIntID = " + gTrialBalanceIntID.ToString() +
                     " ORDER BY " +
+                    "a.AccountCharNo, " +
                     "wuj.TransactionDt, " +
                     "wuj.JournalEntryCharNo, " +
                     "wuj.JournalEntryGuid";
@@ -81,10 +82,10 @@ namespace Galdalin.TrialBalance.LegacyReports
                         // Sheet1Bottom for the account text.
                         oxlAPP.Range[oxlAPP.Cells[iDateColumnRow, iTitleRow], oxlAPP.Cells[Sheet1Bottom + 1, iTitleRow]].Select();
                         // Find is called twice, first to test for a match and then to activate it.
-                        // xlPart means a cell that merely contains the account text also matches.
-                        if (((Range)oxlAPP.Selection).Find(rs["Account"], oxlAPP.ActiveCell, XlFindLookIn.xlFormulas, XlLookAt.xlPart, XlSearchOrder.xlByRows, XlSearchDirection.xlNext, false) != null)
+                        // xlWhole means only a cell holding exactly the account text matches.
+                        if (((Range)oxlAPP.Selection).Find(rs["Account"], oxlAPP.ActiveCell, XlFindLookIn.xlFormulas, XlLookAt.xlWhole, XlSearchOrder.xlByRows, XlSearchDirection.xlNext, false) != null)
                         {
-                            ((Range)oxlAPP.Selection).Find(rs["Account"], oxlAPP.ActiveCell, XlFindLookIn.xlFormulas, XlLookAt.xlPart, XlSearchOrder.xlByRows, XlSearchDirection.xlNext, false).Activate();
+                            ((Range)oxlAPP.Selection).Find(rs["Account"], oxlAPP.ActiveCell, XlFindLookIn.xlFormulas, XlLookAt.xlWhole, XlSearchOrder.xlByRows, XlSearchDirection.xlNext, false).Activate();
                             iRow = oxlAPP.ActiveCell.Row;
                            
 
@@ -100,10 +101,9 @@ namespace Galdalin.TrialBalance.LegacyReports
                                     while (!rs.EOF)
                                     {
                                         iColInRow = LegacyReportsStaticFunctions.FindColumnInRow10(sAccountNumber);
-                                        // Entries arrive ordered by date and journal number, not
-                                        // by account, so the inner loop stops at the first entry
-                                        // for a different account. The outer loop then searches
-                                        // for that account again.
+                                        // Entries arrive ordered by account, so the inner loop
+                                        // stops at the first entry for the next account. The
+                                        // outer loop then searches for that account.
                                         if (Convert.ToString(rs["Account"]) == sAccountName)
                                         {
                                             if (iRowEnd == VB6.StringsHelper.ToDoubleSafe(sAccountNumber))
@@ -197,10 +197,9 @@ namespace Galdalin.TrialBalance.LegacyReports
                                         }
                                         else
                                         {
-                                            // The fourth argument is passed as literal text inside
-                                            // the macro string, so the macro receives the name
-                                            // iJEStartRow rather than any number.
-                                            oxlAPP.ExecuteExcel4Macro("SHOW.DETAIL(1," + iRow + ",TRUE,iJEStartRow)");
+                                            // The macro is given the account row above the group,
+                                            // the group's summary row.
+                                            oxlAPP.ExecuteExcel4Macro("SHOW.DETAIL(1," + iRowStart + ",TRUE)");
                                         }
                                     }
                                     else
@@ -211,7 +210,7 @@ namespace Galdalin.TrialBalance.LegacyReports
                                         }
                                         else
                                         {
-                                            oxlAPP.ExecuteExcel4Macro("SHOW.DETAIL(1," + iRow + ",FALSE,iJEStartRow)");
+                                            oxlAPP.ExecuteExcel4Macro("SHOW.DETAIL(1," + iRowStart + ",FALSE)");
                                         }
                                     }
                                     // Puts the outline's expand button on the account row above
