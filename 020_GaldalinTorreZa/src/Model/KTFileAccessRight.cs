@@ -63,52 +63,7 @@ namespace Galdalin.TorreZa.Model
 						//Check rule's identity against login user
 						if (currentIdentity.User.Value.Equals(rule.IdentityReference.Value))
 						{
-							if (accessRule.AccessControlType == AccessControlType.Deny)
-							{
-
-								if ((HasPermission(FileSystemRights.Read, accessRule)))
-								{
-									m_IsDenyRead = true;
-								}
-								if ((HasPermission(FileSystemRights.ReadData, accessRule)))
-								{
-									m_IsDenyReadData = true;
-								}
-								if ((HasPermission(FileSystemRights.Write, accessRule)))
-								{
-									m_IsDenyWrite = true;
-								}
-								if ((HasPermission(FileSystemRights.WriteData, accessRule)))
-								{
-									m_IsDenyWriteData = true;
-								}
-							}
-							else if (accessRule.AccessControlType == AccessControlType.Allow)
-							{
-
-								if ((HasPermission(FileSystemRights.Read, accessRule)))
-								{
-									m_IsAllowRead = true;
-								}
-								if ((HasPermission(FileSystemRights.ReadData, accessRule)))
-								{
-									m_IsAllowReadData = true;
-								}
-								if ((HasPermission(FileSystemRights.Write, accessRule)))
-								{
-									m_IsAllowWrite = true;
-								}
-								if ((HasPermission(FileSystemRights.WriteData, accessRule)))
-								{
-									m_IsAllowWriteData = true;
-								}
-							}
-							else
-							{
-								break;
-							}
-
-
+							ApplyRule(accessRule);
 						}
 					}
 
@@ -121,50 +76,7 @@ namespace Galdalin.TorreZa.Model
                             accessRule = (FileSystemAccessRule)rules[j];
 							if (currentIdentity.Groups[i].Equals(accessRule.IdentityReference))
 							{
-
-								if (AccessControlType.Deny.Equals(accessRule.AccessControlType))
-								{
-
-									if ((HasPermission(FileSystemRights.Read, accessRule)))
-									{
-										m_IsDenyRead = true;
-									}
-									if ((HasPermission(FileSystemRights.ReadData, accessRule)))
-									{
-										m_IsDenyReadData = true;
-									}
-									if ((HasPermission(FileSystemRights.Write, accessRule)))
-									{
-										m_IsDenyWrite = true;
-									}
-									if ((HasPermission(FileSystemRights.WriteData, accessRule)))
-									{
-										m_IsDenyWriteData = true;
-									}
-								}
-								else if (AccessControlType.Allow.Equals(accessRule.AccessControlType))
-								{
-									if ((HasPermission(FileSystemRights.Read, accessRule)))
-									{
-										m_IsAllowRead = true;
-									}
-									if ((HasPermission(FileSystemRights.ReadData, accessRule)))
-									{
-										m_IsAllowReadData = true;
-									}
-									if ((HasPermission(FileSystemRights.Write, accessRule)))
-									{
-										m_IsAllowWrite = true;
-									}
-									if ((HasPermission(FileSystemRights.WriteData, accessRule)))
-									{
-										m_IsAllowWriteData = true;
-									}
-								}
-								else
-								{
-									break;
-								}
+								ApplyRule(accessRule);
 							}
 						}
 					}
@@ -185,6 +97,51 @@ namespace Galdalin.TorreZa.Model
 				catch (Exception ex)
 				{
 					GaldalinTrace.WriteException(ex);
+				}
+			}
+		}
+
+		/// <summary>
+		/// Records what a rule for the login user or one of its groups denies or allows.
+		/// </summary>
+		private void ApplyRule(FileSystemAccessRule accessRule)
+		{
+			if (accessRule.AccessControlType == AccessControlType.Deny)
+			{
+				if ((HasPermission(FileSystemRights.Read, accessRule)))
+				{
+					m_IsDenyRead = true;
+				}
+				if ((HasPermission(FileSystemRights.ReadData, accessRule)))
+				{
+					m_IsDenyReadData = true;
+				}
+				if ((HasPermission(FileSystemRights.Write, accessRule)))
+				{
+					m_IsDenyWrite = true;
+				}
+				if ((HasPermission(FileSystemRights.WriteData, accessRule)))
+				{
+					m_IsDenyWriteData = true;
+				}
+			}
+			else if (accessRule.AccessControlType == AccessControlType.Allow)
+			{
+				if ((HasPermission(FileSystemRights.Read, accessRule)))
+				{
+					m_IsAllowRead = true;
+				}
+				if ((HasPermission(FileSystemRights.ReadData, accessRule)))
+				{
+					m_IsAllowReadData = true;
+				}
+				if ((HasPermission(FileSystemRights.Write, accessRule)))
+				{
+					m_IsAllowWrite = true;
+				}
+				if ((HasPermission(FileSystemRights.WriteData, accessRule)))
+				{
+					m_IsAllowWriteData = true;
 				}
 			}
 		}
