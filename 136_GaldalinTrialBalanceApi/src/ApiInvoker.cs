@@ -52,21 +52,7 @@ namespace Galdalin.TrialBalance.Api
 		}
 		public void Invoke(IApiContext apiContext, Action apiCall, bool requireLicense = false)
 		{
-			ValidateContext(apiContext, requireLicense);
-
-			lock (DataContextLock)
-			{
-				Engagement.Data.DataContext.SingletonSqlComputerName = apiContext.MachineName;
-				Engagement.Data.DataContext.SingletonIsCentral = apiContext.IsCentral;
-
-				Data.TBDataContext.SingletonSqlComputerName = apiContext.MachineName;
-				Data.TBDataContext.SingletonIsCentral = apiContext.IsCentral;
-
-				Data.WMDataContext.SingletonSqlComputerName = apiContext.MachineName;
-				Data.WMDataContext.SingletonIsCentral = apiContext.IsCentral;
-
-				apiCall.Invoke();
-			}
+			Invoke(apiContext, () => { apiCall.Invoke(); return true; }, requireLicense);
 		}
 
         /// <summary>
