@@ -34,9 +34,7 @@ namespace Galdalin.KnowledgeCoach.DataObjects
                 // content library is also stored and is not looked up again for that title.
                 foreach (WorkpaperDataStore workpaperDataStore in WorkpaperDataStores)
                 {
-                    wpDefinitionList.TryGetValue(workpaperDataStore.TitleID.Trim().ToUpper(), out wpDefinition);
-
-                    if (!wpDefinitionList.ContainsKey(workpaperDataStore.TitleID.Trim().ToUpper()))
+                    if (!wpDefinitionList.TryGetValue(workpaperDataStore.TitleID.Trim().ToUpper(), out wpDefinition))
                     {
                         wpDefinition = ContentLibrary.ContentLibrary.GetShortWorkPaperDefinitions(workpaperDataStore.TitleID);
                         wpDefinitionList.Add(workpaperDataStore.TitleID.Trim().ToUpper(), wpDefinition);
@@ -91,9 +89,7 @@ namespace Galdalin.KnowledgeCoach.DataObjects
                     // This uses the same per-call definition cache as
                     // GetTitlesWithFoundationWorkpaper, with the same cached null when a title
                     // has no definitions.
-                    wpDefinitionList.TryGetValue(workpaperDataStore.TitleID.Trim().ToUpper(), out wpDefinition);
-
-                    if (!wpDefinitionList.ContainsKey(workpaperDataStore.TitleID.Trim().ToUpper()))
+                    if (!wpDefinitionList.TryGetValue(workpaperDataStore.TitleID.Trim().ToUpper(), out wpDefinition))
                     {
                         wpDefinition = ContentLibrary.ContentLibrary.GetShortWorkPaperDefinitions(workpaperDataStore.TitleID);
                         wpDefinitionList.Add(workpaperDataStore.TitleID.Trim().ToUpper(), wpDefinition);
@@ -136,9 +132,7 @@ namespace Galdalin.KnowledgeCoach.DataObjects
                 // returns the workpaper's instance ID instead of its title.
                 foreach (WorkpaperDataStore workpaperDataStore in WorkpaperDataStores)
                 {
-                    wpDefinitionList.TryGetValue(workpaperDataStore.TitleID.Trim().ToUpper(), out wpDefinition);
-
-                    if (!wpDefinitionList.ContainsKey(workpaperDataStore.TitleID.Trim().ToUpper()))
+                    if (!wpDefinitionList.TryGetValue(workpaperDataStore.TitleID.Trim().ToUpper(), out wpDefinition))
                     {
                         wpDefinition = ContentLibrary.ContentLibrary.GetShortWorkPaperDefinitions(workpaperDataStore.TitleID);
                         wpDefinitionList.Add(workpaperDataStore.TitleID.Trim().ToUpper(), wpDefinition);
