@@ -34,6 +34,10 @@ namespace Galdalin.TrialBalance.LegacyReports
         public override void RefreshWB(Microsoft.Office.Interop.Excel._Application myApp, int sheetType, bool isProperty = false, OrderedDictionary groups = null)
         {
             using (new FunctionTimer((Func<string>)null)) {
+                bool bEventState = false;
+                int lCalcState = (int)Microsoft.Office.Interop.Excel.XlCalculation.xlCalculationManual;
+                bool bScreenState = true;
+                bool bStateSaved = false;
                 try {
                     OrderedDictionary collGroup = null;
                     LegacyReportsGlobalVariables.oxlAPP = (Microsoft.Office.Interop.Excel.Application)myApp;
@@ -43,8 +47,6 @@ namespace Galdalin.TrialBalance.LegacyReports
 
                     CreateProBarIfNotExist();
 
-                    bool bEventState = false;
-                    int lCalcState = (int)Microsoft.Office.Interop.Excel.XlCalculation.xlCalculationManual;
                     if (LegacyReportsStaticFunctions.EndOfCol() > 0 && LegacyReportsStaticFunctions.EndOfRow2() > 0)
                     {
                         _progressBar.ShowBar();
@@ -56,6 +58,8 @@ namespace Galdalin.TrialBalance.LegacyReports
                         // put back after the rebuild. Manual calculation with screen updating off
                         // keeps Excel from recalculating and redrawing after each cell write.
                         lCalcState = (int)LegacyReportsGlobalVariables.oxlAPP.Calculation;
+                        bScreenState = LegacyReportsGlobalVariables.oxlAPP.ScreenUpdating;
+                        bStateSaved = true;
                         LegacyReportsGlobalVariables.oxlAPP.EnableEvents = false;
                         LegacyReportsGlobalVariables.oxlAPP.Calculation = Microsoft.Office.Interop.Excel.XlCalculation.xlCalculationManual;
                         LegacyReportsGlobalVariables.oxlAPP.ScreenUpdating = false;
@@ -296,6 +300,12 @@ namespace Galdalin.TrialBalance.LegacyReports
                 }
                 finally
                 {
+                    if (bStateSaved)
+                    {
+                        LegacyReportsGlobalVariables.oxlAPP.EnableEvents = bEventState;
+                        LegacyReportsGlobalVariables.oxlAPP.Calculation = (Microsoft.Office.Interop.Excel.XlCalculation)lCalcState;
+                        LegacyReportsGlobalVariables.oxlAPP.ScreenUpdating = bScreenState;
+                    }
                     //reset the progressbar
                     _progressBar.UpdateBar(100);
                     //unload the progress bar
