@@ -357,7 +357,7 @@ namespace Galdalin.TrialBalance.LegacyReports
 
                                         if (Conversion.Val(sTempUID) > 0)
                                         {
-                                            HeaderCollection = GetCollectionForFormulaValLS(sTempUID.ToInt32(), HeaderCollection, ref column);
+                                            HeaderCollection = GetCollectionForFormulaValLS(sTempUID.ToInt32(), HeaderCollection, ref column) ?? HeaderCollection;
                                         }
                                     }
                                 }

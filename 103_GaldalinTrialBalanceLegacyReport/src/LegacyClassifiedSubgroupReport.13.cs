@@ -100,7 +100,7 @@ public partial class LegacyClassifiedSubgroupReport : LegacyReport
                             sTemp = FormulaHelper.GetParameterAsInt(sFormula, iLoop).ToString();
                             if (Conversion.Val(sTemp) > 0)
                             {
-                                HeaderCollection = GetCollectionForFormulaValLS(GaldalinConvert.ToInt32(sTemp), HeaderCollection, ref x);
+                                HeaderCollection = GetCollectionForFormulaValLS(GaldalinConvert.ToInt32(sTemp), HeaderCollection, ref x) ?? HeaderCollection;
                             }
                         }
                     }

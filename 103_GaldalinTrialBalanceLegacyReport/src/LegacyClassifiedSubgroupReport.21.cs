@@ -42,7 +42,7 @@ namespace Galdalin.TrialBalance.LegacyReports
 
 				while (!(rsPivot.EOF))
 				{
-					HeaderCollection = GetCollectionForFormulaVal(Convert.ToInt32(rsPivot["UID"]), HeaderCollection, ref iColIndex);
+					HeaderCollection = GetCollectionForFormulaVal(Convert.ToInt32(rsPivot["UID"]), HeaderCollection, ref iColIndex) ?? HeaderCollection;
 					rsPivot.MoveNext();
 				}
 				// The first loop leaves the recordset at EOF. Rewinding lets the second loop walk
@@ -194,9 +194,9 @@ namespace Galdalin.TrialBalance.LegacyReports
 						else if (objTBColumn.Type == 3)
 						{
 							oHeadercollection = LegacyReportsStaticFunctions.SetHeaderCollectionForJE(oHeadercollection, ref iColumn);
+							((CellInfo)oHeadercollection[oHeadercollection.Count - 1]).ColumnType = objTBColumn.Type;
+							((CellInfo)oHeadercollection[oHeadercollection.Count - 1]).Name = objTBColumn.UID.ToString();
 						}
-						((CellInfo)oHeadercollection[oHeadercollection.Count - 1]).ColumnType = objTBColumn.Type;
-						((CellInfo)oHeadercollection[oHeadercollection.Count - 1]).Name = objTBColumn.UID.ToString();
 						iColumn = iColumn + 1;
 					}
 				}
@@ -205,8 +205,8 @@ namespace Galdalin.TrialBalance.LegacyReports
 			}
 			else
 			{
-				// An unknown UID gives null. The caller assigns the result back to
-				// HeaderCollection, so this replaces the collection being built.
+				// An unknown UID gives null. The caller then keeps the collection it is
+				// building.
 				return null;
 			}
 		}

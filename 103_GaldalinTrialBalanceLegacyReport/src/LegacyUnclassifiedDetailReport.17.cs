@@ -216,7 +216,7 @@ namespace Galdalin.TrialBalance.LegacyReports
                             if (Conversion.Val(sValue) > 0)
                             {
                                 HeaderCollection = GetCollectionForFormulaValLS(GaldalinConvert.ToInt32(sValue),
-                                    HeaderCollection, ref iColumn);
+                                    HeaderCollection, ref iColumn) ?? HeaderCollection;
                             }
                         }
                     }
@@ -239,8 +239,8 @@ namespace Galdalin.TrialBalance.LegacyReports
         private OrderedDictionary GetCollectionForFormulaValLS(int ColumnUID, OrderedDictionary oHeadercollection,
             ref int iColumn)
         {
-            // The method returns null when the column UID is not found. Callers that assign the
-            // result to their collection would lose it in that case.
+            // The method returns null when the column UID is not found. The caller then keeps the
+            // collection it is building.
             OrderedDictionary hc = null;
             var sValLS = string.Empty;
             var iRow = 0;

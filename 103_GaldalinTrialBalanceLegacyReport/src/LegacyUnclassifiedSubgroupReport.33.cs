@@ -175,7 +175,7 @@ namespace Galdalin.TrialBalance.LegacyReports
 				while (!rs.EOF)
 				{
 
-					HeaderCollection = GetCollectionForFormulaVal(Convert.ToInt32(rs["UID"]), HeaderCollection, ref i);
+					HeaderCollection = GetCollectionForFormulaVal(Convert.ToInt32(rs["UID"]), HeaderCollection, ref i) ?? HeaderCollection;
 					rs.MoveNext();
 				}
 

@@ -117,11 +117,11 @@ namespace Galdalin.TrialBalance.LegacyReports
 							else if (curResult.Type == (int)Galdalin.TrialBalance.LegacyReports.Enums.DbColumnType.JeColumnType)
 							{
 								oHeadercollection = LegacyReportsStaticFunctions.SetHeaderCollectionForJE(oHeadercollection, ref iColumn);
+								((CellInfo)oHeadercollection[oHeadercollection.Count - 1]).ColumnType = curResult.Type;
+								//Fix for #2438, #2440, #2441, #2442, #2443  ADO.net error
+								((CellInfo)oHeadercollection[oHeadercollection.Count - 1]).Name = curResult.UID.ToString();
 							}
 
-							((CellInfo)oHeadercollection[oHeadercollection.Count - 1]).ColumnType = curResult.Type;
-							//Fix for #2438, #2440, #2441, #2442, #2443  ADO.net error
-							((CellInfo)oHeadercollection[oHeadercollection.Count - 1]).Name = curResult.UID.ToString();
 							// This increment runs only for columns not seen before, so duplicates
 							// do not take up a column.
 							iColumn = iColumn + 1;
