@@ -138,7 +138,6 @@ namespace Galdalin.TrialBalance.LegacyReports
                 // and indRow is forced to 1 so that RowB moves past it.
                 if (indRow <= 0)
                 {
-                    (Sheet4.Rows[(RowB), Type.Missing] as Microsoft.Office.Interop.Excel.Range).Clear();
                     (Sheet4.Rows[(RowB), Type.Missing] as Microsoft.Office.Interop.Excel.Range).Insert();
                     (Sheet4.Rows[(RowB), Type.Missing] as Microsoft.Office.Interop.Excel.Range).ClearFormats();
                     (Sheet4.Rows[(RowB), Type.Missing] as Microsoft.Office.Interop.Excel.Range).Font.SetBoldSafely(true);
