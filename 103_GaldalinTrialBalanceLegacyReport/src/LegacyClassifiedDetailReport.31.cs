@@ -134,9 +134,9 @@ namespace Galdalin.TrialBalance.LegacyReports
 
                 try
                 {
-                    // An empty recordset, or one whose current row already belongs to another
-                    // type, writes nothing and returns the start row unchanged.
-                    if (rsPivot.Tables[0].Rows.Count == 0 || sCurAccType != Convert.ToString(rsPivot["SubGroupingAccoutType"]))
+                    // An empty or fully read recordset, or one whose current row already belongs
+                    // to another type, writes nothing and returns the start row unchanged.
+                    if (rsPivot.Tables[0].Rows.Count == 0 || rsPivot.EOF || sCurAccType != Convert.ToString(rsPivot["SubGroupingAccoutType"]))
                     {
                         return iEndRow;
                     }
@@ -156,6 +156,10 @@ namespace Galdalin.TrialBalance.LegacyReports
                     int i = 0;
                     for (; i < rsPivot.Tables[0].Rows.Count; i++)
                     {
+                        if (rsPivot.EOF)
+                        {
+                            break;
+                        }
                         ReportInfo aRow = ReportInfo.CreateInstance();
 
                         _progressBar.Increment();
@@ -342,7 +346,7 @@ namespace Galdalin.TrialBalance.LegacyReports
                     // Only true when the whole recordset was read without a type change, so the
                     // last open subgroup, group, class and type totals are closed here with the
                     // same steps as in the loop.
-                    if (iRowsProcessed == rsPivot.Tables[0].Rows.Count)
+                    if (rsPivot.EOF)
                     {
                         if (tPrev.sSGrpUID.Length > 0)
                         {

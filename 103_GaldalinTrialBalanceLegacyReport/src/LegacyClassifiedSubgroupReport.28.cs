@@ -26,7 +26,7 @@ namespace Galdalin.TrialBalance.LegacyReports
                 // The recordset cursor is shared across calls, so a row of another account type
                 // means this type has no rows here; nothing is written and the start row comes
                 // back unchanged.
-                if (rsPivot.Tables[0].Rows.Count == 0 || sCurAccType != Convert.ToString(rsPivot["SubGroupingAccoutType"]))
+                if (rsPivot.Tables[0].Rows.Count == 0 || rsPivot.EOF || sCurAccType != Convert.ToString(rsPivot["SubGroupingAccoutType"]))
                 {
                     return iCurRow;
                 }
@@ -45,6 +45,10 @@ namespace Galdalin.TrialBalance.LegacyReports
                 // each pass must end with MoveNext to keep the two in step.
                 foreach (DataRow oRow in rsPivot.Tables[0].Rows)
                 {
+                    if (rsPivot.EOF)
+                    {
+                        break;
+                    }
                     _progressBar.Increment();
                     ReportSubGrp oCurGrp = ReportSubGrp.CreateInstance();
                     ReadReportSubGrpInfo(rsPivot, ref oCurGrp);
@@ -166,7 +170,7 @@ namespace Galdalin.TrialBalance.LegacyReports
 
                 // Only reached when the loop ran to the last row, so this closes the final group,
                 // class and type, which no type change triggered.
-                if (iRowsRead == rsPivot.Tables[0].Rows.Count)
+                if (rsPivot.EOF)
                 {
                     sGroupRange = EncodeTotRowRange(sGroupRange, iCurRow - 1);
                     sClassTotals = string.Concat(sClassTotals, "C", iCurRow.ToString(), "+");
