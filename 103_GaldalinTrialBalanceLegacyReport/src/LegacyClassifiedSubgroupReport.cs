@@ -16,8 +16,8 @@ namespace Galdalin.TrialBalance.LegacyReports
 		int GroupingID = 0;
 
         /// <summary>
-        /// Drives the whole report on the shared Excel instance. Always returns null, whether it
-        /// succeeds or fails.
+        /// Drives the whole report on the shared Excel instance. Returns null on success; a
+        /// failure is logged and rethrown.
         /// </summary>
         public object CreateLSDetailAll(Microsoft.Office.Interop.Excel.Application myApp, string myWorkbookName, int iType, bool bLSProperty, int iGrouping, OrderedDictionary grpCollection)
         {
@@ -25,9 +25,8 @@ namespace Galdalin.TrialBalance.LegacyReports
             {
                 try
                 {
-                    // Exceptions thrown while building are logged and swallowed here, so the
-                    // caller sees no error and the workbook stays as far as it got. Only a failure
-                    // in this handler reaches the outer catch and is rethrown.
+                    // Exceptions thrown while building are logged here and passed on to the outer
+                    // catch, which rethrows them to the caller.
                     try
                     {
                         string xltPath = String.Empty;
@@ -72,6 +71,7 @@ namespace Galdalin.TrialBalance.LegacyReports
                     catch (Exception ex)
                     {
                         Galdalin.CommonLibrary.Tracing.GaldalinTrace.WriteException(ex);
+                        throw;
                     }
                 }
                 catch (Exception ex)
