@@ -55,7 +55,7 @@ namespace Galdalin.TrialBalance.LegacyReports
                     // Each view column is expanded recursively, so the columns its SUM or DIF
                     // formula refers to are added before the column itself. iColumn carries the
                     // next worksheet column number across all of these calls.
-                    HeaderCollection = this.GetCollectionForFormulaVal(Convert.ToInt32(((RecordSetHelper)oColumnRS)["UID"]), HeaderCollection, ref iColumn);
+                    HeaderCollection = this.GetCollectionForFormulaVal(Convert.ToInt32(((RecordSetHelper)oColumnRS)["UID"]), HeaderCollection, ref iColumn) ?? HeaderCollection;
                     ((RecordSetHelper)oColumnRS).MoveNext();
                 }
                 // The recordset is rewound so a second pass can walk the view columns in their
@@ -242,7 +242,7 @@ namespace Galdalin.TrialBalance.LegacyReports
                         // is skipped.
                         if (Conversion.Val(sFormulaPara) > 0)
                         {
-                            HeaderCollection = GetCollectionForFormulaValLS(Galdalin.CommonLibrary.GaldalinConvert.ToInt32(sFormulaPara), HeaderCollection, ref iColumn);
+                            HeaderCollection = GetCollectionForFormulaValLS(Galdalin.CommonLibrary.GaldalinConvert.ToInt32(sFormulaPara), HeaderCollection, ref iColumn) ?? HeaderCollection;
                         }
 
                         i = i + 1;
@@ -256,8 +256,8 @@ namespace Galdalin.TrialBalance.LegacyReports
         }
 
         /// <summary>
-        /// Returns null when the UID is not found in the Columns search. Callers that assign the
-        /// result straight to HeaderCollection lose the collection built so far.
+        /// Returns null when the UID is not found in the Columns search. The callers then keep
+        /// the collection built so far.
         /// </summary>
         private System.Collections.Specialized.OrderedDictionary GetCollectionForFormulaVal(int ColumnUID, System.Collections.Specialized.OrderedDictionary oHeadercollection, ref int iColumn)
         {
@@ -336,9 +336,9 @@ namespace Galdalin.TrialBalance.LegacyReports
                         else if (oColumnData.Type == COLUMNSTYPE_JE)
                         {
                             oHeadercollection = LegacyReportsStaticFunctions.SetHeaderCollectionForJE(oHeadercollection, ref iColumn);
+                            ((CellInfo)oHeadercollection[oHeadercollection.Count - 1]).ColumnType = oColumnData.Type;
+                            ((CellInfo)oHeadercollection[oHeadercollection.Count - 1]).Name = oColumnData.UID.ToString();
                         }
-                        ((CellInfo)oHeadercollection[oHeadercollection.Count - 1]).ColumnType = oColumnData.Type;
-                        ((CellInfo)oHeadercollection[oHeadercollection.Count - 1]).Name = oColumnData.UID.ToString();
                         iColumn = iColumn + 1;
                     }
                 }
