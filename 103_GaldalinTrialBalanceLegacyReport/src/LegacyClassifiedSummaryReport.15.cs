@@ -106,6 +106,7 @@ namespace Galdalin.TrialBalance.LegacyReports
 										LegacyReportsGlobalVariables.oxlAPP.Cells[num3 + num4, 3].Value2 = "G4";
 										Sheet1Bottom++;
 										num++;
+										num6++;
 									}
 									if (num2 > 0)
 									{
