@@ -16,6 +16,10 @@ namespace Galdalin.TrialBalance.LegacyReports
         {
             System.Collections.Specialized.OrderedDictionary objNewGroupingIDs = null;
             bool isCall = false;
+            bool boolEventsEnabled = false;
+            int excelCalculation = 0;
+            bool bScreenUpdating = true;
+            bool bAppStateSaved = false;
             using (new Galdalin.CommonLibrary.Tracing.FunctionTimer())
             {
                 try
@@ -27,8 +31,6 @@ namespace Galdalin.TrialBalance.LegacyReports
                     CreateProBarIfNotExist();
 
                     UpgradeHelpers.VB6.DB.ADO.ADORecordSetHelper rsAccountNames = default(UpgradeHelpers.VB6.DB.ADO.ADORecordSetHelper);
-                    bool boolEventsEnabled = false;
-                    int excelCalculation = 0;
 
                     // The rebuild runs only when the sheet has at least one used column and one
                     // used row; otherwise only the finally block runs.
@@ -39,6 +41,8 @@ namespace Galdalin.TrialBalance.LegacyReports
 
                         boolEventsEnabled = LegacyReportsGlobalVariables.oxlAPP.EnableEvents;
                         excelCalculation = (int)(LegacyReportsGlobalVariables.oxlAPP.Calculation);
+                        bScreenUpdating = LegacyReportsGlobalVariables.oxlAPP.ScreenUpdating;
+                        bAppStateSaved = true;
                         // Events, automatic calculation and screen redrawing are switched off
                         // while the sheets are rebuilt; the earlier values are kept so they can be
                         // restored.
@@ -226,9 +230,8 @@ namespace Galdalin.TrialBalance.LegacyReports
 
                         LegacyReportsGlobalVariables.oxlAPP.Calculation = XlCalculation.xlCalculationAutomatic;
                         LegacyReportsGlobalVariables.oxlAPP.EnableEvents = true;
-                        // The saved calculation mode and events flag are put back only on the
-                        // success path; after an early return or an exception they stay manual and
-                        // disabled.
+                        // The saved calculation mode and events flag are put back here and again
+                        // in the finally block, which also covers an early return or an exception.
                         LegacyReportsGlobalVariables.oxlAPP.Calculation = (XlCalculation)excelCalculation;
                         LegacyReportsGlobalVariables.oxlAPP.EnableEvents = boolEventsEnabled;
                         _progressBar.UpdateBar(100);
@@ -245,6 +248,12 @@ namespace Galdalin.TrialBalance.LegacyReports
                 }
                 finally
                 {
+                    if (bAppStateSaved)
+                    {
+                        LegacyReportsGlobalVariables.oxlAPP.Calculation = (XlCalculation)excelCalculation;
+                        LegacyReportsGlobalVariables.oxlAPP.EnableEvents = boolEventsEnabled;
+                        LegacyReportsGlobalVariables.oxlAPP.ScreenUpdating = bScreenUpdating;
+                    }
                     _progressBar.UpdateBar(100);
                     _progressBar.UnloadBar();
 
