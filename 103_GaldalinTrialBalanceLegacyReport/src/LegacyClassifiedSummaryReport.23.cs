@@ -147,8 +147,8 @@ namespace Galdalin.TrialBalance.LegacyReports
 			{
 
 				// Nothing is written, and the row is returned unchanged, when the recordset is
-				// null or empty or its current row is of a different account type.
-				if (rsPivot == null || rsPivot.Tables[0].Rows.Count == 0 || sCurAccType != Convert.ToString(rsPivot["AccoutType"]))
+				// null, empty or at its end, or its current row is of a different account type.
+				if (rsPivot == null || rsPivot.Tables[0].Rows.Count == 0 || rsPivot.EOF || sCurAccType != Convert.ToString(rsPivot["AccoutType"]))
 				{
 					result = iStartRow;
 					return result;
@@ -172,6 +172,11 @@ namespace Galdalin.TrialBalance.LegacyReports
 				// come in the recordset's own type order.
 				foreach (System.Data.DataRow row in rsPivot.Tables[0].Rows)
 				{
+					if (rsPivot.EOF)
+					{
+						break;
+					}
+
 					_progressBar.Increment();
 
 					tPrevGrpSave = LegacyClassifiedSummaryReport.ReportSummary.CreateInstance();
@@ -280,7 +285,7 @@ namespace Galdalin.TrialBalance.LegacyReports
 
                 // This is reached only when the loop ends without meeting a type change. It closes
                 // the last class and the last type, which no following row would trigger.
-                if (iProgressCount == rsPivot.Tables[0].Rows.Count)
+                if (rsPivot.EOF)
                 {
                     sRng = EncodeTotRowRange(sRng, iStartRow - 1);
                     sKey = GetRowCode("AC_", tGrp.sAccClassUID) + "_U";
