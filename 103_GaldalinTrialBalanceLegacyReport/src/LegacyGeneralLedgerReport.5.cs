@@ -358,6 +358,10 @@ namespace Galdalin.TrialBalance.LegacyReports
                                             iRow++;
                                         }
                                     }
+                                    else
+                                    {
+                                        iRow++;
+                                    }
                                 }
                                 else if (Microsoft.VisualBasic.Strings.Left(ColVal, 1) == "A")
                                 {
