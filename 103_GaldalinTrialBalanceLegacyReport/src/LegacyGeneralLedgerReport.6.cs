@@ -25,7 +25,7 @@ namespace Galdalin.TrialBalance.LegacyReports
                 int i = 0;
                 // A negative number in column 1 means no current-period rows here, so nothing is
                 // deleted and iAtRow comes back unchanged.
-                if (Convert.ToInt32(((Excel.Range)LegacyReportsGlobalVariables.oxlAPP.Cells[iAtRow, 1]).Text.ToString()) < 0)
+                if (Conversion.Val(((Excel.Range)LegacyReportsGlobalVariables.oxlAPP.Cells[iAtRow, 1]).Text.ToString()) < 0)
                 {
                     RemoveCurrentPeriodRet = iAtRow;
                     return RemoveCurrentPeriodRet;
@@ -38,7 +38,7 @@ namespace Galdalin.TrialBalance.LegacyReports
                     {
                         // Deleting a row shifts the next one up, so iAtRow stays put while rows
                         // are removed.
-                        if (Convert.ToInt32(((Excel.Range)LegacyReportsGlobalVariables.oxlAPP.Cells[iAtRow, 1]).Text.ToString()) < 0 || ((Excel.Range)LegacyReportsGlobalVariables.oxlAPP.Cells[iAtRow, 1]).Text.ToString().IndexOf('B') >= 0)
+                        if (Conversion.Val(((Excel.Range)LegacyReportsGlobalVariables.oxlAPP.Cells[iAtRow, 1]).Text.ToString()) < 0 || ((Excel.Range)LegacyReportsGlobalVariables.oxlAPP.Cells[iAtRow, 1]).Text.ToString().IndexOf('B') >= 0)
                         {
                             i = iAtRow;
                             break;
