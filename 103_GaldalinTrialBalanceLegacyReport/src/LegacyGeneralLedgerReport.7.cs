@@ -150,6 +150,10 @@ namespace Galdalin.TrialBalance.LegacyReports
 						{
 							// Other rows are period labels. A label outside iThPeriod to iPeriods
 							// has its period removed.
+							if (char.IsLetter(sValue[0]))
+							{
+								sValue = sValue.Substring(1);
+							}
 							if ((Conversion.Val(sValue) < iThPeriod) || (Conversion.Val(sValue) > iPeriods))
 							{
 								iRow = RemoveCurrentPeriod(iRow);
