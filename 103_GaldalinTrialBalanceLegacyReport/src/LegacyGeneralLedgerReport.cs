@@ -160,6 +160,10 @@ namespace Galdalin.TrialBalance.LegacyReports
                     startingCol = 0;
                     startingRow = 0;
                     sSelect = string.Empty;
+                    Microsoft.Office.Interop.Excel.Application settingsApp = null;
+                    bool? oldScreenUpdating = null;
+                    bool oldEnableEvents = true;
+                    Microsoft.Office.Interop.Excel.XlCalculation oldCalculation = Microsoft.Office.Interop.Excel.XlCalculation.xlCalculationAutomatic;
                     try
                     {
                         // The passed application replaces the global one only after the
@@ -172,7 +176,11 @@ namespace Galdalin.TrialBalance.LegacyReports
                         LegacyReportsGlobalVariables.gTrialBalanceIntID2 = LegacyReportsGlobalVariables.gTrialBalanceIntID;
                         mTbType = GetTBType(connection, LegacyReportsGlobalVariables.gTrialBalanceIntID);
                         // Screen updating, events and manual calculation are switched off here and
-                        // are not restored anywhere in this method, including on failure.
+                        // the previous settings are restored when this method leaves, including on failure.
+                        settingsApp = LegacyReportsGlobalVariables.oxlAPP;
+                        oldCalculation = settingsApp.Calculation;
+                        oldEnableEvents = settingsApp.EnableEvents;
+                        oldScreenUpdating = settingsApp.ScreenUpdating;
                         LegacyReportsGlobalVariables.oxlAPP.ScreenUpdating = false;
                         LegacyReportsGlobalVariables.oxlAPP.EnableEvents = false;
                         LegacyReportsGlobalVariables.oxlAPP.Calculation = Microsoft.Office.Interop.Excel.XlCalculation.xlCalculationManual;
@@ -247,6 +255,15 @@ namespace Galdalin.TrialBalance.LegacyReports
                     {
                         Galdalin.CommonLibrary.Tracing.GaldalinTrace.WriteException(ex);
                         Galdalin.CommonLibrary.AppMessageBox.ShowError(Galdalin.CommonLibrary.Reflector.GetFunctionName(true), ex);
+                    }
+                    finally
+                    {
+                        if (oldScreenUpdating.HasValue)
+                        {
+                            settingsApp.Calculation = oldCalculation;
+                            settingsApp.EnableEvents = oldEnableEvents;
+                            settingsApp.ScreenUpdating = oldScreenUpdating.Value;
+                        }
                     }
 
                     RefreshGLReportRet = null;
