@@ -121,7 +121,7 @@ namespace Galdalin.TrialBalance.LegacyReports
             {
 
                 //  If Not first row..add two spaces at the bottom
-                if (LegacyReportsGlobalVariables.oxlAPP.Cells[myRow, 1].Value.ToString() == "-4")
+                if (Convert.ToString((object)LegacyReportsGlobalVariables.oxlAPP.Cells[myRow, 1].Value) == "-4")
                 {
 
                     // A value of "-4" in column A of myRow means there is already an entry here.
