@@ -276,7 +276,7 @@ namespace Galdalin.TrialBalance.LegacyReports
                       "jd.JournalEntryGuid = '" + (GlobalFunctions.RemoveBracketsFromGuid(jeId) ?? string.Empty).Replace("'", "''") + "'" +
                       "AND     " +
                       "jh.TrialBalanceIntID = " + LegacyReportsGlobalVariables.gTrialBalanceIntID +
-                      "ORDER BY jh.JournalEntryGuid, jd.AccountIntID, jd.Debit, jd.Credit ";
+                      " ORDER BY jh.JournalEntryGuid, jd.AccountIntID, jd.Debit, jd.Credit ";
             // The recordset comes straight from the connection. An unknown id yields an empty
             // result, not null.
             adoRecordSetHelper = LegacyReportsGlobalVariables.gConnectionObject.GetConnDataSetCI(sql);
