@@ -233,28 +233,34 @@ namespace Galdalin.TrialBalance.LegacyReports
                 //Set xlApp setting.
                 var oEvents = LegacyReportsGlobalVariables.oxlAPP.EnableEvents;
                 var oCalc = LegacyReportsGlobalVariables.oxlAPP.Calculation;
-                LegacyReportsGlobalVariables.oxlAPP.EnableEvents = false;
-                LegacyReportsGlobalVariables.oxlAPP.Calculation = XLS.XlCalculation.xlCalculationManual;
-                oThermo.UpdateBar(35);
-
-                //Check Row Type
-                if (lastSCol == 0)
+                try
                 {
-                    ProcessUpdate(true, oThermo);
-                }
-                else
-                {
-                    ProcessUpdate(false, oThermo);
-                }
-                oThermo.UpdateBar(85);
-                ((dynamic)LegacyReportsGlobalVariables.oxlAPP.Cells[nRow, theCol]).Select();
-                // Calculation is switched to automatic and then immediately set back to the saved
-                // mode, which forces a recalculation when the saved mode is manual.
-                LegacyReportsGlobalVariables.oxlAPP.Calculation = XLS.XlCalculation.xlCalculationAutomatic;
+                    LegacyReportsGlobalVariables.oxlAPP.EnableEvents = false;
+                    LegacyReportsGlobalVariables.oxlAPP.Calculation = XLS.XlCalculation.xlCalculationManual;
+                    oThermo.UpdateBar(35);
 
-                oThermo.UpdateBar(90);
-                LegacyReportsGlobalVariables.oxlAPP.Calculation = oCalc;
-                LegacyReportsGlobalVariables.oxlAPP.EnableEvents = oEvents;
+                    //Check Row Type
+                    if (lastSCol == 0)
+                    {
+                        ProcessUpdate(true, oThermo);
+                    }
+                    else
+                    {
+                        ProcessUpdate(false, oThermo);
+                    }
+                    oThermo.UpdateBar(85);
+                    ((dynamic)LegacyReportsGlobalVariables.oxlAPP.Cells[nRow, theCol]).Select();
+                    // Calculation is switched to automatic and then immediately set back to the saved
+                    // mode, which forces a recalculation when the saved mode is manual.
+                    LegacyReportsGlobalVariables.oxlAPP.Calculation = XLS.XlCalculation.xlCalculationAutomatic;
+
+                    oThermo.UpdateBar(90);
+                }
+                finally
+                {
+                    LegacyReportsGlobalVariables.oxlAPP.Calculation = oCalc;
+                    LegacyReportsGlobalVariables.oxlAPP.EnableEvents = oEvents;
+                }
 
                 try
                 {
