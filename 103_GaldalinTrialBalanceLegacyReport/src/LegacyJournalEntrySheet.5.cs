@@ -40,9 +40,11 @@ namespace Galdalin.TrialBalance.LegacyReports
                     return;
                 }
             }
-            // Rows are checked only while myRow is below 2000.
-            while ((myRow < 2000))
+            // Rows are checked only while the original position of the checked row is below 2000.
+            Int32 scanRow = myRow;
+            while ((scanRow < 2000))
             {
+                scanRow++;
                 // Each deletion shifts the next row into myRow, so myRow is not advanced after a
                 // delete and the same index is checked again.
                 obj3 = ((Range)LegacyReportsGlobalVariables.oxlAPP.Cells[myRow, 1]).Value == null;
