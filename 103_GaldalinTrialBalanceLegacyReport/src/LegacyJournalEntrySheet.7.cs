@@ -57,7 +57,7 @@ namespace Galdalin.TrialBalance.LegacyReports
 							}
 							ProcessSortByDebitCredit(_jeRow.FirstContent, _jeRow.Tail, _debitColumn, _creditColumn);
 						}
-						else if (jeNum == Convert.ToDouble(rsSummary[con_JE_Num_str]) && id != Convert.ToString(rsSummary[UidColumn]))
+						else if (jeNum == Convert.ToDouble(rsSummary[con_JE_Num_str]) && id == Convert.ToString(rsSummary[UidColumn]))
 						{
 							if (ProcessEachJeSum(ref myRow, rsSummary))
 							{
