@@ -176,8 +176,8 @@ namespace Galdalin.TrialBalance.LegacyReports
 					if (myStartingRow > 0)
 					{
 						try{
-						// Each step logs and continues on failure, leaving its address empty, so
-						// the sort below can run on whatever is currently selected.
+						// Each step logs on failure, leaving its address empty; if the section
+						// cannot be selected, the method returns without sorting.
 						DateiColAddressString = NumToRange(1, myStartingRow, myCreditCol, myEndingRow - myStartingRow);}catch( Exception ex ){GaldalinTrace.WriteException(ex);}
 						try{
 						SecondSortNumOrAlphabetString = NumToRange(2, myStartingRow, 0, 0);}catch( Exception ex ){GaldalinTrace.WriteException(ex);}
@@ -189,7 +189,7 @@ namespace Galdalin.TrialBalance.LegacyReports
 
 						// Select the section to be sorted
 						((_Application) LegacyReportsGlobalVariables.oxlAPP)[DateiColAddressString, Type.Missing].Select();
-						}catch( Exception ex ){GaldalinTrace.WriteException(ex);}
+						}catch( Exception ex ){GaldalinTrace.WriteException(ex); return;}
 
 						// Sorting the selcted column
 						((Range) LegacyReportsGlobalVariables.oxlAPP.Selection).Sort(((_Application) LegacyReportsGlobalVariables.oxlAPP)[FirstSortNumOrAlphabetString, Type.Missing], XlSortOrder.xlAscending, ((_Application) LegacyReportsGlobalVariables.oxlAPP)[SecondSortNumOrAlphabetString, Type.Missing], Type.Missing, XlSortOrder.xlAscending, Type.Missing, XlSortOrder.xlAscending, XlYesNoGuess.xlGuess, (object) 1, false, XlSortOrientation.xlSortColumns, XlSortMethod.xlPinYin, XlSortDataOption.xlSortNormal, XlSortDataOption.xlSortNormal, XlSortDataOption.xlSortNormal);
