@@ -21,13 +21,15 @@ namespace Galdalin.TrialBalance.LegacyReports
             {
                 OrderedDictionary groupCollection = null;
                 IProgressBar frmProgress = ProgressBarFactory();
+                bool ScreenUpdatingOldVal = false;
+                int CalculationOldVal = 0;
+                bool ScreenRedrawOldVal = true;
+                bool bSettingsSaved = false;
                 try
                 {
                     LegacyReportsGlobalVariables.oxlAPP = (Microsoft.Office.Interop.Excel.Application)myApp;
                     ADORecordSetHelper recTypeHelper = null;
                     recTypeHelper = new UpgradeHelpers.VB6.DB.ADO.ADORecordSetHelper(string.Empty);
-                    bool ScreenUpdatingOldVal = false;
-                    int CalculationOldVal = 0;
 
                     // The rebuild runs only when the data area has at least one column and one
                     // row. On an empty sheet nothing is done, and the finally block still closes
@@ -37,6 +39,8 @@ namespace Galdalin.TrialBalance.LegacyReports
                         frmProgress.ShowBar();
                         ScreenUpdatingOldVal = LegacyReportsGlobalVariables.oxlAPP.EnableEvents;
                         CalculationOldVal = (int)LegacyReportsGlobalVariables.oxlAPP.Calculation;
+                        ScreenRedrawOldVal = LegacyReportsGlobalVariables.oxlAPP.ScreenUpdating;
+                        bSettingsSaved = true;
                         // Events and automatic calculation are switched off for the whole rebuild
                         // so that the many cell writes below do not fire workbook handlers or
                         // recalculate after each change. The previous values are held in the two
@@ -206,9 +210,9 @@ namespace Galdalin.TrialBalance.LegacyReports
                         LegacyReportsGlobalVariables.oxlAPP.Calculation = Microsoft.Office.Interop.Excel.XlCalculation.xlCalculationAutomatic;
                         LegacyReportsGlobalVariables.oxlAPP.EnableEvents = true;
                         // The saved calculation mode and event setting captured before the rebuild
-                        // are put back here, so the workbook ends in the state the user had. This
-                        // happens only when the rebuild completes; the early returns and the catch
-                        // block leave them as they were set during the rebuild.
+                        // are put back here, so the workbook ends in the state the user had. The
+                        // finally block also restores them for the early returns and the catch
+                        // block.
                         LegacyReportsGlobalVariables.oxlAPP.Calculation = (Microsoft.Office.Interop.Excel.XlCalculation)CalculationOldVal;
                         LegacyReportsGlobalVariables.oxlAPP.EnableEvents = ScreenUpdatingOldVal;
                     }
@@ -225,6 +229,13 @@ namespace Galdalin.TrialBalance.LegacyReports
                 }
                 finally
                 {
+                    if (bSettingsSaved)
+                    {
+                        LegacyReportsGlobalVariables.oxlAPP.Calculation = (Microsoft.Office.Interop.Excel.XlCalculation)CalculationOldVal;
+                        LegacyReportsGlobalVariables.oxlAPP.EnableEvents = ScreenUpdatingOldVal;
+                        LegacyReportsGlobalVariables.oxlAPP.ScreenUpdating = ScreenRedrawOldVal;
+                    }
+
                     frmProgress.UpdateBar(100);
                     frmProgress.UnloadBar();
                     // Unprotect comes before Protect so the call sequence is the same whether the
