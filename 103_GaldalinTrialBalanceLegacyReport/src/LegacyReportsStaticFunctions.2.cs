@@ -53,10 +53,10 @@ namespace Galdalin.TrialBalance.LegacyReports
 				int lastCol = default(int);
 				LegacyReportsGlobalVariables.oxlAPP.ScreenUpdating = false; // Faster results
 
-				// The used range's row and column counts are the starting indexes for the backward
+				// The used range's last row and last column are the starting indexes for the backward
 				// scans.
-				lastRow = theSheet.UsedRange.Rows.Count;
-				lastCol = theSheet.UsedRange.Columns.Count;
+				lastRow = theSheet.UsedRange.Row + theSheet.UsedRange.Rows.Count - 1;
+				lastCol = theSheet.UsedRange.Column + theSheet.UsedRange.Columns.Count - 1;
 
 				//Go back from lastrow/lastcol
 				//Until we find a cell where a Countafunc is >= 1, OR the lastrow = 1
@@ -69,7 +69,7 @@ namespace Galdalin.TrialBalance.LegacyReports
 				while (!(Math.Abs((GaldalinConvert.ToDouble((object)LegacyReportsGlobalVariables.oxlAPP.Application.WorksheetFunction.CountA((Excel.Range)theSheet.Columns[lastCol])))) >= 1 || lastCol == 1))
 					lastCol -= 1;
 
-				functionReturnValue = (Excel.Range)(theSheet.Cells[lastRow, lastCol - 1]);
+				functionReturnValue = (Excel.Range)(theSheet.Cells[lastRow, lastCol]);
 				return functionReturnValue;
 			}
 			catch (Exception ex)
