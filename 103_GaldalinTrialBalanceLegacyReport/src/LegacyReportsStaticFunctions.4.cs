@@ -95,7 +95,7 @@ namespace Galdalin.TrialBalance.LegacyReports
         string str1 = string.Empty;
         for (int index = 1; index <= myPivotItems.Count; ++index)
         {
-          str1 = Convert.ToString(myPivotItems.Item((object) index));
+          str1 = ((PivotItem) myPivotItems.Item((object) index)).Name;
           // Keys are fresh GUIDs, so duplicate item names are all kept in their pivot order and
           // the dictionary acts as an ordered list.
           dctItem.Add((object) System.Guid.NewGuid().ToString(), (object) str1);

@@ -196,6 +196,7 @@ namespace Microsoft.Office.Interop.Excel
 
     public interface PivotItem
     {
+        string Name { get; set; }
         dynamic Value { get; set; }
         bool Visible { get; set; }
     }

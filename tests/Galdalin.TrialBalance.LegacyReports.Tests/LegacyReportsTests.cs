@@ -1,5 +1,9 @@
+using System.Collections.Specialized;
+using System.Linq;
+using System.Reflection;
 using Galdalin.TrialBalance.LegacyReports;
 using Galdalin.TrialBalance.LegacyReports.Helpers;
+using Microsoft.Office.Interop.Excel;
 using Xunit;
 
 namespace Galdalin.TrialBalance.LegacyReports.Tests
@@ -45,6 +49,30 @@ namespace Galdalin.TrialBalance.LegacyReports.Tests
         public void SaveJEType_WritesNothingWhenNoTypeIsChosen()
         {
             JEReportHelper.SaveJEType(-1, null);
+        }
+
+        // The reports take their group list from the pivot field's items: each entry is the item's name, in pivot order.
+        [Fact]
+        public void PivotItemsToCollection_TakesTheItemNames()
+        {
+            var toCollection = typeof(LegacyReportsStaticFunctions).GetMethod("PivotItemsToCollection", BindingFlags.NonPublic | BindingFlags.Static);
+            var groups = (OrderedDictionary)toCollection.Invoke(null, new object[] { new FakePivotItems("100", "200") });
+            Assert.Equal(new[] { "100", "200" }, groups.Values.Cast<string>());
+        }
+
+        private sealed class FakePivotItems : PivotItems
+        {
+            private readonly string[] _names;
+            public FakePivotItems(params string[] names) { _names = names; }
+            public int Count => _names.Length;
+            public object Item(object Index) => new FakePivotItem { Name = _names[(int)Index - 1] };
+        }
+
+        private sealed class FakePivotItem : PivotItem
+        {
+            public string Name { get; set; }
+            public dynamic Value { get; set; }
+            public bool Visible { get; set; }
         }
     }
 }
