@@ -132,6 +132,7 @@ namespace Galdalin.TrialBalance.LegacyReports
             int iFoundCol = 0;
             string sFormulaWork = sFormula;
             int iMaxPara = MaxFormulaPara(sFormula);
+            bool bTruncated = false;
 
             // Parameters are numbered from 1 up to MaxFormulaPara. Each is read from the
             // unmodified copy, because sFormula is rewritten inside the loop.
@@ -145,8 +146,9 @@ namespace Galdalin.TrialBalance.LegacyReports
 
                     iFoundCol = FindColumnInRow10(sWork);
 
-                    if (i == 1)
+                    if (!bTruncated)
                     {
+                        bTruncated = true;
                         // On the first parameter that is greater than zero, the formula is cut
                         // back to the text before "(" plus "(", and the original arguments are
                         // dropped. Cell references are then appended one by one.
