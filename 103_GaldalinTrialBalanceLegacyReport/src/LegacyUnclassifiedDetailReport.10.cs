@@ -203,7 +203,7 @@ namespace Galdalin.TrialBalance.LegacyReports
                 }
                 else if (rs.Type == 6)
                 {
-                    Range dateCell = (Range)LegacyReportsGlobalVariables.oxlAPP.Cells[12, myCell.Column];
+                    Range dateCell = (Range)LegacyReportsGlobalVariables.oxlAPP.Cells[12, iColumn + 1];
                     dateCell.Value2 = DateTime.Parse(AutoAppProxy.PPEDATE((BinderGuid)LegacyReportsGlobalVariables.binderGuid, rs.Sequence));
                     Range dateFormatCell = (Range)LegacyReportsGlobalVariables.oxlAPP.Cells[12, iColumn + 1];
                     dateFormatCell.NumberFormat = _sDateFormat;
