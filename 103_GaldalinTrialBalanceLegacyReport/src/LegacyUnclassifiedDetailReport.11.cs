@@ -54,9 +54,9 @@ public partial class LegacyUnclassifiedDetailReport : LegacyReport
                             // means NumToXlLetter(0) returns an empty string.
                             sPYColumn = LegacyReportsStaticFunctions.NumToXlLetter(iPYCol);
                             if (sPYColumn.Length > 0)
-                                ((Range)LegacyReportsGlobalVariables.oxlAPP.Cells[_sheet1Top, 1]).Value2 = "=" + sCPColumn + VB.Conversion.Str(_sheet1Top) + "-" + sPYColumn + VB.Conversion.Str(_sheet1Top);
+                                ((Range)LegacyReportsGlobalVariables.oxlAPP.Cells[_sheet1Top, 1]).Value2 = "=" + sCPColumn + VB.Conversion.Str(_sheet1Top).Trim() + "-" + sPYColumn + VB.Conversion.Str(_sheet1Top).Trim();
                             else
-                                ((Range)LegacyReportsGlobalVariables.oxlAPP.Cells[_sheet1Top, 1]).Value2 = "=" + sCPColumn + VB.Conversion.Str(_sheet1Top);
+                                ((Range)LegacyReportsGlobalVariables.oxlAPP.Cells[_sheet1Top, 1]).Value2 = "=" + sCPColumn + VB.Conversion.Str(_sheet1Top).Trim();
                         }
                         else
                         {
