@@ -106,9 +106,9 @@ namespace Galdalin.TrialBalance.LegacyReports
                                 {
                                     JournalEntryDetailTBLink myJEDTBLink = new JournalEntryDetailTBLink(context.GetBinder((BinderGuid)TBLinkOfficeStaticFunctions.GetBinderGuid(LegacyReportsGlobalVariables.oxlAPP)));
                                     myJEDTBLink.TrialBalanceName = g_sTBName;
-                                    // BalanceTypePeriodMappingIntID is given the worksheet column
-                                    // number here, not the period ID from the query.
-                                    myJEDTBLink.BalanceTypePeriodMappingIntID = my_column;
+                                    // BalanceTypePeriodMappingIntID is given the period ID
+                                    // returned by the query.
+                                    myJEDTBLink.BalanceTypePeriodMappingIntID = GaldalinConvert.ToInt32(dt[5]);
                                     myJEDTBLink.JournalEntryDetailIntID = GaldalinConvert.ToInt32(dt[0]);
                                     LegacyReportsGlobalVariables.oxlAPP.Cells[my_row_count + 1, my_column + 1].Value2 = myJEDTBLink.Value.ToString();
                                 }
