@@ -153,9 +153,9 @@ namespace Galdalin.TrialBalance.LegacyReports
                         }
                         else
                         {
-                            // Together with the increment at the end of the loop, a JE row moves
-                            // RowA on by two and leaves RowB where it was.
+                            // A JE row moves RowA on by one and leaves RowB where it was.
                             RowA = RowA + 1;
+                            continue;
                         }
                     }
                     else
