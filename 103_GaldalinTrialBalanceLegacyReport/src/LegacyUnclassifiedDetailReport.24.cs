@@ -73,7 +73,7 @@ namespace Galdalin.TrialBalance.LegacyReports
 							}
 							with3.SetBoldSafely(true);
 						}
-                        LegacyReportsGlobalVariables.oxlAPP.Cells[iRow, 2].Value2 = "'" + Convert.ToString(Galdalin.CommonLibrary.GaldalinConvert.ToDouble(myGroups) + Galdalin.CommonLibrary.GaldalinConvert.ToDouble(Galdalin.TrialBalance.Infrastructure.GlobalFunctions.Find_Before(mySubGroup, "Total"))) + "zzzzzTotal";
+                        LegacyReportsGlobalVariables.oxlAPP.Cells[iRow, 2].Value2 = "'" + myGroups + Galdalin.TrialBalance.Infrastructure.GlobalFunctions.Find_Before(mySubGroup, "Total") + "zzzzzTotal";
 					} else {
                         LegacyReportsGlobalVariables.oxlAPP.Cells[iRow, 5].Value2 = "Subgroup : [" + mySubGroup + "]";
                         LegacyReportsGlobalVariables.oxlAPP.Cells[iRow, 6].Value2 = myDescription;

@@ -107,7 +107,7 @@ namespace Galdalin.TrialBalance.LegacyReports
                                     }
                                     ((Range)LegacyReportsGlobalVariables.oxlAPP.Rows[iRow]).Font.SetBoldSafely(true);
                                 }
-                                LegacyReportsGlobalVariables.oxlAPP.Cells[iRow,2].Value2 = "'" + System.Convert.ToString(Galdalin.CommonLibrary.GaldalinConvert.ToDouble(myGroups) + Galdalin.CommonLibrary.GaldalinConvert.ToDouble(GlobalFunctions.Find_Before(mySubGroup, "Total"))) + "zzzzzTotal";
+                                LegacyReportsGlobalVariables.oxlAPP.Cells[iRow,2].Value2 = "'" + myGroups + GlobalFunctions.Find_Before(mySubGroup, "Total") + "zzzzzTotal";
                             }
                             else
                             {

@@ -101,7 +101,7 @@ namespace Galdalin.TrialBalance.LegacyReports
 							}
 							Galdalin.CommonLibrary.Office.ExtensionFunctions_ExcelFont.SetBoldSafely(((dynamic) LegacyReportsGlobalVariables.oxlAPP.Rows[iRow]).Font, true);
 						}
-						((dynamic) LegacyReportsGlobalVariables.oxlAPP.Cells[iRow, 2]).Value2 = "'" + Convert.ToString(GaldalinConvert.ToDouble(myGroups) + GaldalinConvert.ToDouble(Galdalin.TrialBalance.Infrastructure.GlobalFunctions.Find_Before(mySubGroup, "Total"))) + "zzzzzTotal";
+						((dynamic) LegacyReportsGlobalVariables.oxlAPP.Cells[iRow, 2]).Value2 = "'" + myGroups + Galdalin.TrialBalance.Infrastructure.GlobalFunctions.Find_Before(mySubGroup, "Total") + "zzzzzTotal";
 					}
 					else
 					{
