@@ -98,7 +98,7 @@ namespace Galdalin.TrialBalance.LegacyReports
                         if (vColumnD[iDataRow, 1] != strClassIndexNoRegion)
                         {
                             strClassIndexNoRegion = vColumnD[iDataRow, 1];
-                            if (strClassIndexNoRegion != string.Empty && vColumnE[iDataRow, 1] == string.Empty)
+                            if (strClassIndexNoRegion != string.Empty && string.IsNullOrEmpty(Convert.ToString(vColumnE[iDataRow, 1])))
                             {
                                 vColumnE[iDataRow, 1] = "(blank)";
                             }
@@ -110,7 +110,7 @@ namespace Galdalin.TrialBalance.LegacyReports
                             // from it.
                             vColumnD[iDataRow, 1] = string.Empty;
 
-                            if (vColumnE[iDataRow, 1] == string.Empty)
+                            if (string.IsNullOrEmpty(Convert.ToString(vColumnE[iDataRow, 1])))
                             {
                                 vColumnE[iDataRow, 1] = "(blank)";
                             }
@@ -120,7 +120,7 @@ namespace Galdalin.TrialBalance.LegacyReports
                                 vColumnE[iDataRow, 1] = string.Empty;
                                 vColumnD[iDataRow, 1] = strClassIndexNoRegion + " Total";
                             }
-                            else if (vColumnF[iDataRow, 1] == string.Empty)
+                            else if (string.IsNullOrEmpty(Convert.ToString(vColumnF[iDataRow, 1])))
                             {
                                 vColumnF[iDataRow, 1] = "(blank)";
                             }
@@ -145,7 +145,7 @@ namespace Galdalin.TrialBalance.LegacyReports
                             // A new E group gets "(blank)" in F only when it starts a D group or
                             // is itself "(blank)". This keeps empty-looking total rows from
                             // gaining a label.
-                            if (((strClassIndexNoRegion != string.Empty && vColumnD[iDataRow, 1] != string.Empty) || strClassIndexNoRegion == "(blank)") && vColumnF[iDataRow, 1] == string.Empty)
+                            if (((strClassIndexNoRegion != string.Empty && vColumnD[iDataRow, 1] != string.Empty) || strClassIndexNoRegion == "(blank)") && string.IsNullOrEmpty(Convert.ToString(vColumnF[iDataRow, 1])))
                             {
                                 vColumnF[iDataRow, 1] = "(blank)";
                             }
