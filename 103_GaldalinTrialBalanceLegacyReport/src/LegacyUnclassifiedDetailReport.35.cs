@@ -37,7 +37,7 @@ namespace Galdalin.TrialBalance.LegacyReports
             const string szColumnSearchString = "Columns";
             // The scan stops at the first blank key in row 10, so columns after a gap are never
             // processed even if they fall within the column count.
-            for (int ithColumn = iSheet1ColumnStart; ithColumn <= _sheet1Left + _iNumberOfColumns + 1; ithColumn++)
+            for (int ithColumn = iSheet1ColumnStart; ithColumn <= iSheet1ColumnStart + _iNumberOfColumns - 1; ithColumn++)
             {
                 // Row 10 of sheet iTHSheet + 1 holds each column's primary key, which links the
                 // sheet column to its row in the column table.
