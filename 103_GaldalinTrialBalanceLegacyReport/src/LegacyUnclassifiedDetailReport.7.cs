@@ -182,6 +182,10 @@ namespace Galdalin.TrialBalance.LegacyReports
 					else
 					{
 						L_WUJEnties1.MoveNext();
+						if(!L_WUJEnties1.EOF)
+						{
+							L_Account = Convert.ToString(L_WUJEnties1["Account"]);
+						}
 					}
 				}
 			}
