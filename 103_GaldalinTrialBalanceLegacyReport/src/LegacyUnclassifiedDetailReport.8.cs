@@ -76,11 +76,14 @@ namespace Galdalin.TrialBalance.LegacyReports
                     var TBSearchControllerwithArgs = g_GlobalTBSearch.Search(ref g_oGroupingRS, "Grouping", "Groups", GroupingID, sGroup, sLSDescription, LegacyReportsGlobalVariables.gTrialBalanceIntID2, LegacyReportsGlobalVariables.gConnectionObject2);
                     ret = TBSearchControllerwithArgs;
 
-                    // Groupings UID
-                    LSUID = ret.UID.ToString().Trim();
-                    // myDescription is passed by ref, so the caller receives the grouping name
-                    // found by the search.
-                    myDescription = ret.Name;
+                    if (ret != null)
+                    {
+                        // Groupings UID
+                        LSUID = ret.UID.ToString().Trim();
+                        // myDescription is passed by ref, so the caller receives the grouping name
+                        // found by the search.
+                        myDescription = ret.Name;
+                    }
                 }
 
                 // The LS line is written at level 2 on row i; the account rows that follow are
