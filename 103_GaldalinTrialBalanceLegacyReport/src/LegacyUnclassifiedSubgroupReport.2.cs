@@ -16,14 +16,16 @@ namespace Galdalin.TrialBalance.LegacyReports {
                 // Initialize ProgressBar
                 Galdalin.TrialBalance.Infrastructure.Interfaces.IProgressBar ProgressBar = ProgressBarFactory.Invoke();
 
+                bool bEnableEvents = false;
+                int oCalculation = 0;
+                bool bScreenUpdating = true;
+                bool bAppStateSaved = false;
+
                 try {
 
                     // The cast to the Application class is stored globally because the static
                     // helpers work through this global.
                     LegacyReportsGlobalVariables.oxlAPP = (Microsoft.Office.Interop.Excel.Application)myApp;
-
-                    bool bEnableEvents = false;
-                    int oCalculation = 0;
 
                     // The rebuild runs only when both the last column and the last row are
                     // positive; otherwise only the finally block does any work.
@@ -37,6 +39,8 @@ namespace Galdalin.TrialBalance.LegacyReports {
                         // The mode is kept as an int and cast back to XlCalculation when it is
                         // restored at the end.
                         oCalculation = (int)LegacyReportsGlobalVariables.oxlAPP.Calculation;
+                        bScreenUpdating = LegacyReportsGlobalVariables.oxlAPP.ScreenUpdating;
+                        bAppStateSaved = true;
 
                         // Defer calculation
                         LegacyReportsGlobalVariables.oxlAPP.EnableEvents = false;
@@ -267,6 +271,14 @@ namespace Galdalin.TrialBalance.LegacyReports {
                     // workbook after this return.
                     return;
                 } finally {
+                    // The saved system properties are put back on every path, including the
+                    // early returns and the catch block.
+                    if (bAppStateSaved) {
+                        LegacyReportsGlobalVariables.oxlAPP.Calculation = (Microsoft.Office.Interop.Excel.XlCalculation)oCalculation;
+                        LegacyReportsGlobalVariables.oxlAPP.EnableEvents = bEnableEvents;
+                        LegacyReportsGlobalVariables.oxlAPP.ScreenUpdating = bScreenUpdating;
+                    }
+
                     ProgressBar.UpdateBar(100);
                     ProgressBar.UnloadBar();
 
