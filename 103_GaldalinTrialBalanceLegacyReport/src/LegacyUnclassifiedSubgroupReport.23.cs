@@ -88,7 +88,7 @@ namespace Galdalin.TrialBalance.LegacyReports
                         }
                     }
                     else
-                        RowA = RowA + 1;
+                        RowB = RowB - 1;
 
                     RowB = RowB + 1;
                     RowA = RowA + 1;
