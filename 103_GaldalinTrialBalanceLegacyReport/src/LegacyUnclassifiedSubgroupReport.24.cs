@@ -81,7 +81,7 @@ namespace Galdalin.TrialBalance.LegacyReports
 					if (iJEAdded < oJEDetailRS.RecordCount)
 					{
 						LegacyReportsStaticFunctions.InsertRowsForJE(iJEAdded + my_row + 1, Convert.ToInt32(oJEDetailRS.RecordCount - iJEAdded),  sGroup,  sSubGroup,  my_Account);
-						Sheet1Bottom = Sheet1Bottom + 1;
+						Sheet1Bottom = Sheet1Bottom + Convert.ToInt32(oJEDetailRS.RecordCount - iJEAdded);
 						iJEAdded = oJEDetailRS.RecordCount;
 					}
 					if (!bPropertyOrCreate)
@@ -113,7 +113,7 @@ namespace Galdalin.TrialBalance.LegacyReports
 								{
 									TrialBalanceName = sTBName,
 									JournalEntryDetailIntID = (int) oJEDetailRS[0],
-									BalanceTypePeriodMappingIntID = iCol
+									BalanceTypePeriodMappingIntID = (int) oJEDetailRS[5]
 								};
 								((Range) LegacyReportsGlobalVariables.oxlAPP.Cells[iChildRow + 1, iCol + 1]).Value2 = "=" + balance.Formula;
 							}

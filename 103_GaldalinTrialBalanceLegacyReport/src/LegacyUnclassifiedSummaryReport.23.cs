@@ -68,7 +68,7 @@ namespace Galdalin.TrialBalance.LegacyReports
                     if (iExtraRows < ((RecordSetHelper)wrkspTemp).RecordCount)
                     {
                         LegacyReportsStaticFunctions.InsertRowsForJE(iExtraRows + my_row + 1, Convert.ToInt32(((RecordSetHelper)wrkspTemp).RecordCount - iExtraRows), sGroup, sSubGroup, my_Account);
-                        Sheet1Bottom++;
+                        Sheet1Bottom += Convert.ToInt32(((RecordSetHelper)wrkspTemp).RecordCount - iExtraRows);
                         // iExtraRows keeps the largest entry count seen so far, which is the row
                         // count under the account that every column shares.
                         iExtraRows = ((RecordSetHelper)wrkspTemp).RecordCount;
