@@ -96,9 +96,9 @@ namespace Galdalin.TrialBalance.LegacyReports
 				
 				rsHeader.MoveNext();
 			}
-			// The first loop always ends at EOF, so this block runs only if the record set helper
-			// reports otherwise.
-			if( !rsHeader.EOF )
+			// The first loop always ends at EOF, so the record set is rewound for a second pass
+			// when it holds rows.
+			if( rsHeader.RecordCount > 0 )
 			{
 				rsHeader.MoveFirst();
 				while( !rsHeader.EOF )
@@ -114,7 +114,7 @@ namespace Galdalin.TrialBalance.LegacyReports
 							sHeaderText = Galdalin.TrialBalance.BL.TBLink.FormulaHelper.GetParameterAsInt( strText, iPara ).ToString();
 							if( Conversion.Val( sHeaderText ) > 0 )
 							{
-								HeaderCollection = GetCollectionForFormulaValLS( Galdalin.CommonLibrary.GaldalinConvert.ToInt32( sHeaderText ), HeaderCollection, ref i );
+								HeaderCollection = GetCollectionForFormulaValLS( Galdalin.CommonLibrary.GaldalinConvert.ToInt32( sHeaderText ), HeaderCollection, ref i ) ?? HeaderCollection;
 							}
 						}
 					}
