@@ -39,7 +39,7 @@ namespace Galdalin.TrialBalance.LegacyReports
                     {
                         // Columns already in the header collection are not added again, which
                         // stops a column used by several formulas from appearing more than once.
-                        if ((LegacyReportsStaticFunctions.IsColumnInCollection(oHeadercollection, oColumnRS.UID.ToString()) <= 0))  //add column only if it is not in the collection
+                        if ((LegacyReportsStaticFunctions.IsColumnInCollection(oHeadercollection, oColumnRS.UID.ToString()) <= 0) && !(oColumnRS.Type == TBColumnType.ComputedColumn && oColumnRS.Formula.IndexOf("DIF") >= 0))  //add column only if it is not in the collection
                         {
                             oColumninfo = new CellInfo();
                             oColumninfo.Column = iColumn;

@@ -40,7 +40,7 @@ namespace Galdalin.TrialBalance.LegacyReports
                 // A UID already present in the header is never added twice, which also keeps
                 // columns shared by several formulas from taking more than one sheet column.
                 lngPos = LegacyReportsStaticFunctions.IsColumnInCollection(oHeadercollection, objFound.UID.ToString());
-                if (lngPos <= 0)
+                if (lngPos <= 0 && !(objFound.Type == 6 && objFound.Formula.IndexOf("DIF") >= 0))
                 {
                     objCellInfo = new CellInfo();
                     objCellInfo.Column = iColumn;
@@ -73,9 +73,9 @@ namespace Galdalin.TrialBalance.LegacyReports
                         switch (objFound.Type)
                         {
                             case 6:
-                                // This checks the outer ColumnUID, which the block above has
-                                // normally already added, so a second entry that carries the
-                                // formula is added only when that earlier add did not take place.
+                                // This checks the outer ColumnUID, which the block above leaves
+                                // out for a DIF formula, so the entry that carries the formula is
+                                // added once, after the first parameter.
                                 if (LegacyReportsStaticFunctions.IsColumnInCollection(oHeadercollection, ColumnUID.ToString()) <= 0)
                                 {
                                     objCellInfo = new CellInfo();

@@ -352,7 +352,8 @@ namespace Galdalin.TrialBalance.LegacyReports
         /// <summary>
         /// This is the lead-sheet variant, and every column it adds is hidden. The entry for a
         /// column with a formula is added before its parameters are expanded, so a self-referencing
-        /// DIF stops at the IsColumnInCollection check.
+        /// DIF stops at the IsColumnInCollection check. A HARDCODED DIF column is the exception: it
+        /// adds itself, with its formula, after its first parameter.
         /// </summary>
         private System.Collections.Specialized.OrderedDictionary GetCollectionForFormulaValLS(int ColumnUID, System.Collections.Specialized.OrderedDictionary oHeadercollection, ref int iColumn)
         {
@@ -374,7 +375,7 @@ namespace Galdalin.TrialBalance.LegacyReports
                 if (oColumnData.Formula.Length > 0)
                 {
                     i = LegacyReportsStaticFunctions.IsColumnInCollection(oHeadercollection, oColumnData.UID.ToString());
-                    if (!(i > 0))
+                    if (!(i > 0) && !(oColumnData.Type == COLUMNSTYPE_HARDCODED && oColumnData.Formula.IndexOf("DIF") >= 0))
                     {
                         oColInfo = new CellInfo();
                         oColInfo.Column = iColumn;

@@ -262,9 +262,10 @@ namespace Galdalin.TrialBalance.LegacyReports
             {
                 // IsColumnInCollection returns a positive value when the UID is already present.
                 // That value is what prevents the same helper column being added twice when
-                // several formulas share it.
+                // several formulas share it. A type 6 DIF column is left to the type 6 branch
+                // below, which adds it with its formula.
                 iRow = LegacyReportsStaticFunctions.IsColumnInCollection(oHeadercollection, searchResult.UID.ToString());
-                if (iRow > 0)
+                if (iRow > 0 || (searchResult.Type == 6 && searchResult.Formula.IndexOf("DIF") >= 0))
                 {
                 }
                 else

@@ -32,7 +32,7 @@ namespace Galdalin.TrialBalance.LegacyReports {
                 } else {
                     if (Operators.CompareString(tBSearchResult.Formula, string.Empty, false) > 0) {
                         num = LegacyReportsStaticFunctions.IsColumnInCollection(oHeadercollection, Conversions.ToString(tBSearchResult.UID));
-                        if (num <= 0) {
+                        if (num <= 0 && !(tBSearchResult.Type == 6 && tBSearchResult.Formula.IndexOf("DIF") >= 0)) {
                             cellInfo = new CellInfo();
                             cellInfo.Column = iColumn;
                             cellInfo.Name = Conversions.ToString(tBSearchResult.UID);

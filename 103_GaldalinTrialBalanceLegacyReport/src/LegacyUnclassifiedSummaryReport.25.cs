@@ -311,8 +311,8 @@ namespace Galdalin.TrialBalance.LegacyReports
 
         /// <summary>
         /// Line sheet version: every column added here is hidden and only holds values that visible
-        /// formula columns need. A formula column is added before its DIF parameters, and type 6
-        /// only adds itself after one of them.
+        /// formula columns need. A formula column is added before its DIF parameters, except a
+        /// type 6 DIF column, which adds itself, with its formula, after one of them.
         /// </summary>
         private OrderedDictionary GetCollectionForFormulaValLS(int ColumnUID, OrderedDictionary oHeadercollection, ref int iColumn)
         {
@@ -339,11 +339,10 @@ namespace Galdalin.TrialBalance.LegacyReports
                 if (Strings.Len(oColumnRecordSet.Formula) > 0)
                 {
 
-                    // Any column with a formula is added here whatever its type, so the type 6
-                    // branch below only fires if the UID was missing from the collection at this
-                    // point.
+                    // Any column with a formula is added here, except a type 6 DIF column, which
+                    // the type 6 branch below adds with its formula.
                     iTempCol = LegacyReportsStaticFunctions.IsColumnInCollection(oHeadercollection, oColumnRecordSet.UID.ToString());
-                    if (iTempCol <= 0)
+                    if (iTempCol <= 0 && !(oColumnRecordSet.Type == 6 && oColumnRecordSet.Formula.IndexOf("DIF") >= 0))
                     {
                         oCellInfo = new CellInfo();
                         oCellInfo.Column = iColumn;
