@@ -108,6 +108,7 @@ namespace Galdalin.TrialBalance.LegacyReports
 														// grouping step relies on.
 														Sheet1Bottom = Sheet1Bottom + 1;
 														numRow = numRow + 1;
+														jeCol = jeCol + 1;
 													}
 												}
 												else
