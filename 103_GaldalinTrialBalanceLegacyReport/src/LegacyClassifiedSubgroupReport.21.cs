@@ -356,7 +356,7 @@ namespace Galdalin.TrialBalance.LegacyReports
 				int nSecondSumHeader = 0;
 
 				// With no operands the value comes straight from the database. Otherwise it is the
-				// first operand, resolved recursively, plus the second operand.
+				// first operand plus the second operand, each resolved recursively.
 				if (iFirstSumHeader == 0 && iSecondSumHeader == 0)
 				{
 					dValue = CalcTAGQueryValue(iCurrentHeader);
@@ -365,7 +365,7 @@ namespace Galdalin.TrialBalance.LegacyReports
 				{
 					nFirstSumHeader = GetMatrixSheet4FirstSum(iFirstSumHeader);
 					nSecondSumHeader = GetMatrixSheet4SecondSum(iFirstSumHeader);
-					dValue = CalcTAGFormula(iFirstSumHeader, nFirstSumHeader, nSecondSumHeader) + CalcTAGFormula(iSecondSumHeader, 0, 0);
+					dValue = CalcTAGFormula(iFirstSumHeader, nFirstSumHeader, nSecondSumHeader) + CalcTAGFormula(iSecondSumHeader, GetMatrixSheet4FirstSum(iSecondSumHeader), GetMatrixSheet4SecondSum(iSecondSumHeader));
 				}
 			}
 			catch (Exception excep)

@@ -343,11 +343,10 @@ namespace Galdalin.TrialBalance.LegacyReports
                     {
                         iSum1 = GetMatrixSheet4FirstSum(iFirstSumHeader);
                         iSum2 = GetMatrixSheet4SecondSum(iFirstSumHeader);
-                        // Recursion descends only through iFirstSumHeader; iSecondSumHeader is
-                        // always evaluated as a leaf (0, 0), so its own matrix sums are never
-                        // followed. A cycle in the first-sum chain would recurse until the stack
-                        // overflows.
-                        iCalculateResult = CalcTAGFormula(iFirstSumHeader, iSum1, iSum2) + CalcTAGFormula(iSecondSumHeader, 0, 0);
+                        // Recursion descends through both iFirstSumHeader and iSecondSumHeader
+                        // and their own matrix sums. A cycle in the sum chain would recurse until
+                        // the stack overflows.
+                        iCalculateResult = CalcTAGFormula(iFirstSumHeader, iSum1, iSum2) + CalcTAGFormula(iSecondSumHeader, GetMatrixSheet4FirstSum(iSecondSumHeader), GetMatrixSheet4SecondSum(iSecondSumHeader));
                     }
 
                 }

@@ -287,11 +287,10 @@ namespace Galdalin.TrialBalance.LegacyReports
                 {
                     int iSecondFirstSumHeader = this.GetMatrixSheet4FirstSum(iFirstSumHeader);
                     int iSecondSecondSumHeader = this.GetMatrixSheet4SecondSum(iFirstSumHeader);
-                    // The first sum header is expanded again through the matrix, while the second
-                    // is always treated as a leaf. For example, if A is the sum of B and C, and B
-                    // is the sum of D and E, then A = (D + E) + C. A cycle in the matrix would
-                    // recurse without end.
-                    CalcTAGFormulaRet = this.CalcTAGFormula(iFirstSumHeader, iSecondFirstSumHeader, iSecondSecondSumHeader) + this.CalcTAGFormula(iSecondSumHeader, 0, 0);
+                    // Both sum headers are expanded again through the matrix. For example, if A
+                    // is the sum of B and C, and B is the sum of D and E, then A = (D + E) + C. A
+                    // cycle in the matrix would recurse without end.
+                    CalcTAGFormulaRet = this.CalcTAGFormula(iFirstSumHeader, iSecondFirstSumHeader, iSecondSecondSumHeader) + this.CalcTAGFormula(iSecondSumHeader, this.GetMatrixSheet4FirstSum(iSecondSumHeader), this.GetMatrixSheet4SecondSum(iSecondSumHeader));
                 }
             }
             catch (Exception exc)

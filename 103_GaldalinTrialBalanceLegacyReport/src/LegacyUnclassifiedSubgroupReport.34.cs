@@ -533,6 +533,8 @@ namespace Galdalin.TrialBalance.LegacyReports
 			{
 				int iTempFirstSumHeader = 0;
 				int iTempSecondSumHeader = 0;
+				int iSecondTempFirstSumHeader = 0;
+				int iSecondTempSecondSumHeader = 0;
 
 				// A header with no first or second sum (both 0) is a base column, so its value
 				// comes straight from the query rather than from the matrix.
@@ -545,13 +547,18 @@ namespace Galdalin.TrialBalance.LegacyReports
 					iTempFirstSumHeader = GetMatrixSheet4FirstSum(iFirstSumHeader);
 					//If exists get the First and Second Sum headers for iCurrentHeader from dictionary
 					iTempSecondSumHeader = GetMatrixSheet4SecondSum(iFirstSumHeader);
+					if (g_oMatrixSheet4Dictionary.Contains(iSecondSumHeader))
+					{
+						iSecondTempFirstSumHeader = GetMatrixSheet4FirstSum(iSecondSumHeader);
+						iSecondTempSecondSumHeader = GetMatrixSheet4SecondSum(iSecondSumHeader);
+					}
 
-					// The first-sum branch is resolved recursively through its own matrix entry,
-					// while the second-sum header is treated as a leaf (0, 0) and read straight
+					// Both the first-sum and the second-sum branches are resolved recursively
+					// through their own matrix entries; a header without an entry is read straight
 					// from the query value. For example, if header 7 sums 3 and 5, and 3 sums 1
-					// and 2, the result is query(1) + query(2) + query(5). A cycle among first-sum
+					// and 2, the result is query(1) + query(2) + query(5). A cycle among sum
 					// headers would recurse without end.
-					functionReturnValue = CalcTAGFormula(iFirstSumHeader, iTempFirstSumHeader, iTempSecondSumHeader) + CalcTAGFormula(iSecondSumHeader, 0, 0);
+					functionReturnValue = CalcTAGFormula(iFirstSumHeader, iTempFirstSumHeader, iTempSecondSumHeader) + CalcTAGFormula(iSecondSumHeader, iSecondTempFirstSumHeader, iSecondTempSecondSumHeader);
 				}
 			}
 			catch (Exception oEx)

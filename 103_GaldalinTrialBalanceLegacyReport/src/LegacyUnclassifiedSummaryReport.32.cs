@@ -321,7 +321,7 @@ namespace Galdalin.TrialBalance.LegacyReports
                 {
                     gFirstSumHeader = GetMatrixSheet4FirstSum(iFirstSumHeader);
                     gSecondSumHeader = GetMatrixSheet4SecondSum(iFirstSumHeader);
-                    functionReturnValue = CalcTAGFormula(iFirstSumHeader, gFirstSumHeader, gSecondSumHeader) + CalcTAGFormula(iSecondSumHeader, 0, 0);
+                    functionReturnValue = CalcTAGFormula(iFirstSumHeader, gFirstSumHeader, gSecondSumHeader) + CalcTAGFormula(iSecondSumHeader, GetMatrixSheet4FirstSum(iSecondSumHeader), GetMatrixSheet4SecondSum(iSecondSumHeader));
                 }
             }
             catch (Exception exc)
