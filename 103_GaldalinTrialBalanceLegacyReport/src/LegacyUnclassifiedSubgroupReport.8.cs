@@ -40,7 +40,7 @@ namespace Galdalin.TrialBalance.LegacyReports
                     sSearchKeys[1] = sValue;
                     sTableName = "Grouping";
                     tbsr = g_GlobalTBSearch.Search(ref g_oGroupingRS, sTableName, "Groups", GroupingID, sValue, LegacyReportsGlobalVariables.gTrialBalanceIntID2, LegacyReportsGlobalVariables.gConnectionObject2);
-                    tbName = tbsr.Name;
+                    tbName = (tbsr != null) ? tbsr.Name : String.Empty;
                     while (Strings.Len(LegacyReportsGlobalVariables.oxlAPP.Cells[ctr, 6].Text) > 0)
                     {
                         if (Strings.Len(Convert.ToString(LegacyReportsGlobalVariables.oxlAPP.Cells[ctr, 5].Value)) > 0)
@@ -63,7 +63,10 @@ namespace Galdalin.TrialBalance.LegacyReports
                                 LegacyReportsGlobalVariables.oxlAPP.Range[LegacyReportsGlobalVariables.oxlAPP.Cells[ctr, 6], LegacyReportsGlobalVariables.oxlAPP.Cells[ctr, (5 + (iNumberOfColumns + 1))]].Cut(LegacyReportsGlobalVariables.oxlAPP.Range[LegacyReportsGlobalVariables.oxlAPP.Cells[(ctr + 1), 6], LegacyReportsGlobalVariables.oxlAPP.Cells[(ctr + 1), (5 + (iNumberOfColumns + 1))]]);
                             }
                             OutputAccount(1, ctr, tbName, sValue, ref sOldValue, String.Empty, String.Empty, bNoTBLinkRow);
-                            LegacyReportsGlobalVariables.oxlAPP.Cells[ctr, 1].Value2 = tbsr.UID;
+                            if (tbsr != null)
+                            {
+                                LegacyReportsGlobalVariables.oxlAPP.Cells[ctr, 1].Value2 = tbsr.UID;
+                            }
                             ctr++;
                         }
                         // The subgroup name moves from column 6 into the label column 5, leaving
