@@ -91,11 +91,10 @@ namespace Galdalin.TrialBalance.LegacyReports
 
                                     s = ((Excel.Range)LegacyReportsGlobalVariables.oxlAPP.Cells[i, 2]).Text.ToString();
 
-                                    // This inner loop has no Sheet1Bottom check, so it only ends
-                                    // when it reaches another "G1" row. If the last group has no
-                                    // "G1" row after it, the loop keeps reading rows below the
-                                    // report. On the way out, y is left on the next "G1" row.
-                                    while (wl1 != "G1")
+                                    // This inner loop ends when it reaches another "G1" row or the
+                                    // bottom edge, whichever comes first. On the way out, y is left
+                                    // on that row.
+                                    while (wl1 != "G1" && y < Sheet1Bottom)
                                     {
                                         if (bHideEmptyGroups)
                                         {
