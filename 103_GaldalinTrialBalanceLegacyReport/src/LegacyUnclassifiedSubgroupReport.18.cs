@@ -125,9 +125,9 @@ namespace Galdalin.TrialBalance.LegacyReports
 							  	if (iLevel==(int) GroupingLevel.GroupLevel){
 								  // Same check as for amounts, but group-level WpRef cells hold
 								  // the amount as a formula, e.g. "=12.5".
-								  if ((Convert.ToString(LegacyReportsGlobalVariables.oxlAPP.Cells[iRow,iColumn].Formula) != ("=" + _amount.ToString()))) {
+								  if ((Convert.ToString(LegacyReportsGlobalVariables.oxlAPP.Cells[iRow,iColumn].Formula) != ("=" + _amount.ToString(CultureInfo.InvariantCulture)))) {
 									  LegacyReportsGlobalVariables.oxlAPP.Cells[iRow,iColumn].NumberFormat =mCON_RegionalNumberFormat;
-									  LegacyReportsGlobalVariables.oxlAPP.Cells[iRow,iColumn].Formula ="=" + _amount.ToString();
+									  LegacyReportsGlobalVariables.oxlAPP.Cells[iRow,iColumn].Formula ="=" + _amount.ToString(CultureInfo.InvariantCulture);
 									  LegacyReportsGlobalVariables.oxlAPP.Cells[iRow,iColumn].HorizontalAlignment = Microsoft.Office.Interop.Excel.Constants.xlRight;
 								  }
 							  	}

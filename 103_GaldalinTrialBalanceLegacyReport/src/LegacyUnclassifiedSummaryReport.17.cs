@@ -205,9 +205,9 @@ namespace Galdalin.TrialBalance.LegacyReports
 										// formula such as "=12.5". Other levels are cleared.
 										if(iLevel == 3)
 										{
-											if(Convert.ToString(((dynamic)LegacyReportsGlobalVariables.oxlAPP.Cells[iRow, column]).Formula) != "=" + result.ToString())
+											if(Convert.ToString(((dynamic)LegacyReportsGlobalVariables.oxlAPP.Cells[iRow, column]).Formula) != "=" + result.ToString(CultureInfo.InvariantCulture))
 											{
-												((dynamic)LegacyReportsGlobalVariables.oxlAPP.Cells[iRow, column]).Formula = "=" + result.ToString();
+												((dynamic)LegacyReportsGlobalVariables.oxlAPP.Cells[iRow, column]).Formula = "=" + result.ToString(CultureInfo.InvariantCulture);
 												((dynamic)LegacyReportsGlobalVariables.oxlAPP.Cells[iRow, column]).HorizontalAlignment = Constants.xlRight;
 											}
 										}
