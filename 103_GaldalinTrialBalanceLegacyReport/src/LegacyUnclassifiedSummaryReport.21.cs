@@ -78,6 +78,7 @@ namespace Galdalin.TrialBalance.LegacyReports {
               }
             } else {
               RowA++;
+              continue;
             }
           } else {
             (LegacyReportsGlobalVariables.oxlAPP.Sheets[4] as _Worksheet).Select();
