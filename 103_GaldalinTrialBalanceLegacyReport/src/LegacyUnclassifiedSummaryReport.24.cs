@@ -124,7 +124,7 @@ namespace Galdalin.TrialBalance.LegacyReports
                                   }
                                 ((Range)LegacyReportsGlobalVariables.oxlAPP.Rows[iRow, Type.Missing]).Font.SetBoldSafely(true);
                               }
-                            ((Range)LegacyReportsGlobalVariables.oxlAPP.Cells[iRow, 2]).Value2 = "'" + (Convert.ToString(GaldalinConvert.ToDouble(myGroups) + GaldalinConvert.ToDouble(GlobalFunctions.Find_Before(mySubGroup, "Total")))) + "zzzzzTotal";
+                            ((Range)LegacyReportsGlobalVariables.oxlAPP.Cells[iRow, 2]).Value2 = "'" + myGroups + GlobalFunctions.Find_Before(mySubGroup, "Total") + "zzzzzTotal";
                           }
                         else
                           {
