@@ -159,9 +159,9 @@ namespace Galdalin.TrialBalance.LegacyReports
 				rsUnclassified.MoveNext();
 			};
 
-			// After the first loop the recordset is at EOF, so this test is always false as
-			// written and the formula scan below is skipped.
-			if (!rsUnclassified.EOF)
+			// After the first loop the recordset is at EOF, so it is rewound when it holds any
+			// rows and the formula scan below runs over them again.
+			if (rsUnclassified.RecordCount > 0)
 			{
 				rsUnclassified.MoveFirst();
 				//need to look at each field, which could have a formula
@@ -182,7 +182,7 @@ namespace Galdalin.TrialBalance.LegacyReports
 							strParameters = FormulaHelper.GetParameterAsInt(strColumnName, k).ToString();
 							if (Conversion.Val(strParameters) > 0)
 							{
-								HeaderCollection = GetCollectionForFormulaValLS(GaldalinConvert.ToInt32(strParameters), HeaderCollection, ref iColumn);
+								HeaderCollection = GetCollectionForFormulaValLS(GaldalinConvert.ToInt32(strParameters), HeaderCollection, ref iColumn) ?? HeaderCollection;
 							}
 						}
 					}
