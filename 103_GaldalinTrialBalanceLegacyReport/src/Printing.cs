@@ -46,15 +46,12 @@ namespace Galdalin.TrialBalance.LegacyReports
                             {
                                 try
                                 {
-                                    // The header check reads the application's active sheet, not
-                                    // oSheet, so the row count comes from whichever sheet is
-                                    // active while oSheet gets the setup.
-                                    cOLUMN_B = ((Microsoft.Office.Interop.Excel.Range)commandContext.ExcelApp.Cells[repeat_header_row + 1, 2]).Value[XlRangeValueDataType.xlRangeValueDefault] == null;
+                                    cOLUMN_B = ((Microsoft.Office.Interop.Excel.Range)oSheet.Cells[repeat_header_row + 1, 2]).Value[XlRangeValueDataType.xlRangeValueDefault] == null;
 
                                     // When column B of the row below the header is empty and
                                     // column A shows "-2", that row is treated as one more header
                                     // row, giving rows 1 to 13 instead of 1 to 12.
-                                    if (cOLUMN_B && ((Microsoft.Office.Interop.Excel.Range)commandContext.ExcelApp.Cells[repeat_header_row + 1, 1]).Text.ToString() == "-2")
+                                    if (cOLUMN_B && ((Microsoft.Office.Interop.Excel.Range)oSheet.Cells[repeat_header_row + 1, 1]).Text.ToString() == "-2")
                                     {
                                         repeat_header_row = repeat_header_row + 1;
                                     }
@@ -75,9 +72,9 @@ namespace Galdalin.TrialBalance.LegacyReports
                         {
                             try
                             {
-                                cOLUMN_B = ((Microsoft.Office.Interop.Excel.Range)commandContext.ExcelApp.Cells[repeat_header_row + 1, 2]).Value[XlRangeValueDataType.xlRangeValueDefault] == null;
+                                cOLUMN_B = ((Microsoft.Office.Interop.Excel.Range)oSheet.Cells[repeat_header_row + 1, 2]).Value[XlRangeValueDataType.xlRangeValueDefault] == null;
 
-                                if (cOLUMN_B && ((Microsoft.Office.Interop.Excel.Range)commandContext.ExcelApp.Cells[repeat_header_row + 1, 1]).Text.ToString() == "-2")
+                                if (cOLUMN_B && ((Microsoft.Office.Interop.Excel.Range)oSheet.Cells[repeat_header_row + 1, 1]).Text.ToString() == "-2")
                                 {
                                     repeat_header_row = repeat_header_row + 1;
                                 }
@@ -161,7 +158,7 @@ namespace Galdalin.TrialBalance.LegacyReports
                 if (commandContext.Workpaper.IsTrialBalance)
                 {
                 	// On a trial balance the first empty header cell ends the scan.
-                	if (Convert.ToString(((Microsoft.Office.Interop.Excel.Range)commandContext.ExcelApp.Cells[header_row, counter1]).Value) == null)
+                	if (Convert.ToString(((Microsoft.Office.Interop.Excel.Range)oSheet.Cells[header_row, counter1]).Value) == null)
                     {
                         break;
                     }
@@ -170,18 +167,18 @@ namespace Galdalin.TrialBalance.LegacyReports
                 {
                 	// On other workpapers a "-1" or "(1.00)" header cell marks the end, and empty
                 	// cells before it are skipped instead.
-                	if (Convert.ToString(((Microsoft.Office.Interop.Excel.Range)commandContext.ExcelApp.Cells[header_row, counter1]).Value) == "-1"
-                	    || Convert.ToString(((Microsoft.Office.Interop.Excel.Range)commandContext.ExcelApp.Cells[header_row, counter1]).Value) == "(1.00)")
+                	if (Convert.ToString(((Microsoft.Office.Interop.Excel.Range)oSheet.Cells[header_row, counter1]).Value) == "-1"
+                	    || Convert.ToString(((Microsoft.Office.Interop.Excel.Range)oSheet.Cells[header_row, counter1]).Value) == "(1.00)")
                     {
                         break;
                     }
                 }
                 
                     
-                if (!string.IsNullOrEmpty(Convert.ToString(((Microsoft.Office.Interop.Excel.Range)commandContext.ExcelApp.Cells[header_row, counter1]).Value)))
+                if (!string.IsNullOrEmpty(Convert.ToString(((Microsoft.Office.Interop.Excel.Range)oSheet.Cells[header_row, counter1]).Value)))
                 {
-                    ((Microsoft.Office.Interop.Excel.Range)commandContext.ExcelApp.Cells[MaxRow, counter1]).Borders[XlBordersIndex.xlEdgeBottom].LineStyle = XlLineStyle.xlContinuous;
-                    ((Microsoft.Office.Interop.Excel.Range)commandContext.ExcelApp.Cells[MaxRow, counter1]).Borders[XlBordersIndex.xlEdgeBottom].Weight = XlBorderWeight.xlThin;
+                    ((Microsoft.Office.Interop.Excel.Range)oSheet.Cells[MaxRow, counter1]).Borders[XlBordersIndex.xlEdgeBottom].LineStyle = XlLineStyle.xlContinuous;
+                    ((Microsoft.Office.Interop.Excel.Range)oSheet.Cells[MaxRow, counter1]).Borders[XlBordersIndex.xlEdgeBottom].Weight = XlBorderWeight.xlThin;
                 }
 
 
