@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Linq;
 using Microsoft.Office.Interop.Excel;
 using Microsoft.Office.Core;
@@ -295,15 +296,15 @@ namespace Galdalin.TrialBalance.LegacyReports.Reports.LegacyWriteupCreate
 				{
 					var version = _excel.Version;
 					decimal versionNumeric;
-					var versionParsed = decimal.TryParse(version, out versionNumeric);
+					var versionParsed = decimal.TryParse(version, NumberStyles.Number, CultureInfo.InvariantCulture, out versionNumeric);
 					if (!versionParsed)
 					{
 						throw new Exception("Could not determine Excel version");
 					}
 					// Version strings above 11 get an explicit xlExcel8 format so the file keeps
 					// the older binary format; earlier versions save with their default format.
-					// The parse uses the current culture, so a version like "16.0" can fail to
-					// parse where the decimal separator is a comma.
+					// The parse uses the invariant culture, so a dotted version like "16.0" parses
+					// regardless of the machine's decimal separator.
 					if (versionNumeric > 11)
 					{
 						((_Workbook)_excel.ActiveWorkbook).SaveAs(strExcelFileName, XlFileFormat.xlExcel8);
