@@ -60,6 +60,7 @@ namespace Galdalin.TrialBalance.LegacyReports.Reports.Properties
             }
             catch (Exception exception)
             {
+                Dispose();
                 throw;
             }
         }
