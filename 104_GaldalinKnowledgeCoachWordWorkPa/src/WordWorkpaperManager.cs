@@ -469,6 +469,7 @@ namespace Galdalin.KnowledgeCoach.WordWorkPaperManager
                     {
                         object missingValue = Type.Missing;
                         Microsoft.Office.Interop.Word.Document currentDoc = null;
+                        int openAttempts = 0;
 
                         // This Do-While is in case we get "The RPC Server is unavailable for some reason
                         //    This is just a fix becuase Excel is still opening when we call this method.
@@ -507,6 +508,12 @@ namespace Galdalin.KnowledgeCoach.WordWorkPaperManager
 
                                 // Reset the application and try again
                                 m_WordApplication = null;
+                                if (++openAttempts >= 30)
+                                {
+                                    GaldalinTrace.WriteException(ex);
+                                    throw;
+                                }
+                                System.Threading.Thread.Sleep(1000);
                             }
                         } while (true);
 
