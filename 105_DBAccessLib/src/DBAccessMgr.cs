@@ -320,19 +320,23 @@ namespace DBAccessLib
                     string strDBConn = String.Format("Data Source={0}\\profxengagement;Initial Catalog=CentralAdmin;User ID=se;Password={1};Connect Timeout={2}",
                                                               strServerName, DBPasswordManager.GetPassword(strServerName), this.TimeOutSecond);
 								
-					SqlConnection Conn = new SqlConnection(strDBConn);
-					Conn.Open();
+					using (SqlConnection Conn = new SqlConnection(strDBConn))
+					{
+						Conn.Open();
 							
-					SqlCommand myCommand = new SqlCommand();
-					myCommand.Connection = Conn;
-					myCommand.CommandText = "USP_Admin_SchDCDReportHistoryXMLSel";
-					myCommand.CommandType = CommandType.StoredProcedure;
+						SqlCommand myCommand = new SqlCommand();
+						myCommand.Connection = Conn;
+						myCommand.CommandText = "USP_Admin_SchDCDReportHistoryXMLSel";
+						myCommand.CommandType = CommandType.StoredProcedure;
 
-					// ExecuteXmlReader needs the procedure to return XML, such as FOR XML output.
-					XmlReader xrdr = myCommand.ExecuteXmlReader();
-					XmlDocument mydoc = new XmlDocument();
-					mydoc.Load(xrdr);
-					XMLData = mydoc.OuterXml;
+						// ExecuteXmlReader needs the procedure to return XML, such as FOR XML output.
+						using (XmlReader xrdr = myCommand.ExecuteXmlReader())
+						{
+							XmlDocument mydoc = new XmlDocument();
+							mydoc.Load(xrdr);
+							XMLData = mydoc.OuterXml;
+						}
+					}
 				}
 				catch (Exception e) 
 				{	
