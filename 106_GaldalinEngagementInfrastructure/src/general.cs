@@ -78,6 +78,7 @@ namespace Galdalin.Engagement.Infrastructure
 			catch (Exception scx)
 			{
 				GaldalinTrace.WriteException(scx);
+				throw;
 			}
 		}
 	}

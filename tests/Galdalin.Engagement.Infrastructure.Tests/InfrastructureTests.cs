@@ -74,6 +74,19 @@ namespace Galdalin.Engagement.Infrastructure.Tests
         }
     }
 
+    public class ApplicationEntryPointTests
+    {
+        [Fact]
+        public void RethrowAlwaysHandsTheExceptionToTheCaller()
+        {
+            Action fail = () => throw new InvalidOperationException("x");
+
+            Assert.Throws<InvalidOperationException>(() => ApplicationEntryPoint.Invoke(fail,
+                ConfigurableExceptionHandler.Show.Never, ConfigurableExceptionHandler.Rethrow.Always));
+            ApplicationEntryPoint.Invoke(fail, ConfigurableExceptionHandler.Show.Never, ConfigurableExceptionHandler.Rethrow.Never);
+        }
+    }
+
     public class DisplayableExceptionTests
     {
         [Fact]
