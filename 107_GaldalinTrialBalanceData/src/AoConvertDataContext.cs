@@ -45,8 +45,9 @@ namespace Galdalin.TrialBalance.Data
 			// Opened on first use and then reused; callers share this one connection and must not
 			// dispose it themselves.
 			if ( _connection == null ) {
-				_connection	= new OleDbConnection();
-				JetDBHelper.OpenJetDB( _aoConvertMdbPath, _connection );
+				OleDbConnection	connection	= new OleDbConnection();
+				JetDBHelper.OpenJetDB( _aoConvertMdbPath, connection );
+				_connection	= connection;
 			}
 			return _connection;
 		}
@@ -94,8 +95,9 @@ namespace Galdalin.TrialBalance.Data
 
 			// Opened on first use and then reused; callers share this one connection.
 			if ( _connection == null ) {
-				_connection	= new OleDbConnection();
-				JetDBHelper.OpenJetDB( _aoptxMdbPath, _connection );
+				OleDbConnection	connection	= new OleDbConnection();
+				JetDBHelper.OpenJetDB( _aoptxMdbPath, connection );
+				_connection	= connection;
 			}
 			return _connection;
 		}
