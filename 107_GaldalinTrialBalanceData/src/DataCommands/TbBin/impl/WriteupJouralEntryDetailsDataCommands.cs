@@ -69,12 +69,12 @@ WHERE
           command.Parameters.AddWithValue("@i_iPeriodIntNo", request.PeriodIntNo);
           command.Parameters.AddWithValue("@i_iAccountIntID", request.AccountIntId);
           // Null description and entry number go in as empty strings, while a null workpaper
-          // reference or note is passed to AddWithValue unchanged.
+          // reference or note goes in as a database null.
           command.Parameters.AddWithValue("@i_sDescription", request.Description ?? "");
           command.Parameters.AddWithValue("@i_dTransactionDT", request.TransactionDate);
           command.Parameters.AddWithValue("@i_mAmount", request.Amount);
-          command.Parameters.AddWithValue("@i_sWorkpaperReference", request.WorkpaperReference);
-          command.Parameters.AddWithValue("@i_sNote", request.Note);
+          command.Parameters.AddWithValue("@i_sWorkpaperReference", (object)request.WorkpaperReference ?? DBNull.Value);
+          command.Parameters.AddWithValue("@i_sNote", (object)request.Note ?? DBNull.Value);
           command.Parameters.AddWithValue("@i_sJournalEntryCharNo", request.JournalEntryCharNo ?? "");
           var outGuid = command.Parameters.Add("@o_uJournalEntryGuid", System.Data.SqlDbType.UniqueIdentifier);
           outGuid.Direction = System.Data.ParameterDirection.Output;
