@@ -75,9 +75,9 @@ namespace Galdalin.TrialBalance.Data.DataCommands.TbBin.impl
                     // The change flags are always "T", so the procedure is told both abbreviation
                     // and name changed even when a value equals the stored one.
                     command.Parameters.AddWithValue("@i_cAbbreviation_ChgFlg", "T");
-                    // Unlike the insert, a null Description is not replaced by an empty string
-                    // here; AddWithValue with null leaves the parameter value unset.
-                    command.Parameters.AddWithValue("@i_sName", request.Description);
+                    // As on insert, a null Description is sent as an empty string, so the name
+                    // passed to the procedure is never null.
+                    command.Parameters.AddWithValue("@i_sName", request.Description ?? string.Empty);
                     command.Parameters.AddWithValue("@i_cName_ChgFlg", "T");
                     command.ExecuteNonQuery();
                 }
