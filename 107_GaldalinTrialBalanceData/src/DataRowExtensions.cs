@@ -58,7 +58,7 @@ namespace Galdalin.TrialBalance.Data
                 var obj = row[cellKey];
                 // For value types the default is zero, so a null cell reads the same as a stored
                 // zero.
-                return obj == null || obj == System.DBNull.Value ? default(T) : (T)Convert.ChangeType(obj, typeof(T));
+                return obj == null || obj == System.DBNull.Value ? default(T) : (T)Convert.ChangeType(obj, Nullable.GetUnderlyingType(typeof(T)) ?? typeof(T));
             }
             catch (ArgumentException ex)
             {
@@ -77,7 +77,7 @@ namespace Galdalin.TrialBalance.Data
             try
             {
                 var obj = row[cellIndex];
-                return obj == null || obj == System.DBNull.Value ? default(T) : (T)Convert.ChangeType(obj, typeof(T));
+                return obj == null || obj == System.DBNull.Value ? default(T) : (T)Convert.ChangeType(obj, Nullable.GetUnderlyingType(typeof(T)) ?? typeof(T));
             }
             catch (ArgumentException ex)
             {

@@ -87,5 +87,17 @@ namespace Galdalin.TrialBalance.Data.Tests
             JsonTableWriter.WriteTableToJson(null, empty);
             Assert.Equal("null", empty.ToString());
         }
+
+        // A cell read as a nullable number gives the cell's value, by column name and by position.
+        [Fact]
+        public void CellAsNullableTypeReadsTheValue()
+        {
+            var table = new DataTable();
+            table.Columns.Add("Sequence", typeof(int));
+            var row = table.Rows.Add(5);
+
+            Assert.Equal(5, row.CellAs<int?>("Sequence"));
+            Assert.Equal(5, row.CellAs<int?>(0));
+        }
     }
 }
