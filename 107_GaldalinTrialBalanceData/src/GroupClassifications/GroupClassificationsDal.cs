@@ -488,6 +488,7 @@ EXEC USP_TB_Bin_GroupingUpd
     @i_iLineNumInTaxReturn = {lineNumberInTaxReturn} ,
     @i_cLineNumInTaxReturn_ChgFlg = 'T' ,
     @i_sOptionCode = '{m3OptionCode?.Replace("'", "''")}' ,
+    @i_cOptionCode_ChgFlg = 'T' ,
     @i_iSequence = {sequence} , 
     @i_cSequence_ChgFlg = 'T'";
 
