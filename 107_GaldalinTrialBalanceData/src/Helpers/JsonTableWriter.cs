@@ -32,9 +32,9 @@ namespace Galdalin.TrialBalance.Data.Helpers
                     {
                         if (c > 0) sb.AppendFormat("{0},", Environment.NewLine);
 
-                        // Values are written by their default ToString with no quoting or
-                        // escaping, so strings and dates do not come out as JSON literals.
-                        sb.AppendFormat("\"{0}\":{1}", reader.GetName(c), reader.GetValue(c));
+                        // Values are written by their default ToString; strings and dates are
+                        // quoted and escaped so they come out as JSON literals.
+                        sb.AppendFormat("\"{0}\":{1}", reader.GetName(c), ToJsonValue(reader.GetValue(c)));
                     }
 
                     sb.Append("}");
@@ -44,6 +44,21 @@ namespace Galdalin.TrialBalance.Data.Helpers
 
                 sb.Append("]}");
             }
+        }
+
+        private static string ToJsonValue(object value)
+        {
+            if (value == null || value is DBNull) return "null";
+            if (!(value is string || value is char || value is DateTime || value is DateTimeOffset || value is Guid))
+                return value.ToString();
+            var sb = new StringBuilder("\"");
+            foreach (var ch in value.ToString())
+            {
+                if (ch == '"' || ch == '\\') sb.Append('\\').Append(ch);
+                else if (ch < ' ') sb.AppendFormat("\\u{0:x4}", (int)ch);
+                else sb.Append(ch);
+            }
+            return sb.Append('"').ToString();
         }
     }
 }
