@@ -272,7 +272,7 @@ namespace Galdalin.TrialBalance.Data.Queries.Aoptx
                             TaxEntityId = reader.GetInt("Client Type Uid"),
                             Index = reader.GetString("AO Code"),
                             TaxCode = reader.GetString("Tax Code"),
-                            QuiklinkCode = reader.GetString("Tax Code"),
+                            QuiklinkCode = reader.GetString("QuiklinkTaxCode"),
                             OptionCode = reader.GetString("OptionCodeID"),
                             PropertyNumber = reader.GetNullableInt("Property Number"),
                             Description = reader.GetString("MELRILIX Description"),
