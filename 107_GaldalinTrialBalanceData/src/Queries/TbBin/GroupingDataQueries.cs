@@ -156,7 +156,7 @@ where
                 cmd.Parameters.AddWithValue("@i_iSequence", model.Sequence);
                 cmd.Parameters.AddWithValue("@i_cTaxCodeIsOverrideFlg", model.TaxCodeIsOverrideFlag);
                 cmd.Parameters.AddWithValue("@i_iTrialBalanceIntID", model.TrialBalanceId);
-                cmd.Parameters.AddWithValue("@i_iVendorTypeIntID", model.VendorTypeId);
+                cmd.Parameters.AddWithValue("@i_iVendorTypeIntID", model.VendorTypeId.HasValue ? (object)model.VendorTypeId.GetValueOrDefault() : DBNull.Value);
                 cmd.Parameters.AddWithValue("@i_sWorkpaperReferenceLink", model.WorkpaperReferenceLink);
                 // The output parameter needs an explicit Int32 type so the procedure can return
                 // the new id through it.
