@@ -56,11 +56,10 @@ where
                 using (var reader = con.ExecuteReader())
                     while (reader.Read())
                     {
-                        // PeriodIntId is not read here even though Insert sends it, so models from
-                        // GetAll carry that property's default value.
                         var model = new PeriodDataModel()
                         {
                             TrialBalanceIntId = reader.GetLong("TrialBalanceIntId"),
+                            PeriodIntId = reader.GetInt("PeriodIntID"),
                             PeriodTypeIntId = reader.GetShort("PeriodTypeIntID"),
                             PeriodIntNo = reader.GetShort("PeriodIntNo"),
                             BeginDt = reader.GetDateTime("BeginDt"),
