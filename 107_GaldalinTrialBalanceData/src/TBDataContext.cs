@@ -177,23 +177,24 @@ namespace Galdalin.TrialBalance.Data
         {
             if (_adminConnection == null)
             {
-                _adminConnection = new SqlConnection(ConnectionStringFactory.GetTbConnectionString(AdminDatabaseName));
-                _adminConnection.Open();
+                var adminConnection = new SqlConnection(ConnectionStringFactory.GetTbConnectionString(AdminDatabaseName));
+                adminConnection.Open();
                 // If the first Open does not leave the connection Open, every connection pool in
                 // the process is cleared and Open is tried once more. This affects pooled
                 // connections of other callers too.
-                if (_adminConnection.State != System.Data.ConnectionState.Open)
+                if (adminConnection.State != System.Data.ConnectionState.Open)
                 {
                     SqlConnection.ClearAllPools();
-                    _adminConnection.Open();
+                    adminConnection.Open();
                 }
                 // The same session options are applied to every connection opened here, so admin
                 // and bin queries run under identical settings. SQL Server requires this set of
                 // options when working with indexed views or indexes on computed columns.
-                using (var command = new SqlCommand("SET NUMERIC_ROUNDABORT OFF; SET ANSI_PADDING, ANSI_WARNINGS, CONCAT_NULL_YIELDS_NULL, ARITHABORT, QUOTED_IDENTIFIER, ANSI_NULLS ON;", _adminConnection))
+                using (var command = new SqlCommand("SET NUMERIC_ROUNDABORT OFF; SET ANSI_PADDING, ANSI_WARNINGS, CONCAT_NULL_YIELDS_NULL, ARITHABORT, QUOTED_IDENTIFIER, ANSI_NULLS ON;", adminConnection))
                 {
                     command.ExecuteNonQuery();
                 }
+                _adminConnection = adminConnection;
             }
             return _adminConnection;
         }
