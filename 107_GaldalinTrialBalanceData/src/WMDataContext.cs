@@ -178,17 +178,17 @@ namespace Galdalin.TrialBalance.Data
             if (_adminConnection == null)
             {
                 //Create database connections for this client
-                _adminConnection = new SqlConnection(
+                SqlConnection adminConn = new SqlConnection(
                     ConnectionStringFactory.GetWmConnectionString(AdminDatabaseName));
-                _adminConnection.Open();
+                adminConn.Open();
 
                 //if the connection is busy have to be a bit more patient
-                if (_adminConnection.State != System.Data.ConnectionState.Open)
+                if (adminConn.State != System.Data.ConnectionState.Open)
                 {
                     // ClearAllPools empties every connection pool in the process, not just this
                     // one's, before the single retry.
                     SqlConnection.ClearAllPools();
-                    _adminConnection.Open();
+                    adminConn.Open();
                 }
 
                 // These are the session options SQL Server requires for indexed views and indexes
@@ -197,10 +197,12 @@ namespace Galdalin.TrialBalance.Data
                 const string SET_ANSI_PADDING = "SET NUMERIC_ROUNDABORT OFF; SET ANSI_PADDING, ANSI_WARNINGS, "
                                                   + "CONCAT_NULL_YIELDS_NULL, ARITHABORT, "
                                                   + "QUOTED_IDENTIFIER, ANSI_NULLS ON;";
-                using (SqlCommand cmd = new SqlCommand(SET_ANSI_PADDING, _adminConnection))
+                using (SqlCommand cmd = new SqlCommand(SET_ANSI_PADDING, adminConn))
                 {
                     cmd.ExecuteNonQuery();
                 }
+
+                _adminConnection = adminConn;
             }
             return _adminConnection;
         }
