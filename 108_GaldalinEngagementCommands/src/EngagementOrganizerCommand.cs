@@ -218,9 +218,9 @@ namespace Galdalin.Engagement.Commands
 				contextInstance.RequestSink.Handle(request);
 				if (!string.IsNullOrEmpty(request.Result.ErrorMessage))
 				{
-					// This error is shown directly here and is not added to the returned error
-					// messages. It appears even when the interface is suppressed.
-					AppMessageBox.ShowError(request.Result.ErrorMessage, "Invalid Email Address");
+					// This error is added to the returned error messages, so Invoke shows it only
+					// when the interface is not suppressed.
+					result.WebApiSequenceResult.ErrorMessages.Add(request.Result.ErrorMessage);
 				}
 			}
 		}
