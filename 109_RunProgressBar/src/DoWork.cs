@@ -16,15 +16,15 @@ namespace RunProgressBar
             try
             {
                 long filesexpected = numfiles;
-                long filesfound = 0;
+                long filesfound = Directory.GetFiles(DestPath, "*.*").Length;
                 int per;
                 FileSystemWatcher w = new FileSystemWatcher(DestPath);
                 // Loops until the count reaches the expected number; zero expected skips the loop.
                 while (filesfound < filesexpected)
                 {
-                    // Blocks until any change occurs in the folder; the file count is then re-read
-                    // in full rather than counted from events.
-                    w.WaitForChanged(WatcherChangeTypes.All);
+                    // Blocks until any change occurs in the folder or a second passes; the file count
+                    // is then re-read in full rather than counted from events.
+                    w.WaitForChanged(WatcherChangeTypes.All, 1000);
                     filesfound = Directory.GetFiles(DestPath, "*.*").Length;
                     // Integer percentage of expected files present, e.g. 3 of 8 files gives 300 /
                     // 8 = 37.

@@ -48,6 +48,22 @@ namespace RunProgressBar.Tests
         }
 
         [Fact]
+        public void Watching_ends_at_once_when_all_files_are_already_there()
+        {
+            string tmp = NewTmp();
+            string folder = Path.Combine(tmp, "PC2");
+            Directory.CreateDirectory(folder);
+            File.WriteAllText(Path.Combine(folder, "a.cab"), "a");
+            File.WriteAllText(Path.Combine(folder, "b.cab"), "b");
+            Form1 f = new Form1(2, "PC2");
+
+            Task watch = Task.Run(() => new DoWork().WatchTempFolder(f, 2, "PC2"));
+
+            Assert.True(watch.Wait(5000));
+            Directory.Delete(tmp, true);
+        }
+
+        [Fact]
         public void Watching_ends_at_once_when_the_product_folder_is_absent()
         {
             string tmp = NewTmp();
