@@ -5,6 +5,7 @@ namespace Galdalin.TB.Conversion.Wizard
     using System.Data;
     using System.Drawing;
     using System.IO;
+    using System.Globalization;
     using System.Windows.Forms;
     using Galdalin.CommonLibrary;
     using Galdalin.CommonLibrary.Tracing;
@@ -426,11 +427,11 @@ namespace Galdalin.TB.Conversion.Wizard
                     if (this.comboBox_DateRange.SelectedIndex > 0)
                     {
                         // Dates are sent as quoted literals that cover whole days. For example, a
-                        // start of 3/1/2024 and an end of 3/31/2024 give '3/1/2024 00:00' and
-                        // '3/31/2024 23:59'. ToShortDateString follows the current culture.
-                        string s = string.Format("'{0} 00:00'", this.dateTimePicker_Start.Value.ToShortDateString());
+                        // start of 3/1/2024 and an end of 3/31/2024 give '20240301 00:00' and
+                        // '20240331 23:59'. The yyyyMMdd form does not depend on the culture.
+                        string s = string.Format("'{0} 00:00'", this.dateTimePicker_Start.Value.ToString("yyyyMMdd", CultureInfo.InvariantCulture));
                         this.wizard.ConvertManager.ParameterListDictionary["@i_StartDate"] = s;
-                        s = string.Format("'{0} 23:59'", this.dateTimePicker_End.Value.ToShortDateString());
+                        s = string.Format("'{0} 23:59'", this.dateTimePicker_End.Value.ToString("yyyyMMdd", CultureInfo.InvariantCulture));
                         this.wizard.ConvertManager.ParameterListDictionary["@i_EndDate"] = s;
                     }
                     else
@@ -792,6 +793,10 @@ namespace Galdalin.TB.Conversion.Wizard
             if (!this.wizard.ConvertManager.LocalFileRoom)
             {
                 this.buttonDisplayListOfBinders.Enabled = this.comboBox_FileRoom.SelectedIndex > 0;
+            }
+            else
+            {
+                this.buttonDisplayListOfBinders.Enabled = true;
             }
 
             // This is updated last on purpose. Every comparison above needs the file room kind
