@@ -1336,7 +1336,7 @@ namespace Galdalin.TB.Conversion.Wizard
 
             dbManager.ExecuteGenericSQL(ComputerName, DatabaseName, sql, ref dataset, out errorMessage);
 
-            if (dataset.Tables.Count > 0)
+            if (dataset.Tables.Count > 0 && dataset.Tables[0].Rows.Count > 0)
             {
               LFRGuid = new Guid(dataset.Tables[0].Rows[0]["lfrguid"].ToString());
             }
@@ -1348,6 +1348,7 @@ namespace Galdalin.TB.Conversion.Wizard
           catch (Exception ex)
           {
             GaldalinTrace.WriteException(ex);
+            throw;
           }
         }
       }
