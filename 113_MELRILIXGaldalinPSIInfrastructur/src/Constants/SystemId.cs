@@ -162,7 +162,7 @@ namespace MELRILIX.Galdalin.PSI.Infrastructure.Constants
         /// <summary>
         /// SmartChart Value map.
         /// </summary>
-        [XmlEnum("100")]
+        [XmlEnum("101")]
         SmartChart = 0x65,
 
         // Source systems the portal SDK (082) names: 201 to 206, numbers no other member has (the tree never
