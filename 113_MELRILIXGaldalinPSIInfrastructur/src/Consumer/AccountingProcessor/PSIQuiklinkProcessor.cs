@@ -107,10 +107,34 @@ namespace MELRILIX.Galdalin.PSI.Infrastructure.Consumer.AccountingProcessor
         /// </summary>
         public event EventHandler<DataEventArgs<IContextualJumpEventArgs>> PerformContextualJumpEvent;
 
+        //Subscribers of PerformDataTransferEvent.
+        private EventHandler<DataEventArgs<IQuikLinkDataTransferEventArgs>> performDataTransferEvent;
+
         /// <summary>
-        /// PerformDataTransferEvent subscription model.
+        /// PerformDataTransferEvent subscription model. A new subscriber starts the worker for the
+        /// items queued while there was none.
         /// </summary>
-        public event EventHandler<DataEventArgs<IQuikLinkDataTransferEventArgs>> PerformDataTransferEvent;
+        public event EventHandler<DataEventArgs<IQuikLinkDataTransferEventArgs>> PerformDataTransferEvent
+        {
+            add
+            {
+                lock (QueueLock)
+                {
+                    performDataTransferEvent += value;
+                }
+                if (backgroundWorker != null)
+                {
+                    PerformDataTransferToNGTax(this, null);
+                }
+            }
+            remove
+            {
+                lock (QueueLock)
+                {
+                    performDataTransferEvent -= value;
+                }
+            }
+        }
 
         /// <summary>
         /// Defines the contextual jump implementation to PSI
@@ -294,11 +318,11 @@ namespace MELRILIX.Galdalin.PSI.Infrastructure.Consumer.AccountingProcessor
         private void backgroundWorker_DoWork(object sender, DoWorkEventArgs e)
         {
             DataEventArgs<IQuikLinkDataTransferEventArgs> args = null;
-            // Count is read outside the lock. When there is no subscriber, the loop keeps spinning
-            // without dequeuing until one subscribes.
+            // Count is read outside the lock. When there is no subscriber, the loop stops and the
+            // items stay queued until one subscribes.
             while (compDataQueue.Count > 0)
             {
-                if (this.PerformDataTransferEvent != null)
+                if (this.performDataTransferEvent != null)
                 {
                     // Only the Dequeue is locked; the handler runs outside the lock so the
                     // provider can keep enqueueing.
@@ -309,7 +333,11 @@ namespace MELRILIX.Galdalin.PSI.Infrastructure.Consumer.AccountingProcessor
 
                     // Handlers run on the worker thread, not the thread that raised the transfer
                     // event.
-                    this.PerformDataTransferEvent(this, args);
+                    this.performDataTransferEvent(this, args);
+                }
+                else
+                {
+                    break;
                 }
             }
         }
@@ -336,11 +364,14 @@ namespace MELRILIX.Galdalin.PSI.Infrastructure.Consumer.AccountingProcessor
 
                 // IsBusy stays true until the completion handler runs, so items queued late are
                 // picked up by the RunWorkerCompleted restart.
-                if (!backgroundWorker.IsBusy)
+                lock (QueueLock)
                 {
-                    if (compDataQueue.Count > 0)
+                    if (!backgroundWorker.IsBusy)
                     {
-                        backgroundWorker.RunWorkerAsync();
+                        if (compDataQueue.Count > 0 && this.performDataTransferEvent != null)
+                        {
+                            backgroundWorker.RunWorkerAsync();
+                        }
                     }
                 }
             }
@@ -377,6 +408,10 @@ namespace MELRILIX.Galdalin.PSI.Infrastructure.Consumer.AccountingProcessor
                 // The flag is set first, so a second call does nothing even if the unload below
                 // throws.
                 this.isDisposed = true;
+                if (!isDisposing)
+                {
+                    return;
+                }
                 //Code to release the managed resources explicitly.
                 //Was explicitly called from the Consumer's Dispose so releasing managed resources 
                 //referenced by this object because they are not referenced by other  
@@ -405,8 +440,7 @@ namespace MELRILIX.Galdalin.PSI.Infrastructure.Consumer.AccountingProcessor
                     }
                     else
                     {
-                        // This can throw from the finalizer path too, because Dispose(false) runs
-                        // the same code.
+                        // Only reached from an explicit Dispose; the finalizer path returns earlier.
                         PSIApplicationException psiaAppException = new PSIApplicationException(
                             PSIExceptionConstants.Accounting_Processor_Service_Factory_Missing);
                         throw psiaAppException;
