@@ -63,21 +63,21 @@ namespace MELRILIX.Galdalin.PSI.Infrastructure.Consumer.Planning
         #region Methods
 
         /// <summary>
-        /// Password is always masked, so the logged text never holds it. Every string field must be
-        /// non-null or this throws; the nullable Guids print as empty text when they have no value.
+        /// Password is always masked, so the logged text never holds it. A null string field prints
+        /// as empty text, as do the nullable Guids when they have no value.
         /// </summary>
         public override string ToString()
         {
-            return " ClientID: " + this.ClientID.ToString(CultureInfo.InvariantCulture) +
+            return " ClientID: " + this.ClientID +
                 "\n ClientGuid: " + this.ClientGuid.ToString() +
-                "\n EinOrSsn: " + this.EinOrSsn.ToString(CultureInfo.InvariantCulture) +
+                "\n EinOrSsn: " + this.EinOrSsn +
                 "\n Password: ********" +
                 "\n ReturnGuid: " + this.ReturnGuid.ToString() +
-                "\n ReturnId: " + this.ReturnId.ToString(CultureInfo.InvariantCulture) +
+                "\n ReturnId: " + this.ReturnId +
                 "\n ReturnVersion: " + this.ReturnVersion.ToString(CultureInfo.InvariantCulture) +
-                "\n TaxSystem: " + this.TaxSystem.ToString(CultureInfo.InvariantCulture) +
+                "\n TaxSystem: " + this.TaxSystem +
                 "\n TaxYear: " + this.TaxYear.ToString(CultureInfo.InvariantCulture) +
-                "\n Preparer: " + this.Preparer.ToString(CultureInfo.InvariantCulture);
+                "\n Preparer: " + this.Preparer;
         }
 
         #endregion
