@@ -67,23 +67,23 @@ namespace MELRILIX.Galdalin.PSI.Infrastructure.Consumer.Planning
         #region Methods
 
         /// <summary>
-        /// Every field is a string and is dereferenced, so any null field, for example an empty
-        /// spouse, throws NullReferenceException. The EIN/SSN values are written out unmasked,
+        /// Every field is a string; any null field, for example an empty
+        /// spouse, is written as empty. The EIN/SSN values are written out unmasked,
         /// unlike the password in ExportDataContract.
         /// </summary>
         public override string ToString()
         {
-            return " ClientID: " + this.ClientID.ToString() +
-                "\n SpouseEinOrSsn: " + this.SpouseEinOrSsn.ToString() +
-                "\n EinOrSsn: " + this.EinOrSsn.ToString() +
-                "\n FirstName: " + this.FirstName.ToString() +
-                "\n LastName: " + this.LastName.ToString() +
-                "\n SpouseFirstName: " + this.SpouseFirstName.ToString() +
-                "\n SpouseLastName: " + this.SpouseLastName.ToString() +
-                "\n Street: " + this.Street.ToString() +
-                "\n City: " + this.City.ToString() +
-                "\n SourceYearSystem: " + this.SourceYearSystem.ToString() +
-                "\n Preparer: " + this.Preparer.ToString();
+            return " ClientID: " + this.ClientID?.ToString() +
+                "\n SpouseEinOrSsn: " + this.SpouseEinOrSsn?.ToString() +
+                "\n EinOrSsn: " + this.EinOrSsn?.ToString() +
+                "\n FirstName: " + this.FirstName?.ToString() +
+                "\n LastName: " + this.LastName?.ToString() +
+                "\n SpouseFirstName: " + this.SpouseFirstName?.ToString() +
+                "\n SpouseLastName: " + this.SpouseLastName?.ToString() +
+                "\n Street: " + this.Street?.ToString() +
+                "\n City: " + this.City?.ToString() +
+                "\n SourceYearSystem: " + this.SourceYearSystem?.ToString() +
+                "\n Preparer: " + this.Preparer?.ToString();
         }
 
         #endregion
