@@ -28,13 +28,13 @@ namespace MELRILIX.Galdalin.PSI.Infrastructure.Consumer.Planning
         #region Methods
 
         /// <summary>
-        /// ExportFilePath and LogMessage must be non-null or this throws, even when IsSuccessful is
+        /// ExportFilePath and LogMessage may be null, e.g. when IsSuccessful is
         /// false and no file was written.
         /// </summary>
         public override string ToString()
         {
-            return " ExportFilePath: " + this.ExportFilePath.ToString(CultureInfo.InvariantCulture) +
-                "\n LogMessage: " + this.LogMessage.ToString(CultureInfo.InvariantCulture) +
+            return " ExportFilePath: " + this.ExportFilePath?.ToString(CultureInfo.InvariantCulture) +
+                "\n LogMessage: " + this.LogMessage?.ToString(CultureInfo.InvariantCulture) +
                 "\n IsSuccessful: " + this.IsSuccessful.ToString() +
                 "\n SourceProcessorSystemId: " + this.SourceProcessorSystemId.ToString(CultureInfo.InvariantCulture) +
                 "\n TargetProcessorSystemId: " + this.TargetProcessorSystemId.ToString(CultureInfo.InvariantCulture);
