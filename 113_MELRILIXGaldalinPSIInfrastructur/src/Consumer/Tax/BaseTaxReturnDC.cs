@@ -24,12 +24,12 @@ namespace MELRILIX.Galdalin.PSI.Infrastructure.Consumer.Tax
         #region Methods
 
         /// <summary>
-        /// Throws when TaxReturnParameters is null. That property has no DataMember attribute, so
-        /// the data contract serializer does not carry it.
+        /// Shows an empty value when TaxReturnParameters is null. That property has no DataMember
+        /// attribute, so the data contract serializer does not carry it.
         /// </summary>
         public override string ToString()
         {
-            return " TaxReturnParameters: " + this.TaxReturnParameters.ToString();
+            return " TaxReturnParameters: " + (this.TaxReturnParameters != null ? this.TaxReturnParameters.ToString() : string.Empty);
         }
 
         #endregion
