@@ -20,12 +20,12 @@ namespace MELRILIX.Galdalin.PSI.Infrastructure.Consumer.Workstream
 
         #region Methods
         /// <summary>
-        /// Throws when Error is null, which is the normal case for a filter that raised no error.
+        /// Returns the filter as text; Error is shown empty when null, which is the normal case for a filter that raised no error.
         /// </summary>
         public override string ToString()
         {
             return " TaxYear: " + this.TaxYear.ToString(CultureInfo.InvariantCulture) +
-                "\n Error: " + this.Error.ToString();
+                "\n Error: " + (this.Error != null ? this.Error.ToString() : string.Empty);
         }
         #endregion
     }
