@@ -23,13 +23,13 @@ namespace MELRILIX.Galdalin.PSI.Infrastructure.Consumer.Workstream
         #region Methods
 
         /// <summary>
-        /// One of ReturnList and AuthenticationError is normally null, and either being null makes
-        /// this throw.
+        /// One of ReturnList and AuthenticationError is normally null, and a null value is
+        /// shown as empty.
         /// </summary>
         public override string ToString()
         {
-            return " ReturnList: " + this.ReturnList.ToString() +
-                "\n AuthenticationError: " + this.AuthenticationError.ToString();
+            return " ReturnList: " + this.ReturnList +
+                "\n AuthenticationError: " + this.AuthenticationError;
         }
 
         #endregion
