@@ -104,6 +104,7 @@ namespace MELRILIX.Galdalin.PSI.Infrastructure.Helper.Tpi
                 case "TpiStaffImportModelAdapter":
                 case "TpiStaffImportWizardUpdateStaff":
                 case "TpiStaffImportWizardUpdateStaffExcel":
+                case "TpiStaffImportWizardExportStaff":
                     return workItem.Items["TpiExcelDataImportModel"] as Interfaces.Tpi.IStaffDataImportAdapter;
                 case "TpiStaffImportWizardAddStaffXml":
                 case "TpiStaffImportWizardCreateTemplateXml":
