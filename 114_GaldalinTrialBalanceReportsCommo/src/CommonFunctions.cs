@@ -157,9 +157,9 @@ namespace Galdalin.TrialBalance.Reports.CommonLibrary
 					case PropertyTypes.NumberDouble:
 						if (propertyValue is double)
 						{
-							// Uses the current culture's ToString, so the decimal separator
-							// depends on regional settings.
-							property.VTFloat = new VTFloat(propertyValue.ToString());
+							// Uses the invariant culture, so the decimal separator does not
+							// depend on regional settings.
+							property.VTFloat = new VTFloat(((double)propertyValue).ToString(System.Globalization.CultureInfo.InvariantCulture));
 							valueFound = true;
 						}
 						break;
