@@ -120,9 +120,9 @@ namespace Galdalin.TrialBalance.Reports.CommonLibrary
                     DataSet mergedDataSet = new DataSet();
 
                     MyDataRowComparer MyDataRowComparer = new MyDataRowComparer();
-                    // Arguments are reversed, so this returns rows of dsOriginal with no full
-                    // match in dsChanged. These rows are tagged "M" below.
-                    var dsDeletedDataSet = datasetHelper.GetChangeSet(dsChanged, dsOriginal, MyDataRowComparer);
+                    // This returns rows of dsChanged with no full match in dsOriginal, which
+                    // carry the edited values. These rows are tagged "M" below.
+                    var dsDeletedDataSet = datasetHelper.GetChangeSet(dsOriginal, dsChanged, MyDataRowComparer);
                     MyUnionDataRowComparer MyUnionDataRowComparer = new MyUnionDataRowComparer();
                     // This returns rows of dsChanged whose key is not in dsOriginal, tagged "A"
                     // below.
@@ -194,9 +194,9 @@ namespace Galdalin.TrialBalance.Reports.CommonLibrary
                 var currentT2 = dsChanged.Tables[0].AsEnumerable();
                 var MyComparer = new MyDataRowComparer();
 
-                // This counts only rows of dsChanged with no full match in dsOriginal. If rows are
-                // only removed from dsChanged, the result is false.
-                if (currentT2.Except(originalT1, MyComparer).Count() > 0)
+                // This counts rows of either dataset with no full match in the other, so rows
+                // removed from dsChanged also count as a change.
+                if (currentT2.Except(originalT1, MyComparer).Count() > 0 || originalT1.Except(currentT2, MyComparer).Count() > 0)
                 {
                     return true;
                 }
