@@ -21,14 +21,13 @@ namespace Galdalin.TrialBalance.Reports.CommonLibrary
 
             var splitTag = fullTag.Split('|');
             Tag = splitTag[splitTag.Length - 1];
-            // Replace removes every occurrence of Tag, including text inside earlier segments, so
-            // a segment that contains the last one as a substring also loses that text.
-            ChildTag = fullTag.Replace(Tag, string.Empty).TrimEnd('|');
+            // ChildTag is every segment before the last one, joined again with pipes.
+            ChildTag = string.Join("|", splitTag, 0, splitTag.Length - 1).TrimEnd('|');
             if (splitTag.Length > 1)
             {
                 // With a single segment SiblingTag stays empty; an input with no pipe gives Tag
                 // equal to the whole input and an empty ChildTag.
-                SiblingTag = ChildTag.Replace(splitTag[splitTag.Length - 2], string.Empty).TrimEnd('|');
+                SiblingTag = string.Join("|", splitTag, 0, splitTag.Length - 2).TrimEnd('|');
             }
         }
     }
