@@ -1292,6 +1292,7 @@ namespace Galdalin.TrialBalance.ServicesDAL
 		                BEGIN
 			                IF (@DatabaseName IS NOT NULL)
 			                BEGIN
+				                SET @DatabaseVersion = NULL
 				                SET @SQL = 'SELECT @DatabaseVersion = VersionName FROM [' + @DatabaseName + '].dbo.DatabaseInfo WHERE VersionID = 1'
                 				
 				                EXEC @RetVal = sp_executesql	 @SQL
