@@ -5,8 +5,8 @@ namespace Galdalin.TrialBalance.Infrastructure
 {
     /// <summary>
     /// Runs UI entry actions so that exceptions are traced and handed to
-    /// ConfigurableExceptionHandler instead of escaping. By default the action runs inside a
-    /// context container scope.
+    /// ConfigurableExceptionHandler, which rethrows them only as its Rethrow policy asks. By
+    /// default the action runs inside a context container scope.
     /// </summary>
     public static partial class ApplicationEntryPoint
     {
@@ -51,8 +51,7 @@ namespace Galdalin.TrialBalance.Infrastructure
                 {
                     case UsingContextContainer.Using:
                         // With Using, an unset getter raises an exception inside the try. The
-                        // catch below then reports it like any other failure and does not let it
-                        // escape.
+                        // catch below then reports it like any other failure.
                         if (DelegateInstances.ContextContainerInstanceGetter == null)
                             throw new ApplicationException(
                                 "Infrastructure.ApplicationEntryPoint.Invoke() called before setting Infrastructure.DelegateInstances.GetContextContainerInstance");
@@ -71,8 +70,8 @@ namespace Galdalin.TrialBalance.Infrastructure
                 // The exception is traced before it is handled. The trace is written even when
                 // Show.Never and Rethrow.Never hide it completely.
                 GaldalinTrace.WriteException(ex);
-                // HandleException catches its own rethrow, so with the shown handler no exception
-                // leaves this method.
+                // HandleException rethrows as its Rethrow policy asks, so the exception can leave
+                // this method.
                 ConfigurableExceptionHandler.HandleException(show, rethrow, ex, skipFrames + 1);
             }
         }
@@ -127,7 +126,8 @@ namespace Galdalin.TrialBalance.Infrastructure
             {
                 GaldalinTrace.WriteException(ex);
                 ConfigurableExceptionHandler.HandleException(show, rethrow, ex, skipFrames + 1);
-                // Returned whenever the func throws, including when the context getter is missing.
+                // Returned when the func throws and the handler does not rethrow, including when
+                // the context getter is missing.
                 result = valueIfError;
             }
 

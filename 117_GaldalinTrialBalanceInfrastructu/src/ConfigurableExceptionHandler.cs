@@ -27,7 +27,7 @@ namespace Galdalin.TrialBalance.Infrastructure
             /// </summary>
             IfNotShown, // If the resulting ShowAnyException returns false
             /// <summary>
-            /// No case in HandleException handles this value, so it never rethrows.
+            /// Rethrows when IsErrorMessageException reports false for the exception.
             /// </summary>
             IfNotErrorMessageException, // If the exception does not back trace to an error message exception
             Never, // Never rethrow the exception
@@ -122,16 +122,19 @@ namespace Galdalin.TrialBalance.Infrastructure
                 switch (rethrow)
                 {
                     case Rethrow.Always:
-                        // The catch below takes this throw, traces it and swallows it. So even
-                        // Rethrow.Always does not propagate past this method.
+                        // The catch below lets this throw pass, so it propagates past this method.
                         throw ex;
+                    case Rethrow.IfNotErrorMessageException:
+                        if (IsErrorMessageException(ex) == false)
+                            throw ex;
+                        break;
                     case Rethrow.IfNotShown:
                         if (wasAnyError == false)
                             throw ex;
                         break;
                 }
             }
-            catch (Exception exception1)
+            catch (Exception exception1) when (!ReferenceEquals(exception1, ex))
             {
                 GaldalinTrace.WriteException(exception1);
             }

@@ -72,11 +72,10 @@ namespace Galdalin.TrialBalance.BL.Facade.Tests
             Trace.Listeners.Add(lines);
             try
             {
-                short gifiMaxYear = 2014, result = -1;
+                short gifiMaxYear = 2014;
                 var convert = new ConvertDb();
-                Assert.Equal(1, InstallFolder.ClosingNotices(() => result = convert.ConvertTaxGrouping("{0b0e8a39-3f0a-4f6e-9a0a-0c1d2e3f4a5b}", "localhost", true, 2015, 1, 1, ref gifiMaxYear)));
-                Assert.Equal(0, result);
-                Assert.Equal(0, gifiMaxYear);
+                Assert.Equal(1, InstallFolder.ClosingNotices(() => Assert.Throws<ApplicationException>(() => convert.ConvertTaxGrouping("{0b0e8a39-3f0a-4f6e-9a0a-0c1d2e3f4a5b}", "localhost", true, 2015, 1, 1, ref gifiMaxYear))));
+                Assert.Equal(2014, gifiMaxYear);
                 Assert.Equal(0, convert.GetPrevYear());
             }
             finally

@@ -160,6 +160,30 @@ namespace Galdalin.TrialBalance.Infrastructure.Tests
         }
     }
 
+    public class ApplicationEntryPointTests
+    {
+        private static void Run(ConfigurableExceptionHandler.Rethrow rethrow, Exception ex)
+        {
+            Action fail = () => throw ex;
+            ApplicationEntryPoint.Invoke(fail, ConfigurableExceptionHandler.Show.Never, rethrow,
+                ApplicationEntryPoint.UsingContextContainer.NotUsing);
+        }
+
+        [Fact]
+        public void RethrowAlwaysHandsTheExceptionToTheCaller()
+        {
+            Assert.Throws<InvalidOperationException>(() => Run(ConfigurableExceptionHandler.Rethrow.Always, new InvalidOperationException()));
+            Run(ConfigurableExceptionHandler.Rethrow.Never, new InvalidOperationException());
+        }
+
+        [Fact]
+        public void RethrowIfNotErrorMessageExceptionHandsOnlyOtherExceptionsToTheCaller()
+        {
+            Assert.Throws<InvalidOperationException>(() => Run(ConfigurableExceptionHandler.Rethrow.IfNotErrorMessageException, new InvalidOperationException()));
+            Run(ConfigurableExceptionHandler.Rethrow.IfNotErrorMessageException, new ErrorMessageException(MessageId.SystemFailure));
+        }
+    }
+
     public class PartitionTests
     {
         [Fact]
