@@ -333,10 +333,14 @@ namespace Galdalin.TrialBalance.Infrastructure
 				int hWnd = user32.GetWindow(hwndParent, 5);
 				while (hWnd != 0)
 				{
-					// The recursive result is discarded, so a match found among the descendants
-					// never reaches this caller; only a direct child of hwndParent can be
-					// returned.
-					FindWindowLikeWithSpecialConditions(hWnd, ref caption);
+					// A match found among the descendants is returned before the window itself
+					// is tested.
+					int foundHwnd = FindWindowLikeWithSpecialConditions(hWnd, ref caption);
+					if (foundHwnd != 0)
+					{
+						tempHwnd = foundHwnd;
+						break;
+					}
                     sTemp = new string(' ', 255);
 					int nLen = user32.GetWindowText(hWnd, ref sTemp, 255);
 					sTemp = Strings.Left(sTemp, nLen);
@@ -441,9 +445,14 @@ namespace Galdalin.TrialBalance.Infrastructure
 			int hWnd = user32.GetWindow(hWndStart, 5);
 			while (hWnd != 0)
 			{
-				// As in FindWindowLikeWithSpecialConditions, the recursive result is ignored, so
-				// only direct children of hWndStart can match.
-				FindWindowLike(hWnd, WindowText);
+				// As in FindWindowLikeWithSpecialConditions, a match among the descendants is
+				// returned before the window itself is tested.
+				int foundHwnd = FindWindowLike(hWnd, WindowText);
+				if (foundHwnd != 0)
+				{
+					tempHwnd = foundHwnd;
+					break;
+				}
 				sTemp =  new string(' ', 255);
 				int nLen = user32.GetWindowText(hWnd, ref sTemp, 255);
 				sTemp = Strings.Left(sTemp, nLen);
