@@ -130,6 +130,11 @@ namespace Galdalin.TrialBalance.Infrastructure
             return GroupingIndex.Equals(other.GroupingIndex);
         }
 
+        public override bool Equals(object obj)
+        {
+            return Equals(obj as IGroupingIdentity);
+        }
+
         public override int GetHashCode()
         {
             return GroupingIndex.GetHashCode();
