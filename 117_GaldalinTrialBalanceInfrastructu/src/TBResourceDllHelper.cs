@@ -58,9 +58,14 @@ namespace Galdalin.TrialBalance.Infrastructure
                 using (Stream stream = GetResourceStream(strResourceId))
                 {
                     // Image.FromStream expects its stream to stay open for the image's lifetime;
-                    // here the stream is disposed as soon as the using block ends.
+                    // the data is copied to a memory stream that stays open with the image.
                     if (stream != null)
-                        Image = Image.FromStream(stream);
+                    {
+                        var memory = new MemoryStream();
+                        stream.CopyTo(memory);
+                        memory.Position = 0;
+                        Image = Image.FromStream(memory);
+                    }
                 }
             }
             catch (Exception exc)
