@@ -22,9 +22,10 @@ namespace Galdalin.TrialBalance.Infrastructure
                     sKeyName = sKeyName.Replace("SOFTWARE\\SelvaRenENGAGEMENT30", "SOFTWARE\\Wow6432Node\\SelvaRenENGAGEMENT30");
                 }
 
-                // Access mask 2 is KEY_SET_VALUE. The open result is not checked, so on failure
-                // hKey stays 0 and the write goes nowhere.
-                advapi32.RegOpenKeyEx(RootKey, ref sKeyName, 0, 2, ref hKey);
+                // Access mask 2 is KEY_SET_VALUE. A failed open or write raises a Win32Exception
+                // carrying the registry error code.
+                int lRet = advapi32.RegOpenKeyEx(RootKey, ref sKeyName, 0, 2, ref hKey);
+                if (lRet != 0) throw new System.ComponentModel.Win32Exception(lRet);
 
                 switch (lType)
                 {
@@ -32,15 +33,16 @@ namespace Galdalin.TrialBalance.Infrastructure
                     // value of 42 is stored as "42\0" with a length of 3.
                     case 1:
                         sData = $"{vValue}{(char)(0)}";
-                        advapi32.RegSetValueExString(hKey, ref sValueName, 0, lType, ref sData, sData.Length);
+                        lRet = advapi32.RegSetValueExString(hKey, ref sValueName, 0, lType, ref sData, sData.Length);
                         break;
                     // Type 4 is REG_DWORD: the value is written as a 4-byte integer. Any other
                     // type writes nothing.
                     case 4:
                         lResult = vValue;
-                        advapi32.RegSetValueExLong(hKey, ref sValueName, 0, lType, ref lResult, System.Runtime.InteropServices.Marshal.SizeOf(lResult));
+                        lRet = advapi32.RegSetValueExLong(hKey, ref sValueName, 0, lType, ref lResult, System.Runtime.InteropServices.Marshal.SizeOf(lResult));
                         break;
                 }
+                if (lRet != 0) throw new System.ComponentModel.Win32Exception(lRet);
             }
             catch (Exception)
             {
