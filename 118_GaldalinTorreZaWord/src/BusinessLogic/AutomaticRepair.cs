@@ -41,8 +41,8 @@ namespace Galdalin.TorreZa.Word.BusinessLogic
 						{
 							RepairEditors();
 							// The flag is cleared only after RepairEditors returns; RepairEditors
-							// logs its own failures, so a failed repair still clears the flag and
-							// is not retried when the document is next opened.
+							// rethrows its failures, so a failed repair leaves the flag set and
+							// is retried when the document is next opened.
 							KtDocumentMetaData.STDocMetaDataInstance.STWorkpaperMetaData.KTRX101 = false;
 						}
 					}
@@ -122,6 +122,7 @@ namespace Galdalin.TorreZa.Word.BusinessLogic
 				catch (Exception exc)
 				{
 					Trace.WriteException(exc);
+					throw;
 				}
 				finally
 				{
