@@ -271,12 +271,10 @@ namespace Galdalin.TorreZa.Word.BusinessLogic
                             int rowCount = table.Rows.Count - WordLibrary.GetSpacerRows(table).ToArray().Length;
                             if (IsProgramStepTable(table, colCount, rowCount))
                             {
-                                table.Cell(1, 1).Range.Text = "Program step";
                                 cntTagged++;
                             }
                             else if (IsQuestionTable(table, colCount, rowCount))
                             {
-                                table.Cell(1, 1).Range.Text = ePAQuestionTable;
                                 cntTagged++;
                             }
                             else
