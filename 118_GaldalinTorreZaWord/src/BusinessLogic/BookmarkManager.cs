@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using Microsoft.Office.Interop.Word;
 using Galdalin.CommonLibrary.Tracing;
 using Galdalin.CommonLibrary.Utilities;
@@ -269,7 +270,7 @@ namespace Galdalin.TorreZa.Word.BusinessLogic
 
                         Bookmark wdBookmark = WordLibrary.GetBookmarkFromName(Globals.ThisDocument.Bookmarks, wpTable.BookmarkName);
 
-                        if (wdBookmark != null)
+                        if (wdBookmark != null && wdBookmark.Range.Tables.Count > 0)
                         {
 
 
@@ -573,12 +574,15 @@ namespace Galdalin.TorreZa.Word.BusinessLogic
                                 // therefore maps to Cells[3].
                                 CreateHostedBookmarks(wpCell, row.Cells[index + 1], bDeleteExisting);
 
-                                row = row.Next;
-
                             }
                             catch (Exception ex)
                             {
                                 GaldalinTrace.WriteException(ex);
+                            }
+                            finally
+                            {
+                                if (row != null)
+                                    row = row.Next;
                             }
 
 
@@ -731,7 +735,7 @@ namespace Galdalin.TorreZa.Word.BusinessLogic
                     if (wdTable != null)
                     {
 
-                        foreach (Bookmark wdBookmark in wdTable.Range.Bookmarks)
+                        foreach (Bookmark wdBookmark in wdTable.Range.Bookmarks.Cast<Bookmark>().ToList())
                         {
                             if (wdBookmark.Name.StartsWith(GaldaLinConstants.PST_TBL_.ToString()) || wdBookmark.Name.StartsWith(GaldaLinConstants.PST_ROW_.ToString()) || wdBookmark.Name.StartsWith(GaldaLinConstants.PST_CEL_.ToString()))
                             {
@@ -767,7 +771,7 @@ namespace Galdalin.TorreZa.Word.BusinessLogic
                     if (wdRow != null)
                     {
 
-                        foreach (Bookmark wdBookmark in wdRow.Range.Bookmarks)
+                        foreach (Bookmark wdBookmark in wdRow.Range.Bookmarks.Cast<Bookmark>().ToList())
                         {
                             if (wdBookmark.Name.StartsWith(GaldaLinConstants.PST_ROW_.ToString()) || wdBookmark.Name.StartsWith(GaldaLinConstants.PST_CEL_.ToString()))
                             {
@@ -800,7 +804,7 @@ namespace Galdalin.TorreZa.Word.BusinessLogic
                     if (wdCell != null)
                     {
 
-                        foreach (Bookmark wdBookmark in wdCell.Range.Bookmarks)
+                        foreach (Bookmark wdBookmark in wdCell.Range.Bookmarks.Cast<Bookmark>().ToList())
                         {
                             if (wdBookmark.Name.StartsWith(GaldaLinConstants.PST_CEL_.ToString()))
                             {
