@@ -638,8 +638,8 @@ namespace Galdalin.TorreZa.Word.BusinessLogic
                     Range r = Globals.ThisDocument.Range(ref oStart, ref oEnd);
                     int iCount = r.Tables.Count;
                     // Word's Tables collection is 1-based. The loop starts at Count - 1, just
-                    // before the current table, and visits down to index 2.
-                    for (int iHwm = r.Tables.Count - 1; iHwm > 1; iHwm--)
+                    // before the current table, and visits down to index 1.
+                    for (int iHwm = r.Tables.Count - 1; iHwm >= 1; iHwm--)
                     {
                         Table wdTable = (Table)r.Tables[iHwm];
                         // Word tables with no workpaper table behind them are skipped.
