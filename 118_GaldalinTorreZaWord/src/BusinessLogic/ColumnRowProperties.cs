@@ -494,15 +494,16 @@ namespace Galdalin.TorreZa.Word.BusinessLogic
 						columnIndex++;
 
 						wpJunction = Globals.ThisDocument.KTDataAccess.GetTaxonomyPerfectJunction(wpColumn.Type, wpRow.Type, wpCell.Type, out connectMissing);
-						// If no entry matches, wpCellChoice keeps the last entry scanned, or the
-						// previous cell's choice when the map is empty, so the null branch runs
-						// only before any choice was ever found.
+						// If no entry matches, or the map is empty, wpCellChoice is cleared so
+						// the null branch applies the blank fallback.
 						for(index = 0 ; index < wpJunction.JunctionCellConstraint.MapOfCellChoice.Count ; index++)
 						{
 							wpCellChoice = wpJunction.JunctionCellConstraint.MapOfCellChoice.Values[index];
 							if(wpCellChoice.TypeCell.Type == wpCell.Type)
 								break;
 						}
+						if(index == wpJunction.JunctionCellConstraint.MapOfCellChoice.Count)
+							wpCellChoice = null;
 
 						// if its not defined in db, then define it with its value
 						if(wpCellChoice == null)
@@ -576,6 +577,8 @@ namespace Galdalin.TorreZa.Word.BusinessLogic
 								if(wpCellChoice.TypeCell.Type == wpCell.Type)
 									break;
 							}
+							if(index == wpJunction.JunctionCellConstraint.MapOfCellChoice.Count)
+								wpCellChoice = null;
 
 							// if its not defined in db, then define it with its value
 							if(wpCellChoice == null)
