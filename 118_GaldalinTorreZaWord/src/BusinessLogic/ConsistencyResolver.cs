@@ -357,7 +357,7 @@ namespace Galdalin.TorreZa.Word.BusinessLogic
                 ConsistencyError lError = null;
                 // Example: a row inserted at 4 moves an error of the same table at 6 to 7; one at
                 // 4 stays.
-                for (int lIndex = ConsistencyResolver.m_ErrorList.Count; lIndex > 1; lIndex--)
+                for (int lIndex = ConsistencyResolver.m_ErrorList.Count; lIndex >= 1; lIndex--)
                 {
                     lError = ConsistencyResolver.m_ErrorList[lIndex - 1];
                     if (pTableGuid == lError.DALTable.TableGuid.ToString() && lError.DocumentRowIndex > pInsertedRowIndex)
