@@ -209,8 +209,8 @@ namespace Galdalin.TorreZa.Word.BusinessLogic
               {
                 bgw.ReportProgress(0);
 
-                // Blocks with no timeout; if the handler never sets this event the loop stalls and
-                // ThreadStop waits forever.
+                // Blocks with no timeout; if neither the handler nor ThreadStop sets this event the
+                // loop stalls.
                 ProgressChangeCompleted.WaitOne();
 
                 break;
