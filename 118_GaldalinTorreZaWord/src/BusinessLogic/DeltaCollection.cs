@@ -471,9 +471,8 @@ namespace Galdalin.TorreZa.Word.BusinessLogic
                     GaldalinTrace.WriteException(ex);
                 }
                 // Pairs that are not both row deltas, rows with no Word row, or an unknown mode
-                // all compare as -1, so the result need not be symmetric and the order of such
-                // items is not guaranteed.
-                return -1;
+                // all compare as equal, so the order of such items is not guaranteed.
+                return 0;
             }
         }
         #endregion
