@@ -217,7 +217,7 @@ namespace Galdalin.TorreZa.Word.BusinessLogic
 										
 										// If no property exists for the current selection 
 										//	the default value is used
-										if( answerList.Count == 0 )
+										if( answerList.Count == 0 && m_wpCell.DefaultValue != null )
 										{
 											answerList = (ArrayList) m_wpCell.DefaultValue;
 										}
