@@ -514,8 +514,8 @@ namespace Galdalin.TorreZa.Word.BusinessLogic
         }
 
         /// <summary>
-        /// A whole-table selection is matched first. A row match is tried only if that did not set
-        /// a current delta.
+        /// A whole-table selection is matched first. A row match is tried only if no table delta
+        /// matched that selection.
         /// </summary>
         public void SetSelectedCurrent()
         {
@@ -525,11 +525,13 @@ namespace Galdalin.TorreZa.Word.BusinessLogic
                 {
                     Word.Selection currentSelection = Globals.ThisDocument.ActiveWindow.Selection;
                     SelectionSnapshot selectedInfo = new SelectionSnapshot();
+                    bool bTableMatched = false;
                     if ((selectedInfo.STTableSelectionType == TableSelectionType.SingleTableEntire) && (currentSelection.Tables != null) && (currentSelection.Tables.Count > 0))
                     {
                         ChangedDeltaList.SetCurrentFromSelection(currentSelection.Tables[1]);
+                        bTableMatched = ChangedDeltaList[currentSelection.Tables[1]] != null;
                     }
-                    if (ChangedDeltaList.Current == null)
+                    if (!bTableMatched)
                     {
                         if ((selectedInfo.STRowSelectionType == RowSelectionType.MultiRowsEntire) || (selectedInfo.STRowSelectionType == RowSelectionType.SingleRowEntire))
                         {
@@ -749,8 +751,8 @@ namespace Galdalin.TorreZa.Word.BusinessLogic
                                 foreach (CellDelta del in objCurrentRowDelta.CellDeltaList)
                                 {
                                     WorkpaperCellRFInfo cellRFInfo = new WorkpaperCellRFInfo(del.ID, del.GUID, del.Type, del.AssociateListID);
-                                    rowRFInfo.WorkpaperCellRFInfos.Add(
-                                        this.IsApplyDeltaGUIDBased ? del.GUID.Trim() : del.ID.Trim(), cellRFInfo);
+                                    rowRFInfo.WorkpaperCellRFInfos[
+                                        this.IsApplyDeltaGUIDBased ? del.GUID.Trim() : del.ID.Trim()] = cellRFInfo;
                                 }
 
                                 objCurrentTableDelta.WorkPaperTable.IsApplyDeltaGuidBased = this.IsApplyDeltaGUIDBased;
@@ -1262,6 +1264,7 @@ namespace Galdalin.TorreZa.Word.BusinessLogic
                     Word.Row objCurrentRow;
                     BaseDelta objdelta;
 
+                    List<BaseDelta> objSelectedRowDeltas = new List<BaseDelta>();
                     for (int iRowCounter = 1; iRowCounter <= iRowCount; iRowCounter++)
                     {
                         objCurrentRow = objSelectedRows[iRowCounter];
@@ -1270,8 +1273,13 @@ namespace Galdalin.TorreZa.Word.BusinessLogic
 
                         if (objdelta != null && objdelta is CustomizedRowDelta)
                         {
-                            DoAcceptReject(objdelta, bAccept, sComment, ref bShowWarningConfirmation, ref bDeleteWarningConfirmation);
+                            objSelectedRowDeltas.Add(objdelta);
                         }
+                    }
+
+                    for (int iDeltaCounter = objSelectedRowDeltas.Count - 1; iDeltaCounter >= 0; iDeltaCounter--)
+                    {
+                        DoAcceptReject(objSelectedRowDeltas[iDeltaCounter], bAccept, sComment, ref bShowWarningConfirmation, ref bDeleteWarningConfirmation);
                     }
 
                     bShowWarningConfirmation = true;
