@@ -113,6 +113,13 @@ namespace Galdalin.TorreZa.Word.BusinessLogic
                     catch (Exception ex)
                     {
                         MessageBox.Show(ex.Message);
+
+                        // A connection that failed to open is not kept, so the next read tries again.
+                        if (m_dbConnection != null)
+                        {
+                            m_dbConnection.Dispose();
+                            m_dbConnection = null;
+                        }
                     }
 
                     return m_dbConnection;
