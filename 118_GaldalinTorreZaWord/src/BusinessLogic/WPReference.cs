@@ -759,7 +759,7 @@ namespace Galdalin.TorreZa.Word.BusinessLogic
                         }
                         // Escaped because the text becomes element content. For example, "A&B" is
                         // written as "A&amp;B".
-                        node.InnerText = EncodeString(strName);
+                        node.InnerXml = EncodeString(strName);
                         xEle2.AppendChild(node);
                         node = xmlDoc.CreateElement("tabLocation");
                         node.InnerText = "Unfiled Workpapers";
