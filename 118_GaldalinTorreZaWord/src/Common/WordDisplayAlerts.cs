@@ -64,8 +64,15 @@ namespace Galdalin.TorreZa.Word.Common
     ~WordDisplayAlerts()
     {
       // The finalizer also restores alerts, which runs the COM call on the finalizer thread, where
-      // its exception is rethrown.
-      Dispose(false);
+      // its exception is logged and not rethrown.
+      try
+      {
+        Dispose(false);
+      }
+      catch (System.Exception)
+      {
+        // Already logged in SetDisplayAlerts.
+      }
     }
 
     /// <summary>
