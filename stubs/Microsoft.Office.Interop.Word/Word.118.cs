@@ -364,6 +364,7 @@ namespace Microsoft.Office.Interop.Word
     public partial interface Comments
     {
         int Count { get; }
+        Comment this[int Index] { get; }
     }
 
     public partial interface HeadersFooters

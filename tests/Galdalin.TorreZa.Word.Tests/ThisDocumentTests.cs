@@ -191,6 +191,56 @@ namespace Galdalin.TorreZa.Word.Tests
         }
     }
 
+    /// <summary>The document's comments, as Word keeps them: deleting one moves the later ones up.</summary>
+    public class DocComments : WD.Comments
+    {
+        public readonly List<WD.Comment> Items = new List<WD.Comment>();
+
+        public int Count { get { return Items.Count; } }
+
+        public WD.Comment this[int Index] { get { return Items[Index - 1]; } }
+
+        public WD.Comment Add(WD.Range Range, ref object Text)
+        {
+            var comment = new DocComment(this) { Author = (string)Text };
+            Items.Add(comment);
+            return comment;
+        }
+
+        public System.Collections.IEnumerator GetEnumerator()
+        {
+            for (int i = 0; i < Items.Count; i++)
+                yield return Items[i];
+        }
+    }
+
+    public class DocComment : WD.Comment
+    {
+        private readonly DocComments owner;
+
+        public DocComment(DocComments owner) { this.owner = owner; }
+
+        public string Author { get; set; }
+        public void Delete() { owner.Items.Remove(this); }
+    }
+
+    public partial class ThisDocumentTests
+    {
+        // Validating tags clears the comments it wrote before: two of them in a row both go, another author's stays.
+        [Fact]
+        public void RemovingAUsersCommentsRemovesEveryOneOfThem()
+        {
+            var comments = new DocComments();
+            foreach (string author in new[] { "InvalidTip", "InvalidTip", "Reviewer", "InvalidTip" })
+                comments.Items.Add(new DocComment(comments) { Author = author });
+            host.Document.Values["Comments"] = comments;
+
+            Galdalin.TorreZa.Word.Common.WordLibrary.RemoveAllCommentsByUser("InvalidTip");
+
+            Assert.Equal(new[] { "Reviewer" }, comments.Items.ConvertAll(c => c.Author));
+        }
+    }
+
     public class MessageTests
     {
         // Every message the document shows has its text, and the one the code formats takes its values.

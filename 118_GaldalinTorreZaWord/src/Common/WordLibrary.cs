@@ -1007,10 +1007,11 @@ namespace Galdalin.TorreZa.Word.Common
 			{
 				try
 				{
-					foreach (Microsoft.Office.Interop.Word.Comment comment in Globals.ThisDocument.Comments)
+					for (int i = Globals.ThisDocument.Comments.Count; i >= 1; i--)
 					{
-						// Deleting while enumerating the Comments collection. The author match is
-						// exact and case-sensitive.
+						Microsoft.Office.Interop.Word.Comment comment = Globals.ThisDocument.Comments[i];
+						// Deleting while walking the Comments collection from last to first. The author
+						// match is exact and case-sensitive.
 						if (comment.Author.CompareTo(strUser) == 0)
 						{
 							comment.Delete();
