@@ -130,8 +130,8 @@ namespace Galdalin.TorreZa.Word.Common
         /// </summary>
         ~WordProtection()
         {
-            // The finalizer runs the same restoration as an explicit Dispose(), because the flag
-            // passed in is not used.
+            // The finalizer passes false, so no restoration (and no Word call) is made on the
+            // finalizer thread.
             Dispose(false);
         }
         #endregion
@@ -155,12 +155,12 @@ namespace Galdalin.TorreZa.Word.Common
         /// <summary>
         /// Restores the track revision and protection state recorded on construction.
         /// </summary>
-        /// <param name="bIgnored">An ignored boolean flag.</param>
+        /// <param name="bIgnored">True when called from Dispose(); false from the finalizer, which restores nothing.</param>
         protected virtual void Dispose(bool bIgnored)
         {
             // A SetProtection failure rethrows out of here before m_bDisposed is set, so a later
             // Dispose() call tries the restore again.
-            if (!m_bDisposed)
+            if (!m_bDisposed && bIgnored)
             {
                 using (new FunctionTimer(5u))
                 {
