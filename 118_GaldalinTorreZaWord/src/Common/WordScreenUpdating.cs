@@ -38,7 +38,7 @@ namespace Galdalin.TorreZa.Word.Common
 
         /// <summary>
         /// Instantiate this class in order to enter a Word 2007 screen updates suspended state; then, when this
-        /// object reference goes out of scope, the destructor will reset Word's screen updates suspension to the
+        /// object reference goes out of scope, Dispose will reset Word's screen updates suspension to the
         /// state found when this constructor executed.
         /// </summary>
         public WordScreenUpdating(TempSetting eTempSetting)
@@ -91,9 +91,9 @@ namespace Galdalin.TorreZa.Word.Common
         /// </summary>
         ~WordScreenUpdating()
         {
-            // The finalizer runs on the finalizer thread and still touches the Word object model
-            // through SetScreenUpdating. Deterministic Dispose through a using block avoids
-            // depending on that.
+            // The finalizer runs on the finalizer thread and must not touch the Word object model,
+            // so Dispose(false) leaves the state as it is. Deterministic Dispose through a using
+            // block is required to restore it.
             Dispose(false);
         }
 
@@ -110,9 +110,9 @@ namespace Galdalin.TorreZa.Word.Common
         {
             // The flag makes repeated Dispose calls no-ops, so a later change to screen updating
             // is not overwritten.
-            if (!m_bDisposed)
+            if (!m_bDisposed && bIgnored)
             {
-                // If this throws, m_bDisposed stays false, so a later Dispose or the finalizer
+                // If this throws, m_bDisposed stays false, so a later Dispose
                 // will retry the restore.
                 SetScreenUpdating(m_bStateToRestore);
 
