@@ -388,8 +388,9 @@ namespace Galdalin.TorreZa.Word.UserInterface
             // Starts from the current drop-down width, so the result never shrinks below it.
             foreach (Object objItem in cmb.Items)
             {
-                // A new Graphics object is created for each item and never disposed.
-                iTempWidth = CreateGraphics().MeasureString(objItem.ToString(),
+                // A new Graphics object is created for each item and disposed after measuring.
+                using (System.Drawing.Graphics objGraphics = CreateGraphics())
+                    iTempWidth = objGraphics.MeasureString(objItem.ToString(),
                                                             cmb.Font).Width;
                 if (iWidth < iTempWidth)
                     iWidth = iTempWidth;
