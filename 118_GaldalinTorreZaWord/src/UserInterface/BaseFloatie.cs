@@ -27,7 +27,7 @@ namespace Galdalin.TorreZa.Word.UserInterface
     protected System.Windows.Forms.Panel m_Panel;
     protected Floatie m_FloatieBL;
     /// <summary>
-    /// True while closing or resetting, so that OnLostFocus does not save again during that time.
+    /// True while saving, closing or resetting, so that OnLostFocus does not save again during that time.
     /// </summary>
     private bool m_bClosing;
     private System.ComponentModel.IContainer components;
@@ -258,6 +258,8 @@ namespace Galdalin.TorreZa.Word.UserInterface
                                 new WordScreenUpdating(TempSetting.OffNow_RestoreWhenDisposed),
                                 new WordDisplayAlerts(TempSetting.OffNow_RestoreWhenDisposed)) )
           {
+            // Set before the save because moving focus to another field raises LostFocus.
+            m_bClosing = true;
             if (m_FloatieBL != null)
             {
               m_FloatieBL.Save(FloatieAnswer, bSetFocusToNextTabbableField, bSetFocusToPreviousTabbableField);
