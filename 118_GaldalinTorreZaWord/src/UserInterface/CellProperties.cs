@@ -808,13 +808,23 @@ namespace Galdalin.TorreZa.Word.UserInterface
 							m_txtTop.Text.Trim().ToString() != string.Empty)
 						{
 							// For example, "a;b" is split into "a" and "b". If any piece is not
-							// found in DefaultValue, the text is cleared and focus is returned to
+							// found in the associated list, the text is cleared and focus is returned to
 							// the box. The loop stops after the first failure, so only one error
 							// message is shown.
 							strList = m_txtTop.Text.Split(';');
+							WorkpaperList list = Globals.ThisDocument.KTDataAccess
+								.GetTitleListByID(this.ListAssociationID);
+							ArrayList listValues = new ArrayList();
+							if (list != null)
+							{
+								foreach (WorkpaperListItem item in list.Items)
+								{
+									listValues.Add(item.Value);
+								}
+							}
 							foreach (string strValue in strList)
 							{
-								if (this.DefaultValue.IndexOf(strValue) == -1)
+								if (listValues.IndexOf(strValue) == -1)
 								{
 									WordMessageBox.ShowError(
 										Galdalin_TorreZa_Word_MessageResources.Msg_CellProperties_Invalid_Default_ListAssociation);
