@@ -306,7 +306,7 @@ namespace Galdalin.TorreZa.Word.UserInterface
                         // the two saves runs; the column case is checked first.
                         if (m_cmbColumnType.Enabled == true)
                         {
-                            m_columnrowProperties.SaveColumnProperties(m_cmbColumnType.SelectedValue.ToString(), this.m_txtKnowledgeCoachTag.Text);
+                            m_columnrowProperties.SaveColumnProperties(m_cmbColumnType.SelectedValue != null ? m_cmbColumnType.SelectedValue.ToString() : m_columnrowProperties.ColumnTypeName, this.m_txtKnowledgeCoachTag.Text);
                         }
                         else if (m_cmbRowType.Enabled == true)
                         {
