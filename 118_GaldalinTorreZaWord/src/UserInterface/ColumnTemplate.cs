@@ -195,6 +195,7 @@ namespace Galdalin.TorreZa.Word.UserInterface
                     foreach (TaxonomyColumnTemplate tmp in columnTemplate)
 					{
 						excludeTableTmps = tmp.ExcludeTableTypes.Clone() as ArrayList;
+						containsTableType=false;
 						// A template is offered only when its column type count equals the table's
 						// column count, e.g. a 4-column table lists only templates with 4 types.
 						if(tmp.TaxonomyColumnTypes.Count == this.m_SelectedWorkpaperTable.Columns.Count)
