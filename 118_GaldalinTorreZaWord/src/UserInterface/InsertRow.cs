@@ -638,15 +638,15 @@ namespace Galdalin.TorreZa.Word.UserInterface
                 }
                 else
                 {
-                    // SelectedValue must not be null here; callers make sure an item is selected
-                    // first.
-                    if (string.Compare(RowTypeList.SelectedValue.ToString(), m_strConstProgramStepName, true) == 0)
+                    // SelectedValue may be null when nothing is selected; it is then read as an
+                    // empty name.
+                    if (string.Compare(Convert.ToString(RowTypeList.SelectedValue), m_strConstProgramStepName, true) == 0)
                     {
                         // User selects Program Step
                         IncludeStepCheck.Enabled = true;
                         TableTemplateLabel.Enabled = true;
                     }
-                    else if (string.Compare(RowTypeList.SelectedValue.ToString(), m_strConstQuestionName, true) == 0)
+                    else if (string.Compare(Convert.ToString(RowTypeList.SelectedValue), m_strConstQuestionName, true) == 0)
                     {
                         // User selects Question
                         IncludeStepCheck.Enabled = false;
