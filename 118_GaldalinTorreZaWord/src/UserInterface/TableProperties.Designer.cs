@@ -325,13 +325,22 @@ namespace Galdalin.TorreZa.Word.UserInterface
             {
                 try
                 {
+                    // An untagged table takes no tag until a table type is chosen.
+                    if (m_cmbTableType.SelectedValue == null && m_TablePropertiesBL.TableType == String.Empty)
+                    {
+                        Common.WordMessageBox.ShowError(Helper.Messages.Galdalin_TorreZa_Word_MessageResources.Msg_ManualTagging_SelectTableType);
+                        return;
+                    }
+
                     using (TorreZa.Word.Common.WordScreenUpdating doDisableWhileNoTempSettings = 
                         new TorreZa.Word.Common.WordScreenUpdating(
                             Common.TempSetting.OffNow_RestoreWhenDisposed))
                     {
                         m_TablePropertiesBL.SaveTableProperties(
-                            m_cmbTableType.SelectedValue.ToString(),
-                            m_cmbTableAppliesTo.SelectedValue.ToString(), 
+                            m_cmbTableType.SelectedValue != null
+                                ? m_cmbTableType.SelectedValue.ToString() : m_TablePropertiesBL.TableType,
+                            m_cmbTableAppliesTo.SelectedValue != null
+                                ? m_cmbTableAppliesTo.SelectedValue.ToString() : m_TablePropertiesBL.TableAppliesTo, 
                             m_txtKnowledgeCoachTag.Text);
 
                         this.InitializeControl();
