@@ -99,6 +99,17 @@ namespace Galdalin.TorreZa.Word.UserInterface
 
 		#region "Private Methods"
 
+		private int FindExactItem(ComboBox cmbTipCategory, string strHtm)
+		{
+			for (int i = 0; i < cmbTipCategory.Items.Count; i++)
+			{
+				if (string.Equals(cmbTipCategory.GetItemText(cmbTipCategory.Items[i]), strHtm, StringComparison.Ordinal))
+				{
+					return i;
+				}
+			}
+			return -1;
+		}
 
 
 		private void InitializeTipCategory(ref System.Windows.Forms.ComboBox cmbTipCategory, ComboBox cmbTipCategoryWithClear, ComboBox cmbTipCategoryWithoutClear, Label lblErrorTipCategory, string strHtm, bool bHasMultiple, TipSelection eTipSelectionType)
@@ -165,9 +176,9 @@ namespace Galdalin.TorreZa.Word.UserInterface
 						}
 						else
 						{
-							// FindString is a case-insensitive prefix match and returns -1 when no
-							// item starts with the name.
-							int num = cmbTipCategory.FindString(strHtm);
+							// FindExactItem is a case-sensitive whole-name match and returns -1 when no
+							// item equals the name.
+							int num = FindExactItem(cmbTipCategory, strHtm);
 							if (cmbTipCategory.SelectedIndex != num)
 							{
 								cmbTipCategory.SelectedIndex = num;
