@@ -24,8 +24,11 @@ namespace Galdalin.KnowledgeCoach.Base.Extension
         if (arrParameters != null && arrParameters.Length > 0 && arrParameters[0] != null)
         {
           // The last parameter names the container list and the first is the program key. With a
-          // single parameter, that same value serves as both list name and key.
-          strContainerList = arrParameters[arrParameters.Length - 1];
+          // single parameter, the default list name is used.
+          if (arrParameters.Length > 1)
+          {
+            strContainerList = arrParameters[arrParameters.Length - 1];
+          }
           ContainerList containerList = BinderDataStore.GetAuditProgramContainerList(strContainerList);
           auditProgramContainer = containerList.GetContainerByKey
             (TitleID, arrParameters[0].ToString()) as IObjectAuditProgramContainer;
@@ -188,9 +191,9 @@ namespace Galdalin.KnowledgeCoach.Base.Extension
         auditProgram = GetAuditProgram(arrParameters);
         // Each non-empty parameter after the first goes one level deeper, from a top-level step to
         // its child rows. Empty entries are skipped so the current level is kept. The last
-        // parameter, the container list name, is also walked as a path segment. A null array
+        // parameter, the container list name, is not walked as a path segment. A null array
         // throws on Length here and returns null.
-        for (int i = 1; i < arrParameters.Length; i++)
+        for (int i = 1; i < arrParameters.Length - 1; i++)
         {
           if (!string.IsNullOrEmpty(arrParameters[i]))
           {
@@ -354,6 +357,11 @@ namespace Galdalin.KnowledgeCoach.Base.Extension
               }
               else
               {
+                // Each later piece is joined back with the ':' it was split on.
+                if (i > 0)
+                {
+                  strUpdatedData = strUpdatedData + ":";
+                }
                 arrData = strData.Split(',');
                 if (arrData != null && arrData.Length > 0)
                 {
@@ -374,20 +382,8 @@ namespace Galdalin.KnowledgeCoach.Base.Extension
                       && BinderDataStore.EngagementData.GetLoggedInUserID
                       (BinderDataStore.ID).Trim().ToUpper() == arrData[0].Trim().ToUpper())
                     {
-                      // The ',' separator goes in only when something has already been written.
-                      // The else branch at 359 adds no separator, so pieces can be joined with no
-                      // delimiter between them.
-                      if (strUpdatedData == string.Empty)
-                      {
-                        strUpdatedData = strUpdatedData + BinderDataStore.EngagementData.
-                          GetLoggedInUserName(BinderDataStore.ID);
-                      }
-                      else
-                      {
-                        strUpdatedData = strUpdatedData
-                          + "," + BinderDataStore.EngagementData.
-                          GetLoggedInUserName(BinderDataStore.ID);
-                      }
+                      strUpdatedData = strUpdatedData + BinderDataStore.EngagementData.
+                        GetLoggedInUserName(BinderDataStore.ID);
                     }
                     else
                     {

@@ -743,11 +743,14 @@ namespace Galdalin.KnowledgeCoach.Base.Clarity.Extension
             {
                 if (arrParameters != null && arrParameters.Length > 0 && arrParameters[0] != null)
                 {
-                    // The container list name is always the last parameter and the container key
-                    // is always arrParameters[0], so with a single parameter the same string
-                    // serves as both. A null or empty array, or a null first element, returns null
-                    // without a lookup.
-                    containerName = arrParameters[arrParameters.Length - 1];
+                    // The container list name is the last parameter and the container key is
+                    // always arrParameters[0]; with a single parameter the default list name is
+                    // used. A null or empty array, or a null first element, returns null without a
+                    // lookup.
+                    if (arrParameters.Length > 1)
+                    {
+                        containerName = arrParameters[arrParameters.Length - 1];
+                    }
                     iObj = BinderDataStore.GetAuditProgramContainerList(containerName).GetContainerByKey(TitleID, arrParameters[0].ToString()) as IObjectAuditProgramContainer;
                 }
             }
@@ -901,8 +904,8 @@ namespace Galdalin.KnowledgeCoach.Base.Clarity.Extension
                 // step from the audit program's ProgramSteps content, and each later one picks a
                 // child of the row found so far. Empty entries are skipped without ending the
                 // walk. The last parameter, which GetAuditProgram reads as the container list
-                // name, also takes part in the walk.
-                for (int index = 1; index < arrParameters.Length; index++)
+                // name, is not walked.
+                for (int index = 1; index < arrParameters.Length - 1; index++)
                 {
                     if (!string.IsNullOrEmpty(arrParameters[index]))
                     {

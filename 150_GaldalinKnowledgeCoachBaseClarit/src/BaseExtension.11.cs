@@ -154,6 +154,9 @@ namespace Galdalin.KnowledgeCoach.Base.Clarity.Extension
                             }
                             else
                             {
+                                // Each later piece is joined back with the ':' it was split on.
+                                if (nCounter > 0)
+                                    strUpdatedData += ":";
                                 nameAndDate = current.Split(',');
                                 if ((null != nameAndDate) && (nameAndDate.Length > 0))
                                 {
@@ -168,14 +171,7 @@ namespace Galdalin.KnowledgeCoach.Base.Clarity.Extension
                                             && null != BinderDataStore.EngagementData.GetLoggedInUserID(BinderDataStore.ID)
                                             && (0 == string.Compare(BinderDataStore.EngagementData.GetLoggedInUserID(BinderDataStore.ID).Trim(), nameAndDate[0].Trim(), true)))
                                         {
-                                            // No comma is added before the first entry. After a
-                                            // prefix or another part, a comma is added only when
-                                            // the name is substituted; the other branches append
-                                            // directly.
-                                            if (string.Empty == strUpdatedData)
-                                                strUpdatedData += BinderDataStore.EngagementData.GetLoggedInUserName(BinderDataStore.ID);
-                                            else
-                                                strUpdatedData += "," + BinderDataStore.EngagementData.GetLoggedInUserName(BinderDataStore.ID);
+                                            strUpdatedData += BinderDataStore.EngagementData.GetLoggedInUserName(BinderDataStore.ID);
                                         }
                                         else
                                         {

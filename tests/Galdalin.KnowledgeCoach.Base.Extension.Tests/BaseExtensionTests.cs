@@ -1,4 +1,8 @@
+using System;
+using System.Collections.Generic;
 using System.IO;
+using System.Runtime.Remoting.Messaging;
+using System.Runtime.Remoting.Proxies;
 using Galdalin.KnowledgeCoach.Base.Extension;
 using Galdalin.KnowledgeCoach.Interface;
 using Xunit;
@@ -29,6 +33,30 @@ namespace Galdalin.KnowledgeCoach.Base.Extension.Tests
             public string ScopingRecommended(string sigClassOfTxn, string materialAccount, string sigOfFraud, string riskForSubTest)
             {
                 return GetScopingRecommended(sigClassOfTxn, materialAccount, sigOfFraud, riskForSubTest);
+            }
+
+            public void SignOff(IDREData dreData)
+            {
+                UpdateSignOffData(dreData);
+            }
+        }
+
+        // Plays an interface: each call returns the value stored under its member name (null for any other).
+        private class Stand : RealProxy
+        {
+            private readonly Dictionary<string, object> m_Answers;
+
+            public Stand(Type type, Dictionary<string, object> answers) : base(type)
+            {
+                m_Answers = answers;
+            }
+
+            public override IMessage Invoke(IMessage msg)
+            {
+                IMethodCallMessage call = (IMethodCallMessage)msg;
+                object answer;
+                m_Answers.TryGetValue(call.MethodName, out answer);
+                return new ReturnMessage(answer, null, 0, call.LogicalCallContext, call);
             }
         }
 
@@ -73,6 +101,25 @@ namespace Galdalin.KnowledgeCoach.Base.Extension.Tests
         public void GetRecommendRMM_CombinesInherentAndControlRisk(string ir, string cr, string expected)
         {
             Assert.Equal(expected, new TestExtension().RecommendRMM(ir, cr));
+        }
+
+        // The sign-off value keeps its ':'-separated entries; only the logged-in user's ID is shown as the user's name.
+        [Theory]
+        [InlineData("Hdr:jdoe,01/02:asmith,03/04", "Hdr:John Doe,01/02:asmith,03/04")]
+        [InlineData("asmith,2005-01-25T16:49:09,M/d/yyyy", "asmith,2005-01-25T16:49:09,M/d/yyyy")]
+        [InlineData("jdoe,01/02", "John Doe,01/02")]
+        public void UpdateSignOffData_KeepsTheEntrySeparators(string value, string expected)
+        {
+            IEngagementData engagement = (IEngagementData)new Stand(typeof(IEngagementData), new Dictionary<string, object>
+                { { "GetLoggedInUserID", "JDOE" }, { "GetLoggedInUserName", "John Doe" } }).GetTransparentProxy();
+            TestExtension extension = new TestExtension();
+            extension.BinderDataStore = (IBinderDataStore)new Stand(typeof(IBinderDataStore), new Dictionary<string, object>
+                { { "get_EngagementData", engagement }, { "get_ID", "B1" } }).GetTransparentProxy();
+            BaseDREData signOff = new BaseDREData { Value = value };
+
+            extension.SignOff(signOff);
+
+            Assert.Equal(expected, signOff.Value);
         }
 
         [Theory]
