@@ -233,6 +233,7 @@ namespace Galdalin.KnowledgeCoach.Base.Extension
                                     nSelectedIndexes[nLoopCounter] = Convert.ToInt16(objectPropertyToUpdateIndex.Value);
                                 }
                             }
+                            objectPropertyToUpdateIndex = GetObjectProperty(objCollectionMain.ObjectList[strIndex], "RowIndex");
 
                             // After sorting, the -1 placeholders come first. The loop below only
                             // uses the array's length of three, not its contents.
