@@ -350,10 +350,10 @@ namespace Galdalin.KnowledgeCoach.Base.Extension
                                             if (furtherUnderstandingObjectProperty != null)
                                             {
                                                 strScopingResult = this.GetScopingRecommended(strSigClassTans, strMaterialAccount, strSigFraudRisk, strTestTypeRisk);
-                                                // RecommendedAnswer is assigned without a null
-                                                // check, unlike RecommendRMM. If it is absent, the
-                                                // exception is traced and the content updates below
-                                                // are skipped.
+                                                // A recommended answer is created on first use so
+                                                // the value can be assigned below, as in RecommendRMM.
+                                                if (furtherUnderstandingObjectProperty.RecommendedAnswer == null)
+                                                    furtherUnderstandingObjectProperty.RecommendedAnswer = new BaseDREData();
                                                 furtherUnderstandingObjectProperty.RecommendedAnswer.Value = strScopingResult;
                                             }
                                             // These updates run even when the FurtherUnderstanding
