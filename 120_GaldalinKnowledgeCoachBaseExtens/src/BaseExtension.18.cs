@@ -518,8 +518,12 @@ namespace Galdalin.KnowledgeCoach.Base.Extension
                                         continue;
                                     }
                                     goRisk = GetRiskDetailByName(sRiskName, true) as RiskDetail;
-                                    // goRisk is not checked for null here, so a stale name throws
-                                    // and stops the remaining risks from being processed.
+                                    // A stale name that no longer resolves to a risk is skipped,
+                                    // so the remaining risks are still processed.
+                                    if (goRisk == null)
+                                    {
+                                        continue;
+                                    }
                                     if (goRisk.RiskLevelType == RiskType.AssertionLevel)
                                     {
                                         FlowPSToRelevatAssertion(objRisks, null, objRisks.ParentPropertyList.ParentRow);
