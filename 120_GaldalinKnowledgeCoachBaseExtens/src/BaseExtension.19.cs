@@ -394,7 +394,7 @@ namespace Galdalin.KnowledgeCoach.Base.Extension
                             }
 
 
-                            currentObjectCollection = currentWorkPaperStore.VolatileContainer.GetContent("FindingsFlow");
+                            currentObjectCollection = currentWorkPaperStore != null ? currentWorkPaperStore.VolatileContainer.GetContent("FindingsFlow") : null;
 
                             if (currentObjectCollection != null)
                             {
@@ -409,8 +409,8 @@ namespace Galdalin.KnowledgeCoach.Base.Extension
                         }
 
                         // The new workpaper is looked up only from a non-empty value. When the
-                        // value is empty, currentWorkPaperStore can still hold the old workpaper
-                        // found above.
+                        // value is empty, no workpaper is selected.
+                        currentWorkPaperStore = null;
                         if (!string.IsNullOrEmpty(property.Value))
                         {
                             if (property.Key.IsStringEqual("wpidentified"))
