@@ -431,6 +431,11 @@ namespace Galdalin.KnowledgeCoach.Base.Extension
                                             wpDetails.DrillDownDetail.RowId = risk.Id;
                                             wpDetails.DrillDownDetail.TargetType = DrillDownTargetType.Table;
                                         }
+                                        else
+                                        {
+                                            wpDetails = new WorkpaperDetail(string.Empty, dataInfo.SourceData.WorkpaperInstanceID);
+                                            wpDetails.DrillDownDetail.WorkpaperInstanceId = dataInfo.SourceData.WorkpaperInstanceID;
+                                        }
                                         risk.WorkpaperDetailList.Add(wpDetails);
                                     }
                                     ProgramStepDetail programDetail = new ProgramStepDetail(dataInfo.SourceData.Text, dataInfo.SourceData.RowID);
@@ -544,6 +549,11 @@ namespace Galdalin.KnowledgeCoach.Base.Extension
                                             wpDetails.DrillDownDetail.TableId = BinderDataStore.GetWorkpaperTableElementID(wpStore, TemplateTableType.AuditProgram);
                                             wpDetails.DrillDownDetail.RowId = risk.Id;
                                             wpDetails.DrillDownDetail.TargetType = DrillDownTargetType.Table;
+                                        }
+                                        else
+                                        {
+                                            wpDetails = new WorkpaperDetail(string.Empty, dataInfo.SourceData.WorkpaperInstanceID);
+                                            wpDetails.DrillDownDetail.WorkpaperInstanceId = dataInfo.SourceData.WorkpaperInstanceID;
                                         }
                                         risk.WorkpaperDetailList.Add(wpDetails);
                                     }
