@@ -316,8 +316,13 @@ namespace Galdalin.KnowledgeCoach.Base.Extension
                             else
                             {
                                 // When no risk row in this area has any link, the assertion flags
-                                // on all risk rows are set back to their defaults.
-                                this.ResetTheFlagProperties(riskDetail);
+                                // on this area's risk rows are set back to their defaults.
+                                foreach (var riskRow in rows)
+                                {
+                                    riskRow.GetObjectProperty("RefferedAssertions").Value = bool.TrueString;
+                                    riskRow.GetObjectProperty("RefferedAllMatchingAssertions").Value = bool.TrueString;
+                                    riskRow.GetObjectProperty("AssertionNotLinked").Value = string.Empty;
+                                }
                             }
                         }
                     }

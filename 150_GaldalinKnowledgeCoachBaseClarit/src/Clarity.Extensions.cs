@@ -81,7 +81,12 @@ namespace Galdalin.KnowledgeCoach.Base.Clarity.Extension
 							else
 							{
 								// Rest the Flags in current Rows
-								ResetTheFlagProperties(riskDetail);
+								foreach (var riskRow in riskRows)
+								{
+									riskRow.GetObjectProperty("RefferedAssertions").Value = bool.TrueString;
+									riskRow.GetObjectProperty("RefferedAllMatchingAssertions").Value = bool.TrueString;
+									riskRow.GetObjectProperty("AssertionNotLinked").Value = string.Empty;
+								}
 							}
 						}
 					}
