@@ -126,6 +126,11 @@ namespace Galdalin.KnowledgeCoach.Base.Extension
           flowAndUserEntryCol = this.BinderDataStore.UserCustomizeDataList.GetObjectCollectionFromPersistent("PRIMARYMAJORCONTAINERLIST", "KBA103", this.TitleID, "SigFlowfindingsUserEntry");
           userEntryCol = this.BinderDataStore.UserCustomizeDataList.GetObjectCollectionFromPersistent("PRIMARYMAJORCONTAINERLIST", "KBA103", this.TitleID, "SignificantMattersUserEntry");
 
+          if (flowAndUserEntryCol == null)
+          {
+            flowAndUserEntryCol = BinderDataStore.GetCollection(this.TitleID, "PRIMARYMAJORCONTAINERLIST", "SigFlowfindingsUserEntry");
+          }
+
           // Falls back to the live collection when no persisted customization exists for the
           // target list.
           if (userEntryCol == null)
@@ -138,6 +143,11 @@ namespace Galdalin.KnowledgeCoach.Base.Extension
 
           flowAndUserEntryCol = this.BinderDataStore.UserCustomizeDataList.GetObjectCollectionFromPersistent("PRIMARYMAJORCONTAINERLIST", "KBA104", this.TitleID, "IntCtrlFlowfindingsUserEntry");
           userEntryCol = this.BinderDataStore.UserCustomizeDataList.GetObjectCollectionFromPersistent("PRIMARYMAJORCONTAINERLIST", "KBA104", this.TitleID, "InternalControlDeficienciesUserEntry");
+
+          if (flowAndUserEntryCol == null)
+          {
+            flowAndUserEntryCol = BinderDataStore.GetCollection(this.TitleID, "PRIMARYMAJORCONTAINERLIST", "IntCtrlFlowfindingsUserEntry");
+          }
 
           if (userEntryCol == null)
           {
