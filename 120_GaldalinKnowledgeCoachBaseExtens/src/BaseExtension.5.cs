@@ -343,10 +343,10 @@ namespace Galdalin.KnowledgeCoach.Base.Extension
                         }
                         if (cont.ContentList.TryGetValue("IAAccessObjSigChange".Trim().ToUpper(), out majorContainerCollection) && majorContainerCollection.ObjectList.Count > 0)
                         {
-                            // The first entry must carry the canonical key produced by TrimId. A
-                            // first entry with any other key is renamed to it.
+                            // The first entry must carry the canonical key produced by TrimId. When
+                            // no entry carries it yet, a first entry with any other key is renamed to it.
                             string tempKey = CommonFunctions.TrimId("IAAccessObjSigChange-1", true);
-                            if (majorContainerCollection.ObjectList[0].Key.Trim().ToUpper() != tempKey.Trim().ToUpper())
+                            if (majorContainerCollection.ObjectList[0].Key.Trim().ToUpper() != tempKey.Trim().ToUpper() && majorContainerCollection.ObjectList.SearchBasedOnKey(tempKey) == null)
                             {
                                 IObject tempObj = majorContainerCollection.ObjectList[0];
                                 // The entry is removed and re-added, which moves it to the end of
