@@ -510,7 +510,7 @@ namespace Galdalin.KnowledgeCoach.Base.Extension
                         WorkpaperDataStore pCollectionWorkpaperDataStore = BinderDataStore.WorkpaperDataStores.GetWorkPaperByObjectCollection(pObjectCollection);
                         // The binding key takes precedence over the workpaper ID. When it is set,
                         // the workpaper is resolved from this collection's own container.
-                        if (!string.IsNullOrEmpty(pRiskDetail.WorkpaperInfoForRiskIdentified.DataBindingInfo.DataBindingKey))
+                        if (pRiskDetail.WorkpaperInfoForRiskIdentified != null && !string.IsNullOrEmpty(pRiskDetail.WorkpaperInfoForRiskIdentified.DataBindingInfo.DataBindingKey))
                         {
                             pWorkpaperDataStore = BinderDataStore.WorkpaperDataStores.GetWorkpaperByContainerKey(pObjectCollection.Container.TitleID, pObjectCollection.Container.MajorContainerList, pObjectCollection.Container.Key);
                         }
