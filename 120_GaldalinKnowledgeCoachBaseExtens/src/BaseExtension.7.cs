@@ -39,6 +39,8 @@ namespace Galdalin.KnowledgeCoach.Base.Extension
                         // isFound is reset on every pass, because a match found for one row must
                         // not keep a later row visible.
                         isFound = false;
+                        riskAssertionObject = null;
+                        sourceAssertionValue = string.Empty;
                         inherentRiskObject = inherentRiskObjectCollection.ObjectList[i - 1];
                         //get the flow info
                         this.BinderDataStore.GetFlowInfoData(this.TitleID, inherentRiskObject, out flowInfo, out sourceRiskObject);
@@ -76,9 +78,9 @@ namespace Galdalin.KnowledgeCoach.Base.Extension
                         {
                             SetObjectPropertyValue(inherentRiskObject, "visible", bool.FalseString);
 
-                            // riskAssertionObject is not reset at the start of each pass, so when
-                            // the current row finds no match it can still hold the assertion row
-                            // found for an earlier row, and that row gets hidden here as well.
+                            // riskAssertionObject is reset at the start of each pass, so it only
+                            // holds the assertion row found for the current row, and that row
+                            // gets hidden here as well.
                             if (riskAssertionObject != null)
                             {
                                 SetObjectPropertyValue(riskAssertionObject, "visible", bool.FalseString);
