@@ -431,7 +431,7 @@ namespace Galdalin.KnowledgeCoach.Base.Extension
                         }
                     }
                     BinderDataStore.WorkpaperDataStores.GetWorkPaperByObjectCollection(op.MainObjectCollection);
-                    if (oldAuditProgramslist != null && oldAuditProgramslist.Length > 0)
+                    if (newAuditProgramslist != null && newAuditProgramslist.Length > 0)
                     {
                         foreach (string AuditpgmKey in newAuditProgramslist)
                         {
@@ -508,7 +508,7 @@ namespace Galdalin.KnowledgeCoach.Base.Extension
                     // store is taken from the Scoping collection there, not from the triggering
                     // workpaper.
                     this.FlowData(objectProperty, () => this.BinderDataStore.GetCollection(TitleID, SubContainerKey, "IntCtrlFlowriskrelatedcontrols"), this.GetWorkPaperDS(BinderDataStore.GetCollection(TitleID, SubContainerKey, "Scoping")), this.CheckCondition(((IDREData)objectProperty).Value, "no"), counter, counter, value, this.GetUpdateSource(objectProperty, FlowType.Container));
-                    IObject IntCtrlflowRiskrelCtrl = BinderDataStore.GetCollection(objectProperty.MainObjectCollection.Container.TitleID, objectProperty.MainObjectCollection.Container.MajorContainerList, "IntCtrlFlowriskrelatedcontrols").ObjectList.SearchBasedOnKey(counter);
+                    IObject IntCtrlflowRiskrelCtrl = BinderDataStore.GetCollection(TitleID, SubContainerKey, "IntCtrlFlowriskrelatedcontrols").ObjectList.SearchBasedOnKey(counter);
                     // When the entry exists, its stored source data is redirected. The first flow
                     // record is pointed at the AUDITAREA container list and at this property's
                     // container, so navigation from the entry returns to the audit area that
