@@ -135,9 +135,9 @@ namespace Galdalin.KnowledgeCoach.TitleInstall
                 this.DoesTitleContainValueKeyFramework = CommonFunctions.GetBoolSafely(strDoesTitleContainValueKeyFramework, false);
             }
 
-            // This value is read but never assigned, so DoesTitleUseNewDataReferenceModel keeps
-            // its prior value.
+            // A missing or unparsable value leaves DoesTitleUseNewDataReferenceModel false.
             var strDoesTitleUseNewDataReferenceModel = xmlDoc.DocumentElement.GetAttribute("doestitleusenewdatareferencemodel");
+            this.DoesTitleUseNewDataReferenceModel = CommonFunctions.GetBoolSafely(strDoesTitleUseNewDataReferenceModel.Trim(), false);
             string strFooterTextForCompanyName = xmlDoc.DocumentElement.GetAttribute("footertextcompanyname");
             if (string.IsNullOrEmpty(strFooterTextForCompanyName))
             {
