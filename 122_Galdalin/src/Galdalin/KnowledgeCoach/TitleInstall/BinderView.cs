@@ -81,9 +81,9 @@ namespace Galdalin.KnowledgeCoach.TitleInstall
                 // The list shows Name as the main column, and only the first two subitems fit the
                 // GUID and Created Date headers.
                 string[] subItems = new string[]{ 
-                    wMBinder.ClientName, 
                     wMBinder.BinderGuid, 
-                    wMBinder.DateCreated 
+                    wMBinder.DateCreated, 
+                    wMBinder.ClientName 
                 };
                 ListViewItem listViewItem = new ListViewItem(wMBinder.Name);
                 listViewItem.SubItems.AddRange(subItems);
