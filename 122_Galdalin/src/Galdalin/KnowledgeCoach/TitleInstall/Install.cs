@@ -295,7 +295,7 @@ namespace Galdalin.KnowledgeCoach.TitleInstall {
 			}
 		}
 
-		private void InstallDownloadedTitle(KCPInfo kcpInfo) {
+		private void InstallDownloadedTitle(KCPInfo kcpInfo, bool replaceExisting = false) {
 			try {
 				if (CommonFunctions.GetContentVersionCheck(true)) {
 					if ((string.IsNullOrEmpty(kcpInfo.KCVersionAppKCP) || string.IsNullOrEmpty(kcpInfo.KCVersionContentKCP))) {
@@ -314,6 +314,10 @@ namespace Galdalin.KnowledgeCoach.TitleInstall {
 					if (!GetCompatibleContentVersion(xmlPath, kcpInfo.KCVersionAppKCP, kcpInfo.KCVersionContentKCP)) {
 						throw new ApplicationException(ResourceHelper.GetString("Msg_UnableToAdd") + " " + kcpInfo.TitleName + " " + ResourceHelper.GetString("Msg_TitleVersionNotSupported"));
 					}
+				}
+				if (replaceExisting) {
+					ContentLibrary.DeleteExtensions(kcpInfo.TitleVersionID);
+					ContentLibrary.DeleteTitle(kcpInfo.TitleVersionID);
 				}
 				var syncOperation = new SyncOperation();
 				try {
@@ -450,7 +454,7 @@ namespace Galdalin.KnowledgeCoach.TitleInstall {
 							if (_canStaffReleaseUnRelease) {
 								bgwAddTitle.ReportProgress(50);
 								int count = ContentLibrary.ReleaseTitle(item.Item2.GetAttribute("guid"));
-								_errorOccurred = count == 0;
+								_errorOccurred = _errorOccurred || count == 0;
 								CommonFunctions.AppendLog("Update Count : " + count.ToString());
 								bgwAddTitle.ReportProgress(75);
 							} else {
@@ -467,7 +471,7 @@ namespace Galdalin.KnowledgeCoach.TitleInstall {
 							if (_canStaffReleaseUnRelease) {
 								bgwAddTitle.ReportProgress(50);
 								int count = ContentLibrary.UnReleaseTitle(item.Item2.GetAttribute("guid"));
-								_errorOccurred = count == 0;
+								_errorOccurred = _errorOccurred || count == 0;
 								CommonFunctions.AppendLog("Update Count : " + count.ToString());
 								bgwAddTitle.ReportProgress(75);
 							} else {
@@ -502,7 +506,7 @@ namespace Galdalin.KnowledgeCoach.TitleInstall {
 							} else {
 								ContentLibrary.DeleteExtensions(item.Item2.GetAttribute("guid"));
 								int count = ContentLibrary.DeleteTitle(item.Item2.GetAttribute("guid"));
-								_errorOccurred = count == 0;
+								_errorOccurred = _errorOccurred || count == 0;
 								CommonFunctions.AppendLog("Update Count : " + count.ToString());
 							}
 							bgwAddTitle.ReportProgress(80);
@@ -631,19 +635,24 @@ namespace Galdalin.KnowledgeCoach.TitleInstall {
 		}
 
 		private void btnClose_Click(object sender, EventArgs e) {
+			if (!_canStaffAdd) {
+				MessageBox.Show(ResourceHelper.GetString("msg_norightaddremove"), ResourceHelper.GetMessageCaption(), MessageBoxButtons.OK, MessageBoxIcon.Stop);
+				return;
+			}
 			OpenFileDialog fd = new OpenFileDialog();
 			fd.Filter = "(*.kcp)|*.kcp";
 			var dr = fd.ShowDialog();
 			if (dr == DialogResult.OK) {
 				var kcp = new KCPInfo();
-				kcp.Extract(fd.FileName, "manual");
-				CommonFunctions.AppendLog("Started => Delete Title " + fd.FileName + "....");
-				ContentLibrary.DeleteExtensions(kcp.TitleVersionID);
-				ContentLibrary.DeleteTitle(kcp.TitleVersionID);
-				CommonFunctions.AppendLog("Stopped => Delete Title " + fd.FileName + "....");
-				CommonFunctions.AppendLog("Started Installing Title " + fd.FileName + "....");
-				InstallDownloadedTitle(kcp);
-				CommonFunctions.AppendLog("Stopped Installing Title " + fd.FileName + "....");
+				try {
+					kcp.Extract(fd.FileName, "manual");
+					CommonFunctions.AppendLog("Started Installing Title " + fd.FileName + "....");
+					InstallDownloadedTitle(kcp, true);
+					CommonFunctions.AppendLog("Stopped Installing Title " + fd.FileName + "....");
+				} catch (Exception ex) {
+					CommonFunctions.AppendLog(ex.Message);
+					_errorOccurred = true;
+				}
 				backgroundWorkerAddTitle_RunWorkerCompleted(sender, null);
 			}
 		}
