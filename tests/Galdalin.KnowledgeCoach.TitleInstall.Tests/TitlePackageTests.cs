@@ -1,6 +1,8 @@
 using System;
 using System.IO;
+using System.Reflection;
 using Galdalin.KnowledgeCoach.TitleInstall;
+using UserRights;
 using Ionic.Zip;
 using Xunit;
 
@@ -50,6 +52,44 @@ namespace Galdalin.KnowledgeCoach.TitleInstall.Tests
 
             var ex = Assert.Throws<ApplicationException>(() => info.Extract(package, "TV-X-" + Guid.NewGuid().ToString("N")));
             Assert.Equal(ResourceHelper.GetString("Msg_InvalidPasswordInContentPackage"), ex.Message);
+        }
+
+        [Fact]
+        public void DeleteExtensions_TitleWithoutExtensionDll_LeavesTheProgramsLibraries()
+        {
+            string appPath = Path.Combine(Path.GetTempPath(), "kcapp-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(appPath);
+            string library = Path.Combine(appPath, "Galdalin.CommonLibrary.dll");
+            File.WriteAllText(library, "");
+            var appPathField = typeof(CommonFunctions).GetField("m_LocalDBPath", BindingFlags.NonPublic | BindingFlags.Static);
+            object saved = appPathField.GetValue(null);
+            try
+            {
+                appPathField.SetValue(null, appPath);
+
+                ContentLibrary.DeleteExtensions(new BaseTitleVersionData());
+
+                Assert.True(File.Exists(library));
+            }
+            finally
+            {
+                appPathField.SetValue(null, saved);
+                Directory.Delete(appPath, true);
+            }
+        }
+
+        [Fact]
+        public void WorkpaperRights_DecodeBit0x400AndStillBuildTheTypedView()
+        {
+            var bytes = new byte[32];
+            BitConverter.GetBytes(0x400 | 0x8000).CopyTo(bytes, (int)FunctionalRightCategory.WP * 4);
+
+            GroupRights rights = new RightsBuilder().BuildGroupRights(1, bytes);
+
+            Assert.True(rights.Check(FunctionalRightCategory.WP, FunctionalRights.BinderReceivePackage));
+            Assert.False(rights.Check(FunctionalRightCategory.WP, FunctionalRights.BinderBackup));
+            Assert.True(rights.WorkpaperRights.Assign);
+            Assert.False(rights.WorkpaperRights.Create);
         }
 
         [Theory]

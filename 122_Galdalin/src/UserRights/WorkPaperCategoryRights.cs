@@ -21,7 +21,7 @@ namespace UserRights
                 throw new ArgumentException("wrong category");
             }
             // Exactly twenty-four entries are required, matching the builder's WP list. That list
-            // skips 0x02 and 0x400, so no property reads those bits.
+            // skips 0x02, which is no WP right.
             if (categoryRights.Rights == null || categoryRights.Rights.Count != 24)
             {
                 throw new ArgumentException("not enough rights");
@@ -65,7 +65,7 @@ namespace UserRights
         }
         public bool CreateTemplate
         {
-            // 0x800; bit 0x400 is not part of the WP list.
+            // 0x800; bit 0x400 is in the WP list but no property here reads it.
             get { return _categoryRights.IsAllowed(FunctionalRights.BinderBackup); }
         }
         public bool Print
@@ -88,8 +88,8 @@ namespace UserRights
         }
         public bool Assign
         {
-            // The stored list holds both BinderPDF and WPAssign at 0x8000. Lookup returns the
-            // first, and both carry the same value.
+            // WPAssign is 0x8000, which the stored list holds as BinderPDF; lookup compares
+            // numbers, so it finds that entry.
             get { return _categoryRights.IsAllowed(FunctionalRights.WPAssign); }
         }
         public bool CreateTBTemplate
