@@ -17,7 +17,7 @@ namespace BinMgr
 	{
 		/// <summary>
 		/// Indexes assume the capacity column is present. When ShowBins removes it, the space-used
-		/// and binder columns shift left by one and these indexes no longer point at them.
+		/// and binder columns shift left by one, and OnColumnClick shifts these indexes with them.
 		/// </summary>
 		private const int COL_SPACEUSED	  = 3;
 		private const int COL_BINDERCOUNT = 4;
@@ -122,7 +122,8 @@ namespace BinMgr
 		private void OnColumnClick(object sender, System.Windows.Forms.ColumnClickEventArgs e)
 		{
 			// Numeric columns are sorted by value.
-			if (e.Column == COL_SPACEUSED ||  e.Column == COL_BINDERCOUNT) 
+			int nShift = this.Columns.ContainsKey("LABEL_CAPACITY") ? 0 : 1;
+			if (e.Column == COL_SPACEUSED - nShift ||  e.Column == COL_BINDERCOUNT - nShift) 
 			{
 				// Space-used and binder-count cells hold numbers as text, so they must compare by
 				// value, or "10" would sort before "9".
