@@ -460,8 +460,9 @@ namespace BinMgr
 				Galdalin.CommonLibrary.Tracing.GaldalinTrace.WriteException(ex);
 				Galdalin.CommonLibrary.Tracing.GaldalinTrace.WriteLine("thrdFuncMoveBinders() - " + ex.Message);
 				System.Console.WriteLine(ex.Message);
-				// If building the list fails, the thread ends without calling OnThreadComplete, so
-				// Close stays disabled.
+				// If building the list fails, the thread ends without calling OnThreadComplete; Close
+				// is enabled here so the dialog can still be closed.
+				this.Invoke(new MethodInvoker(delegate { btnClose.Enabled = true; btnCancel.Enabled = false; }));
 				return;
 			}
 
