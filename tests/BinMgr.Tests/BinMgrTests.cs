@@ -60,6 +60,37 @@ namespace BinMgr.Tests
         }
 
         [Fact]
+        public void TheCapacityViewFirstDrawnWithoutASizeLimitGetsItsStripsOnceTheLimitIsOn()
+        {
+            MainWindow.m_binMode = BinMode.WM;
+            MainWindow.m_bUpdateBinSpaceUsage = false;
+            MainWindow.m_globalBinData = new BinDatabase.DBBinGlobalData
+            {
+                ActiveBin = Guid.NewGuid().ToString("B"),
+                DBSizeIsLimited = false,
+                MaxDBSizeInMB = 10240,
+                WarnThreshold = 6000,
+                AlertThreshold = 8000
+            };
+
+            using (var window = new MainWindow())
+            using (var panel = new RightPanel(window))
+            {
+                var bins = new ArrayList { Bin(Guid.NewGuid().ToString(), "Bin1", 300) };
+                panel.ShowBinUsageView(bins);
+                MainWindow.m_globalBinData.DBSizeIsLimited = true;
+                panel.ShowBinUsageView(bins);
+
+                var chart = (Chart)typeof(RightPanel).GetField("chartBinSpace", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(panel);
+                var axis = chart.ChartAreas["Default"].AxisY;
+                Assert.Equal(5, axis.StripLines.Count);
+                Assert.Equal(6000, axis.StripLines[1].IntervalOffset);
+                Assert.Equal(2000, axis.StripLines[1].StripWidth);
+                Assert.Equal(8000, axis.StripLines[2].IntervalOffset);
+            }
+        }
+
+        [Fact]
         public void DeletingABinWithoutTheServersSocketServiceReportsTheFailure()
         {
             // Nothing listens on 127.0.0.1's socket service port here.

@@ -181,6 +181,10 @@ namespace BinMgr
 					// harmless.
 					this.Columns.RemoveByKey("LABEL_CAPACITY");
 				}
+				else if (!this.Columns.ContainsKey("LABEL_CAPACITY"))
+				{
+					this.Columns.Insert(2, "LABEL_CAPACITY", MainWindow.m_ResourceMgr.GetString("LABEL_CAPACITY"), 65, HorizontalAlignment.Left, String.Empty);
+				}
 
 				Cursor.Current	= Cursors.WaitCursor;
 				this.BeginUpdate();

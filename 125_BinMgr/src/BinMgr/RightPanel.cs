@@ -312,6 +312,9 @@ namespace BinMgr
                 // band, 2 danger band, 3 alert line, 4 warning line. Lines 3 and 4 here are given
                 // the warning and alert offsets the other way round from how they were built, so
                 // keep that order in mind when changing either method.
+                if (chartBinSpace.ChartAreas["Default"].AxisY.StripLines.Count == 0)
+                    AddStripLines();
+
                 chartBinSpace.ChartAreas["Default"].AxisY.StripLines[0].StripWidth = nTempStripLine;
                 chartBinSpace.ChartAreas["Default"].AxisY.StripLines[0].IntervalOffset = 0;
 
@@ -338,9 +341,8 @@ namespace BinMgr
             }
             else
             {
-                // Once cleared, the strips are not recreated, because the graph is only built
-                // once; if the size limit is turned on later, the indexed access above would find
-                // no strips.
+                // Once cleared, the strips are recreated above if the size limit is turned on
+                // later, because the graph itself is only built once.
                 chartBinSpace.ChartAreas["Default"].AxisY.StripLines.Clear();
             }
 
@@ -387,6 +389,30 @@ namespace BinMgr
 
             if (MainWindow.m_bUpdateBinSpaceUsage)
                 MainWindow.m_bUpdateBinSpaceUsage = false;
+        }
+
+        private void AddStripLines()
+        {
+            Axis axisY = chartBinSpace.ChartAreas["Default"].AxisY;
+
+            for (int n = 0; n < 5; n++)
+            {
+                StripLine sl = new StripLine();
+                if (n < 2)
+                    sl.BackColor = Color.FromArgb(150, Color.White);
+                else if (n == 2)
+                    sl.BackColor = Color.FromArgb(255, Color.Red);
+                else
+                {
+                    sl.StripWidth = 0;
+                    sl.BorderColor = Color.Black;
+                    sl.BorderStyle = ChartDashStyle.Dash;
+                    sl.BorderWidth = 1;
+                    sl.BackColor = Color.Black;
+                    sl.TitleAlignment = StringAlignment.Near;
+                }
+                axisY.StripLines.Add(sl);
+            }
         }
 
         private bool CheckIfPrimary(BinDatabase.DBBinData bin)
