@@ -25,7 +25,7 @@ namespace BinMgr
 
 		public DelegateThreadComplete m_DelegateThreadComplete;
 
-		private ArrayList m_alBins;
+		private ArrayList m_alBins = new ArrayList();
 		private bool m_bCheckStatistics;
 		private bool m_bCanceled;
 		private int m_nSuccess;
@@ -218,15 +218,22 @@ namespace BinMgr
 				try
 				{
 					// On the last bin no later check would see the flag, so Cancel is disabled.
-					if(nCount >= m_alBins.Count)
-						buttonCancel.Enabled = false;
+					bool bLast = nCount >= m_alBins.Count;
 
-					labelUpdateStatistics.Text
+					string strText
 						= string.Format(strStatus, nCount, m_alBins.Count, oBinData.BinName);
 					// nCount is 1-based and advanced here; with 3 bins the bar shows 33, 66, then
 					// 100 as each bin starts.
-					progressBarUpdateStatistics.Value
+					int nValue
 						= (nCount++ * 100) / m_alBins.Count;
+
+					this.Invoke((MethodInvoker)delegate
+					{
+						if(bLast)
+							buttonCancel.Enabled = false;
+						labelUpdateStatistics.Text = strText;
+						progressBarUpdateStatistics.Value = nValue;
+					});
 
 					BinDatabase oBinDB = new BinDatabase();
 					oBinDB.Connect();
