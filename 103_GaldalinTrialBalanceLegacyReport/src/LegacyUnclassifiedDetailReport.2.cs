@@ -42,6 +42,9 @@ namespace Galdalin.TrialBalance.LegacyReports
     public override void RefreshWB(_Application myApp, int sheetType, bool isProperty = false, OrderedDictionary groups = null)
     {
       string s_Src = string.Empty;
+      bool? bEvents = null;
+      int lCalcSave = 0;
+      bool bScreenUpdating = true;
 
       try
       {
@@ -55,11 +58,11 @@ namespace Galdalin.TrialBalance.LegacyReports
         {
           _progressBar.ShowBar();
           _progressBar.ResetRange(5);
-          // Events and calculation mode are saved here and restored at the end of the
-          // successful path and on the early return below. Calculation stays manual while the
-          // many cell writes below run.
-          var bEvents = LegacyReportsGlobalVariables.oxlAPP.EnableEvents;
-          var lCalcSave = (int)LegacyReportsGlobalVariables.oxlAPP.Calculation;
+          // Events, calculation mode and screen updating are saved here and restored in the
+          // finally block. Calculation stays manual while the many cell writes below run.
+          bEvents = LegacyReportsGlobalVariables.oxlAPP.EnableEvents;
+          lCalcSave = (int)LegacyReportsGlobalVariables.oxlAPP.Calculation;
+          bScreenUpdating = LegacyReportsGlobalVariables.oxlAPP.ScreenUpdating;
           LegacyReportsGlobalVariables.oxlAPP.EnableEvents = false;
           LegacyReportsGlobalVariables.oxlAPP.Calculation = Microsoft.Office.Interop.Excel.XlCalculation.xlCalculationManual;
           LegacyReportsGlobalVariables.oxlAPP.ScreenUpdating = false;
@@ -134,7 +137,7 @@ namespace Galdalin.TrialBalance.LegacyReports
               LegacyReportsStaticFunctions.HideSheets(sheetType);
               LegacyReportsStaticFunctions.HideTBSheets(sheetType, LegacyReportsGlobalVariables.oxlAPP.ActiveWorkbook.Sheets);
               LegacyReportsGlobalVariables.oxlAPP.Calculation = (Microsoft.Office.Interop.Excel.XlCalculation)lCalcSave;
-              LegacyReportsGlobalVariables.oxlAPP.EnableEvents = bEvents;
+              LegacyReportsGlobalVariables.oxlAPP.EnableEvents = bEvents.Value;
               LegacyReportsStaticFunctions.SetCalcModeForAllWS(LegacyReportsGlobalVariables.oxlAPP.ActiveWorkbook, true);
               return;
             }
@@ -247,7 +250,7 @@ namespace Galdalin.TrialBalance.LegacyReports
           _progressBar.Increment();
 
           LegacyReportsGlobalVariables.oxlAPP.Calculation = (Microsoft.Office.Interop.Excel.XlCalculation)lCalcSave;
-          LegacyReportsGlobalVariables.oxlAPP.EnableEvents = bEvents;
+          LegacyReportsGlobalVariables.oxlAPP.EnableEvents = bEvents.Value;
           LegacyReportsStaticFunctions.SetCalcModeForAllWS(LegacyReportsGlobalVariables.oxlAPP.ActiveWorkbook, true);
           _progressBar.Increment();
         }
@@ -263,6 +266,13 @@ namespace Galdalin.TrialBalance.LegacyReports
       }
       finally
       {
+        if (bEvents.HasValue)
+        {
+          LegacyReportsGlobalVariables.oxlAPP.Calculation = (Microsoft.Office.Interop.Excel.XlCalculation)lCalcSave;
+          LegacyReportsGlobalVariables.oxlAPP.EnableEvents = bEvents.Value;
+          LegacyReportsGlobalVariables.oxlAPP.ScreenUpdating = bScreenUpdating;
+          LegacyReportsStaticFunctions.SetCalcModeForAllWS(LegacyReportsGlobalVariables.oxlAPP.ActiveWorkbook, true);
+        }
         _progressBar.Increment();
         _progressBar.UnloadBar();
 
