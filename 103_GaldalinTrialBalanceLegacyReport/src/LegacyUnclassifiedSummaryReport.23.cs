@@ -111,9 +111,9 @@ namespace Galdalin.TrialBalance.LegacyReports
 
                                 wkrSourceLink.JournalEntryDetailIntID = (int)((RecordSetHelper)wrkspTemp)[0];
 
-                                // The link gets the shifted sheet column, not the mapping ID in
-                                // strColNum.
-                                wkrSourceLink.BalanceTypePeriodMappingIntID = iColumnNo;
+                                // The link gets the mapping ID in strColNum, not the sheet
+                                // column.
+                                wkrSourceLink.BalanceTypePeriodMappingIntID = Convert.ToInt32(strColNum);
 
                                 ((Range)LegacyReportsGlobalVariables.oxlAPP.Cells[wrkpColNo + 1, iColumnNo + 1]).Value2 = "=" + wkrSourceLink.Formula;
                             }
