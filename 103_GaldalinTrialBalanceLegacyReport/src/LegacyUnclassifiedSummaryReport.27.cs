@@ -141,6 +141,7 @@ namespace Galdalin.TrialBalance.LegacyReports
                                                     // iJEStartRow ends at 22.
                                                     Sheet1Bottom = Sheet1Bottom + 1;
                                                     iJEStartRow = iJEStartRow + 1;
+                                                    iRangeCnt = iRangeCnt + 1;
                                                 }
                                             }
                                             else
