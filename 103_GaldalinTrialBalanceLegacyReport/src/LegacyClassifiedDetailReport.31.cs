@@ -129,7 +129,6 @@ namespace Galdalin.TrialBalance.LegacyReports
                 string sRowTotGR = string.Empty;
                 string sRowTotAC = string.Empty;
                 string sRowTotAT = string.Empty;
-                int iRowsProcessed = 0;
                 int iEndRow = iStartRow;
 
                 try
@@ -334,7 +333,6 @@ namespace Galdalin.TrialBalance.LegacyReports
                         }
 
                         tPrev = aRow;
-                        iRowsProcessed++;
 
                         rsPivot.MoveNext();
 

@@ -40,7 +40,6 @@ namespace Galdalin.TrialBalance.LegacyReports
                 oPrevGrp.sGrpUID = string.Empty;
                 oPrevGrp.sUID = string.Empty;
                 oPrevGrp.sRootID1 = string.Empty;
-                int iRowsRead = 0;
                 // The loop counts DataTable rows but reads values through the recordset cursor, so
                 // each pass must end with MoveNext to keep the two in step.
                 foreach (DataRow oRow in rsPivot.Tables[0].Rows)
@@ -165,7 +164,6 @@ namespace Galdalin.TrialBalance.LegacyReports
                     }
                     oPrevGrp = oCurGrp;
                     rsPivot.MoveNext();
-                    iRowsRead++;
                 }
 
                 // Only reached when the loop ran to the last row, so this closes the final group,

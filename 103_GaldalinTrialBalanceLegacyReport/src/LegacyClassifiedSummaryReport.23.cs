@@ -163,8 +163,6 @@ namespace Galdalin.TrialBalance.LegacyReports
 				//-- Setup first range
 				sRng = "C" + iStartRow.ToString().Trim() + ":";
 
-				int iProgressCount = 0;
-
 
 				// The loop only counts rows; every read goes through the recordset cursor, which
 				// MoveNext advances. A type change returns before MoveNext, so the next call for
@@ -278,7 +276,6 @@ namespace Galdalin.TrialBalance.LegacyReports
 						tGrp = tPrevGrpSave;
 
 					}
-                    iProgressCount = iProgressCount + 1;
 
                     rsPivot.MoveNext();
                 }
