@@ -60,7 +60,7 @@ namespace Galdalin.TrialBalance.LegacyReports
 
                         // The sheets are hidden only after ProcessTB, so the helper sheets can
                         // still be filled while visible. Sheets 1 to 3 must exist, or the error is
-                        // logged and the rest is skipped.
+                        // logged and rethrown.
                         ProcessTB(4, 4, iType, bLSProperty, grpCollection);
                         ((Worksheet)LegacyReportsGlobalVariables.oxlAPP.Sheets[1]).Visible = XlSheetVisibility.xlSheetHidden;
                         ((Worksheet)LegacyReportsGlobalVariables.oxlAPP.Sheets[2]).Visible = XlSheetVisibility.xlSheetHidden;
@@ -79,7 +79,6 @@ namespace Galdalin.TrialBalance.LegacyReports
                     Galdalin.CommonLibrary.Tracing.GaldalinTrace.WriteException(ex);
                     throw;
                 }
-                return null;
             }
         }
         private int iColumnViewID = 0;
