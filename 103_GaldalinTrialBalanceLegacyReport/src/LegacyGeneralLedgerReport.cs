@@ -176,7 +176,8 @@ namespace Galdalin.TrialBalance.LegacyReports
                         LegacyReportsGlobalVariables.gTrialBalanceIntID2 = LegacyReportsGlobalVariables.gTrialBalanceIntID;
                         mTbType = GetTBType(connection, LegacyReportsGlobalVariables.gTrialBalanceIntID);
                         // Screen updating, events and manual calculation are switched off here and
-                        // the previous settings are restored when this method leaves, including on failure.
+                        // the previous settings are restored when this method leaves, including on
+                        // failure.
                         settingsApp = LegacyReportsGlobalVariables.oxlAPP;
                         oldCalculation = settingsApp.Calculation;
                         oldEnableEvents = settingsApp.EnableEvents;

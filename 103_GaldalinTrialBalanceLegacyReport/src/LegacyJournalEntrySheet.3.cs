@@ -250,8 +250,8 @@ namespace Galdalin.TrialBalance.LegacyReports
                     }
                     oThermo.UpdateBar(85);
                     ((dynamic)LegacyReportsGlobalVariables.oxlAPP.Cells[nRow, theCol]).Select();
-                    // Calculation is switched to automatic and then immediately set back to the saved
-                    // mode, which forces a recalculation when the saved mode is manual.
+                    // Calculation is switched to automatic and then immediately set back to the
+                    // saved mode, which forces a recalculation when the saved mode is manual.
                     LegacyReportsGlobalVariables.oxlAPP.Calculation = XLS.XlCalculation.xlCalculationAutomatic;
 
                     oThermo.UpdateBar(90);

@@ -53,8 +53,8 @@ namespace Galdalin.TrialBalance.LegacyReports
 				int lastCol = default(int);
 				LegacyReportsGlobalVariables.oxlAPP.ScreenUpdating = false; // Faster results
 
-				// The used range's last row and last column are the starting indexes for the backward
-				// scans.
+				// The used range's last row and last column are the starting indexes for the
+				// backward scans.
 				lastRow = theSheet.UsedRange.Row + theSheet.UsedRange.Rows.Count - 1;
 				lastCol = theSheet.UsedRange.Column + theSheet.UsedRange.Columns.Count - 1;
 
