@@ -16,7 +16,6 @@ namespace Galdalin.TorreZa.Word.BusinessLogic
         private const String ePATableCommentsStyle = "Galdalin Table Comments Field";
         private const String ePARelatedWPStyle = "Galdalin Related WP";
         private const String ePAProgramStepTable = "ProgramStep";
-        private const String ePAQuestionTable = "Question";
         private const String ePABothModules = "Both modules";
 
         private bool m_AllTableSelected = false;
