@@ -85,9 +85,7 @@ namespace Galdalin.TorreZa.Word.Common
         }
 
         /// <summary>
-        /// Restores the state of Word 2007's screen updating to its state found on object instantiation, 
-        /// if and only if the boolean switch physically allows us to toggle Word's screen updating 
-        /// state to its original state....
+        /// Restores nothing: Word's screen updating state is put back only by an explicit Dispose.
         /// </summary>
         ~WordScreenUpdating()
         {
@@ -112,8 +110,7 @@ namespace Galdalin.TorreZa.Word.Common
             // is not overwritten.
             if (!m_bDisposed && bIgnored)
             {
-                // If this throws, m_bDisposed stays false, so a later Dispose
-                // will retry the restore.
+                // If this throws, m_bDisposed stays false, so a later Dispose will retry the restore.
                 SetScreenUpdating(m_bStateToRestore);
 
                 // Note that this is not thread safe.
