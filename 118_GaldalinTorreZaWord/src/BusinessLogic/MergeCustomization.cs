@@ -529,7 +529,7 @@ namespace Galdalin.TorreZa.Word.BusinessLogic
                     if ((selectedInfo.STTableSelectionType == TableSelectionType.SingleTableEntire) && (currentSelection.Tables != null) && (currentSelection.Tables.Count > 0))
                     {
                         ChangedDeltaList.SetCurrentFromSelection(currentSelection.Tables[1]);
-                        bTableMatched = ChangedDeltaList[currentSelection.Tables[1]] != null;
+                        bTableMatched = ChangedDeltaList.Current != null;
                     }
                     if (!bTableMatched)
                     {
