@@ -391,7 +391,7 @@ namespace Galdalin.TorreZa.Word.UserInterface
                 // A new Graphics object is created for each item and disposed after measuring.
                 using (System.Drawing.Graphics objGraphics = CreateGraphics())
                     iTempWidth = objGraphics.MeasureString(objItem.ToString(),
-                                                            cmb.Font).Width;
+                                                           cmb.Font).Width;
                 if (iWidth < iTempWidth)
                     iWidth = iTempWidth;
             }
