@@ -128,7 +128,7 @@ namespace Galdalin.TrialBalance.Reports.CommonLibrary
                     // below.
                     var dsAddedDataSet = datasetHelper.GetChangeSet(dsOriginal, dsChanged, MyUnionDataRowComparer);
                     MyUnionDataRowComparer = new MyUnionDataRowComparer();
-                    // Arguments are reversed again, so this returns rows of dsOriginal whose key
+                    // Arguments are reversed, so this returns rows of dsOriginal whose key
                     // is not in dsChanged, tagged "D" below.
                     var dsModifedDataSet = datasetHelper.GetChangeSet(dsChanged, dsOriginal, MyUnionDataRowComparer);
                     var ChangeTypeColumnAdded = new DataColumn("ChangeType", typeof(String));
