@@ -20,7 +20,8 @@ namespace MELRILIX.Galdalin.PSI.Infrastructure.Consumer.Workstream
 
         #region Methods
         /// <summary>
-        /// Returns the filter as text; Error is shown empty when null, which is the normal case for a filter that raised no error.
+        /// Returns the filter as text; Error is shown empty when null, which is the normal case
+        /// for a filter that raised no error.
         /// </summary>
         public override string ToString()
         {
