@@ -50,7 +50,7 @@ namespace Galdalin.TrialBalance.BL.Facade.Tests
     // TaxGrpUpd.ConvertDB, created and called as its VB caller does: the facade starts up, builds the request (install
     // paths of Aoptx.mdb and the tax grouping update .mdb), runs 097's command, whose updater loads the trial balance
     // from SQL Server; there is none here, so the trial balance has no data model and the update stops there. The
-    // facade traces the error, shows it in one support notice and answers its fallback: result 0, and the year it hands back is 0.
+    // facade traces the error, shows it in one support notice and hands it on to its caller; the year it was given stays.
     public class TaxGroupingUpdateTests
     {
         sealed class Lines : TraceListener
