@@ -4,8 +4,8 @@ namespace Galdalin.TB.Conversion.Wizard
     using System.ComponentModel;
     using System.Data;
     using System.Drawing;
-    using System.IO;
     using System.Globalization;
+    using System.IO;
     using System.Windows.Forms;
     using Galdalin.CommonLibrary;
     using Galdalin.CommonLibrary.Tracing;
