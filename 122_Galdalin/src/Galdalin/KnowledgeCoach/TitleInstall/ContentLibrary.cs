@@ -316,10 +316,10 @@ namespace Galdalin.KnowledgeCoach.TitleInstall
                 return;
 
 
-            // The name is used as a prefix, so an ExtensionDLL of "Tax" matches both "Tax.dll" and
-            // "TaxHelpers.dll".
             if (string.IsNullOrEmpty(baseTitleVersionData.ExtensionDLL))
                 return;
+            // The name is used as a prefix, so an ExtensionDLL of "Tax" matches both "Tax.dll" and
+            // "TaxHelpers.dll".
             List<string> extensionFilePaths = Directory.GetFiles(appPath, baseTitleVersionData.ExtensionDLL + "*.dll").ToList<string>();
             // The try covers the whole loop, so the first file that cannot be deleted stops the
             // rest. The error is only logged, not rethrown.
