@@ -77,7 +77,7 @@ namespace Galdalin.TrialBalance.LegacyReports
                         {
                             //insert required rows
                             LegacyReportsStaticFunctions.InsertRowsForJE(current_JE_Group_Row_counter + my_row + 1, num_rows - current_JE_Group_Row_counter, sGroup, sSubGroup, my_Account);
-                            _sheet1Bottom = _sheet1Bottom + 1;
+                            _sheet1Bottom = _sheet1Bottom + (num_rows - current_JE_Group_Row_counter);
                             current_JE_Group_Row_counter = num_rows;
                         }
                         //WP x & y
