@@ -118,17 +118,14 @@ namespace Galdalin.TorreZa.Word.BusinessLogic
 						else
 							DocumentProtection.ApplyOneEditorToEntireDocument();
 					}
+					// Set only once the repair has run, so a repair that throws is attempted
+					// again on the next open in this session.
+					m_bThisSessionRan_RepairEditors = true;
 				}
 				catch (Exception exc)
 				{
 					Trace.WriteException(exc);
 					throw;
-				}
-				finally
-				{
-					// Set in finally, so a repair that throws part way still counts as run and is
-					// not attempted again this session.
-					m_bThisSessionRan_RepairEditors = true;
 				}
 			}
 		}
