@@ -28,8 +28,8 @@ namespace Galdalin.TrialBalance.BL.Facade.NonCom
                 return BL.TaxGroupingUpdate.TaxGroupingUpdateResult.UnspecifiedError;
             }
             var command = TaxGroupingUpdateCommand.Create(request);
-            // UnspecifiedError is the fallback result when the command fails inside Invoke,
-            // matching the null-request path above.
+            // A failure of the command is shown and rethrown, as a failure of the request
+            // creation above.
             return ApplicationEntryPoint.Invoke<BL.TaxGroupingUpdate.TaxGroupingUpdateResult>(() => command.Execute(), BL.TaxGroupingUpdate.TaxGroupingUpdateResult.UnspecifiedError, ConfigurableExceptionHandler.Show.Yes, ConfigurableExceptionHandler.Rethrow.Yes, ApplicationEntryPoint.UsingContextContainer.Yes, 2);
         }
 
