@@ -129,16 +129,13 @@ namespace Galdalin.TrialBalance.LegacyReports
           if (LegacyReportsStaticFunctions.IsPivotTableExist("PivotTable1"))
           {
             GroupingID = GaldalinConvert.ToInt32(((PivotItem)((PivotField)((PivotTable)((_Worksheet)LegacyReportsGlobalVariables.oxlAPP.ActiveWorkbook.Worksheets[1]).PivotTables("PivotTable1")).PivotFields("UID")).PivotItems(1)).Value);
-            // If the grouping no longer exists, the sheets are hidden, calculation and events
-            // are restored and the method returns without rebuilding. The finally block still
+            // If the grouping no longer exists, the sheets are hidden and the method returns
+            // without rebuilding. The finally block still restores the saved state and
             // reprotects the workbook.
             if (GroupingListHelper.WarnUserIfGroupingListIdNotExist(LegacyReportsGlobalVariables.gConnectionObject, GroupingID))
             {
               LegacyReportsStaticFunctions.HideSheets(sheetType);
               LegacyReportsStaticFunctions.HideTBSheets(sheetType, LegacyReportsGlobalVariables.oxlAPP.ActiveWorkbook.Sheets);
-              LegacyReportsGlobalVariables.oxlAPP.Calculation = (Microsoft.Office.Interop.Excel.XlCalculation)lCalcSave;
-              LegacyReportsGlobalVariables.oxlAPP.EnableEvents = bEvents.Value;
-              LegacyReportsStaticFunctions.SetCalcModeForAllWS(LegacyReportsGlobalVariables.oxlAPP.ActiveWorkbook, true);
               return;
             }
 
