@@ -383,17 +383,18 @@ namespace BinMgr
 			string yValue = item2.SubItems[CurrentColumn].Text;
 
 			// now do our comparison, dependant on the sorting order
+			long nX, nY;
 			if(m_bAscending)
 			{
-				if(m_bNumber && char.IsNumber(xValue,0) && char.IsNumber(yValue,0))
-					return Convert.ToInt64(xValue).CompareTo(Convert.ToInt64(yValue));
+				if(m_bNumber && xValue.Length > 0 && yValue.Length > 0 && char.IsNumber(xValue,0) && char.IsNumber(yValue,0) && long.TryParse(xValue, out nX) && long.TryParse(yValue, out nY))
+					return nX.CompareTo(nY);
 				else
 					return string.Compare(xValue, yValue);
 			}
 			else
 			{
-				if(m_bNumber && char.IsNumber(xValue,0) && char.IsNumber(yValue,0))
-					return Convert.ToInt64(yValue).CompareTo(Convert.ToInt64(xValue));
+				if(m_bNumber && xValue.Length > 0 && yValue.Length > 0 && char.IsNumber(xValue,0) && char.IsNumber(yValue,0) && long.TryParse(xValue, out nX) && long.TryParse(yValue, out nY))
+					return nY.CompareTo(nX);
 				else
 					return string.Compare( yValue, xValue);
 			}
