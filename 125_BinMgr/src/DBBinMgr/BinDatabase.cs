@@ -452,9 +452,9 @@ namespace DBBinMgr
             try
             {
 
-                // @i_Bid is added below, but the text only joins Bin to Bin_Binder. Whatever row
-                // the reader returns first is used.
-                string strQuery = "select BinDBName from Bin b Join Bin_Binder bb on b.BinGuid = bb.BinGuid";
+                // The text joins Bin to Bin_Binder and filters on the binder given in @i_Bid.
+                // The first row the reader returns is used.
+                string strQuery = "select BinDBName from Bin b Join Bin_Binder bb on b.BinGuid = bb.BinGuid where bb.Bid = @i_Bid";
                     
                 SqlCommand objCmd = new SqlCommand(strQuery, m_conn);
                 objCmd.Parameters.Add("@i_Bid", SqlDbType.VarChar, 128);
