@@ -661,11 +661,12 @@ namespace Galdalin.Engagement.WcfServices
         /// <returns></returns>
         public bool SendString(string str, int timeout, bool flush)
         {
-            if (Send(System.BitConverter.GetBytes(str.Length), 4, timeout, str.Length == 0 & flush))
+            byte[] strBytes = System.Text.Encoding.UTF8.GetBytes(str);
+            if (Send(System.BitConverter.GetBytes(strBytes.Length), 4, timeout, strBytes.Length == 0 & flush))
             {
-                if (str.Length > 0)
+                if (strBytes.Length > 0)
                 {
-                    return Send(System.Text.Encoding.UTF8.GetBytes(str), str.Length, timeout, flush);
+                    return Send(strBytes, strBytes.Length, timeout, flush);
                 }
                 else
                 {
@@ -984,12 +985,25 @@ namespace Galdalin.Engagement.WcfServices
                     if (UpdateDBInstance(currentPwd, newPwd))
                     {
                         string tempFile = FilePath + ".new";
-                        EncryptPasswordToFile(newPwd, tempFile);
-                        var filedTempInfo = new System.IO.FileInfo(tempFile);
-                        filedTempInfo.Replace(FilePath, FilePath + ".bak", true);
+                        try
+                        {
+                            EncryptPasswordToFile(newPwd, tempFile);
+                            var filedTempInfo = new System.IO.FileInfo(tempFile);
+                            filedTempInfo.Replace(FilePath, FilePath + ".bak", true);
+                        }
+                        catch
+                        {
+                            // restore the database password so it matches the file
+                            UpdateDBInstance(newPwd, currentPwd);
+                            throw;
+                        }
 
                         //-- cache the password 
                         PasswordCacheManager.CacheThePassword(WcfPasswordManager.LocalMachineName, newPwd);
+                    }
+                    else
+                    {
+                        returnValue = false;
                     }
                 }
                 catch (Exception exception)
