@@ -30,15 +30,23 @@ namespace Galdalin.TrialBalance.UI.Helpers
             string Y = y as string;
             if (!string.IsNullOrEmpty(X) && !string.IsNullOrEmpty(Y) && IsWholeNumber(X) && IsWholeNumber(Y) && NumericSort)
             {
-                // Digit-only strings longer than int's range make Convert.ToInt32 throw an
-                // OverflowException.
-                compare = base.Compare(Convert.ToInt32(X), Convert.ToInt32(Y));
+                // Digit-only strings are compared by value without conversion, so any length works.
+                compare = CompareDigits(X, Y);
             }
             else
             {
                 compare = base.Compare(x, y);
             }
             return compare;
+        }
+
+        private static int CompareDigits(string a, string b)
+        {
+            string ta = a.TrimStart('0');
+            string tb = b.TrimStart('0');
+            if (ta.Length != tb.Length)
+                return ta.Length.CompareTo(tb.Length);
+            return Math.Sign(string.CompareOrdinal(ta, tb));
         }
 
         private bool IsWholeNumber(string strNumber)
