@@ -72,7 +72,10 @@ namespace Galdalin.TrialBalance.UI.Tests
             var view = new View();
             var presenter = new ColumnSetupPresenter(null, null, null, null, view);
 
+            // Sum of/between is edited only on the balance columns that have choices for it.
             view.SelectedViewColumn = new ViewColumnColumnSetupViewModel(new ViewColumn { Column = new Column { Id = 3, VarianceType = VarianceType.NoVariance } });
+            Assert.False(presenter.HandleViewColumnsShowingEditor("SumOfBetweenId"));
+            view.SelectedViewColumn = new ViewColumnColumnSetupViewModel(new ViewColumn { Column = new Column { Id = (short)ColumnId.ColumnB, VarianceType = VarianceType.NoVariance } });
             Assert.True(presenter.HandleViewColumnsShowingEditor("SumOfBetweenId"));
             Assert.True(presenter.HandleViewColumnsShowingEditor("AndId"));
             Assert.False(presenter.HandleViewColumnsShowingEditor("Name"));

@@ -498,15 +498,14 @@ namespace Galdalin.TrialBalance.UI.MVP.ColumnSetup
             switch (temp)
             {
                 case ViewColumnColumnSetupViewModelField.SumOfBetweenId:
-                    // Balance columns get a SumOf/Between editor unless they are one of the listed
-                    // ids; those ids stay editable through FilterSumOfBetweenAndForBalance, which
-                    // limits their choices, not here.
+                    // Balance columns get a SumOf/Between editor only when they are one of the
+                    // listed ids; FilterSumOfBetweenAndForBalance limits their choices.
                     return View.SelectedViewColumn.ViewColumn.Column.VarianceType == VarianceType.NoVariance
-                        && selectedColumnId != ColumnId.PriorPeriodAdjustments &&
-                        selectedColumnId != ColumnId.JournalEntries &&
-                        selectedColumnId != ColumnId.ColumnB &&
-                        selectedColumnId != ColumnId.ColumnC &&
-                        selectedColumnId != ColumnId.ColumnD;
+                        && (selectedColumnId == ColumnId.PriorPeriodAdjustments ||
+                        selectedColumnId == ColumnId.JournalEntries ||
+                        selectedColumnId == ColumnId.ColumnB ||
+                        selectedColumnId == ColumnId.ColumnC ||
+                        selectedColumnId == ColumnId.ColumnD);
 
                 case ViewColumnColumnSetupViewModelField.AndId:
                     return View.SelectedViewColumn.ViewColumn.Column.VarianceType == VarianceType.NoVariance;
