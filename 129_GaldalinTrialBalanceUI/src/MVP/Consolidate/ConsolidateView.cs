@@ -537,6 +537,7 @@ namespace Galdalin.TrialBalance.UI.MVP.Consolidate
       // The trimmed text is what gets stored. The emptiness test uses the untrimmed text, which
       // IsNullOrWhiteSpace treats the same way.
       e.Value = editText.Trim();
+      e.Handled = true;
       // A blank entry is replaced by the prompt text when the repository item defines one, instead
       // of being left empty.
       if (string.IsNullOrWhiteSpace(editText) && !string.IsNullOrWhiteSpace(editor.Properties.NullValuePrompt))

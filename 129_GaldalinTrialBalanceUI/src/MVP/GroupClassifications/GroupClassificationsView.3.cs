@@ -322,6 +322,7 @@ namespace Galdalin.TrialBalance.UI.MVP.GroupClassifications
                     return;
 
                 e.Value = editValue.Trim();
+                e.Handled = true;
 
                 // Tests the untrimmed text; whitespace-only input counts as blank here.
                 if (string.IsNullOrWhiteSpace(editValue) && !string.IsNullOrWhiteSpace(textEdit.Properties.NullValuePrompt))
