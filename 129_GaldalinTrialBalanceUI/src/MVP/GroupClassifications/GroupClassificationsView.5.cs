@@ -266,7 +266,7 @@ namespace Galdalin.TrialBalance.UI.MVP.GroupClassifications
 
                 //Hack -- As Row Validated and Editor Validating are sometimes both called, we need to work around
                 //it so row and column errors don't prevent Editor Validating events from firing.
-                e.Valid = e.Valid && _groupGrid.MainGridView().ActiveEditor == null;
+                e.Valid = e.Valid && _subGroupGrid.MainGridView().ActiveEditor == null;
 
 
                 var gridView = _subGroupGrid.MainGridView();
