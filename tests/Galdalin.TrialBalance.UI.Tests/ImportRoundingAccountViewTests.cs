@@ -1,3 +1,4 @@
+using System.Linq;
 using System.Windows.Forms;
 using Galdalin.TrialBalance.UI.MVP.Import;
 using Xunit;
@@ -30,7 +31,19 @@ namespace Galdalin.TrialBalance.UI.Tests
                 description.Text = " Rounding ";
                 Assert.True(ok.Enabled);
 
-                Click(ok);   // 9999 is already an account: the dialog stays open
+                // 9999 is already an account: the user is told so (the box is closed as the user would) and the
+                // dialog stays open.
+                var told = false;
+                using (var timer = new Timer { Interval = 50 })
+                {
+                    timer.Tick += (s, e) =>
+                    {
+                        foreach (var box in Application.OpenForms.Cast<Form>().Where(f => f != view).ToList()) { told = true; box.Close(); }
+                    };
+                    timer.Start();
+                    Click(ok);
+                }
+                Assert.True(told);
                 Assert.Equal(DialogResult.None, view.DialogResult);
 
                 number.Text = " 9990 ";

@@ -107,8 +107,8 @@ namespace Galdalin.TrialBalance.UI.MVP.Import
         private void OkButton_Click(Object eventSender, EventArgs eventArgs)
         {
             {
-                // Validate reports each failure by throwing. Any exception leaves DialogResult
-                // unset, so the dialog stays open for correction.
+                // Validate reports each failure by throwing; its message is shown and DialogResult
+                // stays unset, so the dialog stays open for correction.
                 try
                 {
                     // The trimmed values are stored before validation, so after a failed attempt
@@ -120,8 +120,13 @@ namespace Galdalin.TrialBalance.UI.MVP.Import
                         DialogResult = DialogResult.OK;
                     }
                 }
-                catch (Exception)
+                catch (ErrorMessageException ex)
                 {
+                    ex.DisplayErrorMessage();
+                }
+                catch (Exception ex)
+                {
+                    MessageBox.Show(this, ex.Message, Text, MessageBoxButtons.OK, MessageBoxIcon.Error);
                 }
             }
 
