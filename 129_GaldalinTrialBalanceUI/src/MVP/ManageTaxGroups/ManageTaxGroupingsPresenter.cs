@@ -159,7 +159,8 @@ namespace Galdalin.TrialBalance.UI.MVP.ManageTaxGroups
                         ? l.PropertyNumber.ToString()
                         : FormatPropertyValue(l.PropertyNumber),
                     (short)l.PropertyNumber,
-                    groupingList.Groups.Any(g => g.TaxLine == l) ? "Yes" : "No"))).ToList();
+                    groupingList.Groups.Any(g => g.TaxLine != null && g.TaxLine.PropertyType == propertyType &&
+                                                 g.TaxLine.PropertyNumber == l.PropertyNumber) ? "Yes" : "No"))).ToList();
         }
 
         private List<ManageTaxGroupingsPropertyBasisViewModel> RefreshViewModel_PropertyBasis(
