@@ -55,8 +55,9 @@ namespace Galdalin.TrialBalance.UI.MVP.Tbview
 
                     view.ShowDialog();
 
-                    // Read before the view is disposed; a null SelectedTbview here throws.
-                    FinalSelection = view.SelectedTbview.TbviewIntId;
+                    // Read before the view is disposed; with no row focused, the presenter's last
+                    // saved selection is taken.
+                    FinalSelection = view.SelectedTbview?.TbviewIntId ?? presenter.FinalSelection;
                 }
             }
         }
