@@ -233,10 +233,10 @@ namespace Galdalin.TrialBalance.UI.MVP.Tbview
 		/// <param name="eventArgs">The <see cref="EventArgs"/> instance containing the event data.</param>
 		private void CloseButton_Click(object eventSender, EventArgs eventArgs)
 		{
-			// Only names that sort before "<new>" under an invariant, case-insensitive comparison
-			// pass, since Compare must return exactly -1; a null or empty name is also refused. If
+			// Any name that differs from "<new>" under an invariant, case-insensitive comparison
+			// passes; a null or empty name is refused. If
 			// the focused row is null, SelectedTbview throws here before any check runs.
-			if (string.Compare(this.SelectedTbview.Name, "<new>", StringComparison.InvariantCultureIgnoreCase) == -1 && !string.IsNullOrEmpty(this.SelectedTbview.Name))
+			if (string.Compare(this.SelectedTbview.Name, "<new>", StringComparison.InvariantCultureIgnoreCase) != 0 && !string.IsNullOrEmpty(this.SelectedTbview.Name))
 			{
 				this._presenter.HandleClose(this.SelectedTbview);
 				this._presenter.HandleTbviewSelected(this.SelectedTbview);
