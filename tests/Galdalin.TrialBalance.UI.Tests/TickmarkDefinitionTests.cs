@@ -29,6 +29,14 @@ namespace Galdalin.TrialBalance.UI.Tests
             return (new TickmarkDefinitionPresenter(table, table, new TickmarkValidator(table, table), null, null), table);
         }
 
+        private sealed class Commands : ITickmarkCommands
+        {
+            public readonly List<int> Deleted = new List<int>();
+            public void InsertNewTickmark(TickmarkRequestModel request) { }
+            public void DeleteTickmark(int tickmarkId) => Deleted.Add(tickmarkId);
+            public void UpdateTickkmark(TickmarkRequestModel request) { }
+        }
+
         private static string ErrorOf(TickmarkViewModel vm, string field) => ((IDataErrorInfo)vm)[field];
 
         [Fact]
@@ -66,6 +74,19 @@ namespace Galdalin.TrialBalance.UI.Tests
             presenter.ValidateTickmark(vm);
             Assert.True(string.IsNullOrEmpty(ErrorOf(vm, "Name")));
             Assert.Throws<System.ArgumentOutOfRangeException>(() => vm.SetFieldError("Colour", "x"));
+        }
+
+        [Fact]
+        public void Deleting_a_selection_with_an_unsaved_row_still_deletes_the_saved_rows_after_it()
+        {
+            var table = new TickmarkTable();
+            var commands = new Commands();
+            var presenter = new TickmarkDefinitionPresenter(table, table, new TickmarkValidator(table, table), commands, null);
+            presenter.DeleteTickmarks(new List<TickmarkViewModel>
+            {
+                new TickmarkViewModel { Id = 2 }, presenter.GetDefaultViewModel(), new TickmarkViewModel { Id = 5 }
+            });
+            Assert.Equal(new[] { 2, 5 }, commands.Deleted);
         }
 
         [Fact]

@@ -334,10 +334,13 @@ namespace Galdalin.TrialBalance.UI.MVP.TickmarkDefinition
             catch (Exception e)
             {
                 GaldalinTrace.WriteException(e);
+                CopyErrors(request, viewModel);
+                MessageBox.Show(e.Message);
+                return;
             }
 
-            // Runs even after a failed command, so errors the command left on the request still
-            // reach the row. EndEditIfNoErrors then commits the edit only when none are left.
+            // Errors the command's validation left on the request reach the row. EndEditIfNoErrors
+            // then commits the edit only when none are left.
             CopyErrors(request, viewModel);
             viewModel.EndEditIfNoErrors();
         }
@@ -356,6 +359,9 @@ namespace Galdalin.TrialBalance.UI.MVP.TickmarkDefinition
             catch (Exception ex)
             {
                 GaldalinTrace.WriteException(ex);
+                CopyErrors(request, viewModel);
+                MessageBox.Show(ex.Message);
+                return;
             }
             CopyErrors(request, viewModel);
             viewModel.EndEditIfNoErrors();
@@ -455,9 +461,9 @@ namespace Galdalin.TrialBalance.UI.MVP.TickmarkDefinition
             foreach (var vm in viewModels)
             {
                 if (vm == null) continue;
-                // break, not continue: the first unsaved row in the list stops the loop, and any
-                // saved rows after it are not deleted.
-                if (!vm.Id.HasValue) break;
+                // Unsaved rows have nothing in the database, so they are skipped and the saved
+                // rows after them are still deleted.
+                if (!vm.Id.HasValue) continue;
 
                 var retVal = vm.Id.Value;
                 _commands.DeleteTickmark(retVal);
