@@ -152,13 +152,13 @@ namespace Galdalin.TrialBalance.UI.MVP.TickmarkDefinition
 
 		public bool IsNewlyCreated()
 		{
-			// The default FieldValues sets FileName to an empty string, so this is true only if
-			// Filename was set to null before SetInitalized.
+			// The default FieldValues sets FileName to an empty string, so a null or blank
+			// Filename both count as unset.
 			return IsInitialized()
 				   && !_initializedValues.Id.HasValue
 				   && string.IsNullOrWhiteSpace(_initializedValues.Name)
 				   && string.IsNullOrWhiteSpace(_initializedValues.Description)
-				   && null == _initializedValues.FileName;
+				   && string.IsNullOrWhiteSpace(_initializedValues.FileName);
 		}
 
 		public void SetInitalized()
