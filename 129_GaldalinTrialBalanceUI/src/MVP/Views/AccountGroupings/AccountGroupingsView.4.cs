@@ -117,10 +117,10 @@ namespace Galdalin.TrialBalance.UI.MVP.Views.AccountGroupings
                 {
                     if (!node.Selected)
                     {
-                        // Ctrl held down at the time of the click (async state is nonzero) keeps
+                        // Ctrl held down at the time of the click (async state high bit set) keeps
                         // the existing selection and adds this node to it; otherwise
                         // right-clicking an unselected node replaces the selection.
-                        if (user32.GetAsyncKeyState(0x11) == 0)
+                        if ((user32.GetAsyncKeyState(0x11) & 0x8000) == 0)
                         {
                             this._groupsUltraTree.SelectedNodes.Clear();
                         }
