@@ -232,9 +232,9 @@ namespace Galdalin.TrialBalance.UI.MVP.Views
                 Height = _baseHeight;
             else if (_optionCodeCombo.Visible && _sendToTaxCombo.Visible && _sendToTaxCombo.Visible && !_warningLabel.Visible)
                 Height = _baseHeight - GetLabelDeltaHeight;
-            else if (!_optionCodeCombo.Visible && _sendToTaxCombo.Visible && _sendToTaxCombo.Visible && _warningLabel.Visible)
+            else if (_optionCodeCombo.Visible != _sendToTaxCombo.Visible && _warningLabel.Visible)
                 Height = _baseHeight - GetLabelDeltaHeight;
-            else if (_warningLabel.Visible || _sendToTaxCombo.Visible)
+            else if (_warningLabel.Visible || _sendToTaxCombo.Visible || _optionCodeCombo.Visible)
                 Height = _baseHeight - (GetLabelDeltaHeight * 2);
             else
                 Height = _baseHeight - (GetLabelDeltaHeight * 3);
