@@ -98,7 +98,7 @@ namespace Galdalin.TrialBalance.UI.MVP.Views
             object result;
 
             ADORecordSetHelper oRS = null;
-            int iRowRequired = 0;
+            int iRowRequired = -1;
 
             // Without a connection the picker is left as it was, and the selection is not cleared.
             if (LegacyReportsGlobalVariables.gConnectionObject != null)
@@ -107,15 +107,14 @@ namespace Galdalin.TrialBalance.UI.MVP.Views
 
                 PVC_Grouping.DataSource = null;
 
-                // DataSource is set again on every record, and the index of the last row is read
-                // each time. This lets the default be matched to the row built for the current
-                // record.
+                // DataSource is set again on every record, and the row index advances with each
+                // record, so the default is matched to the current record's row.
                 while (!oRS.EOF)
                 {
                     PVC_Grouping.DataSource = oRS;
                     PVC_Grouping.DisplayMember = "GrpName";
                     PVC_Grouping.ValueMember = "UID";
-                    iRowRequired = PVC_Grouping.Rows.Count - 1;
+                    iRowRequired++;
 
                     // Matching the default grouping selects that row; -1 resets the stored
                     // previous index, so the change is not read as a switch away from an earlier
