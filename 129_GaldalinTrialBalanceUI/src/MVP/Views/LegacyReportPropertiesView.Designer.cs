@@ -21,6 +21,7 @@ namespace Galdalin.TrialBalance.UI.MVP.Views
 				for (int iCol = iColStart; iCol <= iColEnd; iCol++) {
 					try {
 						LegacyReportsGlobalVariables.oxlAPP.Columns[iCol, Type.Missing].Select();
+						LegacyReportsGlobalVariables.oxlAPP.Columns[iCol, Type.Missing].AutoFit();
 						sheader = Convert.ToString(LegacyReportsGlobalVariables.oxlAPP.Cells[con_RowHeader, iCol].Value);
 						if (sheader == "Account") {
 							continue;
