@@ -30,6 +30,7 @@ namespace Galdalin.TrialBalance.UI.MVP.Views
       }
       catch (Exception ex)
       {
+        System.Windows.Forms.MessageBox.Show(this, ex.Message, this.Text, System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Error);
       }
 
     }
@@ -54,6 +55,7 @@ namespace Galdalin.TrialBalance.UI.MVP.Views
       }
       catch (Exception ex)
       {
+        System.Windows.Forms.MessageBox.Show(this, ex.Message, this.Text, System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Error);
       }
 
     }
