@@ -429,6 +429,8 @@ namespace Galdalin.TrialBalance.UI.MVP.Views
             }
             catch (Exception ex)
             {
+                DialogResult = DialogResult.None;
+                MessageBox.Show(this, ex.Message, Text, MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
         }
 
