@@ -374,9 +374,17 @@ namespace Galdalin.TrialBalance.UI.MVP.Views
 
 		private void ListView1_DoubleClick(object sender, System.EventArgs e)
 		{
-			// Double-click inserts directly, without going through the error handling used by the
-			// Insert button.
-			_presenter.HandleInsert();
+			// Double-click inserts directly, with the same error handling used by the Insert
+			// button.
+			try
+			{
+				_presenter.HandleInsert();
+			}
+			catch (System.Exception exc)
+			{
+				CommonLibrary.Tracing.GaldalinTrace.WriteException(exc);
+				CommonLibrary.AppMessageBox.ShowError(CommonLibrary.Reflector.GetFunctionName(true), exc);
+			}
 		}
 
 		private void ListView1_KeyPress(object sender, System.Windows.Forms.KeyPressEventArgs e)
@@ -443,9 +451,9 @@ namespace Galdalin.TrialBalance.UI.MVP.Views
 			listView.Sort();
 			if (seltedItem != string.Empty)
 			{
-				// FindItemWithText matches by prefix, so when one index is a prefix of another the
-				// shorter-matching row that sorts first gets selected.
-				listView.FindItemWithText(seltedItem).Selected = true;
+				// FindItemWithText matches the whole index text in the first column only, so the
+				// same row is reselected.
+				listView.FindItemWithText(seltedItem, false, 0, false).Selected = true;
 			}
 		}
 
