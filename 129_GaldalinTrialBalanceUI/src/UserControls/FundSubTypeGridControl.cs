@@ -107,8 +107,9 @@ namespace Galdalin.TrialBalance.UI.UserControls
                                     continue;
                                 }
 
-                                // Matching ignores case, so "ab" and "AB" count as the same index.
-                                if (row[GridView.FocusedColumn.FieldName].ToString().ToUpper() != e.Value.ToString().ToUpper())
+                                // Matching ignores case and outer spaces, so "ab" and " AB" count as
+                                // the same index.
+                                if (row[GridView.FocusedColumn.FieldName].ToString().Trim().ToUpper() != e.Value.ToString().Trim().ToUpper())
                                 {
                                     continue;
                                 }
@@ -148,7 +149,7 @@ namespace Galdalin.TrialBalance.UI.UserControls
             // it can be DBNull as well as null.
             if (this.GridView.FocusedColumn.FieldName == GridHelper.ColumnName.FundTypeIntID.ToString())
             {
-                if (e.Value == null)
+                if ((e.Value == null) || (e.Value == DBNull.Value))
                 {
                     if (this.GridView.IsNewItemRow(this.GridView.FocusedRowHandle))
                     {
