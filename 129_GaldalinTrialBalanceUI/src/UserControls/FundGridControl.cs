@@ -91,7 +91,7 @@ namespace Galdalin.TrialBalance.UI.UserControls
                         if (DataSource.Rows
                         .Cast<DataRow>()
                         .Where(row => row != focusedRow)
-                        .Any(row => row[GridView.FocusedColumn.FieldName].ToString().ToUpper() == e.Value.ToString().ToUpper()))
+                        .Any(row => row[GridView.FocusedColumn.FieldName].ToString().Trim().ToUpper() == e.Value.ToString().Trim().ToUpper()))
                         {
                             e.ErrorText = Localizer.GetMessage(MessageId.FundIndexAlreadyExist);
                             e.Valid = false;

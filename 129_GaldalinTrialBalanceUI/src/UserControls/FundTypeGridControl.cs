@@ -85,7 +85,7 @@ namespace Galdalin.TrialBalance.UI.UserControls
 						// count as the same index. The focused row is skipped so that re-entering
 						// a row's own value is allowed.
 						if (DataSource.Rows.Cast<DataRow>()
-							.Any(row => row != focusedRow && row[GridView.FocusedColumn.FieldName].ToString().ToUpper() == e.Value.ToString().ToUpper()))
+							.Any(row => row != focusedRow && row[GridView.FocusedColumn.FieldName].ToString().Trim().ToUpper() == e.Value.ToString().Trim().ToUpper()))
 						{
 							e.ErrorText = Localizer.GetMessage(MessageId.FundIndexCharacterDuplicate);
 							e.Valid = false;
@@ -177,7 +177,8 @@ namespace Galdalin.TrialBalance.UI.UserControls
 		private void GridView_CellValueChanged(object sender, CellValueChangedEventArgs e)
 		{
 			// Trimming is written back to the row, so stored values never carry leading or
-			// trailing spaces. The cell checks above test the untrimmed text.
+			// trailing spaces. The cell checks above test the untrimmed text, except the
+			// duplicate check, which compares trimmed text.
 			if (e.Value is string)
 				GridView.GetDataRow(e.RowHandle)[e.Column.FieldName] = e.Value.ToString().Trim();
 			// New-item row values are not saved per cell. The whole row is saved once it is
