@@ -83,7 +83,7 @@ namespace Melrilix.Galdalin.Portal.Services.PortalSearchService
         {
             get
             {
-                return this.CheckOutDate.Value.ToLongTimeString();
+                return this.CheckOutDate.HasValue ? this.CheckOutDate.Value.ToLongTimeString() : string.Empty;
             }
 
         }
@@ -92,7 +92,7 @@ namespace Melrilix.Galdalin.Portal.Services.PortalSearchService
         {
             get
             {
-                return this.CheckOutDate.Value.ToShortDateString();
+                return this.CheckOutDate.HasValue ? this.CheckOutDate.Value.ToShortDateString() : string.Empty;
             }
 
         }
