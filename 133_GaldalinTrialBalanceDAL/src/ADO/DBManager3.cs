@@ -179,10 +179,9 @@ namespace Galdalin.TrialBalance.DAL.ADO
                     command.CommandType=CommandType.StoredProcedure;
                     command.CommandText= sqlString;
                     command.Connection= Connection;
-                    // Opens the shared connection directly rather than through Open(), so this
-                    // throws if the connection is already open, and the error is shown to the
-                    // user. The connection is not closed afterwards.
-                    command.Connection.Open();
+                    // Opens the shared connection through Open(), which skips opening when the
+                    // connection is already open. The connection is not closed afterwards.
+                    DBManager3.Open();
                     SqlParameter[] sqlParameterArray1 = new SqlParameter[5];
                     sqlParameterArray1[0] = new SqlParameter("@UID", SqlDbType.NVarChar);
                     sqlParameterArray1[0].Value = sUID;
@@ -216,9 +215,9 @@ namespace Galdalin.TrialBalance.DAL.ADO
                     command.CommandType=CommandType.Text;
                     command.CommandText=sqlString;
                     command.Connection=Connection;
-                    // Same rule as UpdateDataSP: the shared connection must be closed beforehand
+                    // Same rule as UpdateDataSP: the shared connection is opened if needed
                     // and stays open afterwards.
-                    command.Connection.Open();
+                    DBManager3.Open();
                     num = command.ExecuteNonQuery();
                     return num;
                 }
