@@ -127,7 +127,7 @@ namespace Galdalin.TrialBalance.DAL.AdoTemp
                     {
                         for (int i = 0; i < Parameters.Count; i++)
                         {
-                            cmd.Parameters[Fields[i].ToString()].Value = Parameters[i];
+                            cmd.Parameters.Add(new SqlParameter(Fields[i].ToString(), Parameters[i]));
                         }
                     }
                     // A null connection gives back null instead of a recordset, with no message.
@@ -921,6 +921,8 @@ namespace Galdalin.TrialBalance.DAL.AdoTemp
                 cmd.Parameters.Add(new SqlParameter("@i_sAbbreviation", abbreviation));
                 cmd.Parameters.Add(new SqlParameter("@i_sDescription", description));
                 cmd.Parameters.Add(new SqlParameter("@i_iAccountClassIntId", accountClassIntId));
+                cmd.Parameters.Add(new SqlParameter("@o_iRatioClassIntId", SqlDbType.Int));
+                cmd.Parameters["@o_iRatioClassIntId"].Direction = ParameterDirection.Output;
 
                 UpgradeHelpers.VB6.DB.ADO.ADORecordSetHelper recordSet = UpgradeHelpers.VB6.DB.ADO.ADORecordSetHelper.Open(cmd, factoryName);
                 // The output id is read only when the procedure also returned at least one row.
@@ -966,6 +968,8 @@ namespace Galdalin.TrialBalance.DAL.AdoTemp
                 cmd.Parameters.Add(new SqlParameter("@i_sAbbreviation", abbreviation));
                 cmd.Parameters.Add(new SqlParameter("@i_sDescription", description));
                 cmd.Parameters.Add(new SqlParameter("@i_iSequence", sequence));
+                cmd.Parameters.Add(new SqlParameter("@o_iAccountClassIntID", SqlDbType.Int));
+                cmd.Parameters["@o_iAccountClassIntID"].Direction = ParameterDirection.Output;
 
                 UpgradeHelpers.VB6.DB.ADO.ADORecordSetHelper recordSet = UpgradeHelpers.VB6.DB.ADO.ADORecordSetHelper.Open(cmd, factoryName);
                 if (recordSet.EOF != true)
@@ -994,6 +998,8 @@ namespace Galdalin.TrialBalance.DAL.AdoTemp
                 cmd.Parameters.Add(new SqlParameter("@i_sBackupDatabaseFolder", backupDatabaseFolder));
                 cmd.Parameters.Add(new SqlParameter("@i_sBackupDatabaseFile", backupDatabaseFile));
                 cmd.Parameters.Add(new SqlParameter("@i_iTempTBDatabaseType", tempTBDatabaseType));
+                cmd.Parameters.Add(new SqlParameter("@o_TempDatabaseName", SqlDbType.NVarChar, -1));
+                cmd.Parameters["@o_TempDatabaseName"].Direction = ParameterDirection.Output;
                 UpgradeHelpers.VB6.DB.ADO.ADORecordSetHelper recordSet = UpgradeHelpers.VB6.DB.ADO.ADORecordSetHelper.Open(cmd, factoryName);
                 // With no returned row, the empty string comes back as if no database had been
                 // created.
@@ -1657,7 +1663,7 @@ namespace Galdalin.TrialBalance.DAL.AdoTemp
             {
                 System.Data.Common.DbCommand cmd;
                 cmd = this.ConnectionCI.CreateCommand();
-                cmd.CommandType = System.Data.CommandType.Text;
+                cmd.CommandType = System.Data.CommandType.StoredProcedure;
                 cmd.CommandTimeout = m_CommandTimout;
                 cmd.CommandText = "USP_TB_Bin_RSSEEK";
                 cmd.Parameters.Add(new SqlParameter("@i_sTable", sTableName));
@@ -1790,7 +1796,7 @@ namespace Galdalin.TrialBalance.DAL.AdoTemp
             {
                 System.Data.Common.DbCommand cmd;
                 cmd = this.ConnectionCI.CreateCommand();
-                cmd.CommandType = System.Data.CommandType.Text;
+                cmd.CommandType = System.Data.CommandType.StoredProcedure;
                 cmd.CommandTimeout = m_CommandTimout;
                 cmd.CommandText = "USP_TB_Bin_WriteUpJournalEntryUpd";
                 cmd.Parameters.Add(new SqlParameter("@i_iTrialBalanceIntID", trialBalanceIntId));
@@ -1825,7 +1831,7 @@ namespace Galdalin.TrialBalance.DAL.AdoTemp
             {
                 System.Data.Common.DbCommand cmd;
                 cmd = this.ConnectionCI.CreateCommand();
-                cmd.CommandType = System.Data.CommandType.Text;
+                cmd.CommandType = System.Data.CommandType.StoredProcedure;
                 cmd.CommandTimeout = m_CommandTimout;
                 cmd.CommandText = "USP_TB_Bin_ConsolidateImportSubsidiaryTB";
                 cmd.Parameters.Add(new SqlParameter("@i_iConsolidateTrialBalanceIntID", trialBalanceIntId));
