@@ -1399,14 +1399,14 @@ namespace Galdalin.TrialBalance.DAL
 
 						case "GROUPING":
 							// A non-empty vParam3 builds the three-part deeper-group key.
-							// Otherwise the key is "vParam1|vParam2". Because vParam2 is an int,
-							// its text is never empty.
+							// Otherwise the key is "vParam1|vParam2" when vParam2 is nonzero,
+							// else vParam1 alone.
 							if (vParam3.Length > 0)
 							{
 								sKey = Convert.ToString(vParam1) + "|" + vParam2 + "|" + vParam3;
                                 oTempItem = oSearchCollection[sKey.ToLower()];
                             }
-							else if (vParam2.ToString().Length > 0)
+							else if (vParam2 != 0)
 							{
 								sKey = Convert.ToString(vParam1) + "|" + vParam2;
                                 oTempItem = oSearchCollection[sKey.ToLower()];

@@ -89,6 +89,25 @@ namespace Galdalin.TrialBalance.DAL.Tests
             Assert.Null(missing);
         }
 
+        // Across trial balances a level 1 group is stored under its RootID1 alone and a deeper one under
+        // "GroupingListID|RootID1|RootID2"; a lookup without a second part finds the level 1 group.
+        [Fact]
+        public void SearchAllTB_FindsATopGroupByItsRootIdAlone()
+        {
+            var connection = new RecordingConnection(Table(new[] { "UID", "Name", "grpLevel", "RootID1", "RootID2", "GroupingListID" },
+                new object[] { 1, "Assets", 1, "10", DBNull.Value, 4 }, new object[] { 2, "Cash", 2, "10", "3", 4 }));
+            TBSearchResultDictionary collection = null;
+            string type = "GROUPING";
+
+            TBSearchResult top = new TBSearchController().SearchAllTB(ref collection, connection, 12, ref type, "Groups", "10");
+            string sql = string.Empty;
+            TBSearchResultDictionary loaded = null;
+            TBSearchResult sub = new TBSearchController().SearchAllTB(ref collection, connection, 12, "GROUPING", "Groups", "4", 10, "3", ref sql, false, ref loaded);
+
+            Assert.Equal("Assets", top.Name);
+            Assert.Equal("Cash", sub.Name);
+        }
+
         [Fact]
         public void Search_AGivenCollectionIsServedWithoutQuerying()
         {
