@@ -77,10 +77,9 @@ namespace Galdalin.TrialBalance.Api
         /// <returns>Hash code</returns>
         public override int GetHashCode()
         {
-            // The hash reads AccountCharNo.Length and Description.Length, so it throws if either
-            // is null. Equals tolerates a null AccountCharNo, however. Description takes part in
-            // the hash but not in Equals.
-            return (AccountIntId << 2 ^ AccountCharNo.Length ^ Description.Length).GetHashCode();
+            // The hash reads only the fields that Equals compares, and treats a null AccountCharNo
+            // as length zero.
+            return (AccountIntId << 2 ^ (AccountCharNo == null ? 0 : AccountCharNo.Length)).GetHashCode();
         }
         /// <summary>
         /// Overriden To string function

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using Galdalin.TrialBalance.Api;
 using Galdalin.TrialBalance.Infrastructure;
 using Xunit;
@@ -40,6 +41,14 @@ namespace Galdalin.TrialBalance.Api.Tests
             // The licence is checked before the broker or any database is asked.
             var e = Assert.Throws<UnauthorizedAccessException>(() => ApiFactory.CreateSubGroupApi().GetAll(new UnlicensedContext(), new TrialBalanceGuid(Guid.NewGuid()), 1, 1));
             Assert.Equal("API Operation Failed: The license needed for trial balance has not been assigned to this staff.", e.Message);
+        }
+
+        [Fact]
+        public void A_balance_keyed_by_account_is_found_by_its_id_and_number_whatever_its_description()
+        {
+            // GetAllBalances keys its dictionary by AccountDto, and Equals compares only the id and account number.
+            var balances = new Dictionary<AccountDto, decimal?> { { new AccountDto { AccountIntId = 57, AccountCharNo = "1000", Description = "Cash" }, 125.5m } };
+            Assert.Equal(125.5m, balances[new AccountDto { AccountIntId = 57, AccountCharNo = "1000" }]);
         }
     }
 }
