@@ -36,9 +36,9 @@ namespace Galdalin.TrialBalance.Api
                 return false;
             }
             var p = (obj as AccountTypeDto);
-            // CompareTo on Name and Description throws when this instance's value is null. The
+            // string.Compare on Name and Description treats two null values as equal. The
             // comparison is culture-sensitive, unlike the ordinal compare in AccountDto.
-            if (AccountTypeIntId == p.AccountTypeIntId && Name.CompareTo(p.Name) == 0 && Description.CompareTo(p.Description) == 0)
+            if (AccountTypeIntId == p.AccountTypeIntId && string.Compare(Name, p.Name) == 0 && string.Compare(Description, p.Description) == 0)
             {
                 return true;
             }
@@ -53,7 +53,7 @@ namespace Galdalin.TrialBalance.Api
             // The hash combines the id shifted left by 2 with the Name length. For example, id 2
             // with a Name of length 6 gives 8 ^ 6 = 14. Description is left out, which is allowed
             // because it only narrows equality.
-            return (AccountTypeIntId << 2 ^ Name.Length).GetHashCode();
+            return (AccountTypeIntId << 2 ^ (Name?.Length ?? 0)).GetHashCode();
         }
         /// <summary>
         /// Overriden To string function
