@@ -621,10 +621,9 @@ namespace DCDScheduledReport
                 string sPath = string.Format(@"{0}\{1}", CSVFilePath, m_sFileName);
                 GaldalinTrace.WriteLine(sPath);
 
-                // The file is created and truncated before any data is loaded. A failed run
-                // therefore leaves an empty or partial file in place of the previous report.
-                StreamWriter csvFile = new StreamWriter(sPath, false);
-                GaldalinTrace.WriteLine("DCDReport csvFile");
+                // The file is created and truncated only after the data has loaded, so a failed
+                // load leaves the previous report in place.
+                StreamWriter csvFile = null;
 
                 try
                 {
@@ -633,6 +632,9 @@ namespace DCDScheduledReport
 
                     if (!LoadReportRecords())
                         throw new Exception("Failed to load report records.");
+
+                    csvFile = new StreamWriter(sPath, false);
+                    GaldalinTrace.WriteLine("DCDReport csvFile");
 
                     WriteFileHeader(csvFile);
 
@@ -681,7 +683,8 @@ namespace DCDScheduledReport
                 {
                     // Close runs on both success and failure, so the file handle is released
                     // either way.
-                    csvFile.Close();
+                    if (csvFile != null)
+                        csvFile.Close();
                 }
                 return bOk;
             }
