@@ -35,9 +35,9 @@ namespace Galdalin.TrialBalance.Reports.Engine.Excel.COM
                 {
                     foreach (CustomXMLPart part in customXmlParts)
                     {
-                        // Returns the first part whose document has an instanceXML root element,
+                        // Returns the first part whose document has a root element named rootElementName,
                         // so if several parts match, the later ones are never returned.
-                        if (part.SelectSingleNode("/instanceXML") != null)
+                        if (part.SelectSingleNode("/" + rootElementName) != null)
                         {
                             return part;
                         }
