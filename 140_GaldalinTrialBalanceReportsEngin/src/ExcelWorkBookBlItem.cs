@@ -557,7 +557,7 @@ namespace Galdalin.TrialBalance.Reports.Engine.Excel.COM
                                                             }
                                                             else if (reportType.IsStringEqual(WorkpaperTypeInFund.TrialBalance.ToString()))
                                                             {
-                                                                newReportParams = ShowFundSelectionUI(newReportParams, true);
+                                                                newReportParams = ShowFundSelectionUI(newReportParams, true) ?? newReportParams;
                                                                 if (reportType.Equals(WorkpaperTypeInFund.TrialBalance.ToString()))
                                                                 {
                                                                     this.GetParametersToUpdateNextSheet(newReportParams);
@@ -711,7 +711,6 @@ namespace Galdalin.TrialBalance.Reports.Engine.Excel.COM
                         if (this.m_ProgressBarManager != null)
                         {
                             this.m_ProgressBarManager.UnloadBar();
-                            this.m_ProgressBarManager = null;
                         }
                         throw;
                     }
