@@ -765,9 +765,9 @@ namespace Galdalin.TrialBalance.Reports.Engine.Excel
                     //code for cell style override
                     if (cellElement.Attribute("styleoverride") != null)
                     {
-                        // A cell-level style override replaces the column part of the key. This
-                        // assumes the row has a style attribute, and throws otherwise.
-                        string stylekey = rowElement.Attribute("style").Value + cellElement.Attribute("styleoverride").Value;
+                        // A cell-level style override replaces the column part of the key. A row
+                        // without a style attribute gives the override alone.
+                        string stylekey = (rowElement.Attribute("style") != null ? rowElement.Attribute("style").Value : string.Empty) + cellElement.Attribute("styleoverride").Value;
                         cellStyleIndex = GetStyleIndex(stylekey);
                     }
 

@@ -199,8 +199,7 @@ namespace Galdalin.TrialBalance.Reports.Engine.Excel.COM
                         {
                             // Consecutive tag rows collapse into a range: for tags on rows 10, 11,
                             // 12 and 15 the result builds as "10," then "10:" then "10:" again,
-                            // then "10:15,", so it yields "10:15". That spans 10 to 15, covering
-                            // rows 13 and 14 as well.
+                            // then "10:12,15,", so it yields "10:12,15".
                             if (column != 0 && column == r.Row - 1)
                             {
                                 //multiple ": no need to append,"
@@ -208,6 +207,8 @@ namespace Galdalin.TrialBalance.Reports.Engine.Excel.COM
                             }
                             else
                             {
+                                if (strRowIndex.EndsWith(":"))
+                                    strRowIndex += column + ",";
                                 strRowIndex += r.Row + ",";
                             }
                             column = r.Row;
@@ -352,7 +353,7 @@ namespace Galdalin.TrialBalance.Reports.Engine.Excel.COM
                     if (cellElement.Attribute("styleoverride") != null)
                     {
                         // The cell style should consider the row's style attribute because it might have been styled to get the parent row style
-                        styleOverRide = rowElement.Attribute("style").Value + cellElement.Attribute("styleoverride").Value;
+                        styleOverRide = (rowElement.Attribute("style") != null ? rowElement.Attribute("style").Value : string.Empty) + cellElement.Attribute("styleoverride").Value;
                     }
                     else if (rowElement.Attribute("style") != null)
                         styleOverRide = rowElement.Attribute("style").Value + colElements.ElementAt(colsCount - 1).Attribute("style").Value;
