@@ -27,8 +27,8 @@ namespace Galdalin.TrialBalance.Reports.Engine.Excel.COM
                 {
                     string Cellname = null;
                     string tag = insertedColumn.Attribute("tag").Value;
-                    string ntag = insertedColumn.Attribute("ntag").Value;
-                    string ptag = insertedColumn.Attribute("ptag").Value;
+                    string ntag = insertedColumn.Attribute("ntag") != null ? insertedColumn.Attribute("ntag").Value : null;
+                    string ptag = insertedColumn.Attribute("ptag") != null ? insertedColumn.Attribute("ptag").Value : null;
                     Range colheaderRow = GetColHeaderRow(sheet, cellNames, lastIndex);
                     if (!onlyInsert)
                     {
@@ -177,10 +177,9 @@ namespace Galdalin.TrialBalance.Reports.Engine.Excel.COM
                             cellname = cellNames[cellNames.IndexOf(cellname) + 1];
                         }
 
-                        // Once the previous-tag branch has run, cellname is always set, so the
-                        // next tag is only consulted when ptag is empty, and then only if the
-                        // lookup of the moved tag returned nothing.
-                        if (string.IsNullOrEmpty(cellname) && !string.IsNullOrEmpty(ntag))
+                        // The next tag is only consulted when no previous tag was given, matching
+                        // the target that InsertColumn opens.
+                        if (string.IsNullOrEmpty(ptag) && !string.IsNullOrEmpty(ntag))
                         {
                             cellname = GetCorrectCellpositionBasedOnTag(sheet, cellNames, ntag, lastIndex);
                         }
