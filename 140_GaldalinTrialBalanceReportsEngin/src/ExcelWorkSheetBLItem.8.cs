@@ -285,9 +285,9 @@ namespace Galdalin.TrialBalance.Reports.Engine.Excel.COM
                             }
                             else
                             {
-                                foreach (char funditem in fundvalue)
+                                foreach (string funditem in fundvalue.Split(','))
                                 {
-                                    if (!funditem.Equals(','))
+                                    if (!string.IsNullOrEmpty(funditem))
                                     {
                                         selectedtreeviewvalue = selectedtreeviewvalue.Replace("," + funditem.ToString() + ";3", "");
                                         selectedtreeviewvalue = selectedtreeviewvalue.Replace(funditem.ToString() + ";3", "");
