@@ -477,7 +477,7 @@ namespace Galdalin.TrialBalance.Reports.Engine.Excel.COM
                                 {
                                     cellColPosition = allColumns[index];
                                     cellObj = colHeaderRow.Cells[missing, cellColPosition];
-                                    cellValue = cellObj.Value2;
+                                    cellValue = Convert.ToString((object)cellObj.Value2);
 
                                     if (cellValue != null)
                                     {

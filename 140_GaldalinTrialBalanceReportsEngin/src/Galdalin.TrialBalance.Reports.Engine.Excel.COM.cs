@@ -273,10 +273,10 @@ using Galdalin.TrialBalance.Reports.Engine.Excel;
                                     {
                                         colName = colNameList[index];
                                         hc = hr.Cells[missing, colName];
-                                        // Value2 is read into a string, so a header cell with a
-                                        // non-text value cannot be handled here; empty headers
-                                        // come back null and are skipped.
-                                        cellValue = hc.Value2;
+                                        // Value2 is converted to text, so numeric or date header
+                                        // cells are read as text; empty headers come back empty
+                                        // and are not bolded.
+                                        cellValue = Convert.ToString((object)hc.Value2);
                                         if (cellValue != null)
                                         {
                                             if (cellValue.Contains("FS") || cellValue.Contains("FT"))
