@@ -194,6 +194,7 @@ namespace Galdalin.TrialBalance.Reports.Engine.Excel.COM
                 string sLevel = string.Empty;
                 string sGroupID = string.Empty;
                 string sColTitle = null;
+                string sWBName = m_sWBName;
 
                 // A blank header at the row-header row means the column holds no report figures,
                 // so no link is made.
@@ -230,8 +231,8 @@ namespace Galdalin.TrialBalance.Reports.Engine.Excel.COM
                             sFund_Code = "FD[" + Convert.ToString(myApp.Cells[m_New_RPT_HEADERFUNDRow, myArea.Column].Value) + "]";
                         }
 
-                        //Now update m_sWBName to include whatever details are present
-                        m_sWBName = m_sWBName + "." + sFund_Code;
+                        //Now update sWBName to include whatever details are present
+                        sWBName = m_sWBName + "." + sFund_Code;
                         // Only the text before the first hyphen is kept, e.g. "Actual - FT" gives
                         // "Title[Actual]".
                         sColTitle = Convert.ToString(myApp.Cells[m_New_Col_Header_1Row, myArea.Column].Value) + "[" + sFundType.Split('-')[0].Trim() + "]";
@@ -272,7 +273,7 @@ namespace Galdalin.TrialBalance.Reports.Engine.Excel.COM
                     sGroupID = Convert.ToString(myApp.Cells[myArea.Row, k].Value);
                     sLevel = "3";
                 }
-                else if (sRowCode == "JE_")
+                else if (sRowCode.StartsWith("JE_"))
                 {
                     //Journal Entry
                     return "";
@@ -290,7 +291,7 @@ namespace Galdalin.TrialBalance.Reports.Engine.Excel.COM
 
                     // In the ranged form the "first:last" range sits third, the grouping list ID
                     // fourth and the level fifth.
-                    sTBLink = TBLinkFormula(myApp, m_sWBName,
+                    sTBLink = TBLinkFormula(myApp, sWBName,
                         sColTitle, m_sGroupingListID, sLevel, myArea.Row,
                         iLastRowIndex, k);
                 }
@@ -298,7 +299,7 @@ namespace Galdalin.TrialBalance.Reports.Engine.Excel.COM
                 {
                     // Single-row form, e.g.
                     // TBLink("Book.FT[Gen]","Actual[Actual]","G100","L1","1").
-                    sTBLink += "\"" + m_sWBName + "\",\"" + sColTitle + "\",\"" + sGroupID +
+                    sTBLink += "\"" + sWBName + "\",\"" + sColTitle + "\",\"" + sGroupID +
                         "\",\"" + m_sGroupingListID + "\",\"" + sLevel + "\")";
                 }
 
@@ -370,14 +371,14 @@ namespace Galdalin.TrialBalance.Reports.Engine.Excel.COM
                 // found" in the loop tests below.
                 int iStringLength = sTBLink.IndexOf("%/") + 1;
                 TBLinkSb = new StringBuilder(sTBLink.Substring(0, iStringLength - 1));
-                string sTBLinkTemp = sTBLink.Substring(sTBLink.Length - iStringLength);
+                string sTBLinkTemp = sTBLink.Substring(iStringLength);
                 iStringLength = sTBLinkTemp.IndexOf("TBLink(") + 1;
                 while (iStringLength > 0)
                 {
-                    sTBLinkTemp = sTBLinkTemp.Substring(sTBLinkTemp.Length - iStringLength + 1);
+                    sTBLinkTemp = sTBLinkTemp.Substring(iStringLength - 1);
                     iStringLength = sTBLinkTemp.IndexOf("%/") + 1;
-                    TBLinkSb.Append(" + " + sTBLink.Substring(0, iStringLength - 1));
-                    sTBLinkTemp = sTBLinkTemp.Substring(sTBLinkTemp.Length - iStringLength);
+                    TBLinkSb.Append(" + " + sTBLinkTemp.Substring(0, iStringLength - 1));
+                    sTBLinkTemp = sTBLinkTemp.Substring(iStringLength);
                     iStringLength = sTBLinkTemp.IndexOf("TBLink(") + 1;
                 }
 
@@ -411,7 +412,7 @@ namespace Galdalin.TrialBalance.Reports.Engine.Excel.COM
                 iStringLength = sTBLink_Tmp.IndexOf("TBLink(") + 1;
                 while (iStringLength > 0)
                 {
-                    sTBLink_Tmp = sTBLink_Tmp.Substring(sTBLink_Tmp.Length - iStringLength + 1);
+                    sTBLink_Tmp = sTBLink_Tmp.Substring(iStringLength - 1);
                     iEndLineEnd = sTBLink_Tmp.IndexOf(')') + 1;
                     sSingleTBLink = sTBLink_Tmp.Substring(0, iEndLineEnd);
 
