@@ -810,11 +810,13 @@ namespace Galdalin.TrialBalance.DAL.ADO
                         string paramName = string.Empty;
                         foreach (string par in param)
                         {
-                            paramName += index.ToString();
+                            paramName = index.ToString();
                             pms[index] = new SqlParameter(paramName, SqlDbType.NVarChar);
                             pms[index].Value = par;
                             index++;
                         }
+
+                        Array.Resize(ref pms, index);
 
                         cmd.Parameters.AddRange(pms);
 
