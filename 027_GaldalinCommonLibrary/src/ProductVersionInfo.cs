@@ -40,10 +40,9 @@ namespace Galdalin.CommonLibrary
                 DataContractJsonSerializer deserializer = new DataContractJsonSerializer(infoEntry.GetType());
                 deserializer.WriteObject(memStrem, infoEntry);
 
-                // The JSON is decoded with the same Encoding.Default that DeserializeFromJson uses
-                // to encode it, so the two stay a matching pair. Changing one without the other
-                // can corrupt non-ASCII release names.
-                return Encoding.Default.GetString(memStrem.ToArray());
+                // The serializer writes UTF-8, so the JSON is decoded as UTF-8, the encoding
+                // DeserializeFromJson uses to read it back.
+                return Encoding.UTF8.GetString(memStrem.ToArray());
             }
         }
 
@@ -51,9 +50,9 @@ namespace Galdalin.CommonLibrary
         {
             // Reading json
             var deserializer = new DataContractJsonSerializer(typeof(ProductVersionInfoEntry));
-            // Encoding.Default must match the encoding used in SerializeToJson. A null json throws
-            // here, so the static ProductVersionInfo.DeserializeFromJson checks for null first.
-            using (var memStrem = new MemoryStream(Encoding.Default.GetBytes(json)))
+            // The serializer reads UTF-8, the encoding SerializeToJson decodes with. A null json
+            // throws here, so the static ProductVersionInfo.DeserializeFromJson checks for null first.
+            using (var memStrem = new MemoryStream(Encoding.UTF8.GetBytes(json)))
             {
                 // Missing numeric fields read as 0 and a missing releaseName reads as null.
                 // Malformed JSON throws a SerializationException.

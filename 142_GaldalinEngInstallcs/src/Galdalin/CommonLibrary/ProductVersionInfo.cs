@@ -198,9 +198,8 @@ namespace Galdalin.CommonLibrary
                 var serializer = new System.Runtime.Serialization.Json.
                                  DataContractJsonSerializer(entry.GetType());
                 serializer.WriteObject(stream,entry);
-                // Uses the system ANSI code page, matching DeserializeFromJson. Non-ASCII release
-                // names may not round-trip between machines with different code pages.
-                return System.Text.Encoding.Default.GetString(stream.ToArray());
+                // Decodes as UTF-8, the encoding the serializer writes, matching DeserializeFromJson.
+                return System.Text.Encoding.UTF8.GetString(stream.ToArray());
             }
         }
 
@@ -209,7 +208,7 @@ namespace Galdalin.CommonLibrary
             var serializer = new System.Runtime.Serialization.Json.
                              DataContractJsonSerializer(typeof(ProductVersionInfoEntry));
 
-            using (var stream = new MemoryStream(System.Text.Encoding.Default.GetBytes(json)))
+            using (var stream = new MemoryStream(System.Text.Encoding.UTF8.GetBytes(json)))
             {
                 ProductVersionInfoEntry entry = (ProductVersionInfoEntry)serializer.ReadObject(stream);
                 // Goes back through the constructor, so negative numbers in the JSON throw
