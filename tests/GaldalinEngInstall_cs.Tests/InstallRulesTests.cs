@@ -29,6 +29,16 @@ namespace GaldalinEngInstall_cs.Tests
             Assert.Equal("", PasswordManager.GetSAPassword("phrase-1"));
         }
 
+        [Fact]
+        public void Patch_script_lines_after_the_last_GO_still_form_a_batch()
+        {
+            var batches = (System.Collections.Generic.List<string>)typeof(DatabasePatchEngine)
+                .GetMethod("GetSqlBatches", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static)
+                .Invoke(null, new object[] { "CREATE TABLE T (A int)\r\nGO\r\nCREATE INDEX IX ON T (A)\r\n" });
+
+            Assert.Equal(new[] { "CREATE TABLE T (A int)\r\n", "CREATE INDEX IX ON T (A)\r\n" }, batches);
+        }
+
         [Theory]
         [InlineData("7.0.1.001.KC.AddIndex.sql", 7, false, new[] { "KC" })]
         [InlineData("8.1.0.002.TB_LOCALBIN.Fix.sql", 8, true, new[] { "TB_LOCALBIN", "TB_CENTRALBIN" })]

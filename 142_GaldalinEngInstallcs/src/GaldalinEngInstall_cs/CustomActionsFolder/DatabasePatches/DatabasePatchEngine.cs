@@ -185,8 +185,8 @@ namespace GaldalinEngInstall_cs.CustomActionsFolder.DatabasePatches
             string line    = reader.ReadLine();
             while (line != null)
             {
-                // Only text before a GO line becomes a batch. Lines after the final GO are never
-                // returned, so each script must end with GO.
+                // Each GO line closes a batch. Lines after the final GO, or a script with no GO,
+                // form the last batch.
                 if (line.Trim().ToUpper() == "GO")
                 {
                     batches.Add(regex);
@@ -198,6 +198,7 @@ namespace GaldalinEngInstall_cs.CustomActionsFolder.DatabasePatches
                 line = reader.ReadLine();
             }
 
+            batches.Add(regex);
             return batches;
         }
     }
