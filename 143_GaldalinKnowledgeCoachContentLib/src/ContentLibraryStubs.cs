@@ -682,11 +682,21 @@ namespace Galdalin.KnowledgeCoach.ContentLibrary
                     while (wpRefText.Contains("[[KC."))
                     {
                         int startIndex = wpRefText.IndexOf("[[KC.");
-                        // A token with no '#' makes stringarr[1] throw. The exception is caught,
-                        // and the whole result becomes an empty string.
-                        int endIndex = wpRefText.IndexOf("]]", startIndex) + "]]".Length;
+                        // A token with no closing "]]" ends processing and the text is kept as it
+                        // is. A token with no '#' is removed from the text.
+                        int endIndex = wpRefText.IndexOf("]]", startIndex);
+                        if (endIndex < 0)
+                        {
+                            break;
+                        }
+                        endIndex += "]]".Length;
                         string wpRefToken = wpRefText.Substring(startIndex, endIndex - startIndex);
                         string[] stringarr = wpRefToken.Split('#');
+                        if (stringarr.Length < 2)
+                        {
+                            wpRefText = wpRefText.Replace(wpRefToken, string.Empty);
+                            continue;
+                        }
                         // TrimStart and TrimEnd treat "[[" and "]]" as sets of characters, so
                         // every leading '[' and every trailing ']' is removed.
                         string KeyWord = stringarr[0].TrimStart("[[".ToCharArray());

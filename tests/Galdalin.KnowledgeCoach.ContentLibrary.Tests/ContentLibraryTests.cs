@@ -11,7 +11,8 @@ namespace Galdalin.KnowledgeCoach.ContentLibrary.Tests
         [InlineData("See [[KC.WP#A-1|T1]] and [[KC.ARM#Link 4|ARM4]].", "See A-1 and Link 4.")]
         [InlineData("[[KC.WP#B|x]] then [[KC.WP#B|x]] again", "B then B again")]
         [InlineData("no tokens", "no tokens")]
-        [InlineData("broken [[KC.WP]] token", "")]
+        [InlineData("broken [[KC.WP]] token", "broken  token")]
+        [InlineData("open [[KC.WP#A-1 token", "open [[KC.WP#A-1 token")]
         [InlineData(null, null)]
         public void ReplaceWPRefKeyWords_PutsTheReferenceTextInPlaceOfEachToken(string text, string expected)
         {
