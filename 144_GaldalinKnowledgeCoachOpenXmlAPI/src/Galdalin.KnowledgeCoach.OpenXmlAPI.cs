@@ -140,13 +140,12 @@ namespace Galdalin.KnowledgeCoach.OpenXmlAPI
                 XElement spacingEle = new XElement(CommonTag.w + "spacing");
                 spacingEle.SetAttributeValue(CommonTag.w + "before", "0");
                 spacingEle.SetAttributeValue(CommonTag.w + "after", "0");
-                // Descendants also finds tcPr elements in nested tables; the first one found in
-                // document order is used.
-                XElement tcPrEle = cellElement.Descendants(CommonTag.w + "tcPr").FirstOrDefault();
+                // Only the cell's own tcPr is used; a new one is inserted as the first child.
+                XElement tcPrEle = cellElement.Elements(CommonTag.w + "tcPr").FirstOrDefault();
                 if (tcPrEle == null)
                 {
                     tcPrEle = new XElement(CommonTag.w + "tcPr");
-                    cellElement.Add(tcPrEle);
+                    cellElement.AddFirst(tcPrEle);
                 }
 
                 // The shd is appended to any existing tcPr and is not replaced, so decorating the
@@ -164,7 +163,7 @@ namespace Galdalin.KnowledgeCoach.OpenXmlAPI
                         if (pPrElement == null)
                         {
                             pPrElement = new XElement(CommonTag.w + "pPr");
-                            child.Add(pPrElement);
+                            child.AddFirst(pPrElement);
                         }
                         // shdEle and spacingEle are shared across paragraphs; after their first
                         // parent, each Add places a copy, so the original stays in tcPr.
@@ -228,11 +227,11 @@ namespace Galdalin.KnowledgeCoach.OpenXmlAPI
                 {
                     throw new ArgumentNullException("tableCell");
                 }
-                XElement tcPropertiesElement = tableCell.Descendants(CommonTag.w + "tcPr").FirstOrDefault();
+                XElement tcPropertiesElement = tableCell.Elements(CommonTag.w + "tcPr").FirstOrDefault();
                 if (tcPropertiesElement == null)
                 {
                     tcPropertiesElement = new XElement(CommonTag.w + "tcPr");
-                    tableCell.Add(tcPropertiesElement);
+                    tableCell.AddFirst(tcPropertiesElement);
                 }
                 // Only the first shd under tcPr is considered. A shd with a val keeps that val,
                 // and its fill becomes EAF3FB; a shd without val is removed and treated as
@@ -252,8 +251,8 @@ namespace Galdalin.KnowledgeCoach.OpenXmlAPI
                         shdElement.Remove();
                     }
                 }
-                // If no shd existed, or it was removed, shadingValue stays "clear", so shdElement
-                // is always assigned again in the else branch before it is used.
+                // If no shd existed, or it was removed, shadingValue stays "clear", so the else
+                // branch assigns a new shdElement before it is used.
                 if (shadingValue != "clear")
                 {
                     // For a pattern other than clear, the pattern colour is also set to EAF3FB, so
@@ -262,10 +261,13 @@ namespace Galdalin.KnowledgeCoach.OpenXmlAPI
                 }
                 else
                 {
-                    // For clear shading a new shd is appended even when an existing shd with
-                    // val="clear" was kept, so the cell can end up with two shd elements.
-                    shdElement = new XElement(CommonTag.w + "shd");
-                    tcPropertiesElement.Add(shdElement);
+                    // For clear shading an existing shd with val="clear" is reused; otherwise a
+                    // new shd is appended.
+                    if (shdElement == null || shdElement.Parent == null)
+                    {
+                        shdElement = new XElement(CommonTag.w + "shd");
+                        tcPropertiesElement.Add(shdElement);
+                    }
                     shdElement.SetAttributeValue(CommonTag.w + "val", shadingValue);
                     shdElement.SetAttributeValue(CommonTag.w + "color", "auto");
                     shdElement.SetAttributeValue(CommonTag.w + "fill", "EAF3FB");
@@ -282,7 +284,7 @@ namespace Galdalin.KnowledgeCoach.OpenXmlAPI
                             if (pPrElement == null)
                             {
                                 pPrElement = new XElement(CommonTag.w + "pPr");
-                                child.Add(pPrElement);
+                                child.AddFirst(pPrElement);
                             }
                             // The same XElement instances are added to several parents; LINQ to
                             // XML copies an element that already has a parent, so each paragraph
@@ -1140,7 +1142,7 @@ namespace Galdalin.KnowledgeCoach.OpenXmlAPI
                 if (container != null && !String.IsNullOrEmpty(tagId))
                 {
                     return container.Descendants(ContentControl.sdt).Where(
-                               e => e.Elements(ContentControl.sdtPr).Elements(ContentControl.tag).Attributes(CommonTag.val).FirstOrDefault().Value.ToLower() == tagId.ToLower()).FirstOrDefault();
+                               e => (e.Elements(ContentControl.sdtPr).Elements(ContentControl.tag).Attributes(CommonTag.val).Select(a => a.Value).FirstOrDefault() ?? String.Empty).ToLower() == tagId.ToLower()).FirstOrDefault();
                 }
             }
             catch (Exception ex)
@@ -1238,6 +1240,7 @@ namespace Galdalin.KnowledgeCoach.OpenXmlAPI
                                 // The previous sibling is captured before the hyperlink is
                                 // removed, so its run can be put back in the same position.
                                 XNode node = linkEle.Element.PreviousNode;
+                                XElement linkParent = linkEle.Element.Parent;
                                 linkEle.Element.Remove();
                                 // The run's properties are dropped, so the unwrapped text loses
                                 // the hyperlink styling.
@@ -1249,8 +1252,8 @@ namespace Galdalin.KnowledgeCoach.OpenXmlAPI
                                 else
                                 {
                                     // When the hyperlink had no previous sibling, the run goes to
-                                    // the end of the paragraph instead of the start.
-                                    paraEle.Add(linkEle.RunElement.RunElement);
+                                    // the start of the hyperlink's former parent.
+                                    linkParent.AddFirst(linkEle.RunElement.RunElement);
                                 }
                             }
                         }
@@ -1295,10 +1298,9 @@ namespace Galdalin.KnowledgeCoach.OpenXmlAPI
                 {
                     int bookMarks = paragraphElement.Descendants(BookmarkStart.bookmarkStart).Count();
                     // Counts runs before the bookmark that have text; a run before the bookmark
-                    // without a t child makes Element return null, so Value throws here and the
-                    // catch below swallows it.
-                    int currentPara = paragraphBookmarkStart.ElementsBeforeSelf(Run.r).Count(pred => !String.IsNullOrEmpty(pred.Element(Text.t).Value));
-                    int prevParas = paragraphBookmarkStart.ElementsBeforeSelf(Run.r).Count(pred => String.IsNullOrEmpty(pred.Element(Text.t).Value));
+                    // without a t child counts as an empty run.
+                    int currentPara = paragraphBookmarkStart.ElementsBeforeSelf(Run.r).Count(pred => !String.IsNullOrEmpty((string)pred.Element(Text.t)));
+                    int prevParas = paragraphBookmarkStart.ElementsBeforeSelf(Run.r).Count(pred => String.IsNullOrEmpty((string)pred.Element(Text.t)));
                     // This branch applies when the paragraph holds at most one bookmark start, no
                     // text-bearing run precedes it, and at least one empty run precedes it.
                     if (bookMarks <= 1 && currentPara <= 0 && prevParas > 0)
@@ -1474,7 +1476,7 @@ namespace Galdalin.KnowledgeCoach.OpenXmlAPI
             {
                 bool noBKContent = false;
                 // ElementsBeforeSelf and ElementsAfterSelf are lazy queries; Count forces them
-                // before the removals, and each foreach re-evaluates its query.
+                // before the removals, and each foreach copies its query to a list first.
                 IEnumerable<XElement> eles = bookMarkStart.ElementsBeforeSelf(Run.r);
                 IEnumerable<XElement> eles1 = bookMarkEnd.ElementsAfterSelf(Run.r);
                 // Returns true only when there are no sibling runs on either side of the bookmark
@@ -1485,11 +1487,11 @@ namespace Galdalin.KnowledgeCoach.OpenXmlAPI
                 }
                 else
                 {
-                    foreach (XElement ele in eles)
+                    foreach (XElement ele in eles.ToList())
                     {
                         ele.Remove();
                     }
-                    foreach (XElement ele in eles1)
+                    foreach (XElement ele in eles1.ToList())
                     {
                         ele.Remove();
                     }
@@ -1569,9 +1571,17 @@ namespace Galdalin.KnowledgeCoach.OpenXmlAPI
                         paraPropEle = new XElement(Paragraph.pPr);
                         child.AddFirst(paraPropEle);
                     }
-                    // A bold element is appended to pPr on every call, so calling this twice on
-                    // the same row leaves two bold elements in each paragraph's properties.
-                    paraPropEle.Add(new XElement(Bold.B));
+                    // Bold goes to the paragraph mark's run properties inside pPr, added once.
+                    XElement markPropEle = paraPropEle.Element(Run.rPr);
+                    if (markPropEle == null)
+                    {
+                        markPropEle = new XElement(Run.rPr);
+                        paraPropEle.Add(markPropEle);
+                    }
+                    if (markPropEle.Element(Bold.B) == null)
+                    {
+                        markPropEle.Add(new XElement(Bold.B));
+                    }
                     // Add bold to all runs
 
                     List<XElement> runs = child.Descendants(Run.r).ToList();
