@@ -174,13 +174,17 @@ namespace Galdalin.KnowledgeCoach.OpenXmlAPI
                              XElement bmrkEnd = cell.Descendants(BookmarkEnd.bookmarkEnd).Where(p => p.Attribute(ID.id).Value == bookmark.Attribute(ID.id).Value).FirstOrDefault();
                              if (bmrkEnd == null)
                              {
-                                 bmrkEnd = OpenXMLLibrary.GenerateBookmarkEnd(Convert.ToInt32(bookmark.Attribute(ID.id).Value));
-                                 // The generated end marker has no parent yet, so lastPara is null
-                                 // here.
-                                 XElement lastPara = bmrkEnd.Ancestors(Paragraph.p).FirstOrDefault();
-                                 // With lastPara null, IsBefore throws ArgumentNullException on
-                                 // the first element that is not equal to null.
-                                 var elements = cell.DescendantsAndSelf().Where(element => element.Equals(lastPara) || element.IsBefore(lastPara));
+                                 // The end marker lies in a later paragraph of the document.
+                                 bmrkEnd = m_mainDoc.Root.Element(CommonTag.Body).Descendants(BookmarkEnd.bookmarkEnd).Where(p => (string)p.Attribute(ID.id) == bookmark.Attribute(ID.id).Value).FirstOrDefault();
+                                 if (bmrkEnd == null)
+                                 {
+                                     bmrkEnd = OpenXMLLibrary.GenerateBookmarkEnd(Convert.ToInt32(bookmark.Attribute(ID.id).Value));
+                                     cell.Add(bmrkEnd);
+                                 }
+                                 XElement lastPara = bmrkEnd.Ancestors(Paragraph.p).FirstOrDefault() ?? cell;
+                                 // Takes the start paragraph and the following elements up to and
+                                 // including the one that holds the end marker.
+                                 var elements = new[] { cell }.Concat(cell.ElementsAfterSelf().Where(element => !lastPara.IsBefore(element)));
                                  multiParaEl.Add(elements);
 
                                  multiParaEl.Descendants(CommonTag.w + "numPr").Remove();

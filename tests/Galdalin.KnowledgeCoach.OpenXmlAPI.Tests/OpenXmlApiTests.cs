@@ -160,6 +160,21 @@ namespace Galdalin.KnowledgeCoach.OpenXmlAPI.Tests
         }
 
         [Fact]
+        public void Template_HandsOutAMultiParagraphBookmark_WithEveryParagraphUpToItsEnd()
+        {
+            string body =
+                "<w:p><w:bookmarkStart w:id=\"5\" w:name=\"PS_Steps\"/><w:r><w:t>One</w:t></w:r></w:p>" +
+                "<w:p><w:r><w:t>Two</w:t></w:r><w:bookmarkEnd w:id=\"5\"/></w:p>" +
+                "<w:p><w:r><w:t>After</w:t></w:r></w:p>";
+
+            XElement steps = new TemplateOpenXMLDocument(NewDocx(body)).ElementOpenXMLCollection.Find("PS_Steps").OpenXml;
+
+            Assert.Equal("MultiPara", steps.Name.LocalName);
+            Assert.Equal(new[] { "One", "Two" }, steps.Elements(w + "p").Select(p => p.Value).ToArray());
+            Assert.Equal("5", (string)steps.Descendants(w + "bookmarkEnd").Single().Attribute(w + "id"));
+        }
+
+        [Fact]
         public void MainPart_SavedAsXDocument_ReplacesThePartContent()
         {
             string path = NewDocx("<w:p><w:r><w:t>Old</w:t></w:r></w:p>");
