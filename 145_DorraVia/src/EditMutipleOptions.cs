@@ -29,6 +29,10 @@ namespace DorraVia
         private bool m_canSetRFOptions = true;
         private bool m_AccessKeepCommentsAnswer = true;
         private bool m_TabEnableState = true;
+        private bool m_InitKeepAns = false;
+        private bool m_InitKeepComment = false;
+        private bool m_InitMerge = false;
+        private bool m_InitOverwrite = false;
         private string m_strHelpFilePath = string.Empty;
         public bool m_bEditOpen = true;
         #endregion
@@ -212,13 +216,18 @@ namespace DorraVia
                     // case with mixed values. rollForward is then left as each row had it.
                     if (rollForword != -1)
                         dataRowView["rollForward"] = rollForword;
-                    // These fields are always written, even when their controls were disabled or
-                    // left blank. Disabled checkboxes write whatever state they hold.
-                    dataRowView["replaceFileWith"] = textBoxFileName.Text;
-                    dataRowView["keepAnswers"] = checkBoxKeepAns.Checked;
-                    dataRowView["keepComments"] = checkBoxKeepComment.Checked;
-                    dataRowView["mergePriorRowCustomization"] = checkBoxMerge.Checked;
-                    dataRowView["overwrite"] = checkBoxOverwrite.Checked;
+                    // The file path is written only when a roll-forward option is chosen. The
+                    // checkboxes are written only when their state differs from the one set at load.
+                    if (rollForword != -1)
+                        dataRowView["replaceFileWith"] = textBoxFileName.Text;
+                    if (checkBoxKeepAns.Checked != m_InitKeepAns)
+                        dataRowView["keepAnswers"] = checkBoxKeepAns.Checked;
+                    if (checkBoxKeepComment.Checked != m_InitKeepComment)
+                        dataRowView["keepComments"] = checkBoxKeepComment.Checked;
+                    if (checkBoxMerge.Checked != m_InitMerge)
+                        dataRowView["mergePriorRowCustomization"] = checkBoxMerge.Checked;
+                    if (checkBoxOverwrite.Checked != m_InitOverwrite)
+                        dataRowView["overwrite"] = checkBoxOverwrite.Checked;
                     // An empty tab box keeps each row's own tab. The GUID is copied only when the
                     // Tag is set, so a row may get new tab text and keep its old GUID if the Tag
                     // is null.
@@ -377,6 +386,10 @@ namespace DorraVia
                 SetAccessKeepCommentsAnswer();
                 InitializeProperty();
                 ResizeFormBasedOnKTWp();
+                m_InitKeepAns = checkBoxKeepAns.Checked;
+                m_InitKeepComment = checkBoxKeepComment.Checked;
+                m_InitMerge = checkBoxMerge.Checked;
+                m_InitOverwrite = checkBoxOverwrite.Checked;
             }
             catch (Exception exp)
             {
@@ -1142,7 +1155,7 @@ namespace DorraVia
             try
             {
                 if (!checkBoxOverwrite.Checked)
-                    buttonTreeView.Enabled = true;
+                    buttonTreeView.Enabled = m_TabEnableState;
                 else
                     buttonTreeView.Enabled = false;
             }

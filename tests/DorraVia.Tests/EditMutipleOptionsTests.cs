@@ -77,6 +77,19 @@ namespace DorraVia.Tests
             }
         }
 
+        // Two K/T workpapers with their own keep and replace-file settings: OK without any change leaves each row's own.
+        [Fact]
+        public void OkWithoutChangesKeepsEachRowsOwnOptions()
+        {
+            DataTable table = Rows((WorkpaperType.KT, ".docx"), (WorkpaperType.KT, ".doc"));
+            table.Rows[0]["keepAnswers"] = true;
+            table.Rows[1]["replaceFileWith"] = "/tmp/prior.docx";
+            WithDialog(table, dialog => Find<Button>(dialog, "buttonOK").PerformClick());
+
+            Assert.Equal(new object[] { true, false }, new[] { table.Rows[0]["keepAnswers"], table.Rows[1]["keepAnswers"] });
+            Assert.Equal(new object[] { "", "/tmp/prior.docx" }, new[] { table.Rows[0]["replaceFileWith"], table.Rows[1]["replaceFileWith"] });
+        }
+
         // A K/T workpaper selected with one of another type: the K/T options go (mixed selection); PBC and linked
         // types can be neither overwritten nor rolled forward (the whole roll-forward panel goes); QuickBooks reports and the like cannot be replaced by a
         // file or a placeholder; a plain workpaper keeps everything.

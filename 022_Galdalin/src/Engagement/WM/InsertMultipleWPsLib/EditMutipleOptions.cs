@@ -49,6 +49,10 @@ namespace Galdalin.Engagement.WM.InsertMultipleWPsLib
 		bool m_NoteForNextPeriod = true;
 		bool m_TabEnableState = true;
 		bool m_AccessKeepCommentsAnswer = true;
+		bool m_InitKeepAns = false;
+		bool m_InitKeepComment = false;
+		bool m_InitMerge = false;
+		bool m_InitOverwrite = false;
 		string m_strHelpFilePath = string.Empty;
 
 		private System.Windows.Forms.TreeView m_TreeView;
@@ -223,15 +227,20 @@ namespace Galdalin.Engagement.WM.InsertMultipleWPsLib
 
 					if(rollForward != -1)
 						rowView["rollForward"] = rollForward;
-					// replaceFileWith is always written. The text box is emptied whenever the file
-					// radio is unchecked, so other choices store an empty string.
-					rowView["replaceFileWith"] = textBoxFileName.Text;
-					// The keep, merge and overwrite flags are copied to every row, even where the
-					// control was disabled or left at its default because the rows differed.
-					rowView["keepAnswers"] = checkBoxKeepAns.Checked;
-					rowView["keepComments"] = checkBoxKeepComment.Checked;
-					rowView["mergePriorRowCustomization"] = checkBoxMerge.Checked;
-					rowView["overwrite"] = checkBoxOverwrite.Checked;
+					// replaceFileWith is written only when a roll-forward option is chosen. The text
+					// box is emptied whenever the file radio is unchecked, so other choices store an
+					// empty string. The keep, merge and overwrite flags are written only when their
+					// state differs from the one set at load.
+					if(rollForward != -1)
+						rowView["replaceFileWith"] = textBoxFileName.Text;
+					if(checkBoxKeepAns.Checked != m_InitKeepAns)
+						rowView["keepAnswers"] = checkBoxKeepAns.Checked;
+					if(checkBoxKeepComment.Checked != m_InitKeepComment)
+						rowView["keepComments"] = checkBoxKeepComment.Checked;
+					if(checkBoxMerge.Checked != m_InitMerge)
+						rowView["mergePriorRowCustomization"] = checkBoxMerge.Checked;
+					if(checkBoxOverwrite.Checked != m_InitOverwrite)
+						rowView["overwrite"] = checkBoxOverwrite.Checked;
 					// An empty tab box leaves each row's own tab unchanged, and tabGUID is written
 					// only when the box carries a tag.
 					if(textBoxTab.Text.Trim()!=string.Empty)
@@ -413,6 +422,10 @@ namespace Galdalin.Engagement.WM.InsertMultipleWPsLib
                 // disable it again.
                 InitializeProperty();
                 ResizeFormBasedOnKTWp();
+                m_InitKeepAns = checkBoxKeepAns.Checked;
+                m_InitKeepComment = checkBoxKeepComment.Checked;
+                m_InitMerge = checkBoxMerge.Checked;
+                m_InitOverwrite = checkBoxOverwrite.Checked;
             }
             catch (Exception ex)
             {
@@ -1337,12 +1350,12 @@ namespace Galdalin.Engagement.WM.InsertMultipleWPsLib
 		{
             try
             {
-				// With overwrite on, the tab cannot be picked. A tab chosen earlier stays in the
-				// text box and is still saved.
+				// With overwrite on, or with tab selection locked for the selection, the tab cannot
+				// be picked. A tab chosen earlier stays in the text box and is still saved.
 				if(checkBoxOverwrite.Checked)
 					buttonTreeView.Enabled = false;
 				else
-					buttonTreeView.Enabled = true;
+					buttonTreeView.Enabled = m_TabEnableState;
 			}
             catch (Exception ex)
             {
