@@ -2141,6 +2141,7 @@ namespace DorraVia
                 {
                     GaldalinTrace.WriteException(exc);
                     KtMessageBox.ShowError(exc.Message);
+                    return false;
                 }
 
                 return true;
