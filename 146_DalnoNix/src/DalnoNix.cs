@@ -167,11 +167,12 @@ namespace DalnoNix
                 catch(Exception ex)
                 {
                     CommonTracing.GaldalinTrace.WriteException(ex);
+                    throw;
                 }
                 finally
                 {
                     // The temporary workspace is cleaned up whether processing succeeds or throws.
-                    // Errors from processing are traced, not rethrown.
+                    // Errors from processing are traced and rethrown to the caller.
                     bpEngine.CleanupTempWorkspace();
                 }
             }
