@@ -169,6 +169,7 @@ namespace Galdalin.TrialBalance.Reports.Integration
                     }
                     else
                     {
+                        _JE_Retry = false;
                         // On the retry path the stored definition name and parameters are reused.
                         // If they were never set by an earlier dialog run, reportParamList is
                         // still null here.
@@ -216,16 +217,14 @@ namespace Galdalin.TrialBalance.Reports.Integration
                                 // the parameters the user already chose.
                                 _JE_Retry = true;
                                 retryMsgDlg.Close();
-                                CreateJEReport(binderGuid, lfrGuid, wpGuid, defaultGroupinglistIntID, viewIntID);
-                                break;
+                                return CreateJEReport(binderGuid, lfrGuid, wpGuid, defaultGroupinglistIntID, viewIntID);
 
                             case GaldalinButtonTypes.GaldalinNo:
                                 // No also re-enters the method, but with the flag cleared, so the
                                 // user is shown the options dialog again.
                                 _JE_Retry = false;
                                 retryMsgDlg.Close();
-                                CreateJEReport(binderGuid, lfrGuid, wpGuid, defaultGroupinglistIntID, viewIntID);
-                                break;
+                                return CreateJEReport(binderGuid, lfrGuid, wpGuid, defaultGroupinglistIntID, viewIntID);
 
                             case GaldalinButtonTypes.GaldalinCancel:
                                 retryMsgDlg.Close();
@@ -233,9 +232,8 @@ namespace Galdalin.TrialBalance.Reports.Integration
                         }
                     }
 
-                    // The original timeout is rethrown after the prompt has been handled, even
-                    // when the recursive call above has already finished. Callers therefore still
-                    // see the exception.
+                    // The original timeout is rethrown when the prompt is cancelled, and any other
+                    // SQL error is rethrown as well.
                     throw;
                 }
                 catch (Exception ex)
@@ -300,6 +298,7 @@ namespace Galdalin.TrialBalance.Reports.Integration
                     }
                     else
                     {
+                        _TB_Retry = false;
                         foreach (XElement reportParam in reportParamList)
                         {
                             fileFullName = CreateReport(reportDefinitionName, reportParam.ToString(),
@@ -340,14 +339,12 @@ namespace Galdalin.TrialBalance.Reports.Integration
                             case GaldalinButtonTypes.GaldalinYes:
                                 _TB_Retry = true;
                                 retryMsgDlg.Close();
-                                CreateReport(binderGuid, lfrGuid, wpGuid, defaultGroupinglistIntID, viewIntID);
-                                break;
+                                return CreateReport(binderGuid, lfrGuid, wpGuid, defaultGroupinglistIntID, viewIntID);
 
                             case GaldalinButtonTypes.GaldalinNo:
                                 _TB_Retry = false;
                                 retryMsgDlg.Close();
-                                CreateReport(binderGuid, lfrGuid, wpGuid, defaultGroupinglistIntID, viewIntID);
-                                break;
+                                return CreateReport(binderGuid, lfrGuid, wpGuid, defaultGroupinglistIntID, viewIntID);
 
                             case GaldalinButtonTypes.GaldalinCancel:
                                 retryMsgDlg.Close();
@@ -355,8 +352,8 @@ namespace Galdalin.TrialBalance.Reports.Integration
                         }
                     }
 
-                    // The timeout is rethrown after any retry has run, so the caller still
-                    // receives it.
+                    // The timeout is rethrown when the prompt is cancelled, and any other SQL
+                    // error is rethrown as well.
                     throw;
                 }
             }
@@ -691,16 +688,16 @@ namespace Galdalin.TrialBalance.Reports.Integration
                         );
 
                     // On success the temp path is replaced by the binder path. If filing fails
-                    // this becomes empty. An exception thrown earlier leaves the temp path in
-                    // place.
+                    // this becomes empty. An exception thrown earlier also leaves it empty.
                     fileFullName = InsertReportInWM(fileFullName, reportParams, null);
                 }
                 catch (Exception ex)
                 {
                     GaldalinTrace.WriteException(ex);
-                    // Errors are shown and swallowed, so the caller cannot tell from an exception
-                    // that creation failed.
+                    // Errors are shown and swallowed, so an empty path tells the caller that
+                    // creation failed.
                     MessageBox.Show(ex.Message, ApplicationTitle, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    fileFullName = string.Empty;
                 }
                 return fileFullName;
             }
@@ -797,7 +794,10 @@ namespace Galdalin.TrialBalance.Reports.Integration
                     // path throws here and is reported by the outer catch.
                     if (retryForInserWorkpaper)
                     {
-                        File.Copy(filePath, fileFullName);
+                        var insertedPath = fileFullName;
+                        fileFullName = string.Empty;
+                        File.Copy(filePath, insertedPath);
+                        fileFullName = insertedPath;
                         File.Delete(filePath);
                     }
                 }
