@@ -143,11 +143,13 @@ namespace Galdalin.Engagement.BL.Entities
 
 		private void Handle(UpdateClientRequest request)
 		{
-		    // These three caches feed the client detail, address and phone properties, so all are
-		    // cleared for an update to the client.
+		    // These caches feed the client detail, address, phone, entity type and industry type
+		    // properties, so all are cleared for an update to the client.
 		    _dataModel.Reset();
 			_addressDataModel.Reset();
 			_phoneDataModels.Reset();
+			_entityType.Reset();
+			_industryType.Reset();
 		}                
 
 		private void Handle(UpdateClientIdAndNameRequest request)
