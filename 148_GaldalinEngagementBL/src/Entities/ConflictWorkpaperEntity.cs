@@ -18,13 +18,13 @@ namespace Galdalin.Engagement.BL.Entities
   {
     # region Private Member Variables
 
-    private readonly SemiEagerProperty<DocConflictDataModel> _dataModel;
+    private readonly SemiEagerProperty<DocConflictDataModel> _dataModel = new SemiEagerProperty<DocConflictDataModel>();
     private readonly IBinderEntity _binder;
     private readonly IConflictWorkpaperEntityQueries _entityQueries;
     private readonly IContext _context;
-    private readonly LazyProperty<ITabEntity> _tab;
-    private readonly LazyProperty<IStaffEntity> _checkedOutBy;
-    private readonly LazyProperty<ILocalFileRoomEntity> _checkedOutByFileRoom;
+    private readonly LazyProperty<ITabEntity> _tab = new LazyProperty<ITabEntity>();
+    private readonly LazyProperty<IStaffEntity> _checkedOutBy = new LazyProperty<IStaffEntity>();
+    private readonly LazyProperty<ILocalFileRoomEntity> _checkedOutByFileRoom = new LazyProperty<ILocalFileRoomEntity>();
 
     # endregion
 
