@@ -12,7 +12,8 @@ namespace Galdalin.Engagement.BL.Entities
     public class TabNoteEntity : LazyEntity<TabNoteGuid>, ITabNoteEntity
     {
         private readonly TabNoteDataModel _dataModel;
-        private readonly LazyProperty<IStaffEntity> _staff;
+        private readonly LazyProperty<IStaffEntity> _staff = new LazyProperty<IStaffEntity>();
+        private readonly LazyProperty<IStaffEntity> _clearedByStaff = new LazyProperty<IStaffEntity>();
         private readonly IContext _context;
 
         /// <summary>
@@ -63,7 +64,7 @@ namespace Galdalin.Engagement.BL.Entities
 
         public IStaffEntity ClearedBy
         {
-            get { return _staff.Get(() => _context.GetStaff((StaffGuid)DataModel.clearedby)); }
+            get { return _clearedByStaff.Get(() => _context.GetStaff((StaffGuid)DataModel.clearedby)); }
         }
 
         public Nullable<double> Version => DataModel.version;
