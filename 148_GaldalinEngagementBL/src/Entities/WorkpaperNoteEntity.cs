@@ -30,6 +30,11 @@ namespace Galdalin.Engagement.BL.Entities
             _dataModel = dataModel;
             _context = context;
             _queries = queries;
+            _createdBy = new LazyProperty<IStaffEntity>();
+            _clearedBy = new LazyProperty<IStaffEntity>();
+            _responseTo = new LazyProperty<IWorkpaperNoteEntity>();
+            _responses = new LazyProperty<List<IWorkpaperNoteEntity>>();
+            _notesTo = new LazyProperty<List<IStaffEntity>>();
         }
 
         private DocNoteDataModel DataModel
