@@ -109,8 +109,8 @@ namespace Galdalin.Engagement.BL
                 // We need to keep cached set collection up to date.
 
                 var missingKeys = entityKeys.Except(_entities.Keys).ToList();
-                // Keys the source does not return are never cached, so the indexer below throws
-                // KeyNotFoundException for them.
+                // Keys the source does not return are never cached, so they are left out of the
+                // result below.
                 entityQueries.GetAll(missingKeys).ForEach(Cache);
             }
             else
@@ -121,7 +121,7 @@ namespace Galdalin.Engagement.BL
             }
 
             // Pick entities that should be returned.
-            return entityKeys.Select(k => _entities[k]).ToList();
+            return entityKeys.Where(k => _entities.ContainsKey(k)).Select(k => _entities[k]).ToList();
         }
 
         private void Load()
