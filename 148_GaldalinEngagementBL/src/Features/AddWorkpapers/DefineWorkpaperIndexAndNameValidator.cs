@@ -125,7 +125,7 @@ namespace Galdalin.Engagement.BL.Features.AddWorkpapers
 						return result;
 					}
 
-					if (workpaperInBinder.WorkpaperType == WorkpaperType.Workpaper)
+					if (workpaperInBinder.WorkpaperType == WorkpaperType.Manual)
 					{
 						// Compared in lower case, so ".XLSX" and ".xlsx" count as the same
 						// extension.
