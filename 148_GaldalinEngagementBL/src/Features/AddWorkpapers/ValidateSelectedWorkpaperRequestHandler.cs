@@ -42,7 +42,7 @@ namespace Galdalin.Engagement.BL.Features.AddWorkpapers
             }
             
              _validator.Validate(request);
-            return RequestResult.HasError;
+            return RequestResult.Handled;
 
         }
    }
