@@ -26,6 +26,7 @@ namespace Galdalin.Engagement.BL.Features.AddWorkpapers
             // ArgumentNullException from the List constructor.
             WorkpaperInfos = new List<WorkpapersAddedInfo>(addFiles);
             ValidationResults = new List<ValidationResult>();
+            IsAuthorized = true;
         }
 
         public List<WorkpapersAddedInfo> WorkpaperInfos { get; private set; }
