@@ -86,8 +86,21 @@ namespace Galdalin.Engagement.BL.Features.BinManager
             if (_client == null)
             {
                 _client = _clientFactory.CreateIClient(_serverName);
-                _client.WriteInt32(2, false);
-                Authenticate();
+                try
+                {
+                    _client.WriteInt32(2, false);
+                    Authenticate();
+                }
+                catch
+                {
+                    try
+                    {
+                        _client.Dispose();
+                    }
+                    catch (Exception) { }
+                    _client = null;
+                    throw;
+                }
             }
         }
 

@@ -67,11 +67,20 @@ namespace Galdalin.Engagement.BL.Features.TaskScheduler
       {
         // Connect
         _client = _clientFactory.CreateIClient(_serverName);
+        try
+        {
+          // Create requested server connection type
+          _client.WriteInt32(3);
 
-        // Create requested server connection type
-        _client.WriteInt32(3);
-
-        Authenticate();
+          Authenticate();
+        }
+        catch
+        {
+          // A failed handshake drops the connection, so the next call opens and authenticates a
+          // new one.
+          Dispose(true);
+          throw;
+        }
       }
     }
     #endregion
