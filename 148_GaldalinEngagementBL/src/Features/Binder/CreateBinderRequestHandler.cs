@@ -26,6 +26,8 @@ namespace Galdalin.Engagement.BL.Features.Binder
 
 		private IFileRoomEntity FileRoomEntity { get; set; }
 
+		private bool _binderDirectoryCreated;
+
 		public CreateBinderRequestHandler(IContext entityContext, IFileAccessCommandFactory commandFactory, IFileAccessClient fileAccessClient)
 		{
 			_entityContext = entityContext;
@@ -74,8 +76,11 @@ namespace Galdalin.Engagement.BL.Features.Binder
 			catch (Exception)
 			{
 				// Deletion is recursive, so anything already placed under the binder folder is
-				// removed too, including a folder that existed before this request and was reused.
-				DeleteBinderDirectory(request, FileRoomEntity);
+				// removed too; a folder that existed before this request and was reused is kept.
+				if (_binderDirectoryCreated)
+				{
+					DeleteBinderDirectory(request, FileRoomEntity);
+				}
 				// Rethrowing keeps the original database error as the result; the handler never
 				// reports success after a rollback.
 				throw;
@@ -124,6 +129,7 @@ namespace Galdalin.Engagement.BL.Features.Binder
 
 		private void CreateBinderDirectory(CreateBinderRequest request, IFileRoomEntity fileRoom)
 		{
+			_binderDirectoryCreated = false;
 			string binderDirectoryPath = GetBinderDirectoryPath(request, fileRoom);
 			DirectoryExistsRequest directoryExistsRequest = new DirectoryExistsRequest
 			{
@@ -151,6 +157,7 @@ namespace Galdalin.Engagement.BL.Features.Binder
 			{
 				createDirectoryCommand.Execute(fal);
 			});
+			_binderDirectoryCreated = true;
 		}
 
 		private void DeleteBinderDirectory(CreateBinderRequest request, IFileRoomEntity fileRoom)
