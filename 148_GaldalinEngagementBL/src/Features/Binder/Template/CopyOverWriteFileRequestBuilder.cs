@@ -67,11 +67,12 @@ namespace Galdalin.Engagement.BL.Features.Binder.Template
                     catch (Exception ex)
                     {
                         copyFileRequest.ActionResult.Fail(ex);
+                        return copyFileRequest;
                     }
                 }
             }
-            // This runs on every path that reaches it, including after the catch above, so a
-            // request whose encryption threw is still marked successful here.
+            // This runs on every path that reaches it; a request whose encryption threw has
+            // already returned above with its failure kept.
             copyFileRequest.ActionResult.SetSuccess();
             return copyFileRequest;
         }
