@@ -27,9 +27,8 @@ public static class TemplateFileExtractor
         if (Directory.Exists(tmpDir))
         {
             // Read-only attributes must be removed before the folder can be deleted, otherwise access is denied.
-            var files = Directory.GetFiles(tmpDir);
-            // Only files directly in the folder are cleared of the read-only flag; files in
-            // subfolders keep it.
+            var files = Directory.GetFiles(tmpDir, "*", SearchOption.AllDirectories);
+            // Files in the folder and all its subfolders are cleared of the read-only flag.
             Parallel.ForEach(files, file => File.SetAttributes(file, File.GetAttributes(file) & ~FileAttributes.ReadOnly));
             Directory.Delete(tmpDir, true);
         }
