@@ -32,9 +32,10 @@ namespace Galdalin.Engagement.BL.Features.Binder.Template
             }
             catch (System.Exception ex)
             {
-                // Exceptions are traced and swallowed, so callers get no sign that the insert
+                // Exceptions are traced and rethrown, so callers learn that the insert
                 // failed.
                 GaldalinTrace.WriteException(ex);
+                throw;
             }
         }
     }
