@@ -22,8 +22,17 @@ namespace Galdalin.Engagement.BL.Features.Broker.Commands
             string brokerTypeQualifiedName = _client.ReadString();
             string brokerXml = _client.ReadString();
 
-            IToken originalToken = IXmlSerializableExtensions.Deserialize(tokenXml, Type.GetType(tokenTypeQualifiedName)) as IToken;
-            IBrokerInfo brokerInfo = IXmlSerializableExtensions.Deserialize(brokerXml, Type.GetType(brokerTypeQualifiedName)) as IBrokerInfo;
+            Type tokenType = Type.GetType(tokenTypeQualifiedName);
+            Type brokerType = Type.GetType(brokerTypeQualifiedName);
+            if (tokenType == null || !typeof(IToken).IsAssignableFrom(tokenType) ||
+                brokerType == null || !typeof(IBrokerInfo).IsAssignableFrom(brokerType))
+            {
+                _client.WriteBoolean(false, true);
+                return;
+            }
+
+            IToken originalToken = IXmlSerializableExtensions.Deserialize(tokenXml, tokenType) as IToken;
+            IBrokerInfo brokerInfo = IXmlSerializableExtensions.Deserialize(brokerXml, brokerType) as IBrokerInfo;
 
             IToken token = _brokerService.GrantTokenFromRemoteBroker(originalToken, brokerInfo);
 

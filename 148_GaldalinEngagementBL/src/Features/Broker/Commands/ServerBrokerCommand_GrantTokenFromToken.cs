@@ -20,7 +20,14 @@ namespace Galdalin.Engagement.BL.Features.Broker.Commands
             string tokenTypeQualifiedName = _client.ReadString();
             string tokenXml = _client.ReadString();
 
-            IToken originalToken = IXmlSerializableExtensions.Deserialize(tokenXml, Type.GetType(tokenTypeQualifiedName)) as IToken;           
+            Type tokenType = Type.GetType(tokenTypeQualifiedName);
+            if (tokenType == null || !typeof(IToken).IsAssignableFrom(tokenType))
+            {
+                _client.WriteBoolean(false, true);
+                return;
+            }
+
+            IToken originalToken = IXmlSerializableExtensions.Deserialize(tokenXml, tokenType) as IToken;           
             IToken token = _brokerService.GrantTokenFromToken(originalToken);
 
             _client.WriteBoolean(token != null, token == null);
