@@ -19,7 +19,13 @@ namespace Galdalin.Engagement.BL.Features.Broker.Commands
         {            
             string tokenTypeQualifiedName = _client.ReadString();
             string tokenXml = _client.ReadString();
-            IToken token = IXmlSerializableExtensions.Deserialize(tokenXml, Type.GetType(tokenTypeQualifiedName)) as IToken;
+            Type tokenType = Type.GetType(tokenTypeQualifiedName);
+            if (tokenType == null || !typeof(IToken).IsAssignableFrom(tokenType))
+            {
+                _client.WriteBoolean(false, true);
+                return;
+            }
+            IToken token = IXmlSerializableExtensions.Deserialize(tokenXml, tokenType) as IToken;
             bool tokenValidated = _brokerService.IsTokenValid(token);
 
             _client.WriteBoolean(tokenValidated, true);
