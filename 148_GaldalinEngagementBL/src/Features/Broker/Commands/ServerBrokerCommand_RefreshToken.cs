@@ -20,7 +20,10 @@ namespace Galdalin.Engagement.BL.Features.Broker.Commands
             string tokenTypeQualifiedName = _client.ReadString();
             string tokenXml = _client.ReadString();
 
-            IToken originalToken = IXmlSerializableExtensions.Deserialize(tokenXml, Type.GetType(tokenTypeQualifiedName)) as IToken;
+            Type tokenType = Type.GetType(tokenTypeQualifiedName);
+            IToken originalToken = tokenType != null && typeof(IToken).IsAssignableFrom(tokenType)
+                ? IXmlSerializableExtensions.Deserialize(tokenXml, tokenType) as IToken
+                : null;
             _brokerService.RefreshToken(originalToken);            
         }
     }
