@@ -20,7 +20,11 @@ namespace Galdalin.Engagement.BL.Features.Broker.Commands
             string tokenTypeQualifiedName = _client.ReadString();
             string tokenXml = _client.ReadString();
 
-            IToken originalToken = IXmlSerializableExtensions.Deserialize(tokenXml, Type.GetType(tokenTypeQualifiedName)) as IToken;
+            Type tokenType = Type.GetType(tokenTypeQualifiedName);
+            if (tokenType == null || !typeof(IToken).IsAssignableFrom(tokenType))
+                throw new InvalidOperationException("Unexpected token type.");
+
+            IToken originalToken = IXmlSerializableExtensions.Deserialize(tokenXml, tokenType) as IToken;
             _brokerService.RevokeToken(originalToken);
         }
     }
