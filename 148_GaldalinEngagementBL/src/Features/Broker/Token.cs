@@ -73,13 +73,21 @@ namespace Galdalin.Engagement.BL.Features.Broker
             while (reader.Name != "Issuer") reader.Read();
             string issuerType = reader["type"];
             reader.ReadStartElement("Issuer");
-            Issuer = IXmlSerializableExtensions.Deserialize(reader, Type.GetType(issuerType)) as IBrokerInfo;
+            Issuer = IXmlSerializableExtensions.Deserialize(reader, ResolveType(issuerType, typeof(IBrokerInfo))) as IBrokerInfo;
             
             // read original token
             while (reader.Name != "OriginalToken") reader.Read();
             string originalTokenType = reader["type"];
             reader.ReadStartElement("OriginalToken");            
-            OriginalToken = !String.IsNullOrEmpty(originalTokenType) ? IXmlSerializableExtensions.Deserialize(reader, Type.GetType(originalTokenType)) as IToken : null;
+            OriginalToken = !String.IsNullOrEmpty(originalTokenType) ? IXmlSerializableExtensions.Deserialize(reader, ResolveType(originalTokenType, typeof(IToken))) as IToken : null;
+        }
+
+        private static Type ResolveType(string typeName, Type expectedType)
+        {
+            Type type = String.IsNullOrEmpty(typeName) ? null : Type.GetType(typeName);
+            if (type == null || !expectedType.IsAssignableFrom(type))
+                throw new XmlException("Type '" + typeName + "' is not a valid " + expectedType.Name + ".");
+            return type;
         }
 
         public void WriteXml(XmlWriter writer)
