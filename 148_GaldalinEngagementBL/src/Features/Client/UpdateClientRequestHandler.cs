@@ -170,16 +170,15 @@ namespace Galdalin.Engagement.BL.Features.Client
 
             if (request.DefaultPhone)
             {
-                // Unlike the data request, this lookup ignores bdefault and takes the first row of
-                // type 6, which may be a different row.
-                var phoneDataModel = client.PhoneDataModels.Find(p => p.phonetypeid == 6); //6 - PHONE
+                // Like the data request, this lookup takes the row of type 6 flagged as default.
+                var phoneDataModel = client.PhoneDataModels.Find(p => p.bdefault && p.phonetypeid == 6); //6 - PHONE
                 if (phoneDataModel != null)                
                     phoneDataModel.phonenumber = request.Phone;                
             }
 
             if (request.DefaultFax)
             {
-                var faxDataModel = client.PhoneDataModels.Find(p => p.phonetypeid == 7); //7 - FAX
+                var faxDataModel = client.PhoneDataModels.Find(p => p.phonetypeid == 7 && p.bdefault); //7 - FAX
                 if (faxDataModel != null)                
                     faxDataModel.phonenumber = request.Fax;                
             }
