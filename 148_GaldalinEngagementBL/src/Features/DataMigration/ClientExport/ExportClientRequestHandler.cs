@@ -61,7 +61,7 @@ namespace Galdalin.Engagement.BL.Features.DataMigration.ClientExport
                 streamWriter.Flush();
             }
 
-            return RequestResult.Failure;
+            return RequestResult.Success;
         }
 
         /// <summary>
