@@ -126,7 +126,8 @@ namespace Galdalin.Engagement.BL.Features.DataMigration.ImportData
                     csvReader.ReadHeader();
                 while (csvReader.Read())
                 {
-                    rows.Add(csvReader.GetRecord<ExportClientCsvModel>());
+                    var record = csvReader.GetRecord<ExportClientCsvModel>();
+                    if (record != null) rows.Add(record);
                 }
 
                 return rows;
