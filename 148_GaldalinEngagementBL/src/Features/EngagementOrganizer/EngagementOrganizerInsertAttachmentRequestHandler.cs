@@ -166,6 +166,7 @@ namespace Galdalin.Engagement.BL.Features.EngagementOrganizer
                 {
                     resultDto.ResultId = 1;
                     resultDto.ResultMessage = "Requested firm does not match the firm for the current Galdalin Engagement session.";
+                    return false;
                 }
 
                 return true;
