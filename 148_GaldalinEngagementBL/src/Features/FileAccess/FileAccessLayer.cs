@@ -150,11 +150,12 @@ namespace Galdalin.Engagement.BL.Features.FileAccess
                 throw new ArgumentException("destinationFile");
             }
 
-            // Clearing the destination's attributes only matters when it already exists; File.Move
-            // still throws if the destination exists.
+            // An existing destination has its attributes cleared and is deleted first, because
+            // File.Move throws if the destination exists.
             if (FileExists(destinationFile))
             {
                 File.SetAttributes(destinationFile, FileAttributes.Normal);
+                File.Delete(destinationFile);
             }
             File.Move(file, destinationFile);
         }
