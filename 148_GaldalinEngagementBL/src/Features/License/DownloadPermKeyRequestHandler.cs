@@ -233,12 +233,15 @@ namespace Galdalin.Engagement.BL.Features.License
             }
             catch (Exception ex)
             {
-                // This result object is built only to feed the log entry; it is never attached to
-                // the request, so request.Result keeps whatever state it had before the exception.
+                // This result object feeds the log entry, and its failure state is copied onto
+                // request.Result so the caller sees the error.
                 var result = new DownloadPermKeyRequest.DownloadPermKeyRequestResult();
                 result.IsSuccessful = false;
                 result.Message = ex.Message;
                 result.Status = DownloadPermKeyRequest.DownloadPermKeyStatusCode.UnknownError;
+                request.Result.IsSuccessful = result.IsSuccessful;
+                request.Result.Message = result.Message;
+                request.Result.Status = result.Status;
                
                 string eventName = _actionFailed;
                 string activityStatus = _failed;
