@@ -207,6 +207,7 @@ namespace Galdalin.Engagement.BL.Features.PasswordRules
             catch (Exception e)
             {
                 GaldalinTrace.WriteException(e);
+                throw;
             }
 
             return result;
