@@ -154,7 +154,8 @@ namespace Galdalin.Engagement.BL.Features.PasswordRules
 
             // Assumes CurrentRuleset is non-null; the earlier steps in FixupRulesData are expected
             // to have made sure of that.
-            if (rulesData.CurrentRuleset.RulesetType != PasswordRulesetType.Strong)
+            if (_strongPasswordGlobalOptionManager.IsEnabled &&
+                rulesData.CurrentRuleset.RulesetType != PasswordRulesetType.Strong)
             {
                 // A new strong recovery ruleset is appended with the next id; the current ruleset
                 // itself is not modified.
