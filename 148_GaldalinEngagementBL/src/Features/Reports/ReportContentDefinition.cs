@@ -17,22 +17,30 @@ namespace Galdalin.Engagement.BL.Features.Reports
     {
         /// <summary>
         /// Static, so compiled assemblies are shared by every container instance for the life of
-        /// the application domain. Plain Dictionary access is not synchronized.
+        /// the application domain. Dictionary access is synchronized through a lock.
         /// </summary>
         private static readonly Dictionary<string, Assembly> CompiledDefinitionAssemblies = new Dictionary<string, Assembly>();
+
+        private static readonly object CompiledDefinitionAssembliesLock = new object();
 
         public Assembly GetCompiledAssembly(string name)
         {
             Assembly assembly;
             // Returns null when the name has not been compiled yet.
-            CompiledDefinitionAssemblies.TryGetValue(name, out assembly);
+            lock (CompiledDefinitionAssembliesLock)
+            {
+                CompiledDefinitionAssemblies.TryGetValue(name, out assembly);
+            }
             return assembly;
         }
 
         public void SetCompiledAssembly(string name, Assembly compiledReportContentDefinition)
         {
-            // Add throws on a duplicate name, so each name can be stored only once.
-            CompiledDefinitionAssemblies.Add(name, compiledReportContentDefinition);
+            // A name stored again replaces the earlier assembly.
+            lock (CompiledDefinitionAssembliesLock)
+            {
+                CompiledDefinitionAssemblies[name] = compiledReportContentDefinition;
+            }
         }
     }
 
