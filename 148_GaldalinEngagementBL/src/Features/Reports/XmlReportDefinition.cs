@@ -175,9 +175,11 @@ namespace Galdalin.Engagement.BL.Features.Reports
             var contentXml = new XCData(Content.Definition);
             var contentElement = new XElement(ElementNameContent);
             contentElement.Add(contentXml);
-            // Only executionType is written back. A SQLCommandTimeOut attribute that was read from
-            // the file is not written again.
+            // executionType is written back, along with any SQLCommandTimeOut attribute that was
+            // read from the file.
             contentElement.SetAttributeValue(ExecutionTypeAttributeName, SqlExecutionType);
+            contentElement.SetAttributeValue(SQLCommandTimeOutAttributeName,
+                GetChildElementAttributeValue(_defintionXml, ElementNameContent, SQLCommandTimeOutAttributeName));
             var definition = new XElement(ElementNameReportDefinition,
                 new XElement(ElementNameCategory, Category),
                 new XElement(ElementNameName, Name),
