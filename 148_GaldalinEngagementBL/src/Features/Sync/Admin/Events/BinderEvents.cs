@@ -142,10 +142,12 @@ namespace Galdalin.Engagement.BL.Features.Sync.Admin.Events
 			using (bin)
 			{
 				bin.Connect();
+				var committed = 0;
 				try
 				{
-					// All four transactions are opened before any delete, so trial balance,
-					// content library and admin deletes commit or roll back together.
+					// All four transactions are opened before any delete, so a failed delete rolls
+					// back all of them. They commit one by one: a failed commit rolls back only the
+					// ones not yet committed, and those already committed stay.
 					admin.BeginTransaction();
 					bin.BeginTransaction();
 					_tbSyncProcess.BeginTransaction();
@@ -166,9 +168,13 @@ namespace Galdalin.Engagement.BL.Features.Sync.Admin.Events
 					admin.DeleteBinder(sourceFileRoomGuid, binderGuid, deleteAdminRecord);
 
 					admin.CommitTransaction();
+					committed = 1;
 					bin.CommitTransaction();
+					committed = 2;
 					_tbSyncProcess.CommitTransaction();
+					committed = 3;
 					_kcSyncProcess.CommitTransaction();
+					committed = 4;
 
 					// The folder is deleted only after every commit succeeds. A failure here is
 					// ignored, so a leftover folder never undoes a committed cleanup.
@@ -184,10 +190,14 @@ namespace Galdalin.Engagement.BL.Features.Sync.Admin.Events
 				}
 				catch (Exception ex)
 				{
-					_tbSyncProcess.RollbackTransaction();
-					_kcSyncProcess.RollbackTransaction();
-					bin.RollbackTransaction();
-					admin.RollbackTransaction();
+					if (committed < 3)
+						_tbSyncProcess.RollbackTransaction();
+					if (committed < 4)
+						_kcSyncProcess.RollbackTransaction();
+					if (committed < 2)
+						bin.RollbackTransaction();
+					if (committed < 1)
+						admin.RollbackTransaction();
 					//If any part of the process failed, skip directory deletion
 					throw;
 				}
