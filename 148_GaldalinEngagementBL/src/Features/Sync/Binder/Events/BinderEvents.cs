@@ -46,7 +46,7 @@ namespace Galdalin.Engagement.BL.Features.Sync.Binder.Events
             FileRoomGuid cfrGuid = (FileRoomGuid) ((Guid) rowSource["lfrguid"]);
             BinderGuid bid = (BinderGuid)((Guid)rowSource["bid"]);
 
-            if (sourceAdminDataAccessLayer.IsBinderFinalized(e.RowSource))
+            if (sourceAdminDataAccessLayer.IsBinderFinalized(rowDestination))
             {
                 // Demoted copy: status 0, finalize version half a step lower (3.0 becomes 2.5) and
                 // a timestamp one second older, so the finalized side counts as newer.
