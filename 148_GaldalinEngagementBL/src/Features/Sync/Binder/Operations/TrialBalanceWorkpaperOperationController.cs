@@ -55,9 +55,8 @@ namespace Galdalin.Engagement.BL.Features.Sync.Binder.Operations
                     OtherTransferNeeded = false,
                     Deleted = docResultInfo.Deleted || !IsTrialBalanceUpdateNeeded
                 });
-                // Overwritten on every queued transfer, so it reflects the last workpaper queued,
-                // not any of them.
-                ClientIndexUpdateNeeded = IsClientIndexUpdateNeeded;
+                // Stays set once any queued transfer needs a client index update.
+                ClientIndexUpdateNeeded = ClientIndexUpdateNeeded || IsClientIndexUpdateNeeded;
             }
         }
 
@@ -146,7 +145,8 @@ namespace Galdalin.Engagement.BL.Features.Sync.Binder.Operations
                         var totalOADate = 0d;
 
                         // Covers every non-deleted entry in DocResults, including the xml and duf
-                        // companions, not just this workpaper.
+                        // companions. The binder controller makes one controller per workpaper
+                        // guid, so these entries all belong to this workpaper.
                         foreach (var dateTime in DocResults.Where(d => !d.Deleted).Select(d => d.LastWriteTime))
                         {
                             if (totalOADate > 0)
