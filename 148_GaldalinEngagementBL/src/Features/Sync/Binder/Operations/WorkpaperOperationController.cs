@@ -475,7 +475,7 @@ namespace Galdalin.Engagement.BL.Features.Sync.Binder.Operations
             DatabaseOperationBase operation;
             IOperationQueue operationQueue;
 
-            foreach (DocResultInfo docResultInfo in DocResults.Where(r => r.FileTransferNeeded))
+            foreach (DocResultInfo docResultInfo in DocResults.Where(r => r.FileTransferNeeded || r.WorkpaperType == WorkpaperType.Manual || r.WorkpaperType == WorkpaperType.PlaceHolder))
             {
                 operation = new DatabaseCommitWorkpaperOperation
                                 {
@@ -583,7 +583,7 @@ namespace Galdalin.Engagement.BL.Features.Sync.Binder.Operations
         private void ExecuteFirstOperationQueue()
         {
             // An empty list means the forward stages are done. If a rollback is needed and has not
-            // started, the rollback stages take their place once. Otherwise the run is finished.
+            // started, the rollback stages take their place once. If none remain, the run is finished.
             // Because _rollbackStarted is set here, a failure during rollback does not trigger a
             // second rollback.
             if (!_operationQueues.Any())
@@ -593,7 +593,8 @@ namespace Galdalin.Engagement.BL.Features.Sync.Binder.Operations
                     _operationQueues.AddRange(BuildRollbackOperationQueues());
                     _rollbackStarted = true;
                 }
-                else
+
+                if (!_operationQueues.Any())
                 {
                     IsFinished = true;
                     Finished?.Invoke(this, null);
@@ -673,10 +674,13 @@ namespace Galdalin.Engagement.BL.Features.Sync.Binder.Operations
                 List<(IOperation, IOperationQueue)> queue = _operationQueues.First();
                 queue.Remove(queue.First(qo => qo.Item1 == operation));
 
-                // This runs before the empty check, so the stages that follow are already gone.
-                // When this stage drains, the next step is rollback rather than the next forward
-                // stage.
-                CancelExistingOperations();
+                // Outside rollback, this runs before the empty check, so the stages that follow are
+                // already gone. When this stage drains, the next step is rollback rather than the
+                // next forward stage. During rollback, the remaining rollback stages still run.
+                if (!_rollbackStarted)
+                {
+                    CancelExistingOperations();
+                }
 
                 if (!queue.Any())
                 {
@@ -904,9 +908,13 @@ namespace Galdalin.Engagement.BL.Features.Sync.Binder.Operations
 
         private void CancelExistingOperations()
         {
-            // Setting this flag is what makes ExecuteFirstOperationQueue build the rollback stages
-            // once the list drains. It is set even when no stages remain.
-            _rollbackNeeded = true;
+            // Once Execute has started, setting this flag is what makes ExecuteFirstOperationQueue
+            // build the rollback stages once the list drains. It is set even when no stages remain.
+            // Before Execute, nothing has run yet, so there is nothing to roll back.
+            if (_executeStarted)
+            {
+                _rollbackNeeded = true;
+            }
 
             if (!_operationQueues.Any())
             {
