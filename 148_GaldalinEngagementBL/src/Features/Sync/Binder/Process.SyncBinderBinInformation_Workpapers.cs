@@ -205,6 +205,7 @@ namespace Galdalin.Engagement.BL.Features.Sync.Binder
                   dirModified += (file.LastWriteTimeUtc).ToOADate() - modifiedDate;
                else
                   dirModified = (file.LastWriteTimeUtc).ToOADate();
+            dirModified = DateTime.FromOADate(dirModified).ToOADate();
 
 
             // An exact double comparison against the stored stamp. Any difference, including files
