@@ -724,7 +724,7 @@ namespace Galdalin.Engagement.BL.Features.Sync.DataAccessLayer
 
 
 		/// <summary>
-		/// Assumes any non-null result has at least one row; an empty table throws on Rows[0].
+		/// A missing table or an empty result counts as not offline.
 		/// </summary>
 		public bool IsOfficeServerOffline(OfficeServerGuid officeServerGuid)
 		{
@@ -733,7 +733,7 @@ namespace Galdalin.Engagement.BL.Features.Sync.DataAccessLayer
 
 			var table = GetData("CFRServer", parms);
 
-			if (table == null)
+			if (table == null || table.Rows.Count == 0)
 				return false;
 
 			return (bool)table.Rows[0]["offline"];
@@ -1030,7 +1030,7 @@ namespace Galdalin.Engagement.BL.Features.Sync.DataAccessLayer
 
 			//  Will return true if there are alternative rights set and they are not marked for deletion
 			//
-			bool useAlternateRightsIfAvailable = binderStaffAltRightsGroupTable.Rows.OfType<DataRow>().Any(r => ((int)r["dbflag"] & 1) != 1);
+			bool useAlternateRightsIfAvailable = binderStaffAltRightsGroupTable != null && binderStaffAltRightsGroupTable.Rows.OfType<DataRow>().Any(r => ((int)r["dbflag"] & 1) != 1);
 
 			//------------------------------------------------------------------------------------------------
 			//Get the RightsGroup that the staff is a member of, qualified for the non-deleted rows in the
