@@ -1443,7 +1443,7 @@ WHERE clientGuid=@ClientGuid", this.Connection, this.Transaction))
                 // that the highest rightsgroup that has rights == 0 or rights == 1.
                 staffSubset = new SubsetPattern();
                 staffSubset.AddColumnValue("staffguid", (System.Guid)staffGuid);
-                staffBinderSubset.AddExpression("(dbflag & 1) = 0");
+                staffSubset.AddExpression("(dbflag & 1) = 0");
                 // Rows are ordered by rights_no, highest first. Without a matching alternate
                 // rights record, only rights_no 0 rows qualify. With one, the highest rights_no
                 // row wins. If nothing qualifies, -1 is used, and that lookup normally finds no
