@@ -380,8 +380,8 @@ namespace Galdalin.Engagement.BL.Features.Sync.MoveBinder
                 _removeFromTransitionOnly = _remoteBinderExists && (remoteMoveDate.HasValue && localMoveDate.HasValue && remoteMoveDate > localMoveDate || !localMoveDate.HasValue && remoteMoveDate.HasValue); // Handles Move then Merge
 
                 // Emptying these lists turns every later table sync into a no-op.
-                // SyncBinderInformation and PreSyncBinderInformation_DeleteDestinationBinder also
-                // return early on this flag.
+                // SyncBinderInformation skips its transactional steps and
+                // PreSyncBinderInformation_DeleteDestinationBinder returns early on this flag.
                 if (_removeFromTransitionOnly)
                 {
                     _binderAdminTablesToSync.Clear();
@@ -604,8 +604,7 @@ namespace Galdalin.Engagement.BL.Features.Sync.MoveBinder
 
         private void SyncBinderInformation()
         {
-            if (_removeFromTransitionOnly) { return; }
-
+            if (!_removeFromTransitionOnly)
             //Begin a transaction so we can roll back if it fails. Also bypasses errors caused by several small operations
             try
             {
