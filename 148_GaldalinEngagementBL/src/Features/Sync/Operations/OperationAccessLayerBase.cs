@@ -78,7 +78,7 @@ namespace Galdalin.Engagement.BL.Features.Sync.Operations
 			{
 				ExecuteInternal(operation.IfOperation);
 			}
-			else
+			else if (operation.ElseOperation != null)
 			{
 				ExecuteInternal(operation.ElseOperation);
 			}
