@@ -172,6 +172,10 @@ namespace Galdalin.Engagement.BL.Features.Sync.Operations
 
         lock (this)
         {
+          if (!_disposing && _operations.Any())
+          {
+            StartThread();
+          }
           PostExecute();
         }
       }
