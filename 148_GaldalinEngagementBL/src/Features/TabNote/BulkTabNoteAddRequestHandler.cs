@@ -86,6 +86,10 @@ namespace Galdalin.Engagement.BL.Features.TabNote
             // The final true validates all properties, not only required ones; failures are joined
             // one per line.
             bool valid = Validator.TryValidateObject(request, new ValidationContext(request), validationResults, true);
+            foreach (var item in request.TabNoteAddRequests)
+            {
+                valid &= Validator.TryValidateObject(item, new ValidationContext(item), validationResults, true);
+            }
             if (!valid)
             {
                 throw new ArgumentException(string.Join("\r\n", validationResults));
