@@ -60,7 +60,7 @@ namespace Galdalin.Engagement.BL.Features.TabNote
                 BinderGuid = request.BinderGuid,
                 CreatedBy= request.CreatedBy.StaffGuid,
                 FileRoomGuid = request.FileRoomGuid,
-                CreatedDate = DateTime.Now,
+                CreatedDate = request.CreatedDate,
                 LastChangedDate = DateTime.Now,
                 LocationId = request.FileRoomGuid,
                 Note = request.Note,
