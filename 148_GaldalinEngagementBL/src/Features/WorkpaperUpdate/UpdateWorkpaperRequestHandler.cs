@@ -180,7 +180,7 @@ namespace Galdalin.Engagement.BL.Features.WorkpaperUpdate
                             request.TargetBinderId.ToString(), 
                             $"{workpaper.WorkpaperGuid.ToString().ToUpper()}{Path.GetExtension(request.SourceFilePath)}");
 
-                        fal.FileUpload(remoteName, Path.Combine(workpaperPath, $"{request.TargetBinderId}"));
+                        fal.FileUpload(tempOldFile.Path, remoteName);
                     }
                 }
             }
@@ -305,9 +305,8 @@ namespace Galdalin.Engagement.BL.Features.WorkpaperUpdate
                 throw new ArgumentException("Only Place Holders can be replaced", "workpaper");
             }
 
-            // A placeholder with no source path also fails here, because File.Exists returns false
-            // for a null or blank path.
-            if (workpaper.WorkpaperType == WorkpaperType.PlaceHolder && !File.Exists(request.SourceFilePath))
+            // A placeholder with no source path is kept as it is; a given source path must exist.
+            if (workpaper.WorkpaperType == WorkpaperType.PlaceHolder && !string.IsNullOrWhiteSpace(request.SourceFilePath) && !File.Exists(request.SourceFilePath))
             {
                 throw new FileNotFoundException("Source file not found", "request");
             }
