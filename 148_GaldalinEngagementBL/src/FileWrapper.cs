@@ -116,11 +116,11 @@ namespace Galdalin.Engagement.BL
         /// <returns>The created or overwritten file.</returns>
         public FileResult<System.IO.Stream> OpenWrite(string filePath)
         {
-            // File.OpenWrite does not truncate, so writing fewer bytes than the old file leaves
-            // its trailing bytes in place.
+            // FileMode.Create truncates an existing file, so none of its old trailing bytes
+            // remain after the new content.
             try
             {
-                return new FileResult<System.IO.Stream>(System.IO.File.OpenWrite(filePath));
+                return new FileResult<System.IO.Stream>(System.IO.File.Open(filePath, System.IO.FileMode.Create, System.IO.FileAccess.Write, System.IO.FileShare.None));
             }
             catch (Exception e)
             {
