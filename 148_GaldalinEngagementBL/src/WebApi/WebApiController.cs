@@ -42,11 +42,10 @@ namespace Galdalin.Engagement.BL.WebApi
         [Log]
         protected WebApiResult AuthenticateSession()
         {
-            // Failure is checked on WebApiSequenceResult, which is set in the constructor, rather
-            // than on this call's webApiResult. If that object does not track this call, the
-            // response is parsed regardless.
+            // Failure is checked on WebApiSequenceResult, which is set in the constructor, and
+            // on this call's webApiResult, which that object does not yet track.
             WebApiResult webApiResult = WebApiHandler.PostWebApiRequest(WebApiRequestFactory.CreateAuthenticateRequest());
-            if (!WebApiSequenceResult.HasFailure)
+            if (!WebApiSequenceResult.HasFailure && webApiResult.IsSuccessStatusCode)
             {
                 var response = JsonHelper.Deserialize<EngagementOrganizerAuthenticationResponseDto>(webApiResult.ResponseString);
                 WebApiRequestFactory.Token = response.access_token;
