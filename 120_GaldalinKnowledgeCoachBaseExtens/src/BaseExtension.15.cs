@@ -319,11 +319,12 @@ namespace Galdalin.KnowledgeCoach.Base.Extension
       try
       {
         // Unlike GetProgramStep, empty segments are not skipped. A null segment throws on
-        // ToString, and a row that is not found makes later levels search from the top-level table
-        // again.
+        // ToString. A row that is not found ends the walk, so null is returned.
         for (int i = 1; i < arrParameters.Length; i++)
         {
           row = GetTableRow(tableContent, row, arrParameters[i].ToString());
+          if (row == null)
+            break;
         }
       }
       catch (Exception ex)

@@ -118,6 +118,8 @@ namespace Galdalin.KnowledgeCoach.Base.Clarity.Extension
                 for (int i = 1; i < arrParameters.Length; i++)
                 {
                     result = GetTableRow(tableContent, result, arrParameters[i].ToString());
+                    if (null == result)
+                        break;
                 }
             }
             catch (Exception ex)
