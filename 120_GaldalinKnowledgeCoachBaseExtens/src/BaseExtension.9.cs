@@ -513,7 +513,7 @@ namespace Galdalin.KnowledgeCoach.Base.Extension
                     // record is pointed at the AUDITAREA container list and at this property's
                     // container, so navigation from the entry returns to the audit area that
                     // raised it.
-                    if (CheckCondition(((IDREData)objectProperty).Value, "no"))
+                    if (IntCtrlflowRiskrelCtrl != null && CheckCondition(((IDREData)objectProperty).Value, "no"))
                     {
                         IObjectProperty sourceData = IntCtrlflowRiskrelCtrl.SearchCellsBasedOnKey("sourcedata");
                         if (string.IsNullOrEmpty(((IDREData)sourceData).Value) == false)

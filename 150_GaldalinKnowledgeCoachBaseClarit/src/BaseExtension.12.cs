@@ -325,10 +325,9 @@ namespace Galdalin.KnowledgeCoach.Base.Clarity.Extension
                         targetKey, targetKey, value,
                         GetUpdateSource(objectProperty, FlowType.Custom));
 
-                    // This lookup goes through the source container's own title and major
-                    // container list, not the fixed PRIMARYMAJORCONTAINERLIST.
-                    IObject iTargetData = BinderDataStore.GetCollection(objectProperty.MainObjectCollection.Container.TitleID, objectProperty.MainObjectCollection.Container.MajorContainerList, "IntCtrlFlowriskrelatedcontrols").ObjectList.SearchBasedOnKey(targetKey);
-                    if (CheckCondition(objectProperty.Value, "no"))
+                    // This lookup reads the same collection that FlowData wrote to above.
+                    IObject iTargetData = BinderDataStore.GetCollection(TitleID, pMCL, "IntCtrlFlowriskrelatedcontrols").ObjectList.SearchBasedOnKey(targetKey);
+                    if (iTargetData != null && CheckCondition(objectProperty.Value, "no"))
                     {
                         IObjectProperty iSourceData = iTargetData.SearchCellsBasedOnKey("sourcedata");
 
