@@ -87,7 +87,8 @@ namespace Galdalin.KnowledgeCoach.Base.Clarity.Extension
 
                             // One WorkpaperDetail per risk row. It is built from the first linked
                             // step only, and every later step of the row is grouped under it, even
-                            // one that comes from another workpaper.
+                            // one that comes from another workpaper. When that step's workpaper is
+                            // missing, the detail carries only the step's instance id.
                             WorkpaperDetail procDetail = null;
 
                             DataFlowInformationList source = new DataFlowInformationList();
@@ -127,6 +128,11 @@ namespace Galdalin.KnowledgeCoach.Base.Clarity.Extension
                                             // the step's row.
                                             procDetail.DrillDownDetail.RowId = riskDetail.Id;
                                             procDetail.DrillDownDetail.TargetType = DrillDownTargetType.CurrentWorkpaperInstance;
+                                        }
+                                        else
+                                        {
+                                            procDetail = new WorkpaperDetail(string.Empty, flow.SourceData.WorkpaperInstanceID);
+                                            procDetail.DrillDownDetail.WorkpaperInstanceId = flow.SourceData.WorkpaperInstanceID;
                                         }
 
                                         riskDetail.WorkpaperDetailList.Add(procDetail);
@@ -273,10 +279,15 @@ namespace Galdalin.KnowledgeCoach.Base.Clarity.Extension
                                             procDetail.DrillDownDetail.TableId =
                                                 BinderDataStore.GetWorkpaperTableElementID(tempWPStore,
                                                                                                        TemplateTableType
-                                                                                                           .AuditProcedures);
+                                                                                                           .AuditProgramStep);
                                             // Here the procedure link row is the riskid value.
                                             procDetail.DrillDownDetail.RowId = riskDetail.Id;
                                             procDetail.DrillDownDetail.TargetType = DrillDownTargetType.CurrentWorkpaperInstance;
+                                        }
+                                        else
+                                        {
+                                            procDetail = new WorkpaperDetail(string.Empty, flow.SourceData.WorkpaperInstanceID);
+                                            procDetail.DrillDownDetail.WorkpaperInstanceId = flow.SourceData.WorkpaperInstanceID;
                                         }
 
                                         riskDetail.WorkpaperDetailList.Add(procDetail);
