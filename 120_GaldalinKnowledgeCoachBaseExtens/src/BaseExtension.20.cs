@@ -453,7 +453,7 @@ namespace Galdalin.KnowledgeCoach.Base.Extension
                                     break;
                                 }
                                 releventAssertion = new AuditAreaReleventAssertion();
-                                releventAssertion.AssociatedRiskId = container.Key;
+                                releventAssertion.AssociatedRiskId = row.SearchCellsBasedOnKey("RiskId").Value;
                                 releventAssertion.AuditArea.Name = container.AuditAreaName;
                                 releventAssertion.AuditArea.Key = container.Key;
                                 releventAssertion.AuditArea.Industry = container.TitleID;

@@ -131,8 +131,8 @@ namespace Galdalin.KnowledgeCoach.Base.Clarity.Extension
                                 }
 
                                 aar = new AuditAreaReleventAssertion();
-                                // This holds the audit area key, not the risk id.
-                                aar.AssociatedRiskId = container.Key;
+                                // This holds the risk id from the row's "RiskId" cell.
+                                aar.AssociatedRiskId = risk.SearchCellsBasedOnKey("RiskId").Value;
                                 aar.AuditArea.Name = container.AuditAreaName;
                                 aar.AuditArea.Key = container.Key;
                                 aar.AuditArea.Industry = container.TitleID;
