@@ -286,10 +286,10 @@ namespace Galdalin.KnowledgeCoach.Base.Extension
                                 diagData.Description = "The Audit area that workpaper " + dataStore.WorkpaperName + " was associated with was removed" +
                                         " and this workpaper is no longer needed in your binder.  Remove the workpaper.";
                                 diagData.Type = UnNecessaryWorkPapertype;
-                                // The ID is derived from the rule name and type, so the same
-                                // workpaper case yields the same ID across runs. The IsDeleted
-                                // check below relies on that.
-                                diagData.ID = objectProperty.GetDiagnosticsID("AUDUNNECESSARYWPDIAGNOSTICS", diagData.Type);
+                                // The ID is derived from the workpaper's binding key, the rule name
+                                // and type, so each workpaper has its own ID, the same across runs.
+                                // The IsDeleted check below relies on that.
+                                diagData.ID = objectProperty.GetDiagnosticsID(dataStore.DataBindingInfo.DataBindingKey + "AUDUNNECESSARYWPDIAGNOSTICS", diagData.Type);
                                 DiagnosticData existingDiagData = null;
                                 try
                                 {

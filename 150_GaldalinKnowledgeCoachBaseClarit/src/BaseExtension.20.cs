@@ -311,9 +311,9 @@ namespace Galdalin.KnowledgeCoach.Base.Clarity.Extension
                                 DiagnosticData diagData = new DiagnosticData();
                                 diagData.Description = "The Audit area that workpaper " + dataStore.WorkpaperName + " was associated with was removed and this workpaper is no longer needed in your binder.  Remove the workpaper.";
                                 diagData.Type = UnNecessaryWorkPapertype;
-                                // Every workpaper uses the same ID seed, so one deletion by the
-                                // user suppresses this diagnostic for all workpapers.
-                                diagData.ID = prop.GetDiagnosticsID("AUDUNNECESSARYWPDIAGNOSTICS", diagData.Type);
+                                // The ID seed includes the workpaper's binding key, so one deletion by the
+                                // user suppresses this diagnostic for that workpaper only.
+                                diagData.ID = prop.GetDiagnosticsID(dataStore.DataBindingInfo.DataBindingKey + "AUDUNNECESSARYWPDIAGNOSTICS", diagData.Type);
 
                                 DiagnosticData data = null;
                                 try
@@ -482,7 +482,7 @@ namespace Galdalin.KnowledgeCoach.Base.Clarity.Extension
                         {
                             prop.Value = auditAreaEntry;
                         }
-                        else if (!prop.Value.Contains(auditAreaEntry))
+                        else if (!ContainsValue(auditAreaEntry, prop.Value.Split(Constants.FloatieSeparator)))
                         {
                             prop.Value = prop.Value + Constants.FloatieSeparator + auditAreaEntry;
                         }
