@@ -204,15 +204,15 @@ namespace Galdalin.KnowledgeCoach.Base.Extension
                                     // present, joined with FloatieSeparator. So editing the same
                                     // risk again never lists an area twice. For example, "Cash"
                                     // plus "Payroll" becomes Cash, separator, Payroll, and another
-                                    // "Cash" adds nothing. The check is a substring test, so an
-                                    // area whose name sits inside an existing entry is not added.
+                                    // "Cash" adds nothing. Whole entries are compared, so an area
+                                    // whose name sits inside an existing entry is still added.
                                     string scope = (property.MainObjectCollection.Container as IObjectAuditProgramContainer).AuditAreaName;
 
                                     if (string.IsNullOrEmpty(currentVersionProperty.Value))
                                     {
                                         currentVersionProperty.Value = scope;
                                     }
-                                    else if (!currentVersionProperty.Value.Contains(scope))
+                                    else if (!CommonFunctions.ContainsValue(scope, currentVersionProperty.Value.Split(Constants.FloatieSeparator)))
                                     {
                                         currentVersionProperty.Value = string.Concat(currentVersionProperty.Value, Constants.FloatieSeparator.ToString(), scope);
                                     }
@@ -333,7 +333,7 @@ namespace Galdalin.KnowledgeCoach.Base.Extension
                                     {
                                         currentVersionProperty.Value = scope;
                                     }
-                                    else if (!currentVersionProperty.Value.Contains(scope))
+                                    else if (!CommonFunctions.ContainsValue(scope, currentVersionProperty.Value.Split(Constants.FloatieSeparator)))
                                     {
                                         currentVersionProperty.Value = string.Concat(currentVersionProperty.Value, Constants.FloatieSeparator.ToString(), scope);
                                     }
@@ -466,7 +466,7 @@ namespace Galdalin.KnowledgeCoach.Base.Extension
                                     {
                                         currentVersionProperty.Value = scope;
                                     }
-                                    else if (!currentVersionProperty.Value.Contains(scope))
+                                    else if (!CommonFunctions.ContainsValue(scope, currentVersionProperty.Value.Split(Constants.FloatieSeparator)))
                                     {
                                         currentVersionProperty.Value = string.Concat(currentVersionProperty.Value, Constants.FloatieSeparator.ToString(), scope);
                                     }

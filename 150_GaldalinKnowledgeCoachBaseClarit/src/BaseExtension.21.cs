@@ -110,11 +110,11 @@ namespace Galdalin.KnowledgeCoach.Base.Clarity.Extension
                             {
                                 riskFlowProperty.Value = strSpecificRiskAuditareaValue;
                             }
-                            else if (!riskFlowProperty.Value.Contains(strSpecificRiskAuditareaValue))
+                            else if (!ContainsValue(strSpecificRiskAuditareaValue, riskFlowProperty.Value.Split(Constants.FloatieSeparator)))
                             {
-                                // The check is a substring match, so an area name already
-                                // contained inside a longer listed name is not appended again.
-                                // Example: with "Cash Receipts" listed, "Cash" is skipped.
+                                // The check matches whole listed names, so an area name is
+                                // appended unless it is already one of them.
+                                // Example: with "Cash Receipts" listed, "Cash" is still appended.
                                 riskFlowProperty.Value = riskFlowProperty.Value + Constants.FloatieSeparator + strSpecificRiskAuditareaValue;
                             }
                         }

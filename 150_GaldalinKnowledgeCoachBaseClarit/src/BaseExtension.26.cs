@@ -226,11 +226,11 @@ namespace Galdalin.KnowledgeCoach.Base.Clarity.Extension
                                     }
                                     else
                                     {
-                                        // The check is a substring test, so an audit area is
-                                        // appended only if its name is not already inside the
-                                        // list. For example, "Cash" followed by "Revenue" becomes
-                                        // "Cash", the separator, then "Revenue".
-                                        if(!((IDREData)oObjectProperty).Value.Contains(strAuditArea))
+                                        // The check matches whole listed names, so an audit area
+                                        // is appended unless it is already one of them. For
+                                        // example, "Cash" followed by "Revenue" becomes "Cash",
+                                        // the separator, then "Revenue".
+                                        if(!ContainsValue(strAuditArea, ((IDREData)oObjectProperty).Value.Split(Constants.FloatieSeparator)))
                                         {
                                             ((IDREData)oObjectProperty).Value = ((IDREData)oObjectProperty).Value + Constants.FloatieSeparator + strAuditArea;
                                         }
