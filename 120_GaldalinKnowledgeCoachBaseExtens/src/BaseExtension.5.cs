@@ -169,14 +169,13 @@ namespace Galdalin.KnowledgeCoach.Base.Extension
                                 // overwritten.
                                 if (dpCollection == null || dpCollection.ObjectList.Count <= 0 || dpCollection.ObjectList.SearchBasedOnKey(obj.Key) == null || dpCollection.ObjectList.SearchBasedOnKey(obj.Key).SearchCellsBasedOnKey("description") == null)
                                 {
-                                    // This assumes the target collection holds a row with the same
-                                    // key and a description cell. If either is missing, the
-                                    // resulting exception aborts the rest of the upgrade.
+                                    // A target row with no such key or no description cell is
+                                    // skipped.
                                     IObject analysisObj = primaryAnalysisCollection.ObjectList.SearchBasedOnKey(obj.Key);
 
                                     // Even when copying is allowed, a description already in the
                                     // target wins over the source text.
-                                    if (string.IsNullOrEmpty(analysisObj.SearchCellsBasedOnKey("description").Value))
+                                    if (analysisObj != null && analysisObj.SearchCellsBasedOnKey("description") != null && string.IsNullOrEmpty(analysisObj.SearchCellsBasedOnKey("description").Value))
                                         analysisObj.SearchCellsBasedOnKey("description").Value = obj.SearchCellsBasedOnKey("description").Value;
                                 }
                             }
@@ -202,7 +201,8 @@ namespace Galdalin.KnowledgeCoach.Base.Extension
                                 if (dpCollection == null || dpCollection.ObjectList.Count <= 0 || dpCollection.ObjectList.SearchBasedOnKey(obj.Key) == null || dpCollection.ObjectList.SearchBasedOnKey(obj.Key).SearchCellsBasedOnKey("yesno") == null)
                                 {
                                     IObject reviewObj = primaryAnalysisCollection.ObjectList.SearchBasedOnKey(obj.Key);
-                                    reviewObj.SearchCellsBasedOnKey("yesno").Value = obj.SearchCellsBasedOnKey("yesno").Value;
+                                    if (reviewObj != null && reviewObj.SearchCellsBasedOnKey("yesno") != null)
+                                        reviewObj.SearchCellsBasedOnKey("yesno").Value = obj.SearchCellsBasedOnKey("yesno").Value;
                                 }
                             }
 

@@ -184,7 +184,7 @@ namespace Galdalin.KnowledgeCoach.Base.Clarity.Extension
 								@object = objectCollection2.ObjectList.SearchBasedOnKey(item4.Key);
 								// Even then, the target description is filled only when it is
 								// empty, so existing text always wins over the migrated value.
-								if (string.IsNullOrEmpty(@object.SearchCellsBasedOnKey("description").Value))
+								if (@object != null && @object.SearchCellsBasedOnKey("description") != null && string.IsNullOrEmpty(@object.SearchCellsBasedOnKey("description").Value))
 								{
 									@object.SearchCellsBasedOnKey("description").Value = item4.SearchCellsBasedOnKey("description").Value;
 								}
@@ -213,7 +213,10 @@ namespace Galdalin.KnowledgeCoach.Base.Clarity.Extension
 							if (objectCollection4 == null || objectCollection4.ObjectList.Count <= 0 || objectCollection4.ObjectList.SearchBasedOnKey(item5.Key) == null || objectCollection4.ObjectList.SearchBasedOnKey(item5.Key).SearchCellsBasedOnKey("yesno") == null)
 							{
 								@object = objectCollection2.ObjectList.SearchBasedOnKey(item5.Key);
-								@object.SearchCellsBasedOnKey("yesno").Value = item5.SearchCellsBasedOnKey("yesno").Value;
+								if (@object != null && @object.SearchCellsBasedOnKey("yesno") != null)
+								{
+									@object.SearchCellsBasedOnKey("yesno").Value = item5.SearchCellsBasedOnKey("yesno").Value;
+								}
 							}
 						}
 						for (int num6 = objectCollection.ObjectList.Count - 1; num6 >= 0; num6--)
