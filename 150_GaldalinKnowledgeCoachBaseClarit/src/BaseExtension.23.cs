@@ -40,11 +40,22 @@ namespace Galdalin.KnowledgeCoach.Base.Clarity.Extension
                     }
                     else
                     {
-                        // When other rows remain, the old row stays removed and only its cells
+                        // When other rows remain and no row has the new key, the old row is
+                        // re-keyed and added back. Otherwise the old row stays removed and only its cells
                         // that the row under the new key lacks are copied across; cells already on
                         // that row keep their values.
                         IObject existObj = cutomizeCol.ObjectList.SearchBasedOnKey(newRowKey);
-                        if (existObj != null)
+                        if (existObj == null)
+                        {
+                            currentObj.Key = currentObj.Identifier = newRowKey;
+                            IObjectProperty objProp = currentObj.SearchCellsBasedOnKey("id");
+                            if (objProp != null)
+                            {
+                                objProp.Value = newRowKey;
+                            }
+                            cutomizeCol.ObjectList.Add(currentObj);
+                        }
+                        else
                         {
 
                            foreach (IObjectProperty prop in currentObj.PropertyList)
