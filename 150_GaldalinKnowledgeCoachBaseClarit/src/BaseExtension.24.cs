@@ -409,7 +409,7 @@ namespace Galdalin.KnowledgeCoach.Base.Clarity.Extension
 
                     #region Adding Or Updating related row in WPs
                     BinderDataStore.WorkpaperDataStores.GetWorkPaperByObjectCollection(currentProperty.MainObjectCollection);
-                    if (cachedArray != null && cachedArray.Length > 0)
+                    if (preArray != null && preArray.Length > 0)
                     {
                         foreach (string areaID in preArray)
                         {
