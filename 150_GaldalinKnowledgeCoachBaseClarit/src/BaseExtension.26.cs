@@ -148,7 +148,7 @@ namespace Galdalin.KnowledgeCoach.Base.Clarity.Extension
 
                             // The old finding is looked up in the volatile container of the old
                             // workpaper, the same place where it was created.
-                            oObjectCollection = wdsToWorkpaperDataStore.VolatileContainer.GetContent("FindingsFlow");
+                            oObjectCollection = ( wdsToWorkpaperDataStore != null ) ? wdsToWorkpaperDataStore.VolatileContainer.GetContent("FindingsFlow") : null;
                             if( oObjectCollection != null )
                             {
                                 oObject = oObjectCollection.ObjectList.SearchBasedOnKey( rdFinding.Id );
@@ -159,6 +159,7 @@ namespace Galdalin.KnowledgeCoach.Base.Clarity.Extension
 
 
                         //Create finding
+                        wdsToWorkpaperDataStore = null;
                         if( !string.IsNullOrEmpty( ( (IDREData)iopWorkpaperIdentified ).Value ) )
                         {
                             // An empty new value only clears the link: the finding is removed
