@@ -602,10 +602,10 @@ namespace Galdalin.KnowledgeCoach.Base.Clarity.Extension
                             int[] indexarray = new int[3] { -1, -1, -1 };
                             for (int index = 0; index < daColl.ObjectList.Count; index++)
                             {
-                                indexProp = GetObjectProperty(daColl.ObjectList[index], "RowIndex");
-                                if (!string.IsNullOrEmpty(indexProp.Value))
+                                IObjectProperty otherIndexProp = GetObjectProperty(daColl.ObjectList[index], "RowIndex");
+                                if (!string.IsNullOrEmpty(otherIndexProp.Value))
                                 {
-                                    indexarray[index] = Convert.ToInt16(indexProp.Value);
+                                    indexarray[index] = Convert.ToInt16(otherIndexProp.Value);
                                 }
                             }
 
