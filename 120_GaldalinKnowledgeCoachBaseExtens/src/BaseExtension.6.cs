@@ -509,10 +509,10 @@ namespace Galdalin.KnowledgeCoach.Base.Extension
                         WorkpaperDataStore pWorkpaperDataStore = null;
                         WorkpaperDataStore pCollectionWorkpaperDataStore = BinderDataStore.WorkpaperDataStores.GetWorkPaperByObjectCollection(pObjectCollection);
                         // The binding key takes precedence over the workpaper ID. When it is set,
-                        // the workpaper is resolved from this collection's own container.
+                        // the workpaper is resolved from the risk's identifying workpaper info.
                         if (pRiskDetail.WorkpaperInfoForRiskIdentified != null && !string.IsNullOrEmpty(pRiskDetail.WorkpaperInfoForRiskIdentified.DataBindingInfo.DataBindingKey))
                         {
-                            pWorkpaperDataStore = BinderDataStore.WorkpaperDataStores.GetWorkpaperByContainerKey(pObjectCollection.Container.TitleID, pObjectCollection.Container.MajorContainerList, pObjectCollection.Container.Key);
+                            pWorkpaperDataStore = BinderDataStore.WorkpaperDataStores.GetWorkpaperByContainerKey(pObjectCollection.Container.TitleID, pRiskDetail.WorkpaperInfoForRiskIdentified.DataBindingInfo.MajorContainerList, pRiskDetail.WorkpaperInfoForRiskIdentified.DataBindingInfo.DataBindingKey);
                         }
                         else if (!string.IsNullOrEmpty(pRiskDetail.WorkpaperIdentifedID))
                         {

@@ -399,9 +399,9 @@ namespace Galdalin.KnowledgeCoach.Base.Clarity.Extension
 
                             // The binding key takes precedence over the workpaper ID when both are
                             // set.
-                            if (!string.IsNullOrEmpty(riskdetail.WorkpaperInfoForRiskIdentified.DataBindingInfo.DataBindingKey))
+                            if (riskdetail.WorkpaperInfoForRiskIdentified != null && !string.IsNullOrEmpty(riskdetail.WorkpaperInfoForRiskIdentified.DataBindingInfo.DataBindingKey))
                             {
-                                dataStoreOwned = this.BinderDataStore.WorkpaperDataStores.GetWorkpaperByContainerKey(objcollection.Container.TitleID, objcollection.Container.MajorContainerList, objcollection.Container.Key);
+                                dataStoreOwned = this.BinderDataStore.WorkpaperDataStores.GetWorkpaperByContainerKey(objcollection.Container.TitleID, riskdetail.WorkpaperInfoForRiskIdentified.DataBindingInfo.MajorContainerList, riskdetail.WorkpaperInfoForRiskIdentified.DataBindingInfo.DataBindingKey);
                             }
                             else if (!string.IsNullOrEmpty(riskdetail.WorkpaperIdentifedID))
                             {
