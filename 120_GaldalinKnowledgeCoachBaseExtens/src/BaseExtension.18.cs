@@ -250,12 +250,12 @@ namespace Galdalin.KnowledgeCoach.Base.Extension
                             olCollection = objWPDS.VolatileContainer.GetContent("FindingsFlow");
                         }
                         // When objWPDS could not be found, olCollection is still null here, so the
-                        // lookup throws and the exception handler ends the delete.
+                        // findings flow lookup is skipped and the other removals still run.
                         if (oRow.MainObjectCollection.Key.IsStringEqual("FinancialLevelRisks"))
                         {
                             // Financial-level flow rows are keyed by the risk row key, whereas
                             // assertion-level rows below are keyed by the "riskid" cell value.
-                            oFindingsFlowRow = olCollection.ObjectList.SearchBasedOnKey(oRow.Key);
+                            oFindingsFlowRow = olCollection != null ? olCollection.ObjectList.SearchBasedOnKey(oRow.Key) : null;
                             if (oFindingsFlowRow != null)
                             {
                                 olCollection.ObjectList.Remove(oFindingsFlowRow);
@@ -281,7 +281,7 @@ namespace Galdalin.KnowledgeCoach.Base.Extension
                         // cleaned in turn.
                         if (oRow.MainObjectCollection.Key.IsStringEqual("AssertionLevelRisk"))
                         {
-                            oFindingsFlowRow = olCollection.ObjectList.SearchBasedOnKey(oRow.SearchCellsBasedOnKey("riskid").Value);
+                            oFindingsFlowRow = olCollection != null ? olCollection.ObjectList.SearchBasedOnKey(oRow.SearchCellsBasedOnKey("riskid").Value) : null;
                             // The audit area name is read from the risk's own container; it is the
                             // value taken out of a shared flow row's "SpecificRiskAuditarea" cell.
                             string auditareaName = (oRow.MainObjectCollection.Container as IObjectAuditProgramContainer).AuditAreaName;

@@ -72,10 +72,9 @@ namespace Galdalin.KnowledgeCoach.Base.Clarity.Extension
                         // level risks are matched by their riskid cell instead.
                         if (riskRow.MainObjectCollection.Key.IsStringEqual("FinancialLevelRisks"))
                         {
-                            // This dereferences rootFindingsFlowIndexObj with no null check. When
-                            // no workpaper was found, the exception is logged by the outer catch,
-                            // and the remaining removals in this branch are skipped.
-                            targetData = rootFindingsFlowIndexObj.ObjectList.SearchBasedOnKey(riskRow.Key);
+                            // When no workpaper was found, the FindingsFlow lookup is skipped and
+                            // the remaining removals in this branch still run.
+                            targetData = rootFindingsFlowIndexObj != null ? rootFindingsFlowIndexObj.ObjectList.SearchBasedOnKey(riskRow.Key) : null;
                             if (targetData != null)
                                 rootFindingsFlowIndexObj.ObjectList.Remove(targetData);
 
@@ -104,7 +103,7 @@ namespace Galdalin.KnowledgeCoach.Base.Clarity.Extension
                         else if (riskRow.MainObjectCollection.Key.IsStringEqual("AssertionLevelRisk"))
                         {
                             //Root Findings flow - WP Identified
-                            targetData = rootFindingsFlowIndexObj.ObjectList.SearchBasedOnKey(riskRow.SearchCellsBasedOnKey("riskid").Value);
+                            targetData = rootFindingsFlowIndexObj != null ? rootFindingsFlowIndexObj.ObjectList.SearchBasedOnKey(riskRow.SearchCellsBasedOnKey("riskid").Value) : null;
                             // This is the audit area text in the {Audit Area Name - Description}
                             // form. It has to match the entries stored in SpecificRiskAuditarea
                             // exactly for the trim to work.
@@ -156,7 +155,7 @@ namespace Galdalin.KnowledgeCoach.Base.Clarity.Extension
                             var transCycleContainers = GetTargetTransCycleContainers(riskRow.MainObjectCollection.Container.Key);
                             foreach (var transCycleContainerKey in transCycleContainers)
                             {
-                                rootFindingsFlowIndexObj = BinderDataStore.GetCollection(riskRow.MainObjectCollection.Container.MajorContainerList, riskRow.MainObjectCollection.Container.TitleID, transCycleContainerKey, "TRANSACTIONCYCLE", "RiskRelatedControls");
+                                rootFindingsFlowIndexObj = BinderDataStore.GetCollection(riskRow.MainObjectCollection.Container.MajorContainerList, riskRow.MainObjectCollection.Container.TitleID, "TRANSACTIONCYCLE", transCycleContainerKey, "RiskRelatedControls");
                                 // The inner ChildObjectList holds the risks themselves. Removal
                                 // happens one level below the audit-area row.
                                 targetData = rootFindingsFlowIndexObj.ObjectList.SearchBasedOnKey(riskRow.MainObjectCollection.Container.Key); //HD-10466 Key-> AU-NAme
