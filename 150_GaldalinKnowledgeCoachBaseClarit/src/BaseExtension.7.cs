@@ -110,10 +110,10 @@ namespace Galdalin.KnowledgeCoach.Base.Clarity.Extension
                 }
                 else
                 {
-                    // On any answer other than YES, both checks run against the parent question,
-                    // so the detail questions keep whatever diagnostics they already have.
-                    addingUnncessaryDiagnostics("OVERALL_TQ_TAILORING_SPECIALIZEDKNOWLEDGE", "SPECIALISTAUDITORUNNECESSARYWPDIAGNOSTICS");
-                    addingUnncessaryDiagnostics("OVERALL_TQ_TAILORING_SPECIALIZEDKNOWLEDGE", "SPECIALISTMANAGEMENTUNNECESSARYWPDIAGNOSTICS");
+                    // On any answer other than YES, the detail questions' warnings are cleared and
+                    // both checks run against the parent question.
+                    addingUnncessaryDiagnostics("OVERALL_TQ_TAILORING_AUDSPECIALIST", "SPECIALISTAUDITORUNNECESSARYWPDIAGNOSTICS");
+                    addingUnncessaryDiagnostics("OVERALL_TQ_TAILORING_MSEXPERT", "SPECIALISTMANAGEMENTUNNECESSARYWPDIAGNOSTICS");
 
                     SpecialistUnNecessoryWorkPaperDiagnostics(TitleID, "OVERALL_TQ_TAILORING_SPECIALIZEDKNOWLEDGE", "ANSWER", property, 14, "DocumentSpecialistUse", "Specialist Auditor", "SPECIALISTAUDITORUNNECESSARYWPDIAGNOSTICS", "UNNECESSARYWP", true);
                     SpecialistUnNecessoryWorkPaperDiagnostics(TitleID, "OVERALL_TQ_TAILORING_SPECIALIZEDKNOWLEDGE", "ANSWER", property, 12, "DocumentSpecialistUse", "Management Auditor", "SPECIALISTMANAGEMENTUNNECESSARYWPDIAGNOSTICS", "UNNECESSARYWP", true);
@@ -128,8 +128,13 @@ namespace Galdalin.KnowledgeCoach.Base.Clarity.Extension
                 // Service organisation
                 if (diagProperty.Value.IsStringEqual("YES"))
                 {
-                    // Only a YES answer reaches this section; any other answer leaves the service
-                    // organisation diagnostics unchanged.
+                    // A YES answer reaches this section; any other answer is handled in the
+                    // branch below.
+                    addingUnncessaryDiagnostics("OVERALL_TQ_TAILORING_SERVICEORG", "SERVICEORGANISATIONUNNECESSARYWPDIAGNOSTICS");
+                    BinderDataStore.UnNecessoryWorkPaperDiagnostics(TitleID, "OVERALL_TQ_TAILORING_SERVICEORG", "ANSWER", property, 3, "RelianceOnOthers", "Service Organisation", "SERVICEORGANISATIONUNNECESSARYWPDIAGNOSTICS", "UNNECESSARYWP", true);
+                }
+                else
+                {
                     addingUnncessaryDiagnostics("OVERALL_TQ_TAILORING_SERVICEORG", "SERVICEORGANISATIONUNNECESSARYWPDIAGNOSTICS");
                     BinderDataStore.UnNecessoryWorkPaperDiagnostics(TitleID, "OVERALL_TQ_TAILORING_SERVICEORG", "ANSWER", property, 3, "RelianceOnOthers", "Service Organisation", "SERVICEORGANISATIONUNNECESSARYWPDIAGNOSTICS", "UNNECESSARYWP", true);
                 }
