@@ -100,11 +100,14 @@ namespace Galdalin.KnowledgeCoach.Base.Clarity.Extension
                         IObjectProperty ctrlContestWP = ctrlWPtestObj.SearchCellsBasedOnKey("CtrlConTestWp");
                         IObjectProperty furtherRiskAssessment = ctrlWPtestObj.SearchCellsBasedOnKey("FurtherUnderstanding");
                         // One DiagnosticData instance is built per row and may be added to both
-                        // CtrlConTestWp and FurtherUnderstanding. Its ID is always taken from
-                        // FurtherUnderstanding, so both cells carry the same ID.
+                        // CtrlConTestWp and FurtherUnderstanding. Its ID is taken from
+                        // FurtherUnderstanding when present, else from CtrlConTestWp, so both
+                        // cells carry the same ID.
                         DiagnosticData diagnosticData = new DiagnosticData();
                         diagnosticData.Type = BaseExtension.PotentialError;
-                        diagnosticData.ID = furtherRiskAssessment.GetDiagnosticsID(furtherRiskAssessment.ParentKey() + "PotentialError", diagnosticData.Type);
+                        IObjectProperty idSource = furtherRiskAssessment ?? ctrlContestWP;
+                        if (idSource != null)
+                            diagnosticData.ID = idSource.GetDiagnosticsID(idSource.ParentKey() + "PotentialError", diagnosticData.Type);
                         diagnosticData.Description = description;
                         if (ctrlContestWP != null)
                         {
