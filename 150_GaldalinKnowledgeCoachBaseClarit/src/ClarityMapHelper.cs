@@ -74,6 +74,7 @@ namespace Galdalin.KnowledgeCoach.Base.Clarity.Extension
             catch (Exception ex)
             {
                 GaldalinTrace.WriteException(ex);
+                clarityTransferMap = null;
             }
             return clarityTransferMap;
         }

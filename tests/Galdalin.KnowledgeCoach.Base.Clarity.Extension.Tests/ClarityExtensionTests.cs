@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Runtime.Remoting.Messaging;
 using System.Runtime.Remoting.Proxies;
 using System.Xml.Linq;
@@ -21,6 +22,26 @@ namespace Galdalin.KnowledgeCoach.Base.Clarity.Extension.Tests
                 return new ReturnMessage(map, null, 0, call.LogicalCallContext, call);
             return new ReturnMessage(new NotSupportedException(call.MethodName), call);
         }
+    }
+
+    /// <summary>Plays an interface: each call returns the value stored under its member name (null for any other).</summary>
+    internal class Stand : RealProxy
+    {
+        private readonly Dictionary<string, object> answers;
+        private Stand(Type type, Dictionary<string, object> answers) : base(type) { this.answers = answers; }
+        public static T Create<T>(Dictionary<string, object> answers) { return (T)new Stand(typeof(T), answers).GetTransparentProxy(); }
+        public override IMessage Invoke(IMessage msg)
+        {
+            IMethodCallMessage call = (IMethodCallMessage)msg;
+            object answer;
+            answers.TryGetValue(call.MethodName, out answer);
+            return new ReturnMessage(answer, null, 0, call.LogicalCallContext, call);
+        }
+    }
+
+    internal class RowFinder : BaseExtension
+    {
+        public IObject Find(IObjectCollection table, params string[] path) { return GetRowForTableFromParameters(table, path); }
     }
 
     public class ClarityExtensionTests
@@ -88,6 +109,32 @@ namespace Galdalin.KnowledgeCoach.Base.Clarity.Extension.Tests
             helper.GetClarityTransferMap("Risks", MapBinder.Create(Map), "T1");
 
             Assert.Equal(expected, helper.GetTargetObjectKey(source, container));
+        }
+
+        [Fact]
+        public void RepeatedSourceKeyGivesNoMap()
+        {
+            XDocument map = XDocument.Parse(
+@"<claritymap>
+  <transfer name='Risks'>
+    <source databindingkey='KBA502' collection='RiskList' />
+    <target databindingkey='KBA303' collection='RiskTable' />
+    <propertymap><map source='level' target='RiskLevel' /><map source='LEVEL' target='Other' /></propertymap>
+  </transfer>
+</claritymap>");
+
+            Assert.Null(new ClarityMapHelper().GetClarityTransferMap("Risks", MapBinder.Create(map), "T1"));
+        }
+
+        [Fact]
+        public void RowPathWithAMissingLevelGivesNoRow()
+        {
+            ObjectList topRows = new ObjectList(null, null);
+            topRows.Add(Stand.Create<IObject>(new Dictionary<string, object> { { "get_ChildObjectList", new ObjectList(null, null) } }));
+            IObjectCollection table = Stand.Create<IObjectCollection>(new Dictionary<string, object> { { "get_ObjectList", topRows } });
+
+            // Row 0 has no child 3, so the walk ends there instead of taking row 0 of the table again.
+            Assert.Null(new RowFinder().Find(table, "T", "0", "3", "0"));
         }
 
         [Fact]
