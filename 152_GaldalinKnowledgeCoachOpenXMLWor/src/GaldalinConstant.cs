@@ -110,9 +110,14 @@ namespace Galdalin.KnowledgeCoach.OpenXMLWordRenderer
                 {
                     using (Microsoft.VisualStudio.Tools.Applications.ServerDocument wordDoc = new Microsoft.VisualStudio.Tools.Applications.ServerDocument(@fileName))
                     {
-                        // Unlike the read path, this indexes the host item directly, with no null
-                        // check before reading its CachedData.
-                        Microsoft.VisualStudio.Tools.Applications.CachedDataItem xmlCacheData = wordDoc.CachedData.HostItems["Galdalin.KnowledgeCoach.Word.WorkPaperDocument"].CachedData["CachedData"];
+                        // As in the read path, the host item is checked for null before its
+                        // CachedData is read.
+                        Microsoft.VisualStudio.Tools.Applications.CachedDataItem xmlCacheData = null;
+                        var cachedData = wordDoc.CachedData.HostItems["Galdalin.KnowledgeCoach.Word.WorkPaperDocument"];
+                        if (cachedData != null)
+                        {
+                            xmlCacheData = cachedData.CachedData["CachedData"];
+                        }
                         if (xmlCacheData != null)
                         {
                             System.Text.StringBuilder sb = new System.Text.StringBuilder();
