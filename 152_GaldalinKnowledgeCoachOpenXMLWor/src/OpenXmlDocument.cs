@@ -267,7 +267,8 @@ namespace Galdalin.KnowledgeCoach.OpenXMLWordRenderer
         {
             try
             {
-                m_mainOpenXmlDocument.FirstTable.Descendants(CommonTag.w + "numId").Remove();
+                XElement firstTable = m_mainOpenXmlDocument.FirstTable;
+                if (firstTable != null) firstTable.Descendants(CommonTag.w + "numId").Remove();
                 return m_document.ToString();
             }
             catch (Exception ex)
@@ -348,8 +349,10 @@ namespace Galdalin.KnowledgeCoach.OpenXMLWordRenderer
 
         public XElement GetTable(string tableBookMarkName)
         {
-            // A missing bookmark gives a null element, and Ancestors on it throws.
-            return (from el in this.GetBookMarkElement(tableBookMarkName).Ancestors(Table.tbl) select el).FirstOrDefault();
+            // A missing bookmark gives a null element, and then no table is returned.
+            XElement bookMarkElement = this.GetBookMarkElement(tableBookMarkName);
+            if (bookMarkElement == null) return null;
+            return (from el in bookMarkElement.Ancestors(Table.tbl) select el).FirstOrDefault();
         }
 
         public XElement GetBookMarkElement(string bookmarkName)
