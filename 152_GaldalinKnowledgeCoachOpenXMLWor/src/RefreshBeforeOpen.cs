@@ -139,9 +139,9 @@ namespace Galdalin.KnowledgeCoach.OpenXMLWordRenderer
         {
             try
             {
-                // The transaction has to be open before any element is refreshed. If an element
-                // throws, EndRefreshTransaction is skipped and the exception is passed on to the
-                // caller.
+                // The transaction has to be open before any element is refreshed. A failed element
+                // is traced and skipped by RefreshElements. If loading the data throws,
+                // EndRefreshTransaction is skipped and the exception is passed on to the caller.
                 BeginRefreshTransaction();
                 BinderWorkpaperDataStore dataStore = WordProcessingLibrary.GetDataForWorkpaperRefresh(this);
                 RefreshElements(((WorkpaperDataStore)dataStore).WorkpaperElementList as WorkpaperElementList);
@@ -288,51 +288,54 @@ namespace Galdalin.KnowledgeCoach.OpenXMLWordRenderer
         {
             try
             {
-                // Pictures, tables and paragraphs each have their own empty catch. A failure in
-                // one kind is dropped without a trace, and the next kind is still refreshed.
-                // Within a kind, the first failure skips the rest of that kind's elements.
-                try
+                // Each element has its own catch. A failure is traced and the next element is
+                // still refreshed, so the workpaper is refreshed as far as it can be and can
+                // still be saved and opened.
+                #region Pictures
+                foreach (WorkpaperPicture wpPicture in listToRefresh.OfType<WorkpaperPicture>())
                 {
-                    #region Pictures
-                    foreach (WorkpaperPicture wpPicture in listToRefresh.OfType<WorkpaperPicture>())
+                    try
                     {
                         //**** DEBUGGING ***///
                         WordProcessingLibrary.EnableDebugForElement(wpPicture, "Galdalin.KnowledgeCoach.OpenXMLWordRenderer.RefreshBeforOpen.RefreshElements()");
                         WordProcessingLibrary.RefreshPicture(wpPicture, this);
                     }
-                    #endregion
+                    catch (System.Exception ex)
+                    {
+                        GaldalinTrace.WriteException(ex);
+                    }
                 }
-                catch
-                {
-                }
+                #endregion
 
                 #region Tables
-                try
+                foreach (WorkpaperTable wpTable in listToRefresh.OfType<WorkpaperTable>())
                 {
-                    foreach (WorkpaperTable wpTable in listToRefresh.OfType<WorkpaperTable>())
+                    try
                     {
                         //**** DEBUGGING ***///
                         WordProcessingLibrary.EnableDebugForElement(wpTable, "Galdalin.KnowledgeCoach.OpenXMLWordRenderer.RefreshBeforOpen.RefreshElements()");
                         WordProcessingLibrary.RefreshTable(wpTable, this);
                     }
-                }
-                catch
-                {
+                    catch (System.Exception ex)
+                    {
+                        GaldalinTrace.WriteException(ex);
+                    }
                 }
                 #endregion
 
                 #region Paragraph
-                try
+                foreach (WorkpaperParagraph wpParagraph in listToRefresh.OfType<WorkpaperParagraph>())
                 {
-                    foreach (WorkpaperParagraph wpParagraph in listToRefresh.OfType<WorkpaperParagraph>())
+                    try
                     {
                         //**** DEBUGGING ***///
                         WordProcessingLibrary.EnableDebugForElement(wpParagraph, "Galdalin.KnowledgeCoach.OpenXMLWordRenderer.RefreshBeforOpen.RefreshElements()");
                         WordProcessingLibrary.RefreshParagraph(wpParagraph, this);
                     }
-                }
-                catch
-                {
+                    catch (System.Exception ex)
+                    {
+                        GaldalinTrace.WriteException(ex);
+                    }
                 }
                 #endregion
             }
@@ -381,7 +384,7 @@ namespace Galdalin.KnowledgeCoach.OpenXMLWordRenderer
                     tableBookmarkName = tableBookmarkName.GenerateBookmarkName("Table");
 
                     //Get the rowbokmark id by using the row id
-                    rowBookMarkable = (itemIndex.ToString() + "_" + row.Id).GenerateBookmarkName("DataRow");
+                    rowBookMarkable = (row.RowDataList[0].RowType == TemplateRowType.Header) ? (row.Id).GenerateBookmarkName("HeaderRow") : (itemIndex.ToString() + "_" + row.Id).GenerateBookmarkName("DataRow");
 
                     //Get the data document
                     if (m_xDocument != null)
@@ -763,7 +766,7 @@ namespace Galdalin.KnowledgeCoach.OpenXMLWordRenderer
             try
             {
                 string bkTableName = table.ElementId.ToString().GenerateBookmarkName("Table");
-                int deletedColumnIndex = 0;
+                int deletedColumnIndex = -1;
                 XElement tableBookMark = m_xDocument.FindBookmarkStart(bkTableName);
 
                 if (tableBookMark != null)
@@ -793,10 +796,9 @@ namespace Galdalin.KnowledgeCoach.OpenXMLWordRenderer
                                             bool isFound = false;
                                             foreach (var ele in contControl)
                                             {
-                                                // This throws if a content control has no tag value,
-                                                // and the exception is rethrown below.
-                                                if (ele.Elements(ContentControl.sdtPr).
-                                                    Elements(ContentControl.tag).Attributes(CommonTag.w + "val").FirstOrDefault().Value.
+                                                // A content control without a tag value is skipped.
+                                                if ((ele.Elements(ContentControl.sdtPr).
+                                                    Elements(ContentControl.tag).Attributes(CommonTag.w + "val").Select(a => a.Value).FirstOrDefault() ?? string.Empty).
                                                     ToLower() == item.ToLower())
                                                 {
                                                     deletedColumnIndex = columnCounter;
@@ -815,8 +817,7 @@ namespace Galdalin.KnowledgeCoach.OpenXMLWordRenderer
                             }
                             // The same position is removed from every row, counted by content
                             // control order. The removal assumes that every row lists its controls
-                            // in the same column order. If no id matched, the first control, at
-                            // index 0, is removed.
+                            // in the same column order. If no id matched, nothing is removed.
                             foreach (var item in rows)
                             {
                                 XElement ele = item.Descendants(CommonTag.w + "sdt").ElementAtOrDefault(deletedColumnIndex);
@@ -1041,7 +1042,7 @@ namespace Galdalin.KnowledgeCoach.OpenXMLWordRenderer
                     return;
                 }
                 //Fetch row count
-                int rowCount = tableLevelBookMark.Ancestors(Table.tbl).FirstOrDefault().Descendants(Table.tr).Count();
+                int rowCount = tableLevelBookMark.Ancestors(Table.tbl).Take(1).Descendants(Table.tr).Count();
 
 
                 //Find count of the updated operation needed in the table.
@@ -1321,6 +1322,7 @@ namespace Galdalin.KnowledgeCoach.OpenXMLWordRenderer
                             #region fix for Open XML token value \n not working for Rollforward table
                             //Get the token value
                             string[] newLinesArray = cellDataToken.Text.Split(OpenXMLConstants.chaArray);
+                            XElement lastLineParagraph = newParagraph;
 
                             for (int i = 0; i < newLinesArray.Length; i++)
                             {
@@ -1334,10 +1336,10 @@ namespace Galdalin.KnowledgeCoach.OpenXMLWordRenderer
                                     //Copy the parent paragraph element
                                     XElement newParagraphAfter = new XElement(paragrpah);
                                     newParagraphAfter.Add(new XElement(Run.r, new XElement(Text.t, newLinesArray[i])));
-                                    // Each later line is added directly after the token's
-                                    // paragraph, so lines past the first end up in reverse order.
-                                    // For example, "a\nb\nc" is shown as a, c, b.
-                                    newParagraph.AddAfterSelf(newParagraphAfter);
+                                    // Each later line is added directly after the previous line's
+                                    // paragraph, so the lines keep their order.
+                                    lastLineParagraph.AddAfterSelf(newParagraphAfter);
+                                    lastLineParagraph = newParagraphAfter;
                                 }
                             }
                             #endregion

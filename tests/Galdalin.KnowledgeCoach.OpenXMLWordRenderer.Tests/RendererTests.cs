@@ -210,6 +210,29 @@ namespace Galdalin.KnowledgeCoach.OpenXMLWordRenderer.Tests
             Assert.Equal(string.Empty, Decoration(CustomizeStatus.NoCustomization));
         }
 
+        // Hiding a column whose cell ids match no content control in the table removes no cell from any row.
+        [Fact]
+        public void DeletingAColumnThatMatchesNoCellLeavesEveryRowWhole()
+        {
+            string path = m_Folder + "\\table.docx";
+            File.WriteAllBytes(path, Skeleton());
+            string Cell(string tag, string before = "") =>
+                "<w:tc>" + before + "<w:sdt><w:sdtPr><w:tag w:val=\"" + tag + "\"/></w:sdtPr><w:sdtContent><w:p/></w:sdtContent></w:sdt></w:tc>";
+            string tableBookmark = "<w:bookmarkStart w:id=\"1\" w:name=\"" + m_ElementId.GenerateBookmarkName("Table") + "\"/>";
+            using (var doc = WordprocessingDocument.Open(path, true))
+                doc.MainDocumentPart.Document.Body.InnerXml =
+                    "<w:tbl><w:tr>" + Cell("A1", tableBookmark) + Cell("B1") + "</w:tr><w:tr>" + Cell("A2") + Cell("B2") + "</w:tr></w:tbl><w:p/>";
+
+            using (var refresher = new RefreshBeforeOpen(path, "B1", "W1"))
+            {
+                refresher.DeleteColumn(new WorkpaperTable { ElementTemplate = new BaseTableTemplate { ElementId = m_ElementId } }, new List<string> { "C1" });
+                refresher.SaveWorkpaper();
+            }
+
+            Assert.Equal(new[] { "A1,B1", "A2,B2" }, Body(path).Elements(w + "tbl").Elements(w + "tr")
+                .Select(tr => string.Join(",", tr.Descendants(w + "tag").Select(t => (string)t.Attribute(w + "val")))).ToArray());
+        }
+
         // Nothing is written when the target folder does not exist.
         [Fact]
         public void RenderingIntoAMissingFolderWritesNothing()
