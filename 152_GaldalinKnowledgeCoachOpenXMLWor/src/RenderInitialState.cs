@@ -304,7 +304,7 @@ namespace Galdalin.KnowledgeCoach.OpenXMLWordRenderer
                     // every footer field that needs them is left empty after its old runs are
                     // removed.
                     oWorkpaperDefinition = ContentLibrary.ContentLibrary.GetShortWorkpaperDefination(m_WorkpaperDataStore.ReferenceTag, m_WorkpaperDataStore.TitleID);
-                    oTitleVersion = ContentLibrary.ContentLibrary.GetTitleVersion(oWorkpaperDefinition.TitleID);
+                    oTitleVersion = oWorkpaperDefinition != null ? ContentLibrary.ContentLibrary.GetTitleVersion(oWorkpaperDefinition.TitleID) : null;
                 }
 
                 foreach (FooterPart fpart in doc.MainDocumentPart.FooterParts.ToList())
@@ -518,10 +518,10 @@ namespace Galdalin.KnowledgeCoach.OpenXMLWordRenderer
                 if (part != null && bkStart != null &&
                     elementId != null && picture != null && picture.Data != null)
                 {
-                    // This takes the first bookmarkEnd before the start among its siblings, not
-                    // the end with the matching id. With none found, IsBefore gets null, which
-                    // throws, and the catch traces it.
-                    XElement bkEnd = bkStart.ElementsBeforeSelf(BookmarkEnd.bookmarkEnd).FirstOrDefault();
+                    // This takes the first bookmarkEnd after the start among its siblings, not
+                    // the end with the matching id. With none found, IsBefore gets null, no run
+                    // qualifies and no text is cleared.
+                    XElement bkEnd = bkStart.ElementsAfterSelf(BookmarkEnd.bookmarkEnd).FirstOrDefault();
                     IEnumerable<XElement> el = bkStart.ElementsAfterSelf(Run.r).Where(element => element.IsBefore(bkEnd));
                     XElement se = el.FirstOrDefault();
                     if (el != null)
