@@ -633,7 +633,7 @@ namespace Galdalin.KnowledgeCoach.OpenXMLWordRenderer
                     foreach (CellData cellData in rd.CellDataList)
                     {
                         // Content controls are matched to cells by tag value, ignoring case.
-                        XElement cellElement = workpaperDataRow.Descendants(ContentControl.sdt).Where(e => e.Elements(ContentControl.sdtPr).Elements(ContentControl.tag).Attributes(CommonTag.val).FirstOrDefault().Value.ToLower() == cellData.Id.ToLower()).FirstOrDefault();
+                        XElement cellElement = workpaperDataRow.Descendants(ContentControl.sdt).Where(e => (e.Elements(ContentControl.sdtPr).Elements(ContentControl.tag).Attributes(CommonTag.val).Select(a => a.Value).FirstOrDefault() ?? string.Empty).ToLower() == cellData.Id.ToLower()).FirstOrDefault();
                         if (cellElement != null)
                         {
                             XElement existingParagraph = cellElement.Descendants(Paragraph.p).FirstOrDefault();
@@ -776,9 +776,12 @@ namespace Galdalin.KnowledgeCoach.OpenXMLWordRenderer
 
 
                             }
-                            rowElement.Descendants(Table.tcBorders).Remove();
+                            if (rowElement != null)
+                            {
+                                rowElement.Descendants(Table.tcBorders).Remove();
 
-                            rowNodes.Add(rowElement);
+                                rowNodes.Add(rowElement);
+                            }
 
                             
                         }
@@ -1443,6 +1446,11 @@ namespace Galdalin.KnowledgeCoach.OpenXMLWordRenderer
                             }
                         }
                     }
+                    else
+                    {
+                        runOfContainingBookmark.Add(tableStart);
+                        runOfContainingBookmark.Add(tableEnd);
+                    }
                 }
 
 
@@ -1784,7 +1792,7 @@ namespace Galdalin.KnowledgeCoach.OpenXMLWordRenderer
                 //check whether the bookmark end has any content in the text box - 
                 if (allElements.Count() > 0)
                 {
-                    IEnumerable<XElement> bkElements = allElements.Where(fPoint => fPoint.Descendants(Text.t).FirstOrDefault().Value.Contains("[["));
+                    IEnumerable<XElement> bkElements = allElements.Where(fPoint => fPoint.Descendants(Text.t).Count() > 0 && fPoint.Descendants(Text.t).FirstOrDefault().Value.Contains("[["));
 
                     if (bkElements.Count() > 0)
                     {
@@ -1857,7 +1865,21 @@ namespace Galdalin.KnowledgeCoach.OpenXMLWordRenderer
                             }
                         }
                     }
-                    XElement closingBlockElement = runElement.ElementsAfterSelf(Run.r).Where(fPoint => fPoint.Value.Contains("]]")).FirstOrDefault();
+                    XElement openingText = runElement.Descendants(Text.t).FirstOrDefault();
+                    int sameRunClose = openingText.Value.IndexOf("]]", openingText.Value.IndexOf("[["));
+                    XElement closingBlockElement;
+                    if (sameRunClose >= 0)
+                    {
+                        // The closing brackets sit in the same run, so that run is split in two.
+                        closingBlockElement = new XElement(runElement);
+                        closingBlockElement.Descendants(Text.t).First().Value = openingText.Value.Substring(sameRunClose);
+                        openingText.Value = openingText.Value.Substring(0, sameRunClose);
+                        runElement.AddAfterSelf(closingBlockElement);
+                    }
+                    else
+                    {
+                        closingBlockElement = runElement.ElementsAfterSelf(Run.r).Where(fPoint => fPoint.Value.Contains("]]")).FirstOrDefault();
+                    }
                     IEnumerable<XElement> allElements = closingBlockElement.ElementsBeforeSelf(Run.r).Where(fPointer => fPointer.IsAfter(runElement));
                     WrapRunElement startPartionOfSplittedContent = new WrapRunElement(runElement);
                     string beforeText = startPartionOfSplittedContent.TextElement.Value.Substring(startPartionOfSplittedContent.TextElement.Value.IndexOf("[["));
@@ -2343,6 +2365,7 @@ namespace Galdalin.KnowledgeCoach.OpenXMLWordRenderer
                         newpara.Add(new XElement(CommonTag.w + "r", (new XElement(CommonTag.w + "t", "  "))));
                         newpara.Add(element);
                         existing.AddAfterSelf(newpara);
+                        XElement lastPara = newpara;
 
                         TemplateTableType tableType = WordProcessingLibrary.GetTabletemplateType(workpaperTable.TableTemplate);
                         if (tableType == TemplateTableType.Chart || tableType == TemplateTableType.Grid)
@@ -2362,7 +2385,8 @@ namespace Galdalin.KnowledgeCoach.OpenXMLWordRenderer
                                     XElement tempPara = new XElement(paragrpah);
                                     tempPara.Descendants(Run.r).Remove();
                                     tempPara.Add(new XElement(Run.r, new XElement(Text.t, stringArray[j])));
-                                    newpara.AddAfterSelf(tempPara);
+                                    lastPara.AddAfterSelf(tempPara);
+                                    lastPara = tempPara;
                                 }
                             }
                         }
@@ -2371,7 +2395,7 @@ namespace Galdalin.KnowledgeCoach.OpenXMLWordRenderer
                             newpara.Add(new XElement(CommonTag.w + "r", (new XElement(CommonTag.w + "t", cdToken.Text))));
                         }
 
-                        existing = newpara;
+                        existing = lastPara;
                     }
 
                     CCCounter++;
@@ -3033,14 +3057,17 @@ namespace Galdalin.KnowledgeCoach.OpenXMLWordRenderer
                     // If bookmarkEnd was not found in the cell content ; parent para of the content is the bookmarkend , take it and update it
                     if (bookmarkEnd == null)
                     {
-                        if (parentBookmarkEnd.Attribute(ID.id).Value == bkStart.Attribute(ID.id).Value)
+                        if (parentBookmarkEnd != null && parentBookmarkEnd.Attribute(ID.id).Value == bkStart.Attribute(ID.id).Value)
                         {
                             bookmarkEnd = parentBookmarkEnd;
                         }
                     }
 
                     bkStart.Attribute(ID.id).Value = m_bookmarkIncrementor.ToString(); ;
-                    bookmarkEnd.Attribute(ID.id).Value = m_bookmarkIncrementor.ToString();
+                    if (bookmarkEnd != null)
+                    {
+                        bookmarkEnd.Attribute(ID.id).Value = m_bookmarkIncrementor.ToString();
+                    }
                 }
                 return temp.ToString();
             }
@@ -3237,6 +3264,7 @@ namespace Galdalin.KnowledgeCoach.OpenXMLWordRenderer
                     newpara.Add(new XElement(CommonTag.w + "r", (new XElement(CommonTag.w + "t", "  "))));
                     newpara.Add(element);
                     tableCell.Add(newpara);
+                    XElement lastPara = newpara;
 
                     TemplateTableType tableType = WordProcessingLibrary.GetTabletemplateType(workpaperTable.TableTemplate);
                     if (tableType == TemplateTableType.Chart || tableType == TemplateTableType.Grid)
@@ -3252,7 +3280,8 @@ namespace Galdalin.KnowledgeCoach.OpenXMLWordRenderer
                             {
                                 XElement tempPara = new XElement(paragrpah);
                                 tempPara.Add(new XElement(Run.r, new XElement(Text.t, stringArray[j])));
-                                newpara.AddAfterSelf(tempPara);
+                                lastPara.AddAfterSelf(tempPara);
+                                lastPara = tempPara;
                             }
                         }
                     }
@@ -3376,8 +3405,8 @@ namespace Galdalin.KnowledgeCoach.OpenXMLWordRenderer
 
         /// <summary>
         /// Rows whose first RowData is a column header use bookmark "HeaderRow" names. Other rows
-        /// use "&lt;ItemIndexNumber&gt;_&lt;rowId&gt;" with "DataRow". Exceptions are traced and -1
-        /// is returned.
+        /// use "&lt;ItemIndexNumber&gt;_&lt;rowId&gt;" with "DataRow". Exceptions are traced and the
+        /// highest bookmark id reached is returned.
         /// </summary>
         private int ProcessRows(WorkpaperTable table, int maxBookmarkID, XElement tableElement, XElement stylesPckgPart, XElement numberingPckgPart, Dictionary<string, string> imageDictionary, IEnumerable<RowContainer> rows)
         {
@@ -3449,7 +3478,7 @@ namespace Galdalin.KnowledgeCoach.OpenXMLWordRenderer
             catch (Exception ex)
             {
                 GaldalinTrace.WriteException(ex);
-                return -1;
+                return Math.Max(maxBookmarkID, m_bookmarkIncrementor);
             }
         }
 
@@ -3782,11 +3811,12 @@ namespace Galdalin.KnowledgeCoach.OpenXMLWordRenderer
                 if (preTableElement != null)
                 {
                     int rowEnumNumber = table.TableTemplate.ItemIndexNumber;
+                    int rowIndex = 0;
                     foreach (RowData rd in row.RowDataList)
                     {
                         // for the first node , we have to render it separately.
 
-                        int rowIndex = 1;
+                        rowIndex++;
                         if (rowIndex <= 1)
                         {
                             if (RowOpenXMLTable != null && RowOpenXMLTable.ContainsKey(rd.RowTemplateID))
@@ -3837,6 +3867,8 @@ namespace Galdalin.KnowledgeCoach.OpenXMLWordRenderer
                             temp = AddCellDataToRow(temp, rd.CellDataList, rd, table, imageDictionary);
                             WordProcessingLibrary.ProcessNumberingOnRefresh(temp, tblElement, rd, styleDocPart, numberingDocPart, ref IsTableRestartedNumbering);
                             outputRowXmlParsing.AddAfterSelf(temp);
+                            // The next RowData row goes after this one, so the rows keep their order.
+                            outputRowXmlParsing = temp;
                             TemplateTableType tableType = WordProcessingLibrary.GetTabletemplateType(table.TableTemplate);
                             if ((tableType == TemplateTableType.Chart || tableType == TemplateTableType.Grid) && rd.RowType != TemplateRowType.COLUMN_HEADER)
                             {
