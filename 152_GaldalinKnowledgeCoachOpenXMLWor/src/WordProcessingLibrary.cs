@@ -575,7 +575,7 @@ namespace Galdalin.KnowledgeCoach.OpenXMLWordRenderer
                     // Properties are added only when the row has no trPr. A row that already has
                     // trPr is left unchanged.
                     var xmlElement = tableTemplateOpenXml.CreateNode(XmlNodeType.Element, "w", "trPr", tableTemplateOpenXml.DocumentElement.NamespaceURI);
-                    rowNode.AppendChild(xmlElement);
+                    rowNode.InsertAfter(xmlElement, rowNode.SelectSingleNode("w:tblPrEx", xnmTableTemplateXml));
 
                     var xmlElement1 = tableTemplateOpenXml.CreateNode(XmlNodeType.Element, "w", "cnfStyle", tableTemplateOpenXml.DocumentElement.NamespaceURI);
                     var attribute = (XmlAttribute)tableTemplateOpenXml.CreateNode(XmlNodeType.Attribute, "val", tableTemplateOpenXml.DocumentElement.NamespaceURI);
@@ -2010,9 +2010,9 @@ namespace Galdalin.KnowledgeCoach.OpenXMLWordRenderer
                         // Remove all the controls found in the body elements.
                         foreach (var element in document.MainDocumentPart.Document.Body.Elements())
                         {
-                            // Removing a control while enumerating Descendants modifies the tree
-                            // during the loop.
-                            foreach (var control in element.Descendants<DocumentFormat.OpenXml.Wordprocessing.Control>())
+                            // The controls are collected first, so removing one does not
+                            // disturb the walk.
+                            foreach (var control in element.Descendants<DocumentFormat.OpenXml.Wordprocessing.Control>().ToList())
                             {
                                 // The result is discarded, so this call has no effect.
                                 control.GetAttributes().FirstOrDefault(pred => pred.LocalName.Trim().ToUpper() == "NAME");
