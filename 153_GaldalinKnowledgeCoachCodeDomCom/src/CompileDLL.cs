@@ -68,6 +68,7 @@ namespace Galdalin.KnowledgeCoach.CodeDomCompilation
                 // the XPath queries would match.
                 m_XmlNameSpaceForProjects.AddNamespace("x", "http://schemas.microsoft.com/developer/msbuild/2003");
 
+                bool compiled = false;
                 //Try two retries on the compilation.
                 for (int i = 0; i < 2; i++)
                 {
@@ -123,15 +124,15 @@ namespace Galdalin.KnowledgeCoach.CodeDomCompilation
                     else
                     {
                         GaldalinTrace.WriteLine("**** Compile successful.");
+                        compiled = true;
                         // A clean compile stops the loop. Otherwise the same project is compiled
                         // once more with fresh parameters and a rebuilt provider.
                         break;
                     }
 
                 } //End for
-                // True is returned whenever no exception was thrown, including when both attempts
-                // reported compiler errors.
-                return true;
+                // True is returned only when an attempt compiled without errors.
+                return compiled;
             }
             catch (Exception ex)
             {
@@ -266,7 +267,9 @@ namespace Galdalin.KnowledgeCoach.CodeDomCompilation
                             //Add the name of the framework version at the end of the registry key string
                             regSubKey = regSubKey + xReqTargetFramework.InnerText;
                             //Open the registry key to get the install folder to this framework version.
-                            assemblyNameWithPath = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(regSubKey).GetValue("All Assemblies In").ToString();
+                            Microsoft.Win32.RegistryKey frameworkKey = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(regSubKey);
+                            if (frameworkKey != null && frameworkKey.GetValue("All Assemblies In") != null)
+                                assemblyNameWithPath = frameworkKey.GetValue("All Assemblies In").ToString();
                         }
                     }
                     // This covers references with neither HintPath nor RequiredTargetFramework,
