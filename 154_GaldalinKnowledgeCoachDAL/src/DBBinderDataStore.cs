@@ -1370,8 +1370,8 @@ namespace Galdalin.KnowledgeCoach.DAL
                 dicresult = new Dictionary<string, string>();
                 sqlCmd = sqlCon.CreateCommand();
                 // This covers risk-assessment workpapers in the primary container list.
-                // RepairEmptyRiskSAForNewDB takes the rest through the matching NOT LIKE.
-                sqlCmd.CommandText = "Select KCWorkpaperGuid, WorkpaperOtherInfo from BinderData.Workpaper where KCBinderGuid = @binGuid and WorkpaperDefinitionID = 'KBA_500_RISKASSMT' and AssociationName LIKE '%|PRIMARYMAJORCONTAINERLIST|%'";
+                // RepairEmptyRiskSAForNewDB takes the rest through the negated condition.
+                sqlCmd.CommandText = "Select KCWorkpaperGuid, WorkpaperOtherInfo from BinderData.Workpaper where KCBinderGuid = @binGuid and WorkpaperDefinitionID = 'KBA_500_RISKASSMT' and (AssociationName LIKE '%|PRIMARYMAJORCONTAINERLIST|%' OR AssociationName LIKE '%|PRIMARYMAJORCONTAINERLIST' OR LEN(AssociationName + '.') - LEN(REPLACE(AssociationName, '|', '') + '.') < 6)";
                 sqlCmd.Parameters.AddWithValue("@binGuid", binderGuid);
                 sqldr = sqlCmd.ExecuteReader();
                 while (sqldr.Read())
@@ -1475,7 +1475,7 @@ namespace Galdalin.KnowledgeCoach.DAL
                 sqlCon.Open();
                 dicresult = new Dictionary<string, string>();
                 sqlCmd = sqlCon.CreateCommand();
-                sqlCmd.CommandText = "Select TitleVersionID, KCWorkpaperGuid, WorkpaperOtherInfo from BinderData.Workpaper where KCBinderGuid = @binGuid and WorkpaperDefinitionID = 'KBA_500_RISKASSMT' and AssociationName NOT LIKE '%|PRIMARYMAJORCONTAINERLIST|%'";
+                sqlCmd.CommandText = "Select TitleVersionID, KCWorkpaperGuid, WorkpaperOtherInfo from BinderData.Workpaper where KCBinderGuid = @binGuid and WorkpaperDefinitionID = 'KBA_500_RISKASSMT' and NOT (AssociationName LIKE '%|PRIMARYMAJORCONTAINERLIST|%' OR AssociationName LIKE '%|PRIMARYMAJORCONTAINERLIST' OR LEN(AssociationName + '.') - LEN(REPLACE(AssociationName, '|', '') + '.') < 6)";
                 sqlCmd.Parameters.AddWithValue("@binGuid", binderGuid);
                 sqldr = sqlCmd.ExecuteReader();
                 while (sqldr.Read())
