@@ -861,15 +861,15 @@ namespace Galdalin.KnowledgeCoach.DAL
                     List<BaseTitleVersionData> lstUnreleasedTitles = lstTitleVersions.Where(pred => pred.MainTitleID.IsStringEqual(currentTitleVersionData.MainTitleID)
                                                                                                     && !(pred.ID.IsStringEqual(currentTitleVersionID)) 
                                                                                                     && pred.PreviousYearTitleVersionID.Trim() == string.Empty 
-                                                                                                    && DateTime.Compare(DateTime.Parse(pred.MELRILIXReleaseDate), 
-                                                                                                    DateTime.Parse(currentTitleVersionData.MELRILIXReleaseDate)) >= 0)
+                                                                                                    && DateTime.Compare(CommonFunctions.GetDateTimeSafely(pred.MELRILIXReleaseDate), 
+                                                                                                    CommonFunctions.GetDateTimeSafely(currentTitleVersionData.MELRILIXReleaseDate)) >= 0)
                                                                                                     .ToList();
                     if (lstUnreleasedTitles != null)
                     {
                         if (lstUnreleasedTitles.Count > 1)
                         {
                             // Sorted newest first, so index 0 holds the latest release date.
-                            lstUnreleasedTitles.Sort(delegate(BaseTitleVersionData o1, BaseTitleVersionData o2) { return DateTime.Compare(DateTime.Parse(o2.MELRILIXReleaseDate), DateTime.Parse(o1.MELRILIXReleaseDate)); });
+                            lstUnreleasedTitles.Sort(delegate(BaseTitleVersionData o1, BaseTitleVersionData o2) { return DateTime.Compare(CommonFunctions.GetDateTimeSafely(o2.MELRILIXReleaseDate), CommonFunctions.GetDateTimeSafely(o1.MELRILIXReleaseDate)); });
                             latestTitleVersionData = lstUnreleasedTitles[0];
                         }
                         else if (lstUnreleasedTitles.Count == 1)
@@ -1052,7 +1052,7 @@ namespace Galdalin.KnowledgeCoach.DAL
                     {
                         // All titles with the same main title id, no previous year title and a release date
                         // later than or equal to the current title are offered as latest titles.
-                        titleVersion.LatestTitles = lstTitleVersions.FindAll(p => p.MainTitleID.IsStringEqual(titleVersion.Title.MainTitleID) && p.PreviousYearTitleVersionID.Trim() == string.Empty && DateTime.Compare(DateTime.Parse(p.MELRILIXReleaseDate), DateTime.Parse(titleVersion.Title.MELRILIXReleaseDate)) >= 0);
+                        titleVersion.LatestTitles = lstTitleVersions.FindAll(p => p.MainTitleID.IsStringEqual(titleVersion.Title.MainTitleID) && p.PreviousYearTitleVersionID.Trim() == string.Empty && DateTime.Compare(CommonFunctions.GetDateTimeSafely(p.MELRILIXReleaseDate), CommonFunctions.GetDateTimeSafely(titleVersion.Title.MELRILIXReleaseDate)) >= 0);
                     }
 
                     // Newest release first; the first one becomes the selected latest title.
@@ -1060,7 +1060,7 @@ namespace Galdalin.KnowledgeCoach.DAL
                     {
                         if (titleVersion.LatestTitles.Count > 1)
                         {
-                            titleVersion.LatestTitles.Sort(delegate(BaseTitleVersionData o1, BaseTitleVersionData o2) { return DateTime.Compare(DateTime.Parse(o2.MELRILIXReleaseDate), DateTime.Parse(o1.MELRILIXReleaseDate)); });
+                            titleVersion.LatestTitles.Sort(delegate(BaseTitleVersionData o1, BaseTitleVersionData o2) { return DateTime.Compare(CommonFunctions.GetDateTimeSafely(o2.MELRILIXReleaseDate), CommonFunctions.GetDateTimeSafely(o1.MELRILIXReleaseDate)); });
                         }
                         titleVersion.SelectedLatestTitle = titleVersion.LatestTitles[0];
                     }
@@ -2789,14 +2789,14 @@ namespace Galdalin.KnowledgeCoach.DAL
             try
             {
                 List<BaseData> returnData = null;
-                // Every search option of a title shares one cache entry, so the first pattern used
-                // for a title decides what later calls get.
-                if (!titleCacheLookup.TryGetValue(titleVersionID.Trim().ToUpper(), out returnData))
+                // Each search option of a title has its own cache entry, keyed by title id and
+                // search option.
+                if (!titleCacheLookup.TryGetValue(titleVersionID.Trim().ToUpper() + "|" + searchOption.Trim().ToUpper(), out returnData))
                 {
                     returnData = new List<BaseData>();
                     // Cached before it is filled, so a read that fails partway leaves a partial
                     // list cached.
-                    titleCacheLookup.Add(titleVersionID.Trim().ToUpper(), returnData);
+                    titleCacheLookup.Add(titleVersionID.Trim().ToUpper() + "|" + searchOption.Trim().ToUpper(), returnData);
                     Action<BaseData> dataList = delegate(BaseData otherContent) { returnData.Add(otherContent); };
                     ReadResultSet(titleVersionID, searchOption, dataList);
                 }
@@ -4272,8 +4272,10 @@ namespace Galdalin.KnowledgeCoach.DAL
                                     if (File.Exists(projectPath))
                                     {
                                         GaldalinTrace.WriteLine("**** Compile started...." + projectPath);
-                                        // Compiles into the application folder. The copy below
-                                        // looks for the assembly in the extraction folder.
+                                        // The assembly is built next to the project file, in the
+                                        // extraction folder; references are taken from the
+                                        // application folder. The copy below moves the assembly
+                                        // to the application folder.
                                         Factory.GetDLLCompiler().CompileAssembly(projectPath, CommonFunctions.GetAppPath(), assemblyFileName, Factory.GetConfiguration().GetFrameworkVersion(), baseExtensionFileName);
                                         GaldalinTrace.WriteLine("**** Compile ended." + projectPath);
                                     }
@@ -4289,6 +4291,7 @@ namespace Galdalin.KnowledgeCoach.DAL
                                         // Copies with overwrite, using elevated file access.
                                         Galdalin.KnowledgeCoach.Interface.HelperClasses.ElevatedFileAccess.FileCopy(compiledAssemblyPath, targetFilePath, true);
                                         GaldalinTrace.WriteLine("**** Copied assembly successfully. source path : " + compiledAssemblyPath + " target path " + targetFilePath);
+                                        return targetFilePath;
                                     }
                                     else
                                     {
@@ -4322,8 +4325,7 @@ namespace Galdalin.KnowledgeCoach.DAL
                     GaldalinTrace.WriteException(ex);
                 }
 
-                // The compile path always ends here with an empty string, even when the copy
-                // succeeded.
+                // An empty string means the assembly could not be produced.
                 return string.Empty;
             }
         }
