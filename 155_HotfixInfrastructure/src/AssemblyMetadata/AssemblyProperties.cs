@@ -48,9 +48,15 @@ namespace Hotfix.Infrastructure.AssemblyMetadata
     public static AssemblyProperties GetGacAssemblyPropertiesForNewestVersion(string assemblyFileName)
     {
       var assemblyProperties = Create(GacHelper.GetAllGacAssembliesByName(assemblyFileName));
-      // new Version throws when a file version string is empty or not of the form x.y[.z[.w]], so
-      // one such assembly breaks the whole lookup. Returns null when nothing is found.
-      return assemblyProperties.OrderByDescending(ap => new Version(ap.AssemblyFileVersionString)).FirstOrDefault();
+      // A file version string that is empty or not of the form x.y[.z[.w]] sorts as 0.0.
+      // Returns null when nothing is found.
+      return assemblyProperties.OrderByDescending(ap => ParseFileVersion(ap.AssemblyFileVersionString)).FirstOrDefault();
+    }
+
+    private static Version ParseFileVersion(string fileVersion)
+    {
+      Version version;
+      return Version.TryParse(fileVersion, out version) ? version : new Version(0, 0);
     }
   }
 }
