@@ -50,8 +50,15 @@ namespace Hotfix.Infrastructure.Helpers
 
         public static string GetUserLocalApplicationDataFolder(string userName)
         {
-            // Swaps every occurrence of the current user name: C:\Users\me\AppData\Local for "ann"
-            // gives C:\Users\ann\AppData\Local.
+            // Moves the current local data path onto the named profile folder: C:\Users\me\AppData\Local
+            // for "ann" gives C:\Users\ann\AppData\Local.
+            var profileDir = Environment.GetFolderPath(Environment.SpecialFolder.UserProfile);
+            var localDir = Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData);
+            if (localDir.StartsWith(profileDir, StringComparison.OrdinalIgnoreCase))
+            {
+                return Path.Combine(Directory.GetParent(profileDir).FullName, userName) +
+                    localDir.Substring(profileDir.Length);
+            }
             return Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData)).
                 Replace(Environment.UserName, userName);
         }
