@@ -134,6 +134,27 @@ namespace Hotfix.Infrastructure.Tests
             }
         }
 
+        // Job: two subpackages ship the same file; the one with the higher version is deployed.
+        [Fact]
+        public void PackageInstaller_PicksTheNumericallyHighestVersionOfAFile()
+        {
+            var all = DeploymentSignatureFilter<TestSignature>.Create(s => true);
+            var older = FileSpecFactory.ToFolderWM(new byte[] { 9 }, "Engagement.exe", null, "7.5.100.999", "03/01/2017", "10:00 AM");
+            var newer = FileSpecFactory.ToFolderWM(new byte[] { 10 }, "Engagement.exe", null, "7.5.100.1203", "03/01/2017", "10:00 AM");
+            var subpackages = new[]
+            {
+                Subpackage<TestSignature>.Create("Hotfix1", all, new[] { older }.ToList()),
+                Subpackage<TestSignature>.Create("Hotfix2", all, new[] { newer }.ToList()),
+            };
+            var installer = new PackageInstaller<TestSignature>(new TestSignature(), null);
+
+            var selected = (System.Collections.Generic.IEnumerable<FileSpec>)typeof(PackageInstaller<TestSignature>)
+                .GetMethod("SelectFileRequests", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                .Invoke(installer, new object[] { subpackages });
+
+            Assert.Same(newer, selected.Single());
+        }
+
         [Fact]
         public void SubpackageFilter_MatchesSignatureAndNeverNull()
         {

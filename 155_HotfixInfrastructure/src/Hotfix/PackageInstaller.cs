@@ -86,8 +86,8 @@ namespace Hotfix.Infrastructure.Hotfix
 
 		/// <summary>
 		/// When several subpackages ship the same file to the same target, only the highest
-		/// assembly version wins, then the highest file version. Versions compare as strings, so
-		/// "10.0" sorts below "9.0".
+		/// assembly version wins, then the highest file version. Versions compare numerically, so
+		/// "10.0" sorts above "9.0".
 		/// </summary>
 		private IEnumerable<FileSpec> SelectFileRequests( IEnumerable<Subpackage<TSignature>> selectedHotFixSpecs )
 		{
@@ -95,11 +95,17 @@ namespace Hotfix.Infrastructure.Hotfix
 				.SelectMany( spec => spec.FileSpecs )
 				.GroupBy( fileRequest => ( fileRequest.FileName + "|" + fileRequest.DeployTo ) )
 				.Select( grouping => grouping
-					.OrderByDescending( fileRequest => fileRequest.AssemblyVersion )
-					.ThenByDescending( fileRequest => fileRequest.FileVersion )
+					.OrderByDescending( fileRequest => ParseVersion( fileRequest.AssemblyVersion ) )
+					.ThenByDescending( fileRequest => ParseVersion( fileRequest.FileVersion ) )
 					.First()
 				)
 				;
+		}
+
+		private static Version ParseVersion( string version )
+		{
+			Version parsed;
+			return Version.TryParse( version, out parsed ) ? parsed : null;
 		}
 
 		/// <summary>
