@@ -45,11 +45,7 @@ namespace Galdalin.CommonLibrary.Infrastructure.Sync.Tests
 
         private static DataTable Client(params int[] ids)
         {
-            var table = new DataTable("client");
-            table.Columns.Add("id", typeof(int)).AllowDBNull = false;
-            table.Columns.Add("name", typeof(string));
-            table.Columns.Add("modified", typeof(DateTime)).AllowDBNull = false;
-            table.PrimaryKey = new[] { table.Columns["id"] };
+            var table = SyncTests.NewTable();
             foreach (var id in ids)
                 table.Rows.Add(id, "client " + id, new DateTime(2017, 1, 1));
             table.AcceptChanges();

@@ -38,7 +38,7 @@ namespace Galdalin.CommonLibrary.Infrastructure.Sync.Tests
             Directory.Delete(_destination, true);
         }
 
-        private static DataTable NewTable()
+        internal static DataTable NewTable()
         {
             var table = new DataTable("client");
             table.Columns.Add("id", typeof(int)).AllowDBNull = false;
