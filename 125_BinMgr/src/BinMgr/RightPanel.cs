@@ -201,61 +201,7 @@ namespace BinMgr
             this.Controls.AddRange(new Control[] { chartBinSpace });
 
             if (MainWindow.m_globalBinData.DBSizeIsLimited)
-            {
-                int nTempStripLine = nWarningLevel;
-
-                if (nTempStripLine < 0)
-                    nTempStripLine = 0;
-
-                StripLine slWarning = new StripLine();
-                slWarning.IntervalOffset = 0;
-                slWarning.StripWidth = nTempStripLine;
-                slWarning.BackColor = Color.FromArgb(150, Color.White);
-
-                nTempStripLine = (nAlertLevel - nWarningLevel);
-
-                if (nTempStripLine < 0)
-                    nTempStripLine = 0;
-
-                StripLine slAlert = new StripLine();
-                slAlert.IntervalOffset = nWarningLevel;
-                slAlert.StripWidth = nTempStripLine;
-                slAlert.BackColor = Color.FromArgb(150, Color.White);
-
-                nTempStripLine = (nMaxSize - nAlertLevel);
-
-                if (nTempStripLine < 0)
-                    nTempStripLine = 0;
-
-                StripLine slDanger = new StripLine();
-                slDanger.IntervalOffset = nAlertLevel;
-                slDanger.StripWidth = nTempStripLine;
-                slDanger.BackColor = Color.FromArgb(255, Color.Red);
-
-                StripLine slWarningLine = new StripLine();
-                slWarningLine.IntervalOffset = nWarningLevel;
-                slWarningLine.StripWidth = 0;
-                slWarningLine.BorderColor = Color.Black;
-                slWarningLine.BorderStyle = ChartDashStyle.Dash;
-                slWarningLine.BorderWidth = 1;
-                slWarningLine.BackColor = Color.Black;
-                slWarningLine.TitleAlignment = StringAlignment.Near;
-
-                StripLine slAlertLine = new StripLine();
-                slAlertLine.IntervalOffset = nAlertLevel;
-                slAlertLine.StripWidth = 0;
-                slAlertLine.BorderColor = Color.Black;
-                slAlertLine.BorderStyle = ChartDashStyle.Dash;
-                slAlertLine.BorderWidth = 1;
-                slAlertLine.BackColor = Color.Black;
-                slAlertLine.TitleAlignment = StringAlignment.Near;
-
-                bsArea.AxisY.StripLines.Add(slWarning);
-                bsArea.AxisY.StripLines.Add(slAlert);
-                bsArea.AxisY.StripLines.Add(slDanger);
-                bsArea.AxisY.StripLines.Add(slAlertLine);
-                bsArea.AxisY.StripLines.Add(slWarningLine);
-            }
+                AddStripLines(bsArea, nAlertLevel, nWarningLevel, nMaxSize);
 
             this.m_bGraphInitialized = true;
         }
@@ -308,12 +254,12 @@ namespace BinMgr
                 if (nTempStripLine < 0)
                     nTempStripLine = 0;
 
-                // Strip indexes follow the add order in InitializeGraph: 0 warning band, 1 alert
+                // Strip indexes follow the add order in AddStripLines: 0 warning band, 1 alert
                 // band, 2 danger band, 3 alert line, 4 warning line. Lines 3 and 4 here are given
                 // the warning and alert offsets the other way round from how they were built, so
                 // keep that order in mind when changing either method.
                 if (chartBinSpace.ChartAreas["Default"].AxisY.StripLines.Count == 0)
-                    AddStripLines();
+                    AddStripLines(chartBinSpace.ChartAreas["Default"], nAlertLevel, nWarningLevel, nMaxSize);
 
                 chartBinSpace.ChartAreas["Default"].AxisY.StripLines[0].StripWidth = nTempStripLine;
                 chartBinSpace.ChartAreas["Default"].AxisY.StripLines[0].IntervalOffset = 0;
@@ -391,28 +337,61 @@ namespace BinMgr
                 MainWindow.m_bUpdateBinSpaceUsage = false;
         }
 
-        private void AddStripLines()
+        private void AddStripLines(ChartArea bsArea, int nAlertLevel, int nWarningLevel, int nMaxSize)
         {
-            Axis axisY = chartBinSpace.ChartAreas["Default"].AxisY;
+            int nTempStripLine = nWarningLevel;
 
-            for (int n = 0; n < 5; n++)
-            {
-                StripLine sl = new StripLine();
-                if (n < 2)
-                    sl.BackColor = Color.FromArgb(150, Color.White);
-                else if (n == 2)
-                    sl.BackColor = Color.FromArgb(255, Color.Red);
-                else
-                {
-                    sl.StripWidth = 0;
-                    sl.BorderColor = Color.Black;
-                    sl.BorderStyle = ChartDashStyle.Dash;
-                    sl.BorderWidth = 1;
-                    sl.BackColor = Color.Black;
-                    sl.TitleAlignment = StringAlignment.Near;
-                }
-                axisY.StripLines.Add(sl);
-            }
+            if (nTempStripLine < 0)
+                nTempStripLine = 0;
+
+            StripLine slWarning = new StripLine();
+            slWarning.IntervalOffset = 0;
+            slWarning.StripWidth = nTempStripLine;
+            slWarning.BackColor = Color.FromArgb(150, Color.White);
+
+            nTempStripLine = (nAlertLevel - nWarningLevel);
+
+            if (nTempStripLine < 0)
+                nTempStripLine = 0;
+
+            StripLine slAlert = new StripLine();
+            slAlert.IntervalOffset = nWarningLevel;
+            slAlert.StripWidth = nTempStripLine;
+            slAlert.BackColor = Color.FromArgb(150, Color.White);
+
+            nTempStripLine = (nMaxSize - nAlertLevel);
+
+            if (nTempStripLine < 0)
+                nTempStripLine = 0;
+
+            StripLine slDanger = new StripLine();
+            slDanger.IntervalOffset = nAlertLevel;
+            slDanger.StripWidth = nTempStripLine;
+            slDanger.BackColor = Color.FromArgb(255, Color.Red);
+
+            StripLine slWarningLine = new StripLine();
+            slWarningLine.IntervalOffset = nWarningLevel;
+            slWarningLine.StripWidth = 0;
+            slWarningLine.BorderColor = Color.Black;
+            slWarningLine.BorderStyle = ChartDashStyle.Dash;
+            slWarningLine.BorderWidth = 1;
+            slWarningLine.BackColor = Color.Black;
+            slWarningLine.TitleAlignment = StringAlignment.Near;
+
+            StripLine slAlertLine = new StripLine();
+            slAlertLine.IntervalOffset = nAlertLevel;
+            slAlertLine.StripWidth = 0;
+            slAlertLine.BorderColor = Color.Black;
+            slAlertLine.BorderStyle = ChartDashStyle.Dash;
+            slAlertLine.BorderWidth = 1;
+            slAlertLine.BackColor = Color.Black;
+            slAlertLine.TitleAlignment = StringAlignment.Near;
+
+            bsArea.AxisY.StripLines.Add(slWarning);
+            bsArea.AxisY.StripLines.Add(slAlert);
+            bsArea.AxisY.StripLines.Add(slDanger);
+            bsArea.AxisY.StripLines.Add(slAlertLine);
+            bsArea.AxisY.StripLines.Add(slWarningLine);
         }
 
         private bool CheckIfPrimary(BinDatabase.DBBinData bin)
