@@ -225,14 +225,15 @@ namespace Galdalin.Engagement.WM.InsertMultipleWPsLib
 					else if(radioButtonRFKTTemplate.Checked)
 						rollForward = InsertMultipleWPs.RF_REPLACE_WITH_KT;
 
-					if(rollForward != -1)
-						rowView["rollForward"] = rollForward;
 					// replaceFileWith is written only when a roll-forward option is chosen. The text
 					// box is emptied whenever the file radio is unchecked, so other choices store an
 					// empty string. The keep, merge and overwrite flags are written only when their
 					// state differs from the one set at load.
 					if(rollForward != -1)
+					{
+						rowView["rollForward"] = rollForward;
 						rowView["replaceFileWith"] = textBoxFileName.Text;
+					}
 					if(checkBoxKeepAns.Checked != m_InitKeepAns)
 						rowView["keepAnswers"] = checkBoxKeepAns.Checked;
 					if(checkBoxKeepComment.Checked != m_InitKeepComment)
