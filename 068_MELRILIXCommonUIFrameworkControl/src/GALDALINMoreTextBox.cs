@@ -22,10 +22,8 @@ namespace MELRILIX.CommonUIFramework.Controls
           typeof(bool),
           typeof(GALDALINMoreTextBox), new FrameworkPropertyMetadata(false, FrameworkPropertyMetadataOptions.None, OnIsTextFieldReadOnlyChanged, IsTextFieldReadOnlyValue));
 
-        bool isTextFieldReadOnly;
         /// <summary>
-        /// Reads and writes the registered dependency property; the change callback keeps the
-        /// backing field in step.
+        /// Reads and writes the registered dependency property.
         /// </summary>
         public bool IsTextFieldReadOnly
         {
@@ -52,11 +50,11 @@ namespace MELRILIX.CommonUIFramework.Controls
             return value;
         }
         /// <summary>
-        /// Copies the new dependency property value into the plain backing field.
+        /// Called when the dependency property changes; does nothing here, derived controls may
+        /// override it.
         /// </summary>
         protected virtual void OnIsTextFieldReadOnlyChanged(DependencyPropertyChangedEventArgs e)
         {
-            this.isTextFieldReadOnly = (bool)e.NewValue;
         }
 
         #endregion
