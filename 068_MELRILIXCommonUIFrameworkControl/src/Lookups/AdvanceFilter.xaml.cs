@@ -360,10 +360,7 @@ namespace MELRILIX.CommonUIFramework.Controls.Lookups
                     {
                         cb.ItemsSource = DataManipulation.GetComparisonOperatorsForAdvanceFilter(
                             ((DataRecord)this.AdvanceCriteriaGrid.ActiveRecord).Cells["DataType"].Value as Type);
-                    }
 
-                    if (this.AdvanceCriteriaGrid.ActiveRecord != null)
-                    {
                         if (!Convert.ToBoolean(((DataRecord)this.AdvanceCriteriaGrid.ActiveRecord).Cells["Deletable"].Value))
                         {
                             cb.IsEnabled = false;

@@ -576,11 +576,8 @@ namespace MELRILIX.CommonUIFramework.Controls.Lookups
                     if (null != this.AdvanceCriteriaGrid.ActiveRecord)
                     {
                         c.ItemsSource = DataManipulation.GetComparisonOperators(((DataRecord)this.AdvanceCriteriaGrid.ActiveRecord).Cells["DataType"].Value as Type);
-                    }
-                    
-                    //// To diable the combobox in the default row
-                    if (null != this.AdvanceCriteriaGrid.ActiveRecord)
-                    {
+
+                        //// To diable the combobox in the default row
                         if (Convert.ToBoolean(((DataRecord)this.AdvanceCriteriaGrid.ActiveRecord).Cells["Deletable"].Value) == false)
                         {
                             c.IsEnabled = false;
