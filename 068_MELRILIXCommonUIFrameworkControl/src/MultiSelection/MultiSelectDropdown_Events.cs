@@ -34,7 +34,7 @@ namespace MELRILIX.CommonUIFramework.Controls.MultiSelection
         {
             mainCombo.Text = GetDelimitedValues();
             // When no item is included, the grid goes back to the full seed list with nothing checked.
-            if (!mainComboGrid.Records.OfType<DataRecord>().Any(r => r.DataItem is ILookUpDataItem && ((ILookUpDataItem)r.DataItem).IsIncluded))
+            if (mainComboGrid.GetModifiedDataSource().Count == 0)
             {
                 BindGrid(ComboGridDataSource, true);
                 mainComboGrid.SelectAllClearAllSelections(true);
