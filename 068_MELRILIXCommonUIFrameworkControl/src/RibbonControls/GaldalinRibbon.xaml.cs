@@ -390,15 +390,9 @@ namespace MELRILIX.CommonUIFramework.Controls.RibbonControls
                     (copiedRibList[i] as ButtonDropDown).Visibility = (originalRibList[i] as ButtonDropDown).Visibility;
                     // These default commands stay enabled on the toolbar even when their
                     // ribbon original is disabled.
-                    if ((copiedRibList[i] as ButtonDropDown).Header != null && (copiedRibList[i] as ButtonDropDown).Header is string)
+                    if (IsAlwaysEnabledOnQat(copiedRibList[i] as ButtonDropDown))
                     {
-                        if ((copiedRibList[i] as ButtonDropDown).Header.ToString().Trim().Equals("Dashboard") ||
-                             (copiedRibList[i] as ButtonDropDown).Header.ToString().Trim().Equals("Quick Print") ||
-                             (copiedRibList[i] as ButtonDropDown).Header.ToString().Trim().Equals("Sticky Notes") ||
-                             (copiedRibList[i] as ButtonDropDown).Name.ToString().Trim().Equals("IntelliConnect"))
-                        {
-                            (copiedRibList[i] as ButtonDropDown).IsEnabled = true;
-                        }
+                        (copiedRibList[i] as ButtonDropDown).IsEnabled = true;
                     }
                     // Index 0 is the top-level toolbar item, which keeps its own key tip;
                     // only nested items take the key tip of the original.
@@ -427,6 +421,22 @@ namespace MELRILIX.CommonUIFramework.Controls.RibbonControls
             if (sender != null && sender is ButtonDropDown)
                 ChangeVisibilityStatus((ButtonDropDown)sender);
            
+        }
+
+        /// <summary>
+        /// Tells whether a toolbar copy is one of the default commands (Dashboard, Quick Print,
+        /// Sticky Notes, IntelliConnect) that stay enabled even when their ribbon original is
+        /// disabled. Only a copy with a string header qualifies.
+        /// </summary>
+        private static bool IsAlwaysEnabledOnQat(ButtonDropDown button)
+        {
+            if (!(button.Header is string))
+                return false;
+            string header = button.Header.ToString().Trim();
+            return header.Equals("Dashboard") ||
+                   header.Equals("Quick Print") ||
+                   header.Equals("Sticky Notes") ||
+                   button.Name.Trim().Equals("IntelliConnect");
         }
 
         /// <summary>
@@ -794,7 +804,7 @@ namespace MELRILIX.CommonUIFramework.Controls.RibbonControls
                                     result.Visibility = control.Visibility;
                                     result.IsEnabled = control.IsEnabled;
                                     // The default commands stay enabled on the toolbar, as in GaldalinRibbon_AfterAddToQat.
-                                    if (result.Header is string && (new[] { "Dashboard", "Quick Print", "Sticky Notes" }.Contains(result.Header.ToString().Trim()) || result.Name.Trim().Equals("IntelliConnect")))
+                                    if (IsAlwaysEnabledOnQat(result))
                                         result.IsEnabled = true;
                                     if (control.ToolTip == null && control.Header is TextBlock)
                                     {
