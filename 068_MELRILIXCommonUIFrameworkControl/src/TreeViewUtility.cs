@@ -20,7 +20,19 @@ namespace MELRILIX.CommonUIFramework.Controls
               Justification = "TODO: Review suppression.")]
         internal static void AlignTreeViewItems(ItemCollection ItemCollection, ItemCollection rootItemCollection)
         {
-            int iLevel = GetLevel(ItemCollection, rootItemCollection) - 1;
+            AlignTreeViewItems(ItemCollection, rootItemCollection, 0);
+        }
+
+        /// <summary>
+        /// Aligns the items of ItemCollection, which lies level levels below rootItemCollection
+        /// (0 for the root), and recurses into their children one level deeper.
+        /// </summary>
+        [
+          SuppressMessage("MELRILIX.NextGen.Correctness", "NG1002:DirectRecursion",
+              Justification = "TODO: Review suppression.")]
+        private static void AlignTreeViewItems(ItemCollection ItemCollection, ItemCollection rootItemCollection, int level)
+        {
+            int iLevel = level - 1;
             bool bIsChildFd = false;
             // check If child items and increment the level, if no child items set their column width to zero
             foreach (Object obj in ItemCollection)
@@ -57,7 +69,7 @@ namespace MELRILIX.CommonUIFramework.Controls
                         if (child.Items.Count > 0)
                         {
                             //recursion for all child items
-                            AlignTreeViewItems(child.Items, rootItemCollection);
+                            AlignTreeViewItems(child.Items, rootItemCollection, level + 1);
                         }
                     }
                 }
@@ -122,34 +134,6 @@ namespace MELRILIX.CommonUIFramework.Controls
                 }
             }
             return childItemCollection;
-        }
-
-        /// <summary>
-        /// Gets the depth of the given item collection below the root item collection (0 for the root).
-        /// </summary>
-        private static int GetLevel(ItemCollection items, ItemCollection rootItemCollection)
-        {
-            int level = 0;
-            if (items == rootItemCollection)
-                return level;
-            Collection<System.Windows.Controls.TreeViewItem> current = new Collection<System.Windows.Controls.TreeViewItem>();
-            foreach (Object obj in rootItemCollection)
-            {
-                GALDALINTreeViewItem rootItem = obj as GALDALINTreeViewItem;
-                if (rootItem != null)
-                    current.Add(rootItem);
-            }
-            while (current.Count > 0)
-            {
-                level++;
-                foreach (System.Windows.Controls.TreeViewItem item in current)
-                {
-                    if (((GALDALINTreeViewItem)item).Items == items)
-                        return level;
-                }
-                current = getTheChildItems(current);
-            }
-            return 0;
         }
 
 
