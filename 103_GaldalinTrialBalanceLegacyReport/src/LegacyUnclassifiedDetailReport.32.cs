@@ -61,16 +61,8 @@ namespace Galdalin.TrialBalance.LegacyReports
 			{
 				iRow = 0;
 				iRow = LegacyReportsStaticFunctions.FindRow("-4", 1);
-				// The French-Canada layout selects the block E14:F{iRow}. Other locales select
-				// the same block.
-				if (Localizer.IsFrenchCanada)
-				{
-					(LegacyReportsGlobalVariables.oxlAPP.Sheets[4] as _Worksheet).Range["E" + Conversion.Str(14).Trim() + ":F" + Conversion.Str(iRow).Trim()].Select();
-				}
-				else
-				{
-					(LegacyReportsGlobalVariables.oxlAPP.Sheets[4] as _Worksheet).Range["E" + Conversion.Str(14).Trim() + ":F" + Conversion.Str(iRow).Trim()].Select();
-				}
+				// Every locale selects the block E14:F{iRow}.
+				(LegacyReportsGlobalVariables.oxlAPP.Sheets[4] as _Worksheet).Range["E" + Conversion.Str(14).Trim() + ":F" + Conversion.Str(iRow).Trim()].Select();
 				LegacyReportsGlobalVariables.oxlAPP.Selection.NumberFormat = "@";
 				return null;
 			}
