@@ -88,7 +88,11 @@ namespace Galdalin.TrialBalance.LegacyReports
                         }
                     }
                     else
-                        RowB = RowB - 1;
+                    {
+                        // A JE row moves RowA on by one and leaves RowB where it was.
+                        RowA = RowA + 1;
+                        continue;
+                    }
 
                     RowB = RowB + 1;
                     RowA = RowA + 1;
