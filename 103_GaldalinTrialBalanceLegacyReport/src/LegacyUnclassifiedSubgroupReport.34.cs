@@ -547,11 +547,8 @@ namespace Galdalin.TrialBalance.LegacyReports
 					iTempFirstSumHeader = GetMatrixSheet4FirstSum(iFirstSumHeader);
 					//If exists get the First and Second Sum headers for iCurrentHeader from dictionary
 					iTempSecondSumHeader = GetMatrixSheet4SecondSum(iFirstSumHeader);
-					if (g_oMatrixSheet4Dictionary.Contains(iSecondSumHeader))
-					{
-						iSecondTempFirstSumHeader = GetMatrixSheet4FirstSum(iSecondSumHeader);
-						iSecondTempSecondSumHeader = GetMatrixSheet4SecondSum(iSecondSumHeader);
-					}
+					iSecondTempFirstSumHeader = GetMatrixSheet4FirstSum(iSecondSumHeader);
+					iSecondTempSecondSumHeader = GetMatrixSheet4SecondSum(iSecondSumHeader);
 
 					// Both the first-sum and the second-sum branches are resolved recursively
 					// through their own matrix entries; a header without an entry is read straight
