@@ -26,8 +26,6 @@ namespace Galdalin.Engagement.BL.Features.Binder
 
 		private IFileRoomEntity FileRoomEntity { get; set; }
 
-		private bool _binderDirectoryCreated;
-
 		public CreateBinderRequestHandler(IContext entityContext, IFileAccessCommandFactory commandFactory, IFileAccessClient fileAccessClient)
 		{
 			_entityContext = entityContext;
@@ -67,7 +65,7 @@ namespace Galdalin.Engagement.BL.Features.Binder
 			// The folder is created before the database rows so that a failed insert can be undone
 			// by deleting the folder; the reverse order would leave rows pointing at a missing
 			// folder.
-			CreateBinderDirectory(request, FileRoomEntity);
+			bool binderDirectoryCreated = CreateBinderDirectory(request, FileRoomEntity);
 			try
 			{
 				UpdateDatabase(request);
@@ -77,7 +75,7 @@ namespace Galdalin.Engagement.BL.Features.Binder
 			{
 				// Deletion is recursive, so anything already placed under the binder folder is
 				// removed too; a folder that existed before this request and was reused is kept.
-				if (_binderDirectoryCreated)
+				if (binderDirectoryCreated)
 				{
 					DeleteBinderDirectory(request, FileRoomEntity);
 				}
@@ -127,9 +125,11 @@ namespace Galdalin.Engagement.BL.Features.Binder
 			return Path.Combine(fileRoom.WorkpaperPath, request.BinderId.ToString());
 		}
 
-		private void CreateBinderDirectory(CreateBinderRequest request, IFileRoomEntity fileRoom)
+		/// <summary>
+		/// Returns true only when this call created the folder; an existing folder is reused.
+		/// </summary>
+		private bool CreateBinderDirectory(CreateBinderRequest request, IFileRoomEntity fileRoom)
 		{
-			_binderDirectoryCreated = false;
 			string binderDirectoryPath = GetBinderDirectoryPath(request, fileRoom);
 			DirectoryExistsRequest directoryExistsRequest = new DirectoryExistsRequest
 			{
@@ -145,7 +145,7 @@ namespace Galdalin.Engagement.BL.Features.Binder
 			// with the same binder id can proceed.
 			if (directoryExistsRequest.Results.Exists)
 			{
-				return;
+				return false;
 			}
 			CreateDirectoryRequest createDirectoryRequest = new CreateDirectoryRequest
 			{
@@ -157,7 +157,7 @@ namespace Galdalin.Engagement.BL.Features.Binder
 			{
 				createDirectoryCommand.Execute(fal);
 			});
-			_binderDirectoryCreated = true;
+			return true;
 		}
 
 		private void DeleteBinderDirectory(CreateBinderRequest request, IFileRoomEntity fileRoom)
