@@ -73,17 +73,17 @@ namespace MELRILIX.Galdalin.PSI.Infrastructure.Consumer.Planning
         /// </summary>
         public override string ToString()
         {
-            return " ClientID: " + this.ClientID?.ToString() +
-                "\n SpouseEinOrSsn: " + this.SpouseEinOrSsn?.ToString() +
-                "\n EinOrSsn: " + this.EinOrSsn?.ToString() +
-                "\n FirstName: " + this.FirstName?.ToString() +
-                "\n LastName: " + this.LastName?.ToString() +
-                "\n SpouseFirstName: " + this.SpouseFirstName?.ToString() +
-                "\n SpouseLastName: " + this.SpouseLastName?.ToString() +
-                "\n Street: " + this.Street?.ToString() +
-                "\n City: " + this.City?.ToString() +
-                "\n SourceYearSystem: " + this.SourceYearSystem?.ToString() +
-                "\n Preparer: " + this.Preparer?.ToString();
+            return " ClientID: " + this.ClientID +
+                "\n SpouseEinOrSsn: " + this.SpouseEinOrSsn +
+                "\n EinOrSsn: " + this.EinOrSsn +
+                "\n FirstName: " + this.FirstName +
+                "\n LastName: " + this.LastName +
+                "\n SpouseFirstName: " + this.SpouseFirstName +
+                "\n SpouseLastName: " + this.SpouseLastName +
+                "\n Street: " + this.Street +
+                "\n City: " + this.City +
+                "\n SourceYearSystem: " + this.SourceYearSystem +
+                "\n Preparer: " + this.Preparer;
         }
 
         #endregion

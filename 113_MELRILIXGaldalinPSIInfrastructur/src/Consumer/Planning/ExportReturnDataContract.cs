@@ -33,8 +33,8 @@ namespace MELRILIX.Galdalin.PSI.Infrastructure.Consumer.Planning
         /// </summary>
         public override string ToString()
         {
-            return " ExportFilePath: " + this.ExportFilePath?.ToString(CultureInfo.InvariantCulture) +
-                "\n LogMessage: " + this.LogMessage?.ToString(CultureInfo.InvariantCulture) +
+            return " ExportFilePath: " + this.ExportFilePath +
+                "\n LogMessage: " + this.LogMessage +
                 "\n IsSuccessful: " + this.IsSuccessful.ToString() +
                 "\n SourceProcessorSystemId: " + this.SourceProcessorSystemId.ToString(CultureInfo.InvariantCulture) +
                 "\n TargetProcessorSystemId: " + this.TargetProcessorSystemId.ToString(CultureInfo.InvariantCulture);

@@ -29,7 +29,7 @@ namespace MELRILIX.Galdalin.PSI.Infrastructure.Consumer.Tax
         /// </summary>
         public override string ToString()
         {
-            return " TaxReturnParameters: " + (this.TaxReturnParameters != null ? this.TaxReturnParameters.ToString() : string.Empty);
+            return " TaxReturnParameters: " + this.TaxReturnParameters;
         }
 
         #endregion

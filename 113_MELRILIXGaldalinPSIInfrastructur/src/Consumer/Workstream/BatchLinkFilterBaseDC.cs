@@ -26,7 +26,7 @@ namespace MELRILIX.Galdalin.PSI.Infrastructure.Consumer.Workstream
         public override string ToString()
         {
             return " TaxYear: " + this.TaxYear.ToString(CultureInfo.InvariantCulture) +
-                "\n Error: " + (this.Error != null ? this.Error.ToString() : string.Empty);
+                "\n Error: " + this.Error;
         }
         #endregion
     }
