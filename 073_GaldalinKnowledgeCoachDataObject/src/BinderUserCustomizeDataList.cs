@@ -383,11 +383,7 @@ namespace Galdalin.KnowledgeCoach.DataObjects
 
                 // Orphans are resolved across all containers first, then every container read
                 // here is arranged.
-                TakeCareOfOrphanRowAndArrangeContent(orphanRowList, rowList, null);
-                foreach (Container readContainer in readContainers)
-                {
-                    TakeCareOfOrphanRowAndArrangeContent(null, rowList, readContainer);
-                }
+                TakeCareOfOrphanRowAndArrangeContent(orphanRowList, rowList, readContainers);
 
             }
             catch (Exception ex)
@@ -589,11 +585,7 @@ namespace Galdalin.KnowledgeCoach.DataObjects
                         }
                     }
                 }
-                TakeCareOfOrphanRowAndArrangeContent(orphanRowList, rowList, null);
-                foreach (Container readContainer in readContainers)
-                {
-                    TakeCareOfOrphanRowAndArrangeContent(null, rowList, readContainer);
-                }
+                TakeCareOfOrphanRowAndArrangeContent(orphanRowList, rowList, readContainers);
             }
             catch (Exception ex)
             {
@@ -603,12 +595,12 @@ namespace Galdalin.KnowledgeCoach.DataObjects
         }
 
         /// <summary>
-        /// Attaches the orphan rows to their parents and arranges the content of the container.
+        /// Attaches the orphan rows to their parents and arranges the content of each container.
         /// </summary>
         /// <param name="orphanRows"></param>
         /// <param name="cachedRows"></param>
-        /// <param name="container"></param>
-        private void TakeCareOfOrphanRowAndArrangeContent(Dictionary<string, IObject> orphanRows, Dictionary<string, IObject> cachedRows, Container container)
+        /// <param name="containers"></param>
+        private void TakeCareOfOrphanRowAndArrangeContent(Dictionary<string, IObject> orphanRows, Dictionary<string, IObject> cachedRows, List<Container> containers)
         {
             // Orphans are keyed "collection+parentKey|rowKey". The part before '|' is looked up in
             // the full row map, which by now holds every row read, so a parent that came later in
@@ -647,14 +639,17 @@ namespace Galdalin.KnowledgeCoach.DataObjects
 
                 // The conflicts are resolved before the arranging step, because arranging relies
                 // on each PrevLinkKey naming a single row.
-                if (container != null && container.ContentList != null && container.ContentList.Count > 0)
+                foreach (Container container in containers)
                 {
-                    foreach (KeyValuePair<string, IObjectCollection> collection in container.ContentList)
+                    if (container != null && container.ContentList != null && container.ContentList.Count > 0)
                     {
-                        if (collection.Value.ObjectList != null && collection.Value.ObjectList.Count > 0)
+                        foreach (KeyValuePair<string, IObjectCollection> collection in container.ContentList)
                         {
-                            ResolvePreviousKeyConflict(collection.Value.ObjectList);
-                            ArrangeContentInCorrectOrder(collection.Value.ObjectList);
+                            if (collection.Value.ObjectList != null && collection.Value.ObjectList.Count > 0)
+                            {
+                                ResolvePreviousKeyConflict(collection.Value.ObjectList);
+                                ArrangeContentInCorrectOrder(collection.Value.ObjectList);
+                            }
                         }
                     }
                 }
