@@ -226,14 +226,13 @@ namespace Galdalin.KnowledgeCoach.Base.Extension
                             int[] nSelectedIndexes = { -1, -1, -1 };
                             for (int nLoopCounter = 0; nLoopCounter < objCollectionMain.ObjectList.Count; nLoopCounter++)
                             {
-                                objectPropertyToUpdateIndex = GetObjectProperty(objCollectionMain.ObjectList[nLoopCounter], "RowIndex");
-                                if (!string.IsNullOrEmpty(objectPropertyToUpdateIndex.Value))
+                                IObjectProperty otherIndexProperty = GetObjectProperty(objCollectionMain.ObjectList[nLoopCounter], "RowIndex");
+                                if (!string.IsNullOrEmpty(otherIndexProperty.Value))
                                 {
                                     // Rows that have no RowIndex keep -1 in the array.
-                                    nSelectedIndexes[nLoopCounter] = Convert.ToInt16(objectPropertyToUpdateIndex.Value);
+                                    nSelectedIndexes[nLoopCounter] = Convert.ToInt16(otherIndexProperty.Value);
                                 }
                             }
-                            objectPropertyToUpdateIndex = GetObjectProperty(objCollectionMain.ObjectList[strIndex], "RowIndex");
 
                             // After sorting, the -1 placeholders come first. The loop below only
                             // uses the array's length of three, not its contents.
