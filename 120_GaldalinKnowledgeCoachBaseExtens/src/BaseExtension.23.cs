@@ -317,12 +317,7 @@ namespace Galdalin.KnowledgeCoach.Base.Extension
                             {
                                 // When no risk row in this area has any link, the assertion flags
                                 // on this area's risk rows are set back to their defaults.
-                                foreach (var riskRow in rows)
-                                {
-                                    riskRow.GetObjectProperty("RefferedAssertions").Value = bool.TrueString;
-                                    riskRow.GetObjectProperty("RefferedAllMatchingAssertions").Value = bool.TrueString;
-                                    riskRow.GetObjectProperty("AssertionNotLinked").Value = string.Empty;
-                                }
+                                this.ResetTheFlagProperties(rows);
                             }
                         }
                     }
@@ -474,17 +469,27 @@ namespace Galdalin.KnowledgeCoach.Base.Extension
                 // True, True and empty.
                 if (riskDetail.RiskRows != null)
                 {
-                    foreach (var propItem in riskDetail.RiskRows)
-                    {
-                        propItem.GetObjectProperty("RefferedAssertions").Value = bool.TrueString;
-                        propItem.GetObjectProperty("RefferedAllMatchingAssertions").Value = bool.TrueString;
-                        propItem.GetObjectProperty("AssertionNotLinked").Value = string.Empty;
-                    }
+                    this.ResetTheFlagProperties(riskDetail.RiskRows);
                 }
             }
             catch (Exception moduleEx)
             {
                 GaldalinTrace.WriteException(moduleEx);
+            }
+        }
+
+        /// <summary>
+        /// Sets the assertion flags of the given risk rows back to their defaults. Failures are
+        /// left to the caller.
+        /// </summary>
+        /// <param name="riskRows">riskRows</param>
+        private void ResetTheFlagProperties(List<IObject> riskRows)
+        {
+            foreach (var propItem in riskRows)
+            {
+                propItem.GetObjectProperty("RefferedAssertions").Value = bool.TrueString;
+                propItem.GetObjectProperty("RefferedAllMatchingAssertions").Value = bool.TrueString;
+                propItem.GetObjectProperty("AssertionNotLinked").Value = string.Empty;
             }
         }
 

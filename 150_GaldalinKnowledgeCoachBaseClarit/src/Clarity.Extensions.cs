@@ -81,12 +81,7 @@ namespace Galdalin.KnowledgeCoach.Base.Clarity.Extension
 							else
 							{
 								// Rest the Flags in current Rows
-								foreach (var riskRow in riskRows)
-								{
-									riskRow.GetObjectProperty("RefferedAssertions").Value = bool.TrueString;
-									riskRow.GetObjectProperty("RefferedAllMatchingAssertions").Value = bool.TrueString;
-									riskRow.GetObjectProperty("AssertionNotLinked").Value = string.Empty;
-								}
+								ResetTheFlagProperties(riskRows);
 							}
 						}
 					}
@@ -248,18 +243,27 @@ namespace Galdalin.KnowledgeCoach.Base.Clarity.Extension
 			{
 				if (riskDetail.RiskRows != null)
 				{
-					foreach (IObject riskRow in riskDetail.RiskRows)
-					{
-						// To make it to Process any validations related to reffered Assertions
-						riskRow.GetObjectProperty("RefferedAssertions").Value = bool.TrueString;
-						riskRow.GetObjectProperty("RefferedAllMatchingAssertions").Value = bool.TrueString;
-						riskRow.GetObjectProperty("AssertionNotLinked").Value = string.Empty;
-					}
+					ResetTheFlagProperties(riskDetail.RiskRows);
 				}
 			}
 			catch (Exception exception)
 			{
 				GaldalinTrace.WriteException(exception);
+			}
+		}
+
+		/// <summary>
+		/// Reset the Flags in the given Risk Row Objects; failures are left to the caller.
+		/// </summary>
+		/// <param name="riskRows">The risk rows to reset.</param>
+		private void ResetTheFlagProperties(List<IObject> riskRows)
+		{
+			foreach (IObject riskRow in riskRows)
+			{
+				// To make it to Process any validations related to reffered Assertions
+				riskRow.GetObjectProperty("RefferedAssertions").Value = bool.TrueString;
+				riskRow.GetObjectProperty("RefferedAllMatchingAssertions").Value = bool.TrueString;
+				riskRow.GetObjectProperty("AssertionNotLinked").Value = string.Empty;
 			}
 		}
 
