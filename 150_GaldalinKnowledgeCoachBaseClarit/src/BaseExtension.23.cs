@@ -25,11 +25,15 @@ namespace Galdalin.KnowledgeCoach.Base.Clarity.Extension
                 if (currentObj != null)
                 {
                     cutomizeCol.ObjectList.Remove(currentObj);
-                    if (cutomizeCol.ObjectList.Count == 0)
+                    // The row is removed before the count is checked, so a count of zero means
+                    // the old row was the only row. In that case, and when no remaining row has
+                    // the new key, the old row is re-keyed to the new key and added back.
+                    // Otherwise the old row stays removed and only its cells that the row under
+                    // the new key lacks are copied across; cells already on that row keep their
+                    // values.
+                    IObject existObj = cutomizeCol.ObjectList.Count == 0 ? null : cutomizeCol.ObjectList.SearchBasedOnKey(newRowKey);
+                    if (existObj == null)
                     {
-                        // The row is removed before the count is checked, so a count of zero means
-                        // the old row was the only row; it is then re-keyed to the new key and
-                        // added back rather than merged into another row.
                         currentObj.Key = currentObj.Identifier = newRowKey;
                         IObjectProperty objProp = currentObj.SearchCellsBasedOnKey("id");
                         if (objProp != null)
@@ -40,33 +44,15 @@ namespace Galdalin.KnowledgeCoach.Base.Clarity.Extension
                     }
                     else
                     {
-                        // When other rows remain and no row has the new key, the old row is
-                        // re-keyed and added back. Otherwise the old row stays removed and only its cells
-                        // that the row under the new key lacks are copied across; cells already on
-                        // that row keep their values.
-                        IObject existObj = cutomizeCol.ObjectList.SearchBasedOnKey(newRowKey);
-                        if (existObj == null)
-                        {
-                            currentObj.Key = currentObj.Identifier = newRowKey;
-                            IObjectProperty objProp = currentObj.SearchCellsBasedOnKey("id");
-                            if (objProp != null)
-                            {
-                                objProp.Value = newRowKey;
-                            }
-                            cutomizeCol.ObjectList.Add(currentObj);
-                        }
-                        else
-                        {
 
-                           foreach (IObjectProperty prop in currentObj.PropertyList)
+                       foreach (IObjectProperty prop in currentObj.PropertyList)
+                        {
+                            // Matching is by cell key, so a cell present on both rows is never
+                            // overwritten and never added twice.
+                            if (existObj.SearchCellsBasedOnKey(prop.Key) == null)
                             {
-                                // Matching is by cell key, so a cell present on both rows is never
-                                // overwritten and never added twice.
-                                if (existObj.SearchCellsBasedOnKey(prop.Key) == null)
-                                {
-                                    existObj.PropertyList.Add(prop);
-                                  
-                                }
+                                existObj.PropertyList.Add(prop);
+                              
                             }
                         }
                     }
