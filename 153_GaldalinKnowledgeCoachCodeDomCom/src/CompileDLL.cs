@@ -267,9 +267,9 @@ namespace Galdalin.KnowledgeCoach.CodeDomCompilation
                             //Add the name of the framework version at the end of the registry key string
                             regSubKey = regSubKey + xReqTargetFramework.InnerText;
                             //Open the registry key to get the install folder to this framework version.
-                            Microsoft.Win32.RegistryKey frameworkKey = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(regSubKey);
-                            if (frameworkKey != null && frameworkKey.GetValue("All Assemblies In") != null)
-                                assemblyNameWithPath = frameworkKey.GetValue("All Assemblies In").ToString();
+                            object installFolder = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(regSubKey)?.GetValue("All Assemblies In");
+                            if (installFolder != null)
+                                assemblyNameWithPath = installFolder.ToString();
                         }
                     }
                     // This covers references with neither HintPath nor RequiredTargetFramework,
