@@ -2791,12 +2791,13 @@ namespace Galdalin.KnowledgeCoach.DAL
                 List<BaseData> returnData = null;
                 // Each search option of a title has its own cache entry, keyed by title id and
                 // search option.
-                if (!titleCacheLookup.TryGetValue(titleVersionID.Trim().ToUpper() + "|" + searchOption.Trim().ToUpper(), out returnData))
+                string cacheKey = titleVersionID.Trim().ToUpper() + "|" + searchOption.Trim().ToUpper();
+                if (!titleCacheLookup.TryGetValue(cacheKey, out returnData))
                 {
                     returnData = new List<BaseData>();
                     // Cached before it is filled, so a read that fails partway leaves a partial
                     // list cached.
-                    titleCacheLookup.Add(titleVersionID.Trim().ToUpper() + "|" + searchOption.Trim().ToUpper(), returnData);
+                    titleCacheLookup.Add(cacheKey, returnData);
                     Action<BaseData> dataList = delegate(BaseData otherContent) { returnData.Add(otherContent); };
                     ReadResultSet(titleVersionID, searchOption, dataList);
                 }
