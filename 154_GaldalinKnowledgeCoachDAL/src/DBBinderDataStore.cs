@@ -1354,6 +1354,10 @@ namespace Galdalin.KnowledgeCoach.DAL
             RepairEmptyRiskSAForNewDB(binderGuid);
         }
 
+        // The primary-container test, used as is by RepairEmptyRiskNewDB and negated by
+        // RepairEmptyRiskSAForNewDB, so the two passes split the risk workpapers between them.
+        private const string PrimaryContainerRiskCondition = "(AssociationName LIKE '%|PRIMARYMAJORCONTAINERLIST|%' OR AssociationName LIKE '%|PRIMARYMAJORCONTAINERLIST' OR LEN(AssociationName + '.') - LEN(REPLACE(AssociationName, '|', '') + '.') < 6)";
+
         public void RepairEmptyRiskNewDB(Guid? binderGuid)
         {
             SqlConnection sqlCon = null;
@@ -1371,7 +1375,7 @@ namespace Galdalin.KnowledgeCoach.DAL
                 sqlCmd = sqlCon.CreateCommand();
                 // This covers risk-assessment workpapers in the primary container list.
                 // RepairEmptyRiskSAForNewDB takes the rest through the negated condition.
-                sqlCmd.CommandText = "Select KCWorkpaperGuid, WorkpaperOtherInfo from BinderData.Workpaper where KCBinderGuid = @binGuid and WorkpaperDefinitionID = 'KBA_500_RISKASSMT' and (AssociationName LIKE '%|PRIMARYMAJORCONTAINERLIST|%' OR AssociationName LIKE '%|PRIMARYMAJORCONTAINERLIST' OR LEN(AssociationName + '.') - LEN(REPLACE(AssociationName, '|', '') + '.') < 6)";
+                sqlCmd.CommandText = "Select KCWorkpaperGuid, WorkpaperOtherInfo from BinderData.Workpaper where KCBinderGuid = @binGuid and WorkpaperDefinitionID = 'KBA_500_RISKASSMT' and " + PrimaryContainerRiskCondition;
                 sqlCmd.Parameters.AddWithValue("@binGuid", binderGuid);
                 sqldr = sqlCmd.ExecuteReader();
                 while (sqldr.Read())
@@ -1475,7 +1479,7 @@ namespace Galdalin.KnowledgeCoach.DAL
                 sqlCon.Open();
                 dicresult = new Dictionary<string, string>();
                 sqlCmd = sqlCon.CreateCommand();
-                sqlCmd.CommandText = "Select TitleVersionID, KCWorkpaperGuid, WorkpaperOtherInfo from BinderData.Workpaper where KCBinderGuid = @binGuid and WorkpaperDefinitionID = 'KBA_500_RISKASSMT' and NOT (AssociationName LIKE '%|PRIMARYMAJORCONTAINERLIST|%' OR AssociationName LIKE '%|PRIMARYMAJORCONTAINERLIST' OR LEN(AssociationName + '.') - LEN(REPLACE(AssociationName, '|', '') + '.') < 6)";
+                sqlCmd.CommandText = "Select TitleVersionID, KCWorkpaperGuid, WorkpaperOtherInfo from BinderData.Workpaper where KCBinderGuid = @binGuid and WorkpaperDefinitionID = 'KBA_500_RISKASSMT' and NOT " + PrimaryContainerRiskCondition;
                 sqlCmd.Parameters.AddWithValue("@binGuid", binderGuid);
                 sqldr = sqlCmd.ExecuteReader();
                 while (sqldr.Read())
