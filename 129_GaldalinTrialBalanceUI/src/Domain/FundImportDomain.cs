@@ -585,9 +585,7 @@ namespace Galdalin.TrialBalance.UI.Domain
                 noneSubTypeCount = GetFundNoneSubTypeCount(duplicatedTable);
 
                 // get count of distinct not null fund subtype index - this will remove all none rows
-                DataRow[] subTypeRows = (duplicatedTable).Select("[Fund SubType Index] is not null");
-                fundSubTypeCount =
-                      subTypeRows.Length == 0 ? 0 : subTypeRows.CopyToDataTable().DefaultView.ToTable().Rows.Count;
+                fundSubTypeCount = (duplicatedTable).Select("[Fund SubType Index] is not null").Length;
 
                 if (noneSubTypeCount > 0 && fundSubTypeCount > 0)
                 {
