@@ -1792,7 +1792,7 @@ namespace Galdalin.KnowledgeCoach.OpenXMLWordRenderer
                 //check whether the bookmark end has any content in the text box - 
                 if (allElements.Count() > 0)
                 {
-                    IEnumerable<XElement> bkElements = allElements.Where(fPoint => fPoint.Descendants(Text.t).Count() > 0 && fPoint.Descendants(Text.t).FirstOrDefault().Value.Contains("[["));
+                    IEnumerable<XElement> bkElements = allElements.Where(fPoint => ((string)fPoint.Descendants(Text.t).FirstOrDefault() ?? string.Empty).Contains("[["));
 
                     if (bkElements.Count() > 0)
                     {
