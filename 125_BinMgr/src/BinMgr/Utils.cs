@@ -383,17 +383,18 @@ namespace BinMgr
 			string yValue = item2.SubItems[CurrentColumn].Text;
 
 			// now do our comparison, dependant on the sorting order
-			long nX, nY;
+			long nX = 0, nY = 0;
+			bool bNumbers = m_bNumber && xValue.Length > 0 && yValue.Length > 0 && char.IsNumber(xValue,0) && char.IsNumber(yValue,0) && long.TryParse(xValue, out nX) && long.TryParse(yValue, out nY);
 			if(m_bAscending)
 			{
-				if(m_bNumber && xValue.Length > 0 && yValue.Length > 0 && char.IsNumber(xValue,0) && char.IsNumber(yValue,0) && long.TryParse(xValue, out nX) && long.TryParse(yValue, out nY))
+				if(bNumbers)
 					return nX.CompareTo(nY);
 				else
 					return string.Compare(xValue, yValue);
 			}
 			else
 			{
-				if(m_bNumber && xValue.Length > 0 && yValue.Length > 0 && char.IsNumber(xValue,0) && char.IsNumber(yValue,0) && long.TryParse(xValue, out nX) && long.TryParse(yValue, out nY))
+				if(bNumbers)
 					return nY.CompareTo(nX);
 				else
 					return string.Compare( yValue, xValue);
