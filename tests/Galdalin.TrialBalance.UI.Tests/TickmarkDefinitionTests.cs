@@ -22,11 +22,11 @@ namespace Galdalin.TrialBalance.UI.Tests
             public bool ImageExists(string filename) => true;
         }
 
-        private static (TickmarkDefinitionPresenter, TickmarkTable) Presenter()
+        private static (TickmarkDefinitionPresenter, TickmarkTable) Presenter(ITickmarkCommands commands = null)
         {
             var table = new TickmarkTable();
             table.Names["Agreed"] = 1;
-            return (new TickmarkDefinitionPresenter(table, table, new TickmarkValidator(table, table), null, null), table);
+            return (new TickmarkDefinitionPresenter(table, table, new TickmarkValidator(table, table), commands, null), table);
         }
 
         private sealed class Commands : ITickmarkCommands
@@ -79,9 +79,8 @@ namespace Galdalin.TrialBalance.UI.Tests
         [Fact]
         public void Deleting_a_selection_with_an_unsaved_row_still_deletes_the_saved_rows_after_it()
         {
-            var table = new TickmarkTable();
             var commands = new Commands();
-            var presenter = new TickmarkDefinitionPresenter(table, table, new TickmarkValidator(table, table), commands, null);
+            var (presenter, _) = Presenter(commands);
             presenter.DeleteTickmarks(new List<TickmarkViewModel>
             {
                 new TickmarkViewModel { Id = 2 }, presenter.GetDefaultViewModel(), new TickmarkViewModel { Id = 5 }
