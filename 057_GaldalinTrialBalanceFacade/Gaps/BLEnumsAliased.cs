@@ -1,4 +1,4 @@
-// ExcelVbaFacade.6.cs names these under using-aliases (WorkbookTypeEx, WorkpaperOutput, WorkpaperStatus) and uses none of
+// ExcelVbaFacade.EventsAndCommands.cs names these under using-aliases (WorkbookTypeEx, WorkpaperOutput, WorkpaperStatus) and uses none of
 // them; no file of the tree declares or uses them, so they are declared, empty, only so that the directives resolve.
 namespace Galdalin.TrialBalance.BL.Enums
 {

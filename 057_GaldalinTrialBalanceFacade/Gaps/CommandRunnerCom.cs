@@ -7,7 +7,7 @@ namespace Galdalin.TrialBalance.LegacyCommands
 {
     /// <summary>
     /// Runs a command by its id for CommandRunner (declared nowhere in the tree; CommandRunner.cs imports this namespace).
-    /// The tree numbers commands only in 019's CommandId aliases Command1..Command62, each of which ExcelVbaFacade.7
+    /// The tree numbers commands only in 019's CommandId aliases Command1..Command62, each of which ExcelVbaFacade.TrialBalanceCommands.cs
     /// runs from one method (Command17, 18 and 55 from two: here the one under the command's own name), so an id runs
     /// that facade method on a new facade, as CreateReportsCom does; none of them takes further parameters.
     /// </summary>
