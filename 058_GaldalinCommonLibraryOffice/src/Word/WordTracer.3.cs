@@ -1,6 +1,0 @@
-namespace Galdalin.CommonLibrary.Office.Word
-{
-    public static partial class WordTracer
-    {
-    }
-}
