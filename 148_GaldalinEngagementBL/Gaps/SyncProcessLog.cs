@@ -1,4 +1,4 @@
-// Process.Log(caption, text): the binder sync's catch blocks (Process.3) log an exception they swallow with it; its
+// Process.Log(caption, text): the binder sync's catch blocks (Process.ReplaceAndBinderAdminSync) log an exception they swallow with it; its
 // source is not in the tree. It writes to the product trace.
 using Galdalin.CommonLibrary.Tracing;
 
