@@ -1,5 +1,5 @@
 // The aspect holders the PostSharp weaver emits into this assembly (PostSharp.ImplementationDetails_*), called by the
-// woven code of the CSA typed data set (CSAInfoDataSet_Base.2.cs) when a row accessor throws: one exception-trace
+// woven code of the CSA typed data set (CSAInfoDataSet_Base.NamesRow.cs) when a row accessor throws: one exception-trace
 // aspect instance per woven accessor. Each traces the exception; the woven catch blocks then rethrow.
 using System;
 using Galdalin.CommonLibrary.Tracing;
