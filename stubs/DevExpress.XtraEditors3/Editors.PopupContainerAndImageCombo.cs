@@ -1,5 +1,5 @@
 // Stand-in for the vendor's editors library (DevExpress.XtraEditors*): what the workpaper properties dialogs
-// (145_DorraVia) call besides Editors.cs and Editors.060.cs: the popup container editor and its popup, the
+// (145_DorraVia) call besides Editors.cs and Editors.ButtonEditAndNavigator.cs: the popup container editor and its popup, the
 // image combo box with its items, the label control, the repository collection of a grid, the editor
 // validation and popup result events, and the error provider namespace.
 using System;
