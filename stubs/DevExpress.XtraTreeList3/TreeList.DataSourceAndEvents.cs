@@ -1,5 +1,5 @@
 // Stand-in for the vendor's tree list (DevExpress.XtraTreeList): what the engagement UI (070) uses besides
-// TreeList.025.cs. A tree list fills its nodes from its DataSource: an IVirtualTreeListData object is asked for its
+// TreeList.cs. A tree list fills its nodes from its DataSource: an IVirtualTreeListData object is asked for its
 // children and cell values (virtual mode); a list of records is arranged by KeyFieldName/ParentFieldName (bound mode).
 // Focus, selection, expanding and the node events work on those nodes; the custom draw, style, popup menu and drag
 // events carry what the handlers read. The tree lookup editor drops its tree list down in a plain form.
