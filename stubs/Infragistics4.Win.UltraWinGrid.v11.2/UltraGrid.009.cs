@@ -1,5 +1,5 @@
 // Stands in for the editing members of Infragistics' UltraGrid (Infragistics4.Win.UltraWinGrid.v11.2) that the trial
-// balance import wizard (009) calls: the cell, row and column events (GridEvents.009.cs), PerformAction for the
+// balance import wizard (009) calls: the cell, row and column events (GridEvents.cs), PerformAction for the
 // actions it names (entering and leaving edit mode on the active cell, moving to the previous or next cell). The
 // mouse and data events are there for handlers to attach to: a grid that draws nothing has no cell under the mouse.
 using System;
