@@ -1,6 +1,6 @@
 // Stands in for the UltraGrid and UltraGridBand members of Infragistics4.Win.UltraWinGrid.v11.2 that 129's legacy
 // report create dialog calls: DataBind (binds the grid to its data source anew), ResetLayouts (empties the saved
-// layouts, UltraGrid.129a.cs) and the band's header with its appearance, as the dialog's designer sets it.
+// layouts, UltraGrid.LayoutsAndDropDown.cs) and the band's header with its appearance, as the dialog's designer sets it.
 namespace Infragistics.Win.UltraWinGrid
 {
     public partial class UltraGrid

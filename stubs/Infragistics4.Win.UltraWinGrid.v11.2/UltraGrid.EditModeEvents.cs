@@ -2,7 +2,7 @@
 // balance UI's grouping list options dialog (129) handles: BeforeEnterEditMode and BeforeExitEditMode, raised by
 // PerformAction when the active cell enters or leaves edit mode (a handler may cancel either), and the cell events
 // AfterCellUpdate, CellChange and CellDataError with their arguments, there for handlers to attach to (the grid here
-// takes no typing of its own). PerformAction (UltraGrid.009.cs) knows CommitRow but does not carry it out (false).
+// takes no typing of its own). PerformAction (UltraGrid.PerformAction.cs) knows CommitRow but does not carry it out (false).
 using System;
 using System.ComponentModel;
 
