@@ -1,6 +1,6 @@
 // Stand-in for IPFXLock / coclass CPFXLock of the COM type library PFXPPROXYLib: the office server lock the
 // backup/restore utility (039) takes. Only the members it calls; the real object lives in the kernel server,
-// which is not here (creating CPFXLock fails as in CPFXLock.033.cs), so these never run.
+// which is not here (creating CPFXLock fails as in CPFXLock.cs), so these never run.
 namespace PFXPPROXYLib
 {
     public partial interface IPFXLock
