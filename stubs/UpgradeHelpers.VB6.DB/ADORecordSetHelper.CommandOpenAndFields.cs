@@ -1,5 +1,5 @@
 // Stands in for UpgradeHelpers.VB6.DB's ADORecordSetHelper: the one-argument Open that 019's tax grouping update
-// calls on an OleDb command (beside the factory-named Open in ADORecordSetHelper.133.cs), and the field metadata of
+// calls on an OleDb command (beside the factory-named Open in ADORecordSetHelper.OpenAndMove.cs), and the field metadata of
 // its rows (the columns of the loaded table).
 using System.Data;
 using System.Data.Common;
