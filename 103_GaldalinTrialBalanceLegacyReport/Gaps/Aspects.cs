@@ -30,7 +30,7 @@ namespace Galdalin.TrialBalance
 
 namespace Galdalin.Foundation.Diagnostics
 {
-    // [DiscoverTrackEvents]: the exception aspect whose OnException LegacyUnclassifiedSubgroupReport.29.cs calls by
+    // [DiscoverTrackEvents]: the exception aspect whose OnException LegacyUnclassifiedSubgroupReport.ProcessJEinTB.cs calls by
     // hand before it rethrows; declared nowhere in the tree. It traces the exception, as 027's ExceptionTrace does.
     [Serializable]
     public sealed class DiscoverTrackEventsAttribute : OnExceptionAspect
