@@ -1,7 +1,7 @@
 // LegacyUnclassifiedDetailReport's AddWPRefcolumns and SysLSNSheet2, which its RefreshWB calls and the tree does not
 // hold for this class. AddWPRefcolumns is the unclassified subgroup report's own (LegacyUnclassifiedSubgroupReport.AddWPRefcolumns.cs)
 // on the same fields. SysLSNSheet2 walks sheet 2 and sheet 4 from row 14 as the sibling reports' SysLSNSheet2 do
-// (LegacyUnclassifiedSummaryReport.8.cs): a row on both gets its TBLink row, a row gone from sheet 2 is deleted from
+// (LegacyUnclassifiedSummaryReport.SysLSNSheet2.cs): a row on both gets its TBLink row, a row gone from sheet 2 is deleted from
 // sheet 4, a new row (not "JE") is inserted from sheet 2, and the rest of sheet 2 goes to ProcessRestGroupsinSheet1; the workbook's Version becomes 40.
 // This report hides empty groups and accounts later (ProcessProperty) and has no description update of its own, so
 // the siblings' SysHideRow and UpdateReportDescription steps are not taken.

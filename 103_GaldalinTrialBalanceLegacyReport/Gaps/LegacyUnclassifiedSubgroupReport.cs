@@ -1,6 +1,6 @@
 // LegacyUnclassifiedSubgroupReport's CreateMatrixSheet1Dictionary and ProcessTB, which its files call and the tree
 // does not hold for this class. CreateMatrixSheet1Dictionary is the unclassified summary report's own (its
-// LegacyUnclassifiedSummaryReport.12.cs) for the same Scripting.Dictionary g_oMatrixSheet1Dictionary: sheet 1's
+// LegacyUnclassifiedSummaryReport.SetPivotReportSummaryFromDB.cs) for the same Scripting.Dictionary g_oMatrixSheet1Dictionary: sheet 1's
 // numeric row-11 headers from column 5 on, header -> column. ProcessTB is written as the unclassified summary
 // report's (Gaps/LegacyUnclassifiedSummaryReport.ProcessTB.cs): sheet 1 from the lead groups, its dimensions, then
 // ProcessTBSheet for each report sheet from the first to the last given.
