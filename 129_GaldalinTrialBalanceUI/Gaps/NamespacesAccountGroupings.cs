@@ -14,7 +14,7 @@ namespace Galdalin.TrialBalance.UI.MVP.IPresenters.AccountGroupings { }
 
 namespace Galdalin.TrialBalance.UI.MVP.Presenters
 {
-    // AccountGroupingsView.3.cs imports this under the alias ProgressEventArgs and names no member of it; declared
+    // AccountGroupingsView.ButtonHandlers.cs imports this under the alias ProgressEventArgs and names no member of it; declared
     // nowhere in the tree, so declared (empty) only so that the directive resolves.
     internal class ProgressEventArgs { }
 }
