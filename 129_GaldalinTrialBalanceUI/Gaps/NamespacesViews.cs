@@ -4,7 +4,7 @@ namespace Galdalin.TrialBalance.UI.MVP.IViewManagers { }
 namespace PostSharp.Aspects.Configuration { }
 namespace TBServicesAPILib { }
 namespace Infragistics.Win.UltraWinListBar { }
-// LegacyReportPropertiesView.7.cs imports the VB6 module of the MVP model statically; what it names of it stands in
+// LegacyReportPropertiesView.InsertRowAtHeader.cs imports the VB6 module of the MVP model statically; what it names of it stands in
 // 103's LegacyReportsGlobalVariables, which the file imports too.
 namespace MVP_Model { internal static class MvpModelGlobals { } }
 // The TB link insert view's parts import these (src/MVP/Views/TBLinkInsertView*.cs).
