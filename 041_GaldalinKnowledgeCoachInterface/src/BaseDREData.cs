@@ -120,7 +120,7 @@ namespace Galdalin.KnowledgeCoach.Interface
                         }
                     }
                 }
-                // Changed as part of PFXTFS00016768 to rethrow the expetcion.
+                // Changed to rethrow the expetcion.
                 catch (Exception ex)
                 {
                     throw (ex);
@@ -211,13 +211,13 @@ namespace Galdalin.KnowledgeCoach.Interface
             }
             catch (Exception ex)
             {
-                throw (ex); // For 16430 :Throw.
+                throw (ex); // Throw.
             }
         }
 
         /// <summary>
         /// One point to call both OnPropertyChangeRule and Rule (rulelist).
-        /// Created for TFS ID - 10134 to track dirty cell
+        /// Created to track dirty cell
         /// </summary>
         public void RunRules()
         {
@@ -239,7 +239,6 @@ namespace Galdalin.KnowledgeCoach.Interface
 
         /// <summary>
         /// This function run the logic for customization of answers hidden due to Hide attribute.
-        /// Function added for TFS ID- 34003, 
         /// </summary>
         public virtual void CheckForHiddenCustomization()
         {

@@ -46,7 +46,7 @@ namespace Galdalin.KnowledgeCoach.Interface
                     obj = GetTitleExtensionObject(dreParameters.WorkPaperInfo.TitleID);
                     if (obj == null)
                     {
-                        //This condition is added as part of  PFXTFS00018958 - GetCollection is not returning the IDREData object when the Extension file doesn't exist on the machine
+                        //This condition is added because GetCollection is not returning the IDREData object when the Extension file doesn't exist on the machine
                         GaldalinTrace.WriteLine("Extension object not found. It could be because it was not created due to Galdalin.KnowledgeCoach.Extension was not found in the app path. Please copy this to app path and re-run the application.");
                         return null;
                     }

@@ -62,7 +62,7 @@ namespace Galdalin.KnowledgeCoach.Interface
             catch (Exception ex)
             {
                 GaldalinTrace.WriteException(ex);
-                throw; ; // For 16430 :rethrow
+                throw; ; // rethrow
             }
         }
 
@@ -170,7 +170,7 @@ namespace Galdalin.KnowledgeCoach.Interface
             catch (Exception ex)
             {
                 GaldalinTrace.WriteException(ex);
-                throw ; // For 16430 :rethrow
+                throw ; // rethrow
             }
         }
 
@@ -192,7 +192,7 @@ namespace Galdalin.KnowledgeCoach.Interface
             catch (Exception ex)
             {
                 GaldalinTrace.WriteException(ex);
-                throw ; // rethrow for 16430
+                throw ; // rethrow
             }
         }
 
@@ -266,7 +266,7 @@ namespace Galdalin.KnowledgeCoach.Interface
                     {
                         if (!CommonFunctions.CompareContent(_originalProperty.Value, _customProperty.Value))
                         {
-                            // Added as part of PFXTFS000112608, when changes are found, customizations needs to propagate to other files
+                            // When changes are found, customizations needs to propagate to other files
                             // hence returning true.
                             return true;
                         }

@@ -44,7 +44,7 @@ namespace Galdalin.KnowledgeCoach.Interface
             catch (Exception ex)
             {
                 GaldalinTrace.WriteException(ex);
-                throw; // added for bug#b10785 - for debugging purpose
+                throw; // added for debugging purpose
             }
         }
 
@@ -61,7 +61,7 @@ namespace Galdalin.KnowledgeCoach.Interface
             {
                 GaldalinTrace.WriteException(ex);
                 GaldalinTrace.WriteLine(xNode.OuterXml);
-                throw; // added for bug#b10785 - for debugging purpose
+                throw; // added for debugging purpose
             }
         }
 
