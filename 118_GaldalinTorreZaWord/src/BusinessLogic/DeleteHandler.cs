@@ -340,7 +340,7 @@ namespace Galdalin.TorreZa.Word.BusinessLogic
                         }
                         finally
                         {
-                            // to solve delete previous tag from undo, if not, then press ctr+z will get delete table error.  for D4 QA Issue.
+                            // to solve delete previous tag from undo, if not, then press ctr+z will get delete table error.
                             Galdalin.TorreZa.Word.Common.WordLibrary.UndoClear();
                         }
                     }
@@ -507,7 +507,7 @@ namespace Galdalin.TorreZa.Word.BusinessLogic
                         }
                         finally
                         {
-                            // to solve delete previous tag from undo, if not, then press ctr+z will get delete table error.  for D4 QA Issue.
+                            // to solve delete previous tag from undo, if not, then press ctr+z will get delete table error.
                             Galdalin.TorreZa.Word.Common.WordLibrary.UndoClear();
                         }
                     }
@@ -772,7 +772,7 @@ namespace Galdalin.TorreZa.Word.BusinessLogic
                                 break;
                         }
                     }
-                    // #109175 Prevent delete/backspace/ctrl-x for sticky TIP VI.
+                    // Prevent delete/backspace/ctrl-x for sticky TIP VI.
                     else if (snap.Selection.Type == Microsoft.Office.Interop.Word.WdSelectionType.wdSelectionInlineShape &&
                         BookmarkManager.GetFirstTipVIBookmark(snap.Selection.Range) != null)
                     {

@@ -135,7 +135,7 @@ namespace Galdalin.TorreZa.Word.UserInterface
                         this.userGuid = new Guid(((DataRowView)(this.selectStaffList.SelectedItem))["staffguid"].ToString());
                         this.userInitials = ((DataRowView)(this.selectStaffList.SelectedItem))["staffinitial"].ToString();
                         
-                        //DEFECT 21396 - remove commas from Sign Off/Perform by initials
+                        //remove commas from Sign Off/Perform by initials
                         this.userInitials = this.userInitials.Replace(",", "");
 
                         // The password text and the try count are cleared on success, so the next
