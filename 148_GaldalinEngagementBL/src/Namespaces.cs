@@ -1,5 +1,5 @@
 // Namespaces that 148's files import (using ...;) whose types are not in the tree and are not called by 148 (or are
-// declared in 148/Gaps); declared so that those using directives resolve. WKIAM24 is the assembly name of 091, whose
+// declared in 148's own written classes); declared so that those using directives resolve. WKIAM24 is the assembly name of 091, whose
 // types stand in other namespaces (WKIAM.*).
 namespace Galdalin.Common.Aspects { }
 namespace Galdalin.Common.Data.Queries { }
