@@ -2,7 +2,7 @@
 // does not hold for this class. CreateMatrixSheet1Dictionary is the unclassified summary report's own (its
 // LegacyUnclassifiedSummaryReport.SetPivotReportSummaryFromDB.cs) for the same Scripting.Dictionary g_oMatrixSheet1Dictionary: sheet 1's
 // numeric row-11 headers from column 5 on, header -> column. ProcessTB is written as the unclassified summary
-// report's (Gaps/LegacyUnclassifiedSummaryReport.ProcessTB.cs): sheet 1 from the lead groups, its dimensions, then
+// report's (LegacyUnclassifiedSummaryReport.ProcessTB.cs): sheet 1 from the lead groups, its dimensions, then
 // ProcessTBSheet for each report sheet from the first to the last given.
 using System;
 using System.Collections.Specialized;

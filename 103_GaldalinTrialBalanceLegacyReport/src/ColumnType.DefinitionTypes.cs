@@ -1,7 +1,7 @@
 // More column definition types (Columns.Type, read as TBSearchResult.Type) that 103's reports compare under
 // ColumnType; numbered nowhere in the tree. Taken from what the reports do with the codes: 2 and 6 are the generic
 // and the trial balance (account balance) column ("iX.Type == 2 || iX.Type == 6 // generic column or trial balance
-// column"), 3 is formatted as currency (Dollar), 1 as a difference (as in Gaps/ArenaTrialBalance.cs). Ratio and
+// column"), 3 is formatted as currency (Dollar), 1 as a difference (as in ArenaTrialBalance.cs). Ratio and
 // LegacyColumn are not told: 8 and 9, past ForcedBalanceColumn's 7.
 namespace Galdalin.TrialBalance.LegacyReports
 {
