@@ -1842,10 +1842,10 @@ namespace Galdalin.KnowledgeCoach.Interface
         {
             try
             {
-                string[] array1 = strTextLHS.Split(Constants.FloatieSeparator);
-                string[] array2 = strTextRHS.Split(Constants.FloatieSeparator);
+                string[] lhsValues = strTextLHS.Split(Constants.FloatieSeparator);
+                string[] rhsValues = strTextRHS.Split(Constants.FloatieSeparator);
 
-                foreach (string strText in array1)
+                foreach (string strText in lhsValues)
                 {
                     // If any left-hand value is one of the property's custom options, the result
                     // is true at once, without checking the right-hand values.
@@ -1855,11 +1855,11 @@ namespace Galdalin.KnowledgeCoach.Interface
                     }
                 }
 
-                foreach (string value in array2)
+                foreach (string value in rhsValues)
                 {
                     // Otherwise every right-hand value must appear among the left-hand values,
                     // ignoring case and surrounding spaces.
-                    if (!ContainsValue(value, array1))
+                    if (!ContainsValue(value, lhsValues))
                     {
                         return false;
                     }
