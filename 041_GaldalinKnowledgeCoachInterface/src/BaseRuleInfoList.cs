@@ -266,9 +266,9 @@ namespace  Galdalin. KnowledgeCoach.Interface
                         conditionlists = new ConditionList();
                         strDataReferenceExpression = strDataReferenceExpression.Trim().TrimStart(new char[] { '(' });
                         strDataReferenceExpression = strDataReferenceExpression.Trim().TrimEnd(new char[] { ')' });
-                        string str1 = strDataReferenceExpression;
+                        string strExpression = strDataReferenceExpression;
                         string strCondition = string.Empty;
-                        foreach (char c in str1)
+                        foreach (char c in strExpression)
                         {
                             // Characters are collected until the buffer ends with "&&" or "||";
                             // the next character then closes the condition and starts a new
