@@ -1,5 +1,5 @@
 // Namespaces that 012's files import (using ...;) but that no part declares; declared so that those using directives
-// resolve. The types 012 needs from them stand in Gaps/ under these names.
+// resolve. The types 012 needs from them stand in this part's src/ folders under these names.
 namespace Diagnostic.Framework.Infrastructure.Interface { }
 namespace Diagnostic.Framework.Infrastructure.Risk { }
 namespace Diagnostic.Framework.Infrastructure.Workpaper { }
