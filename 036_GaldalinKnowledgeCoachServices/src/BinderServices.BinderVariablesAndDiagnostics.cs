@@ -1,4 +1,4 @@
-// The members of BinderServices that its other parts (BinderServices.cs, .2 ... .7, the diagnostic summary, the
+// The members of BinderServices that its other parts (BinderServices.cs and the other BinderServices.*.cs pieces, the diagnostic summary, the
 // template update model) call or that IKCService (027) asks for, and that no part of the tree declares. Each does
 // what its callers and the ClientServices call it wraps show.
 using System;

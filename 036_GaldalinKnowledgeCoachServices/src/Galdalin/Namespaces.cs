@@ -1,5 +1,5 @@
 // Namespaces that 036's files import (using ...;) but that no part declares; declared so that those using
-// directives resolve. The types 036 needs from them stand in Gaps/ under these names.
+// directives resolve. The types 036 needs from them stand in src/ under these names.
 namespace Galdalin.CommonLibrary.BdsProxy { }
 namespace Galdalin.CommonLibrary.EventManagement { }
 namespace Galdalin.CommonLibrary.Configuration { }
