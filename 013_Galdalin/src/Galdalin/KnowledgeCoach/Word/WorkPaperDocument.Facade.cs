@@ -52,7 +52,7 @@ namespace Galdalin.KnowledgeCoach.Word
         }
 
         // The members below are called by the document's files but declared nowhere in the tree; they are written from
-        // their callers and the same members of FacadeWord (012's Gaps).
+        // their callers and the same members of FacadeWord (012's FacadeWord.DocumentHooks.cs).
 
         /// <summary>Hooks the document's events to their handlers (called once the workpaper has started up).</summary>
         private void RegisterDocumentEvents()
