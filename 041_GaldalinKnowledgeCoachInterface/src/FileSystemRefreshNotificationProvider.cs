@@ -102,7 +102,7 @@ namespace Galdalin.KnowledgeCoach.Interface
                     throw new ArgumentNullException("filePath");
                 }
                 string readData = string.Empty;
-                bool flag = false;
+                bool refresh = false;
                 // IO errors other than a missing file or directory are retried every second without a limit; a file that stays locked
                 // blocks the watcher thread.
                 while (true)
@@ -138,15 +138,15 @@ namespace Galdalin.KnowledgeCoach.Interface
                 }
                 if (string.IsNullOrEmpty(readData))
                 {
-                    flag = false;
+                    refresh = false;
                 }
 
                 else
                 {
-                    flag = Boolean.Parse(readData);
+                    refresh = Boolean.Parse(readData);
                 }
 
-                return flag;
+                return refresh;
             }
             catch (Exception ex)
             {
