@@ -1274,21 +1274,21 @@ namespace Galdalin.KnowledgeCoach.Interface
 
         public static object GetEnumSafely(Type enumType, string value, object defaultValue)
         {
-            object obj = null;
+            object enumValue = null;
             try
             {
-                obj = Enum.Parse(enumType, value);
+                enumValue = Enum.Parse(enumType, value);
             }
             catch (Exception EXPGetEnum)
             {
                 GaldalinTrace.WriteException(EXPGetEnum);
             }
-            if (null == obj)
+            if (null == enumValue)
             {
-                obj = defaultValue;
+                enumValue = defaultValue;
             }
 
-            return obj;
+            return enumValue;
         }
 
         /// <summary>
