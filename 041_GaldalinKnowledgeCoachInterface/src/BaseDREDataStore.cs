@@ -101,10 +101,10 @@ namespace Galdalin.KnowledgeCoach.Interface
         {
             try
             {
-                object obj = GetObjectThroughReflection(dreParameters, arrParameters);
+                object result = GetObjectThroughReflection(dreParameters, arrParameters);
                 // Any result that is not an IDREData, including a collection, gives null.
-                if (obj != null && obj is IDREData)
-                    return obj as IDREData;
+                if (result != null && result is IDREData)
+                    return result as IDREData;
             }
             catch (Exception ex)
             {
@@ -131,10 +131,10 @@ namespace Galdalin.KnowledgeCoach.Interface
                 // A null parameter array returns null without calling the extension.
                 if (arrParameters != null)
                 {
-                    object obj = GetObjectThroughReflection(dreParameters, arrParameters);
+                    object result = GetObjectThroughReflection(dreParameters, arrParameters);
                     // Results that are not collections give null.
-                    if (obj is System.Collections.ICollection)
-                        _tempList = obj as ICollection;
+                    if (result is System.Collections.ICollection)
+                        _tempList = result as ICollection;
                 }
             }
             catch (Exception ex)
