@@ -178,13 +178,13 @@ namespace Galdalin.TorreZa.Word.UserInterface
 						{
 							// FindExactItem is a case-sensitive whole-name match and returns -1 when no
 							// item equals the name.
-							int num = FindExactItem(cmbTipCategory, strHtm);
-							if (cmbTipCategory.SelectedIndex != num)
+							int categoryIndex = FindExactItem(cmbTipCategory, strHtm);
+							if (cmbTipCategory.SelectedIndex != categoryIndex)
 							{
-								cmbTipCategory.SelectedIndex = num;
+								cmbTipCategory.SelectedIndex = categoryIndex;
 							}
 
-							if (num == -1)
+							if (categoryIndex == -1)
 							{
 								// An unknown stored name stays visible as free text and gets the
 								// red error marker, rather than being dropped.
