@@ -1,5 +1,5 @@
 // Namespaces that 019's files import (using ...;) whose types are not in the tree and are not called by 019 (or are
-// declared in 019/Gaps); declared so that those using directives resolve. PostSharp.ImplementationDetails_* is the
+// declared in 019's own written classes); declared so that those using directives resolve. PostSharp.ImplementationDetails_* is the
 // namespace the PostSharp weaver emits; PostSharp.Patterns.Diagnostics.* and .Model are PostSharp pattern-library
 // namespaces imported with no type of theirs used (an empty namespace in the referenced stub would not be visible).
 namespace BinderDAL { }
