@@ -3693,9 +3693,9 @@ namespace Galdalin.KnowledgeCoach.DAL
                     {
                         GaldalinTrace.WriteLine("Building Content Cache from Content Library for Title ID : " + titleVersionID);
 
-                        foreach (DataList list1 in currentTitleCacheStorage.Values)
+                        foreach (DataList dataList in currentTitleCacheStorage.Values)
                         {
-                            list1.Reset();
+                            dataList.Reset();
                         }
 
                         BuildOtherContentCache(titleVersionID, ref currentTitleCacheStorage, "%", "ARM_%", "CSL_%");
