@@ -1,5 +1,5 @@
 // AutoAppProxy members that 035's and 085's commands call (open a workpaper, ask whether it is open, create a
-// workpaper note, drop the cached automation object); added in the partial class 117's Gaps/AutoAppProxy.cs opens,
+// workpaper note, drop the cached automation object); added in the partial class 117's src/AutoAppProxy.cs opens,
 // each passing the call on to the engagement program's AutoApp like the members in AutoAppProxy.019.cs.
 namespace Galdalin.TrialBalance.Infrastructure
 {
