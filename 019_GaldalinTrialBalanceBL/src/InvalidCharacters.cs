@@ -179,7 +179,7 @@ namespace Galdalin.TrialBalance.BL {
             return IndexAny(InvalidTrialBalanceNameCharacters, name);
         }
 
-        #region CR51738 Group Index with double quotes
+        #region Group Index with double quotes
 
         /// <summary>
         /// Ensures that no invalid characters are found in the group index.
@@ -304,7 +304,7 @@ namespace Galdalin.TrialBalance.BL {
             Description = FundTypeDescription
         }
 
-        // Created as part of CR51845-Configurable character set for account Number and description
+        // Configurable character set for account Number and description
         private static Dictionary<TBField, string> _allInvalidCharacters;
         /// <summary>
         /// Built lazily on first access with no locking, so two threads touching it first at once

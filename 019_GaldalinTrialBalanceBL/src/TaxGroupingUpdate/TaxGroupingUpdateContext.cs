@@ -215,7 +215,7 @@ namespace Galdalin.TrialBalance.BL.TaxGroupingUpdate
 		private void OpenConnections()
 		{
 			TrialBalanceConnection = TrialBalanceSqlConnectionFactory.OpenBinConnection(SqlComputerName, "PROFXENGAGEMENT", this._binDatabaseName);
-			// bug 294612  make a temp copy of the mdb to make it recognized even read only
+			// make a temp copy of the mdb to make it recognized even read only
 			_aoptxCloneMdbTempFile = new SelfDeletingTempFile();
 			// The Access files are opened from writable temporary copies, so a read-only source
 			// file can still be opened; overwrite is on in case the temp path already exists.
@@ -227,7 +227,7 @@ namespace Galdalin.TrialBalance.BL.TaxGroupingUpdate
 			AoptxMdbConnection = new OleDbConnection();
 			JetDBHelper.OpenJetDB(_aoptxCloneMdbTempFile.Path, AoptxMdbConnection);
 
-			// bug 294612  make a temp copy of the mdb to make it recognized even read only
+			// make a temp copy of the mdb to make it recognized even read only
 			_tguwCloneMdbTempFile = new SelfDeletingTempFile();
 			File.Copy(TaxGroupingUpdateMdbPath, _tguwCloneMdbTempFile.Path, true);
 			File.SetAttributes(_tguwCloneMdbTempFile.Path, FileAttributes.Normal);

@@ -66,7 +66,7 @@ namespace Galdalin.TrialBalance.BL.Models.GroupClassifications
             // compared as they are, without trimming.
             firstLevelIndex = firstLevelIndex.Trim();
 
-            // Issue#268843, Validation against group index containing invalid character(s)
+            // Validation against group index containing invalid character(s)
             if (_invalidCharacters.IsInvalidGroupIndex(firstLevelIndex) > 0)
             {
                 result.Add(nameof(GroupViewModel.FirstLevelIndex), _errorHandler.GetMessage(MessageId.MSG_FLIdx_INVLDCHAR, string.Empty));
