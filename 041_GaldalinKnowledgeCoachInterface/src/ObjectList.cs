@@ -210,7 +210,7 @@ namespace Galdalin.KnowledgeCoach.Interface
                 bool isKeyProvidedInResetDefaultValue = false;
                 string propertyValue = string.Empty;
                 string resetValue = string.Empty;
-                string key2 = string.Empty;
+                string valueKey = string.Empty;
                 string resetValueKey = string.Empty;
                 bool isdefaultResetExits = false;
                 string onPropertyChangeRule = string.Empty;
@@ -292,7 +292,7 @@ namespace Galdalin.KnowledgeCoach.Interface
                         rfRetainDataType = !string.IsNullOrEmpty(cell.Value.GetAttributeValue("rfretaindata")) ? (RFRetainData)Enum.Parse(typeof(RFRetainData), cell.Value.GetAttributeValue("rfretaindata"), true) : RFRetainData.Nuetral;
 
                         propertyValue = defaultValue;
-                        key2 = defaultValueKey;
+                        valueKey = defaultValueKey;
 
                         #region content
                         //Get content data and override values from either binder info or Content area
@@ -304,7 +304,7 @@ namespace Galdalin.KnowledgeCoach.Interface
                             {
                                 if (IsKey == true)
                                 {
-                                    key2 = valueList;
+                                    valueKey = valueList;
                                     bIsValueKeyFrameWork = true;
                                 }
                                 else
@@ -324,7 +324,7 @@ namespace Galdalin.KnowledgeCoach.Interface
                         if (bIsValueKeyFrameWork == true &&
                             Table != null && Table.Container != null && Table.Container.BinderDataStore != null && Table.Container.BinderDataStore.DataReferenceEngine != null)
                         {
-                            string[] tempKeyList = key2.Split(Constants.FloatieSeparator);
+                            string[] tempKeyList = valueKey.Split(Constants.FloatieSeparator);
                             foreach (string localKey in tempKeyList)
                             {
                                 IDREData dreFormattedData = Table.Container.BinderDataStore.DataReferenceEngine.GetValueForKeyFromGlobalList(Table.Container.TitleID, localKey);
@@ -392,7 +392,7 @@ namespace Galdalin.KnowledgeCoach.Interface
 
                         if (dataCell == null)
                         {
-                            dataCell = CreateCellData(propertyKey, row, propertyValue, resetValue, key2, resetValueKey);
+                            dataCell = CreateCellData(propertyKey, row, propertyValue, resetValue, valueKey, resetValueKey);
                         }
 
                         if (dataCell != null)
@@ -420,12 +420,12 @@ namespace Galdalin.KnowledgeCoach.Interface
                             if (!CommonFunctions.IsSystemPropertyName(propertyKey))
                             {
                                 dataCell.Value = propertyValue;
-                                dataCell.ValueKey = key2;
+                                dataCell.ValueKey = valueKey;
                                 dataCell.LastSavedValue = propertyValue;
-                                dataCell.LastSavedValueKey = key2;
+                                dataCell.LastSavedValueKey = valueKey;
                                 dataCell.DefaultValue = propertyValue;
                                 dataCell.DefaultValue2 = resetValue;
-                                dataCell.DefaultValueKey = key2;
+                                dataCell.DefaultValueKey = valueKey;
                                 dataCell.DefaultValueKey2 = resetValueKey;
                                 dataCell.IsDefaultValueForReset = isdefaultResetExits;
                                 dataCell.IsDefaultValueSpecifiedAsKey = bIsValueKeyFrameWork;
