@@ -42,7 +42,7 @@ namespace Galdalin.TrialBalance.LegacyReports
 						if (GaldalinConvert.ToDouble(((CellInfo) oHeadercollection[i - 1]).Name) == 1.0d)
 						{
 							LegacyReportsGlobalVariables.oxlAPP.Columns[((CellInfo)oHeadercollection[i - 1]).Column].Hidden = true;
-							//#3203-3.2 4.x, hide default columns for the detail reoprt.
+							//3.2 4.x, hide default columns for the detail reoprt.
 							if (Microsoft.VisualBasic.Strings.Len(((Microsoft.Office.Interop.Excel.Range)LegacyReportsGlobalVariables.oxlAPP.Cells[10, i]).Text.ToString()) == 0) {
 								// Column here is read as a number and one is added, so the column
 								// to the right of the beginning column is hidden too, but only

@@ -29,7 +29,7 @@ namespace Galdalin.TrialBalance.LegacyReports
 		/// </summary>
 		private void HideTBColumns(int iType, int iViewID)
 		{
-			// 6/30/13 Task #1837
+			// 6/30/13
               try {
                   string sCellValue = string.Empty;
                   string sSQL = string.Empty; //used for future data
@@ -46,7 +46,7 @@ namespace Galdalin.TrialBalance.LegacyReports
                   // later makes write-up balance columns hide instead of show.
                   var searchResult = g_GlobalTBSearch.Search(ref g_oColumnLinksRS, "ColumnLinks", "PrimaryKey", iViewID, "1", LegacyReportsGlobalVariables.gTrialBalanceIntID2, LegacyReportsGlobalVariables.gConnectionObject2);// 8/23/06
                   if (searchResult == null) {
-                      // 8/12/2010 AV Q3--issue 2
+                      // 8/12/2010 AV Q3
                       bTB2014RowOrderFlag = true;
 
                   }
@@ -155,7 +155,7 @@ namespace Galdalin.TrialBalance.LegacyReports
                               //Mar 16, 2007 added the check for write up tb
                               //for some reason 14 wasn't showing on write-up, just the headers
                               //     (10/7/2005 - v8.05.8007).
-                              // 30/07/2014: Task 21.3 Changed as there is new column added
+                              // 30/07/2014: Changed as there is new column added
 
                               if (!bTB2014RowOrderFlag) {
                                   LegacyReportsGlobalVariables.oxlAPP.Columns[i].Hidden = false;

@@ -60,7 +60,7 @@ namespace Galdalin.TrialBalance.LegacyReports
                 Range jeAcctRng = ((Range)LegacyReportsGlobalVariables.oxlAPP.Selection).Find(rsJE["Account"], LegacyReportsGlobalVariables.oxlAPP.ActiveCell,
                    XlFindLookIn.xlFormulas, XlLookAt.xlWhole, XlSearchOrder.xlByRows, XlSearchDirection.xlNext, false);
 
-                //check to see if JE Account was found - Ticket19419
+                //check to see if JE Account was found
                 if (jeAcctRng != null)
                 {
                     jeAcctRng.Activate();
@@ -86,7 +86,7 @@ namespace Galdalin.TrialBalance.LegacyReports
                         posamt = System.Convert.ToString(rsJE["UID"]);
                         uid_ = System.Convert.ToInt32(rsJE["UID"]);
 
-                        //05/12/2009 - Convert to use GetTBColumnIndex instead - Ticket19419
+                        //05/12/2009 - Convert to use GetTBColumnIndex instead
                         JE_ColNumber = LegacyReportsStaticFunctions.GetTBColumnIndex(ref cellRef, ref posamt);
                         // A UID with no column on the sheet skips this record without writing
                         // anything.
@@ -95,7 +95,7 @@ namespace Galdalin.TrialBalance.LegacyReports
                             // iterate through the rset
                             while ((!rsJE.EOF))
                             {
-                                //05/12/2009 - Convert to use GetTBColumnIndex instead - Ticket19419
+                                //05/12/2009 - Convert to use GetTBColumnIndex instead
                                 string uidStr = System.Convert.ToString(rsJE["UID"]);
                                 // The column index is looked up again for each record, because the
                                 // UID can change within one account.
@@ -288,7 +288,7 @@ namespace Galdalin.TrialBalance.LegacyReports
                         }
 
 
-                        //05/12/09 - Ticket19419 - Excel 2007 fails here
+                        //05/12/09 - Excel 2007 fails here
                         //2002 and 2003 protected with "group" function not allows sheet to be formatted right through group function
                         if ((currentRow > offBalRow))
                         {

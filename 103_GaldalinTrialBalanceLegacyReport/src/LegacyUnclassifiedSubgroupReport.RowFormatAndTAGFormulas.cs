@@ -52,7 +52,7 @@ namespace Galdalin.TrialBalance.LegacyReports
 					// by reference, so the column numbers stay sequential across nested calls.
 					if ((curResult.Formula.IndexOf("SUM") >= 0 || curResult.Formula.IndexOf("DIF") >= 0) && (curResult.Type != (int)Galdalin.TrialBalance.LegacyReports.Enums.DbColumnType.FormulaColumnType))
 					{
-						//Fix for #2438, #2440, #2441, #2442, #2443 ADO.net error
+						//Fix for ADO.net error
                         if (curResult.Formula.Length > 0)
 						{
 							int maxVal = LegacyReportsStaticFunctions.MaxFormulaPara(curResult.Formula);
@@ -63,17 +63,17 @@ namespace Galdalin.TrialBalance.LegacyReports
 							for (i = 1; i <= maxVal; i++)
 							{
 								sTemp = FormulaHelper.GetParameterAsInt(curResult.Formula, i).ToString();
-								//Fix for #2438, #2440, #2441, #2442, #2443  ADO.net error
+								//Fix for ADO.net error
 								functionReturnValue = GetCollectionForFormulaVal(GaldalinConvert.ToInt32(sTemp), oHeadercollection, ref iColumn);
 								if ((curResult.Type == (int)Galdalin.TrialBalance.LegacyReports.Enums.DbColumnType.NormalColumnType) || (curResult.Type == (int)Galdalin.TrialBalance.LegacyReports.Enums.DbColumnType.VarianceColumnType))
 								{
 									//Same function used to verify insertion of column
 									if (!(LegacyReportsStaticFunctions.IsColumnInCollection(oHeadercollection,ColumnUID.ToString()) > 0))
 									{
-										//Fix for #2438, #2440, #2441, #2442, #2443  ADO.net error
+										//Fix for ADO.net error
 										cellObject = new CellInfo();
 										cellObject.Column = iColumn;
-                                        //Fix for #2438, #2440, #2441, #2442, #2443  ADO.net error
+                                        //Fix for ADO.net error
                                         cellObject.Name = curResult.UID.ToString();
 										cellObject.ColumnType = curResult.Type;
 										cellObject.Abbrev = curResult.Abbrev;
@@ -103,7 +103,7 @@ namespace Galdalin.TrialBalance.LegacyReports
 						i = LegacyReportsStaticFunctions.IsColumnInCollection(oHeadercollection, curResult.UID.ToString());
 						if (!(i > 0))
 						{
-							//Fix for #2438, #2440, #2441, #2442, #2443  ADO.net error
+							//Fix for ADO.net error
 							if (!((curResult.Type != (int)Galdalin.TrialBalance.LegacyReports.Enums.DbColumnType.NormalColumnType) && (curResult.Type != (int)Galdalin.TrialBalance.LegacyReports.Enums.DbColumnType.WpRefColumnType)) || curResult.Type == (int)Galdalin.TrialBalance.LegacyReports.Enums.DbColumnType.FormulaColumnType)
 							{
 								cellObject = new CellInfo();
@@ -118,7 +118,7 @@ namespace Galdalin.TrialBalance.LegacyReports
 							{
 								oHeadercollection = LegacyReportsStaticFunctions.SetHeaderCollectionForJE(oHeadercollection, ref iColumn);
 								((CellInfo)oHeadercollection[oHeadercollection.Count - 1]).ColumnType = curResult.Type;
-								//Fix for #2438, #2440, #2441, #2442, #2443  ADO.net error
+								//Fix for ADO.net error
 								((CellInfo)oHeadercollection[oHeadercollection.Count - 1]).Name = curResult.UID.ToString();
 							}
 
@@ -127,7 +127,7 @@ namespace Galdalin.TrialBalance.LegacyReports
 							iColumn = iColumn + 1;
 						}
 					}
-					//Fix for #2438, #2440, #2441, #2442, #2443  ADO.net error
+					//Fix for ADO.net error
                     curResult = null;
 					// A null return means the column UID was not found, while an empty or
 					// unchanged collection means nothing was added.
@@ -147,7 +147,6 @@ namespace Galdalin.TrialBalance.LegacyReports
 		{
 			try
 			{
-                //CR#485
                 ((Excel.Range)((Excel.Worksheet)myApp.Sheets[4]).Cells[3, 6]).NumberFormat = this.m_sDateFormat;
 			}
 			catch (Exception)
@@ -157,7 +156,6 @@ namespace Galdalin.TrialBalance.LegacyReports
 		}
        
 
-       //CR#298,CR#303
 		private object FillInRowFormat(Microsoft.Office.Interop.Excel.Worksheet Sheet4, int iRowEnd, bool bApplyFormat, int nUnderline = 1)
 		{
 			try
@@ -178,7 +176,6 @@ namespace Galdalin.TrialBalance.LegacyReports
 						coltype = (Galdalin.TrialBalance.LegacyReports.Enums.DbColumnType)((CellInfo)HeaderCollection[i - 1]).ColumnType;
 
 						varVal = 0;
-						//dtr #525
 						if (coltype == Galdalin.TrialBalance.LegacyReports.Enums.DbColumnType.VarianceColumnType)
 						{
 							// Variance columns always get underline 0 (no border), whatever the
@@ -203,8 +200,6 @@ namespace Galdalin.TrialBalance.LegacyReports
 			}
 		}
 
-        //CR#140
-        //CR#298,CR#303
 		private object FillInNIRow(Microsoft.Office.Interop.Excel.Worksheet Sheet4, int iRowEnd, bool bApplyFormat, int nUnderline = 1)
 		{
 
@@ -245,7 +240,6 @@ namespace Galdalin.TrialBalance.LegacyReports
 			}
 		}
 
-        //CR#298,CR#303
 		protected override void ProcessRowFormat(Microsoft.Office.Interop.Excel.Worksheet sheet, int iRow, ref int iColumn, CellInfo oHeaderCell, bool bApplyFormat, int nUnderline = 0, Galdalin.TrialBalance.LegacyReports.Enums.FormatShowZeroOrBlank eShowZeroOrBlank = Galdalin.TrialBalance.LegacyReports.Enums.FormatShowZeroOrBlank.ShowZero)
 		{
 			try
@@ -383,7 +377,7 @@ namespace Galdalin.TrialBalance.LegacyReports
 				int iInsertedRows = 0;
 				Microsoft.Office.Interop.Excel.Range r = null;
 
-				//Fix for #536 logging not working
+				//Fix for logging not working
 				try
 				{
 					// Fetching the row 
@@ -433,7 +427,6 @@ namespace Galdalin.TrialBalance.LegacyReports
 
 
         //This function will totalise all the header columns to display as TAG
-        //CR#298,CR#303
 		private object FillInTotalAllGroup(Microsoft.Office.Interop.Excel.Worksheet Sheet4, int iRowEnd, bool bApplyFormat, int nUnderline = 1)
 		{
             
@@ -487,7 +480,6 @@ namespace Galdalin.TrialBalance.LegacyReports
 			}
 		}
 
-		//CR#128
         //This function will the formula in Matrix SHeet to evaluate the formula and display TAG value
 		private double CalculateTAG(int iCurrentHeader)
 		{
@@ -497,7 +489,7 @@ namespace Galdalin.TrialBalance.LegacyReports
 			{
 				int iFirstSumHeader = 0;
 				int iSecondSumHeader = 0;
-				//Fix for #536 logging not working
+				//Fix for logging not working
 				// if sheet does not have the data then return 0
 				if ((g_oMatrixSheet4Dictionary == null))
 				{
@@ -524,7 +516,6 @@ namespace Galdalin.TrialBalance.LegacyReports
 			}
 			return functionReturnValue;
 		}
-		//CR#128
         //This function will evaluate the value from the MatrixSHeet
 		private double CalcTAGFormula(int iCurrentHeader, int iFirstSumHeader, int iSecondSumHeader)
 		{
