@@ -220,7 +220,7 @@ namespace Melrilix.Portal.UI.SDKCore.Views
                     validateMeta.IsSelected = origMeta.IsSelected;
                     validateMeta.Overwrite = origMeta.Overwrite;
                     validateMeta.ClientGuid = origMeta.ClientGuid;
-                    validateMeta.CheckOutuser = origMeta.CheckOutuser; // Fix for 87292
+                    validateMeta.CheckOutuser = origMeta.CheckOutuser;
                     validateMeta.Comments = origMeta.Comments;
                     validateMeta.OutlookFileID = origMeta.OutlookFileID;
                     validateMeta.JobInGuid = origMeta.JobInGuid;
