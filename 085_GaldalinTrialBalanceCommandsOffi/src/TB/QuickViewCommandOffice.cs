@@ -18,7 +18,7 @@ namespace Galdalin.TrialBalance.Commands.Office.TB
         public static bool Invoke(ICommandContextWord commandContext)
         {
             #region 1 - show error if workbook is chartviewer
-            // Ticket #S0016246 - Quick View should not be available in Binder workbook - moving out since it applies to Word as well
+            // Quick View should not be available in Binder workbook - moving out since it applies to Word as well
             if (commandContext.AvailableOnlyInEngagement)
                 throw new ErrorMessageException(MessageId.TrialBalanceCommandWorkbookMustBeEngagementWorkpaper);
             #endregion
