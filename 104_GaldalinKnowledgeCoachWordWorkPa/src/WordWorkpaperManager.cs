@@ -430,7 +430,7 @@ namespace Galdalin.KnowledgeCoach.WordWorkPaperManager
                     // refresh throws.
                     try
                     {
-                        // (Bug #11396) Primary reason for modifying the file attributes is so that when we are unable
+                        // Primary reason for modifying the file attributes is so that when we are unable
                         //              to refresh the file (as a result of refreshing the file externally), we want
                         //              to show the text "Waiting to Open workpaper" instead of "Currently Open workpaper"
                         //              Since we set File attributes back to Read-only whenever the workpaper is closed,
@@ -461,7 +461,7 @@ namespace Galdalin.KnowledgeCoach.WordWorkPaperManager
                     }
                     finally
                     {
-                        // (Bug #11396) We want to make sure we switch back the workpaper to Readonlymode.
+                        // We want to make sure we switch back the workpaper to Readonlymode.
                         wpAttributes.SetFileAttributes();
                     }
 
@@ -1072,7 +1072,7 @@ namespace Galdalin.KnowledgeCoach.WordWorkPaperManager
                 }
                 finally
                 {
-                    // (Bug #11396) We want to make sure we switch back the workpaper to Readonly mode.
+                    // We want to make sure we switch back the workpaper to Readonly mode.
                     wpAttributes.SetFileAttributes();
                 }
             }
