@@ -84,14 +84,14 @@ namespace MELRILIX.CommonUIFramework.Controls
         public GALDALINDataPresenter()
         {
             this.Theme = "Aero";
-            //Task 721854 alternate color not available between EC 11.1 Upgrade
+            //alternate color not available between EC 11.1 Upgrade
             if (this.FieldLayoutSettings != null)
             {
                 this.FieldLayoutSettings.HighlightAlternateRecords = true;
 
             }
 
-            // Task 721854 Adding Default Cell ToolTips      
+            // Adding Default Cell ToolTips      
             this.AllowCellToolTip = true;
             // AllowCellToolTip was set to true on the line above, so this branch always runs in
             // the constructor; changing the property later has no effect on the style applied
@@ -162,7 +162,7 @@ namespace MELRILIX.CommonUIFramework.Controls
             try
             {
                 // -- The control and Shift does not seem to show the default context menu when the control is showing ONLY column headings
-                // -- Task 738889. Changed from Control to Shift key
+                // -- Changed from Control to Shift key
                 if (Keyboard.Modifiers == ModifierKeys.Shift && e.Key == Key.F10 && this.Records != null && this.Records.Count > 0 && this.ContextMenu != null)
                 {
                     this.ContextMenu.IsOpen = true;

@@ -469,7 +469,7 @@ namespace MELRILIX.CommonUIFramework.Controls
             if (currentRecord != null)
             {
                 initialIndex = records.IndexOf(currentRecord);
-                //if it s a case of TC 19806 where second time click has to return same record ,
+                //if it s a case where second time click has to return same record ,
                 //then dont increment,if not increment initialIndex
                 if (initialIndex != 0 && firstClick)
                 {

@@ -55,7 +55,7 @@ using Infragistics.Windows;
         }
 
         /// <summary>
-        /// #529681. Enables or disables search button from keyboard tab key
+        /// Enables or disables search button from keyboard tab key
         /// </summary>
         public bool IsSearchButtonTabStop
         {

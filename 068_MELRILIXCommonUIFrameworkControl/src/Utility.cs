@@ -177,7 +177,7 @@ namespace MELRILIX.CommonUIFramework.Controls
                     // Index -1 is excluded, so only records with a real position in their
                     // collection are collected.
                     allDataRecordColl.Add(record);
-                    // Fix is for 35696, where records are not shown even drill down is enabled by default
+                    // Fix for records not being shown even when drill down is enabled by default
                     if (record.HasChildren)
                     {
                         // Child records are collected as well, so drill-down rows appear after

@@ -234,7 +234,7 @@ namespace MELRILIX.CommonUIFramework.Controls.Lookups
         /// <returns></returns>
         public static string CreateFilterString(List<AdvanceFilterCriteria> additionalFilter, List<ListColumn> columns)
         {
-            //Do not include name (Contains) - US 174769
+            //Do not include name (Contains)
             additionalFilter = new List<AdvanceFilterCriteria>(additionalFilter ?? new List<AdvanceFilterCriteria>());
             // Criteria whose field name equals GaldalinCustom269 are dropped before building. The
             // method works on a copy, so the caller's list is left unchanged.
@@ -345,7 +345,7 @@ namespace MELRILIX.CommonUIFramework.Controls.Lookups
         /// <returns></returns>
         public static string CreateFilterString(List<AdvanceFilterCriteria> additionalFilter, NameValueCollection columns)
         {
-            //Do not include name (Contains) - US 174769
+            //Do not include name (Contains)
             additionalFilter = new List<AdvanceFilterCriteria>(additionalFilter ?? new List<AdvanceFilterCriteria>());
             // Criteria whose field name equals GaldalinCustom269 are dropped here, on a copy, as in the
             // list-based overload.

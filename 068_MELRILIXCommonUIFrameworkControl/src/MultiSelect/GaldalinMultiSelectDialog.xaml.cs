@@ -463,7 +463,7 @@ namespace MELRILIX.CommonUIFramework.Controls.MultiSelect
             btnClearAll.Click += new RoutedEventHandler(OnClearAllClick);
             this.KeyDown += new KeyEventHandler(GaldalinMultiSelectDialog_KeyDown);
 
-            //FB 71844 : Populated pagination control with empty data source in the begining to avoid dislocated ui at first time dialog load.
+            //Populated pagination control with empty data source in the begining to avoid dislocated ui at first time dialog load.
             List<GaldalinPaginationForMultiSelectSource> blankpaginationobject = new List<GaldalinPaginationForMultiSelectSource>();
             // Nothing has assigned the model yet, so this creates one. Its setter binds the grid
             // to the empty list and sets the record count to 0.
@@ -475,7 +475,7 @@ namespace MELRILIX.CommonUIFramework.Controls.MultiSelect
             // keeps the empty list.
             PageGrid.DataSource = view.EmptyRecord;
 
-            //Defect Fix 42907 : Multiselect dialog title-bar icon
+            //Multiselect dialog title-bar icon
             Icon = Utility.GetIcon("pack://application:,,," + BrandingMessages.AlphaSmartClientImagePath);
         }
 
@@ -738,7 +738,6 @@ namespace MELRILIX.CommonUIFramework.Controls.MultiSelect
             // open with eResultType still Export. Otherwise it records Add and closes.
             if (eResultType == ResultType.Export)
             {
-                //Fix for FB 51485 and FB 68660
                 this.leftContainerView.ExportData(SelectedEntities);
             }
             else
@@ -864,7 +863,6 @@ namespace MELRILIX.CommonUIFramework.Controls.MultiSelect
             //Show empty collection on Sort or Paging
             DataGridSource = objlist;
 
-            ////FB 75995
             if (PageGrid != null && PageGrid.SelectedItems.Records.Count > 0)
             {
                 // The selection is cleared first so that afterwards only the first record is

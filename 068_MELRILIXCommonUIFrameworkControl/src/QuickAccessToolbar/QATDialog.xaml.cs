@@ -222,9 +222,6 @@ namespace MELRILIX.CommonUIFramework.Controls.QuickAccessToolbar
             AvailableCommandsListBox.Focus();
         }
 
-        /// <summary>
-        /// Refer Task 109415 for details
-        /// </summary>
         /// <returns>Returns a Boolean.</returns>
         [CodeAnnotationAttribute("Implementing logic to ensure IntelliConnect QAT control is added at the proper location.", "02/26/2015", "Jordan Ellis", 109415, 109412)]
         private Boolean RelocateIntelliconnectQATItemToEnd()
@@ -1027,7 +1024,6 @@ namespace MELRILIX.CommonUIFramework.Controls.QuickAccessToolbar
             }
         }
 
-        //SCR- 40028
         /// <summary>
         /// Moves up and down.
         /// </summary>
@@ -1109,7 +1105,7 @@ namespace MELRILIX.CommonUIFramework.Controls.QuickAccessToolbar
             }
         }
 
-        //SCR- 40028: Changes New methods are added to get all ribbon elements
+        //New methods are added to get all ribbon elements
 
         /// <summary>
         /// Gets the ribbon items.
