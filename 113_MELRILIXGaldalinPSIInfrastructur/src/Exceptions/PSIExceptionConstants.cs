@@ -296,7 +296,7 @@ namespace MELRILIX.Galdalin.PSI.Infrastructure.Exceptions
         /// 06214 and 06304.
         /// </summary>
         public static string Autoflow_DA_LegacyConsumer_Invalid_Tax_License = "05219";
-        //Add a new error code for SaaSTax App registration Failure - Defect#828563
+        //Add a new error code for SaaSTax App registration Failure
         public static string Autoflow_DA_LegacyConsumer_App_Reg_Failure = "05224";
         #endregion
 
