@@ -179,8 +179,7 @@ ON BinConfiguration.ActiveBin = Bin.BinGuid
             {
               while (reader.Read())
               {
-			  var dataModel = ToDataModel(reader);
-                return dataModel;
+                return ToDataModel(reader);
               }
             }
           }

@@ -137,8 +137,7 @@ WHERE
                 using (var dr = cmd.ExecuteReader())
                 {
                     var dataModelLists = ReadDataModelsCfr(dr);
-                    var dataModels = WireUpAndCacheDataModelsCfr(dataContext, dataModelLists);
-                    return dataModels;
+                    return WireUpAndCacheDataModelsCfr(dataContext, dataModelLists);
                 }
             }
         }

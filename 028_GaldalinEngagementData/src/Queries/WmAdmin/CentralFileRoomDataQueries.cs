@@ -163,8 +163,7 @@ where
                         // gives null rather than an exception.
                         if (reader.Read())
                         {
-                            CFRDataModel dm = ToDataModel(reader);
-                            return dm;
+                            return ToDataModel(reader);
                         }
                     }
                 }

@@ -191,8 +191,7 @@ public class ClientContactDataQueries : IClientContactDataQueries
         // instead of throwing.
         if (reader.Read())
         {
-            var dm = ToDataModel(reader);
-            return dm;
+            return ToDataModel(reader);
         }
 
         return null;

@@ -146,8 +146,7 @@ where
             // returns null.
             while (reader.Read())
             {
-              var val = ToDataModel(reader);
-              return val;
+              return ToDataModel(reader);
             }
           }
         }

@@ -152,8 +152,7 @@ where
 					{
 						if (reader.Read())
 						{
-							var dm = ToDataModel(reader);
-							return dm;
+							return ToDataModel(reader);
 						}
 					}
 				}
@@ -190,8 +189,7 @@ where
 					{
 						if (reader.Read())
 						{
-							var password = reader.GetString("pwd");
-							return password;
+							return reader.GetString("pwd");
 						}
 					}
 				}
@@ -221,8 +219,7 @@ where
 					{
 						if (reader.Read())
 						{
-							var dm = ToDataModel(reader);
-							return dm;
+							return ToDataModel(reader);
 						}
 					}
 				}

@@ -171,8 +171,7 @@ where
 					{
 						if (reader.Read())
 						{
-							var data = ToDataModel(reader);
-							return data;
+							return ToDataModel(reader);
 						}
 					}
 				}

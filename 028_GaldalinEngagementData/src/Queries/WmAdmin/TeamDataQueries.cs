@@ -212,8 +212,7 @@ where
 						// are ignored.
 						while (reader.Read())
 						{
-							var dm = ToDataModel(reader);
-							return dm;
+							return ToDataModel(reader);
 						}
 					}
 				}

@@ -52,8 +52,7 @@ where
                     // on unordered query output.
                     while (reader.Read())
                     {
-                        var dataModel = ToDataModel(reader);
-                        return dataModel;
+                        return ToDataModel(reader);
                     }
                 }
             }

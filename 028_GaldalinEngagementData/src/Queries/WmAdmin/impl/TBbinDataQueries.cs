@@ -85,8 +85,7 @@ FROM
                         // ignored, and no row gives null.
                         while (reader.Read())
                         {
-                            var bin = this.ToDataModel(reader);
-                            return bin;
+                            return this.ToDataModel(reader);
                         }
 
                         return null;
