@@ -1,5 +1,5 @@
-// AutoAppProxy.GetCurrentUserDocPath: named by 107's WMDataContext (and 019's CurrentUserEntityQueries); added by the
-// 107 helper in the partial class 117's src/AutoAppProxy.cs opens for that.
+// AutoAppProxy.GetCurrentUserDocPath: named by 107's WMDataContext (and 019's CurrentUserEntityQueries); added in the
+// partial class 117's src/AutoAppProxy.cs opens for that.
 namespace Galdalin.TrialBalance.Infrastructure
 {
     public static partial class AutoAppProxy

@@ -1,7 +1,7 @@
 // AutoAppProxy of Galdalin.TrialBalance.Infrastructure: the trial balance side's door to the running engagement
 // program's COM automation server (AutoApp, CLSID 7FC705EC-E9E9-4E04-B776-9E3DE0C334A4), named by 117's TBSettings
 // and, with many more members, by 019, 035, 057, 085, 103 and 129 (twice as Galdalin.TrialBalance.Infrastructure.
-// AutoAppProxy); declared nowhere in the tree. Written by the 084/106/117 helper with the members 117 calls, on the
+// AutoAppProxy); declared nowhere in the tree. Written with the members 117 calls, on the
 // pattern of 106's Galdalin.Engagement.Infrastructure.AutoAppProxy; partial so that the other parts add theirs in
 // files of their own.
 using System;

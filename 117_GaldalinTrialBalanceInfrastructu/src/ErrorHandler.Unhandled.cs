@@ -1,6 +1,6 @@
 // ErrorHandler.HandleUnhandledException / HandleUnhandledExceptionAndReturn: called by 117's ClipboardHelper from the
 // outer catch of each member (whose callers get an empty or null result or a message, never an exception); declared
-// nowhere in the tree. Written by the 084/106/117 helper on ConfigurableExceptionHandler.
+// nowhere in the tree. Written on ConfigurableExceptionHandler.
 using System;
 using Galdalin.CommonLibrary.Tracing;
 

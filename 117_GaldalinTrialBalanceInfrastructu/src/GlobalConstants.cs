@@ -21,7 +21,7 @@ namespace Galdalin.TrialBalance.Infrastructure
         public const int con_BaseRowLS = 14;
         public const int con_RowHeader = 10;
 
-        //Column defaults - Bug 1057 better defnition of column widths
+        //Column defaults - better defnition of column widths
         public const int con_DefaultTBColumnWidth = 15;
         public const string con_DefaultTBNumberFormat = "#,##0.00_);[Red](#,##0.00)";
         /// <summary>

@@ -1,5 +1,5 @@
 // Win32API: Windows API constants named by 117's FileHandleCloser (and by 019's TBStateMgr and TBLiveEditMgr, which
-// import this namespace); declared nowhere in the tree. Written by the 084/106/117 helper with the constant they use,
+// import this namespace); declared nowhere in the tree. Written with the constant they use,
 // the value of the Windows API; partial so that other parts add theirs in files of their own.
 namespace Galdalin.TrialBalance.Infrastructure
 {
