@@ -1,4 +1,4 @@
-// Namespaces that files of the trial balance UI (129-views-B's folders) import and whose types the tree does not hold
+// Namespaces that files of the trial balance UI import and whose types the tree does not hold
 // (the files use none of them): declared (empty) so the imports resolve.
 namespace Galdalin.TrialBalance.LegacyReports.WriteupJournals { }
 namespace TrialBalance.Presentation.Infrastructure.TreeViewMVP { }

@@ -399,7 +399,6 @@ namespace Galdalin.TrialBalance.UI.MVP.WriteupJournalEntryDetails
           return; // keep focus on the grid because the user canceled out
         }
         CancelGridEdit();
-        // added for BSOR-1056 and BSOR-1063
         _gridView.ClearColumnsFilter();
         _presenter.HandleEditJournalTypeOptions();
       }
@@ -419,7 +418,6 @@ namespace Galdalin.TrialBalance.UI.MVP.WriteupJournalEntryDetails
           return; // keep focus on the grid because the user canceled out
         }
         CancelGridEdit();
-        // added for BSOR-1062
         _gridView.ClearColumnsFilter();
         _presenter.HandleEditJournalTypes();
       }
@@ -757,7 +755,6 @@ namespace Galdalin.TrialBalance.UI.MVP.WriteupJournalEntryDetails
         if (_gridView.IsNewItemRow(e.FocusedRowHandle))
         {
           ViewModel.IsOnNewRow = true;
-          // added for BSOR-1056
           _gridView.ClearColumnsFilter();
           var entry = _gridView.GetRow(e.FocusedRowHandle) as
           WriteupJournalEntryViewModel;
@@ -900,7 +897,6 @@ namespace Galdalin.TrialBalance.UI.MVP.WriteupJournalEntryDetails
           return; // keep focus on the grid because the user canceled out
         }
         CancelGridEdit();
-        // added for BSOR-1056 and BSOR-1063
         _gridView.ClearColumnsFilter();
       }
       catch
@@ -964,7 +960,6 @@ namespace Galdalin.TrialBalance.UI.MVP.WriteupJournalEntryDetails
           return; // keep focus on the grid because the user canceled out
         }
         CancelGridEdit();
-        // added for BSOR-1056 and BSOR-1063
         _gridView.ClearColumnsFilter();
       }
       catch
@@ -1020,7 +1015,7 @@ namespace Galdalin.TrialBalance.UI.MVP.WriteupJournalEntryDetails
       }
     }
 
-    // BSOR-1334 because we close the editor when going from 
+    // Because we close the editor when going from 
     // not on the last row - we have to mark the editor as modified
     // not the grid. We have to do this because the underlying entity
     // has not been inserted. If we don't do this then nothing committed
@@ -1092,7 +1087,7 @@ namespace Galdalin.TrialBalance.UI.MVP.WriteupJournalEntryDetails
         {
           return;
         }
-        // BSOR-1187 - method 2 recommended by Devexpress
+        // Method 2 recommended by Devexpress
         if (!_gridView.HasColumnErrors)
         {
           return;
