@@ -8,7 +8,7 @@ namespace Galdalin.TrialBalance.BL
     {
         public static bool IsWorkpaperFrozen(string binderGuid, string wpGuid)
         {
-            bool flag = false;
+            bool isFrozen = false;
 
             try
             {
@@ -16,17 +16,17 @@ namespace Galdalin.TrialBalance.BL
                 {
                     // An empty cached string means no state is stored yet, so the proxy is asked
                     // and its answer is cached.
-                    var flag2 = StateCacheMgr.Instance.GetDocState(binderGuid, wpGuid, "IsWorkpaperFrozen");
-                    if (flag2 == string.Empty)
+                    var cachedState = StateCacheMgr.Instance.GetDocState(binderGuid, wpGuid, "IsWorkpaperFrozen");
+                    if (cachedState == string.Empty)
                     {
-                        flag = AutoAppProxy.IsWorkpaperFrozen((BinderGuid)binderGuid, (WorkpaperGuid)wpGuid);
-                        StateCacheMgr.Instance.SetDocState(binderGuid, wpGuid, "IsWorkpaperFrozen", flag.ToString());
+                        isFrozen = AutoAppProxy.IsWorkpaperFrozen((BinderGuid)binderGuid, (WorkpaperGuid)wpGuid);
+                        StateCacheMgr.Instance.SetDocState(binderGuid, wpGuid, "IsWorkpaperFrozen", isFrozen.ToString());
                     }
                     else
                     {
                         // Cached values may be "True"/"False" or numeric text; numbers map as zero
                         // to false, any other value to true.
-                        flag = bool.TryParse(flag2, out flag) ? flag : Convert.ToBoolean(GaldalinConvert.ToDouble(flag2));
+                        isFrozen = bool.TryParse(cachedState, out isFrozen) ? isFrozen : Convert.ToBoolean(GaldalinConvert.ToDouble(cachedState));
                     }
                 }
             }
@@ -36,7 +36,7 @@ namespace Galdalin.TrialBalance.BL
                 AppMessageBox.ShowError(Reflector.GetFunctionName(true), napEx);
             }
             
-            return flag;
+            return isFrozen;
         }
     }
 }
