@@ -144,16 +144,16 @@ namespace Galdalin.TrialBalance.BL.Models.WriteupJournal
         if (workpaper != null && workpaper.IsWriteUpTrialBalance() && !this.HasCJEntries(workpaper))
           return commandContextWorkpaperGuid;
       }
-      List<IWorkpaperEntity> list1 = binder.GetWriteUpTrialBalanceWorkpapers().Where<IWorkpaperEntity>(t => !t.IsTrash).ToList<IWorkpaperEntity>();
+      List<IWorkpaperEntity> writeUpTrialBalances = binder.GetWriteUpTrialBalanceWorkpapers().Where<IWorkpaperEntity>(t => !t.IsTrash).ToList<IWorkpaperEntity>();
       // Two errors let the caller tell "no write-up trial balance at all" apart from "all of them
       // have CJ entries".
-      if (!list1.Any<IWorkpaperEntity>())
+      if (!writeUpTrialBalances.Any<IWorkpaperEntity>())
         throw new ErrorMessageException(MessageId.WUJOCNH);
-      List<IWorkpaperEntity> list2 = list1.Where<IWorkpaperEntity>(t => !this.HasCJEntries(t)).ToList<IWorkpaperEntity>();
-      if (!list2.Any<IWorkpaperEntity>())
+      List<IWorkpaperEntity> withoutCJEntries = writeUpTrialBalances.Where<IWorkpaperEntity>(t => !this.HasCJEntries(t)).ToList<IWorkpaperEntity>();
+      if (!withoutCJEntries.Any<IWorkpaperEntity>())
         throw new ErrorMessageException(MessageId.WUJOCNHM);
       // The first match in the order GetWriteUpTrialBalanceWorkpapers returns is picked.
-      return list2.First<IWorkpaperEntity>().WorkpaperGuid;
+      return withoutCJEntries.First<IWorkpaperEntity>().WorkpaperGuid;
     }
 
     private bool HasCJEntries(IWorkpaperEntity trialBalance)
