@@ -611,9 +611,9 @@ namespace Galdalin.TrialBalance.BL.TBTaxLink
         {
           // The line count sent with the comp text is the number of '\n' characters. Text with no
           // trailing newline therefore reports one line fewer than it holds.
-          var num = compData.Count(c => c == '\n');
-          GaldalinTrace.WriteLine("GaldalinEngagement: UpdateTaxLineInTaxPrep: Sending Line(s)....: " + num);
-          taxApplication.ProcessSmallVirtualCompFile(taxReturn, num, compData);
+          var lineCount = compData.Count(c => c == '\n');
+          GaldalinTrace.WriteLine("GaldalinEngagement: UpdateTaxLineInTaxPrep: Sending Line(s)....: " + lineCount);
+          taxApplication.ProcessSmallVirtualCompFile(taxReturn, lineCount, compData);
         }
       }
     }
@@ -623,9 +623,9 @@ namespace Galdalin.TrialBalance.BL.TBTaxLink
       // The int cast drops the fraction toward zero, and groups not marked SendToTax send 0. For
       // example, a group indexed 1000 with a balance of 1234.99 gives "1000",1234.
       var value = group.SendToTax ? (int)group.GetTaxBalance() : 0;
-      var s = $"\"{group.FirstLevelIndex}\",{value}";
-      GaldalinTrace.WriteLine(s);
-      return s;
+      var gifiLine = $"\"{group.FirstLevelIndex}\",{value}";
+      GaldalinTrace.WriteLine(gifiLine);
+      return gifiLine;
     }
 
     private void UpdateCanTaxLine(string sGifiLine)
