@@ -23,8 +23,8 @@ namespace Galdalin.TrialBalance.BL.Models.GroupingListOptions
         private void SetM3IsSelected(DataRow row)
         {
             // Only an M3 status of exactly 1 is shown as selected; any other value reads false.
-            bool b = SelectedM3Status == row.GetM3Status();
-            row.SetM3StatusIsSelected(b);
+            bool isSelected = SelectedM3Status == row.GetM3Status();
+            row.SetM3StatusIsSelected(isSelected);
         }
 
         private void TranslateRows(DataTable table)
