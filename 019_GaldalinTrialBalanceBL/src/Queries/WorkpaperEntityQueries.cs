@@ -186,13 +186,13 @@ namespace Galdalin.TrialBalance.BL.Queries
 		public string GetReviewedDate(IWorkpaperEntity workpaper)
 		{
 			StringBuilder stringBuilder = new StringBuilder();
-			bool flag = false;
+			bool foundReviewer = false;
 			string[,] result = AutoAppProxy.GetSignOffCollection(workpaper.BinderGuid, workpaper.WorkpaperGuid, SignOffPerson.ReviewedBy);
 			// Length > 0 is checked so an empty array falls through to the second reviewer instead
 			// of being treated as found.
 			if (result != null && result.Length > 0)
 			{
-				flag = true;
+				foundReviewer = true;
 			}
 			else
 			{
@@ -201,10 +201,10 @@ namespace Galdalin.TrialBalance.BL.Queries
 				result = AutoAppProxy.GetSignOffCollection(workpaper.BinderGuid, workpaper.WorkpaperGuid, SignOffPerson.ReviewedBy2);
 				if (result != null && result.Length > 0)
 				{
-					flag = true;
+					foundReviewer = true;
 				}
 			}
-			if (flag)
+			if (foundReviewer)
 			{
 				// Column 1 holds the date, column 0 the name, as used by GetPreparer and
 				// GetPreparedDate. Each entry gets a leading space, so two dates give " d1 d2".
