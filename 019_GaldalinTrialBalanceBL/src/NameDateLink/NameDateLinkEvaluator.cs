@@ -854,7 +854,7 @@ namespace Galdalin.TrialBalance.BL.NameDateLink
                 string sRet = string.Empty;
                 // The period number is taken from the suffix of sFuncNo. The "PYEDATE(1)" form is
                 // parsed here, and the default is 1.
-                int num = ParsePeriodNumber(sFunc, sFuncNo);
+                int periodNumber = ParsePeriodNumber(sFunc, sFuncNo);
                 switch (sFunc)
                 {
                     // Current and prior beginning-of-year names both resolve to the prior year
@@ -863,23 +863,23 @@ namespace Galdalin.TrialBalance.BL.NameDateLink
                     case "PYBDATE":
                         // sFunc is passed by ref, so the caller sees the normalised prior-period
                         // name with its number, e.g. "PYEDATE(2)".
-                        sFunc = $"PYBDATE({num})";
-                        sRet = GetBinderDateAsDateTime(binderGuid, NameDateLinkField.BinderDatePrior.PYBDATE, num).ToString();
+                        sFunc = $"PYBDATE({periodNumber})";
+                        sRet = GetBinderDateAsDateTime(binderGuid, NameDateLinkField.BinderDatePrior.PYBDATE, periodNumber).ToString();
                         break;
                     case "CYEDATE":
                     case "PYEDATE":
-                        sFunc = $"PYEDATE({num})";
-                        sRet = AutoAppProxy.PYEDATE(binderGuid, num);
+                        sFunc = $"PYEDATE({periodNumber})";
+                        sRet = AutoAppProxy.PYEDATE(binderGuid, periodNumber);
                         break;
                     case "CPBDATE":
                     case "PPBDATE":
-                        sFunc = $"PPBDATE({num})";
-                        sRet = AutoAppProxy.PPBDATE(binderGuid, num);
+                        sFunc = $"PPBDATE({periodNumber})";
+                        sRet = AutoAppProxy.PPBDATE(binderGuid, periodNumber);
                         break;
                     case "CPEDATE":
                     case "PPEDATE":
-                        sFunc = $"PPEDATE({num})";
-                        sRet = AutoAppProxy.PPEDATE(binderGuid, num);
+                        sFunc = $"PPEDATE({periodNumber})";
+                        sRet = AutoAppProxy.PPEDATE(binderGuid, periodNumber);
                         break;
                     default:
                         break;
@@ -914,20 +914,20 @@ namespace Galdalin.TrialBalance.BL.NameDateLink
             int returnVal;
             try
             {
-                int num = 1;
+                int periodNumber = 1;
                 // This keeps the text after the first "(". For "PYEDATE(1)" the text is "1)". If
                 // there is no "(", IndexOf returns -1 and the whole string is kept.
-                var text = Strings.Right(sFuncNo, sFuncNo.Length - (sFuncNo.IndexOf('(')+1)).Trim();
+                var periodText = Strings.Right(sFuncNo, sFuncNo.Length - (sFuncNo.IndexOf('(')+1)).Trim();
                 // This drops the final character, expected to be ")". For "PYEDATE(1)" the result
                 // is "1". An empty text makes Left throw on the negative length.
-                text = Strings.Left(text, text.Length - 1);
+                periodText = Strings.Left(periodText, periodText.Length - 1);
                 // Only these four names shift the period by one, so "PYEDATE(1)" gives 2. Every
                 // other name keeps the default of 1, whatever suffix it has.
                 if (sFunc == "PPBDATE" || sFunc == "PYBDATE" || sFunc == "PYEDATE" || sFunc == "PPEDATE")
                 {
-                    num = Galdalin.CommonLibrary.GaldalinConvert.ToInt32(text) + 1;
+                    periodNumber = Galdalin.CommonLibrary.GaldalinConvert.ToInt32(periodText) + 1;
                 }
-                returnVal = num;
+                returnVal = periodNumber;
                 return returnVal;
             }
             catch (Exception ex)
