@@ -24,12 +24,12 @@ namespace Galdalin.TrialBalance.BL.Helpers
             int n = str.IndexOf('.') + 1;
             if (n != 0)
             {
-                var s = Strings.Right(str, (str.Length - n));
+                var suffix = Strings.Right(str, (str.Length - n));
                 // A second dot anywhere after the first makes the subgroup invalid. Because
                 // parsing uses NumberStyles.Any with the current culture, suffixes such as " 2",
                 // "1e3" or ones with a currency symbol also count as numeric. An empty suffix, as
                 // in "100.", fails to parse.
-                if (s.IndexOf('.') < 0 && double.TryParse(s, NumberStyles.Any, CultureInfo.CurrentCulture.NumberFormat, out _))
+                if (suffix.IndexOf('.') < 0 && double.TryParse(suffix, NumberStyles.Any, CultureInfo.CurrentCulture.NumberFormat, out _))
                 {
                     return true;
                 }
