@@ -207,26 +207,26 @@ namespace Galdalin.TrialBalance.BL.ImportEngagementTb
           ImportEngagementRequestModel request,
           TrialBalanceBalancesDifferenceResults differenceResults)
         {
-            string text = string.Empty;
+            string tempDirectory = string.Empty;
             try
             {
                 // Each run gets its own folder, named by a new GUID under the user's document
                 // path, so temporary import files from different runs cannot collide.
-                text = this._fileSystem.CombinePath(CurrentUserEntity.DocPath, GlobalFunctions.GenerateGUID());
-                if (!this._fileSystem.DirectoryExists(text))
-                    this._fileSystem.CreateDirectory(text);
+                tempDirectory = this._fileSystem.CombinePath(CurrentUserEntity.DocPath, GlobalFunctions.GenerateGUID());
+                if (!this._fileSystem.DirectoryExists(tempDirectory))
+                    this._fileSystem.CreateDirectory(tempDirectory);
                 // Current periods run first, so accounts are added and links refreshed before
                 // prior period balances arrive.
-                this.ImportCurrentPeriods(request, differenceResults, text);
+                this.ImportCurrentPeriods(request, differenceResults, tempDirectory);
                 // Progress steps through 35, 40, 45, 55, 60 and 70. When there is no current
                 // period file it jumps straight from 35 to 60.
                 this.UpdateProgressBar(60);
-                this.ImportPriorPeriods(request, differenceResults, text);
+                this.ImportPriorPeriods(request, differenceResults, tempDirectory);
             }
             finally
             {
-                if (this._fileSystem.DirectoryExists(text))
-                    this._fileSystem.DeleteDirectory(text);
+                if (this._fileSystem.DirectoryExists(tempDirectory))
+                    this._fileSystem.DeleteDirectory(tempDirectory);
             }
         }
 
@@ -349,13 +349,13 @@ namespace Galdalin.TrialBalance.BL.ImportEngagementTb
             this._binderLock.LockBinder(logonSqlComputerName, logonLfrGuid, guid, "", 1, 55);
             if (!this._binderLock.Locked)
             {
-                string text;
+                string message;
                 if (this._binderLock.LockException == null)
                 {
                     // When no exception was recorded, the lock is held by someone else. Access bit
                     // 8 (value & 8 == 8) chooses "synchronizing" rather than "using" in the
                     // message.
-                    text = $"{this._binderLock.Owner} (on {this._binderLock.OwnerComputer}) is currently {((this._binderLock.Access & 8) == 8 ? "synchronizing" : "using")} this binder. Please try again later.";
+                    message = $"{this._binderLock.Owner} (on {this._binderLock.OwnerComputer}) is currently {((this._binderLock.Access & 8) == 8 ? "synchronizing" : "using")} this binder. Please try again later.";
                 }
                 else
                 {
@@ -363,11 +363,11 @@ namespace Galdalin.TrialBalance.BL.ImportEngagementTb
                     // A refused connection is reported as the synchronization service not running.
                     // Any other exception gets a generic message.
                     if (socketEx != null && socketEx.SocketErrorCode == System.Net.Sockets.SocketError.ConnectionRefused)
-                        text = "The Synchronization Service program (PFXSYNPFTService.exe) is not running.  Please contact Fabrikam Technical Support for assistance.";
+                        message = "The Synchronization Service program (PFXSYNPFTService.exe) is not running.  Please contact Fabrikam Technical Support for assistance.";
                     else
-                        text = "An unknown error has occurred locking this binder.";
+                        message = "An unknown error has occurred locking this binder.";
                 }
-                MessageBox.Show(text, Localizer.GetMessage((MessageId)4030), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                MessageBox.Show(message, Localizer.GetMessage((MessageId)4030), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
             }
             // The caller stops quietly on false, because the message has already been shown here.
             return this._binderLock.Locked;
@@ -385,20 +385,20 @@ namespace Galdalin.TrialBalance.BL.ImportEngagementTb
             this._workpaperLock.LockWorkpaper(logonSqlComputerName, logonLfrGuid, (Guid)(EntityGuid)binderGuid, (Guid)(EntityGuid)workpaperGuid, "", 1, 55);
             if (!this._workpaperLock.Locked)
             {
-                string text;
+                string message;
                 if (this._workpaperLock.LockException == null)
                 {
-                    text = $"{this._workpaperLock.Owner} (on {this._workpaperLock.OwnerComputer}) is currently {((this._workpaperLock.Access & 8) == 8 ? "synchronizing" : "using")} this binder. Please try again later.";
+                    message = $"{this._workpaperLock.Owner} (on {this._workpaperLock.OwnerComputer}) is currently {((this._workpaperLock.Access & 8) == 8 ? "synchronizing" : "using")} this binder. Please try again later.";
                 }
                 else
                 {
                     var socketEx = this._workpaperLock.LockException as System.Net.Sockets.SocketException;
                     if (socketEx != null && socketEx.SocketErrorCode == System.Net.Sockets.SocketError.ConnectionRefused)
-                        text = "The Synchronization Service program (PFXSYNPFTService.exe) is not running.  Please contact Fabrikam Technical Support for assistance.";
+                        message = "The Synchronization Service program (PFXSYNPFTService.exe) is not running.  Please contact Fabrikam Technical Support for assistance.";
                     else
-                        text = "An unknown error has occurred locking this binder.";
+                        message = "An unknown error has occurred locking this binder.";
                 }
-                MessageBox.Show(text, Localizer.GetMessage((MessageId)4030), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                MessageBox.Show(message, Localizer.GetMessage((MessageId)4030), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
             }
             return this._workpaperLock.Locked;
         }
