@@ -39,7 +39,7 @@ namespace Galdalin.TrialBalance.BL.ImportEngagementTb
 
         public string BuildCurrentPeriodImportFile(string importDirectoryName, TrialBalanceBalancesDifferenceResults differenceResults)
         {
-            var text = new StringBuilder();
+            var fileText = new StringBuilder();
             
             foreach (Galdalin.TrialBalance.Data.Requests.ImportEngagementTb.AccountBalanceDifferenceModel balanceDifference in differenceResults.CurrentPeriodDifferences)
             {
@@ -60,7 +60,7 @@ namespace Galdalin.TrialBalance.BL.ImportEngagementTb
                 }
                 // Field order is id, char no, description, balance, then the destination fields; a
                 // reader of this file depends on it.
-                text.AppendFormat("{0}\t{1}\t{2}\t{3}\t{4}\t{5}\t{6}", 
+                fileText.AppendFormat("{0}\t{1}\t{2}\t{3}\t{4}\t{5}\t{6}", 
                     sourcAccountId, 
                     sourceAccountCharNo, 
                     sourceAccountDescription, 
@@ -68,21 +68,21 @@ namespace Galdalin.TrialBalance.BL.ImportEngagementTb
                     destinationAccountId, 
                     destinationAccountDescription, 
                     destinationAccountCharNo);
-                text.AppendLine();
+                fileText.AppendLine();
             }
             // No differences means no file is written and null is returned, so callers must handle
             // null.
-            if (text.Length > 0)
+            if (fileText.Length > 0)
             {
                 var currentPeriodFile = importDirectoryName + CurrentPeriodImportFileName;
                 // The second argument is passed the same way for both periods; its effect depends
                 // on the file-system wrapper.
                 using (TextWriter txt = _fileSystem.GetTextWriter(currentPeriodFile, true))
                 {
-                    txt.Write(text.ToString());
+                    txt.Write(fileText.ToString());
                     txt.Close();
                 }
-                text.Clear();
+                fileText.Clear();
                 return currentPeriodFile;
             }
             return null;
@@ -90,7 +90,7 @@ namespace Galdalin.TrialBalance.BL.ImportEngagementTb
 
         public string BuildPriorPeriodImportFile(string importDirectoryName, TrialBalanceBalancesDifferenceResults differenceResults)
         {
-            var text = new StringBuilder();
+            var fileText = new StringBuilder();
             
             // Returns early on an empty list, so the later length check cannot fail here.
             if (!differenceResults.PriorPeriodDifferences.Any())
@@ -110,24 +110,24 @@ namespace Galdalin.TrialBalance.BL.ImportEngagementTb
 
                 // Six fields, the last being the source column id instead of destination text, so
                 // this layout differs from the current-period file.
-                text.AppendFormat("{0}\t{1}\t{2}\t{3}\t{4}\t{5}", 
+                fileText.AppendFormat("{0}\t{1}\t{2}\t{3}\t{4}\t{5}", 
                     balanceDifference.SourceAccountId,
                     balanceDifference.SourceAccountCharNo, 
                     balanceDifference.SourceAccountDescription,
                     sourceBalance, 
                     destinationAccountId, 
                     balanceDifference.SourceColumnId);
-                text.AppendLine();
+                fileText.AppendLine();
             }
-            if (text.Length > 0)
+            if (fileText.Length > 0)
             {
                 var priorPeriodFile = importDirectoryName + PriorPeriodImportFileName;
                 using (TextWriter txt = _fileSystem.GetTextWriter(priorPeriodFile, true))
                 {
-                    txt.Write(text.ToString());
+                    txt.Write(fileText.ToString());
                     txt.Close();
                 }
-                text.Clear();
+                fileText.Clear();
                 return priorPeriodFile;
             }
             return null;
