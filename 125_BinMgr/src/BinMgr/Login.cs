@@ -447,7 +447,7 @@ namespace BinMgr
 				strErrorMsg = string.Format(strErrorMsg, strServerName);
 
 				EECommonLib.ErrorMessageDlg errDlg = new EECommonLib.ErrorMessageDlg();
-				// Defect #1915871: Content in Error Message Details is Weird
+				// Content in Error Message Details is Weird
 				errDlg.bstrComMessage = mye.Message;
 				errDlg.SetCaption(MainWindow.m_ResourceMgr.GetString("APPLICATION_CAPTION"));
 				errDlg.SetUserMessage(strErrorMsg);
