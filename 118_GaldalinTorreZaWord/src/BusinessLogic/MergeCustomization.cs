@@ -59,8 +59,7 @@ namespace Galdalin.TorreZa.Word.BusinessLogic
         {
             get
             {
-                int iTotalCustomizations = ModifiedRows + DeletedRows + InsertedRows + DeletedTables;
-                return iTotalCustomizations;
+                return ModifiedRows + DeletedRows + InsertedRows + DeletedTables;
             }
         }
         public bool HasCustomization

@@ -560,8 +560,7 @@ namespace Galdalin.TorreZa.Word.BusinessLogic
                 try
                 {
                     // TableInsertRow and TableInsertRowBelow both insert below.
-                    bool bHandled = InsertHandler.InsertRow(InsertDirection.Below, false);
-                    return bHandled;
+                    return InsertHandler.InsertRow(InsertDirection.Below, false);
                 }
                 catch (Exception exc)
                 {
@@ -581,8 +580,7 @@ namespace Galdalin.TorreZa.Word.BusinessLogic
             {
                 try
                 {
-                    bool bHandled = InsertHandler.InsertRow(InsertDirection.Above, false);
-                    return bHandled;
+                    return InsertHandler.InsertRow(InsertDirection.Above, false);
                 }
                 catch (Exception exc)
                 {
@@ -600,8 +598,7 @@ namespace Galdalin.TorreZa.Word.BusinessLogic
             {
                 try
                 {
-                    bool bHandled = InsertHandler.InsertRow(InsertDirection.Below, false);
-                    return bHandled;
+                    return InsertHandler.InsertRow(InsertDirection.Below, false);
                 }
                 catch (Exception exc)
                 {
