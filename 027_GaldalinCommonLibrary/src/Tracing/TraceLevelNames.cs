@@ -1,5 +1,5 @@
-// Trace level names the TorreZa Word document (118) hands to FunctionTimer and GaldalinTrace (see TraceLevels.028.cs
-// and Level.019.cs); declared nowhere in the tree. Values on the scale of TraceLevel: a function's own timing is the
+// Trace level names the TorreZa Word document (118) hands to FunctionTimer and GaldalinTrace (see TraceLevels.cs
+// and Level.cs); declared nowhere in the tree. Values on the scale of TraceLevel: a function's own timing is the
 // method level; the numbered levels are the level itself; the developer's deep-dive trace (TomSawyer) is verbose.
 namespace Galdalin.CommonLibrary.Tracing
 {

@@ -1,4 +1,4 @@
-// Trace level names 148's password rules and report definitions hand to GaldalinTrace (see TraceLevels.028.cs).
+// Trace level names 148's password rules and report definitions hand to GaldalinTrace (see TraceLevels.cs).
 namespace Galdalin.CommonLibrary.Tracing
 {
     public static partial class TraceLevels
