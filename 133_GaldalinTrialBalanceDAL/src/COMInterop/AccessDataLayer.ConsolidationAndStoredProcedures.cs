@@ -139,7 +139,6 @@ namespace Galdalin.TrialBalance.DAL.COMInterop
 			//'and converting the code to call in COM dll
 			//'This function was earlier written for LeadSheetDesigner work but this
 			//'was failing as call from COM dll was not successful
-			//'See the upgrade issue for 16-11-2018 for more details
 
 			ADORecordSetHelper rstRS;
 			// The five SQL strings are handed over in this fixed order, so a caller must supply
