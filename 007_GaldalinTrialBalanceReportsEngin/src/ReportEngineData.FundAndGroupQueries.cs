@@ -24,7 +24,7 @@ namespace Galdalin.TrialBalance.Reports.Engine.Data
             SqlCommand sqlCommand;
             SqlDataReader sqlDataReader;
             DataSet dataSet;
-            DataSet dataSet1;
+            DataSet result;
 
             using (new FunctionTimer(queryReturn.QueryString))
             {
@@ -53,17 +53,17 @@ namespace Galdalin.TrialBalance.Reports.Engine.Data
                         sqlDataReader = sqlCommand.ExecuteReader();
                         if (sqlDataReader != null)
                         {
-                            DataSet dataSet2 = new DataSet(queryReturn.DataSetKey);
+                            DataSet loadedDataSet = new DataSet(queryReturn.DataSetKey);
                             // All result sets of the procedure load into one DataSet, and only the
                             // first gets a table named after DataSetKey; further result sets get
                             // generated names.
-                            dataSet2.Load(sqlDataReader, LoadOption.OverwriteChanges, new string[] { queryReturn.DataSetKey });
+                            loadedDataSet.Load(sqlDataReader, LoadOption.OverwriteChanges, new string[] { queryReturn.DataSetKey });
                             sqlDataReader.Close();
                             sqlDataReader = null;
                             // The DataSet is cached only after a full successful load, so a failed
                             // call leaves no entry and the next call retries the query.
-                            this.DataSets.Add(queryReturn.DataSetKey, dataSet2);
-                            dataSet = dataSet2;
+                            this.DataSets.Add(queryReturn.DataSetKey, loadedDataSet);
+                            dataSet = loadedDataSet;
                         }
                         else
                         {
@@ -91,10 +91,10 @@ namespace Galdalin.TrialBalance.Reports.Engine.Data
                         sqlConnection = null;
                     }
                 }
-                dataSet1 = dataSet;
+                result = dataSet;
             }
 
-            return dataSet1;
+            return result;
         }
 
         /// <summary>
@@ -104,61 +104,61 @@ namespace Galdalin.TrialBalance.Reports.Engine.Data
         /// </summary>
         private IEnumerable<DataRow> GetFundAccounts(DataRow parentDataRow)
         {
-            List<DataRow> dataRows;
+            List<DataRow> accountRows;
             String key;
-            int intSafely;
-            IEnumerable<DataRow> dataRows2;
+            int groupingIntId;
+            IEnumerable<DataRow> foundRows;
             IEnumerable<DataRow> rows;
-            EnumerableRowCollection<DataRow> dataRows1;
+            EnumerableRowCollection<DataRow> allAccountRows;
 
-            dataRows = null;
+            accountRows = null;
             key = string.Empty;
             try
             {
-                string upper = this.reportdefinitionName;
-                if (upper == "TRIAL BALANCE CLASSIFIED DETAIL FOR FUND")
+                string reportName = this.reportdefinitionName;
+                if (reportName == "TRIAL BALANCE CLASSIFIED DETAIL FOR FUND")
                 {
                     // A missing or non-numeric GroupingIntID becomes 0, so those rows all share
                     // the group-0 key.
-                    intSafely = CommonFunctions.GetIntSafely(parentDataRow["GroupingIntID"].ToString(), 0);
+                    groupingIntId = CommonFunctions.GetIntSafely(parentDataRow["GroupingIntID"].ToString(), 0);
                     // The key is the plain concatenation of group id, account type, account class
                     // and fund id, with no separator. For example, group 12, type "Asset", class
                     // "Current" and fund 7 give "12AssetCurrent7". Different pieces can produce
                     // the same key, so m_FundAccountsList must be built with exactly this
                     // concatenation.
-                    key = string.Concat(intSafely.ToString(), parentDataRow["accounttypedesc"].ToString(), parentDataRow["accountclassdesc"]?.ToString(), parentDataRow["FundIntID"]?.ToString());
-                    if (this.m_FundAccountsList == null || !this.m_FundAccountsList.TryGetValue(key, out dataRows) || dataRows == null || dataRows.Count<DataRow>() <= 0)
+                    key = string.Concat(groupingIntId.ToString(), parentDataRow["accounttypedesc"].ToString(), parentDataRow["accountclassdesc"]?.ToString(), parentDataRow["FundIntID"]?.ToString());
+                    if (this.m_FundAccountsList == null || !this.m_FundAccountsList.TryGetValue(key, out accountRows) || accountRows == null || accountRows.Count<DataRow>() <= 0)
                     {
-                        dataRows2 = null;
+                        foundRows = null;
                     }
                     else
                     {
-                        dataRows2 = dataRows;
+                        foundRows = accountRows;
                     }
-                    rows = dataRows2;
+                    rows = foundRows;
                 }
-                else if (upper == "TRIAL BALANCE UNCLASSIFIED DETAIL BY FUND")
+                else if (reportName == "TRIAL BALANCE UNCLASSIFIED DETAIL BY FUND")
                 {
                     // The unclassified layout keys by the group/fund key from
                     // GetUniqueGroupFundKey, which must match how m_FundAccountsList was filled
                     // for this layout.
                     key = this.GetUniqueGroupFundKey(parentDataRow);
-                    if (this.m_FundAccountsList == null || !this.m_FundAccountsList.TryGetValue(key, out dataRows) || dataRows == null || dataRows.Count<DataRow>() <= 0)
+                    if (this.m_FundAccountsList == null || !this.m_FundAccountsList.TryGetValue(key, out accountRows) || accountRows == null || accountRows.Count<DataRow>() <= 0)
                     {
                         rows = null;
                     }
                     else
                     {
-                        rows = dataRows;
+                        rows = accountRows;
                     }
 
                 }
-                else if (upper == "TRIAL BALANCE ACCOUNT DETAIL VIEW")
+                else if (reportName == "TRIAL BALANCE ACCOUNT DETAIL VIEW")
                 {
                     // Reads the cache entry directly by key, so "ACCOUNTS" must already be loaded
                     // or the indexer fails before the null check.
-                    DataSet dataSets = this.DataSets["ACCOUNTS"];
-                    if (dataSets == null)
+                    DataSet accountsDataSet = this.DataSets["ACCOUNTS"];
+                    if (accountsDataSet == null)
                     {
                         rows = null;
                     }
@@ -166,14 +166,14 @@ namespace Galdalin.TrialBalance.Reports.Engine.Data
                     {
                         // The identity Select wraps the rows lazily; Count enumerates the table
                         // once here, and the caller enumerates it again.
-                        dataRows1 = dataSets.Tables[0].AsEnumerable().Select<DataRow, DataRow>((DataRow d) => d);
-                        if (dataRows1 == null || dataRows1.Count<DataRow>() <= 0)
+                        allAccountRows = accountsDataSet.Tables[0].AsEnumerable().Select<DataRow, DataRow>((DataRow d) => d);
+                        if (allAccountRows == null || allAccountRows.Count<DataRow>() <= 0)
                         {
                             rows = null;
                         }
                         else
                         {
-                            rows = dataRows1;
+                            rows = allAccountRows;
                         }
                     }
                 }
@@ -197,31 +197,31 @@ namespace Galdalin.TrialBalance.Reports.Engine.Data
         /// </summary>
         private List<string> GetFundParamInList()
         {
-            XElement xElement;
-            List<string> strs;
-            IEnumerable<XElement> descendants;
-            List<string> strs1;
+            XElement fundsParameter;
+            List<string> fundIds;
+            IEnumerable<XElement> selections;
+            List<string> result;
 
             // Takes the first parameter named "funds"; a parameter element with no name attribute
             // would throw here.
-            xElement = this.reportParameters.Descendants("parameter").FirstOrDefault<XElement>((XElement pred) => pred.Attribute("name").Value.IsStringEqual("funds"));
-            strs = new List<string>();
-            strs.Add("0");
-            if (xElement != null)
+            fundsParameter = this.reportParameters.Descendants("parameter").FirstOrDefault<XElement>((XElement pred) => pred.Attribute("name").Value.IsStringEqual("funds"));
+            fundIds = new List<string>();
+            fundIds.Add("0");
+            if (fundsParameter != null)
             {
-                descendants = xElement.Elements("selection");
-                if (descendants != null)
+                selections = fundsParameter.Elements("selection");
+                if (selections != null)
                 {
-                    foreach (XElement descendant in descendants)
+                    foreach (XElement descendant in selections)
                     {
-                        strs.Add(descendant.Attribute("value").Value);
+                        fundIds.Add(descendant.Attribute("value").Value);
                     }
                 }
             }
 
-            strs1 = strs;
+            result = fundIds;
 
-            return strs1;
+            return result;
         }
 
         /// <summary>
@@ -231,19 +231,19 @@ namespace Galdalin.TrialBalance.Reports.Engine.Data
         /// </summary>
         private string GetFundParamInString()
         {
-            XElement xElement;
-            String s;
-            IEnumerable<XElement> descendants;
-            string str;
+            XElement fundsParameter;
+            String inList;
+            IEnumerable<XElement> selections;
+            string result;
 
-            xElement = this.reportParameters.Descendants("parameter").FirstOrDefault<XElement>((XElement pred) => pred.Attribute("name").Value.IsStringEqual("funds"));
-            s = "(";
-            if (xElement != null)
+            fundsParameter = this.reportParameters.Descendants("parameter").FirstOrDefault<XElement>((XElement pred) => pred.Attribute("name").Value.IsStringEqual("funds"));
+            inList = "(";
+            if (fundsParameter != null)
             {
-                descendants = xElement.Elements("selection");
-                if (descendants != null)
+                selections = fundsParameter.Elements("selection");
+                if (selections != null)
                 {
-                    foreach (XElement descendant in descendants)
+                    foreach (XElement descendant in selections)
                     {
                         if (string.IsNullOrEmpty(descendant.Attribute("value").Value))
                         {
@@ -254,24 +254,24 @@ namespace Galdalin.TrialBalance.Reports.Engine.Data
                         {
                             continue;
                         }
-                        s = string.Concat(s, fundId.ToString(), ",");
+                        inList = string.Concat(inList, fundId.ToString(), ",");
                     }
                 }
             }
             // Removes the trailing comma before closing, so three funds give "(3,7,12)".
-            s = string.Concat(s.TrimEnd(new char[] { ',' }), ")");
+            inList = string.Concat(inList.TrimEnd(new char[] { ',' }), ")");
             // With no usable fund the list would be "()", which is invalid SQL. "(-1)" is used
             // instead, giving a valid list that matches no fund id.
-            if (s.Equals("()"))
+            if (inList.Equals("()"))
             {
-                str = s = "(-1)";
+                result = inList = "(-1)";
             }
             else
             {
-                str = s;
+                result = inList;
             }
 
-            return str;
+            return result;
         }
 
         /// <summary>
@@ -280,29 +280,29 @@ namespace Galdalin.TrialBalance.Reports.Engine.Data
         /// </summary>
         private IEnumerable<DataRow> GetFundsJE(DataRow parentDataRow)
         {
-            DataStoreList item;
-            String str;
-            String str1;
+            DataStoreList allJEs;
+            String journalEntryTypeIntId;
+            String fundIntId;
             IEnumerable<DataRow> rows;
-            IEnumerable<DataRow> dataRows;
+            IEnumerable<DataRow> result;
 
-            item = this.DataStoreList["ALLJES"];
-            if (item != null)
+            allJEs = this.DataStoreList["ALLJES"];
+            if (allJEs != null)
             {
                 // The argument order (type, then fund) must match the key order the "ALLJES" store
                 // was built with.
-                str = parentDataRow["JournalEntryTypeIntID"].ToString();
-                str1 = parentDataRow["FundIntID"].ToString();
-                rows = item.GetRows(str, str1);
+                journalEntryTypeIntId = parentDataRow["JournalEntryTypeIntID"].ToString();
+                fundIntId = parentDataRow["FundIntID"].ToString();
+                rows = allJEs.GetRows(journalEntryTypeIntId, fundIntId);
                 if (rows != null && rows.Count<DataRow>() > 0)
                 {
-                    dataRows = rows;
-                    return dataRows;
+                    result = rows;
+                    return result;
                 }
             }
-            dataRows = null;
+            result = null;
 
-            return dataRows;
+            return result;
         }
 
         /// <summary>
@@ -313,46 +313,46 @@ namespace Galdalin.TrialBalance.Reports.Engine.Data
         /// </summary>
         private IEnumerable<DataRow> GetGroupAccounts(DataRow parentDataRow)
         {
-            List<DataRow> dataRows;
+            List<DataRow> accountRows;
             String key;
-            int intSafely;
-            IEnumerable<DataRow> dataRows1;
+            int groupingIntId;
+            IEnumerable<DataRow> result;
 
-            dataRows = null;
+            accountRows = null;
             key = string.Empty;
-            string upper = this.reportdefinitionName;
-            if (upper == "TRIAL BALANCE CLASSIFIED DETAIL" || upper == "TRIAL BALANCE CLASSIFIED DETAIL FOR FUND IN COLUMN" || upper == "TRIAL BALANCE CLASSIFIED DETAIL FOR FUND")
+            string reportName = this.reportdefinitionName;
+            if (reportName == "TRIAL BALANCE CLASSIFIED DETAIL" || reportName == "TRIAL BALANCE CLASSIFIED DETAIL FOR FUND IN COLUMN" || reportName == "TRIAL BALANCE CLASSIFIED DETAIL FOR FUND")
             {
-                intSafely = CommonFunctions.GetIntSafely(parentDataRow["GroupingIntID"].ToString(), 0);
+                groupingIntId = CommonFunctions.GetIntSafely(parentDataRow["GroupingIntID"].ToString(), 0);
                 // No separator between the parts: group 4, "Liability" and "Current" give
                 // "4LiabilityCurrent".
-                key = string.Concat(intSafely.ToString(), parentDataRow["accounttypedesc"].ToString(), parentDataRow["accountclassdesc"]?.ToString());
-                if (this.m_GroupAccountsList == null || !this.m_GroupAccountsList.TryGetValue(key, out dataRows) || dataRows == null || dataRows.Count<DataRow>() <= 0)
+                key = string.Concat(groupingIntId.ToString(), parentDataRow["accounttypedesc"].ToString(), parentDataRow["accountclassdesc"]?.ToString());
+                if (this.m_GroupAccountsList == null || !this.m_GroupAccountsList.TryGetValue(key, out accountRows) || accountRows == null || accountRows.Count<DataRow>() <= 0)
                 {
-                    dataRows1 = null;
+                    result = null;
                 }
                 else
                 {
-                    dataRows1 = dataRows;
+                    result = accountRows;
                 }
             }
-            else if (upper == "TRIAL BALANCE UNCLASSIFIED DETAIL" || upper == "TRIAL BALANCE UNCLASSIFIED DETAIL BY FUND IN COLUMN" || upper == "TRIAL BALANCE UNCLASSIFIED DETAIL BY FUND")
+            else if (reportName == "TRIAL BALANCE UNCLASSIFIED DETAIL" || reportName == "TRIAL BALANCE UNCLASSIFIED DETAIL BY FUND IN COLUMN" || reportName == "TRIAL BALANCE UNCLASSIFIED DETAIL BY FUND")
             {
                 key = parentDataRow["GroupingIntID"].ToString();
-                if (this.m_GroupAccountsList == null || !this.m_GroupAccountsList.TryGetValue(key, out dataRows) || dataRows == null || dataRows.Count<DataRow>() <= 0)
+                if (this.m_GroupAccountsList == null || !this.m_GroupAccountsList.TryGetValue(key, out accountRows) || accountRows == null || accountRows.Count<DataRow>() <= 0)
                 {
-                    dataRows1 = null;
+                    result = null;
                 }
                 else
                 {
-                    dataRows1 = dataRows;
+                    result = accountRows;
                 }
             }
             else
             {
-                dataRows1 = null;
+                result = null;
             }
-            return dataRows1;
+            return result;
         }
 
         /// <summary>
@@ -361,49 +361,49 @@ namespace Galdalin.TrialBalance.Reports.Engine.Data
         /// </summary>
         private IEnumerable<DataRow> GetGroupFunds(DataRow parentDataRow)
         {
-            List<DataRow> dataRows;
-            String str;
-            int intSafely;
+            List<DataRow> fundRows;
+            String key;
+            int groupingIntId;
             IEnumerable<DataRow> rows;
 
-            dataRows = null;
-            str = string.Empty;
+            fundRows = null;
+            key = string.Empty;
             try
             {
-                string upper = this.reportdefinitionName;
-                if (upper == "TRIAL BALANCE CLASSIFIED DETAIL FOR FUND" || upper == "TRIAL BALANCE CLASSIFIED SUMMARY BY SUBGROUP BY FUND" || upper == "TRIAL BALANCE CLASSIFIED SUMMARY BY GROUP BY FUND")
+                string reportName = this.reportdefinitionName;
+                if (reportName == "TRIAL BALANCE CLASSIFIED DETAIL FOR FUND" || reportName == "TRIAL BALANCE CLASSIFIED SUMMARY BY SUBGROUP BY FUND" || reportName == "TRIAL BALANCE CLASSIFIED SUMMARY BY GROUP BY FUND")
                 {
-                    intSafely = CommonFunctions.GetIntSafely(parentDataRow["GroupingIntID"].ToString(), 0);
+                    groupingIntId = CommonFunctions.GetIntSafely(parentDataRow["GroupingIntID"].ToString(), 0);
                     // Classified key: the normalized group id, account type and account class
                     // concatenated without a separator, as in "4LiabilityCurrent".
-                    str = string.Concat(intSafely.ToString(), parentDataRow["accounttypedesc"].ToString(), parentDataRow["accountclassdesc"]?.ToString());
-                    if (this.m_GroupFundsList == null || !this.m_GroupFundsList.TryGetValue(str, out dataRows) || dataRows == null || dataRows.Count<DataRow>() <= 0)
+                    key = string.Concat(groupingIntId.ToString(), parentDataRow["accounttypedesc"].ToString(), parentDataRow["accountclassdesc"]?.ToString());
+                    if (this.m_GroupFundsList == null || !this.m_GroupFundsList.TryGetValue(key, out fundRows) || fundRows == null || fundRows.Count<DataRow>() <= 0)
                     {
-                        rows = dataRows;
+                        rows = fundRows;
                     }
                     else
                     {
-                        rows = dataRows;
+                        rows = fundRows;
                     }
                 }
-                else if (upper == "TRIAL BALANCE UNCLASSIFIED DETAIL BY FUND" || upper == "TRIAL BALANCE UNCLASSIFIED SUMMARY BY SUBGROUP BY FUND" || upper == "TRIAL BALANCE UNCLASSIFIED SUMMARY BY GROUP BY FUND")
+                else if (reportName == "TRIAL BALANCE UNCLASSIFIED DETAIL BY FUND" || reportName == "TRIAL BALANCE UNCLASSIFIED SUMMARY BY SUBGROUP BY FUND" || reportName == "TRIAL BALANCE UNCLASSIFIED SUMMARY BY GROUP BY FUND")
                 {
-                    intSafely = CommonFunctions.GetIntSafely(parentDataRow["GroupingIntID"].ToString(), 0);
+                    groupingIntId = CommonFunctions.GetIntSafely(parentDataRow["GroupingIntID"].ToString(), 0);
                     // Unclassified key: the normalized group id only, so a blank GroupingIntID
                     // looks up "0".
-                    str = intSafely.ToString();
-                    if (this.m_GroupFundsList == null || !this.m_GroupFundsList.TryGetValue(str, out dataRows) || dataRows == null || dataRows.Count<DataRow>() <= 0)
+                    key = groupingIntId.ToString();
+                    if (this.m_GroupFundsList == null || !this.m_GroupFundsList.TryGetValue(key, out fundRows) || fundRows == null || fundRows.Count<DataRow>() <= 0)
                     {
-                        rows = dataRows;
+                        rows = fundRows;
                     }
                     else
                     {
-                        rows = dataRows;
+                        rows = fundRows;
                     }
                 }
                 else
                 {
-                    rows = dataRows;
+                    rows = fundRows;
                 }
             }
             catch (Exception exception)
@@ -422,47 +422,47 @@ namespace Galdalin.TrialBalance.Reports.Engine.Data
         /// </summary>
         private string GetGroupParamInString()
         {
-            XElement xElement;
-            String s;
-            XAttribute item;
-            string str;
-            IEnumerable<XElement> descendants;
-            string str1;
+            XElement groupsParameter;
+            String inList;
+            XAttribute allAttribute;
+            string query;
+            IEnumerable<XElement> selections;
+            string result;
 
-            xElement = this.reportParameters.Descendants("parameter").FirstOrDefault<XElement>((XElement pred) => pred.Attribute("name").Value.IsStringEqual("groups"));
-            s = "(";
-            if (xElement != null)
+            groupsParameter = this.reportParameters.Descendants("parameter").FirstOrDefault<XElement>((XElement pred) => pred.Attribute("name").Value.IsStringEqual("groups"));
+            inList = "(";
+            if (groupsParameter != null)
             {
-                item = xElement.Attribute("all");
-                if (item != null && item.Value.Trim().ToUpper() == bool.TrueString.Trim().ToUpper())
+                allAttribute = groupsParameter.Attribute("all");
+                if (allAttribute != null && allAttribute.Value.Trim().ToUpper() == bool.TrueString.Trim().ToUpper())
                 {
                     // tbIntID and groupinglistintid are formatted into the SQL text, not passed as
                     // parameters, so the statement text is different for each trial balance.
-                    str = string.Concat("Select FirstLevelIndex from Grouping where SecondLevelIndex is null and TrialBalanceIntID = ", tbIntID.ToString(), " and GroupingListIntID =", groupinglistintid.ToString(), " Order By Sequence");
-                    foreach (DataRow row in GetDataFromDatabase(str).Rows)
+                    query = string.Concat("Select FirstLevelIndex from Grouping where SecondLevelIndex is null and TrialBalanceIntID = ", tbIntID.ToString(), " and GroupingListIntID =", groupinglistintid.ToString(), " Order By Sequence");
+                    foreach (DataRow row in GetDataFromDatabase(query).Rows)
                     {
                         // Every value is wrapped in single quotes, with embedded quotes doubled,
                         // so "O'Neil" becomes 'O''Neil'.
-                        s = string.Concat(s, "'", QuoteLiteral(row["FirstLevelIndex"]?.ToString()), "',");
+                        inList = string.Concat(inList, "'", QuoteLiteral(row["FirstLevelIndex"]?.ToString()), "',");
                     }
                 }
                 else
                 {
-                    descendants = xElement.Elements("selection");
-                    if (descendants != null)
+                    selections = groupsParameter.Elements("selection");
+                    if (selections != null)
                     {
-                        foreach (XElement xElement1 in descendants)
+                        foreach (XElement selection in selections)
                         {
-                            s = string.Concat(s, "'", QuoteLiteral(xElement1.Attribute("value").Value), "',");
+                            inList = string.Concat(inList, "'", QuoteLiteral(selection.Attribute("value").Value), "',");
                         }
                     }
                 }
             }
 
-            s = string.Concat(s.TrimEnd(new char[] { ',' }), ")");
-            str1 = s;
+            inList = string.Concat(inList.TrimEnd(new char[] { ',' }), ")");
+            result = inList;
 
-            return str1;
+            return result;
         }
 
         /// <summary>
@@ -481,21 +481,21 @@ namespace Galdalin.TrialBalance.Reports.Engine.Data
         /// </summary>
         private IEnumerable<DataRow> GetGroups()
         {
-            string str = this.reportdefinitionName;
-            switch (str)
+            string reportName = this.reportdefinitionName;
+            switch (reportName)
             {
                 case "TRIAL BALANCE UNCLASSIFIED SUMMARY BY GROUP":
                 case "TRIAL BALANCE UNCLASSIFIED SUMMARY BY GROUP BY FUND IN COLUMN":
                 case "TRIAL BALANCE GROUP DETAIL VIEW":
                 case "FUND GROUP SUMMARY VIEW":
                     {
-                        DataSet item = this.DataSets["GROUPS"];
-                        if (item != null)
+                        DataSet groupsDataSet = this.DataSets["GROUPS"];
+                        if (groupsDataSet != null)
                         {
-                            IEnumerable<DataRow> dataRows = item.Tables[0].AsEnumerable().Select<DataRow, DataRow>((DataRow d) => d);
-                            if (dataRows != null && dataRows.Count<DataRow>() > 0)
+                            IEnumerable<DataRow> groupRows = groupsDataSet.Tables[0].AsEnumerable().Select<DataRow, DataRow>((DataRow d) => d);
+                            if (groupRows != null && groupRows.Count<DataRow>() > 0)
                             {
-                                return dataRows;
+                                return groupRows;
                             }
                         }
                         return null;
@@ -504,15 +504,15 @@ namespace Galdalin.TrialBalance.Reports.Engine.Data
                 case "TRIAL BALANCE UNCLASSIFIED SUMMARY BY SUBGROUP BY FUND IN COLUMN":
                 case "TRIAL BALANCE SUB GROUP DETAIL VIEW":
                     {
-                        DataSet dataSet = this.DataSets["GROUPS"];
-                        if (dataSet != null)
+                        DataSet groupsDataSet = this.DataSets["GROUPS"];
+                        if (groupsDataSet != null)
                         {
-                            IEnumerable<DataRow> dataRows1 = (from d in dataSet.Tables[0].AsEnumerable()
+                            IEnumerable<DataRow> groupRows = (from d in groupsDataSet.Tables[0].AsEnumerable()
                                                               where (d["SecondLevelIndex"].ToString() == null ? true : d["SecondLevelIndex"].ToString().Equals(""))
                                                               select d);
-                            if (dataRows1 != null && dataRows1.Count<DataRow>() > 0)
+                            if (groupRows != null && groupRows.Count<DataRow>() > 0)
                             {
-                                return dataRows1;
+                                return groupRows;
                             }
                         }
                         return null;
@@ -520,62 +520,62 @@ namespace Galdalin.TrialBalance.Reports.Engine.Data
                 case "TRIAL BALANCE UNCLASSIFIED DETAIL":
                 case "TRIAL BALANCE UNCLASSIFIED DETAIL BY FUND IN COLUMN":
                     {
-                        DataSet dataSet1 = this.DataSets["GROUPS"];
-                        if (dataSet1 != null)
+                        DataSet groupsDataSet = this.DataSets["GROUPS"];
+                        if (groupsDataSet != null)
                         {
-                            IEnumerable<DataRow> dataRows2 = (from d in dataSet1.Tables[0].AsEnumerable()
+                            IEnumerable<DataRow> groupRows = (from d in groupsDataSet.Tables[0].AsEnumerable()
                                                               where d["SecondLevelIndex"].ToString().Equals("")
                                                               select d);
-                            if (dataRows2 != null && dataRows2.Count<DataRow>() > 0)
+                            if (groupRows != null && groupRows.Count<DataRow>() > 0)
                             {
-                                return dataRows2;
+                                return groupRows;
                             }
                         }
                         return null;
                     }
                 case "TRIAL BALANCE UNCLASSIFIED SUMMARY BY GROUP BY FUND":
                     {
-                        DataSet item1 = this.DataSets["GROUPS"];
-                        if (item1 != null)
+                        DataSet groupsDataSet = this.DataSets["GROUPS"];
+                        if (groupsDataSet != null)
                         {
-                            IEnumerable<DataRow> dataRows3 = (from d in item1.Tables[0].AsEnumerable()
+                            IEnumerable<DataRow> groupRows = (from d in groupsDataSet.Tables[0].AsEnumerable()
                                                               group d by d["FirstlevelIndex"] into distinct
                                                               select distinct.FirstOrDefault<DataRow>());
-                            if (dataRows3 != null && dataRows3.Count<DataRow>() > 0)
+                            if (groupRows != null && groupRows.Count<DataRow>() > 0)
                             {
-                                return dataRows3;
+                                return groupRows;
                             }
                         }
                         return null;
                     }
                 case "TRIAL BALANCE UNCLASSIFIED SUMMARY BY SUBGROUP BY FUND":
                     {
-                        DataSet dataSet2 = this.DataSets["GROUPS"];
-                        if (dataSet2 != null)
+                        DataSet groupsDataSet = this.DataSets["GROUPS"];
+                        if (groupsDataSet != null)
                         {
-                            IEnumerable<DataRow> dataRows4 = (from d in dataSet2.Tables[0].AsEnumerable()
+                            IEnumerable<DataRow> groupRows = (from d in groupsDataSet.Tables[0].AsEnumerable()
                                                               where (d["SecondLevelIndex"].ToString() == null ? true : d["SecondLevelIndex"].ToString().Equals(""))
                                                               group d by d["FirstlevelIndex"] into distinct
                                                               select distinct.FirstOrDefault<DataRow>());
-                            if (dataRows4 != null && dataRows4.Count<DataRow>() > 0)
+                            if (groupRows != null && groupRows.Count<DataRow>() > 0)
                             {
-                                return dataRows4;
+                                return groupRows;
                             }
                         }
                         return null;
                     }
                 case "TRIAL BALANCE UNCLASSIFIED DETAIL BY FUND":
                     {
-                        DataSet dataSet3 = this.DataSets["GROUPS"];
-                        if (dataSet3 != null)
+                        DataSet groupsDataSet = this.DataSets["GROUPS"];
+                        if (groupsDataSet != null)
                         {
-                            IEnumerable<DataRow> dataRows5 = (from d in dataSet3.Tables[0].AsEnumerable()
+                            IEnumerable<DataRow> groupRows = (from d in groupsDataSet.Tables[0].AsEnumerable()
                                                               where d["SecondLevelIndex"].ToString().Equals("")
                                                               group d by d["FirstlevelIndex"] into distinct
                                                               select distinct.FirstOrDefault<DataRow>());
-                            if (dataRows5 != null && dataRows5.Count<DataRow>() > 0)
+                            if (groupRows != null && groupRows.Count<DataRow>() > 0)
                             {
-                                return dataRows5;
+                                return groupRows;
                             }
                         }
                         return null;
@@ -591,14 +591,14 @@ namespace Galdalin.TrialBalance.Reports.Engine.Data
         /// </summary>
         private IEnumerable<DataRow> GetGroupsForClass(DataRow parentDataRow)
         {
-            DataStoreList item;
-            String upper;
-            String str;
+            DataStoreList types;
+            String accountClass;
+            String accountType;
             IEnumerable<DataRow> rows;
-            IEnumerable<DataRow> dataRows;
+            IEnumerable<DataRow> result;
 
-            string str1 = this.reportdefinitionName;
-            switch (str1)
+            string reportName = this.reportdefinitionName;
+            switch (reportName)
             {
                 case "TRIAL BALANCE CLASSIFIED SUMMARY BY GROUP":
                 case "TRIAL BALANCE CLASSIFIED SUMMARY BY SUBGROUP":
@@ -609,18 +609,18 @@ namespace Galdalin.TrialBalance.Reports.Engine.Data
                 case "TRIAL BALANCE CLASSIFIED SUMMARY BY GROUP BY FUND":
                 case "TRIAL BALANCE CLASSIFIED SUMMARY BY GROUP BY FUND IN COLUMN":
                 case "TRIAL BALANCE CLASSIFIED SUMMARY BY SUBGROUP BY FUND IN COLUMN":
-                    upper = parentDataRow["accountclassdesc"].ToString();
-                    str = parentDataRow["accounttypedesc"].ToString();
-                    item = this.DataStoreList["TYPES"];
-                    if (item != null)
+                    accountClass = parentDataRow["accountclassdesc"].ToString();
+                    accountType = parentDataRow["accounttypedesc"].ToString();
+                    types = this.DataStoreList["TYPES"];
+                    if (types != null)
                     {
                         // The argument order (type, then class) must match the key order of the
                         // "TYPES" store.
-                        rows = item.GetRows(str, upper);
+                        rows = types.GetRows(accountType, accountClass);
                         if (rows != null && rows.Count<DataRow>() > 0)
                         {
-                            dataRows = rows;
-                            return dataRows;
+                            result = rows;
+                            return result;
                         }
                     }
                     break;
@@ -634,30 +634,30 @@ namespace Galdalin.TrialBalance.Reports.Engine.Data
         /// </summary>
         private IEnumerable<DataRow> GetGroupSubGroupNone(DataRow parentDataRow)
         {
-            List<DataRow> dataRows;
-            String str;
-            IEnumerable<DataRow> dataRows1;
+            List<DataRow> subGroupRows;
+            String key;
+            IEnumerable<DataRow> result;
 
-            dataRows = null;
-            str = string.Empty;
-            string upper = this.reportdefinitionName;
-            if ((upper == "TRIAL BALANCE CLASSIFIED SUMMARY BY SUBGROUP" || upper == "TRIAL BALANCE CLASSIFIED DETAIL" || upper == "TRIAL BALANCE CLASSIFIED DETAIL FOR FUND IN COLUMN" || upper == "TRIAL BALANCE CLASSIFIED SUMMARY BY SUBGROUP BY FUND IN COLUMN" || upper == "TRIAL BALANCE CLASSIFIED SUMMARY BY SUBGROUP BY FUND" || upper == "TRIAL BALANCE CLASSIFIED DETAIL FOR FUND") && this.m_GroupSubGroupNoneList != null)
+            subGroupRows = null;
+            key = string.Empty;
+            string reportName = this.reportdefinitionName;
+            if ((reportName == "TRIAL BALANCE CLASSIFIED SUMMARY BY SUBGROUP" || reportName == "TRIAL BALANCE CLASSIFIED DETAIL" || reportName == "TRIAL BALANCE CLASSIFIED DETAIL FOR FUND IN COLUMN" || reportName == "TRIAL BALANCE CLASSIFIED SUMMARY BY SUBGROUP BY FUND IN COLUMN" || reportName == "TRIAL BALANCE CLASSIFIED SUMMARY BY SUBGROUP BY FUND" || reportName == "TRIAL BALANCE CLASSIFIED DETAIL FOR FUND") && this.m_GroupSubGroupNoneList != null)
             {
                 // The key joins FirstLevelIndex, account type and account class with no separator,
                 // so m_GroupSubGroupNoneList must be filled with exactly this concatenation.
-                str = string.Concat(parentDataRow["FirstLevelIndex"]?.ToString(), parentDataRow["accounttypedesc"].ToString(), parentDataRow["accountclassdesc"]?.ToString());
-                if (this.m_GroupSubGroupNoneList.TryGetValue(str, out dataRows))
+                key = string.Concat(parentDataRow["FirstLevelIndex"]?.ToString(), parentDataRow["accounttypedesc"].ToString(), parentDataRow["accountclassdesc"]?.ToString());
+                if (this.m_GroupSubGroupNoneList.TryGetValue(key, out subGroupRows))
                 {
-                    if (dataRows != null && dataRows.Count<DataRow>() > 0)
+                    if (subGroupRows != null && subGroupRows.Count<DataRow>() > 0)
                     {
-                        dataRows1 = dataRows;
-                        return dataRows1;
+                        result = subGroupRows;
+                        return result;
                     }
                 }
             }
-            dataRows1 = null;
+            result = null;
 
-            return dataRows1;
+            return result;
         }
     }
 }
