@@ -19,41 +19,41 @@ namespace Galdalin.TrialBalance.LegacyReports
 		{
 			using (new FunctionTimer())
 			{
-				string @string = string.Empty;
-				int num = 0;
-				string string2 = string.Empty;
-				int num2 = 0;
-				int num3 = 0;
-				int num4 = 0;
-				int num5 = 0;
-				int num6 = 0;
+				string strSQL = string.Empty;
+				int iStartRow = 0;
+				string strAccount = string.Empty;
+				int iLastCol = 0;
+				int iAcctStartRow = 0;
+				int iMoveCol = 0;
+				int iLastUID = 0;
+				int iRowOffset = 0;
 				Range range = null;
-				string text = string.Empty;
-				int num7 = 5;
-				int num8 = 13;
+				string strAmt = string.Empty;
+				int iAccountCol = 5;
+				int iFirstRow = 13;
 				if (blnLSReport)
 				{
-					@string = "SELECT DISTINCT  jh.JournalEntryNo AS JE_Num, jd.JournalEntryDetailIntID AS JD_UID, a.AccountCharNo AS Account," + "m.BalanceTypePeriodMappingIntID AS UID, m.Abbreviation AS Abbrev, jd.Debit, jd.Credit FROM  JournalEntryHeader AS jh " + "INNER JOIN BalanceTypePeriodMapping AS m INNER JOIN luBalanceType AS t ON   m.BalanceTypeIntID = t.BalanceTypeIntID" + " ON   (jh.JournalEntryTypeIntID = t.BalanceTypeIntID AND   jh.TrialBalanceIntID = m.TrialBalanceIntID) INNER " + "JOIN ViewColumns AS v ON   (m.BalanceTypePeriodMappingIntID = v.BalanceTypePeriodMappingIntID AND   " + "m.TrialBalanceIntID = v.TrialBalanceIntID) INNER JOIN Account AS a INNER JOIN JournalEntryDetail AS jd ON (a.AccountIntID = jd.AccountIntID AND   jd.TrialBalanceIntID = a.TrialBalanceIntID) ON   jh.JournalEntryGuid = jd.JournalEntryGuid WHERE" + "    jh.TrialBalanceIntID = " + LegacyReportsGlobalVariables.gTrialBalanceIntID.ToString() + " ORDER BY" + "    a.AccountCharNo, m.BalanceTypePeriodMappingIntID";
+					strSQL = "SELECT DISTINCT  jh.JournalEntryNo AS JE_Num, jd.JournalEntryDetailIntID AS JD_UID, a.AccountCharNo AS Account," + "m.BalanceTypePeriodMappingIntID AS UID, m.Abbreviation AS Abbrev, jd.Debit, jd.Credit FROM  JournalEntryHeader AS jh " + "INNER JOIN BalanceTypePeriodMapping AS m INNER JOIN luBalanceType AS t ON   m.BalanceTypeIntID = t.BalanceTypeIntID" + " ON   (jh.JournalEntryTypeIntID = t.BalanceTypeIntID AND   jh.TrialBalanceIntID = m.TrialBalanceIntID) INNER " + "JOIN ViewColumns AS v ON   (m.BalanceTypePeriodMappingIntID = v.BalanceTypePeriodMappingIntID AND   " + "m.TrialBalanceIntID = v.TrialBalanceIntID) INNER JOIN Account AS a INNER JOIN JournalEntryDetail AS jd ON (a.AccountIntID = jd.AccountIntID AND   jd.TrialBalanceIntID = a.TrialBalanceIntID) ON   jh.JournalEntryGuid = jd.JournalEntryGuid WHERE" + "    jh.TrialBalanceIntID = " + LegacyReportsGlobalVariables.gTrialBalanceIntID.ToString() + " ORDER BY" + "    a.AccountCharNo, m.BalanceTypePeriodMappingIntID";
 				}
 				else
 				{
-					@string = "SELECT DISTINCT  jh.JournalEntryNo AS JE_Num, jd.JournalEntryDetailIntID AS JD_UID, a.AccountCharNo AS Account,m.BalanceTypePeriodMappingIntID AS UID, m.Abbreviation AS Abbrev, jd.Debit, jd.Credit FROM" + "   JournalEntryHeader AS jh INNER JOIN BalanceTypePeriodMapping AS m INNER JOIN luBalanceType AS t ON" + "   m.BalanceTypeIntID = t.BalanceTypeIntID ON   (jh.JournalEntryTypeIntID = t.BalanceTypeIntID AND   jh.TrialBalanceIntID =" + " m.TrialBalanceIntID) INNER JOIN ViewColumns AS v ON   (m.BalanceTypePeriodMappingIntID = v.BalanceTypePeriodMappingIntID" + " AND   m.TrialBalanceIntID = v.TrialBalanceIntID) INNER JOIN Account AS a INNER JOIN JournalEntryDetail AS jd" + " ON (a.AccountIntID = jd.AccountIntID AND   jd.TrialBalanceIntID = a.TrialBalanceIntID) ON   jh.JournalEntryGuid = jd.JournalEntryGuid WHERE" + "   v.ViewIntId = " + iColumnViewID.ToString() + " AND   jh.TrialBalanceIntID = " + LegacyReportsGlobalVariables.gTrialBalanceIntID.ToString() + " ORDER BY" + "   a.AccountCharNo, m.BalanceTypePeriodMappingIntID";
+					strSQL = "SELECT DISTINCT  jh.JournalEntryNo AS JE_Num, jd.JournalEntryDetailIntID AS JD_UID, a.AccountCharNo AS Account,m.BalanceTypePeriodMappingIntID AS UID, m.Abbreviation AS Abbrev, jd.Debit, jd.Credit FROM" + "   JournalEntryHeader AS jh INNER JOIN BalanceTypePeriodMapping AS m INNER JOIN luBalanceType AS t ON" + "   m.BalanceTypeIntID = t.BalanceTypeIntID ON   (jh.JournalEntryTypeIntID = t.BalanceTypeIntID AND   jh.TrialBalanceIntID =" + " m.TrialBalanceIntID) INNER JOIN ViewColumns AS v ON   (m.BalanceTypePeriodMappingIntID = v.BalanceTypePeriodMappingIntID" + " AND   m.TrialBalanceIntID = v.TrialBalanceIntID) INNER JOIN Account AS a INNER JOIN JournalEntryDetail AS jd" + " ON (a.AccountIntID = jd.AccountIntID AND   jd.TrialBalanceIntID = a.TrialBalanceIntID) ON   jh.JournalEntryGuid = jd.JournalEntryGuid WHERE" + "   v.ViewIntId = " + iColumnViewID.ToString() + " AND   jh.TrialBalanceIntID = " + LegacyReportsGlobalVariables.gTrialBalanceIntID.ToString() + " ORDER BY" + "   a.AccountCharNo, m.BalanceTypePeriodMappingIntID";
 				}
 				// The query runs with the view filter only outside the LS report, so the LS report
 				// lists entries for every mapped balance column of the trial balance.
-				UpgradeHelpers.VB6.DB.ADO.ADORecordSetHelper aDORecordSetHelper = LegacyReportsGlobalVariables.gConnectionObject.GetConnDataSetCI(@string);
-				int num9 = 0;
-				int num10 = 0;
-				string text2 = string.Empty;
-				string text3 = string.Empty;
+				UpgradeHelpers.VB6.DB.ADO.ADORecordSetHelper aDORecordSetHelper = LegacyReportsGlobalVariables.gConnectionObject.GetConnDataSetCI(strSQL);
+				int iColNumID = 0;
+				int iColNumUQ = 0;
+				string strIDHeader = string.Empty;
+				string strUQHeader = string.Empty;
 				if (!aDORecordSetHelper.EOF)
 				{
-					string2 = Convert.ToString(aDORecordSetHelper["Account"]);
+					strAccount = Convert.ToString(aDORecordSetHelper["Account"]);
 					while (!aDORecordSetHelper.EOF)
 					{
 						// Searches column 5 from row 13 to one row past the sheet bottom for the
 						// account number, matching the whole cell.
-						LegacyReportsGlobalVariables.oxlAPP.get_Range((object)LegacyReportsGlobalVariables.oxlAPP.Cells[num8, num7], LegacyReportsGlobalVariables.oxlAPP.Cells[Sheet1Bottom + 1, num7]).Select();
+						LegacyReportsGlobalVariables.oxlAPP.get_Range((object)LegacyReportsGlobalVariables.oxlAPP.Cells[iFirstRow, iAccountCol], LegacyReportsGlobalVariables.oxlAPP.Cells[Sheet1Bottom + 1, iAccountCol]).Select();
 						range = LegacyReportsGlobalVariables.oxlAPP.Selection.Find(aDORecordSetHelper["Account"], LegacyReportsGlobalVariables.oxlAPP.ActiveCell, XlFindLookIn.xlFormulas, XlLookAt.xlWhole, XlSearchOrder.xlByRows, XlSearchDirection.xlNext, false);
 						// Accounts not on the sheet are skipped one record at a time.
 						if (range == null)
@@ -62,124 +62,124 @@ namespace Galdalin.TrialBalance.LegacyReports
 							continue;
 						}
 						range.Activate();
-						num = LegacyReportsGlobalVariables.oxlAPP.ActiveCell.Row;
+						iStartRow = LegacyReportsGlobalVariables.oxlAPP.ActiveCell.Row;
 						// Row numbers from Find are at least 1, so this branch does not run in
 						// practice; if it did, it would loop on the same record without moving on.
-						if (num <= 0)
+						if (iStartRow <= 0)
 						{
-							num++;
-							string2 = Convert.ToString(aDORecordSetHelper["Account"]);
+							iStartRow++;
+							strAccount = Convert.ToString(aDORecordSetHelper["Account"]);
 							continue;
 						}
-						num3 = num;
-						num5 = Convert.ToInt32(aDORecordSetHelper["UID"]);
-						num6 = 1;
-						num4 = 1;
-						num2 = LegacyReportsStaticFunctions.FindColumnInRow10(Convert.ToString(aDORecordSetHelper["UID"]));
-						if (num2 > 0)
+						iAcctStartRow = iStartRow;
+						iLastUID = Convert.ToInt32(aDORecordSetHelper["UID"]);
+						iRowOffset = 1;
+						iMoveCol = 1;
+						iLastCol = LegacyReportsStaticFunctions.FindColumnInRow10(Convert.ToString(aDORecordSetHelper["UID"]));
+						if (iLastCol > 0)
 						{
 							while (!aDORecordSetHelper.EOF)
 							{
-								num2 = LegacyReportsStaticFunctions.FindColumnInRow10(Convert.ToString(aDORecordSetHelper["UID"]));
+								iLastCol = LegacyReportsStaticFunctions.FindColumnInRow10(Convert.ToString(aDORecordSetHelper["UID"]));
 								// The inner loop consumes rows only while the account matches; the
 								// query orders by account then mapping, so one pass covers all
 								// details of one account.
-								if (Convert.ToString(aDORecordSetHelper["Account"]) == string2)
+								if (Convert.ToString(aDORecordSetHelper["Account"]) == strAccount)
 								{
 									// A new balance column for the same account restarts the
 									// offset at 1, so each column's details fill the rows under
 									// the account from the top and rows inserted for an earlier
 									// column are reused.
-									if (num5 != Convert.ToDouble(aDORecordSetHelper["UID"]))
+									if (iLastUID != Convert.ToDouble(aDORecordSetHelper["UID"]))
 									{
-										num5 = Convert.ToInt32(aDORecordSetHelper["UID"]);
-										num4 = 1;
+										iLastUID = Convert.ToInt32(aDORecordSetHelper["UID"]);
+										iMoveCol = 1;
 									}
-									else if (num6 <= num4)
+									else if (iRowOffset <= iMoveCol)
 									{
 										// A second or later detail under the same balance column
 										// needs a fresh row below the account; the row is
 										// inserted, cleared, tagged "G4" in column 3, and both the
 										// sheet bottom and the group end move down one.
-										LegacyReportsGlobalVariables.oxlAPP.Rows[num3 + num4, Missing.Value].Insert(Missing.Value, Missing.Value);
-										LegacyReportsGlobalVariables.oxlAPP.Rows[num3 + num4, Missing.Value].ClearContents();
-										LegacyReportsGlobalVariables.oxlAPP.Cells[num3 + num4, 3].Value2 = "G4";
+										LegacyReportsGlobalVariables.oxlAPP.Rows[iAcctStartRow + iMoveCol, Missing.Value].Insert(Missing.Value, Missing.Value);
+										LegacyReportsGlobalVariables.oxlAPP.Rows[iAcctStartRow + iMoveCol, Missing.Value].ClearContents();
+										LegacyReportsGlobalVariables.oxlAPP.Cells[iAcctStartRow + iMoveCol, 3].Value2 = "G4";
 										Sheet1Bottom++;
-										num++;
-										num6++;
+										iStartRow++;
+										iRowOffset++;
 									}
-									if (num2 > 0)
+									if (iLastCol > 0)
 									{
 										if (blnLSReport)
 										{
-											num9 = 0;
-											num10 = 0;
-											text2 = "ID-" + num5;
-											text3 = "UQ-" + num5;
+											iColNumID = 0;
+											iColNumUQ = 0;
+											strIDHeader = "ID-" + iLastUID;
+											strUQHeader = "UQ-" + iLastUID;
 											// Scans row 10 leftwards from just before the balance
 											// column down to column 5 for existing "ID-" and "UQ-"
 											// marker headers of this mapping, so each column pair
 											// is added only once per report.
-											for (int num11 = num2 - 1; num11 >= num7; num11--)
+											for (int iCol = iLastCol - 1; iCol >= iAccountCol; iCol--)
 											{
-												if (LegacyReportsGlobalVariables.oxlAPP.Cells[10, num11].Text.ToString() == text2)
+												if (LegacyReportsGlobalVariables.oxlAPP.Cells[10, iCol].Text.ToString() == strIDHeader)
 												{
-													num9 = num11;
+													iColNumID = iCol;
 												}
-												if (LegacyReportsGlobalVariables.oxlAPP.Cells[10, num11].Text.ToString() == text3)
+												if (LegacyReportsGlobalVariables.oxlAPP.Cells[10, iCol].Text.ToString() == strUQHeader)
 												{
-													num10 = num11;
+													iColNumUQ = iCol;
 												}
 											}
-											if (num10 == 0)
+											if (iColNumUQ == 0)
 											{
 												// Inserting at the balance column pushes it one
 												// place right, so the new reference column takes its
 												// old index and every stored header at or past it
 												// shifts by one to keep HeaderCollection in step
 												// with the sheet.
-												LegacyReportsGlobalVariables.oxlAPP.Columns[num2, Missing.Value].Insert(Missing.Value, Missing.Value);
-												num10 = num2;
-												LegacyReportsGlobalVariables.oxlAPP.Columns[num10, Missing.Value].NumberFormat = "@";
-												LegacyReportsGlobalVariables.oxlAPP.Cells[10, num10].Value2 = text3;
-												LegacyReportsGlobalVariables.oxlAPP.Cells[11, num10].Activate();
+												LegacyReportsGlobalVariables.oxlAPP.Columns[iLastCol, Missing.Value].Insert(Missing.Value, Missing.Value);
+												iColNumUQ = iLastCol;
+												LegacyReportsGlobalVariables.oxlAPP.Columns[iColNumUQ, Missing.Value].NumberFormat = "@";
+												LegacyReportsGlobalVariables.oxlAPP.Cells[10, iColNumUQ].Value2 = strUQHeader;
+												LegacyReportsGlobalVariables.oxlAPP.Cells[11, iColNumUQ].Activate();
 												LegacyReportsGlobalVariables.oxlAPP.ActiveCell[Missing.Value, Missing.Value] = "JE Ref#";
 												LegacyReportsGlobalVariables.oxlAPP.ActiveCell.Font.SetBoldSafely(bold: true);
 												LegacyReportsGlobalVariables.oxlAPP.ActiveCell.Font.SetColorIndexSafely(2);
-												LegacyReportsGlobalVariables.oxlAPP.Columns[num10, Missing.Value].Select();
-												LegacyReportsGlobalVariables.oxlAPP.Columns[num10, Missing.Value].ColumnWidth = 15;
+												LegacyReportsGlobalVariables.oxlAPP.Columns[iColNumUQ, Missing.Value].Select();
+												LegacyReportsGlobalVariables.oxlAPP.Columns[iColNumUQ, Missing.Value].ColumnWidth = 15;
 												LegacyReportsGlobalVariables.oxlAPP.Selection.HorizontalAlignment = XlHAlign.xlHAlignCenter;
 												for (int i = 1; i <= HeaderCollection.Count; i++)
 												{
-													if (((CellInfo)HeaderCollection[i - 1]).Column >= num2)
+													if (((CellInfo)HeaderCollection[i - 1]).Column >= iLastCol)
 													{
 														((CellInfo)HeaderCollection[i - 1]).Column++;
 													}
 												}
-												num2++;
+												iLastCol++;
 											}
-											if (num9 == 0)
+											if (iColNumID == 0)
 											{
 												// The ID column goes in left of the reference
 												// column, so the order reads ID, reference, balance;
 												// a second shift of headers and of the balance
 												// column follows.
-												LegacyReportsGlobalVariables.oxlAPP.Columns[num10, Missing.Value].Insert(Missing.Value, Missing.Value);
-												num9 = num10;
-												num10++;
-												LegacyReportsGlobalVariables.oxlAPP.Cells[10, num9].Value2 = text2;
-												LegacyReportsGlobalVariables.oxlAPP.Cells[11, num9].Activate();
-												LegacyReportsGlobalVariables.oxlAPP.ActiveCell[Missing.Value, Missing.Value] = text2;
+												LegacyReportsGlobalVariables.oxlAPP.Columns[iColNumUQ, Missing.Value].Insert(Missing.Value, Missing.Value);
+												iColNumID = iColNumUQ;
+												iColNumUQ++;
+												LegacyReportsGlobalVariables.oxlAPP.Cells[10, iColNumID].Value2 = strIDHeader;
+												LegacyReportsGlobalVariables.oxlAPP.Cells[11, iColNumID].Activate();
+												LegacyReportsGlobalVariables.oxlAPP.ActiveCell[Missing.Value, Missing.Value] = strIDHeader;
 												LegacyReportsGlobalVariables.oxlAPP.ActiveCell.Font.SetBoldSafely(bold: true);
 												LegacyReportsGlobalVariables.oxlAPP.ActiveCell.Font.SetColorIndexSafely(2);
 												for (int j = 1; j <= HeaderCollection.Count; j++)
 												{
-													if (((CellInfo)HeaderCollection[j - 1]).Column >= num2)
+													if (((CellInfo)HeaderCollection[j - 1]).Column >= iLastCol)
 													{
 														((CellInfo)HeaderCollection[j - 1]).Column++;
 													}
 												}
-												num2++;
+												iLastCol++;
 											}
 										}
 										else
@@ -187,11 +187,11 @@ namespace Galdalin.TrialBalance.LegacyReports
 											// Outside the LS report the ID and reference columns
 											// are taken to sit directly left of the balance
 											// column.
-											num9 = num2 - 2;
-											num10 = num2 - 1;
+											iColNumID = iLastCol - 2;
+											iColNumUQ = iLastCol - 1;
 										}
-										LegacyReportsGlobalVariables.oxlAPP.Cells[num3 + num4, num9].Value2 = aDORecordSetHelper["JD_UID"];
-										LegacyReportsGlobalVariables.oxlAPP.Cells[num3 + num4, num10].Formula = Convert.ToString(aDORecordSetHelper["Abbrev"]) + " - " + Convert.ToString(aDORecordSetHelper["JE_Num"]);
+										LegacyReportsGlobalVariables.oxlAPP.Cells[iAcctStartRow + iMoveCol, iColNumID].Value2 = aDORecordSetHelper["JD_UID"];
+										LegacyReportsGlobalVariables.oxlAPP.Cells[iAcctStartRow + iMoveCol, iColNumUQ].Formula = Convert.ToString(aDORecordSetHelper["Abbrev"]) + " - " + Convert.ToString(aDORecordSetHelper["JE_Num"]);
 										// A net debit is written as text with a trailing space and
 										// shown black; zero or a net credit is shown in brackets
 										// and red, e.g. Debit 0, Credit 1250.5 gives "(1,250.50)".
@@ -199,19 +199,19 @@ namespace Galdalin.TrialBalance.LegacyReports
 										// value as a number.
 										if (Convert.ToDouble(aDORecordSetHelper["Debit"]) - Convert.ToDouble(aDORecordSetHelper["Credit"]) > 0.0)
 										{
-											LegacyReportsGlobalVariables.oxlAPP.Cells[num3 + num4, num2].Formula = "'" + StringsHelper.Format(Convert.ToDouble(aDORecordSetHelper["Debit"]) - Convert.ToDouble(aDORecordSetHelper["Credit"]), "##,##0.00") + " ";
-											LegacyReportsGlobalVariables.oxlAPP.Cells[num3 + num4, num2].Font.Color = ColorTranslator.ToOle(Color.Black);
+											LegacyReportsGlobalVariables.oxlAPP.Cells[iAcctStartRow + iMoveCol, iLastCol].Formula = "'" + StringsHelper.Format(Convert.ToDouble(aDORecordSetHelper["Debit"]) - Convert.ToDouble(aDORecordSetHelper["Credit"]), "##,##0.00") + " ";
+											LegacyReportsGlobalVariables.oxlAPP.Cells[iAcctStartRow + iMoveCol, iLastCol].Font.Color = ColorTranslator.ToOle(Color.Black);
 										}
 										else
 										{
-											text = "'(" + StringsHelper.Format(-1.0 * (Convert.ToDouble(aDORecordSetHelper["Debit"]) - Convert.ToDouble(aDORecordSetHelper["Credit"])), "##,##0.00") + ")";
-											LegacyReportsGlobalVariables.oxlAPP.Cells[num3 + num4, num2].Value2 = text;
-											LegacyReportsGlobalVariables.oxlAPP.Cells[num3 + num4, num2].Font.Color = ColorTranslator.ToOle(Color.Red);
+											strAmt = "'(" + StringsHelper.Format(-1.0 * (Convert.ToDouble(aDORecordSetHelper["Debit"]) - Convert.ToDouble(aDORecordSetHelper["Credit"])), "##,##0.00") + ")";
+											LegacyReportsGlobalVariables.oxlAPP.Cells[iAcctStartRow + iMoveCol, iLastCol].Value2 = strAmt;
+											LegacyReportsGlobalVariables.oxlAPP.Cells[iAcctStartRow + iMoveCol, iLastCol].Font.Color = ColorTranslator.ToOle(Color.Red);
 										}
-										LegacyReportsGlobalVariables.oxlAPP.Cells[num3 + num4, num2].NumberFormat = "#,##0.00_);[Red](#,##0.00)";
-										LegacyReportsGlobalVariables.oxlAPP.Cells[num3 + num4, num2].HorizontalAlignment = Constants.xlRight;
-										string2 = Convert.ToString(aDORecordSetHelper["Account"]);
-										num4++;
+										LegacyReportsGlobalVariables.oxlAPP.Cells[iAcctStartRow + iMoveCol, iLastCol].NumberFormat = "#,##0.00_);[Red](#,##0.00)";
+										LegacyReportsGlobalVariables.oxlAPP.Cells[iAcctStartRow + iMoveCol, iLastCol].HorizontalAlignment = Constants.xlRight;
+										strAccount = Convert.ToString(aDORecordSetHelper["Account"]);
+										iMoveCol++;
 									}
 								}
 								else
@@ -227,9 +227,9 @@ namespace Galdalin.TrialBalance.LegacyReports
 						}
 						// Only rows added under the account are grouped; an account whose details
 						// all fit on the first detail row gets no group.
-						if (num > num3)
+						if (iStartRow > iAcctStartRow)
 						{
-							LegacyReportsGlobalVariables.oxlAPP.Rows[Conversion.Str(num3 + 1).Trim() + ":" + Conversion.Str(num).Trim(), Missing.Value].Select();
+							LegacyReportsGlobalVariables.oxlAPP.Rows[Conversion.Str(iAcctStartRow + 1).Trim() + ":" + Conversion.Str(iStartRow).Trim(), Missing.Value].Select();
 							LegacyReportsGlobalVariables.oxlAPP.Selection.Rows.Group();
 							GlobalFunctions.CallDoEvents();
 							if (bShowJEDetail)
@@ -238,28 +238,28 @@ namespace Galdalin.TrialBalance.LegacyReports
 								// its first row; later versions go through an Excel 4 macro call.
 								if (Conversion.Val(LegacyReportsGlobalVariables.oxlAPP.Version) < 12.0)
 								{
-									LegacyReportsGlobalVariables.oxlAPP.Rows[num3 + 1, Missing.Value].ShowDetail = true;
+									LegacyReportsGlobalVariables.oxlAPP.Rows[iAcctStartRow + 1, Missing.Value].ShowDetail = true;
 								}
 								else
 								{
-									LegacyReportsGlobalVariables.oxlAPP.ExecuteExcel4Macro("SHOW.DETAIL(1," + num3.ToString() + ",TRUE)");
+									LegacyReportsGlobalVariables.oxlAPP.ExecuteExcel4Macro("SHOW.DETAIL(1," + iAcctStartRow.ToString() + ",TRUE)");
 								}
 							}
 							else if (Conversion.Val(LegacyReportsGlobalVariables.oxlAPP.Version) < 12.0)
 							{
-								LegacyReportsGlobalVariables.oxlAPP.Rows[num3 + 1, Missing.Value].ShowDetail = false;
+								LegacyReportsGlobalVariables.oxlAPP.Rows[iAcctStartRow + 1, Missing.Value].ShowDetail = false;
 							}
 							else
 							{
-								LegacyReportsGlobalVariables.oxlAPP.ExecuteExcel4Macro("SHOW.DETAIL(1," + num3.ToString() + ",FALSE)");
+								LegacyReportsGlobalVariables.oxlAPP.ExecuteExcel4Macro("SHOW.DETAIL(1," + iAcctStartRow.ToString() + ",FALSE)");
 							}
 						}
 						// On leaving the inner loop the recordset already points at the next
 						// account's first record, so it is not advanced again here.
 						if (!aDORecordSetHelper.EOF)
 						{
-							num++;
-							string2 = Convert.ToString(aDORecordSetHelper["Account"]);
+							iStartRow++;
+							strAccount = Convert.ToString(aDORecordSetHelper["Account"]);
 							continue;
 						}
 						break;
