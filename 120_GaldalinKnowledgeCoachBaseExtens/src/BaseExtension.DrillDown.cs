@@ -97,14 +97,14 @@ namespace Galdalin.KnowledgeCoach.Base.Extension
         {
             try
             {
-                //EPC692-26512-Missing workpaper diagnostic was not being raised for SerOrgf as when deleted the object becomes null as GetWorkpaperByReferenceTag returns null
+                //Missing workpaper diagnostic was not being raised for SerOrgf as when deleted the object becomes null as GetWorkpaperByReferenceTag returns null
                 ObjectList objList = property.ParentPropertyList.ParentRow.ParentObjectList;
                 // If either global value cannot be resolved it stays empty, so a row with an empty
                 // ReportType would then count as needing a workpaper.
                 string multipleStrValue = string.Empty;
                 string singleStrValue = string.Empty;
 
-                //EPC692-26512-Missing workpaper diagnostic was not being raised for SerOrgf as when deleted the object becomes null as GetWorkpaperByReferenceTag returns null
+                //Missing workpaper diagnostic was not being raised for SerOrgf as when deleted the object becomes null as GetWorkpaperByReferenceTag returns null
                 DiagnosticData missingWPDiagnosticData = BinderDataStore.CreateDiagnosticsData(TitleID, property, ruleID);
                 IDREData dreData = BinderDataStore.DataReferenceEngine.GetDREData("Global.typei", property.MainObjectCollection.Container);
                 if (dreData != null)
@@ -127,7 +127,7 @@ namespace Galdalin.KnowledgeCoach.Base.Extension
                     // workpaper loses the diagnostic.
                     objectProperty.DiagnosticList.RemoveByType(missingWPDiagnosticData.Type);
 
-                    //EPC692-26512-Missing workpaper diagnostic was not being raised for SerOrgf as when deleted the object becomes null as GetWorkpaperByReferenceTag returns null
+                    //Missing workpaper diagnostic was not being raised for SerOrgf as when deleted the object becomes null as GetWorkpaperByReferenceTag returns null
                     if (BinderDataStore.WorkpaperDataStores.Find(predicate => (predicate.DataBindingInfo.DataBindingKey.Trim().ToUpper() == obj.Key.Trim().ToUpper())
                         && predicate.TitleID.Trim().ToUpper() == TitleID.Trim().ToUpper()) == null)
                     {
@@ -187,7 +187,7 @@ namespace Galdalin.KnowledgeCoach.Base.Extension
                     // workpaper below.
                     DiagnosticData unnecessaryWPDiagnostic = BinderDataStore.CreateDiagnosticsData(TitleID, property, ruleID);
                     objectProperty.DiagnosticList.RemoveByType(unnecessaryWPDiagnostic.Type);
-                    //EPC692-26512-Missing workpaper diagnostic was not being raised for SerOrgf as when deleted the object becomes null as GetWorkpaperByReferenceTag returns null
+                    //Missing workpaper diagnostic was not being raised for SerOrgf as when deleted the object becomes null as GetWorkpaperByReferenceTag returns null
                     WorkpaperDataStore wPaperDataSet =BinderDataStore.WorkpaperDataStores.Find(predicate => (predicate.DataBindingInfo.DataBindingKey.Trim().ToUpper() == obj.Key.Trim().ToUpper())
                         && predicate.TitleID.Trim().ToUpper() == TitleID.Trim().ToUpper());
 
@@ -265,7 +265,7 @@ namespace Galdalin.KnowledgeCoach.Base.Extension
 
                 if (wpDataStoreList != null && wpDataStoreList.Count > 0)
                 {
-                    //EPC692-25513-Phrase wording needs to be corrected for unnecessary workpaper diagnostic since the workpaper is unnecessary 
+                    //Phrase wording needs to be corrected for unnecessary workpaper diagnostic since the workpaper is unnecessary 
                     foreach (WorkpaperDataStore dataStore in wpDataStoreList)
                     {
                         // The container list lookup repeats the same call up to three times. Each
@@ -542,7 +542,7 @@ namespace Galdalin.KnowledgeCoach.Base.Extension
         {
             try
             {
-                //EPC661-Drill down was inserted in the column where it is not needed. This is because of
+                //Drill down was inserted in the column where it is not needed. This is because of
                 //specific attributes ( like token refresh, dirty flag ) are set wrongly. Corrected all that.
                 BaseDREData dreData = new BaseDREData();
                 // "dreData" is used when "InsertDrillDown" is called.
@@ -658,7 +658,7 @@ namespace Galdalin.KnowledgeCoach.Base.Extension
                         strTargerContext = arrParameters[5].ToString();
                     }
                 }
-                //EPC469 - If CellDataTokenList is empty return false
+                //If CellDataTokenList is empty return false
                 if (cellDataTokens.Count == 0)
                 {
                     return false;
