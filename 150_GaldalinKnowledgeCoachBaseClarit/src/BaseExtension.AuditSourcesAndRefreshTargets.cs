@@ -387,7 +387,7 @@ namespace Galdalin.KnowledgeCoach.Base.Clarity.Extension
         }
         #endregion PROTECTED METHODS
 
-        #region CHANGE BegIN - SCT 190086 (LOOKUP ON SIGNIFICANT ACCOUNTS) - DOES NOT RESET ASSERTION RISK RATING
+        #region CHANGE BegIN - LOOKUP ON SIGNIFICANT ACCOUNTS - DOES NOT RESET ASSERTION RISK RATING
         #region PROTECTED METHODS
         /// <summary>
         /// Expects arrParams in the order container key, collection key, data-binding info. A
@@ -661,6 +661,6 @@ namespace Galdalin.KnowledgeCoach.Base.Clarity.Extension
             }
         }
         #endregion PROTECTED METHODS
-        #endregion CHANGE END - SCT 190086 (LOOKUP ON SIGNIFICANT ACCOUNTS) - DOES NOT RESET ASSERTION RISK RATING
+        #endregion CHANGE END - LOOKUP ON SIGNIFICANT ACCOUNTS - DOES NOT RESET ASSERTION RISK RATING
     }
 }

@@ -14,10 +14,8 @@ using Galdalin.KnowledgeCoach.Interface;
 
 namespace Galdalin.KnowledgeCoach.Base.Clarity.Extension
 {
-    //HD-General-1971
     public partial class BaseExtension : IKnowledgeCoachTitleExtension4
     {
-        //HD-General-1969       
         public virtual void DeleteRisk(params object[] arrParameters)
         {
             IObjectCollection rootFindingsFlowIndexObj = null;
@@ -39,7 +37,7 @@ namespace Galdalin.KnowledgeCoach.Base.Clarity.Extension
                         // The program-step links are cleared before any flow rows are removed.
                         // This helper rethrows on failure, so a failure here skips all the later
                         // removals and lands in the catch below.
-                        RemoveRiskLinkInProgramSteps(riskRow); //HD-9940
+                        RemoveRiskLinkInProgramSteps(riskRow);
 
                         // An assertion level risk can be linked to more than one audit area.
                         // isRiskDelete is computed here, while the row still exists, and it
@@ -48,7 +46,7 @@ namespace Galdalin.KnowledgeCoach.Base.Clarity.Extension
                         if (riskRow.MainObjectCollection.Key.IsStringEqual("AssertionLevelRisk"))
                             isRiskDelete = IsRiskExists(riskRow.SearchCellsBasedOnKey("riskid").Value);
 
-                        //HD-9693 start. //In this case 'RowKey=RiskId'. //Finds right workpaper.
+                        //In this case 'RowKey=RiskId'. //Finds right workpaper.
                         WorkpaperIdentifiedInRisk wpIdentifiedObj = new WorkpaperIdentifiedInRisk();
                         // The wpidentifiedinfo cell names the workpaper where the risk was
                         // identified. That workpaper is looked up by container key first.
@@ -61,7 +59,7 @@ namespace Galdalin.KnowledgeCoach.Base.Clarity.Extension
                             // rootFindingsFlowIndexObj stays null.
                             workpaperDataStore = this.BinderDataStore.WorkpaperDataStores[riskRow.SearchCellsBasedOnKey("wpidentified").Value];
                         }
-                        if (workpaperDataStore != null) //HD-9693 end.
+                        if (workpaperDataStore != null)
                         {
                             // FindingsFlow lives in the volatile container of the identifying
                             // workpaper. That is why the right workpaper has to be found first.
@@ -80,7 +78,7 @@ namespace Galdalin.KnowledgeCoach.Base.Clarity.Extension
 
                             //Deletion of risk in 'SigFlowFinancialLevelRisks' workpaper
 
-                            //HD-9423 Instead of removing risk from sigflowfinancial level risk in workpaper, remove from table.
+                            //Instead of removing risk from sigflowfinancial level risk in workpaper, remove from table.
                             BinderDataStore.RemoveEntryFromTable(riskRow.MainObjectCollection.Container.TitleID, riskRow.MainObjectCollection.Container.MajorContainerList,"SigFlowFinancialLevelRisks", riskRow.Key);
 
                             //Deletion of risk in 'AuditFinancialLevelRisks' workpaper
@@ -158,7 +156,7 @@ namespace Galdalin.KnowledgeCoach.Base.Clarity.Extension
                                 rootFindingsFlowIndexObj = BinderDataStore.GetCollection(riskRow.MainObjectCollection.Container.MajorContainerList, riskRow.MainObjectCollection.Container.TitleID, "TRANSACTIONCYCLE", transCycleContainerKey, "RiskRelatedControls");
                                 // The inner ChildObjectList holds the risks themselves. Removal
                                 // happens one level below the audit-area row.
-                                targetData = rootFindingsFlowIndexObj.ObjectList.SearchBasedOnKey(riskRow.MainObjectCollection.Container.Key); //HD-10466 Key-> AU-NAme
+                                targetData = rootFindingsFlowIndexObj.ObjectList.SearchBasedOnKey(riskRow.MainObjectCollection.Container.Key); //Key-> AU-NAme
                                 if (targetData != null)
                                     removeriskFromControls(targetData.ChildObjectList);
                             }
@@ -185,7 +183,6 @@ namespace Galdalin.KnowledgeCoach.Base.Clarity.Extension
             }
         }
 
-        //HD-9940
         protected virtual bool RemoveRiskLinkInProgramSteps(IObject riskRow)
         {
             try
@@ -232,7 +229,6 @@ namespace Galdalin.KnowledgeCoach.Base.Clarity.Extension
             }
         }
 
-        //HD-9940
         protected virtual bool RemoveRiskLinkInProgramSteps(string riskName, IObject psObj)
         {
             try
@@ -307,7 +303,7 @@ namespace Galdalin.KnowledgeCoach.Base.Clarity.Extension
             }
         }
 
-        //HD-9686 Delete AT 
+        //Delete AT 
         public virtual void DeleteAuditArea(params object[] arrParameters)
         {
             IObject currAssertRowObj = null;
@@ -373,7 +369,7 @@ namespace Galdalin.KnowledgeCoach.Base.Clarity.Extension
             }
         }
 
-        //HD-9423  START. Removing risk and connecting control object
+        //Removing risk and connecting control object
         public virtual void DeleteRiskControlsRelatedContent(params object[] arrParameters)
         {
             IObjectProperty objectPropertyObj = null;
@@ -447,7 +443,6 @@ namespace Galdalin.KnowledgeCoach.Base.Clarity.Extension
             }
         }
 
-        //HD-9415
         public virtual void DeleteSpecialist(params object[] arrParameters)
         {
             try
@@ -478,7 +473,7 @@ namespace Galdalin.KnowledgeCoach.Base.Clarity.Extension
 
                     // The service organization container list is resolved under the major
                     // container list of the deleted row for this title.
-                    var containerList = BinderDataStore.GetContainerList(rowData.MainObjectCollection.Container.MajorContainerList, this.TitleID, "SERVICEORGANIZATION"); //HD-9915
+                    var containerList = BinderDataStore.GetContainerList(rowData.MainObjectCollection.Container.MajorContainerList, this.TitleID, "SERVICEORGANIZATION");
                     DeleteAssociation(rowData, containerList);
                 }
             }
@@ -500,7 +495,7 @@ namespace Galdalin.KnowledgeCoach.Base.Clarity.Extension
 
                     // A non-IObject parameter leaves rowData null. The dereference on this line
                     // then throws, and the catch below logs it.
-                    var containerList = BinderDataStore.GetContainerList(rowData.MainObjectCollection.Container.MajorContainerList, this.TitleID, "OTHERAUDITORS");  //HD-9915
+                    var containerList = BinderDataStore.GetContainerList(rowData.MainObjectCollection.Container.MajorContainerList, this.TitleID, "OTHERAUDITORS");
                     DeleteAssociation(rowData, containerList);
                 }
             }
@@ -510,7 +505,7 @@ namespace Galdalin.KnowledgeCoach.Base.Clarity.Extension
             }
         }
 
-        //HD-9915. Based on user selection
+        //Based on user selection
         protected virtual bool DeleteAssociation(IObject rowData, ContainerList containerList)
         {
             try

@@ -508,7 +508,7 @@ namespace Galdalin.KnowledgeCoach.Base.Clarity.Extension
         }
 
         /// <summary>
-        /// Bug: 47936 other matters Conslusion flow in Comm 1 and Communicate to those charged 
+        /// other matters Conslusion flow in Comm 1 and Communicate to those charged 
         /// </summary>
         public virtual void RefreshOtherMatterConclusion(params object[] arrParameters)
         {
