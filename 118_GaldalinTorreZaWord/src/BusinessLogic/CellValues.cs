@@ -384,10 +384,10 @@ namespace Galdalin.TorreZa.Word.BusinessLogic
                         {
                             bChanged = true; // Change detected; contents will be replaced.
                             object oStart, oEnd;
-                            oStart = (object)cell.Range.Start;
+                            oStart = cell.Range.Start;
                             // End - 1 leaves out the end-of-cell marker, so r covers only the old
                             // text.
-                            oEnd = (object)(cell.Range.End - 1);
+                            oEnd = cell.Range.End - 1;
                             // r is taken before the insert, so it still spans only the old text
                             // once the new text has been added after it.
                             Range r = Globals.ThisDocument.Range(ref oStart, ref oEnd);

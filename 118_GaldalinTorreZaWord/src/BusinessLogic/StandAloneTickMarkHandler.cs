@@ -175,7 +175,7 @@ namespace Galdalin.TorreZa.Word.BusinessLogic
                     // on 1st time picture selection.
 
                     object oMissing = System.Reflection.Missing.Value;
-                    object fileName = (object)tickMarkData.ImageFileName;
+                    object fileName = tickMarkData.ImageFileName;
                     object oTrue = true;
                     object oFalse = false;
 

@@ -253,15 +253,15 @@ namespace Galdalin.TorreZa.Word.BusinessLogic
                             // example, old text at 10-15 becomes 11-16 after the insert.
                             wdOldSelectionRange.InsertParagraphBefore();
 
-                            object objStart = (object)(wdOldSelectionRange.Start + 1);
-                            object objEnd = (object)(wdOldSelectionRange.End);
+                            object objStart = wdOldSelectionRange.Start + 1;
+                            object objEnd = wdOldSelectionRange.End;
 
                             wdOldSelectionRange = Globals.ThisDocument.Range(ref objStart, ref objEnd);
                             // Clearing the text and collapsing to the start leaves the cursor
                             // where the new reference will be typed.
                             wdOldSelectionRange.Text = "";
 
-                            object objDirection = (object)(Microsoft.Office.Interop.Word.WdCollapseDirection.wdCollapseStart);
+                            object objDirection = Microsoft.Office.Interop.Word.WdCollapseDirection.wdCollapseStart;
                             Microsoft.Office.Interop.Word.Range wdCollapsedRange = wdOldSelectionRange;
                             wdCollapsedRange.Collapse(ref objDirection);
                             wdCollapsedRange.Select();
@@ -269,8 +269,8 @@ namespace Galdalin.TorreZa.Word.BusinessLogic
                             // A zero-length range one position before the cursor, which sits just
                             // before the paragraph mark added above. Setting Text there re-inserts
                             // the old text in front of the mark.
-                            objStart = (object)(wdOldSelectionRange.Start - 1);
-                            objEnd = (object)(wdOldSelectionRange.Start - 1);
+                            objStart = wdOldSelectionRange.Start - 1;
+                            objEnd = wdOldSelectionRange.Start - 1;
 
                             wdOldSelectionRange = Globals.ThisDocument.Range(ref objStart, ref objEnd);
                             wdOldSelectionRange.Text = strOldSelectionText;
