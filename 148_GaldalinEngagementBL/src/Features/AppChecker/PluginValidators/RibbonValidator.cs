@@ -49,12 +49,12 @@ namespace Galdalin.Engagement.BL.Features.AppChecker.PluginValidators
         /// <returns>If operation success returns true else returns false</returns>
         public bool ValidateAndRepair()
         {
-            bool flag = true;
+            bool isValid = true;
 
             string goldenDllCopy = Path.Combine(WmRegistryLocalMachine.ApplicationPath, string.Concat(this._ribbonName, ".dll"));
             if (!this.Validate(goldenDllCopy))
             {
-                flag = false;
+                isValid = false;
                 ErrorLogging.AppendLog(string.Concat(this._ribbonName, " ribbon not installed/corrupt."), Issue.Detected);
                 // The repair replaces files that Excel or Word may hold open, so it only goes
                 // ahead once neither is running for the current user; otherwise the method gives
@@ -72,7 +72,7 @@ namespace Galdalin.Engagement.BL.Features.AppChecker.PluginValidators
             // Check RibbonX IsSecurityInclusionSet is to validate the add-in.
             if (!IsSecurityInclusionSet())
             {
-                flag = false;
+                isValid = false;
                 ErrorLogging.AppendLog(String.Concat("Security Inclusion not set for ", this._ribbonName, " ribbon."), Issue.Detected);
                 // The trust and load checks run even when the files were valid, so registry
                 // settings are restored independently of the file repair.
@@ -82,12 +82,12 @@ namespace Galdalin.Engagement.BL.Features.AppChecker.PluginValidators
             // Check RibbonX IsAutoLoadBehaiorSet is behavior is set for the add-in.
             if (!IsAutoLoadBehaiorSet())
             {
-                flag = false;
+                isValid = false;
                 ErrorLogging.AppendLog(String.Concat("Auto Load Behavior not set for ", this._ribbonName, " ribbon."), Issue.Detected);
                 RepairAutoLoadBehavior();
             }
 
-            return flag;
+            return isValid;
         }
 
         /// <summary>
