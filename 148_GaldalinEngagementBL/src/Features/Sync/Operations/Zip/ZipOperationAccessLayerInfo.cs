@@ -38,8 +38,8 @@ namespace Galdalin.Engagement.BL.Features.Sync.Operations.Zip
     /// </summary>
     public bool Equals(IOperationAccessLayerInfo operationAccessLayerInfo)
     {
-      var c = operationAccessLayerInfo as ZipOperationAccessLayerInfo;
-      return c != null && string.Compare(ComputerName, c.ComputerName, StringComparison.CurrentCultureIgnoreCase) == 0;
+      var other = operationAccessLayerInfo as ZipOperationAccessLayerInfo;
+      return other != null && string.Compare(ComputerName, other.ComputerName, StringComparison.CurrentCultureIgnoreCase) == 0;
     }
   }
 }
