@@ -72,12 +72,12 @@ namespace Galdalin.Engagement.BL.Features.PasswordRules
         private void SetupParameter(PasswordRuleData ruleData)
         {
             // If no Count value is given, the fallback is Minimum (1 password), not Default (4).
-            int c = ruleData.GetParameterIntValue(PropertyNames.Count, Minimum);
+            int count = ruleData.GetParameterIntValue(PropertyNames.Count, Minimum);
             // Count is clamped to the range 1 to 100. For example, 0 becomes 1 and 250 becomes
             // 100.
-            c = Math.Max(c, Minimum);
-            c = Math.Min(c, Maximum);
-            Count = c;
+            count = Math.Max(count, Minimum);
+            count = Math.Min(count, Maximum);
+            Count = count;
         }
 
         /// <summary>
