@@ -42,11 +42,11 @@ namespace Galdalin.Engagement.BL.Models
             sb.AppendLine($"Message: {Message}");
             sb.AppendLine();
 
-            string s = sb.ToString();
+            string description = sb.ToString();
             sb.Clear();
             sb.Length = 0;
 
-            return s;
+            return description;
         }
     }
 
@@ -354,11 +354,11 @@ namespace Galdalin.Engagement.BL.Models
 
             // The builder is only used locally, so clearing it after ToString changes nothing the
             // caller sees.
-            string s = sb.ToString();
+            string description = sb.ToString();
             sb.Clear();
             sb.Length = 0;
 
-            return s;
+            return description;
         }
         #endregion
     }
