@@ -259,31 +259,31 @@ namespace Galdalin.Engagement.BL.Features
         {
             // The capacity of 5000 is only an initial size; the builder grows if the paths or
             // messages are longer.
-            var text = new StringBuilder(5000);
+            var builder = new StringBuilder(5000);
             string returnText;
 
-            text.AppendLine("File Transfer Result");
-            text.AppendLine("--------------------");
-            text.AppendLine("Machine Name:" + this.MachineName);
-            text.AppendLine("FileTransferred: " + this.FileTransferred);
-            text.AppendLine("FileMessage: " + this.FileMessage);
-            text.AppendLine("SourcePath: " + this.SourcePath);
-            text.AppendLine("OriginalSourcePath: " + this.OriginalSourcePath);
-            text.AppendLine("TargetPath: " + this.TargetPath);
-            text.AppendLine("InsertedToDb: " + this.InsertedToDb);
-            text.AppendLine("InsertToDbMessage: " + this.InsertToDbMessage);
+            builder.AppendLine("File Transfer Result");
+            builder.AppendLine("--------------------");
+            builder.AppendLine("Machine Name:" + this.MachineName);
+            builder.AppendLine("FileTransferred: " + this.FileTransferred);
+            builder.AppendLine("FileMessage: " + this.FileMessage);
+            builder.AppendLine("SourcePath: " + this.SourcePath);
+            builder.AppendLine("OriginalSourcePath: " + this.OriginalSourcePath);
+            builder.AppendLine("TargetPath: " + this.TargetPath);
+            builder.AppendLine("InsertedToDb: " + this.InsertedToDb);
+            builder.AppendLine("InsertToDbMessage: " + this.InsertToDbMessage);
             // The typed ids are cast to EntityGuid so that the line prints the raw guid value.
-            text.AppendLine("TabId: " + ((EntityGuid)this.TabId).Guid);
-            text.AppendLine("WorkpaperId: " + ((EntityGuid)this.WorkpaperId).Guid);
-            text.AppendLine("Index: " + this.Index);
-            text.AppendLine("Name: " + this.Name);
-            text.AppendLine();
+            builder.AppendLine("TabId: " + ((EntityGuid)this.TabId).Guid);
+            builder.AppendLine("WorkpaperId: " + ((EntityGuid)this.WorkpaperId).Guid);
+            builder.AppendLine("Index: " + this.Index);
+            builder.AppendLine("Name: " + this.Name);
+            builder.AppendLine();
 
             // The text is captured before the builder is cleared, so clearing it afterwards does
             // not affect the returned string.
-            returnText = text.ToString();
-            text.Clear();
-            text.Length = 0;
+            returnText = builder.ToString();
+            builder.Clear();
+            builder.Length = 0;
 
             return returnText;
         }
