@@ -20,24 +20,24 @@ public partial class LegacyClassifiedSummaryReport : LegacyReport
     {
       index1 = 0;
       OrderedDictionary orderedDictionary1 = (OrderedDictionary) null;
-      int num2 = 0;
-      int num3 = 0;
+      int iCurrentFirstColumnHeader = 0;
+      int iCurrentSecondColumnHeader = 0;
       int count = this.g_oMatrixSheet4Dictionary.Count;
-      int num4 = checked (count - 1);
-      int index2 = 0;
+      int iLastIndex = checked (count - 1);
+      int iElement = 0;
       // The count is read once before the loop, so entries added by the calls below during this
       // pass are not themselves walked here.
-      while (index2 <= num4)
+      while (iElement <= iLastIndex)
       {
         orderedDictionary1 = new OrderedDictionary();
         // Indexing by position returns the pair of summed column numbers stored for that entry:
         // the first sum at index 0, the second at index 1.
-        OrderedDictionary orderedDictionary2 = (OrderedDictionary) this.g_oMatrixSheet4Dictionary[index2];
-        num2 = (int) orderedDictionary2[0];
-        num3 = (int) orderedDictionary2[1];
-        this.AddColumnToSheet4Dictionary(num2);
-        this.AddColumnToSheet4Dictionary(num3);
-        checked { ++index2; }
+        OrderedDictionary sumColumns = (OrderedDictionary) this.g_oMatrixSheet4Dictionary[iElement];
+        iCurrentFirstColumnHeader = (int) sumColumns[0];
+        iCurrentSecondColumnHeader = (int) sumColumns[1];
+        this.AddColumnToSheet4Dictionary(iCurrentFirstColumnHeader);
+        this.AddColumnToSheet4Dictionary(iCurrentSecondColumnHeader);
+        checked { ++iElement; }
       }
     }
     catch (Exception ex)
@@ -57,42 +57,42 @@ public partial class LegacyClassifiedSummaryReport : LegacyReport
     try
     {
       string str = string.Empty;
-      int num2 = 0;
-      int num3 = 0;
-      OrderedDictionary orderedDictionary = (OrderedDictionary) null;
-      int num4 = 0;
-      int num5 = 0;
+      int iCurrentFirstSum = 0;
+      int iCurrentSecondSum = 0;
+      OrderedDictionary sumColumns = (OrderedDictionary) null;
+      int iInnerFirstSum = 0;
+      int iInnerSecondSum = 0;
       string columnFormula1 = this.GetColumnFormula(iCurrentColumnHeader);
       string Formula1 = columnFormula1;
-      num2 = this.GetCurrentFirstSumValue(Formula1);
+      iCurrentFirstSum = this.GetCurrentFirstSumValue(Formula1);
       string Formula2 = columnFormula1;
-      num3 = this.GetCurrentSecondSumValue(Formula2);
-      orderedDictionary = new OrderedDictionary();
+      iCurrentSecondSum = this.GetCurrentSecondSumValue(Formula2);
+      sumColumns = new OrderedDictionary();
       // Random keys keep the two values as separate entries, so the pair is always read by
       // position, never by key.
-      orderedDictionary.Add((object) Guid.NewGuid().ToString(), (object) num2);
-      orderedDictionary.Add((object) Guid.NewGuid().ToString(), (object) num3);
+      sumColumns.Add((object) Guid.NewGuid().ToString(), (object) iCurrentFirstSum);
+      sumColumns.Add((object) Guid.NewGuid().ToString(), (object) iCurrentSecondSum);
       // A column is stored only when it has a formula and both sum values are nonzero; the first
       // entry for a header is kept and later ones are ignored.
-      if (columnFormula1.Length > 0 && num2 != 0 && num3 != 0)
+      if (columnFormula1.Length > 0 && iCurrentFirstSum != 0 && iCurrentSecondSum != 0)
       {
         if (!this.g_oMatrixSheet4Dictionary.Contains((object) iCurrentColumnHeader))
-          this.g_oMatrixSheet4Dictionary.Add((object) iCurrentColumnHeader, (object) orderedDictionary);
+          this.g_oMatrixSheet4Dictionary.Add((object) iCurrentColumnHeader, (object) sumColumns);
       }
-      string columnFormula2 = this.GetColumnFormula(num2);
+      string columnFormula2 = this.GetColumnFormula(iCurrentFirstSum);
       string Formula3 = columnFormula2;
-      num4 = this.GetCurrentFirstSumValue(Formula3);
+      iInnerFirstSum = this.GetCurrentFirstSumValue(Formula3);
       string Formula4 = columnFormula2;
-      num5 = this.GetCurrentSecondSumValue(Formula4);
-      if (columnFormula2.Length > 0 && num4 != 0 && num5 != 0)
-        this.AddColumnToSheet4Dictionary(num2);
-      string columnFormula3 = this.GetColumnFormula(num3);
+      iInnerSecondSum = this.GetCurrentSecondSumValue(Formula4);
+      if (columnFormula2.Length > 0 && iInnerFirstSum != 0 && iInnerSecondSum != 0)
+        this.AddColumnToSheet4Dictionary(iCurrentFirstSum);
+      string columnFormula3 = this.GetColumnFormula(iCurrentSecondSum);
       string Formula5 = columnFormula3;
-      num4 = this.GetCurrentFirstSumValue(Formula5);
+      iInnerFirstSum = this.GetCurrentFirstSumValue(Formula5);
       string Formula6 = columnFormula3;
-      num5 = this.GetCurrentSecondSumValue(Formula6);
-      if (columnFormula3.Length > 0 && num4 != 0 && num5 != 0)
-        this.AddColumnToSheet4Dictionary(num3);
+      iInnerSecondSum = this.GetCurrentSecondSumValue(Formula6);
+      if (columnFormula3.Length > 0 && iInnerFirstSum != 0 && iInnerSecondSum != 0)
+        this.AddColumnToSheet4Dictionary(iCurrentSecondSum);
     }
     catch (Exception ex)
     {
@@ -109,56 +109,56 @@ public partial class LegacyClassifiedSummaryReport : LegacyReport
   private int GetMatrixSheet4FirstSum(int iColumn)
   {
     int num1;
-    int num2;
+    int result;
     try
     {
       num1 = 0;
       OrderedDictionary orderedDictionary = (OrderedDictionary) null;
-      int num3 = 0;
+      int iValue = 0;
       if (this.g_oMatrixSheet4Dictionary.Contains((object) iColumn))
       {
         orderedDictionary = (OrderedDictionary) this.g_oMatrixSheet4Dictionary[(object) iColumn];
-        num3 = (int) orderedDictionary[0];
+        iValue = (int) orderedDictionary[0];
       }
       else
-        num3 = 0;
-      num2 = num1 = num3;
+        iValue = 0;
+      result = num1 = iValue;
     }
     catch (Exception ex)
     {
       GaldalinTrace.WriteException(ex);
       AppMessageBox.ShowError(Reflector.GetFunctionName(true), ex);
-      num2 = 0;
+      result = 0;
     }
-    int num4 = num2;
+    int num4 = result;
     return num4;
   }
 
   private int GetMatrixSheet4SecondSum(int iColumn)
   {
     int num1;
-    int num2;
+    int result;
     try
     {
       int num3 = 0;
       OrderedDictionary orderedDictionary = (OrderedDictionary) null;
-      int num4 = 0;
+      int iValue = 0;
       if (this.g_oMatrixSheet4Dictionary.Contains((object) iColumn))
       {
         orderedDictionary = (OrderedDictionary) this.g_oMatrixSheet4Dictionary[(object) iColumn];
-        num4 = (int) orderedDictionary[1];
+        iValue = (int) orderedDictionary[1];
       }
       else
-        num4 = 0;
-      num2 = num1 = num4;
+        iValue = 0;
+      result = num1 = iValue;
     }
     catch (Exception ex)
     {
       GaldalinTrace.WriteException(ex);
       AppMessageBox.ShowError(Reflector.GetFunctionName(true), ex);
-      num2 = 0;
+      result = 0;
     }
-    int num5 = num2;
+    int num5 = result;
     return num5;
   }
 
