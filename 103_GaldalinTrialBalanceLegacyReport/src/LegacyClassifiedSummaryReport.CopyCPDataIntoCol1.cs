@@ -36,18 +36,18 @@ namespace Galdalin.TrialBalance.LegacyReports
 			try
 			{
 				TBSearchResult tBSearchResult = null;
-				string text = string.Empty;
-				int num = 0;
-				string text2 = string.Empty;
-				int num2 = 0;
-				string text3 = string.Empty;
-				double num3 = 0.0;
-				if (double.TryParse(sColumn, System.Globalization.NumberStyles.Any, System.Globalization.CultureInfo.CurrentCulture.NumberFormat, out num3))
+				string szPriorGUID = string.Empty;
+				int iTempCol = 0;
+				string szTempCol = string.Empty;
+				int iPriorTempCol = 0;
+				string szPriorTempCol = string.Empty;
+				double dColumn = 0.0;
+				if (double.TryParse(sColumn, System.Globalization.NumberStyles.Any, System.Globalization.CultureInfo.CurrentCulture.NumberFormat, out dColumn))
 				{
 					if (Conversion.Val(sColumn) >= 0.0)
 					{
-						string text4 = "Columns";
-						tBSearchResult = this.g_GlobalTBSearch.Search(ref this.g_oColumnsRS, text4, "PrimaryKey", sColumn, LegacyReportsGlobalVariables.gTrialBalanceIntID2, LegacyReportsGlobalVariables.gConnectionObject2);
+						string sTable = "Columns";
+						tBSearchResult = this.g_GlobalTBSearch.Search(ref this.g_oColumnsRS, sTable, "PrimaryKey", sColumn, LegacyReportsGlobalVariables.gTrialBalanceIntID2, LegacyReportsGlobalVariables.gConnectionObject2);
 						if (tBSearchResult.Type == TBSearchResult.Types.Unknown || tBSearchResult.Type == TBSearchResult.Types.AccountingPeriod)
 						{
 							// A positive CurrentColID passes the search sequence to the prior-year
@@ -55,31 +55,31 @@ namespace Galdalin.TrialBalance.LegacyReports
 							if (tBSearchResult.CurrentColID > 0)
 							{
 								AccessDataLayer priorRS = null;
-								int num4 = 0;
-								text = AoDB.GetPriorYearColUID(LegacyReportsGlobalVariables.binderGuid, LegacyReportsGlobalVariables.TrialBalanceGuid, GaldalinConvert.ToInt32(sColumn), tBSearchResult.Sequence, ref priorRS, ref num4).ToString();
+								int priorTrialBalanceIntId = 0;
+								szPriorGUID = AoDB.GetPriorYearColUID(LegacyReportsGlobalVariables.binderGuid, LegacyReportsGlobalVariables.TrialBalanceGuid, GaldalinConvert.ToInt32(sColumn), tBSearchResult.Sequence, ref priorRS, ref priorTrialBalanceIntId).ToString();
 							}
 							else
 							{
 								AccessDataLayer priorRS2 = null;
-								int num5 = 0;
-								text = AoDB.GetPriorYearColUID(LegacyReportsGlobalVariables.binderGuid, LegacyReportsGlobalVariables.TrialBalanceGuid, GaldalinConvert.ToInt32(sColumn), -1, ref priorRS2, ref num5).ToString();
+								int priorTrialBalanceIntId = 0;
+								szPriorGUID = AoDB.GetPriorYearColUID(LegacyReportsGlobalVariables.binderGuid, LegacyReportsGlobalVariables.TrialBalanceGuid, GaldalinConvert.ToInt32(sColumn), -1, ref priorRS2, ref priorTrialBalanceIntId).ToString();
 							}
 							// Column identifiers are matched against header row 11 of sheet 1; a
 							// result of 0 means not found, which writes a literal 0 instead of a
 							// formula.
-							num = this.FindColumnInSheet1(1, sColumn);
-							num2 = this.FindColumnInSheet1(1, text);
-							if (num > 0)
+							iTempCol = this.FindColumnInSheet1(1, sColumn);
+							iPriorTempCol = this.FindColumnInSheet1(1, szPriorGUID);
+							if (iTempCol > 0)
 							{
-								text2 = LegacyReportsStaticFunctions.NumToXlLetter(num);
-								text3 = LegacyReportsStaticFunctions.NumToXlLetter(num2);
-								if (text3.Length > 0)
+								szTempCol = LegacyReportsStaticFunctions.NumToXlLetter(iTempCol);
+								szPriorTempCol = LegacyReportsStaticFunctions.NumToXlLetter(iPriorTempCol);
+								if (szPriorTempCol.Length > 0)
 								{
-									((Range)LegacyReportsGlobalVariables.oxlAPP.Cells[this.Sheet1Top, 1]).Value2 = "=" + text2 + Conversion.Str(this.Sheet1Top).Trim() + "-" + text3 + Conversion.Str(this.Sheet1Top).Trim();
+									((Range)LegacyReportsGlobalVariables.oxlAPP.Cells[this.Sheet1Top, 1]).Value2 = "=" + szTempCol + Conversion.Str(this.Sheet1Top).Trim() + "-" + szPriorTempCol + Conversion.Str(this.Sheet1Top).Trim();
 								}
 								else
 								{
-									((Range)LegacyReportsGlobalVariables.oxlAPP.Cells[this.Sheet1Top, 1]).Value2 = "=" + text2 + Conversion.Str(this.Sheet1Top).Trim();
+									((Range)LegacyReportsGlobalVariables.oxlAPP.Cells[this.Sheet1Top, 1]).Value2 = "=" + szTempCol + Conversion.Str(this.Sheet1Top).Trim();
 								}
 							}
 							else
@@ -102,7 +102,7 @@ namespace Galdalin.TrialBalance.LegacyReports
 					}
 					else
 					{
-						text = sColumn;
+						szPriorGUID = sColumn;
 					}
 				}
 				string result = null;
@@ -120,50 +120,50 @@ namespace Galdalin.TrialBalance.LegacyReports
 		/// </summary>
 		private int FindColumnInSheet1(int iSheet, string sColumnUID)
 		{
-			int num2;
+			int result;
 			try
 			{
-				int num = 0;
-				int num3 = 0;
-				int num4 = 0;
-				int num5 = 0;
+				int iFoundCol = 0;
+				int iStartCol = 0;
+				int iEndCol = 0;
+				int iHeaderRow = 0;
 				if (sColumnUID != null && sColumnUID.Length > 0)
 				{
 					if (iSheet == 1)
 					{
-						num5 = 11;
+						iHeaderRow = 11;
 						// The scan starts at column 4 when the header row holds "RootID1" there,
 						// otherwise at column 5, and runs to Sheet1Right inclusive.
-						if (Convert.ToString(((Range)((Worksheet)LegacyReportsGlobalVariables.oxlAPP.Sheets[iSheet]).Cells[num5, 4]).Value) == "RootID1")
+						if (Convert.ToString(((Range)((Worksheet)LegacyReportsGlobalVariables.oxlAPP.Sheets[iSheet]).Cells[iHeaderRow, 4]).Value) == "RootID1")
 						{
-							num3 = 4;
+							iStartCol = 4;
 						}
 						else
 						{
-							num3 = 5;
+							iStartCol = 5;
 						}
-						num4 = this.Sheet1Right;
+						iEndCol = this.Sheet1Right;
 						if (Operators.CompareString(sColumnUID, "Account", false) == 0)
 						{
-							num = 4;
+							iFoundCol = 4;
 						}
 						else if (Operators.CompareString(sColumnUID, "Description", false) == 0)
 						{
-							num = 0;
+							iFoundCol = 0;
 						}
 						else
 						{
-							int num6 = num3;
-							while (num6 <= num4)
+							int iCol = iStartCol;
+							while (iCol <= iEndCol)
 							{
 								// Headers are compared numerically, so an identifier like "12"
 								// matches a cell holding 12.0.
-								if (GaldalinConvert.ToDouble(((Range)((Worksheet)LegacyReportsGlobalVariables.oxlAPP.Sheets[iSheet]).Cells[num5, num6]).Value) == Conversion.Val(sColumnUID))
+								if (GaldalinConvert.ToDouble(((Range)((Worksheet)LegacyReportsGlobalVariables.oxlAPP.Sheets[iSheet]).Cells[iHeaderRow, iCol]).Value) == Conversion.Val(sColumnUID))
 								{
-									num = num6;
+									iFoundCol = iCol;
 									break;
 								}
-								num6++;
+								iCol++;
 							}
 						}
 					}
@@ -172,32 +172,32 @@ namespace Galdalin.TrialBalance.LegacyReports
 						// For other sheets the match is by trimmed header name in
 						// HeaderCollection, skipping its first two entries; the stored Column is
 						// returned.
-						num3 = 3;
-						num5 = 10;
-						num4 = this.HeaderCollection.Count;
-						int num7 = num3;
-						while (num7 <= num4)
+						iStartCol = 3;
+						iHeaderRow = 10;
+						iEndCol = this.HeaderCollection.Count;
+						int iCol = iStartCol;
+						while (iCol <= iEndCol)
 						{
-							if (((CellInfo)this.HeaderCollection[num7 - 1]).Name.Trim() == sColumnUID)
+							if (((CellInfo)this.HeaderCollection[iCol - 1]).Name.Trim() == sColumnUID)
 							{
-								num = ((CellInfo)this.HeaderCollection[num7 - 1]).Column;
+								iFoundCol = ((CellInfo)this.HeaderCollection[iCol - 1]).Column;
 								break;
 							}
-							num7++;
+							iCol++;
 						}
 					}
 				}
 				else
 				{
-					num = 0;
+					iFoundCol = 0;
 				}
-				num2 = num;
+				result = iFoundCol;
 			}
 			catch (Exception ex)
 			{
 				throw;
 			}
-			return num2;
+			return result;
 		}
 
 		/// <summary>
@@ -209,20 +209,20 @@ namespace Galdalin.TrialBalance.LegacyReports
 			int result;
 			try
 			{
-				int num = 0;
+				int iSumValue = 0;
 				try
 				{
 					string sString = string.Empty;
-					int num2 = 0;
+					int iParsedValue = 0;
 					if (sFormula.Trim().Length != 0)
 					{
 						sString = GlobalFunctions.FindAfter(sFormula, "(");
-						num2 = GaldalinConvert.ToInt32(GlobalFunctions.Find_Before(sString, ","));
-						num = num2;
+						iParsedValue = GaldalinConvert.ToInt32(GlobalFunctions.Find_Before(sString, ","));
+						iSumValue = iParsedValue;
 					}
 					else
 					{
-						num = 0;
+						iSumValue = 0;
 					}
 				}
 				catch (Exception ex)
@@ -230,7 +230,7 @@ namespace Galdalin.TrialBalance.LegacyReports
 					GaldalinTrace.WriteException(ex);
 					AppMessageBox.ShowError(Reflector.GetFunctionName(true), ex);
 				}
-				result = num;
+				result = iSumValue;
 			}
 			catch (Exception ex2)
 			{
@@ -248,24 +248,24 @@ namespace Galdalin.TrialBalance.LegacyReports
 			int result;
 			try
 			{
-				int num = 0;
+				int iSumValue = 0;
 				try
 				{
 					string sString = string.Empty;
-					string text = string.Empty;
+					string sSumValue = string.Empty;
 					if (sFormula.Trim().Length != 0)
 					{
 						sString = GlobalFunctions.FindAfter(sFormula, "(");
 						sString = GlobalFunctions.FindAfter(sString, ",");
-						text = GlobalFunctions.Find_Before(sString, ")");
-						if (text.Length != 0)
+						sSumValue = GlobalFunctions.Find_Before(sString, ")");
+						if (sSumValue.Length != 0)
 						{
-							num = GaldalinConvert.ToInt32(text);
+							iSumValue = GaldalinConvert.ToInt32(sSumValue);
 						}
 					}
 					else
 					{
-						num = 0;
+						iSumValue = 0;
 					}
 				}
 				catch (Exception ex)
@@ -273,7 +273,7 @@ namespace Galdalin.TrialBalance.LegacyReports
 					GaldalinTrace.WriteException(ex);
 					AppMessageBox.ShowError(Reflector.GetFunctionName(true), ex);
 				}
-				result = num;
+				result = iSumValue;
 			}
 			catch (Exception ex2)
 			{
