@@ -289,7 +289,7 @@ namespace Galdalin.TrialBalance.Reports.UI
                         // The name has already been built with the original index. From here on,
                         // and for every later pass of the loop, the index is empty, and that empty
                         // value is what gets written as "wpIndex".
-                        if (Index == "<Various>") //TFS 29665
+                        if (Index == "<Various>")
                         {
                             Index = "";
                         }
@@ -414,7 +414,7 @@ namespace Galdalin.TrialBalance.Reports.UI
                 {
                     // The uniqueness check uses an empty group index in place of "<Various>", the
                     // same mapping that GetXML applies to Index.
-                    if (reportGroupIndex == "<Various>") //TFS 29665
+                    if (reportGroupIndex == "<Various>")
                     {
                         reportGroupIndex = "";
                     }
