@@ -2566,7 +2566,6 @@ namespace Galdalin.Engagement.WM.InsertMultipleWPsLib
         /// update the cell value as the edit control is a checkbox.
         /// This necessitated using a combo box dropdown for the Rollforward column to
         /// facilitate immediately updating of cell values on combo box selection changes.
-        /// SWAT# 1688.
         /// </summary>
         private void repositoryItemChkOverwrite_CheckedChanged(object sender, System.EventArgs e)
         {
