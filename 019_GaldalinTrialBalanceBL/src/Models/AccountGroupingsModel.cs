@@ -98,14 +98,12 @@ namespace Galdalin.TrialBalance.BL.Models
 		}
 
 		private bool isChanged;
-		// BZ2303
 		public bool Changed
 		{
 			get { return isChanged; }
 			set { isChanged = value; }
 		}
 
-		// BZ2547
 		public bool IsQuickLinkCancelled
 		{
 			get
@@ -503,7 +501,7 @@ namespace Galdalin.TrialBalance.BL.Models
 		{
 			DAL_AccountGroupings.DAL_MapAccountGroupingDelete(groupIntId: groupId.ToString(), accountIntId: accountId, trialBalanceIntId: TrialBalanceIntId, accessDataLayer: _accessDataLayer);
 
-			// BZ2547 Optimize workflow and only update link that is affected by this batch job
+			// Optimize workflow and only update link that is affected by this batch job
 			QuickLinkUpdateGroup(groupId);
 
 			// An empty index asks for the default M-3 type after the account is removed from its
