@@ -36,15 +36,15 @@ namespace Galdalin.TrialBalance.Commands.Office.TB
 
             if (selectedFormat.IndexOf("zzzz") >= 0)
             {
-                string str2 = string.Empty;
-                string str5 = string.Empty;
-                string str6 = string.Empty;
-                string str7 = string.Empty;
+                string funcName = string.Empty;
+                string funcCall = string.Empty;
+                string otherFunc = string.Empty;
+                string newFormula = string.Empty;
 
                 if (Localizer.IsFrenchCanada)
                 {
-                    str2 = Strings.Left(formula, 8);
-                    str5 = formula;
+                    funcName = Strings.Left(formula, 8);
+                    funcCall = formula;
 
                     // A format starting "yyyy" with "zzzz" at position six shows years only; other
                     // formats get a day, month and year.
@@ -55,29 +55,29 @@ namespace Galdalin.TrialBalance.Commands.Office.TB
 
                     // Drops the first character of the formula, the leading "=", before the
                     // reference is reused.
-                    str2 = Strings.Right(str2, checked (str2.Length - 1));
-                    str5 = Strings.Right(str5, checked (str5.Length - 1));
+                    funcName = Strings.Right(funcName, checked (funcName.Length - 1));
+                    funcCall = Strings.Right(funcCall, checked (funcCall.Length - 1));
 
-                    str6 = NameDateQueryExcel_NOT_YET_REFACTORED.GetOtherAndValue(ref str2, str5);
-                    str7 = "=CONCATENATE(TEXT(" + str5 + ",\"" + selectedFormat + "\"),\" et \",TEXT(" + str6 + ",\"aaaa\"))";
-                    formula = str7;
+                    otherFunc = NameDateQueryExcel_NOT_YET_REFACTORED.GetOtherAndValue(ref funcName, funcCall);
+                    newFormula = "=CONCATENATE(TEXT(" + funcCall + ",\"" + selectedFormat + "\"),\" et \",TEXT(" + otherFunc + ",\"aaaa\"))";
+                    formula = newFormula;
 
                     dateFormat = selectedFormat;
                 }
                 else
                 {
-                    str2 = Strings.Left(formula, 8);
-                    str5 = formula;
+                    funcName = Strings.Left(formula, 8);
+                    funcCall = formula;
                     // Removes the last six characters of the picked format before it goes into the
                     // TEXT call.
                     selectedFormat = Strings.Left(selectedFormat, checked (selectedFormat.Length - 6));
 
-                    str2 = Strings.Right(str2, checked (str2.Length - 1));
-                    str5 = Strings.Right(str5, checked (str5.Length - 1));
+                    funcName = Strings.Right(funcName, checked (funcName.Length - 1));
+                    funcCall = Strings.Right(funcCall, checked (funcCall.Length - 1));
 
-                    str6 = NameDateQueryExcel_NOT_YET_REFACTORED.GetOtherAndValue(ref str2, str5);
-                    str7 = "=CONCATENATE(TEXT(" + str5 + ",\"" + selectedFormat + "\"),\" and \",TEXT(" + str6 + ",\"yyyy\"))";
-                    formula = str7;
+                    otherFunc = NameDateQueryExcel_NOT_YET_REFACTORED.GetOtherAndValue(ref funcName, funcCall);
+                    newFormula = "=CONCATENATE(TEXT(" + funcCall + ",\"" + selectedFormat + "\"),\" and \",TEXT(" + otherFunc + ",\"yyyy\"))";
+                    formula = newFormula;
 
                     dateFormat = selectedFormat;
                 }
