@@ -67,29 +67,29 @@ namespace Galdalin.TrialBalance.BL.ImportExternal.Common.Data
 		{
 			get 
 			{
-				string str1 = "";
-				string str2 = "";
+				string remainder = "";
+				string columnValue = "";
 				string filter = this.filter.ToString();
 				if(filter.IndexOf(column)>-1)
 				{
 					// Skips the column name plus one character, the "=" written by AddFilter, so
 					// the value starts at its opening quote.
-					str1 = filter.Substring(filter.IndexOf(column) + column.Length +1);
+					remainder = filter.Substring(filter.IndexOf(column) + column.Length +1);
 					// The value ends at the next " and ", dropping the space in front of it; a
 					// value whose own text holds " and " is cut short there.
-					if(str1.IndexOf(" and ") > 0)
+					if(remainder.IndexOf(" and ") > 0)
 					{
-						str2 = str1.Substring(0,str1.IndexOf(" and "));
+						columnValue = remainder.Substring(0,remainder.IndexOf(" and "));
 						// Only the outer quotes are trimmed; doubled quotes inside the value stay
 						// doubled.
-						str2 = str2.Trim(new char[]{'\''});
+						columnValue = columnValue.Trim(new char[]{'\''});
 					}
 					else
 					{
-						str2 = str1.Trim(new char[]{'\''});
+						columnValue = remainder.Trim(new char[]{'\''});
 					}
 				}
-				return str2; 
+				return columnValue; 
 			}
 		}
 
@@ -99,47 +99,47 @@ namespace Galdalin.TrialBalance.BL.ImportExternal.Common.Data
 		/// </summary>
 		public string[] GetGroupValues(string column)
 		{
-			string str1 = "";
-			string str2 = "";
+			string remainder = "";
+			string columnValue = "";
 			string[] result = new string[2];
 			string filter = this.filter.ToString();
 			int pos = filter.IndexOf(column);
 			if(pos>-1)
 			{
-				str1 = filter.Substring(filter.IndexOf(column) + column.Length +1);
-				if(str1.IndexOf(" and ") > 0)
+				remainder = filter.Substring(filter.IndexOf(column) + column.Length +1);
+				if(remainder.IndexOf(" and ") > 0)
 				{
-					str2 = str1.Substring(0,str1.IndexOf(" and "));
-					str2 = str2.Trim(new char[]{'\''});
+					columnValue = remainder.Substring(0,remainder.IndexOf(" and "));
+					columnValue = columnValue.Trim(new char[]{'\''});
 				}
 				else
 				{
-					str2 = str1.Trim(new char[]{'\''});
+					columnValue = remainder.Trim(new char[]{'\''});
 				}
 			}
-			result[0] = str2;
+			result[0] = columnValue;
 			// Searches on from the end of the first value so the second lookup finds the next
 			// occurrence of the column.
 			if(pos>-1)
 			{
-				pos = filter.IndexOf(str2,pos);
-				pos = pos + str2.Length;
+				pos = filter.IndexOf(columnValue,pos);
+				pos = pos + columnValue.Length;
 				pos = filter.IndexOf(column, pos);
 			}
 			if(pos>-1)
 			{
-				str1 = filter.Substring(pos + column.Length +1);
-				if(str1.IndexOf(" and ") > 0)
+				remainder = filter.Substring(pos + column.Length +1);
+				if(remainder.IndexOf(" and ") > 0)
 				{
-					str2 = str1.Substring(0,str1.IndexOf(" and "));
-					str2 = str2.Trim(new char[]{'\''});
+					columnValue = remainder.Substring(0,remainder.IndexOf(" and "));
+					columnValue = columnValue.Trim(new char[]{'\''});
 				}
 				else
 				{
-					str2 = str1.Trim(new char[]{'\''});
+					columnValue = remainder.Trim(new char[]{'\''});
 				}
 			}
-			result[1] = str2;
+			result[1] = columnValue;
 			return result;
 		}
 
@@ -150,14 +150,14 @@ namespace Galdalin.TrialBalance.BL.ImportExternal.Common.Data
 		{
 			// Single quotes are doubled so the value stays one quoted literal in the data view
 			// expression, e.g. O'Neil becomes 'O''Neil'.
-			string str1 = columnValue.Replace("'","''");
+			string escapedValue = columnValue.Replace("'","''");
 			if(filter.Length > 0)
 			{
 				filter.Append(" and ");
 			}
 			filter.Append(columnName);
 			filter.Append("='");
-			filter.Append(str1);
+			filter.Append(escapedValue);
 			filter.Append("'");
 		}
 
@@ -166,7 +166,7 @@ namespace Galdalin.TrialBalance.BL.ImportExternal.Common.Data
 		/// </SUMMARY>
 		public void AddFilter(string columnName, string columnValue, bool isOrExpression) 
 		{
-			string str1 = columnValue.Replace("'","''");
+			string escapedValue = columnValue.Replace("'","''");
 			if(filter.Length > 0) 
 			{
 				if(isOrExpression)
@@ -176,7 +176,7 @@ namespace Galdalin.TrialBalance.BL.ImportExternal.Common.Data
 			}
 			filter.Append(columnName);
 			filter.Append("='");
-			filter.Append(str1);
+			filter.Append(escapedValue);
 			filter.Append("'");
 		}
 
@@ -185,7 +185,7 @@ namespace Galdalin.TrialBalance.BL.ImportExternal.Common.Data
 		/// </SUMMARY>
 		public void AddFilter(string columnName, string columnValue, SFConditionExpressionType condition, SFType type) 
 		{
-			string str1 = columnValue.Replace("'","''");
+			string escapedValue = columnValue.Replace("'","''");
 			if(filter.Length > 0) 
 			{
 				filter.Append(" ");
@@ -195,7 +195,7 @@ namespace Galdalin.TrialBalance.BL.ImportExternal.Common.Data
 			filter.Append(columnName);
 			filter.Append(this.GetCondition(condition));
 			filter.Append("'");
-			filter.Append(str1);
+			filter.Append(escapedValue);
 			filter.Append("'");
 		}
 		/// <SUMMARY>
@@ -203,7 +203,7 @@ namespace Galdalin.TrialBalance.BL.ImportExternal.Common.Data
 		/// </SUMMARY>
 		public void AddFilter(string columnName, string columnValue, SFConditionExpressionType condition) 
 		{
-			string str1 = columnValue.Replace("'","''");
+			string escapedValue = columnValue.Replace("'","''");
 			if(filter.Length > 0) 
 			{
 				filter.Append(" and ");
@@ -213,7 +213,7 @@ namespace Galdalin.TrialBalance.BL.ImportExternal.Common.Data
 			filter.Append(this.GetCondition(condition));
 			filter.Append(" ");
 			filter.Append("'");
-			filter.Append(str1);
+			filter.Append(escapedValue);
 			filter.Append("'");
 		}
 		/// <SUMMARY>
@@ -223,11 +223,11 @@ namespace Galdalin.TrialBalance.BL.ImportExternal.Common.Data
 		{
 			// Unlike the other overloads this writes no connector before the term; it appends the
 			// AND or OR after it unless end is true, so the next term can follow directly.
-			string str1 = columnValue.Replace("'","''");
+			string escapedValue = columnValue.Replace("'","''");
 			filter.Append(columnName);
 			filter.Append(this.GetCondition(condition));
 			filter.Append("'");
-			filter.Append(str1);
+			filter.Append(escapedValue);
 			filter.Append("'");
 			if(!end)
 			{
@@ -242,10 +242,10 @@ namespace Galdalin.TrialBalance.BL.ImportExternal.Common.Data
 		/// </SUMMARY>
 		public void AddORFilter(string columnName, string columnValue, bool endOR) 
 		{
-			string str1 = columnValue.Replace("'","''");
+			string escapedValue = columnValue.Replace("'","''");
 			filter.Append(columnName);
 			filter.Append("='");
-			filter.Append(str1);
+			filter.Append(escapedValue);
 			filter.Append("'");
 			// The connector is written after the term, so the last term of an OR chain must pass
 			// false or the expression ends with a dangling "or".
@@ -340,31 +340,31 @@ namespace Galdalin.TrialBalance.BL.ImportExternal.Common.Data
 		/// </SUMMARY>
 		private string GetCondition(SFConditionExpressionType condition) 
 		{
-			string str1 = string.Empty;
+			string operatorText = string.Empty;
 			// An unlisted condition yields an empty operator, leaving the column and value joined
 			// with nothing between them.
 			switch(condition)
 			{
 				case SFConditionExpressionType.EQ:
-					str1 = "=";
+					operatorText = "=";
 					break;
 				case SFConditionExpressionType.GT:
-					str1 = ">";
+					operatorText = ">";
 					break;
 				case SFConditionExpressionType.LT:
-					str1 = "<";
+					operatorText = "<";
 					break;
 				case SFConditionExpressionType.GE:
-					str1 = ">=";
+					operatorText = ">=";
 					break;
 				case SFConditionExpressionType.LE:
-					str1 = "<=";
+					operatorText = "<=";
 					break;
 				case SFConditionExpressionType.NE:
-					str1 = "<>";
+					operatorText = "<>";
 					break;
 			}
-			return str1;
+			return operatorText;
 		}
 
 		#region GetFilterType()
@@ -374,17 +374,17 @@ namespace Galdalin.TrialBalance.BL.ImportExternal.Common.Data
 		private string GetFilterType(SFType type) 
 		{
 			// Any type other than OR falls back to "AND".
-			string str1 = "AND";
+			string filterType = "AND";
 			switch(type)
 			{
 				case SFType.AND:
-					str1 = "AND";
+					filterType = "AND";
 					break;
 				case SFType.OR:
-					str1 = "OR";
+					filterType = "OR";
 					break;
 			}
-			return str1;
+			return filterType;
 		}
 		#endregion
 
