@@ -23,10 +23,10 @@ namespace Galdalin.KnowledgeCoach.Base.Clarity.Extension
 			{
 				IObjectCollection objectCollection = null;
 				IObjectProperty objectProperty = null;
-				IObjectCollection objectCollection2 = null;
-				IObjectProperty objectProperty2 = null;
-				IObjectProperty objectProperty3 = null;
-				IObject @object = null;
+				IObjectCollection targetCollection = null;
+				IObjectProperty cell = null;
+				IObjectProperty deficiencyCell = null;
+				IObject targetRow = null;
 				Galdalin.KnowledgeCoach.Interface.FlowInfo dataFlowInfo;
 				// Only containers whose TitleID matches this title are touched, compared trimmed
 				// and case-insensitively; containers for other titles are skipped untouched.
@@ -43,9 +43,9 @@ namespace Galdalin.KnowledgeCoach.Base.Clarity.Extension
 					{
 						// Walks backwards so removing the current row does not shift the index of
 						// rows not yet visited.
-						for (int num = objectCollection.ObjectList.Count - 1; num >= 0; num--)
+						for (int rowIndex = objectCollection.ObjectList.Count - 1; rowIndex >= 0; rowIndex--)
 						{
-							objectProperty = objectCollection.ObjectList[num].SearchCellsBasedOnKey("FindingType");
+							objectProperty = objectCollection.ObjectList[rowIndex].SearchCellsBasedOnKey("FindingType");
 							if (objectProperty == null || string.IsNullOrEmpty(objectProperty.Value))
 							{
 								continue;
@@ -67,7 +67,7 @@ namespace Galdalin.KnowledgeCoach.Base.Clarity.Extension
 							}
 							else if (objectProperty.Value.Trim().ToUpper() == "Financial Statement Level Risk".Trim().ToUpper() || objectProperty.Value.Trim().ToUpper() == "Specific Risk".Trim().ToUpper())
 							{
-								objectCollection.ObjectList.Remove(objectCollection.ObjectList[num]);
+								objectCollection.ObjectList.Remove(objectCollection.ObjectList[rowIndex]);
 							}
 						}
 					}
@@ -76,14 +76,14 @@ namespace Galdalin.KnowledgeCoach.Base.Clarity.Extension
 					// holds anything.
 					if (current.ContentList.TryGetValue("SignificantMattersUserEntry".Trim().ToUpper(), out objectCollection))
 					{
-						for (int num2 = objectCollection.ObjectList.Count - 1; num2 >= 0; num2--)
+						for (int rowIndex = objectCollection.ObjectList.Count - 1; rowIndex >= 0; rowIndex--)
 						{
-							objectProperty = objectCollection.ObjectList[num2].SearchCellsBasedOnKey("RiskLevelType");
+							objectProperty = objectCollection.ObjectList[rowIndex].SearchCellsBasedOnKey("RiskLevelType");
 							if (objectProperty != null && !string.IsNullOrEmpty(objectProperty.Value) && (objectProperty.Value.Trim().ToUpper() == "Financial Statement Risk".Trim().ToUpper() || objectProperty.Value.Trim().ToUpper() == "Assertion Level Risk".Trim().ToUpper()))
 							{
 								objectProperty.Value = string.Empty;
 							}
-							objectProperty = objectCollection.ObjectList[num2].SearchCellsBasedOnKey("SpecificRiskAuditarea");
+							objectProperty = objectCollection.ObjectList[rowIndex].SearchCellsBasedOnKey("SpecificRiskAuditarea");
 							if (objectProperty != null && !string.IsNullOrEmpty(objectProperty.Value))
 							{
 								objectProperty.Value = string.Empty;
@@ -94,16 +94,16 @@ namespace Galdalin.KnowledgeCoach.Base.Clarity.Extension
 					// afterwards they are empty whatever they held.
 					if (current.ContentList.TryGetValue("RiskRelatedControls".Trim().ToUpper(), out objectCollection))
 					{
-						for (int num3 = objectCollection.ObjectList.Count - 1; num3 >= 0; num3--)
+						for (int rowIndex = objectCollection.ObjectList.Count - 1; rowIndex >= 0; rowIndex--)
 						{
-							objectCollection.ObjectList.Remove(objectCollection.ObjectList[num3]);
+							objectCollection.ObjectList.Remove(objectCollection.ObjectList[rowIndex]);
 						}
 					}
 					if (current.ContentList.TryGetValue("RiskRelatedControlsUserEntry".Trim().ToUpper(), out objectCollection))
 					{
-						for (int num4 = objectCollection.ObjectList.Count - 1; num4 >= 0; num4--)
+						for (int rowIndex = objectCollection.ObjectList.Count - 1; rowIndex >= 0; rowIndex--)
 						{
-							objectCollection.ObjectList.Remove(objectCollection.ObjectList[num4]);
+							objectCollection.ObjectList.Remove(objectCollection.ObjectList[rowIndex]);
 						}
 					}
 					// For each risk row, the source-data link is cleared. Each non-empty
@@ -111,37 +111,37 @@ namespace Galdalin.KnowledgeCoach.Base.Clarity.Extension
 					// assertion-level block below does the same for its own collection.
 					if (current.ContentList.TryGetValue("FinancialLevelRisks".Trim().ToUpper(), out objectCollection))
 					{
-						foreach (IObject item in objectCollection.ObjectList)
+						foreach (IObject financialRiskRow in objectCollection.ObjectList)
 						{
-							if (item.SearchCellsBasedOnKey("sourcedata") != null && !string.IsNullOrEmpty(item.SearchCellsBasedOnKey("sourcedata").Value))
+							if (financialRiskRow.SearchCellsBasedOnKey("sourcedata") != null && !string.IsNullOrEmpty(financialRiskRow.SearchCellsBasedOnKey("sourcedata").Value))
 							{
-								item.SearchCellsBasedOnKey("sourcedata").Value = string.Empty;
+								financialRiskRow.SearchCellsBasedOnKey("sourcedata").Value = string.Empty;
 							}
-							if (item.SearchCellsBasedOnKey("wpidentified") != null && !string.IsNullOrEmpty(item.SearchCellsBasedOnKey("wpidentified").Value))
+							if (financialRiskRow.SearchCellsBasedOnKey("wpidentified") != null && !string.IsNullOrEmpty(financialRiskRow.SearchCellsBasedOnKey("wpidentified").Value))
 							{
-								CheckForKBA202InRiskWorkpaperIdentified(item.SearchCellsBasedOnKey("wpidentified"));
+								CheckForKBA202InRiskWorkpaperIdentified(financialRiskRow.SearchCellsBasedOnKey("wpidentified"));
 							}
-							if (item.SearchCellsBasedOnKey("wpidentifiedinfo") != null && !string.IsNullOrEmpty(item.SearchCellsBasedOnKey("wpidentifiedinfo").Value))
+							if (financialRiskRow.SearchCellsBasedOnKey("wpidentifiedinfo") != null && !string.IsNullOrEmpty(financialRiskRow.SearchCellsBasedOnKey("wpidentifiedinfo").Value))
 							{
-								CheckForKBA202InRiskWorkpaperIdentified(item.SearchCellsBasedOnKey("wpidentifiedinfo"));
+								CheckForKBA202InRiskWorkpaperIdentified(financialRiskRow.SearchCellsBasedOnKey("wpidentifiedinfo"));
 							}
 						}
 					}
 					if (current.ContentList.TryGetValue("AssertionLevelRisk".Trim().ToUpper(), out objectCollection))
 					{
-						foreach (IObject item2 in objectCollection.ObjectList)
+						foreach (IObject assertionRiskRow in objectCollection.ObjectList)
 						{
-							if (item2.SearchCellsBasedOnKey("sourcedata") != null && !string.IsNullOrEmpty(item2.SearchCellsBasedOnKey("sourcedata").Value))
+							if (assertionRiskRow.SearchCellsBasedOnKey("sourcedata") != null && !string.IsNullOrEmpty(assertionRiskRow.SearchCellsBasedOnKey("sourcedata").Value))
 							{
-								item2.SearchCellsBasedOnKey("sourcedata").Value = string.Empty;
+								assertionRiskRow.SearchCellsBasedOnKey("sourcedata").Value = string.Empty;
 							}
-							if (item2.SearchCellsBasedOnKey("wpidentified") != null && !string.IsNullOrEmpty(item2.SearchCellsBasedOnKey("wpidentified").Value))
+							if (assertionRiskRow.SearchCellsBasedOnKey("wpidentified") != null && !string.IsNullOrEmpty(assertionRiskRow.SearchCellsBasedOnKey("wpidentified").Value))
 							{
-								CheckForKBA202InRiskWorkpaperIdentified(item2.SearchCellsBasedOnKey("wpidentified"));
+								CheckForKBA202InRiskWorkpaperIdentified(assertionRiskRow.SearchCellsBasedOnKey("wpidentified"));
 							}
-							if (item2.SearchCellsBasedOnKey("wpidentifiedinfo") != null && !string.IsNullOrEmpty(item2.SearchCellsBasedOnKey("wpidentifiedinfo").Value))
+							if (assertionRiskRow.SearchCellsBasedOnKey("wpidentifiedinfo") != null && !string.IsNullOrEmpty(assertionRiskRow.SearchCellsBasedOnKey("wpidentifiedinfo").Value))
 							{
-								CheckForKBA202InRiskWorkpaperIdentified(item2.SearchCellsBasedOnKey("wpidentifiedinfo"));
+								CheckForKBA202InRiskWorkpaperIdentified(assertionRiskRow.SearchCellsBasedOnKey("wpidentifiedinfo"));
 							}
 						}
 					}
@@ -149,12 +149,12 @@ namespace Galdalin.KnowledgeCoach.Base.Clarity.Extension
 					// cell is not created, and an existing choice is never overwritten.
 					if (current.ContentList.TryGetValue("DocumentSpecialistUse".Trim().ToUpper(), out objectCollection) && objectCollection != null && objectCollection.ObjectList.Count > 0)
 					{
-						foreach (IObject item3 in objectCollection.ObjectList)
+						foreach (IObject specialistUseRow in objectCollection.ObjectList)
 						{
-							objectProperty2 = item3.SearchCellsBasedOnKey("text4");
-							if (objectProperty2 != null && string.IsNullOrEmpty(objectProperty2.Value))
+							cell = specialistUseRow.SearchCellsBasedOnKey("text4");
+							if (cell != null && string.IsNullOrEmpty(cell.Value))
 							{
-								objectProperty2.Value = "Choose an item";
+								cell.Value = "Choose an item";
 							}
 						}
 					}
@@ -165,36 +165,36 @@ namespace Galdalin.KnowledgeCoach.Base.Clarity.Extension
 					{
 						// The persisted KBA106 collection is preferred. If there is none, the
 						// title's current collection is used as the target instead.
-						objectCollection2 = BinderDataStore.UserCustomizeDataList.GetObjectCollectionFromPersistent("PRIMARYMAJORCONTAINERLIST", "KBA106", TitleID, "Analysis");
-						if (objectCollection2 == null)
+						targetCollection = BinderDataStore.UserCustomizeDataList.GetObjectCollectionFromPersistent("PRIMARYMAJORCONTAINERLIST", "KBA106", TitleID, "Analysis");
+						if (targetCollection == null)
 						{
-							objectCollection2 = BinderDataStore.GetCollection(TitleID, "PRIMARYMAJORCONTAINERLIST", "Analysis");
+							targetCollection = BinderDataStore.GetCollection(TitleID, "PRIMARYMAJORCONTAINERLIST", "Analysis");
 						}
 						// This repeats the persisted lookup on its own, so it stays null when
 						// KBA106 has no persisted data even after the fallback above. That lets
 						// the test below tell apart rows the user already customized in KBA106.
-						IObjectCollection objectCollection3 = BinderDataStore.UserCustomizeDataList.GetObjectCollectionFromPersistent("PRIMARYMAJORCONTAINERLIST", "KBA106", TitleID, "Analysis");
-						foreach (IObject item4 in objectCollection.ObjectList)
+						IObjectCollection persistedAnalysis = BinderDataStore.UserCustomizeDataList.GetObjectCollectionFromPersistent("PRIMARYMAJORCONTAINERLIST", "KBA106", TitleID, "Analysis");
+						foreach (IObject analysisRow in objectCollection.ObjectList)
 						{
 							// A description is carried over only when KBA106 has no persisted row
 							// for this key, or that row has no description cell. Descriptions
 							// already saved in KBA106 are left alone.
-							if (objectCollection3 == null || objectCollection3.ObjectList.Count <= 0 || objectCollection3.ObjectList.SearchBasedOnKey(item4.Key) == null || objectCollection3.ObjectList.SearchBasedOnKey(item4.Key).SearchCellsBasedOnKey("description") == null)
+							if (persistedAnalysis == null || persistedAnalysis.ObjectList.Count <= 0 || persistedAnalysis.ObjectList.SearchBasedOnKey(analysisRow.Key) == null || persistedAnalysis.ObjectList.SearchBasedOnKey(analysisRow.Key).SearchCellsBasedOnKey("description") == null)
 							{
-								@object = objectCollection2.ObjectList.SearchBasedOnKey(item4.Key);
+								targetRow = targetCollection.ObjectList.SearchBasedOnKey(analysisRow.Key);
 								// Even then, the target description is filled only when it is
 								// empty, so existing text always wins over the migrated value.
-								if (@object != null && @object.SearchCellsBasedOnKey("description") != null && string.IsNullOrEmpty(@object.SearchCellsBasedOnKey("description").Value))
+								if (targetRow != null && targetRow.SearchCellsBasedOnKey("description") != null && string.IsNullOrEmpty(targetRow.SearchCellsBasedOnKey("description").Value))
 								{
-									@object.SearchCellsBasedOnKey("description").Value = item4.SearchCellsBasedOnKey("description").Value;
+									targetRow.SearchCellsBasedOnKey("description").Value = analysisRow.SearchCellsBasedOnKey("description").Value;
 								}
 							}
 						}
 						// The source rows are removed only after the copy loop, because removing
 						// them while enumerating the same list would break the foreach.
-						for (int num5 = objectCollection.ObjectList.Count - 1; num5 >= 0; num5--)
+						for (int rowIndex = objectCollection.ObjectList.Count - 1; rowIndex >= 0; rowIndex--)
 						{
-							objectCollection.ObjectList.Remove(objectCollection.ObjectList[num5]);
+							objectCollection.ObjectList.Remove(objectCollection.ObjectList[rowIndex]);
 						}
 					}
 					// Review follows the same pattern as Analysis, with the same gate on persisted
@@ -202,113 +202,113 @@ namespace Galdalin.KnowledgeCoach.Base.Clarity.Extension
 					// the target already holds an answer.
 					if (current.ContentList.TryGetValue("Review".Trim().ToUpper(), out objectCollection) && current.Key == "KBA103")
 					{
-						objectCollection2 = BinderDataStore.UserCustomizeDataList.GetObjectCollectionFromPersistent("PRIMARYMAJORCONTAINERLIST", "KBA106", TitleID, "Review");
-						if (objectCollection2 == null)
+						targetCollection = BinderDataStore.UserCustomizeDataList.GetObjectCollectionFromPersistent("PRIMARYMAJORCONTAINERLIST", "KBA106", TitleID, "Review");
+						if (targetCollection == null)
 						{
-							objectCollection2 = BinderDataStore.GetCollection(TitleID, "PRIMARYMAJORCONTAINERLIST", "Review");
+							targetCollection = BinderDataStore.GetCollection(TitleID, "PRIMARYMAJORCONTAINERLIST", "Review");
 						}
-						IObjectCollection objectCollection4 = BinderDataStore.UserCustomizeDataList.GetObjectCollectionFromPersistent("PRIMARYMAJORCONTAINERLIST", "KBA106", TitleID, "Review");
-						foreach (IObject item5 in objectCollection.ObjectList)
+						IObjectCollection persistedReview = BinderDataStore.UserCustomizeDataList.GetObjectCollectionFromPersistent("PRIMARYMAJORCONTAINERLIST", "KBA106", TitleID, "Review");
+						foreach (IObject reviewRow in objectCollection.ObjectList)
 						{
-							if (objectCollection4 == null || objectCollection4.ObjectList.Count <= 0 || objectCollection4.ObjectList.SearchBasedOnKey(item5.Key) == null || objectCollection4.ObjectList.SearchBasedOnKey(item5.Key).SearchCellsBasedOnKey("yesno") == null)
+							if (persistedReview == null || persistedReview.ObjectList.Count <= 0 || persistedReview.ObjectList.SearchBasedOnKey(reviewRow.Key) == null || persistedReview.ObjectList.SearchBasedOnKey(reviewRow.Key).SearchCellsBasedOnKey("yesno") == null)
 							{
-								@object = objectCollection2.ObjectList.SearchBasedOnKey(item5.Key);
-								if (@object != null && @object.SearchCellsBasedOnKey("yesno") != null)
+								targetRow = targetCollection.ObjectList.SearchBasedOnKey(reviewRow.Key);
+								if (targetRow != null && targetRow.SearchCellsBasedOnKey("yesno") != null)
 								{
-									@object.SearchCellsBasedOnKey("yesno").Value = item5.SearchCellsBasedOnKey("yesno").Value;
+									targetRow.SearchCellsBasedOnKey("yesno").Value = reviewRow.SearchCellsBasedOnKey("yesno").Value;
 								}
 							}
 						}
-						for (int num6 = objectCollection.ObjectList.Count - 1; num6 >= 0; num6--)
+						for (int rowIndex = objectCollection.ObjectList.Count - 1; rowIndex >= 0; rowIndex--)
 						{
-							objectCollection.ObjectList.Remove(objectCollection.ObjectList[num6]);
+							objectCollection.ObjectList.Remove(objectCollection.ObjectList[rowIndex]);
 						}
 					}
 					// SignificantEstimates rows are moved into KBA106, matched by row key. Unlike
 					// Analysis and Review, the KBA103 rows are not removed afterwards.
 					if (current.ContentList.TryGetValue("SignificantEstimates".Trim().ToUpper(), out objectCollection) && current.Key == "KBA103")
 					{
-						objectCollection2 = BinderDataStore.UserCustomizeDataList.GetObjectCollectionFromPersistent("PRIMARYMAJORCONTAINERLIST", "KBA106", TitleID, "SignificantEstimates");
-						if (objectCollection2 == null)
+						targetCollection = BinderDataStore.UserCustomizeDataList.GetObjectCollectionFromPersistent("PRIMARYMAJORCONTAINERLIST", "KBA106", TitleID, "SignificantEstimates");
+						if (targetCollection == null)
 						{
-							objectCollection2 = BinderDataStore.GetCollection(TitleID, "PRIMARYMAJORCONTAINERLIST", "SignificantEstimates");
+							targetCollection = BinderDataStore.GetCollection(TitleID, "PRIMARYMAJORCONTAINERLIST", "SignificantEstimates");
 						}
-						foreach (IObject item6 in objectCollection.ObjectList)
+						foreach (IObject estimateRow in objectCollection.ObjectList)
 						{
-							@object = objectCollection2.ObjectList.SearchBasedOnKey(item6.Key);
+							targetRow = targetCollection.ObjectList.SearchBasedOnKey(estimateRow.Key);
 							// A key with no counterpart in KBA106 becomes a new user-entry row
 							// flagged as added.
-							if (@object == null)
+							if (targetRow == null)
 							{
-								@object = objectCollection2.NewObject(item6.Key, item6.Key);
-								@object.IsUserEntry = true;
-								@object.CustomizationStatus = CustomizeStatus.IsAdded;
+								targetRow = targetCollection.NewObject(estimateRow.Key, estimateRow.Key);
+								targetRow.IsUserEntry = true;
+								targetRow.CustomizationStatus = CustomizeStatus.IsAdded;
 								// Rules are built before the object is added and before its cells
 								// are written. The SearchCellsBasedOnKey calls below depend on
 								// those cells already existing on the new object.
-								@object.BuildRule();
-								objectCollection2.ObjectList.Add(@object);
-								@object.SearchCellsBasedOnKey("description").Value = item6.SearchCellsBasedOnKey("description").Value;
-								@object.SearchCellsBasedOnKey("workpaperreference").Value = item6.SearchCellsBasedOnKey("workpaperreference").Value;
-								@object.SearchCellsBasedOnKey("reviewperformed").Value = item6.SearchCellsBasedOnKey("reviewperformed").Value;
-								@object.SearchCellsBasedOnKey("amountcurrentyear").Value = item6.SearchCellsBasedOnKey("amountcurrentyear").Value;
-								@object.SearchCellsBasedOnKey("auditevidence").Value = item6.SearchCellsBasedOnKey("auditevidence").Value;
-								@object.SearchCellsBasedOnKey("amountprioryear").Value = item6.SearchCellsBasedOnKey("amountprioryear").Value;
-								@object.SearchCellsBasedOnKey("rangeprioryear").Value = item6.SearchCellsBasedOnKey("rangeprioryear").Value;
+								targetRow.BuildRule();
+								targetCollection.ObjectList.Add(targetRow);
+								targetRow.SearchCellsBasedOnKey("description").Value = estimateRow.SearchCellsBasedOnKey("description").Value;
+								targetRow.SearchCellsBasedOnKey("workpaperreference").Value = estimateRow.SearchCellsBasedOnKey("workpaperreference").Value;
+								targetRow.SearchCellsBasedOnKey("reviewperformed").Value = estimateRow.SearchCellsBasedOnKey("reviewperformed").Value;
+								targetRow.SearchCellsBasedOnKey("amountcurrentyear").Value = estimateRow.SearchCellsBasedOnKey("amountcurrentyear").Value;
+								targetRow.SearchCellsBasedOnKey("auditevidence").Value = estimateRow.SearchCellsBasedOnKey("auditevidence").Value;
+								targetRow.SearchCellsBasedOnKey("amountprioryear").Value = estimateRow.SearchCellsBasedOnKey("amountprioryear").Value;
+								targetRow.SearchCellsBasedOnKey("rangeprioryear").Value = estimateRow.SearchCellsBasedOnKey("rangeprioryear").Value;
 								continue;
 							}
 							// An existing KBA106 row is marked as user entry but keeps every cell
 							// it already has. Only cells missing from it are created, each filled
 							// from the KBA103 row, so values already in KBA106 take precedence.
-							@object.IsUserEntry = true;
-							if (@object.SearchCellsBasedOnKey("description") == null)
+							targetRow.IsUserEntry = true;
+							if (targetRow.SearchCellsBasedOnKey("description") == null)
 							{
-								objectProperty2 = @object.PropertyList.CreateObject();
-								objectProperty2.Key = "description";
-								objectProperty2.Value = item6.SearchCellsBasedOnKey("description").Value;
-								@object.PropertyList.Add(objectProperty2);
+								cell = targetRow.PropertyList.CreateObject();
+								cell.Key = "description";
+								cell.Value = estimateRow.SearchCellsBasedOnKey("description").Value;
+								targetRow.PropertyList.Add(cell);
 							}
-							if (@object.SearchCellsBasedOnKey("workpaperreference") == null)
+							if (targetRow.SearchCellsBasedOnKey("workpaperreference") == null)
 							{
-								objectProperty2 = @object.PropertyList.CreateObject();
-								objectProperty2.Key = "workpaperreference";
-								objectProperty2.Value = item6.SearchCellsBasedOnKey("workpaperreference").Value;
-								@object.PropertyList.Add(objectProperty2);
+								cell = targetRow.PropertyList.CreateObject();
+								cell.Key = "workpaperreference";
+								cell.Value = estimateRow.SearchCellsBasedOnKey("workpaperreference").Value;
+								targetRow.PropertyList.Add(cell);
 							}
-							if (@object.SearchCellsBasedOnKey("reviewperformed") == null)
+							if (targetRow.SearchCellsBasedOnKey("reviewperformed") == null)
 							{
-								objectProperty2 = @object.PropertyList.CreateObject();
-								objectProperty2.Key = "reviewperformed";
-								objectProperty2.Value = item6.SearchCellsBasedOnKey("reviewperformed").Value;
-								@object.PropertyList.Add(objectProperty2);
+								cell = targetRow.PropertyList.CreateObject();
+								cell.Key = "reviewperformed";
+								cell.Value = estimateRow.SearchCellsBasedOnKey("reviewperformed").Value;
+								targetRow.PropertyList.Add(cell);
 							}
-							if (@object.SearchCellsBasedOnKey("amountcurrentyear") == null)
+							if (targetRow.SearchCellsBasedOnKey("amountcurrentyear") == null)
 							{
-								objectProperty2 = @object.PropertyList.CreateObject();
-								objectProperty2.Key = "amountcurrentyear";
-								objectProperty2.Value = item6.SearchCellsBasedOnKey("amountcurrentyear").Value;
-								@object.PropertyList.Add(objectProperty2);
+								cell = targetRow.PropertyList.CreateObject();
+								cell.Key = "amountcurrentyear";
+								cell.Value = estimateRow.SearchCellsBasedOnKey("amountcurrentyear").Value;
+								targetRow.PropertyList.Add(cell);
 							}
-							if (@object.SearchCellsBasedOnKey("auditevidence") == null)
+							if (targetRow.SearchCellsBasedOnKey("auditevidence") == null)
 							{
-								objectProperty2 = @object.PropertyList.CreateObject();
-								objectProperty2.Key = "auditevidence";
-								objectProperty2.Value = item6.SearchCellsBasedOnKey("auditevidence").Value;
-								@object.PropertyList.Add(objectProperty2);
+								cell = targetRow.PropertyList.CreateObject();
+								cell.Key = "auditevidence";
+								cell.Value = estimateRow.SearchCellsBasedOnKey("auditevidence").Value;
+								targetRow.PropertyList.Add(cell);
 							}
-							if (@object.SearchCellsBasedOnKey("amountprioryear") == null)
+							if (targetRow.SearchCellsBasedOnKey("amountprioryear") == null)
 							{
-								objectProperty2 = @object.PropertyList.CreateObject();
-								objectProperty2.Key = "amountprioryear";
-								objectProperty2.Value = item6.SearchCellsBasedOnKey("amountprioryear").Value;
-								@object.PropertyList.Add(objectProperty2);
+								cell = targetRow.PropertyList.CreateObject();
+								cell.Key = "amountprioryear";
+								cell.Value = estimateRow.SearchCellsBasedOnKey("amountprioryear").Value;
+								targetRow.PropertyList.Add(cell);
 							}
-							if (@object.SearchCellsBasedOnKey("rangeprioryear") == null)
+							if (targetRow.SearchCellsBasedOnKey("rangeprioryear") == null)
 							{
-								objectProperty2 = @object.PropertyList.CreateObject();
-								objectProperty2.Key = "rangeprioryear";
-								objectProperty2.Value = item6.SearchCellsBasedOnKey("rangeprioryear").Value;
-								@object.PropertyList.Add(objectProperty2);
+								cell = targetRow.PropertyList.CreateObject();
+								cell.Key = "rangeprioryear";
+								cell.Value = estimateRow.SearchCellsBasedOnKey("rangeprioryear").Value;
+								targetRow.PropertyList.Add(cell);
 							}
 						}
 					}
@@ -317,39 +317,39 @@ namespace Galdalin.KnowledgeCoach.Base.Clarity.Extension
 					// the blocks above, this one does not check which container it is in.
 					if (current.ContentList.TryGetValue("OthMatUserEntry".Trim().ToUpper(), out objectCollection))
 					{
-						objectCollection2 = BinderDataStore.UserCustomizeDataList.GetObjectCollectionFromPersistent("PRIMARYMAJORCONTAINERLIST", "KBA103", TitleID, "SignificantMattersUserEntry");
-						if (objectCollection2 == null)
+						targetCollection = BinderDataStore.UserCustomizeDataList.GetObjectCollectionFromPersistent("PRIMARYMAJORCONTAINERLIST", "KBA103", TitleID, "SignificantMattersUserEntry");
+						if (targetCollection == null)
 						{
-							objectCollection2 = BinderDataStore.GetCollection(TitleID, "PRIMARYMAJORCONTAINERLIST", "SignificantMattersUserEntry");
+							targetCollection = BinderDataStore.GetCollection(TitleID, "PRIMARYMAJORCONTAINERLIST", "SignificantMattersUserEntry");
 						}
-						foreach (IObject item7 in objectCollection.ObjectList)
+						foreach (IObject otherMatterRow in objectCollection.ObjectList)
 						{
 							// The rules for new and existing rows match the SignificantEstimates
 							// block. New rows are added and flagged; existing rows keep their own
 							// description unless they lack the cell.
-							@object = objectCollection2.ObjectList.SearchBasedOnKey(item7.Key);
-							if (@object == null)
+							targetRow = targetCollection.ObjectList.SearchBasedOnKey(otherMatterRow.Key);
+							if (targetRow == null)
 							{
-								@object = objectCollection2.NewObject(item7.Key, item7.Key);
-								@object.IsUserEntry = true;
-								@object.CustomizationStatus = CustomizeStatus.IsAdded;
-								@object.BuildRule();
-								objectCollection2.ObjectList.Add(@object);
-								@object.SearchCellsBasedOnKey("description").Value = item7.SearchCellsBasedOnKey("description").Value;
+								targetRow = targetCollection.NewObject(otherMatterRow.Key, otherMatterRow.Key);
+								targetRow.IsUserEntry = true;
+								targetRow.CustomizationStatus = CustomizeStatus.IsAdded;
+								targetRow.BuildRule();
+								targetCollection.ObjectList.Add(targetRow);
+								targetRow.SearchCellsBasedOnKey("description").Value = otherMatterRow.SearchCellsBasedOnKey("description").Value;
 								continue;
 							}
-							@object.IsUserEntry = true;
-							if (@object.SearchCellsBasedOnKey("description") == null)
+							targetRow.IsUserEntry = true;
+							if (targetRow.SearchCellsBasedOnKey("description") == null)
 							{
-								objectProperty2 = @object.PropertyList.CreateObject();
-								objectProperty2.Key = "description";
-								objectProperty2.Value = item7.SearchCellsBasedOnKey("description").Value;
-								@object.PropertyList.Add(objectProperty2);
+								cell = targetRow.PropertyList.CreateObject();
+								cell.Key = "description";
+								cell.Value = otherMatterRow.SearchCellsBasedOnKey("description").Value;
+								targetRow.PropertyList.Add(cell);
 							}
 						}
-						for (int num7 = objectCollection.ObjectList.Count - 1; num7 >= 0; num7--)
+						for (int rowIndex = objectCollection.ObjectList.Count - 1; rowIndex >= 0; rowIndex--)
 						{
-							objectCollection.ObjectList.Remove(objectCollection.ObjectList[num7]);
+							objectCollection.ObjectList.Remove(objectCollection.ObjectList[rowIndex]);
 						}
 					}
 					// The first row of this collection must carry the fixed key derived from
@@ -357,19 +357,19 @@ namespace Galdalin.KnowledgeCoach.Base.Clarity.Extension
 					// its id cell is updated so the id matches the key.
 					if (current.ContentList.TryGetValue("IAAccessObjSigChange".Trim().ToUpper(), out objectCollection) && objectCollection.ObjectList.Count > 0)
 					{
-						string b = CommonFunctions.TrimId("IAAccessObjSigChange-1", true);
-						if (objectCollection.ObjectList[0].Key.Trim().ToUpper() != b.Trim().ToUpper())
+						string expectedKey = CommonFunctions.TrimId("IAAccessObjSigChange-1", true);
+						if (objectCollection.ObjectList[0].Key.Trim().ToUpper() != expectedKey.Trim().ToUpper())
 						{
-							IObject object2 = objectCollection.ObjectList[0];
+							IObject firstRow = objectCollection.ObjectList[0];
 							// The renamed row is taken out and appended, so it ends up last rather
 							// than staying at index 0.
 							objectCollection.ObjectList.RemoveAt(0);
-							object2.Identifier = (object2.Key = b);
-							if (object2.SearchCellsBasedOnKey("id") != null)
+							firstRow.Identifier = (firstRow.Key = expectedKey);
+							if (firstRow.SearchCellsBasedOnKey("id") != null)
 							{
-								object2.SearchCellsBasedOnKey("id").Value = object2.Identifier;
+								firstRow.SearchCellsBasedOnKey("id").Value = firstRow.Identifier;
 							}
-							objectCollection.ObjectList.Add(object2);
+							objectCollection.ObjectList.Add(firstRow);
 						}
 					}
 					// The old default row NUMBEROFDEVIATIONS-1 is always removed. When it was the
@@ -377,17 +377,17 @@ namespace Galdalin.KnowledgeCoach.Base.Clarity.Extension
 					// user's answer survives the rename.
 					if (current.ContentList.TryGetValue("NumberofDeviations".Trim().ToUpper(), out objectCollection) && objectCollection.ObjectList.SearchBasedOnKey("NUMBEROFDEVIATIONS-1") != null)
 					{
-						IObject object3 = objectCollection.ObjectList.SearchBasedOnKey("NUMBEROFDEVIATIONS-1");
-						objectCollection.ObjectList.Remove(object3);
+						IObject oldDeviationsRow = objectCollection.ObjectList.SearchBasedOnKey("NUMBEROFDEVIATIONS-1");
+						objectCollection.ObjectList.Remove(oldDeviationsRow);
 						if (objectCollection.ObjectList.Count == 0)
 						{
-							object3.Key = (object3.Identifier = "OVERALLQS_AUDITSAMPLEWORKSHEETTESTCONTROLS_7EXPECT");
-							IObjectProperty objectProperty4 = object3.SearchCellsBasedOnKey("id");
-							if (objectProperty4 != null)
+							oldDeviationsRow.Key = (oldDeviationsRow.Identifier = "OVERALLQS_AUDITSAMPLEWORKSHEETTESTCONTROLS_7EXPECT");
+							IObjectProperty idCell = oldDeviationsRow.SearchCellsBasedOnKey("id");
+							if (idCell != null)
 							{
-								objectProperty4.Value = "OVERALLQS_AUDITSAMPLEWORKSHEETTESTCONTROLS_7EXPECT";
+								idCell.Value = "OVERALLQS_AUDITSAMPLEWORKSHEETTESTCONTROLS_7EXPECT";
 							}
-							objectCollection.ObjectList.Add(object3);
+							objectCollection.ObjectList.Add(oldDeviationsRow);
 						}
 						else
 						{
@@ -396,56 +396,56 @@ namespace Galdalin.KnowledgeCoach.Base.Clarity.Extension
 							// only if the new row has none; the old row is then dropped.
 							// SizeofSample and TechniqueSelection below follow the same rule, with
 							// text2 and chooseitem respectively.
-							IObject object4 = objectCollection.ObjectList.SearchBasedOnKey("OVERALLQS_AUDITSAMPLEWORKSHEETTESTCONTROLS_7EXPECT");
-							if (object4.SearchCellsBasedOnKey("chooseitem") == null)
+							IObject newDeviationsRow = objectCollection.ObjectList.SearchBasedOnKey("OVERALLQS_AUDITSAMPLEWORKSHEETTESTCONTROLS_7EXPECT");
+							if (newDeviationsRow.SearchCellsBasedOnKey("chooseitem") == null)
 							{
-								object4.PropertyList.Add(object3.SearchCellsBasedOnKey("chooseitem"));
+								newDeviationsRow.PropertyList.Add(oldDeviationsRow.SearchCellsBasedOnKey("chooseitem"));
 							}
 						}
 					}
 					if (current.ContentList.TryGetValue("SizeofSample".Trim().ToUpper(), out objectCollection) && objectCollection.ObjectList.SearchBasedOnKey("SIZEOFSAMPLE-1") != null)
 					{
-						IObject object5 = objectCollection.ObjectList.SearchBasedOnKey("SIZEOFSAMPLE-1");
-						objectCollection.ObjectList.Remove(object5);
+						IObject oldSampleSizeRow = objectCollection.ObjectList.SearchBasedOnKey("SIZEOFSAMPLE-1");
+						objectCollection.ObjectList.Remove(oldSampleSizeRow);
 						if (objectCollection.ObjectList.Count == 0)
 						{
-							object5.Key = (object5.Identifier = "OVERALLQS_AUDITSAMPLEWORKSHEETTESTCONTROLS_9a");
-							IObjectProperty objectProperty5 = object5.SearchCellsBasedOnKey("id");
-							if (objectProperty5 != null)
+							oldSampleSizeRow.Key = (oldSampleSizeRow.Identifier = "OVERALLQS_AUDITSAMPLEWORKSHEETTESTCONTROLS_9a");
+							IObjectProperty idCell = oldSampleSizeRow.SearchCellsBasedOnKey("id");
+							if (idCell != null)
 							{
-								objectProperty5.Value = "OVERALLQS_AUDITSAMPLEWORKSHEETTESTCONTROLS_9a";
+								idCell.Value = "OVERALLQS_AUDITSAMPLEWORKSHEETTESTCONTROLS_9a";
 							}
-							objectCollection.ObjectList.Add(object5);
+							objectCollection.ObjectList.Add(oldSampleSizeRow);
 						}
 						else
 						{
-							IObject object6 = objectCollection.ObjectList.SearchBasedOnKey("OVERALLQS_AUDITSAMPLEWORKSHEETTESTCONTROLS_9a");
-							if (object6.SearchCellsBasedOnKey("text2") == null)
+							IObject newSampleSizeRow = objectCollection.ObjectList.SearchBasedOnKey("OVERALLQS_AUDITSAMPLEWORKSHEETTESTCONTROLS_9a");
+							if (newSampleSizeRow.SearchCellsBasedOnKey("text2") == null)
 							{
-								object6.PropertyList.Add(object5.SearchCellsBasedOnKey("text2"));
+								newSampleSizeRow.PropertyList.Add(oldSampleSizeRow.SearchCellsBasedOnKey("text2"));
 							}
 						}
 					}
 					if (current.ContentList.TryGetValue("TechniqueSelection".Trim().ToUpper(), out objectCollection) && objectCollection.ObjectList.SearchBasedOnKey("TECHNIQUESELECTION-1") != null)
 					{
-						IObject object7 = objectCollection.ObjectList.SearchBasedOnKey("TECHNIQUESELECTION-1");
-						objectCollection.ObjectList.Remove(object7);
+						IObject oldTechniqueRow = objectCollection.ObjectList.SearchBasedOnKey("TECHNIQUESELECTION-1");
+						objectCollection.ObjectList.Remove(oldTechniqueRow);
 						if (objectCollection.ObjectList.Count == 0)
 						{
-							object7.Key = (object7.Identifier = "OVERALLQS_AUDITSAMPLEWORKSHEETTESTCONTROLS_9b");
-							IObjectProperty objectProperty6 = object7.SearchCellsBasedOnKey("id");
-							if (objectProperty6 != null)
+							oldTechniqueRow.Key = (oldTechniqueRow.Identifier = "OVERALLQS_AUDITSAMPLEWORKSHEETTESTCONTROLS_9b");
+							IObjectProperty idCell = oldTechniqueRow.SearchCellsBasedOnKey("id");
+							if (idCell != null)
 							{
-								objectProperty6.Value = "OVERALLQS_AUDITSAMPLEWORKSHEETTESTCONTROLS_9b";
+								idCell.Value = "OVERALLQS_AUDITSAMPLEWORKSHEETTESTCONTROLS_9b";
 							}
-							objectCollection.ObjectList.Add(object7);
+							objectCollection.ObjectList.Add(oldTechniqueRow);
 						}
 						else
 						{
-							IObject object8 = objectCollection.ObjectList.SearchBasedOnKey("OVERALLQS_AUDITSAMPLEWORKSHEETTESTCONTROLS_9b");
-							if (object8.SearchCellsBasedOnKey("chooseitem") == null)
+							IObject newTechniqueRow = objectCollection.ObjectList.SearchBasedOnKey("OVERALLQS_AUDITSAMPLEWORKSHEETTESTCONTROLS_9b");
+							if (newTechniqueRow.SearchCellsBasedOnKey("chooseitem") == null)
 							{
-								object8.PropertyList.Add(object7.SearchCellsBasedOnKey("chooseitem"));
+								newTechniqueRow.PropertyList.Add(oldTechniqueRow.SearchCellsBasedOnKey("chooseitem"));
 							}
 						}
 					}
@@ -942,88 +942,88 @@ namespace Galdalin.KnowledgeCoach.Base.Clarity.Extension
 				// This holds rows merged into another row. They are removed only after the foreach
 				// below finishes, because removing from ObjectList during that enumeration would
 				// invalidate it.
-				List<IObject> list = new List<IObject>();
+				List<IObject> mergedRows = new List<IObject>();
 				// This runs once, after the container loop, on the persisted KBA104
 				// internal-control-deficiency rows. Older rows keyed by the CRC of a source row's
 				// RowID are merged into the row keyed by the CRC of its RowKey.
 				objectCollection = BinderDataStore.UserCustomizeDataList.GetObjectCollectionFromPersistent("PRIMARYMAJORCONTAINERLIST", "KBA104", TitleID, "InternalControlDeficiencies");
 				if (objectCollection != null)
 				{
-					foreach (IObject item8 in objectCollection.ObjectList)
+					foreach (IObject deficiencyRow in objectCollection.ObjectList)
 					{
 						DataFlowInformationList dataFlowInformationList = new DataFlowInformationList();
-						objectProperty3 = item8.SearchCellsBasedOnKey("sourcedata");
-						string text = string.Empty;
+						deficiencyCell = deficiencyRow.SearchCellsBasedOnKey("sourcedata");
+						string newKey = string.Empty;
 						// A row with no source data, or an empty one, keeps its key and is never
 						// merged.
-						if (objectProperty3 != null && !string.IsNullOrEmpty(objectProperty3.Value))
+						if (deficiencyCell != null && !string.IsNullOrEmpty(deficiencyCell.Value))
 						{
-							dataFlowInformationList.DeSerialize(objectProperty3.Value);
+							dataFlowInformationList.DeSerialize(deficiencyCell.Value);
 							// Only the first data-flow entry of the deserialized source data is
 							// used to derive keys.
 							dataFlowInfo = dataFlowInformationList[0].SourceData;
-							string b = string.Empty;
+							string keySuffix = string.Empty;
 							// The two operating-effectiveness questions take a key suffix: the AR
 							// question uses the source container key, and the JE question always
 							// uses AUD814. Every other row uses no suffix.
 							if (dataFlowInfo.RowKey.ToUpper() == "AR_PR_QUESTION_TESTOFOPERATINGEFFECTIVENESS" || dataFlowInfo.RowKey.ToUpper() == "JE_PR_QUESTION_TESTOFOPERATINGEFFECTIVENESS")
 							{
-								b = ((!(dataFlowInfo.RowKey.ToUpper() == "JE_PR_QUESTION_TESTOFOPERATINGEFFECTIVENESS")) ? dataFlowInfo.ContainerKey : "AUD814");
+								keySuffix = ((!(dataFlowInfo.RowKey.ToUpper() == "JE_PR_QUESTION_TESTOFOPERATINGEFFECTIVENESS")) ? dataFlowInfo.ContainerKey : "AUD814");
 							}
 							// For example, a JE question row with RowID R is expected to be keyed
 							// CRC32(R + "AUD814"). If its key equals that value, it is an
 							// old-style row and gets re-keyed to CRC32(RowKey + "AUD814").
-							text = Crc32.ComputeCRC(dataFlowInfo.RowID + b).ToString();
+							newKey = Crc32.ComputeCRC(dataFlowInfo.RowID + keySuffix).ToString();
 							// IsStringEqual is used so the stored key and the CRC text match
 							// regardless of case.
-							if (item8.Key.IsStringEqual(text))
+							if (deficiencyRow.Key.IsStringEqual(newKey))
 							{
-								text = Crc32.ComputeCRC(dataFlowInfo.RowKey + b).ToString();
+								newKey = Crc32.ComputeCRC(dataFlowInfo.RowKey + keySuffix).ToString();
 								// When a row already exists under the new key, it is treated as a
 								// duplicate of this one.
-								@object = objectCollection.ObjectList.SearchBasedOnKey(text);
-								if (@object != null)
+								targetRow = objectCollection.ObjectList.SearchBasedOnKey(newKey);
+								if (targetRow != null)
 								{
 									// Every cell of that duplicate is copied onto this row,
 									// overwriting existing values and creating missing cells.
 									// Afterwards this row carries the duplicate's data while
 									// keeping its own position, and the duplicate is queued for
 									// removal.
-									foreach (IObjectProperty item9 in @object.PropertyList)
+									foreach (IObjectProperty duplicateCell in targetRow.PropertyList)
 									{
-										if (item8.SearchCellsBasedOnKey(item9.Key) != null)
+										if (deficiencyRow.SearchCellsBasedOnKey(duplicateCell.Key) != null)
 										{
-											item8.SearchCellsBasedOnKey(item9.Key).Value = item9.Value;
+											deficiencyRow.SearchCellsBasedOnKey(duplicateCell.Key).Value = duplicateCell.Value;
 											continue;
 										}
-										objectProperty2 = item8.PropertyList.CreateObject();
-										objectProperty2.Key = item9.Key;
-										objectProperty2.Value = item9.Value;
-										item8.PropertyList.Add(objectProperty2);
+										cell = deficiencyRow.PropertyList.CreateObject();
+										cell.Key = duplicateCell.Key;
+										cell.Value = duplicateCell.Value;
+										deficiencyRow.PropertyList.Add(cell);
 									}
-									list.Add(@object);
+									mergedRows.Add(targetRow);
 								}
 								// Key and Identifier are set together, and the id cell is kept
 								// equal to the key, so later lookups by key find this row under
 								// its new value.
-								item8.Identifier = (item8.Key = text);
-								objectProperty3 = item8.SearchCellsBasedOnKey("id");
-								if (objectProperty3 != null)
+								deficiencyRow.Identifier = (deficiencyRow.Key = newKey);
+								deficiencyCell = deficiencyRow.SearchCellsBasedOnKey("id");
+								if (deficiencyCell != null)
 								{
-									objectProperty3.Value = item8.Key;
+									deficiencyCell.Value = deficiencyRow.Key;
 								}
 							}
 						}
 					}
 					// With nothing queued there is nothing to remove. Returning here is harmless,
 					// because no steps follow the merge.
-					if (list.Count <= 0)
+					if (mergedRows.Count <= 0)
 					{
 						return;
 					}
-					foreach (IObject item10 in list)
+					foreach (IObject duplicateRow in mergedRows)
 					{
-						objectCollection.ObjectList.Remove(item10);
+						objectCollection.ObjectList.Remove(duplicateRow);
 					}
 				}
 			}
