@@ -18,21 +18,21 @@ namespace Galdalin.TrialBalance.LegacyReports {
         /// it returns the collection, which may have been replaced.
         /// </summary>
         private OrderedDictionary GetCollectionForFormulaValLS(int ColumnUID, OrderedDictionary oHeadercollection, ref int iColumn) {
-            OrderedDictionary orderedDictionary;
+            OrderedDictionary result;
             try {
-                OrderedDictionary orderedDictionary2 = null;
-                string text = string.Empty;
-                int num = 0;
+                OrderedDictionary oParamCollection = null;
+                string strPara = string.Empty;
+                int lngPos = 0;
                 CellInfo cellInfo = null;
-                string index = "Columns";
-                TBSearchResult tBSearchResult = g_GlobalTBSearch.Search(ref g_oColumnsRS, index, "PrimaryKey", ColumnUID, LegacyReportsGlobalVariables.gTrialBalanceIntID2, LegacyReportsGlobalVariables.gConnectionObject2);
+                string strTableName = "Columns";
+                TBSearchResult tBSearchResult = g_GlobalTBSearch.Search(ref g_oColumnsRS, strTableName, "PrimaryKey", ColumnUID, LegacyReportsGlobalVariables.gTrialBalanceIntID2, LegacyReportsGlobalVariables.gConnectionObject2);
                 if (tBSearchResult == null) {
                     tBSearchResult = null;
-                    orderedDictionary = orderedDictionary2;
+                    result = oParamCollection;
                 } else {
                     if (Operators.CompareString(tBSearchResult.Formula, string.Empty, false) > 0) {
-                        num = LegacyReportsStaticFunctions.IsColumnInCollection(oHeadercollection, Conversions.ToString(tBSearchResult.UID));
-                        if (num <= 0 && !(tBSearchResult.Type == 6 && tBSearchResult.Formula.IndexOf("DIF") >= 0)) {
+                        lngPos = LegacyReportsStaticFunctions.IsColumnInCollection(oHeadercollection, Conversions.ToString(tBSearchResult.UID));
+                        if (lngPos <= 0 && !(tBSearchResult.Type == 6 && tBSearchResult.Formula.IndexOf("DIF") >= 0)) {
                             cellInfo = new CellInfo();
                             cellInfo.Column = iColumn;
                             cellInfo.Name = Conversions.ToString(tBSearchResult.UID);
@@ -50,17 +50,17 @@ namespace Galdalin.TrialBalance.LegacyReports {
                         // Only formulas containing "DIF" are expanded into parameters. Any other
                         // formula column is registered on its own, without its inputs.
                         if (tBSearchResult.Formula.IndexOf("DIF") >= 0) {
-                            int num2 = LegacyReportsStaticFunctions.MaxFormulaPara(tBSearchResult.Formula);
-                            // num is reused here as the parameter index, running
+                            int intMaxPara = LegacyReportsStaticFunctions.MaxFormulaPara(tBSearchResult.Formula);
+                            // lngPos is reused here as the parameter index, running
                             // 1..MaxFormulaPara. If the formula has no parameters, the loop body
                             // never runs.
-                            num = 1;
-                            while (num <= num2) {
-                                text = Conversions.ToString(Galdalin.TrialBalance.BL.TBLink.FormulaHelper.GetParameterAsInt(tBSearchResult.Formula, num));
+                            lngPos = 1;
+                            while (lngPos <= intMaxPara) {
+                                strPara = Conversions.ToString(Galdalin.TrialBalance.BL.TBLink.FormulaHelper.GetParameterAsInt(tBSearchResult.Formula, lngPos));
                                 // The recursive call is made before this column's own type-6 entry
                                 // is added, so parameter columns get lower column numbers than the
                                 // formula column that uses them.
-                                orderedDictionary2 = GetCollectionForFormulaValLS(Galdalin.CommonLibrary.GaldalinConvert.ToInt32(text), oHeadercollection, ref iColumn);
+                                oParamCollection = GetCollectionForFormulaValLS(Galdalin.CommonLibrary.GaldalinConvert.ToInt32(strPara), oHeadercollection, ref iColumn);
                                 if (tBSearchResult.Type == 6) {
                                     // This checks ColumnUID, not tBSearchResult.UID as the checks
                                     // above do. The entry is added only once, even though the loop
@@ -79,12 +79,12 @@ namespace Galdalin.TrialBalance.LegacyReports {
                                 } else if (tBSearchResult.Type == 3) {
                                     oHeadercollection = LegacyReportsStaticFunctions.SetHeaderCollectionForJE(oHeadercollection, ref iColumn);
                                 }
-                                num++;
+                                lngPos++;
                             }
                         }
                     } else {
-                        num = LegacyReportsStaticFunctions.IsColumnInCollection(oHeadercollection, Conversions.ToString(tBSearchResult.UID));
-                        if (num <= 0) {
+                        lngPos = LegacyReportsStaticFunctions.IsColumnInCollection(oHeadercollection, Conversions.ToString(tBSearchResult.UID));
+                        if (lngPos <= 0) {
                             if (tBSearchResult.Type == 2) {
                                 cellInfo = new CellInfo();
                                 cellInfo.Column = iColumn;
@@ -113,9 +113,9 @@ namespace Galdalin.TrialBalance.LegacyReports {
                         }
                     }
                     tBSearchResult = null;
-                    orderedDictionary = oHeadercollection;
+                    result = oHeadercollection;
                 }
-                return orderedDictionary;
+                return result;
             } catch (Exception ex) {
                 MethodExecutionArgs methodExecutionArgs = new MethodExecutionArgs(null, null);
                 methodExecutionArgs.Exception = ex;
@@ -131,11 +131,11 @@ namespace Galdalin.TrialBalance.LegacyReports {
         private object SetZeroToColumns(int iType) {
             try {
                 TBSearchResult tBSearchResult = null;
-                string text = string.Empty;
-                int num = 0;
-                int num2 = 0;
-                int num3 = 3;
-                // iType picks the start row (num2) and end row (num) for the fill. Types 1-3 start
+                string sFillRange = string.Empty;
+                int iEndRow = 0;
+                int iStartRow = 0;
+                int iCol = 3;
+                // iType picks the start row (iStartRow) and end row (iEndRow) for the fill. Types 1-3 start
                 // at row 13 and end at Sheet1Bottom + 1. Types 5-7 start at row 14 and end at
                 // Sheet1Bottom + 2. Type 4 and every other value start at row 14 and end at
                 // Sheet1Bottom.
@@ -143,13 +143,13 @@ namespace Galdalin.TrialBalance.LegacyReports {
                     case 1:
                     case 2:
                     case 3:
-                        num = Sheet1Bottom + 1;
-                        num2 = 13;
+                        iEndRow = Sheet1Bottom + 1;
+                        iStartRow = 13;
 
                         break;
                     case 4:
-                        num = Sheet1Bottom;
-                        num2 = 14;
+                        iEndRow = Sheet1Bottom;
+                        iStartRow = 14;
 
                         break;
                     default:
@@ -157,13 +157,13 @@ namespace Galdalin.TrialBalance.LegacyReports {
                             case 5:
                             case 6:
                             case 7:
-                                num2 = 14;
-                                num = Sheet1Bottom + 2;
+                                iStartRow = 14;
+                                iEndRow = Sheet1Bottom + 2;
 
                                 break;
                             default:
-                                num = Sheet1Bottom;
-                                num2 = 14;
+                                iEndRow = Sheet1Bottom;
+                                iStartRow = 14;
 
                                 break;
                         }
@@ -172,28 +172,28 @@ namespace Galdalin.TrialBalance.LegacyReports {
                 }
                 // Row 10 holds a column UID in each report column. A cell that does not parse as a
                 // number is treated as a non-data column.
-                string text2 = Convert.ToString(((Range)LegacyReportsGlobalVariables.oxlAPP.Cells[10, num3]).Value);
+                string sColumnUID = Convert.ToString(((Range)LegacyReportsGlobalVariables.oxlAPP.Cells[10, iCol]).Value);
                 // The 255 limit stops the loop if no "-1" marker is ever found. Cell values that
                 // are empty or null become an empty string and do not end the loop.
-                while (text2 != "-1" && num3 < 255) {
-                    double num4 = 0.0;
-                    if (double.TryParse(text2, NumberStyles.Any, NumberFormatInfo.CurrentInfo, out num4)) {
-                        string index = "Columns";
-                        tBSearchResult = g_GlobalTBSearch.Search(ref g_oColumnsRS, index, "PrimaryKey", text2, LegacyReportsGlobalVariables.gTrialBalanceIntID2, LegacyReportsGlobalVariables.gConnectionObject2);
+                while (sColumnUID != "-1" && iCol < 255) {
+                    double dColumnUID = 0.0;
+                    if (double.TryParse(sColumnUID, NumberStyles.Any, NumberFormatInfo.CurrentInfo, out dColumnUID)) {
+                        string strTableName = "Columns";
+                        tBSearchResult = g_GlobalTBSearch.Search(ref g_oColumnsRS, strTableName, "PrimaryKey", sColumnUID, LegacyReportsGlobalVariables.gTrialBalanceIntID2, LegacyReportsGlobalVariables.gConnectionObject2);
                         // Only columns of type 2 or type 6 receive zeros. Other numeric columns
                         // are left blank.
                         if (tBSearchResult != null && (tBSearchResult.Type == 2 || tBSearchResult.Type == 6)) {
-                            ((Range)LegacyReportsGlobalVariables.oxlAPP.Cells[num2, num3]).Value2 = 0;
-                            ((Range)LegacyReportsGlobalVariables.oxlAPP.Cells[num2, num3]).Select();
+                            ((Range)LegacyReportsGlobalVariables.oxlAPP.Cells[iStartRow, iCol]).Value2 = 0;
+                            ((Range)LegacyReportsGlobalVariables.oxlAPP.Cells[iStartRow, iCol]).Select();
                             // The fill is skipped when the start and end cells are the same. This
                             // happens, for example, with type 4 when Sheet1Bottom is 14. In that
                             // case the single written cell is left as it is.
-                            if (Operators.CompareString(LegacyReportsStaticFunctions.NumToXlLetter(num3) + Conversions.ToString(num2).Trim(), LegacyReportsStaticFunctions.NumToXlLetter(num3) + Conversions.ToString(num).Trim(), false) != 0) {
-                                // Example: num3 = 5, num2 = 14, num = 40 gives the range
+                            if (Operators.CompareString(LegacyReportsStaticFunctions.NumToXlLetter(iCol) + Conversions.ToString(iStartRow).Trim(), LegacyReportsStaticFunctions.NumToXlLetter(iCol) + Conversions.ToString(iEndRow).Trim(), false) != 0) {
+                                // Example: iCol = 5, iStartRow = 14, iEndRow = 40 gives the range
                                 // "E14:E40". AutoFill needs the selected source cell to be the
                                 // top-left cell of this range.
-                                text = LegacyReportsStaticFunctions.NumToXlLetter(num3) + Conversions.ToString(num2).Trim() + ":" + LegacyReportsStaticFunctions.NumToXlLetter(num3) + Conversions.ToString(num).Trim();
-                                ((Range)LegacyReportsGlobalVariables.oxlAPP.Selection).AutoFill(LegacyReportsGlobalVariables.oxlAPP.Range[text, Type.Missing], XlAutoFillType.xlFillDefault);
+                                sFillRange = LegacyReportsStaticFunctions.NumToXlLetter(iCol) + Conversions.ToString(iStartRow).Trim() + ":" + LegacyReportsStaticFunctions.NumToXlLetter(iCol) + Conversions.ToString(iEndRow).Trim();
+                                ((Range)LegacyReportsGlobalVariables.oxlAPP.Selection).AutoFill(LegacyReportsGlobalVariables.oxlAPP.Range[sFillRange, Type.Missing], XlAutoFillType.xlFillDefault);
                             }
                         }
                         tBSearchResult = null;
@@ -201,38 +201,38 @@ namespace Galdalin.TrialBalance.LegacyReports {
                         // Among non-numeric columns, only column C gets a group code. For types
                         // other than 1-3, no code is written, but the existing cell is still
                         // selected and fill-copied down.
-                        if (num3 == 3) {
+                        if (iCol == 3) {
                             switch (iType) {
                                 case 1:
-                                    ((Range)LegacyReportsGlobalVariables.oxlAPP.Cells[num2, num3]).Value2 = "G3";
+                                    ((Range)LegacyReportsGlobalVariables.oxlAPP.Cells[iStartRow, iCol]).Value2 = "G3";
 
                                     break;
                                 case 2:
-                                    ((Range)LegacyReportsGlobalVariables.oxlAPP.Cells[num2, num3]).Value2 = "G1";
+                                    ((Range)LegacyReportsGlobalVariables.oxlAPP.Cells[iStartRow, iCol]).Value2 = "G1";
 
                                     break;
                                 default:
                                     if (iType == 3) {
-                                        ((Range)LegacyReportsGlobalVariables.oxlAPP.Cells[num2, num3]).Value2 = "G2";
+                                        ((Range)LegacyReportsGlobalVariables.oxlAPP.Cells[iStartRow, iCol]).Value2 = "G2";
                                     }
 
                                     break;
                             }
-                            ((Range)LegacyReportsGlobalVariables.oxlAPP.Cells[num2, num3]).Select();
+                            ((Range)LegacyReportsGlobalVariables.oxlAPP.Cells[iStartRow, iCol]).Select();
                             // xlFillCopy is used so the text code is copied unchanged. With
                             // xlFillDefault, Excel could turn "G3" into the series G4, G5, and so
                             // on.
-                            if (Operators.CompareString(LegacyReportsStaticFunctions.NumToXlLetter(num3) + Conversions.ToString(num2).Trim(), LegacyReportsStaticFunctions.NumToXlLetter(num3) + Conversions.ToString(num).Trim(), false) != 0) {
-                                text = LegacyReportsStaticFunctions.NumToXlLetter(num3) + Conversions.ToString(num2).Trim() + ":" + LegacyReportsStaticFunctions.NumToXlLetter(num3) + Conversions.ToString(num).Trim();
-                                ((Range)LegacyReportsGlobalVariables.oxlAPP.Selection).AutoFill(LegacyReportsGlobalVariables.oxlAPP.Range[text, Type.Missing], XlAutoFillType.xlFillCopy);
+                            if (Operators.CompareString(LegacyReportsStaticFunctions.NumToXlLetter(iCol) + Conversions.ToString(iStartRow).Trim(), LegacyReportsStaticFunctions.NumToXlLetter(iCol) + Conversions.ToString(iEndRow).Trim(), false) != 0) {
+                                sFillRange = LegacyReportsStaticFunctions.NumToXlLetter(iCol) + Conversions.ToString(iStartRow).Trim() + ":" + LegacyReportsStaticFunctions.NumToXlLetter(iCol) + Conversions.ToString(iEndRow).Trim();
+                                ((Range)LegacyReportsGlobalVariables.oxlAPP.Selection).AutoFill(LegacyReportsGlobalVariables.oxlAPP.Range[sFillRange, Type.Missing], XlAutoFillType.xlFillCopy);
                             }
                         }
                     }
-                    // num3 is advanced before the next row-10 cell is read, so the loop condition
+                    // iCol is advanced before the next row-10 cell is read, so the loop condition
                     // always tests the column that will be processed next.
-                    int num5 = num3;
-                    num3 = num5 + 1;
-                    text2 = Convert.ToString(((Range)LegacyReportsGlobalVariables.oxlAPP.Cells[10, num3]).Value);
+                    int num5 = iCol;
+                    iCol = num5 + 1;
+                    sColumnUID = Convert.ToString(((Range)LegacyReportsGlobalVariables.oxlAPP.Cells[10, iCol]).Value);
                 }
                 return null;
             } catch (Exception ex) {
