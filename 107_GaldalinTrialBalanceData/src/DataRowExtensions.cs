@@ -55,10 +55,10 @@ namespace Galdalin.TrialBalance.Data
 
             try
             {
-                var obj = row[cellKey];
+                var cellValue = row[cellKey];
                 // For value types the default is zero, so a null cell reads the same as a stored
                 // zero.
-                return obj == null || obj == System.DBNull.Value ? default(T) : (T)Convert.ChangeType(obj, Nullable.GetUnderlyingType(typeof(T)) ?? typeof(T));
+                return cellValue == null || cellValue == System.DBNull.Value ? default(T) : (T)Convert.ChangeType(cellValue, Nullable.GetUnderlyingType(typeof(T)) ?? typeof(T));
             }
             catch (ArgumentException ex)
             {
@@ -76,8 +76,8 @@ namespace Galdalin.TrialBalance.Data
 
             try
             {
-                var obj = row[cellIndex];
-                return obj == null || obj == System.DBNull.Value ? default(T) : (T)Convert.ChangeType(obj, Nullable.GetUnderlyingType(typeof(T)) ?? typeof(T));
+                var cellValue = row[cellIndex];
+                return cellValue == null || cellValue == System.DBNull.Value ? default(T) : (T)Convert.ChangeType(cellValue, Nullable.GetUnderlyingType(typeof(T)) ?? typeof(T));
             }
             catch (ArgumentException ex)
             {
