@@ -25,12 +25,12 @@ namespace Galdalin.TrialBalance.Data
 		/// </summary>
 		private static string IntegerLiteral(string value)
 		{
-			string text = value == null ? string.Empty : value.Trim();
+			string trimmed = value == null ? string.Empty : value.Trim();
 			// The word NULL in any letter case passes through unquoted so the procedure receives
 			// SQL NULL instead of a number.
-			if (string.Equals(text, "NULL", StringComparison.OrdinalIgnoreCase))
+			if (string.Equals(trimmed, "NULL", StringComparison.OrdinalIgnoreCase))
 				return "NULL";
-			return long.Parse(text, NumberStyles.Integer, CultureInfo.InvariantCulture).ToString(CultureInfo.InvariantCulture);
+			return long.Parse(trimmed, NumberStyles.Integer, CultureInfo.InvariantCulture).ToString(CultureInfo.InvariantCulture);
 		}
 
 		/// <summary>
