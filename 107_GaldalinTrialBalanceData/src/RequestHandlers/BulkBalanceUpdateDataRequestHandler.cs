@@ -118,23 +118,23 @@ namespace Galdalin.TrialBalance.Data.RequestHandlers
 					csvBuilder.Append(accountBalance.AccountIntId);
 					csvBuilder.Append("\t");
 					StringBuilder stringBuilder = csvBuilder;
-					string value;
+					string balanceText;
 					// Balances are formatted with the current culture, so under French Canada a
 					// decimal comma is swapped for a point. For example, "1234,56" becomes
 					// "1234.56".
 					if (!Localizer.IsFrenchCanada)
 					{
 						decimal balance = accountBalance.Balance;
-						value = balance.ToString();
+						balanceText = balance.ToString();
 					}
 					else
 					{
 						decimal balance = accountBalance.Balance;
 						// Replace changes every comma, so this relies on the culture's default
 						// decimal format having no comma grouping separator.
-						value = balance.ToString().Replace(",", ".");
+						balanceText = balance.ToString().Replace(",", ".");
 					}
-					stringBuilder.AppendLine(value);
+					stringBuilder.AppendLine(balanceText);
 				}
 				// The context is disposed as soon as the workpaper path is read and the file
 				// written.
@@ -144,11 +144,11 @@ namespace Galdalin.TrialBalance.Data.RequestHandlers
 					Guid guid = Guid.NewGuid();
 					// A new guid as the file name keeps concurrent imports in the same folder from
 					// using the same file.
-					string text = Path.Combine(workpaperPath, guid.ToString());
+					string filePath = Path.Combine(workpaperPath, guid.ToString());
 					// AppendAllText creates the file if it does not exist. An empty
 					// AccountBalances list produces an empty file.
-					File.AppendAllText(text, csvBuilder.ToString());
-					result = text;
+					File.AppendAllText(filePath, csvBuilder.ToString());
+					result = filePath;
 				}
 			}
 			catch (Exception __ex)
