@@ -39,14 +39,14 @@ namespace MELRILIX.CommonUIFramework.Controls.Converters
             DEFAULT_FALLBACK_IMAGE_COMPONENT = Assembly.GetExecutingAssembly().GetName().Name;
             _imagesCache = new Dictionary<string, Uri>();
             _imagesCache = new Dictionary<string, Uri>();
-            string text = ConfigurationManager.AppSettings["ImageResolveRouting"];
-            if (string.IsNullOrEmpty(text))
+            string routingSetting = ConfigurationManager.AppSettings["ImageResolveRouting"];
+            if (string.IsNullOrEmpty(routingSetting))
             {
                 _resolvingImagePaths = new string[0];
             }
             else
             {
-                _resolvingImagePaths = text.Split(new char[] { ';' });
+                _resolvingImagePaths = routingSetting.Split(new char[] { ';' });
             }
             Uri imageUri = null;
             if (_resolvingImagePaths != null && _resolvingImagePaths.Length != 0)
@@ -55,10 +55,10 @@ namespace MELRILIX.CommonUIFramework.Controls.Converters
                 // image extension, so a setting such as "Icons.dll;C:\Images;missing.png" makes
                 // "missing.png" the fallback. It is resolved through the same routing list,
                 // including its own entry.
-                string text2 = _resolvingImagePaths[_resolvingImagePaths.Length - 1].ToLower();
-                if (text2.Contains(".jpg") || text2.Contains(".jpeg") || text2.Contains(".ico") || text2.Contains(".png"))
+                string lastEntry = _resolvingImagePaths[_resolvingImagePaths.Length - 1].ToLower();
+                if (lastEntry.Contains(".jpg") || lastEntry.Contains(".jpeg") || lastEntry.Contains(".ico") || lastEntry.Contains(".png"))
                 {
-                    imageUri = GetImageFromCache(text2);
+                    imageUri = GetImageFromCache(lastEntry);
                 }
                 if (imageUri == null)
                 {
@@ -92,10 +92,10 @@ namespace MELRILIX.CommonUIFramework.Controls.Converters
             {
                 throw new ArgumentNullException("resolvingImagePath");
             }
-            string text = DynamicImageURIResolver.ConstructPackUri(resolvingImagePath, imageName);
-            if (DynamicImageURIResolver.CanCreateImageFrom(new Uri(text)))
+            string packUri = DynamicImageURIResolver.ConstructPackUri(resolvingImagePath, imageName);
+            if (DynamicImageURIResolver.CanCreateImageFrom(new Uri(packUri)))
             {
-                return text;
+                return packUri;
             }
             return string.Empty;
         }
@@ -145,12 +145,12 @@ namespace MELRILIX.CommonUIFramework.Controls.Converters
             string[] resolvingImagePaths = _resolvingImagePaths;
             for (int i = 0; i < resolvingImagePaths.Length; i++)
             {
-                string text = resolvingImagePaths[i].ToLower();
-                if (text.Contains(".dll") || text.Contains(".exe"))
+                string entry = resolvingImagePaths[i].ToLower();
+                if (entry.Contains(".dll") || entry.Contains(".exe"))
                 {
                     // "Icons.dll" becomes the component name "icons". The extension is dropped
                     // because pack URIs name the assembly without it.
-                    string fileNameWithoutExtension = Path.GetFileNameWithoutExtension(text);
+                    string fileNameWithoutExtension = Path.GetFileNameWithoutExtension(entry);
                     string imagePathFromComponent = DynamicImageURIResolver.GetImagePathFromComponent(imageName, fileNameWithoutExtension);
                     if (!string.IsNullOrEmpty(imagePathFromComponent))
                     {
@@ -159,7 +159,7 @@ namespace MELRILIX.CommonUIFramework.Controls.Converters
                 }
                 // Folder entries keep their original casing; only the matching test uses the
                 // lowercased copy.
-                if (text.Contains("\\") || text.Contains("/"))
+                if (entry.Contains("\\") || entry.Contains("/"))
                 {
                     string imagePathFromDirectory = DynamicImageURIResolver.GetImagePathFromDirectory(imageName, resolvingImagePaths[i]);
                     if (!string.IsNullOrEmpty(imagePathFromDirectory))
@@ -169,10 +169,10 @@ namespace MELRILIX.CommonUIFramework.Controls.Converters
                 }
                 if (!string.IsNullOrEmpty(DEFAULT_FALLBACK_IMAGE_COMPONENT))
                 {
-                    string imagePathFromComponent2 = DynamicImageURIResolver.GetImagePathFromComponent(imageName, DEFAULT_FALLBACK_IMAGE_COMPONENT);
-                    if (!string.IsNullOrEmpty(imagePathFromComponent2))
+                    string defaultComponentImagePath = DynamicImageURIResolver.GetImagePathFromComponent(imageName, DEFAULT_FALLBACK_IMAGE_COMPONENT);
+                    if (!string.IsNullOrEmpty(defaultComponentImagePath))
                     {
-                        return imagePathFromComponent2;
+                        return defaultComponentImagePath;
                     }
                 }
             }
@@ -191,10 +191,10 @@ namespace MELRILIX.CommonUIFramework.Controls.Converters
             }
             // The name is appended as given, so "C:\Images" with "a.png" is checked as
             // "C:\Images\a.png" on disk.
-            string text = Path.Combine(resolvingImagePath, imageName);
-            if (File.Exists(text))
+            string filePath = Path.Combine(resolvingImagePath, imageName);
+            if (File.Exists(filePath))
             {
-                return text;
+                return filePath;
             }
             return string.Empty;
         }
