@@ -522,25 +522,25 @@ namespace MELRILIX.CommonUIFramework.Controls
             List<Inline> MessageBoxContents = new List<Inline>();
             // The detail text must contain the TryAgain and Exit words in that order; it is cut
             // around them so both words can be shown in bold.
-            string str = FAMCommonMessages.GALDALIN_MessageBox_Retry_Unable_To_ConnectMessageDetails;
+            string details = FAMCommonMessages.GALDALIN_MessageBox_Retry_Unable_To_ConnectMessageDetails;
 
             // IndexOf gives -1 when the word is missing, and Substring then throws.
-            string str3 = str.Substring(0,str.IndexOf(CommonUIStrings.TryAgain));
-            string str4 = str.Remove(0,str3.Length +CommonUIStrings.TryAgain.Length);
-            string str5 = str4.Substring(0,str4.IndexOf(CommonUIStrings.Exit));
-            string str6 = str4.Remove(0, str5.Length + CommonUIStrings.Exit.Length);
+            string beforeTryAgain = details.Substring(0,details.IndexOf(CommonUIStrings.TryAgain));
+            string afterTryAgain = details.Remove(0,beforeTryAgain.Length +CommonUIStrings.TryAgain.Length);
+            string beforeExit = afterTryAgain.Substring(0,afterTryAgain.IndexOf(CommonUIStrings.Exit));
+            string afterExit = afterTryAgain.Remove(0, beforeExit.Length + CommonUIStrings.Exit.Length);
             
-            var inbetweenText1 = new Run(str3);
+            var inbetweenText1 = new Run(beforeTryAgain);
             var inbetweenText2 = new Run(CommonUIStrings.TryAgain)
             {
                 FontWeight = FontWeights.Bold
             };
-            var inbetweenText3 = new Run(str5);
+            var inbetweenText3 = new Run(beforeExit);
             var inbetweenText4 = new Run(CommonUIStrings.Exit)
             {
                 FontWeight = FontWeights.Bold
             };
-            var inlineText5 = new Run(str6);
+            var inlineText5 = new Run(afterExit);
             
             IPFXMessageBoxResult messageResult = null;
             // 101 shows progress while the server is contacted, 102 reports a failed connection,
