@@ -194,18 +194,18 @@ namespace Galdalin.TrialBalance.Reports.UI.Tabs
                 {
                     // Keeps only workpapers whose path has no ".xlsx", that are neither in trash
                     // nor emptied from it, and whose type is daily or summary trial balance.
-                    List<IWorkpaperEntity> list = (from wp in instance.GetBinder((FileRoomGuid) Guid.Parse(this._lfrID), (BinderGuid) Guid.Parse(this._binderID)).Workpapers
+                    List<IWorkpaperEntity> trialBalanceWorkpapers = (from wp in instance.GetBinder((FileRoomGuid) Guid.Parse(this._lfrID), (BinderGuid) Guid.Parse(this._binderID)).Workpapers
                         where wp.FilePath.ToLower().Contains(".xlsx") == false
                         where wp.IsTrash == false && wp.IsEmptiedFromTrash == false && (wp.WorkpaperType == Galdalin.Engagement.BL.Entities.Enums.WorkpaperType.DailyTrialBalance || wp.WorkpaperType == Galdalin.Engagement.BL.Entities.Enums.WorkpaperType.SummaryTrialBalance)
                         select wp).ToList<IWorkpaperEntity>();
                     Dictionary<string, string> dictionary = new Dictionary<string, string>();
-                    foreach (IWorkpaperEntity entity2 in list)
+                    foreach (IWorkpaperEntity candidate in trialBalanceWorkpapers)
                     {
                         // The "TBGUID" document property ties a file to its trial balance. The
                         // file is opened for every candidate, so cost grows with the number of
                         // workpapers. Dictionary.Add throws if two workpapers share a GUID.
-                        string str = Galdalin.CommonLibrary.Office.Common.CdpHelper.GetCustomDocumentProperty(entity2.FilePath, "TBGUID").ToString();
-                        dictionary.Add((string) entity2.WorkpaperGuid, str);
+                        string tbGuidProperty = Galdalin.CommonLibrary.Office.Common.CdpHelper.GetCustomDocumentProperty(candidate.FilePath, "TBGUID").ToString();
+                        dictionary.Add((string) candidate.WorkpaperGuid, tbGuidProperty);
                     }
                     // Format "B" gives the braced form, e.g. {xxxxxxxx-...}. The stored property
                     // is compared against this form, case-insensitively.
@@ -213,13 +213,13 @@ namespace Galdalin.TrialBalance.Reports.UI.Tabs
                     List<string> reportGuids = (from kv in dictionary
                         where kv.Value.ToLower() == tbguid.ToLower()
                         select kv.Key.ToLower()).ToList<string>();
-                    List<IWorkpaperEntity> list1 = (from p in list
+                    List<IWorkpaperEntity> matchingWorkpapers = (from p in trialBalanceWorkpapers
                         where reportGuids.Contains(p.WorkpaperGuid.ToString().ToLower())
                         select p).ToList<IWorkpaperEntity>();
                     // When none match, the panel is hidden and, for a new report, everything
                     // returns to defaults. A prefill from a report chosen earlier then does not
                     // survive a trial balance change.
-                    if (list1.Any<IWorkpaperEntity>())
+                    if (matchingWorkpapers.Any<IWorkpaperEntity>())
                     {
                         List<ReportList> source = new List<ReportList>();
                         // The defaults entry always stays first and index 0 selects it.
@@ -232,15 +232,15 @@ namespace Galdalin.TrialBalance.Reports.UI.Tabs
                             DisplayName = SystemDefaultsReportValue,
                             FilePath = string.Empty
                         });
-                        foreach (IWorkpaperEntity entity3 in list1)
+                        foreach (IWorkpaperEntity matchingWorkpaper in matchingWorkpapers)
                         {
                             ReportList item = new ReportList {
-                                WorkpaperGuid = (Guid) entity3.WorkpaperGuid,
-                                TabLocationGuid = (Guid) entity3.Tab.TabGuid,
-                                Index = entity3.Index,
-                                Name = entity3.Name,
-                                DisplayName = entity3.ToString(),
-                                FilePath = entity3.FilePath
+                                WorkpaperGuid = (Guid) matchingWorkpaper.WorkpaperGuid,
+                                TabLocationGuid = (Guid) matchingWorkpaper.Tab.TabGuid,
+                                Index = matchingWorkpaper.Index,
+                                Name = matchingWorkpaper.Name,
+                                DisplayName = matchingWorkpaper.ToString(),
+                                FilePath = matchingWorkpaper.FilePath
                             };
                             source.Add(item);
                         }
@@ -254,17 +254,17 @@ namespace Galdalin.TrialBalance.Reports.UI.Tabs
                             select n).FirstOrDefault<ReportList>();
                         // The other reports are sorted by Name. Reference inequality leaves out
                         // only the one defaults entry.
-                        List<ReportList> list4 = (from n in source
+                        List<ReportList> otherReports = (from n in source
                             where n != defaultReport
                             orderby n.Name
                             select n).ToList<ReportList>();
-                        List<ReportList> list5 = new List<ReportList>();
+                        List<ReportList> orderedReports = new List<ReportList>();
                         if (defaultReport != null)
                         {
-                            list5.Add(defaultReport);
+                            orderedReports.Add(defaultReport);
                         }
-                        list5.AddRange(list4);
-                        this.cbxReports.DataSource = list5;
+                        orderedReports.AddRange(otherReports);
+                        this.cbxReports.DataSource = orderedReports;
                         // Setting index 0 fires cbxReports_SelectedValueChanged with the defaults
                         // entry. The first time that happens, _skippedLoadFlag is still false, so
                         // the current settings are kept and not reset.
@@ -381,14 +381,14 @@ namespace Galdalin.TrialBalance.Reports.UI.Tabs
                 this._treeCombo.DropDownHeight = System.Math.Min(0x11 * dtTabs.Rows.Count, 170);
                 if (drSelectedLocation == null)
                 {
-                    string str = "D0AFCF60-7D0E-11D2-BAA8-0020AF740601";
+                    string defaultTabGuid = "D0AFCF60-7D0E-11D2-BAA8-0020AF740601";
                     // The Select filter is a DataTable expression, so the GUID is quoted as a
                     // string literal. If no row matches, Location keeps its old value.
-                    foreach (DataRow row2 in dtTabs.Select("Tab = '" + str + "'"))
+                    foreach (DataRow tabRow in dtTabs.Select("Tab = '" + defaultTabGuid + "'"))
                     {
-                        this._treeCombo.Text = row2["Name"].ToString();
-                        this._treeCombo.Tag = row2["Tab"].ToString();
-                        this._groupsInfo.Location = row2["Tab"].ToString();
+                        this._treeCombo.Text = tabRow["Name"].ToString();
+                        this._treeCombo.Tag = tabRow["Tab"].ToString();
+                        this._groupsInfo.Location = tabRow["Tab"].ToString();
                     }
                 }
                 else
@@ -425,8 +425,8 @@ namespace Galdalin.TrialBalance.Reports.UI.Tabs
                 if (dtTB.Rows.Count > 0)
                 {
                     this._lstTBs.Clear();
-                    int num = 0;
-                    int num2 = 0;
+                    int tbIndex = 0;
+                    int selectedTbIndex = 0;
                     TrialBalanceInfo info;
                     foreach (DataRow row in dtTB.Rows)
                     {
@@ -440,15 +440,15 @@ namespace Galdalin.TrialBalance.Reports.UI.Tabs
                         };
                         // Each trial balance costs one extra DAL lookup to get its integer id and
                         // type id.
-                        DataRow row2 = this._reportDAL.GetTrialBalance(info.TrialBalanceGuid);
-                        info.Tbid = Convert.ToInt64(row2["TrialBalanceIntID"]);
-                        info.TbTypeid = Convert.ToInt16(row2["TrialBalanceTypeIntID"]);
+                        DataRow tbRow = this._reportDAL.GetTrialBalance(info.TrialBalanceGuid);
+                        info.Tbid = Convert.ToInt64(tbRow["TrialBalanceIntID"]);
+                        info.TbTypeid = Convert.ToInt16(tbRow["TrialBalanceTypeIntID"]);
                         // In edit mode only the trial balance already saved on the report is
-                        // listed, and the loop stops there. num is not incremented for that row,
-                        // so num2 stays 0, which is its index.
+                        // listed, and the loop stops there. tbIndex is not incremented for that row,
+                        // so selectedTbIndex stays 0, which is its index.
                         if (this._EditMode)
                         {
-                            if (this._groupsInfo.TrialBalanceIntID == Convert.ToInt64(row2["TrialBalanceIntID"]))
+                            if (this._groupsInfo.TrialBalanceIntID == Convert.ToInt64(tbRow["TrialBalanceIntID"]))
                             {
                                 this._lstTBs.Add(info);
                                 break;
@@ -462,16 +462,16 @@ namespace Galdalin.TrialBalance.Reports.UI.Tabs
                         // own trial balance is preselected. When nothing matches, index 0 is used.
                         if (tbid.ToUpper() == info.DocumentId.ToUpper())
                         {
-                            num2 = num;
+                            selectedTbIndex = tbIndex;
                         }
-                        num++;
+                        tbIndex++;
                     }
                     this.cbxTB.ValueMember = "TBIntID";
                     this.cbxTB.DisplayMember = "Full_Name";
                     // Binding and setting SelectedIndex fire cbxTB_SelectedValueChanged. That
                     // loads the grouping list and the reports list before the copies below run.
                     this.cbxTB.DataSource = this._lstTBs;
-                    this.cbxTB.SelectedIndex = num2;
+                    this.cbxTB.SelectedIndex = selectedTbIndex;
                     // SelectedValue returns the whole item because the "TBIntID" ValueMember is
                     // not a property of TrialBalanceInfo; hence the cast to TrialBalanceInfo.
                     this._groupsInfo.TrialBalanceIntID = (this.cbxTB.SelectedValue as TrialBalanceInfo).Tbid;
@@ -610,16 +610,16 @@ namespace Galdalin.TrialBalance.Reports.UI.Tabs
                     if ((selectedIndex - 1) >= 0)
                     {
                         SendMessage(this._treeCombo.Handle.ToInt32(), 0x14e, selectedIndex - 1, IntPtr.Zero);
-                        int num3 = this.MakeWParam(this._treeCombo.Handle.ToInt32(), 1);
-                        SendMessage(this._treeCombo.Parent.Handle.ToInt32(), 0x111, num3, this._treeCombo.Handle);
+                        int wParam = this.MakeWParam(this._treeCombo.Handle.ToInt32(), 1);
+                        SendMessage(this._treeCombo.Parent.Handle.ToInt32(), 0x111, wParam, this._treeCombo.Handle);
                     }
                 }
                 else if (e.KeyData == Keys.Return)
                 {
                     SendMessage(this._treeCombo.Handle.ToInt32(), 0x14f, 0, IntPtr.Zero);
                     selectedIndex = SendMessage(this._treeCombo.Handle.ToInt32(), 0x147, 0, IntPtr.Zero);
-                    int num5 = this.MakeWParam(this._treeCombo.Handle.ToInt32(), 1);
-                    SendMessage(this._treeCombo.Parent.Handle.ToInt32(), 0x111, num5, this._treeCombo.Handle);
+                    int wParam = this.MakeWParam(this._treeCombo.Handle.ToInt32(), 1);
+                    SendMessage(this._treeCombo.Parent.Handle.ToInt32(), 0x111, wParam, this._treeCombo.Handle);
                 }
                 else if (e.KeyData == (Keys.RButton | Keys.ShiftKey | Keys.Alt))
                 {
@@ -718,16 +718,16 @@ namespace Galdalin.TrialBalance.Reports.UI.Tabs
                     if ((selectedIndex - 1) >= 0)
                     {
                         SendMessage(this.cbxGroupingList.Handle.ToInt32(), 0x14e, selectedIndex - 1, IntPtr.Zero);
-                        int num3 = this.MakeWParam(this.cbxGroupingList.Handle.ToInt32(), 1);
-                        SendMessage(this.cbxGroupingList.Parent.Handle.ToInt32(), 0x111, num3, this.cbxGroupingList.Handle);
+                        int wParam = this.MakeWParam(this.cbxGroupingList.Handle.ToInt32(), 1);
+                        SendMessage(this.cbxGroupingList.Parent.Handle.ToInt32(), 0x111, wParam, this.cbxGroupingList.Handle);
                     }
                 }
                 else if (e.KeyData == Keys.Return)
                 {
                     SendMessage(this.cbxGroupingList.Handle.ToInt32(), 0x14f, 0, IntPtr.Zero);
                     selectedIndex = SendMessage(this.cbxGroupingList.Handle.ToInt32(), 0x147, 0, IntPtr.Zero);
-                    int num5 = this.MakeWParam(this.cbxGroupingList.Handle.ToInt32(), 1);
-                    SendMessage(this.cbxGroupingList.Parent.Handle.ToInt32(), 0x111, num5, this.cbxGroupingList.Handle);
+                    int wParam = this.MakeWParam(this.cbxGroupingList.Handle.ToInt32(), 1);
+                    SendMessage(this.cbxGroupingList.Parent.Handle.ToInt32(), 0x111, wParam, this.cbxGroupingList.Handle);
                 }
                 else if (e.KeyData == (Keys.RButton | Keys.ShiftKey | Keys.Alt))
                 {
@@ -846,16 +846,16 @@ namespace Galdalin.TrialBalance.Reports.UI.Tabs
                     if ((selectedIndex - 1) >= 0)
                     {
                         SendMessage(this.cbxTB.Handle.ToInt32(), 0x14e, selectedIndex - 1, IntPtr.Zero);
-                        int num3 = this.MakeWParam(this.cbxTB.Handle.ToInt32(), 1);
-                        SendMessage(this.cbxTB.Parent.Handle.ToInt32(), 0x111, num3, this.cbxTB.Handle);
+                        int wParam = this.MakeWParam(this.cbxTB.Handle.ToInt32(), 1);
+                        SendMessage(this.cbxTB.Parent.Handle.ToInt32(), 0x111, wParam, this.cbxTB.Handle);
                     }
                 }
                 else if (e.KeyData == Keys.Return)
                 {
                     SendMessage(this.cbxTB.Handle.ToInt32(), 0x14f, 0, IntPtr.Zero);
                     selectedIndex = SendMessage(this.cbxTB.Handle.ToInt32(), 0x147, 0, IntPtr.Zero);
-                    int num5 = this.MakeWParam(this.cbxTB.Handle.ToInt32(), 1);
-                    SendMessage(this.cbxTB.Parent.Handle.ToInt32(), 0x111, num5, this.cbxTB.Handle);
+                    int wParam = this.MakeWParam(this.cbxTB.Handle.ToInt32(), 1);
+                    SendMessage(this.cbxTB.Parent.Handle.ToInt32(), 0x111, wParam, this.cbxTB.Handle);
                 }
                 else if (e.KeyData == (Keys.RButton | Keys.ShiftKey | Keys.Alt))
                 {
@@ -1540,9 +1540,9 @@ namespace Galdalin.TrialBalance.Reports.UI.Tabs
         {
             try
             {
-                bool flag = this.GetClassifiedDefault(workpaperType);
-                this.ckbxClassifiedReport.Checked = flag;
-                this.rbtnIncludeSelected.Checked = !flag;
+                bool isClassified = this.GetClassifiedDefault(workpaperType);
+                this.ckbxClassifiedReport.Checked = isClassified;
+                this.rbtnIncludeSelected.Checked = !isClassified;
             }
             catch (Exception exception)
             {
@@ -1559,7 +1559,7 @@ namespace Galdalin.TrialBalance.Reports.UI.Tabs
         {
             try
             {
-                List<SelectedColumnInfo> list = new List<SelectedColumnInfo>();
+                List<SelectedColumnInfo> selectedColumns = new List<SelectedColumnInfo>();
                 using (Galdalin.TrialBalance.BL.IContext context = Galdalin.TrialBalance.BL.Context.Instance)
                 {
                     List<IColumnEntity> columns = context.GetTrialBalance((Galdalin.TrialBalance.Infrastructure.TrialBalanceGuid)((EntityGuid)workpaperEntity.TrialBalanceId).Guid).Columns.ToList<IColumnEntity>();
@@ -1589,13 +1589,13 @@ namespace Galdalin.TrialBalance.Reports.UI.Tabs
                                     // throw.
                                     int startIndex = formula.IndexOf("(", StringComparison.Ordinal) + 1;
                                     int index = formula.IndexOf(",", StringComparison.Ordinal);
-                                    int num3 = formula.IndexOf(")", StringComparison.InvariantCultureIgnoreCase);
-                                    short num4 = 0;
-                                    short.TryParse(formula.Substring(startIndex, index - startIndex), out num4);
-                                    short num5 = 0;
-                                    short.TryParse(formula.Substring(index + 1, num3 - (index + 1)), out num5);
-                                    item.VarianceColumn1 = num4;
-                                    item.VarianceColumn2 = num5;
+                                    int closeIndex = formula.IndexOf(")", StringComparison.InvariantCultureIgnoreCase);
+                                    short varianceColumn1 = 0;
+                                    short.TryParse(formula.Substring(startIndex, index - startIndex), out varianceColumn1);
+                                    short varianceColumn2 = 0;
+                                    short.TryParse(formula.Substring(index + 1, closeIndex - (index + 1)), out varianceColumn2);
+                                    item.VarianceColumn1 = varianceColumn1;
+                                    item.VarianceColumn2 = varianceColumn2;
                                     // The threshold goes to VariancePT for VarianceType1 and
                                     // VarianceType2, and to VarianceDT for other variance types.
                                     if ((balTypePeriodEntity.VarianceType == VarianceType.VarianceType1) || (balTypePeriodEntity.VarianceType == VarianceType.VarianceType2))
@@ -1619,11 +1619,11 @@ namespace Galdalin.TrialBalance.Reports.UI.Tabs
                                 DateTime dateTime = ((workpaperEntity.Binder != null) && workpaperEntity.Binder.CpeDate.HasValue) ? workpaperEntity.Binder.CpeDate.Value : System.DateTime.FromOADate(0.0);
                                 item.Period = dateTime.ToString("M/d/yyyy");
                             }
-                            list.Add(item);
+                            selectedColumns.Add(item);
                         }
                     }
                 }
-                this._formatColumnsControl.UpdateSelectedColumnsForReport(list);
+                this._formatColumnsControl.UpdateSelectedColumnsForReport(selectedColumns);
             }
             catch (Exception exception)
             {
@@ -1657,9 +1657,9 @@ namespace Galdalin.TrialBalance.Reports.UI.Tabs
         {
             try
             {
-                bool flag = this.GetCurrentAndFutureDefault(request.WorkpaperType);
-                this.rbtnIncludeCF.Checked = flag || (request.IncludeAll.HasValue && request.IncludeAll.Value);
-                if (flag)
+                bool includeCurrentAndFuture = this.GetCurrentAndFutureDefault(request.WorkpaperType);
+                this.rbtnIncludeCF.Checked = includeCurrentAndFuture || (request.IncludeAll.HasValue && request.IncludeAll.Value);
+                if (includeCurrentAndFuture)
                 {
                     this.ckbxCombineGroups.Checked = true;
                 }
@@ -1860,7 +1860,7 @@ namespace Galdalin.TrialBalance.Reports.UI.Tabs
                     // Text change marks the name as not user-typed.
                     if (!this._EditMode && (this.tbxRptName.Text != "<Various>"))
                     {
-                        bool flag = this._isReportNameManuallyChanged;
+                        bool wasManuallyChanged = this._isReportNameManuallyChanged;
                         // 64 characters (0x40) is the box's MaxLength.
                         if (this.tbxRptName.Text.Length > 0x40)
                         {
@@ -1870,28 +1870,28 @@ namespace Galdalin.TrialBalance.Reports.UI.Tabs
                         ldal.Connect();
                         if (!ldal.IsWorkpaperUnique(this._binderID, this._lfrID, this.tbxRptName.Text))
                         {
-                            string text = this.tbxRptName.Text;
-                            int num = 1;
+                            string baseName = this.tbxRptName.Text;
+                            int suffix = 1;
                             while (!ldal.IsWorkpaperUnique(this._binderID, this._lfrID, this.tbxRptName.Text))
                             {
-                                num++;
-                                int length = text.Length;
-                                int num3 = num.ToString().Length;
+                                suffix++;
+                                int length = baseName.Length;
+                                int suffixLength = suffix.ToString().Length;
                                 // The suffix must fit in 63 characters: base + space + digits.
                                 // With a 62-character base and suffix 2, the base is cut to 61 so
                                 // the result is 63.
-                                if ((length + num3) <= 0x3f)
+                                if ((length + suffixLength) <= 0x3f)
                                 {
-                                    this.tbxRptName.Text = text + " " + num.ToString();
+                                    this.tbxRptName.Text = baseName + " " + suffix.ToString();
                                 }
-                                else if ((length + num3) > 0x3f)
+                                else if ((length + suffixLength) > 0x3f)
                                 {
-                                    this.tbxRptName.Text = text.Substring(0, 0x3f - (num3 + 1)) + " " + num.ToString();
+                                    this.tbxRptName.Text = baseName.Substring(0, 0x3f - (suffixLength + 1)) + " " + suffix.ToString();
                                 }
                             }
                         }
                         ldal.dbClose();
-                        this._isReportNameManuallyChanged = flag;
+                        this._isReportNameManuallyChanged = wasManuallyChanged;
                     }
                 }
             }
@@ -1912,24 +1912,24 @@ namespace Galdalin.TrialBalance.Reports.UI.Tabs
             {
                 ReportList selectedItem = this.cbxReports.SelectedItem as ReportList;
                 string name = selectedItem.Name;
-                int num = 1;
-                this.tbxRptName.Text = name + " " + num.ToString();
+                int suffix = 1;
+                this.tbxRptName.Text = name + " " + suffix.ToString();
                 this.tbxRptIndex.Text = selectedItem.Index;
                 this.SetTabLocationFromLegacyReport(this._treeCombo.TreeView.Nodes, selectedItem.TabLocationGuid.ToString("D"));
                 LocalAdminDAL ldal = new LocalAdminDAL();
                 ldal.Connect();
                 while (!ldal.IsWorkpaperUnique(this._binderID, this._lfrID, this.tbxRptName.Text))
                 {
-                    num++;
+                    suffix++;
                     int length = name.Length;
-                    int num3 = num.ToString().Length;
-                    if ((length + num3) <= 0x3f)
+                    int suffixLength = suffix.ToString().Length;
+                    if ((length + suffixLength) <= 0x3f)
                     {
-                        this.tbxRptName.Text = name + " " + num.ToString();
+                        this.tbxRptName.Text = name + " " + suffix.ToString();
                     }
-                    else if ((length + num3) > 0x3f)
+                    else if ((length + suffixLength) > 0x3f)
                     {
-                        this.tbxRptName.Text = name.Substring(0, 0x3f - (num3 + 1)) + " " + num.ToString();
+                        this.tbxRptName.Text = name.Substring(0, 0x3f - (suffixLength + 1)) + " " + suffix.ToString();
                     }
                 }
                 ldal.dbClose();
