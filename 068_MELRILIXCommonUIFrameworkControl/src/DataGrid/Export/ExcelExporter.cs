@@ -53,14 +53,14 @@ namespace MELRILIX.CommonUIFramework.Controls.DataGrid.Export
             try
             {
                 var reportToExport = CreateReport(records);
-                XlsExportOptions list = reportToExport.ExportOptions.Xls;
-                list.ShowGridLines = true;
+                XlsExportOptions xlsOptions = reportToExport.ExportOptions.Xls;
+                xlsOptions.ShowGridLines = true;
                 // Native format makes the xls export write cell values and formats instead of a
                 // page image.
-                list.UseNativeFormat = true;
+                xlsOptions.UseNativeFormat = true;
 
 
-                reportToExport.ExportToXls(path, list);
+                reportToExport.ExportToXls(path, xlsOptions);
             }
             catch
             {
@@ -127,9 +127,9 @@ namespace MELRILIX.CommonUIFramework.Controls.DataGrid.Export
 
                 CreateReport(records).ShowPreviewDialog();
             }
-            catch (Exception x1)
+            catch (Exception ex)
             {
-                MessageBox.Show(x1.Message);
+                MessageBox.Show(ex.Message);
                 return false;
             }
             return true;
@@ -143,25 +143,25 @@ namespace MELRILIX.CommonUIFramework.Controls.DataGrid.Export
             {
                 CreateReport(records).Print();
             }
-            catch (InvalidPrinterException x1)
+            catch (InvalidPrinterException ex)
             {
                 // The built-in "no printers" message gets a localized text; any other printer
                 // error shows its own message.
-                if (x1.Message.Equals("No printers are installed."))
+                if (ex.Message.Equals("No printers are installed."))
                 {
                     GALDALINMessageBox.Show(GALDALINMessageBoxType.Error, CommonUIStrings.PrinterErrorTitle, CommonMessages.GaldalinCustom325, false);
                 }
                 else
                 {
-                    GALDALINMessageBox.Show(GALDALINMessageBoxType.Error, CommonUIStrings.PrinterErrorTitle, x1.Message, false);
+                    GALDALINMessageBox.Show(GALDALINMessageBoxType.Error, CommonUIStrings.PrinterErrorTitle, ex.Message, false);
                 }
 
 
                 return false;
             }
-            catch (Exception x1)
+            catch (Exception ex)
             {
-                MessageBox.Show(x1.Message);
+                MessageBox.Show(ex.Message);
                 return false;
             }
 
@@ -431,13 +431,13 @@ namespace MELRILIX.CommonUIFramework.Controls.DataGrid.Export
         private string ExporttoExel(GALDALINRecords records, string path)
         {
             var reportToExport = CreateReport(records);
-            XlsExportOptions list = reportToExport.ExportOptions.Xls;
-            list.ShowGridLines = true;
-            list.UseNativeFormat = true;
+            XlsExportOptions xlsOptions = reportToExport.ExportOptions.Xls;
+            xlsOptions.ShowGridLines = true;
+            xlsOptions.UseNativeFormat = true;
             // Files are written to the user's local application data folder under a free name.
             string tempDir = Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData);
             string fileNameToUse = GetFileName(tempDir, path, 0);
-            reportToExport.ExportToXls(fileNameToUse, list);
+            reportToExport.ExportToXls(fileNameToUse, xlsOptions);
             return fileNameToUse;
         }
 
