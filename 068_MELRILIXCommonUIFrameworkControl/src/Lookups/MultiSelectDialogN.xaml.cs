@@ -2582,9 +2582,9 @@ namespace MELRILIX.CommonUIFramework.Controls.Lookups
                     run.FontWeight = FontWeights.Bold;
                     GALDALINTextBlock txtBlock = new GALDALINTextBlock();
                     txtBlock.Inlines.Add(run);
-                    ComboBoxItem item1 = new ComboBoxItem();
-                    item1.Content = txtBlock;
-                    itemSource.Add(item1);
+                    ComboBoxItem currentUserItem = new ComboBoxItem();
+                    currentUserItem.Content = txtBlock;
+                    itemSource.Add(currentUserItem);
                     fieldValueComboBox.ItemsSource = itemSource;
                 }
                 else
