@@ -14,7 +14,7 @@ namespace Galdalin.TrialBalance.LegacyReports
 		private double ProcessTBLinkRow(int iLevel, int iRow, bool bShowLine, string sGroup = "", int iType = -1)
 		{
 			double result = 0;
-			string index = string.Empty;
+			string sColumnName = string.Empty;
 			string targetListData = string.Empty;
 			string formula;
 			int column = 0;
@@ -30,10 +30,10 @@ namespace Galdalin.TrialBalance.LegacyReports
 					break;
 				case 2:
 				{
-					object obj = ((dynamic)LegacyReportsGlobalVariables.oxlAPP.Cells[iRow, 2]).Value;
-					if(Convert.ToString(obj).ToUpper().IndexOf("ZZZZZTOTAL") >= 0)
+					object cellValue = ((dynamic)LegacyReportsGlobalVariables.oxlAPP.Cells[iRow, 2]).Value;
+					if(Convert.ToString(cellValue).ToUpper().IndexOf("ZZZZZTOTAL") >= 0)
 					{
-						targetListData = GlobalFunctions.Find_Before(Convert.ToString(obj), "zzzzzTotal");
+						targetListData = GlobalFunctions.Find_Before(Convert.ToString(cellValue), "zzzzzTotal");
 					}
 					else
 					{
@@ -53,26 +53,26 @@ namespace Galdalin.TrialBalance.LegacyReports
 			}
 			for(int j = 1; j <= HeaderCollection.Count; j++)
 			{
-				index = ((CellInfo)HeaderCollection[j - 1]).Name;
+				sColumnName = ((CellInfo)HeaderCollection[j - 1]).Name;
 				// Account and Description columns hold labels and are never filled here.
-				bool flag = index.ToUpper() != "ACCOUNT";
-				if(flag)
+				bool isValueColumn = sColumnName.ToUpper() != "ACCOUNT";
+				if(isValueColumn)
 				{
-					flag = (index.ToUpper() != "DESCRIPTION");
+					isValueColumn = (sColumnName.ToUpper() != "DESCRIPTION");
 				}
-				if(flag)
+				if(isValueColumn)
 				{
 					formula = ((CellInfo)HeaderCollection[j - 1]).Formula;
 					column = ((CellInfo)HeaderCollection[j - 1]).Column;
 					columnType = (DbColumnType)((CellInfo)HeaderCollection[j - 1]).ColumnType;
 					// Variance and WpRef columns are blanked when iType is -1 on levels 5, 2 and
 					// 1. On those rows such columns get no value.
-					bool flag2 = columnType != DbColumnType.VarianceColumnType || iType != -1 || (iLevel != 5 && iLevel != 2 && iLevel != 1);
-					if(flag2)
+					bool keepsValue = columnType != DbColumnType.VarianceColumnType || iType != -1 || (iLevel != 5 && iLevel != 2 && iLevel != 1);
+					if(keepsValue)
 					{
-						flag2 = (columnType != DbColumnType.WpRefColumnType || iType != -1 || (iLevel != 5 && iLevel != 2 && iLevel != 1));
+						keepsValue = (columnType != DbColumnType.WpRefColumnType || iType != -1 || (iLevel != 5 && iLevel != 2 && iLevel != 1));
 					}
-					if(!flag2)
+					if(!keepsValue)
 					{
 						((dynamic)LegacyReportsGlobalVariables.oxlAPP.Cells[iRow, column]).Value2 = string.Empty;
 					}
@@ -81,26 +81,26 @@ namespace Galdalin.TrialBalance.LegacyReports
 						// Variance and WpRef columns are left untouched, neither cleared nor
 						// written, for iType 6 on levels 5, 2 and 1, and for iType 7 on level 1
 						// only.
-						bool flag3 = columnType != DbColumnType.VarianceColumnType || iType != 6 || (iLevel != 5 && iLevel != 2 && iLevel != 1);
-						if(flag3)
+						bool isWrittenForType6 = columnType != DbColumnType.VarianceColumnType || iType != 6 || (iLevel != 5 && iLevel != 2 && iLevel != 1);
+						if(isWrittenForType6)
 						{
-							flag3 = (columnType != DbColumnType.WpRefColumnType || iType != 6 || (iLevel != 5 && iLevel != 2 && iLevel != 1));
+							isWrittenForType6 = (columnType != DbColumnType.WpRefColumnType || iType != 6 || (iLevel != 5 && iLevel != 2 && iLevel != 1));
 						}
-						bool flag4 = flag3;
-						if(flag4)
+						bool isWrittenForType7Variance = isWrittenForType6;
+						if(isWrittenForType7Variance)
 						{
-							flag4 = (columnType != DbColumnType.VarianceColumnType || iType != 7 || iLevel != 1);
+							isWrittenForType7Variance = (columnType != DbColumnType.VarianceColumnType || iType != 7 || iLevel != 1);
 						}
-						bool flag5 = flag4;
-						if(flag5)
+						bool isWrittenForType7 = isWrittenForType7Variance;
+						if(isWrittenForType7)
 						{
-							flag5 = (columnType != DbColumnType.WpRefColumnType || iType != 7 || iLevel != 1);
+							isWrittenForType7 = (columnType != DbColumnType.WpRefColumnType || iType != 7 || iLevel != 1);
 						}
-						bool flag6 = flag5;
-						if(flag6)
+						bool isWritten = isWrittenForType7;
+						if(isWritten)
 						{
-							bool flag7 = !string.IsNullOrEmpty(formula);
-							if(flag7)
+							bool hasFormula = !string.IsNullOrEmpty(formula);
+							if(hasFormula)
 							{
 								if(bShowLine)
 								{
@@ -121,14 +121,14 @@ namespace Galdalin.TrialBalance.LegacyReports
 								// Only formulas with real DIFF arguments are turned into Excel
 								// formulas. An empty "(,)" leaves the cell with just its number
 								// format.
-								bool flag8 = GlobalFunctions.FindAfter(formula, "DIFF") != "(,)";
-								if(flag8)
+								bool hasDiffArguments = GlobalFunctions.FindAfter(formula, "DIFF") != "(,)";
+								if(hasDiffArguments)
 								{
 									((dynamic)LegacyReportsGlobalVariables.oxlAPP.Cells[iRow, column]).Formula = LegacyReportsStaticFunctions.EPFormulaToExcelFormula(iRow, column, formula);
 									// PDIFF produces a ratio, so a percent format replaces the
 									// amount format set above.
-									bool flag9 = formula.IndexOf("PDIFF") >= 0;
-									if(flag9)
+									bool isPercentDiff = formula.IndexOf("PDIFF") >= 0;
+									if(isPercentDiff)
 									{
 										((dynamic)LegacyReportsGlobalVariables.oxlAPP.Cells[iRow, column]).NumberFormat = "_(* #,##0.00%_);[Red]_(* (#,##0.00%);_(0.00%_);@";
 									}
@@ -140,8 +140,8 @@ namespace Galdalin.TrialBalance.LegacyReports
 								// A header name that parses as a number is a balance type, so the
 								// amount comes from the matrix. Any other name takes the TBLink
 								// branch below.
-								bool flag10 = double.TryParse(index, NumberStyles.Any, CultureInfo.CurrentCulture.NumberFormat, out varControlAmt);
-								if(flag10)
+								bool isBalanceType = double.TryParse(sColumnName, NumberStyles.Any, CultureInfo.CurrentCulture.NumberFormat, out varControlAmt);
+								if(isBalanceType)
 								{
 									if(bShowLine)
 									{
@@ -152,17 +152,17 @@ namespace Galdalin.TrialBalance.LegacyReports
 									}
 									// WpRef cells are set to text format before anything is
 									// written, so Excel does not reformat what goes in.
-									bool flag11 = columnType == DbColumnType.WpRefColumnType;
-									if(flag11)
+									bool isWpRefColumn = columnType == DbColumnType.WpRefColumnType;
+									if(isWpRefColumn)
 									{
 										((dynamic)LegacyReportsGlobalVariables.oxlAPP.Cells[iRow, column]).NumberFormat = "@";
 									}
-									// The bare name is saved before index gets the Abbrev[...]
+									// The bare name is saved before sColumnName gets the Abbrev[...]
 									// wrapping, because TBMatrix needs the plain number. For
 									// example, "3" becomes Abbrev + "[3]", while TBMatrix still
 									// gets 3.
-									balanceTypeName = index;
-									index = ((CellInfo)HeaderCollection[j - 1]).Abbrev + "[" + index + "]";
+									balanceTypeName = sColumnName;
+									sColumnName = ((CellInfo)HeaderCollection[j - 1]).Abbrev + "[" + sColumnName + "]";
 									// With no matrix dictionary loaded, the amount is 0 instead of
 									// a lookup.
 									if(g_oMatrixSheet4Dictionary == null)
@@ -173,7 +173,7 @@ namespace Galdalin.TrialBalance.LegacyReports
 									{
 										result = TBMatrix(iRow, column, GaldalinConvert.ToInt32(balanceTypeName));
 									}
-									if(!flag11)
+									if(!isWpRefColumn)
 									{
 										double controlAmt = 0;
 										string varWithdrawValue = ((dynamic)LegacyReportsGlobalVariables.oxlAPP.Cells[iRow, column]).Formula.ToString();
@@ -184,8 +184,8 @@ namespace Galdalin.TrialBalance.LegacyReports
 										// differs from result formatted as "N". A cell already
 										// holding the same amount is left alone, so its existing
 										// format and alignment are kept.
-										bool flag12 = !(!string.IsNullOrEmpty(varWithdrawValue) && (!double.TryParse(varWithdrawValue, NumberStyles.Any, CultureInfo.CurrentCulture.NumberFormat, out controlAmt) || controlAmt == result)) || varDisplayValue != varControlValue;
-										if(flag12)
+										bool needsRewrite = !(!string.IsNullOrEmpty(varWithdrawValue) && (!double.TryParse(varWithdrawValue, NumberStyles.Any, CultureInfo.CurrentCulture.NumberFormat, out controlAmt) || controlAmt == result)) || varDisplayValue != varControlValue;
+										if(needsRewrite)
 										{
 											if(Localizer.IsFrenchCanada)
 											{
@@ -227,7 +227,7 @@ namespace Galdalin.TrialBalance.LegacyReports
 										tblinkInstance = TBLinkFactory.CreateTBLink((TBLinkType)iLevel, context.GetBinder((BinderGuid)LegacyReportsGlobalVariables.binderGuid));
 										tblinkInstance.TrialBalanceName = LegacyReportsGlobalVariables.TrialBalanceName;
 										tblinkInstance.GroupingListIntID = GroupingID;
-										tblinkInstance.BalanceTypePeriodMappingIntID = int.Parse(index);
+										tblinkInstance.BalanceTypePeriodMappingIntID = int.Parse(sColumnName);
 										tblinkInstance.Target = targetListData;
 										// The link's value goes through decimal to reach double.
 										result = (double)(decimal)tblinkInstance.Value;
