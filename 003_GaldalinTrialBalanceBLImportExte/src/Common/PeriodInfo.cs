@@ -23,36 +23,36 @@ namespace Galdalin.TrialBalance.BL.ImportExternal.Common
         /// </summary>
         internal static int GetNumPeriodsForSequence(string seq)
         {
-            int num = 1;
+            int periodsPerYear = 1;
             if (seq == "Y")
             {
-                num = 1;
+                periodsPerYear = 1;
             }
             else if (seq == "S")
             {
-                num = 2;
+                periodsPerYear = 2;
             }
             else if (seq == "T")
             {
-                num = 3;
+                periodsPerYear = 3;
             }
             else if (seq == "Q")
             {
-                num = 4;
+                periodsPerYear = 4;
             }
             else if (seq == "B")
             {
-                num = 6;
+                periodsPerYear = 6;
             }
             else if (seq == "M")
             {
-                num = 12;
+                periodsPerYear = 12;
             }
             else if (seq == "F")
             {
-                num = 13;
+                periodsPerYear = 13;
             }
-            return num;
+            return periodsPerYear;
         }
     }
 }
