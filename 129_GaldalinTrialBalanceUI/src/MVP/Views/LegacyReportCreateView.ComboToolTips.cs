@@ -118,11 +118,11 @@ namespace Galdalin.TrialBalance.UI.MVP.Views
         /// Each of these returns a new indicator from the shared factory, so every caller gets its
         /// own instance.
         /// </summary>
-        private static IProgressBar pb12()
+        private static IProgressBar UnclassifiedSummaryProgressBar()
         {
             return DelegateInstances.ProgressBarFactory();
         }
-        private static IProgressBar pb13()
+        private static IProgressBar UnclassifiedSubgroupProgressBar()
         {
             return DelegateInstances.ProgressBarFactory();
         }
@@ -130,15 +130,15 @@ namespace Galdalin.TrialBalance.UI.MVP.Views
         {
             return DelegateInstances.ProgressBarFactory();
         }
-        private static IProgressBar pb15()
+        private static IProgressBar ClassifiedSummaryProgressBar()
         {
             return DelegateInstances.ProgressBarFactory();
         }
-        private static IProgressBar pb16()
+        private static IProgressBar ClassifiedSubgroupProgressBar()
         {
             return DelegateInstances.ProgressBarFactory();
         }
-        private static IProgressBar pb17()
+        private static IProgressBar ClassifiedDetailProgressBar()
         {
             return DelegateInstances.ProgressBarFactory();
         }

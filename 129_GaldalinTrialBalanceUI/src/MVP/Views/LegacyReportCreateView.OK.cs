@@ -3,7 +3,7 @@
 // the level option, name and group checks, hidden formula columns, Excel alerts off while the report is built), with
 // the create entry points of 103's report classes in place of RefreshWB: the grouping list picked, the groups ticked
 // (GetGroupsIntoCollection) and a new workbook (bLSProperty false). Each report class gets its own progress bar
-// factory (pb12 to pb17). 103's LegacyUnclassifiedDetailReport has no create entry point in the tree (its CreateWB
+// factory (UnclassifiedSummaryProgressBar to ClassifiedDetailProgressBar). 103's LegacyUnclassifiedDetailReport has no create entry point in the tree (its CreateWB
 // answers null), so the unclassified detail choice builds nothing.
 using System;
 using System.Collections.Specialized;
@@ -53,28 +53,28 @@ namespace Galdalin.TrialBalance.UI.MVP.Views
                     {
                         if (opt_Summary.Checked)
                         {
-                            var report = new LegacyClassifiedSummaryReport(pb15);
+                            var report = new LegacyClassifiedSummaryReport(ClassifiedSummaryProgressBar);
                             report.SetLeadSheetProperty(opt_All.Checked, chk_HideEmptyGroup.CheckState == CheckState.Checked, chk_ZeroAccounts.CheckState == CheckState.Checked, chk_PrintBlackWhite.CheckState == CheckState.Checked);
                             report.CreateLSDetailbyGroups(oXLApp, name, (int)SheetType.ClassifiedSummarySheet, iGrouping, groups, false);
                         }
                         else if (opt_Subgroups.Checked)
                         {
-                            new LegacyClassifiedSubgroupReport(pb16).CreateLSDetailAll(oXLApp, name, (int)SheetType.ClassifiedSubgroupSheet, false, iGrouping, groups);
+                            new LegacyClassifiedSubgroupReport(ClassifiedSubgroupProgressBar).CreateLSDetailAll(oXLApp, name, (int)SheetType.ClassifiedSubgroupSheet, false, iGrouping, groups);
                         }
                         else
                         {
-                            new LegacyClassifiedDetailReport(pb17).CreateLSDetailbyGroups(oXLApp, name, LegacyReportsGlobalVariables.TrialBalanceDbfFullName, (int)SheetType.ClassifiedDetailSheet, iGrouping, groups, false);
+                            new LegacyClassifiedDetailReport(ClassifiedDetailProgressBar).CreateLSDetailbyGroups(oXLApp, name, LegacyReportsGlobalVariables.TrialBalanceDbfFullName, (int)SheetType.ClassifiedDetailSheet, iGrouping, groups, false);
                         }
                     }
                     else if (opt_Summary.Checked)
                     {
-                        var report = new LegacyUnclassifiedSummaryReport(pb12);
+                        var report = new LegacyUnclassifiedSummaryReport(UnclassifiedSummaryProgressBar);
                         report.SetLeadSheetProperty(opt_All.Checked, chk_HideEmptyGroup.CheckState == CheckState.Checked, chk_ZeroAccounts.CheckState == CheckState.Checked, chk_PrintBlackWhite.CheckState == CheckState.Checked);
                         report.CreateLSDetailbyGroups(oXLApp, name, LegacyReportsGlobalVariables.TrialBalanceDbfFullName, (int)SheetType.UnclassifiedSummarySheet, iGrouping, groups, false);
                     }
                     else if (opt_Subgroups.Checked)
                     {
-                        new LegacyUnclassifiedSubgroupReport(pb13).CreateLSDetailAll(oXLApp, name, (int)SheetType.UnclassifiedSubgroupSheet, false, iGrouping, groups);
+                        new LegacyUnclassifiedSubgroupReport(UnclassifiedSubgroupProgressBar).CreateLSDetailAll(oXLApp, name, (int)SheetType.UnclassifiedSubgroupSheet, false, iGrouping, groups);
                     }
 
                     Close();
