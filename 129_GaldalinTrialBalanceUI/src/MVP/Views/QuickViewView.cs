@@ -52,14 +52,14 @@ namespace Galdalin.TrialBalance.UI.MVP.Views
                     for (int i = 0; i < _trialBalanceCombo.Rows.Count; i++)
                     {
                         // A row whose ID cell is null throws here. Every row must carry an ID.
-                        String value1 = _trialBalanceCombo.Rows[i].Cells["ID"].Value.ToString();
-                        Guid value_guid1 = new Guid(value1);
+                        String rowIdText = _trialBalanceCombo.Rows[i].Cells["ID"].Value.ToString();
+                        Guid rowGuid = new Guid(rowIdText);
                         // new Guid throws ArgumentNullException for null and FormatException for
                         // any other text that is not a GUID. This happens on the first pass,
                         // before any row is compared.
-                        Guid value_guid2 = new Guid(value);
+                        Guid valueGuid = new Guid(value);
 
-                        if (value_guid1 == value_guid2)
+                        if (rowGuid == valueGuid)
                         {
                             _trialBalanceCombo.SelectedRow = _trialBalanceCombo.Rows[i];
                             break;
