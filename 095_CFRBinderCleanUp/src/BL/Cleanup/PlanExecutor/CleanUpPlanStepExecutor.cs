@@ -119,8 +119,8 @@ namespace CFRBinderCleanUp.BL.Cleanup.PlanExecutor
                     case CleanUpPlanAction.UserActionCopyBinderDirectoryFromBackup:
                     case CleanUpPlanAction.UserActionUnarchiveBinder:
                         s.Status = PlanExecutionStatus.PausedWaitingUserAction;
-                        string text1 = TextComposer.ComposeUserActionText(p);
-                        CleanUpMessage.UpdateUserAction(s.Action, text1);
+                        string userActionText = TextComposer.ComposeUserActionText(p);
+                        CleanUpMessage.UpdateUserAction(s.Action, userActionText);
                         break;
                     case CleanUpPlanAction.None:
                         break;
