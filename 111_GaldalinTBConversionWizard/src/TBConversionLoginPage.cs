@@ -95,10 +95,10 @@ namespace Galdalin.TB.Conversion.Wizard
         {
             try
             {			
-                string str1 = Properties.Resources.STR_MSG_LOGIN_PAGE_TIME_ESTIMATE;
-                string str2 = Properties.Resources.STR_CAPTION;
+                string message = Properties.Resources.STR_MSG_LOGIN_PAGE_TIME_ESTIMATE;
+                string caption = Properties.Resources.STR_CAPTION;
 
-                MessageBox.Show(str1, str2, MessageBoxButtons.OK, MessageBoxIcon.Information);
+                MessageBox.Show(message, caption, MessageBoxButtons.OK, MessageBoxIcon.Information);
             }
             catch(Exception exp)
             {
