@@ -129,8 +129,8 @@ namespace Galdalin.DevOps.Infrastructure.Helpers
                 // A missing key gives null from Registry.GetValue and an absent value gives the
                 // default; both null and empty become string.Empty, so an empty default and a
                 // missing value look the same.
-                var str1 = (string)Registry.GetValue(strKeyName, strValueName, strDefaultValue);
-                str = string.IsNullOrEmpty(str1) ? string.Empty : str1;
+                var registryValue = (string)Registry.GetValue(strKeyName, strValueName, strDefaultValue);
+                str = string.IsNullOrEmpty(registryValue) ? string.Empty : registryValue;
             }
             catch
             {
