@@ -171,7 +171,7 @@ namespace Galdalin.TrialBalance.DAL.ADO
           double dBalance,
           int iColumnID)
         {
-            int num1 = 0;
+            int rowsAffected = 0;
             using (DbCommand command = DBFactory.GetCommand(DBProvider))
             {
                 try
@@ -182,32 +182,32 @@ namespace Galdalin.TrialBalance.DAL.ADO
                     // Opens the shared connection through Open(), which skips opening when the
                     // connection is already open. The connection is not closed afterwards.
                     DBManager3.Open();
-                    SqlParameter[] sqlParameterArray1 = new SqlParameter[5];
-                    sqlParameterArray1[0] = new SqlParameter("@UID", SqlDbType.NVarChar);
-                    sqlParameterArray1[0].Value = sUID;
-                    sqlParameterArray1[1] = new SqlParameter("@AccountID", SqlDbType.NVarChar);
-                    sqlParameterArray1[1].Value = sAccount;
-                    sqlParameterArray1[2] = new SqlParameter("@Description", SqlDbType.NVarChar);
-                    sqlParameterArray1[2].Value = sDescription;
-                    sqlParameterArray1[3] = new SqlParameter("@Balance", SqlDbType.Float);
-                    sqlParameterArray1[3].Value = dBalance;
-                    sqlParameterArray1[4] = new SqlParameter("@ColumnID", SqlDbType.Int);
-                    sqlParameterArray1[4].Value = iColumnID;
-                    command.Parameters.AddRange(sqlParameterArray1);
-                    num1 = command.ExecuteNonQuery();
-                    return num1;
+                    SqlParameter[] sqlParameters = new SqlParameter[5];
+                    sqlParameters[0] = new SqlParameter("@UID", SqlDbType.NVarChar);
+                    sqlParameters[0].Value = sUID;
+                    sqlParameters[1] = new SqlParameter("@AccountID", SqlDbType.NVarChar);
+                    sqlParameters[1].Value = sAccount;
+                    sqlParameters[2] = new SqlParameter("@Description", SqlDbType.NVarChar);
+                    sqlParameters[2].Value = sDescription;
+                    sqlParameters[3] = new SqlParameter("@Balance", SqlDbType.Float);
+                    sqlParameters[3].Value = dBalance;
+                    sqlParameters[4] = new SqlParameter("@ColumnID", SqlDbType.Int);
+                    sqlParameters[4].Value = iColumnID;
+                    command.Parameters.AddRange(sqlParameters);
+                    rowsAffected = command.ExecuteNonQuery();
+                    return rowsAffected;
                 }
                 catch (Exception ex)
                 {
                     MessageBox.Show(ex.Message);
-                    return num1;
+                    return rowsAffected;
                 }
             }
         }
 
         public int UpdateDataQuery(string sqlString)
         {
-            int num = 0;
+            int rowsAffected = 0;
             using (DbCommand command = DBFactory.GetCommand(DBProvider))
             {
                 try
@@ -218,13 +218,13 @@ namespace Galdalin.TrialBalance.DAL.ADO
                     // Same rule as UpdateDataSP: the shared connection is opened if needed
                     // and stays open afterwards.
                     DBManager3.Open();
-                    num = command.ExecuteNonQuery();
-                    return num;
+                    rowsAffected = command.ExecuteNonQuery();
+                    return rowsAffected;
                 }
                 catch (Exception ex)
                 {
                     MessageBox.Show(ex.Message);
-                    return num;
+                    return rowsAffected;
                 }
             }
         }
