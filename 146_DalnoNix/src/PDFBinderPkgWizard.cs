@@ -58,10 +58,10 @@ public class PDFBinderPkgWizard : GaldalinWizardForm
 			// reach it.
 			BPEngine.DataMgr = DataManager;
 		}
-		catch (Exception value2)
+		catch (Exception ex)
 		{
 			// A load failure is only traced, so the wizard can open with fewer pages than listed.
-			GaldalinTrace.WriteException(value2);
+			GaldalinTrace.WriteException(ex);
 		}
 	}
 
