@@ -112,15 +112,15 @@ namespace Galdalin.TrialBalance.Import.Syvofen
         public List<string> Entities()
         {
             List<string> list = new List<string>();
-            string[,] array = SyvofenImport.EntityArray();
+            string[,] entityArray = SyvofenImport.EntityArray();
 
-            if (array != null && array.Length > 0)
+            if (entityArray != null && entityArray.Length > 0)
             {
-                for (int i = 0; i <= array.GetUpperBound(0); i++)
+                for (int i = 0; i <= entityArray.GetUpperBound(0); i++)
                 {
                     // Only column 1 of each row is kept, trimmed, so the list index matches the
                     // row index of the entity array. A null or empty array yields an empty list.
-                    list.Add(array[i, 1].Trim());
+                    list.Add(entityArray[i, 1].Trim());
                 }
             }
 
