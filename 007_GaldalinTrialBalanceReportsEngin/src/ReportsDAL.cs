@@ -940,7 +940,7 @@ namespace Galdalin.TrialBalance.Reports.Engine.Data
             try
             {
                 string conStr = GetTBBinDatabaseConnectionString(tbid);
-                object obj = null;
+                object sequenceNo = null;
                 // Rules for the given period, in order. If its reference is 10000 or above, the
                 // result is the offset from the lowest period that shares that reference, plus 1.
                 // Otherwise, a period number of 10000 or above gives 0. Any other period number is
@@ -963,7 +963,7 @@ namespace Galdalin.TrialBalance.Reports.Engine.Data
                         cmd.Parameters.AddWithValue("@tbid", tbid);
                         cmd.Parameters.AddWithValue("@minimumPriorPeriodNo", 10000);
                         // DISTINCT can yield several rows, and ExecuteScalar keeps only the first.
-                        obj = cmd.ExecuteScalar();
+                        sequenceNo = cmd.ExecuteScalar();
                     }
                     if (sqlCon.State == ConnectionState.Open)
                     {
@@ -972,7 +972,7 @@ namespace Galdalin.TrialBalance.Reports.Engine.Data
                 }
                 // When no mapping matches, the input period number is returned unchanged. A DBNull
                 // from the subquery would make Convert throw.
-                retVal = obj != null ? Convert.ToInt32(obj) : periodNo;
+                retVal = sequenceNo != null ? Convert.ToInt32(sequenceNo) : periodNo;
             }
             catch (Exception ex)
             {
