@@ -373,11 +373,11 @@ namespace Galdalin.KnowledgeCoach.Base.Clarity.Extension
                                             }
                                             if (!isFound)
                                             {
-                                                foreach (IObject obj1 in objCollection.ObjectList)
+                                                foreach (IObject scopingRow in objCollection.ObjectList)
                                                 {
-                                                    if (obj1.SearchCellsBasedOnKey("name").Value.Trim().ToUpper() == auditAreaIDTmp.Trim().ToUpper())
+                                                    if (scopingRow.SearchCellsBasedOnKey("name").Value.Trim().ToUpper() == auditAreaIDTmp.Trim().ToUpper())
                                                     {
-                                                        objCollection.ObjectList.Remove(obj1);
+                                                        objCollection.ObjectList.Remove(scopingRow);
                                                         break;
                                                     }
                                                 }
