@@ -183,11 +183,11 @@ namespace GaldalinConfigUtil
                 }
                 catch (Exception ex)
                 {
-                    var str = new StringBuilder();
-                    str.AppendFormat("Error deleting registry key [{0}][{1}]", valueName, ex.Message);
+                    var message = new StringBuilder();
+                    message.AppendFormat("Error deleting registry key [{0}][{1}]", valueName, ex.Message);
 
                     // We will always log the fact that there was a problem
-                    GaldalinTrace.WriteLine(str.ToString());
+                    GaldalinTrace.WriteLine(message.ToString());
                 }
             }
 
@@ -211,16 +211,16 @@ namespace GaldalinConfigUtil
             }
             catch (Exception ex)
             {
-                var str = new StringBuilder();
-                str.AppendFormat("Error deleting registry key [{0}][{1}]", entry, ex.Message);
+                var message = new StringBuilder();
+                message.AppendFormat("Error deleting registry key [{0}][{1}]", entry, ex.Message);
 
                 // We will always log the fact that there was a problem
-                GaldalinTrace.WriteLine(str.ToString());
+                GaldalinTrace.WriteLine(message.ToString());
 
                 // Stuff only for the UI
                 {
-                    str.AppendFormat("Error deleting registry key [{0}]", ex.Message);
-                    MessageBox.Show(windowOwner, str.ToString(), GaldalinConfigUtil.Properties.Resources.Form1_Text, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                    message.AppendFormat("Error deleting registry key [{0}]", ex.Message);
+                    MessageBox.Show(windowOwner, message.ToString(), GaldalinConfigUtil.Properties.Resources.Form1_Text, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                     return false;
                 }
             }
@@ -268,9 +268,9 @@ namespace GaldalinConfigUtil
                 }
                 catch (Exception ex)
                 {
-                    var str = "Error reading registry key [SOFTWARE\\Microsoft\\MSSQLServer\\Client\\SNI11.0\\LastConnect][" + ex.Message + "]";
-                    GaldalinTrace.WriteLine(str);
-                    MessageBox.Show(windowOwner, str, errorCaption, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                    var message = "Error reading registry key [SOFTWARE\\Microsoft\\MSSQLServer\\Client\\SNI11.0\\LastConnect][" + ex.Message + "]";
+                    GaldalinTrace.WriteLine(message);
+                    MessageBox.Show(windowOwner, message, errorCaption, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                     return new string[]{};
                 }
             }
