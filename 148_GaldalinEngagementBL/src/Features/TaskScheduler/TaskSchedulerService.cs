@@ -37,10 +37,10 @@ namespace Galdalin.Engagement.BL.Features.TaskScheduler
         throw new ArgumentException($@"TaskSchedulerService: NewStartTime must be set.");
       }
 
-      var ctms = new GaldalinTaskScheduler();
+      var taskScheduler = new GaldalinTaskScheduler();
       
       // The second argument is passed empty.
-      ctms.UpdateTaskStartTime( model.TaskName, "", model.NewStartTime );
+      taskScheduler.UpdateTaskStartTime( model.TaskName, "", model.NewStartTime );
     }
     public GaldalinTaskProperties GetTaskProperties(GetTaskPropertiesCommandModel model)
     {
@@ -54,9 +54,9 @@ namespace Galdalin.Engagement.BL.Features.TaskScheduler
         throw new ArgumentException($@"TaskSchedulerService: TaskName must be set.");
       }
 
-      var mstp = new GaldalinTaskScheduler();
+      var taskScheduler = new GaldalinTaskScheduler();
 
-      return mstp.GetTaskProperties(model.TaskName, "");
+      return taskScheduler.GetTaskProperties(model.TaskName, "");
     }
     #endregion
   }
