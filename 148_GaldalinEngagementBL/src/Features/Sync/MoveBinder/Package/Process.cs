@@ -138,12 +138,12 @@ namespace Galdalin.Engagement.BL.Features.Sync.MoveBinder.Package
 
     protected override void ValidateBinder()
     {
-      DataRow binder1 = this._localDataAccessLayer.GetBinder(this._parameters.BinderGuid, this._parameters.LocalFileRoomGuid);
-      DataRow binder2 = this._remoteDataAccessLayer.GetBinder(this._parameters.BinderGuid, this._parameters.RemoteFileRoomGuid);
+      DataRow localBinder = this._localDataAccessLayer.GetBinder(this._parameters.BinderGuid, this._parameters.LocalFileRoomGuid);
+      DataRow remoteBinder = this._remoteDataAccessLayer.GetBinder(this._parameters.BinderGuid, this._parameters.RemoteFileRoomGuid);
       // A local binder counts only when its lfrguid matches the local file room, not merely when a
       // row is found.
-      this._localBinderExists = binder1 != null && (Guid) binder1["lfrguid"] == this._parameters.LocalFileRoomGuid;
-      this._remoteBinderExists = binder2 != null;
+      this._localBinderExists = localBinder != null && (Guid) localBinder["lfrguid"] == this._parameters.LocalFileRoomGuid;
+      this._remoteBinderExists = remoteBinder != null;
       // Creating needs the binder locally, and receiving needs it in the package.
       if (!this._localBinderExists && this._packageParameters.CreateOrReceive)
         throw new DisplayableException(Resources.BinderDoesntExist);
@@ -151,9 +151,9 @@ namespace Galdalin.Engagement.BL.Features.Sync.MoveBinder.Package
         throw new DisplayableException(Resources.BinderDoesntExist);
       // The client comes from the local binder first, then the package, and is Guid.Empty when
       // neither exists.
-      this._parameters.ClientGuid = (ClientGuid) ((binder1 != null ? (Guid?) binder1["clnt"] : (binder2 != null ? (Guid?) binder2["clnt"] : new Guid?())) ?? Guid.Empty);
-      this.ValidateBinderMoveStatus(binder1, binder2);
-      this.ValidateBinderArchiveStatus(binder1);
+      this._parameters.ClientGuid = (ClientGuid) ((localBinder != null ? (Guid?) localBinder["clnt"] : (remoteBinder != null ? (Guid?) remoteBinder["clnt"] : new Guid?())) ?? Guid.Empty);
+      this.ValidateBinderMoveStatus(localBinder, remoteBinder);
+      this.ValidateBinderArchiveStatus(localBinder);
     }
 
     protected override void ValidateBinderMoveStatus(DataRow localBinder, DataRow remoteBinder)
