@@ -27,7 +27,7 @@ namespace Galdalin.TrialBalance.BL.Models.Consolidate
             // The column is written with fixed values: Id and BalanceId 18, abbreviation BBAL, an
             // empty formula, prior period 1 and no referenced column. It uses the trial balance's
             // integer id, not its document guid.
-            var request2 = new ConsolidatedSubsidiarySourceColumnInsertDataRequest
+            var insertColumnRequest = new ConsolidatedSubsidiarySourceColumnInsertDataRequest
                            {
                                Model = new ColumnDataModel
                                        {
@@ -43,7 +43,7 @@ namespace Galdalin.TrialBalance.BL.Models.Consolidate
                            };
             // The insert runs before the timestamp update and before the entity handles the
             // request, so the entity sees the new column.
-            _context.TBDataContext.RequestSink.Handle(request2);
+            _context.TBDataContext.RequestSink.Handle(insertColumnRequest);
             _context.UpdateTimeStamp();
             trialBalance.Handle(request);
 
