@@ -103,22 +103,22 @@ namespace Galdalin.TrialBalance.BL.Models.GroupingListOptions
         {
             using (var groupedAccount = _fileSystem.GetTextWriter(exportSharePath + @"\GroupedAccount.tbk"))
             {
-                foreach (var group1 in groupingList.Groups)
+                foreach (var group in groupingList.Groups)
                 {
-                    foreach (var item in group1.MappedAccounts)
+                    foreach (var item in group.MappedAccounts)
                     {
                         // Accounts mapped directly to a first-level group get an empty
                         // second-level field. Accounts in a subgroup get the subgroup's index, so
                         // one group can produce rows of both shapes.
-                        groupedAccount.WriteLine("{0}\t^{1}\t^{2}\t^", group1.FirstLevelIndex, null,
+                        groupedAccount.WriteLine("{0}\t^{1}\t^{2}\t^", group.FirstLevelIndex, null,
                             item.AccountCharNo);
                     }
-                    foreach (var group2 in group1.Subgroups)
+                    foreach (var subgroup in group.Subgroups)
                     {
-                        foreach (var item in group2.MappedAccounts)
+                        foreach (var item in subgroup.MappedAccounts)
                         {
-                            groupedAccount.WriteLine("{0}\t^{1}\t^{2}\t^", group1.FirstLevelIndex,
-                                group2.SecondLevelIndex, item.AccountCharNo);
+                            groupedAccount.WriteLine("{0}\t^{1}\t^{2}\t^", group.FirstLevelIndex,
+                                subgroup.SecondLevelIndex, item.AccountCharNo);
                         }
                     }
                 }
@@ -130,20 +130,20 @@ namespace Galdalin.TrialBalance.BL.Models.GroupingListOptions
             using (var mapAccountGrouping =
                 _fileSystem.GetTextWriter(exportSharePath + @"\MapAccountGrouping.tbk"))
             {
-                foreach (var group1 in groupingList.Groups)
+                foreach (var group in groupingList.Groups)
                 {
-                    foreach (var item in group1.MappedAccounts)
+                    foreach (var item in group.MappedAccounts)
                     {
                         // Direct mappings use the group's id and subgroup mappings use the
                         // subgroup's id, so a single id column covers both levels.
-                        mapAccountGrouping.WriteLine("{0}\t^{1}\t^{2}\t^{3}\t^", _trialBalanceId, group1.Id,
+                        mapAccountGrouping.WriteLine("{0}\t^{1}\t^{2}\t^{3}\t^", _trialBalanceId, group.Id,
                             item.AccountIntId, _lastUpdateDtTm);
                     }
-                    foreach (var group2 in group1.Subgroups)
+                    foreach (var subgroup in group.Subgroups)
                     {
-                        foreach (var item in group2.MappedAccounts)
+                        foreach (var item in subgroup.MappedAccounts)
                         {
-                            mapAccountGrouping.WriteLine("{0}\t^{1}\t^{2}\t^{3}\t^", _trialBalanceId, group2.Id,
+                            mapAccountGrouping.WriteLine("{0}\t^{1}\t^{2}\t^{3}\t^", _trialBalanceId, subgroup.Id,
                                 item.AccountIntId, _lastUpdateDtTm);
                         }
                     }
