@@ -48,8 +48,8 @@ namespace Galdalin.TrialBalance.BL.Models
             // With no binder guid the DataSet is returned with no tables.
             if (!string.IsNullOrEmpty(BinderGuid))
             {
-                var newRow1 = InitializeTrialBalanceDataTable(BinderGuid);
-                tbCollection.Tables.Add(newRow1);
+                var trialBalanceTable = InitializeTrialBalanceDataTable(BinderGuid);
+                tbCollection.Tables.Add(trialBalanceTable);
             }
 
             return tbCollection;
