@@ -23,8 +23,8 @@ namespace Galdalin.TrialBalance.BL.Helpers
             {
                 // The identifier passes through EntityGuid to reach its string form; values are
                 // these strings, not typed guids.
-                string key2 = (string)(EntityGuid)guid;
-                this.Add(Guid.NewGuid(), key2);                
+                string guidText = (string)(EntityGuid)guid;
+                this.Add(Guid.NewGuid(), guidText);                
             }
         }
 
