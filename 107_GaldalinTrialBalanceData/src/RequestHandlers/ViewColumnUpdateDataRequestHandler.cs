@@ -17,9 +17,9 @@ namespace Galdalin.TrialBalance.Data.RequestHandlers
         {
             // A direct cast, so a request of any other type throws InvalidCastException; a null
             // request passes through and fails when its ViewColumn is read.
-            var request1 = (ViewColumnUpdateDataRequest) request;
+            var updateRequest = (ViewColumnUpdateDataRequest) request;
 
-            UpdateDatabase(request1);
+            UpdateDatabase(updateRequest);
 
             return RequestResult.Completed;
         }
