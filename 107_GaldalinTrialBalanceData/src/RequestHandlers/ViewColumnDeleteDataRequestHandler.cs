@@ -17,9 +17,9 @@ namespace Galdalin.TrialBalance.Data.RequestHandlers
         {
             // A direct cast, so a request of any other type throws InvalidCastException; a null
             // request passes through and fails when its ViewColumn is read.
-            var request1 = (ViewColumnDeleteDataRequest) request;
+            var deleteRequest = (ViewColumnDeleteDataRequest) request;
 
-            UpdateDatabase(request1);
+            UpdateDatabase(deleteRequest);
 
             return RequestResult.Completed;
         }
