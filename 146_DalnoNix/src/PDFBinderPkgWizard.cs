@@ -92,9 +92,9 @@ public class PDFBinderPkgWizard : GaldalinWizardForm
 			MemoryStream stream = new MemoryStream(array);
 			rtfCtrl.LoadFile(stream, RichTextBoxStreamType.RichText);
 		}
-		catch (Exception value)
+		catch (Exception ex)
 		{
-			GaldalinTrace.WriteException(value);
+			GaldalinTrace.WriteException(ex);
 		}
 	}
 
@@ -114,9 +114,9 @@ public class PDFBinderPkgWizard : GaldalinWizardForm
 				(base.PagesList[3] as PDFBinderPackageSummaryPage).TheWebBrowser.DocumentText = text;
 			}
 		}
-		catch (Exception value)
+		catch (Exception ex)
 		{
-			GaldalinTrace.WriteException(value);
+			GaldalinTrace.WriteException(ex);
 		}
 	}
 
