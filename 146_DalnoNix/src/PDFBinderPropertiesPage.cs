@@ -40,19 +40,19 @@ public class PDFBinderPropertiesPage : GaldalinInteriorWizardPage
 	{
 		try
 		{
-			int num = 0;
+			int titleGap = 0;
 			// The gap between the title and the label; the label and list move up by it.
-			num = label2.Location.Y - ((GaldalinInteriorWizardPage)this).m_titleLabel.Location.Y;
+			titleGap = label2.Location.Y - ((GaldalinInteriorWizardPage)this).m_titleLabel.Location.Y;
 			((GaldalinInteriorWizardPage)this).m_headerPanel.AutoSizeMode = AutoSizeMode.GrowAndShrink;
 			((GaldalinInteriorWizardPage)this).m_headerPanel.Size = MinimumSize;
 			label2.Text = TheWizard.DataManager.ResManager.GetString("CTRL_LBL_BINDER_PROPERTIES_TO_INCLUDE");
-			label2.Location = new Point(label2.Location.X, label2.Location.Y - num);
-			checkedListBox_BinderProperties.Location = new Point(checkedListBox_BinderProperties.Location.X, checkedListBox_BinderProperties.Location.Y - num);
+			label2.Location = new Point(label2.Location.X, label2.Location.Y - titleGap);
+			checkedListBox_BinderProperties.Location = new Point(checkedListBox_BinderProperties.Location.X, checkedListBox_BinderProperties.Location.Y - titleGap);
 			LoadCheckedListCtrlItems();
 		}
-		catch (Exception value)
+		catch (Exception ex)
 		{
-			GaldalinTrace.WriteException(value);
+			GaldalinTrace.WriteException(ex);
 		}
 	}
 
@@ -104,9 +104,9 @@ public class PDFBinderPropertiesPage : GaldalinInteriorWizardPage
 				checkedListBox_BinderProperties.Items.Add(checkedItem.Name, checkedItem.ItemChecked);
 			}
 		}
-		catch (Exception value)
+		catch (Exception ex)
 		{
-			GaldalinTrace.WriteException(value);
+			GaldalinTrace.WriteException(ex);
 		}
 	}
 
