@@ -51,12 +51,12 @@ public class PDFBinderPackageAndWorkpaperOptions : GaldalinInteriorWizardPage
 	{
 		try
 		{
-			int num = label_WPOptions.Location.Y - m_titleLabel.Location.Y;
+			int titleGap = label_WPOptions.Location.Y - m_titleLabel.Location.Y;
 			m_headerPanel.AutoSizeMode = AutoSizeMode.GrowAndShrink;
 			m_headerPanel.Size = MinimumSize;
 			foreach (Control control in new Control[] { label_WPOptions, checkedListBox_WPOptions, label_FileName, textBox_FileName, button_Browse, label_Password, textBox_Password })
 			{
-				control.Location = new Point(control.Location.X, control.Location.Y - num);
+				control.Location = new Point(control.Location.X, control.Location.Y - titleGap);
 			}
 			label_WPOptions.Text = TheWizard.DataManager.ResManager.GetString("CTRL_LBL_SELECT_WP_OPTIONS");
 			label_FileName.Text = TheWizard.DataManager.ResManager.GetString("CTRL_LBL_FILENAME");
@@ -64,9 +64,9 @@ public class PDFBinderPackageAndWorkpaperOptions : GaldalinInteriorWizardPage
 			label_Password.Text = TheWizard.DataManager.ResManager.GetString("CTRL_LBL_PASSWORD");
 			LoadCheckedListCtrlItems();
 		}
-		catch (Exception value)
+		catch (Exception ex)
 		{
-			GaldalinTrace.WriteException(value);
+			GaldalinTrace.WriteException(ex);
 		}
 	}
 
@@ -116,9 +116,9 @@ public class PDFBinderPackageAndWorkpaperOptions : GaldalinInteriorWizardPage
 			TheWizard.DataManager.Password = textBox_Password.Text == string.Empty ? null : textBox_Password.Text;
 			TheWizard.DataManager.InitializeSummaryValuesDictionary();
 		}
-		catch (Exception value)
+		catch (Exception ex)
 		{
-			GaldalinTrace.WriteException(value);
+			GaldalinTrace.WriteException(ex);
 		}
 		return base.OnKillActive();
 	}
@@ -147,9 +147,9 @@ public class PDFBinderPackageAndWorkpaperOptions : GaldalinInteriorWizardPage
 				checkedListBox_WPOptions.Items.Add(checkedItem.Name, checkedItem.ItemChecked);
 			}
 		}
-		catch (Exception value)
+		catch (Exception ex)
 		{
-			GaldalinTrace.WriteException(value);
+			GaldalinTrace.WriteException(ex);
 		}
 	}
 
