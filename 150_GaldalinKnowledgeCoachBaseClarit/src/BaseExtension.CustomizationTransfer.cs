@@ -412,7 +412,7 @@ namespace Galdalin.KnowledgeCoach.Base.Clarity.Extension
         {
             // Defaults to keeping program steps. A missing map, a missing source workpaper,
             // missing settings or any exception all lead to true.
-            bool flag = true;
+            bool keepProgramSteps = true;
             try
             {
                 ClarityTransferMap sourceMap = m_MapHelper.GetClarityTransferMap(mapName, BinderDataStore, TitleID);
@@ -423,7 +423,7 @@ namespace Galdalin.KnowledgeCoach.Base.Clarity.Extension
                     // step transfer off.
                     if (sourceWPDataStore.RFSettings.KeepAuditProgramPopulatedWithProgramSteps == false)
                     {
-                        flag = false;
+                        keepProgramSteps = false;
                     }
                 }
             }
@@ -431,7 +431,7 @@ namespace Galdalin.KnowledgeCoach.Base.Clarity.Extension
             {
                 GaldalinTrace.WriteException(ex);
             }
-            return flag;
+            return keepProgramSteps;
         }
         #endregion
 
