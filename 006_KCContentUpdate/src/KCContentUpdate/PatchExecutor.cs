@@ -1324,7 +1324,7 @@ namespace KCContentUpdate
         public static bool CheckDBConnection()
         {
             SqlConnection cnConnectDB = null;
-            bool flag = false;
+            bool isConnected = false;
             string connString = string.Empty;
             connString = GetConnectionString();
             try
@@ -1335,7 +1335,7 @@ namespace KCContentUpdate
                 {
                     cnConnectDB = new SqlConnection(connString);
                     cnConnectDB.Open();
-                    flag = true;
+                    isConnected = true;
                     CommonFunctions.LogInfo("Database connection successfull.");
                 }
                 else
@@ -1352,7 +1352,7 @@ namespace KCContentUpdate
                     {
                         cnConnectDB = new SqlConnection(connString);
                         cnConnectDB.Open();
-                        flag = true;
+                        isConnected = true;
                     }
                     catch
                     {
@@ -1368,7 +1368,7 @@ namespace KCContentUpdate
                     cnConnectDB.Close();
             }
 
-            return flag;
+            return isConnected;
         }
 
         /// <summary>
