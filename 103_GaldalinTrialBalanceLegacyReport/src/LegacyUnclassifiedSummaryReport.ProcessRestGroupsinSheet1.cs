@@ -8,23 +8,23 @@ namespace Galdalin.TrialBalance.LegacyReports {
     /// Process rest groups in sheet1.
     /// </summary>
     private object ProcessRestGroupsinSheet1(int iType, int RowA, int RowB) {
-      string num;
-      string text;
-      string text2;
-      string num2;
-      string text3;
-      string intlabel;
+      string sRowText;
+      string sAccount;
+      string sSubGroup;
+      string sGroup;
+      string sUID;
+      string sDescription;
       try {
-        num = string.Empty;
-        text = string.Empty;
-        text2 = string.Empty;
-        num2 = string.Empty;
-        text3 = string.Empty;
-        intlabel = string.Empty;
+        sRowText = string.Empty;
+        sAccount = string.Empty;
+        sSubGroup = string.Empty;
+        sGroup = string.Empty;
+        sUID = string.Empty;
+        sDescription = string.Empty;
         while (true) {
           // The loop ends at the first row whose column B on sheet 2 is empty.
-          num = Convert.ToString(LegacyReportsGlobalVariables.oxlAPP.Sheets[2].Cells[RowA, 2].Text);
-          if (num != null && num.Length > 0) {
+          sRowText = Convert.ToString(LegacyReportsGlobalVariables.oxlAPP.Sheets[2].Cells[RowA, 2].Text);
+          if (sRowText != null && sRowText.Length > 0) {
             if (Convert.ToString(((Range)LegacyReportsGlobalVariables.oxlAPP.Sheets[2].Cells[RowA, 3]).get_Value(Type.Missing)) != "JE") {
               (LegacyReportsGlobalVariables.oxlAPP.Sheets[2] as _Worksheet).Activate();
               // Insert on sheet 4 pastes this copied row, so the copy must come right before the
@@ -35,26 +35,26 @@ namespace Galdalin.TrialBalance.LegacyReports {
               // Cells without a sheet means the active sheet, which is sheet 4 after the Activate
               // above, so these reads see the freshly inserted row.
               if (Convert.ToString(((Range)LegacyReportsGlobalVariables.oxlAPP.Cells[RowB, 3]).get_Value(Type.Missing)) == "G3") {
-                text = Convert.ToString(LegacyReportsGlobalVariables.oxlAPP.Sheets[4].Cells[RowB, 5].Text);
-                text3 = Convert.ToString(LegacyReportsGlobalVariables.oxlAPP.Sheets[4].Cells[RowB, 1].Text);
-                intlabel = Convert.ToString(LegacyReportsGlobalVariables.oxlAPP.Sheets[4].Cells[RowB, 6].Text);
-                OutputAccount(3, RowB, intlabel, num2, ref text2, text, text3, false);
+                sAccount = Convert.ToString(LegacyReportsGlobalVariables.oxlAPP.Sheets[4].Cells[RowB, 5].Text);
+                sUID = Convert.ToString(LegacyReportsGlobalVariables.oxlAPP.Sheets[4].Cells[RowB, 1].Text);
+                sDescription = Convert.ToString(LegacyReportsGlobalVariables.oxlAPP.Sheets[4].Cells[RowB, 6].Text);
+                OutputAccount(3, RowB, sDescription, sGroup, ref sSubGroup, sAccount, sUID, false);
                 // The row counter is replaced by Process_JE_in_TB, so rows it adds below the
                 // account are not overwritten.
-                RowB = Process_JE_in_TB(RowB, num2, text2, Convert.ToString(LegacyReportsGlobalVariables.oxlAPP.Cells[RowB, 4].Text));
+                RowB = Process_JE_in_TB(RowB, sGroup, sSubGroup, Convert.ToString(LegacyReportsGlobalVariables.oxlAPP.Cells[RowB, 4].Text));
               } else if (Convert.ToString(((Range)LegacyReportsGlobalVariables.oxlAPP.Cells[RowB, 3]).get_Value(Type.Missing)) == "G1") {
                 if (Convert.ToString(((Range)LegacyReportsGlobalVariables.oxlAPP.Cells[RowB, 5]).get_Value(Type.Missing)).ToUpper()
                   .IndexOf("TOTAL") >= 0) {
-                  // This label is passed by ref, so OutputAccount may change the text2 seen by
+                  // This label is passed by ref, so OutputAccount may change the sSubGroup seen by
                   // later rows.
-                  text2 = "zzzzzTotal";
-                  OutputAccount(1, RowB, intlabel, num2, ref text2, text, text3, false);
+                  sSubGroup = "zzzzzTotal";
+                  OutputAccount(1, RowB, sDescription, sGroup, ref sSubGroup, sAccount, sUID, false);
                 } else {
-                  // The G1 account number stays in num2 and is passed to every following G3 and
+                  // The G1 account number stays in sGroup and is passed to every following G3 and
                   // total row until the next G1 row.
-                  num2 = Convert.ToString(LegacyReportsGlobalVariables.oxlAPP.Cells[RowB, 2].Text);
+                  sGroup = Convert.ToString(LegacyReportsGlobalVariables.oxlAPP.Cells[RowB, 2].Text);
                   if (iType != 6) {
-                    ProcessTBLinkRow(1, RowB, false, num2, -1);
+                    ProcessTBLinkRow(1, RowB, false, sGroup, -1);
                   }
                   if (iType == 5) {
                     LegacyReportsGlobalVariables.oxlAPP.Cells[RowB, 5].HorizontalAlignment = Constants.xlLeft;
@@ -62,18 +62,18 @@ namespace Galdalin.TrialBalance.LegacyReports {
                 }
               } else if (Convert.ToString(LegacyReportsGlobalVariables.oxlAPP.Cells[RowB, 3].Text) == "G2") {
                 if (Convert.ToString(LegacyReportsGlobalVariables.oxlAPP.Cells[RowB, 2].Text).IndexOf("(blank)") < 0) {
-                  text2 = Convert.ToString(LegacyReportsGlobalVariables.oxlAPP.Cells[RowB, 2].Text);
+                  sSubGroup = Convert.ToString(LegacyReportsGlobalVariables.oxlAPP.Cells[RowB, 2].Text);
                 } else if (Convert.ToString(((Range)LegacyReportsGlobalVariables.oxlAPP.Cells[RowB, 5]).get_Value(Type.Missing)).ToUpper()
                   .IndexOf("SUBTOTAL") >= 0) {
-                  text2 = "(blank)Total";
+                  sSubGroup = "(blank)Total";
                   // Column B is cleared so the "(blank)" text does not show on the subtotal line.
                   LegacyReportsGlobalVariables.oxlAPP.Cells[RowB, 2].Value2 = string.Empty;
-                  OutputAccount(2, RowB, intlabel, num2, ref text2, text, text3, false);
+                  OutputAccount(2, RowB, sDescription, sGroup, ref sSubGroup, sAccount, sUID, false);
                 }
               } else if (Convert.ToString(((Range)LegacyReportsGlobalVariables.oxlAPP.Cells[RowB, 3]).get_Value(Type.Missing)) == "G5") {
                 if (Convert.ToString(LegacyReportsGlobalVariables.oxlAPP.Cells[RowB, 2].Text).IndexOf("blank") >= 0) {
-                  text2 = "(blank)";
-                  OutputAccount(5, RowB, intlabel, num2, ref text2, text, text3, false);
+                  sSubGroup = "(blank)";
+                  OutputAccount(5, RowB, sDescription, sGroup, ref sSubGroup, sAccount, sUID, false);
                 }
               }
             } else {
