@@ -17,8 +17,8 @@ namespace Galdalin.TrialBalance.LegacyReports
         {
             // myRow must be at least 2, since the row above it is read first and Excel rows start
             // at 1.
-            Object obj2;
-            Object obj3;
+            Object isEndMarkerAbove;
+            Object isBlank;
             // A blank row above the start is deleted. myRow is then decremented because every row
             // below moves up by one. For example, start 10 becomes 9.
             if (((Range)LegacyReportsGlobalVariables.oxlAPP.Cells[myRow - 1, 1]).Value == null)
@@ -31,8 +31,8 @@ namespace Galdalin.TrialBalance.LegacyReports
             {
                 // The cell is compared as text, so a numeric -4 and the string "-4" both count as
                 // the end marker.
-                obj2 = Convert.ToString(((Range)LegacyReportsGlobalVariables.oxlAPP.Cells[myRow - 1, 1]).Value) == "-4";
-                if (!((!Conversions.ToBoolean(obj2))))
+                isEndMarkerAbove = Convert.ToString(((Range)LegacyReportsGlobalVariables.oxlAPP.Cells[myRow - 1, 1]).Value) == "-4";
+                if (!((!Conversions.ToBoolean(isEndMarkerAbove))))
                 {
                     ((Range)LegacyReportsGlobalVariables.oxlAPP.Rows[myRow - 1]).Hidden = true;
                     // When the marker is directly above the start, it is only hidden and nothing
@@ -47,45 +47,45 @@ namespace Galdalin.TrialBalance.LegacyReports
                 scanRow++;
                 // Each deletion shifts the next row into myRow, so myRow is not advanced after a
                 // delete and the same index is checked again.
-                obj3 = ((Range)LegacyReportsGlobalVariables.oxlAPP.Cells[myRow, 1]).Value == null;
-                if (!((!Conversions.ToBoolean(obj3))))
+                isBlank = ((Range)LegacyReportsGlobalVariables.oxlAPP.Cells[myRow, 1]).Value == null;
+                if (!((!Conversions.ToBoolean(isBlank))))
                 {
                     ((Range)LegacyReportsGlobalVariables.oxlAPP.Rows[myRow]).Select();
                     ((Range)LegacyReportsGlobalVariables.oxlAPP.Selection).Delete(XlDirection.xlUp);
                 }
                 else
                 {
-                    Object obj4;
-                    obj4 = Convert.ToString(((Range)LegacyReportsGlobalVariables.oxlAPP.Cells[myRow, 1]).Value) == JE_ROW;
-                    if (!((!Conversions.ToBoolean(obj4))))
+                    Object isJERow;
+                    isJERow = Convert.ToString(((Range)LegacyReportsGlobalVariables.oxlAPP.Cells[myRow, 1]).Value) == JE_ROW;
+                    if (!((!Conversions.ToBoolean(isJERow))))
                     {
                         ((Range)LegacyReportsGlobalVariables.oxlAPP.Rows[myRow]).Select();
                         ((Range)LegacyReportsGlobalVariables.oxlAPP.Selection).Delete(XlDirection.xlUp);
                     }
                     else
                     {
-                        Object obj5;
+                        Object isEndMarker;
                         // The marker test must come before the subtotal and catch-all checks,
                         // because the catch-all would otherwise delete the marker row.
-                        obj5 = Convert.ToString(((Range)LegacyReportsGlobalVariables.oxlAPP.Cells[myRow, 1]).Value) == "-4";
-                        if (!((!Conversions.ToBoolean(obj5))))
+                        isEndMarker = Convert.ToString(((Range)LegacyReportsGlobalVariables.oxlAPP.Cells[myRow, 1]).Value) == "-4";
+                        if (!((!Conversions.ToBoolean(isEndMarker))))
                         {
                             ((Range)LegacyReportsGlobalVariables.oxlAPP.Rows[myRow]).Hidden = true;
                             // Rows below the hidden marker are kept.
                             break;
                         }
-                        Object obj6;
-                        obj6 = Convert.ToString(((Range)LegacyReportsGlobalVariables.oxlAPP.Cells[myRow, 1]).Value) == SUBTOTAL_ROW;
-                        if (!((!Conversions.ToBoolean(obj6))))
+                        Object isSubtotalRow;
+                        isSubtotalRow = Convert.ToString(((Range)LegacyReportsGlobalVariables.oxlAPP.Cells[myRow, 1]).Value) == SUBTOTAL_ROW;
+                        if (!((!Conversions.ToBoolean(isSubtotalRow))))
                         {
                             ((Range)LegacyReportsGlobalVariables.oxlAPP.Rows[myRow]).Select();
                             ((Range)LegacyReportsGlobalVariables.oxlAPP.Selection).Delete(XlDirection.xlUp);
                         }
                         else
                         {
-                            Object obj7;
-                            obj7 = ((Range)LegacyReportsGlobalVariables.oxlAPP.Cells[myRow, 1]).Value != null;
-                            if (!((!Conversions.ToBoolean(obj7))))
+                            Object hasValue;
+                            hasValue = ((Range)LegacyReportsGlobalVariables.oxlAPP.Cells[myRow, 1]).Value != null;
+                            if (!((!Conversions.ToBoolean(hasValue))))
                             {
                                 ((Range)LegacyReportsGlobalVariables.oxlAPP.Rows[myRow]).Select();
                                 ((Range)LegacyReportsGlobalVariables.oxlAPP.Selection).Delete(XlDirection.xlUp);
