@@ -15,7 +15,7 @@ public partial class LegacyClassifiedSubgroupReport : LegacyReport
 	{
 		try
 		{
-			int num = 0;
+			int iColumn = 0;
 			TBSearchResult tBSearchResult = null;
 			((Range)LegacyReportsGlobalVariables.oxlAPP.Cells.get__Default(10, 5)).Value2 = "Account";
 			((Range)LegacyReportsGlobalVariables.oxlAPP.Cells.get__Default(11, 5)).HorizontalAlignment = XlHAlign.xlHAlignCenter;
@@ -30,20 +30,20 @@ public partial class LegacyClassifiedSubgroupReport : LegacyReport
 			// which shifts every amount column one place right.
 			if (((iType != 4) ? (iType == 6 || iType == 7 || iType == 14 || iType == 13) : true))
 			{
-				num = 7;
+				iColumn = 7;
 				// Counts the hidden helper column, although the final count below overwrites this
 				// value unless bLS is set.
 				iNumberOfColumns++;
-				((Range)LegacyReportsGlobalVariables.oxlAPP.Cells.get__Default(10, num)).Value2 = "HIDDEN";
-				((Range)LegacyReportsGlobalVariables.oxlAPP.Cells.get__Default(11, num)).Value2 = "HIDDEN";
+				((Range)LegacyReportsGlobalVariables.oxlAPP.Cells.get__Default(10, iColumn)).Value2 = "HIDDEN";
+				((Range)LegacyReportsGlobalVariables.oxlAPP.Cells.get__Default(11, iColumn)).Value2 = "HIDDEN";
 			}
 			else
 			{
-				num = 6;
+				iColumn = 6;
 			}
 			((Range)LegacyReportsGlobalVariables.oxlAPP.Rows.get__Default(11)).RowHeight = 20;
 			((Range)LegacyReportsGlobalVariables.oxlAPP.Rows.get__Default(11)).VerticalAlignment = XlVAlign.xlVAlignCenter;
-			int num2 = Convert.ToInt32(Conversion.Val(mTbType));
+			int iTBType = Convert.ToInt32(Conversion.Val(mTbType));
 			using (IContext context = Context.Instance)
 			{
 				IBinderEntity binder = context.GetBinder((BinderGuid)LegacyReportsGlobalVariables.binderGuid);
@@ -57,81 +57,81 @@ public partial class LegacyClassifiedSubgroupReport : LegacyReport
 				((Range)LegacyReportsGlobalVariables.oxlAPP.Rows.get__Default(12)).Clear();
 				LegacyReportsStaticFunctions.ColorHeader(Sheet1Left, Sheet1Top);
 			}
-			int num3 = 1;
+			int iHeader = 1;
 			while (true)
 			{
-				int num4 = num3;
+				int num4 = iHeader;
 				int count = HeaderCollection.Count;
-				// HeaderCollection is zero-based while num3 counts from 1, so the loop ends after
+				// HeaderCollection is zero-based while iHeader counts from 1, so the loop ends after
 				// Count entries and an empty collection lays out nothing.
 				if (num4 > count)
 				{
 					break;
 				}
-				if (((CellInfo)HeaderCollection[num3 - 1]).bHidden)
+				if (((CellInfo)HeaderCollection[iHeader - 1]).bHidden)
 				{
-					((Range)LegacyReportsGlobalVariables.oxlAPP.Columns.get__Default(num + 1)).Hidden = true;
+					((Range)LegacyReportsGlobalVariables.oxlAPP.Columns.get__Default(iColumn + 1)).Hidden = true;
 				}
 				double result = 0.0;
-				// Headers whose Name is not numeric are skipped without moving num, so they take
+				// Headers whose Name is not numeric are skipped without moving iColumn, so they take
 				// no sheet column.
-				if (!double.TryParse(((CellInfo)HeaderCollection[num3 - 1]).Name, NumberStyles.Any, CultureInfo.CurrentCulture.NumberFormat, out result))
+				if (!double.TryParse(((CellInfo)HeaderCollection[iHeader - 1]).Name, NumberStyles.Any, CultureInfo.CurrentCulture.NumberFormat, out result))
 				{
-					num3++;
+					iHeader++;
 					continue;
 				}
 				string tableName = "Columns";
-				tBSearchResult = g_GlobalTBSearch.Search(ref g_oColumnsRS, tableName, "PrimaryKey", ((CellInfo)HeaderCollection[num3 - 1]).Name.Trim(), LegacyReportsGlobalVariables.gTrialBalanceIntID2, LegacyReportsGlobalVariables.gConnectionObject2);
+				tBSearchResult = g_GlobalTBSearch.Search(ref g_oColumnsRS, tableName, "PrimaryKey", ((CellInfo)HeaderCollection[iHeader - 1]).Name.Trim(), LegacyReportsGlobalVariables.gTrialBalanceIntID2, LegacyReportsGlobalVariables.gConnectionObject2);
 				if (iType == 1 || iType == 6)
 				{
 					if (tBSearchResult != null)
 					{
-						CellInfo cellInfo = (CellInfo)HeaderCollection[num3 - 1];
-						SetEachColumn(tBSearchResult, iType, ref num, ((CellInfo)HeaderCollection[num3 - 1]).Formula, ref cellInfo, num2, bUpdateDateOnly);
+						CellInfo cellInfo = (CellInfo)HeaderCollection[iHeader - 1];
+						SetEachColumn(tBSearchResult, iType, ref iColumn, ((CellInfo)HeaderCollection[iHeader - 1]).Formula, ref cellInfo, iTBType, bUpdateDateOnly);
 					}
 					// Types 5 to 7 and 12 to 14 take two sheet columns per amount column; other
 					// types take one.
 					if (iType >= 5 && iType <= 7)
 					{
-						num += 2;
+						iColumn += 2;
 					}
 					else if (iType >= 12 && iType <= 14)
 					{
-						num += 2;
+						iColumn += 2;
 					}
 					else
 					{
-						num++;
+						iColumn++;
 					}
 				}
-				else if (((CellInfo)HeaderCollection[num3 - 1]).ColumnType != 5)
+				else if (((CellInfo)HeaderCollection[iHeader - 1]).ColumnType != 5)
 				{
 					if (tBSearchResult != null)
 					{
-						CellInfo cellInfo = (CellInfo)HeaderCollection[num3 - 1];
-						SetEachColumn(tBSearchResult, iType, ref num, ((CellInfo)HeaderCollection[num3 - 1]).Formula, ref cellInfo, num2, bUpdateDateOnly);
+						CellInfo cellInfo = (CellInfo)HeaderCollection[iHeader - 1];
+						SetEachColumn(tBSearchResult, iType, ref iColumn, ((CellInfo)HeaderCollection[iHeader - 1]).Formula, ref cellInfo, iTBType, bUpdateDateOnly);
 					}
 					if (iType >= 5 && iType <= 7)
 					{
-						num += 2;
+						iColumn += 2;
 					}
 					else if (iType >= 12 && iType <= 14)
 					{
-						num += 2;
+						iColumn += 2;
 					}
 					else
 					{
-						num++;
+						iColumn++;
 					}
 				}
-				num3++;
+				iHeader++;
 			}
 			if (!bLS)
 			{
-				((Range)LegacyReportsGlobalVariables.oxlAPP.Cells.get__Default(10, num + 1)).Value2 = -1;
+				((Range)LegacyReportsGlobalVariables.oxlAPP.Cells.get__Default(10, iColumn + 1)).Value2 = -1;
 				// The -1 marker goes just past the last amount column; the count excludes the
-				// first five columns, so with num at 9 it is 5.
-				iNumberOfColumns = num + 1 - 5;
+				// first five columns, so with iColumn at 9 it is 5.
+				iNumberOfColumns = iColumn + 1 - 5;
 			}
 			tBSearchResult = null;
 		}
