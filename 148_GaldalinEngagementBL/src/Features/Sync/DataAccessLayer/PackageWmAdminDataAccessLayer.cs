@@ -920,14 +920,14 @@ namespace Galdalin.Engagement.BL.Features.Sync.DataAccessLayer
 
 			//  Blow away the prior rows 
 			//
-			var table2 = GetData("Prior");
+			var priorTable = GetData("Prior");
 
-			if (table2 != null && table2.Rows.Count > 0)
+			if (priorTable != null && priorTable.Rows.Count > 0)
 			{
-				foreach (DataRow row in table2.Rows)
+				foreach (DataRow row in priorTable.Rows)
 					row.Delete();
 
-				SaveChanges("Prior", table2);
+				SaveChanges("Prior", priorTable);
 			}
 		}
 
@@ -1036,8 +1036,8 @@ namespace Galdalin.Engagement.BL.Features.Sync.DataAccessLayer
 			//Get the RightsGroup that the staff is a member of, qualified for the non-deleted rows in the
 			//staff_rightsgroup table, using the private rights unless alternate rights are available.
 			//	
-			var parms1 = new SubsetPattern();
-			parms1.AddColumnValue("staffguid", (Guid)staffGuid);
+			var staffSubset = new SubsetPattern();
+			staffSubset.AddColumnValue("staffguid", (Guid)staffGuid);
 
 			// Among non-deleted memberships, the highest rights_no wins. Private is always
 			// eligible, while higher levels are eligible only when alternate rights apply. No
@@ -1045,7 +1045,7 @@ namespace Galdalin.Engagement.BL.Features.Sync.DataAccessLayer
 			// LU_RightsGroup row and returns false.
 			short rightsgroupid =
 				(
-					from DataRow dr in GetData("Staff_RightsGroup", parms1).Rows
+					from DataRow dr in GetData("Staff_RightsGroup", staffSubset).Rows
 					where ((short) dr["dbflag"] & 1) == 0
 					orderby (byte) dr["rights_no"] descending
 					where (byte) dr["rights_no"] == (byte) RightOverrideLevel.Private || useAlternateRightsIfAvailable
@@ -1053,10 +1053,10 @@ namespace Galdalin.Engagement.BL.Features.Sync.DataAccessLayer
 				).DefaultIfEmpty((short) UserRightsGroup.Unknown)
 				.First();
 
-			var parms2 = new SubsetPattern();
-			parms2.AddColumnValue("rightsgroupid", rightsgroupid);
+			var rightsGroupSubset = new SubsetPattern();
+			rightsGroupSubset.AddColumnValue("rightsgroupid", rightsgroupid);
 
-			var rightsDataTable = GetData("LU_RightsGroup", parms2);
+			var rightsDataTable = GetData("LU_RightsGroup", rightsGroupSubset);
 
 			if (rightsDataTable.Rows.Count == 0)
 				return false;
