@@ -87,10 +87,10 @@ namespace Galdalin.TrialBalance.Commands.Office.TB
 
                 // Launch the JE summary tool  =========================
                 //
-                bool flag;
+                bool refreshRequired;
                 // The second argument is 0 and no base link is passed. The output flag is ignored
                 // because Word does no refresh afterwards.
-                JournalEntrySummaryCommand.Invoke(commandContext, 0, null, out flag);
+                JournalEntrySummaryCommand.Invoke(commandContext, 0, null, out refreshRequired);
 
                 // Word should be focused ========================
                 //
@@ -121,14 +121,14 @@ namespace Galdalin.TrialBalance.Commands.Office.TB
 
                 // Launch the JE summary tool  =========================
                 //
-                bool flag;
+                bool refreshRequired;
                 // baseLink is null for a plain launch and is set only when reached through
                 // InvokeLinkEdit. The flag reports whether a refresh is needed.
-                JournalEntrySummaryCommand.Invoke(commandContext, 0, baseLink, out flag);
+                JournalEntrySummaryCommand.Invoke(commandContext, 0, baseLink, out refreshRequired);
 
                 // Refresh if new account added =========================================
                 //
-                if (flag && TBSettings.GetAutoRefresh())
+                if (refreshRequired && TBSettings.GetAutoRefresh())
                 {
                     // Refresh but don't call ActivateUpdates, so we don't need Excel events in the Workpaper.Open sequence.
                     // Ref - TBCBI23366 - Excel 2013 Beta refreshing on a chart sheet causes excel to instantiate running word 
