@@ -68,10 +68,10 @@ namespace Galdalin.TrialBalance.Commands.Office.TB
 
                 // Launch classification manager ========================
                 //
-                var flag = false;
+                var refreshRequired = false;
                 // The flag is passed by ref and is set when classifications changed. The Word
                 // overload ignores it because it does not refresh the document.
-                ClassificationsCommand.Invoke(commandContext, ref flag);
+                ClassificationsCommand.Invoke(commandContext, ref refreshRequired);
 
                 // Word should be focused ========================
                 //
@@ -99,13 +99,13 @@ namespace Galdalin.TrialBalance.Commands.Office.TB
             {
                 // Launch classification manager ========================
                 //
-                var flag = false;
+                var refreshRequired = false;
                 // No offline, trash-or-conflict or license check runs before this call in the
                 // Excel overload.
-                ClassificationsCommand.Invoke(commandContext, ref flag);
+                ClassificationsCommand.Invoke(commandContext, ref refreshRequired);
                 // Refresh is ClassChange =========================================
                 //
-                if (flag)
+                if (refreshRequired)
                 {
                     // A refresh is skipped when the workpaper is the trial balance itself. Only
                     // other workpapers are refreshed after a classification change, and only when
