@@ -38,8 +38,8 @@ public static class WordApplicationEvents
                 WordTickmarkToolbar.SaveTickmarkToolbarState(context.WordApp);
                 // Counts open documents in the same binder as this one; the last one closing
                 // releases the shared instances.
-                int num = context.WordApp.Documents.Cast<_Document>().Count(oDocument => context.BinderGuid == (BinderGuid)WordGlobalFunctions.GetBinderGuid(oDocument));
-                if (num == 1)
+                int binderDocumentCount = context.WordApp.Documents.Cast<_Document>().Count(oDocument => context.BinderGuid == (BinderGuid)WordGlobalFunctions.GetBinderGuid(oDocument));
+                if (binderDocumentCount == 1)
                 {
                     InternalCommand.ReleaseGlobalInstances();
                 }
