@@ -308,17 +308,17 @@ namespace Galdalin.TrialBalance.Reports.UI.Tabs
                 }
                 if ((groups != null) && groups.Any<string>())
                 {
-                    foreach (DataGridViewRow row2 in (IEnumerable) this.dtgvGroups.Rows)
+                    foreach (DataGridViewRow gridRow in (IEnumerable) this.dtgvGroups.Rows)
                     {
-                        DataGridViewCheckBoxCell cell = row2.Cells[0] as DataGridViewCheckBoxCell;
+                        DataGridViewCheckBoxCell cell = gridRow.Cells[0] as DataGridViewCheckBoxCell;
                         // Column 2 is the FirstLevelIndex column: the checkbox column is inserted
                         // at 0 and the hidden Group column comes at 1. Moving columns changes what
                         // is matched.
-                        string group = row2.Cells[2].Value.ToString();
+                        string group = gridRow.Cells[2].Value.ToString();
                         if (groups.Any<string>(g => g == group))
                         {
                             cell.Value = groups.Any<string>(g => g == group);
-                            this._groupsInfo.ListFirstLevelIndex.Add(Convert.ToString(row2.Cells["FirstLevelIndex"].Value));
+                            this._groupsInfo.ListFirstLevelIndex.Add(Convert.ToString(gridRow.Cells["FirstLevelIndex"].Value));
                         }
                     }
                 }
@@ -496,11 +496,11 @@ namespace Galdalin.TrialBalance.Reports.UI.Tabs
             try
             {
                 TrialBalanceInfo info = this.cbxTB.SelectedItem as TrialBalanceInfo;
-                GroupingListInfo info2 = this.cbxGroupingList.SelectedItem as GroupingListInfo;
+                GroupingListInfo groupingListInfo = this.cbxGroupingList.SelectedItem as GroupingListInfo;
                 // A null item happens while the list is rebinding or the index is -1. The grid is
                 // then reloaded with list -1 only when a legacy report is selected, so the stale
                 // groups do not linger.
-                if (info2 == null)
+                if (groupingListInfo == null)
                 {
                     if (!this._EditMode && (this.cbxReports.SelectedIndex > 0))
                     {
@@ -513,8 +513,8 @@ namespace Galdalin.TrialBalance.Reports.UI.Tabs
                 else if (!this._EditMode)
                 {
                     this._groupsInfo.ListFirstLevelIndex.Clear();
-                    this._groupsInfo.GroupingListIntID = info2.GroupingListIntID;
-                    this.PopulateGrouping(info.Tbid, info2.GroupingListIntID);
+                    this._groupsInfo.GroupingListIntID = groupingListInfo.GroupingListIntID;
+                    this.PopulateGrouping(info.Tbid, groupingListInfo.GroupingListIntID);
                 }
             }
             catch (Exception exception)
