@@ -52,11 +52,11 @@ namespace Galdalin.TrialBalance.BL.ImportExternal.Csa.Data {
 				
 				// Only a zero return from the native call counts as success; any other value
 				// yields false.
-				bool flag = (WinUnzip(fileName) == 0);
+				bool unzipped = (WinUnzip(fileName) == 0);
 				// The native unzip can leave the floating point control word changed, so it is
 				// restored after every call, before the result is returned.
 				ResetFPU();
-				return flag;	
+				return unzipped;	
 			}catch(Exception){
 				throw;
 			}
