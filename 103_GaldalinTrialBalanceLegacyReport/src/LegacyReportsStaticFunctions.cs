@@ -86,7 +86,7 @@ namespace Galdalin.TrialBalance.LegacyReports
     internal static int FindColumn(string myValue, int iRow)
     {
       // -1 means not found; exceptions are not caught here.
-      int num = -1;
+      int iColumn = -1;
       ((Range) LegacyReportsGlobalVariables.oxlAPP.Rows[(object) iRow, Type.Missing]).Select();
       Range range = ((Range) LegacyReportsGlobalVariables.oxlAPP.Selection).Find(myValue, LegacyReportsGlobalVariables.oxlAPP.ActiveCell, (object) XlFindLookIn.xlFormulas, (object) XlLookAt.xlWhole, (object) XlSearchOrder.xlByRows, XlSearchDirection.xlNext, (object) false, Type.Missing, Type.Missing);
       if (range != null)
@@ -95,32 +95,32 @@ namespace Galdalin.TrialBalance.LegacyReports
         // IndexOf plus one equals zero only when the cell text has no "ID", so a match containing
         // "ID" still reports -1.
         if (LegacyReportsGlobalVariables.oxlAPP.Selection != null && Convert.ToString(((Range) LegacyReportsGlobalVariables.oxlAPP.Selection).Value).IndexOf("ID") + 1 == 0)
-          num = Convert.ToInt32(((Range) LegacyReportsGlobalVariables.oxlAPP.Selection).Column);
+          iColumn = Convert.ToInt32(((Range) LegacyReportsGlobalVariables.oxlAPP.Selection).Column);
       }
-      return num;
+      return iColumn;
     }
 
     public static string NumToXlLetter(int X)
     {
-      string str1 = string.Empty;
+      string sLetters = string.Empty;
       if (X < 1 && X > 256)
         return string.Empty;
       // Worked values: 26 gives 1 and 0, so "Z"; 28 gives 1 and 2, so "AB"; 52 gives 2 and 0, so
       // "AZ".
-      int num1 = Convert.ToInt32(Math.Floor((Decimal) X / 26M));
-      int num2 = X % 26;
-      if (num1 > 0 && num2 == 0)
+      int iTens = Convert.ToInt32(Math.Floor((Decimal) X / 26M));
+      int iUnits = X % 26;
+      if (iTens > 0 && iUnits == 0)
       {
-        if (num1 == 1)
-          str1 = "Z";
+        if (iTens == 1)
+          sLetters = "Z";
         else
-          str1 = string.Concat(Strings.Chr(num1 - 1 + 64).ToString(), "Z");
+          sLetters = string.Concat(Strings.Chr(iTens - 1 + 64).ToString(), "Z");
       }
-      else if (num1 == 0 && num2 > 0)
-        str1 = Strings.Chr(num2 + 64).ToString();
-      else if (num1 > 0 && num2 > 0)
-        str1 = string.Concat(Strings.Chr(num1 + 64).ToString(), Strings.Chr(num2 + 64).ToString());
-      return str1;
+      else if (iTens == 0 && iUnits > 0)
+        sLetters = Strings.Chr(iUnits + 64).ToString();
+      else if (iTens > 0 && iUnits > 0)
+        sLetters = string.Concat(Strings.Chr(iTens + 64).ToString(), Strings.Chr(iUnits + 64).ToString());
+      return sLetters;
     }
 
     internal static int FindInRangeForColIndex(Range oRange, string sKey)
