@@ -28,26 +28,26 @@ namespace Galdalin.TrialBalance.LegacyReports
             // iColumn is never stepped past the main column itself, so the caller does that.
             if (bUpdateDateOnly)
             {
-                bool flag;
+                bool hasExtraColumns;
                 if (rs.Type == 3)
                 {
                     if (iType != 4 && iType != 6 && iType != 1)
                     {
-                        flag = (iType == 7);
+                        hasExtraColumns = (iType == 7);
                     }
                     else
                     {
-                        flag = true;
+                        hasExtraColumns = true;
                     }
                 }
                 else
                 {
-                    flag = false;
+                    hasExtraColumns = false;
                 }
                 // Type 3 with iType 1, 4, 6 or 7 owns two extra columns. Skipping them here keeps
                 // iColumn in step with a full write, even though the writes below use
                 // myCell.Column.
-                if (flag)
+                if (hasExtraColumns)
                 {
                     iColumn++;
                     iColumn++;
@@ -105,27 +105,27 @@ namespace Galdalin.TrialBalance.LegacyReports
             }
             else
             {
-                bool flag2;
+                bool hasExtraColumns;
                 if (rs.Type == 3)
                 {
                     if (iType != 4 && iType != 6 && iType != 1)
                     {
-                        flag2 = (iType == 7);
+                        hasExtraColumns = (iType == 7);
                     }
                     else
                     {
-                        flag2 = true;
+                        hasExtraColumns = true;
                     }
                 }
                 else
                 {
-                    flag2 = false;
+                    hasExtraColumns = false;
                 }
                 // The two extra columns go at iColumn+1 and iColumn+2, and iColumn is advanced by
                 // two, so the main column lands after them. For example, with iColumn 5 the ID is
                 // in column 6, the reference in column 7 and the main column in 8; iColumn ends at
                 // 7.
-                if (flag2)
+                if (hasExtraColumns)
                 {
                     Range idCell = (Range)LegacyReportsGlobalVariables.oxlAPP.Cells[10, iColumn + 1];
                     // Conversion.Str puts a leading space before non-negative numbers, so Trim is
@@ -154,25 +154,25 @@ namespace Galdalin.TrialBalance.LegacyReports
                     refBoldCell.Font.SetBoldSafely(true);
                     iColumn++;
                 }
-                bool flag3;
+                bool hasFormulaRow;
                 if (rs.Type == 4)
                 {
                     if (iType != 7 && iType != 6)
                     {
-                        flag3 = (iType == 5);
+                        hasFormulaRow = (iType == 5);
                     }
                     else
                     {
-                        flag3 = true;
+                        hasFormulaRow = true;
                     }
                 }
                 else
                 {
-                    flag3 = false;
+                    hasFormulaRow = false;
                 }
                 // Only type 4 with iType 5, 6 or 7 gets the formula in row 9. Every other column
                 // gets only its identifier.
-                if (flag3)
+                if (hasFormulaRow)
                 {
                     Range uidCell = (Range)LegacyReportsGlobalVariables.oxlAPP.Cells[10, iColumn + 1];
                     // The apostrophe stores the UID as text, so it matches a text lookup and is
