@@ -28,19 +28,19 @@ namespace Galdalin.TrialBalance.LegacyReports
 			}
 			while (true)
 			{
-				string text = ((Range)myApp.Cells.get__Default((object)(9), (object)column)).Text.ToString();
-				string text2 = Convert.ToString(((Range)myApp.Cells.get__Default((object)(10), (object)column)).get_Value(Type.Missing));
-				string text3 = ((Range)myApp.Cells.get__Default((object)(11), (object)column)).Text.ToString();
+				string sFormula = ((Range)myApp.Cells.get__Default((object)(9), (object)column)).Text.ToString();
+				string sColumnUID = Convert.ToString(((Range)myApp.Cells.get__Default((object)(10), (object)column)).get_Value(Type.Missing));
+				string sAbbrev = ((Range)myApp.Cells.get__Default((object)(11), (object)column)).Text.ToString();
 				// A row 10 value of "-1" is the only exit, so a sheet without that marker keeps
 				// scanning to the right.
-				if (!(text2 == "-1"))
+				if (!(sColumnUID == "-1"))
 				{
-					if (!(text2 == "Account") && !(text2 == "Description"))
+					if (!(sColumnUID == "Account") && !(sColumnUID == "Description"))
 					{
 						double val;
-						if (double.TryParse(text2, NumberStyles.Any, CultureInfo.CurrentCulture.NumberFormat, out val))
+						if (double.TryParse(sColumnUID, NumberStyles.Any, CultureInfo.CurrentCulture.NumberFormat, out val))
 						{
-							TBSearchResult tBSearchResult = g_GlobalTBSearch.Search(ref g_oColumnsRS, "Columns", "PrimaryKey", GaldalinConvert.ToInt32(text2), LegacyReportsGlobalVariables.gTrialBalanceIntID2, LegacyReportsGlobalVariables.gConnectionObject2);
+							TBSearchResult tBSearchResult = g_GlobalTBSearch.Search(ref g_oColumnsRS, "Columns", "PrimaryKey", GaldalinConvert.ToInt32(sColumnUID), LegacyReportsGlobalVariables.gTrialBalanceIntID2, LegacyReportsGlobalVariables.gConnectionObject2);
 							if (tBSearchResult != null)
 							{
 								// A type 3 column goes into JeColumnCollection and also into
@@ -49,20 +49,20 @@ namespace Galdalin.TrialBalance.LegacyReports
 								{
 									CellInfo cellInfo = new CellInfo();
 									cellInfo.Column = column;
-									cellInfo.Name = text2;
-									cellInfo.Abbrev = text3;
+									cellInfo.Name = sColumnUID;
+									cellInfo.Abbrev = sAbbrev;
 									base.JeColumnCollection.Add(Guid.NewGuid().ToString(), cellInfo);
 								}
 								CellInfo headerInfo = new CellInfo();
 								headerInfo.Column = column;
-								headerInfo.Name = text2;
-								headerInfo.Abbrev = text3;
+								headerInfo.Name = sColumnUID;
+								headerInfo.Abbrev = sAbbrev;
 								// A "DIF" anywhere in the row 9 text outranks the type from the
 								// Columns table and keeps that text as the formula.
-								if (text.IndexOf("DIF") >= 0)
+								if (sFormula.IndexOf("DIF") >= 0)
 								{
 									headerInfo.ColumnType = 4;
-									headerInfo.Formula = text;
+									headerInfo.Formula = sFormula;
 								}
 								else if (tBSearchResult.Type == 5)
 								{
