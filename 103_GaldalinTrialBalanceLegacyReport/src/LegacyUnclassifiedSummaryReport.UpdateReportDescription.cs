@@ -16,29 +16,29 @@ namespace Galdalin.TrialBalance.LegacyReports
         /// </summary>
         private object UpdateReportDescription(int lSheet2Row, int lSheet4Row)
         {
-            string text = string.Empty;
-            string text3 = string.Empty;
-            string text4 = string.Empty;
-            string text5 = string.Empty;
+            string sSheet2Code = string.Empty;
+            string sSheet4Code = string.Empty;
+            string sSheet2Group = string.Empty;
+            string sSheet2Marker = string.Empty;
             try
             {
-                text = LegacyReportsGlobalVariables.oxlAPP.Sheets[2].Cells[lSheet2Row, 3].Text.Trim().ToString();
-                text5 = LegacyReportsGlobalVariables.oxlAPP.Sheets[2].Cells[lSheet2Row, 1].Text.Trim().ToString();
+                sSheet2Code = LegacyReportsGlobalVariables.oxlAPP.Sheets[2].Cells[lSheet2Row, 3].Text.Trim().ToString();
+                sSheet2Marker = LegacyReportsGlobalVariables.oxlAPP.Sheets[2].Cells[lSheet2Row, 1].Text.Trim().ToString();
                 // Rows whose column 1 reads "-4", or with an empty column 3, are left untouched.
-                if (text5 != "-4" && text.Length != 0)
+                if (sSheet2Marker != "-4" && sSheet2Code.Length != 0)
                 {
-                    text3 = LegacyReportsGlobalVariables.oxlAPP.Sheets[4].Cells[lSheet4Row, 3].Text.Trim().ToString();
-                    text4 = Convert.ToString(LegacyReportsGlobalVariables.oxlAPP.Sheets[2].Cells[lSheet2Row, 2].Text.Trim().ToString());
+                    sSheet4Code = LegacyReportsGlobalVariables.oxlAPP.Sheets[4].Cells[lSheet4Row, 3].Text.Trim().ToString();
+                    sSheet2Group = Convert.ToString(LegacyReportsGlobalVariables.oxlAPP.Sheets[2].Cells[lSheet2Row, 2].Text.Trim().ToString());
                     // Sheet 4 column 2 is read through Value, not Text, so it matches only if its
                     // converted value equals sheet 2's displayed text.
-                    string value = Convert.ToString(LegacyReportsGlobalVariables.oxlAPP.Sheets[4].Cells[lSheet4Row, 2].Value).ToString();
-                    if (text == text3 && text4 == value && text == "G1" && LegacyReportsGlobalVariables.oxlAPP.Sheets[4].Cells[lSheet4Row, 5].Text.ToString() != LegacyReportsGlobalVariables.oxlAPP.Sheets[2].Cells[lSheet2Row, 5].Text.ToString())
+                    string sSheet4Group = Convert.ToString(LegacyReportsGlobalVariables.oxlAPP.Sheets[4].Cells[lSheet4Row, 2].Value).ToString();
+                    if (sSheet2Code == sSheet4Code && sSheet2Group == sSheet4Group && sSheet2Code == "G1" && LegacyReportsGlobalVariables.oxlAPP.Sheets[4].Cells[lSheet4Row, 5].Text.ToString() != LegacyReportsGlobalVariables.oxlAPP.Sheets[2].Cells[lSheet2Row, 5].Text.ToString())
                     {
                         // Value2 takes sheet 2's displayed Text, so number formatting there is
                         // carried over as a string.
                         LegacyReportsGlobalVariables.oxlAPP.Sheets[4].Cells[lSheet4Row, 5].Value2 = LegacyReportsGlobalVariables.oxlAPP.Sheets[2].Cells[lSheet2Row, 5].Text.ToString();
                     }
-                    if (text == text3 && text4 == value && text == "G1" && LegacyReportsGlobalVariables.oxlAPP.Sheets[4].Cells[lSheet4Row, 6].Text.ToString() != LegacyReportsGlobalVariables.oxlAPP.Sheets[2].Cells[lSheet2Row, 6].Text.ToString())
+                    if (sSheet2Code == sSheet4Code && sSheet2Group == sSheet4Group && sSheet2Code == "G1" && LegacyReportsGlobalVariables.oxlAPP.Sheets[4].Cells[lSheet4Row, 6].Text.ToString() != LegacyReportsGlobalVariables.oxlAPP.Sheets[2].Cells[lSheet2Row, 6].Text.ToString())
                     {
                         LegacyReportsGlobalVariables.oxlAPP.Sheets[4].Cells[lSheet4Row, 6].Value2 = LegacyReportsGlobalVariables.oxlAPP.Sheets[2].Cells[lSheet2Row, 6].Text.ToString();
                     }
