@@ -21,36 +21,36 @@ namespace Galdalin.TrialBalance.LegacyReports
         private OrderedDictionary AddWPRefcolumns()
         {
             TBSearchResult tBSearchResult = null;
-            int num2 = 5;
+            int nColumn = 5;
             while (true)
             {
-                string text = Convert.ToString(((Range)LegacyReportsGlobalVariables.oxlAPP.Cells[10, num2]).get_Value(Type.Missing));
-                ((Range)LegacyReportsGlobalVariables.oxlAPP.Columns[num2, Type.Missing]).Select();
-                if (text == "-1")
+                string sTemp = Convert.ToString(((Range)LegacyReportsGlobalVariables.oxlAPP.Cells[10, nColumn]).get_Value(Type.Missing));
+                ((Range)LegacyReportsGlobalVariables.oxlAPP.Columns[nColumn, Type.Missing]).Select();
+                if (sTemp == "-1")
                     break;
-                if (text == "Account" || text == "Description" || !double.TryParse(text, NumberStyles.Any, CultureInfo.CurrentCulture.NumberFormat, out _))
+                if (sTemp == "Account" || sTemp == "Description" || !double.TryParse(sTemp, NumberStyles.Any, CultureInfo.CurrentCulture.NumberFormat, out _))
                 {
-                    num2++;
+                    nColumn++;
                     continue;
                 }
-                int num = 0;
-                tBSearchResult = g_GlobalTBSearch.Search(ref g_oWPRefRS, "Wpref_Columns", "PrimaryKey", "2", text, LegacyReportsGlobalVariables.gTrialBalanceIntID2, LegacyReportsGlobalVariables.gConnectionObject2);
+                int iInserted = 0;
+                tBSearchResult = g_GlobalTBSearch.Search(ref g_oWPRefRS, "Wpref_Columns", "PrimaryKey", "2", sTemp, LegacyReportsGlobalVariables.gTrialBalanceIntID2, LegacyReportsGlobalVariables.gConnectionObject2);
                 if (tBSearchResult != null && LegacyReportsStaticFunctions.FindColumnInRow10(tBSearchResult.UID.ToString()) <= 0)
                 {
-                    ((Range)LegacyReportsGlobalVariables.oxlAPP.Columns[num2 + 1, Type.Missing]).Insert(XlInsertShiftDirection.xlShiftToRight, Type.Missing);
-                    AddWPRefHeader(num2 + 1, tBSearchResult, "< " + tBSearchResult.Abbrev);
-                    num++;
+                    ((Range)LegacyReportsGlobalVariables.oxlAPP.Columns[nColumn + 1, Type.Missing]).Insert(XlInsertShiftDirection.xlShiftToRight, Type.Missing);
+                    AddWPRefHeader(nColumn + 1, tBSearchResult, "< " + tBSearchResult.Abbrev);
+                    iInserted++;
                 }
-                tBSearchResult = g_GlobalTBSearch.Search(ref g_oWPRefRS, "Wpref_Columns", "PrimaryKey", "1", text, LegacyReportsGlobalVariables.gTrialBalanceIntID2, LegacyReportsGlobalVariables.gConnectionObject2);
+                tBSearchResult = g_GlobalTBSearch.Search(ref g_oWPRefRS, "Wpref_Columns", "PrimaryKey", "1", sTemp, LegacyReportsGlobalVariables.gTrialBalanceIntID2, LegacyReportsGlobalVariables.gConnectionObject2);
                 if (tBSearchResult != null && LegacyReportsStaticFunctions.FindColumnInRow10(tBSearchResult.UID.ToString()) <= 0)
                 {
                     // Beside a "UQ" heading the left-hand column goes two to the left of the heading.
-                    int col = Convert.ToString(((Range)LegacyReportsGlobalVariables.oxlAPP.Cells[10, num2 - 1]).get_Value(Type.Missing)).IndexOf("UQ") >= 0 ? num2 - 2 : num2;
+                    int col = Convert.ToString(((Range)LegacyReportsGlobalVariables.oxlAPP.Cells[10, nColumn - 1]).get_Value(Type.Missing)).IndexOf("UQ") >= 0 ? nColumn - 2 : nColumn;
                     ((Range)LegacyReportsGlobalVariables.oxlAPP.Columns[col, Type.Missing]).Insert(XlInsertShiftDirection.xlShiftToRight, Type.Missing);
                     AddWPRefHeader(col, tBSearchResult, tBSearchResult.Abbrev + " >");
-                    num++;
+                    iInserted++;
                 }
-                num2 += num + 1;
+                nColumn += iInserted + 1;
             }
             return null;
         }
