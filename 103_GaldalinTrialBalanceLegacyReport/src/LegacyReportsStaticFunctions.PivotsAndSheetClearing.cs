@@ -11,25 +11,25 @@ namespace Galdalin.TrialBalance.LegacyReports
       int lRow,
       string sValue)
     {
-      Microsoft.Office.Interop.Excel.Range match1 = (Microsoft.Office.Interop.Excel.Range) null;
-      Microsoft.Office.Interop.Excel.Range range2 = (Microsoft.Office.Interop.Excel.Range) null;
+      Microsoft.Office.Interop.Excel.Range match = (Microsoft.Office.Interop.Excel.Range) null;
+      Microsoft.Office.Interop.Excel.Range rowRange = (Microsoft.Office.Interop.Excel.Range) null;
       try
       {
-        range2 = (Microsoft.Office.Interop.Excel.Range) ((Worksheet) LegacyReportsGlobalVariables.oxlAPP.ActiveSheet).Rows[(object) lRow, Type.Missing];
+        rowRange = (Microsoft.Office.Interop.Excel.Range) ((Worksheet) LegacyReportsGlobalVariables.oxlAPP.ActiveSheet).Rows[(object) lRow, Type.Missing];
         // Matches whole cell formulas, not displayed values, and ignores case, so a header built
         // by a formula or differing only in part is not found and null is returned.
-        match1 = range2.Find((object) sValue, Type.Missing, (object) XlFindLookIn.xlFormulas, (object) XlLookAt.xlWhole, (object) XlSearchOrder.xlByRows, XlSearchDirection.xlNext, (object) false, Type.Missing, Type.Missing);
+        match = rowRange.Find((object) sValue, Type.Missing, (object) XlFindLookIn.xlFormulas, (object) XlLookAt.xlWhole, (object) XlSearchOrder.xlByRows, XlSearchDirection.xlNext, (object) false, Type.Missing, Type.Missing);
       }
       catch (System.Exception ex)
       {
         GaldalinTrace.WriteException(ex);
       }
-      return match1;
+      return match;
     }
 
     internal static int GetTBColumnIndex(ref Scripting.Dictionary oDict, ref string sColumnKey)
     {
-      int tbColumnIndex1 = 0;
+      int tbColumnIndex = 0;
       try
       {
         if (oDict == null)
@@ -50,21 +50,21 @@ namespace Galdalin.TrialBalance.LegacyReports
           oDict.Add((object) sColumnKey, (object) range);
         }
         if (range != null)
-          tbColumnIndex1 = range.Column;
+          tbColumnIndex = range.Column;
       }
       catch (System.Exception ex)
       {
         GaldalinTrace.WriteException(ex);
         // Any failure yields 0, which callers share with "header not found"; Excel columns start
         // at 1, so 0 is never a real index.
-        tbColumnIndex1 = 0;
+        tbColumnIndex = 0;
       }
-      return tbColumnIndex1;
+      return tbColumnIndex;
     }
 
     internal static bool IsPivotTableExist(string sPivotName)
     {
-      bool flag = false;
+      bool bExists = false;
       try
       {
         Microsoft.Office.Interop.Excel.PivotTable pivotTable = (Microsoft.Office.Interop.Excel.PivotTable) null;
@@ -74,7 +74,7 @@ namespace Galdalin.TrialBalance.LegacyReports
         {
           pivotTable = pivotTable1;
           if (pivotTable.Name == sPivotName)
-            flag = true;
+            bExists = true;
         }
         pivotTable = (Microsoft.Office.Interop.Excel.PivotTable) null;
         pivotTable = (Microsoft.Office.Interop.Excel.PivotTable) null;
@@ -83,7 +83,7 @@ namespace Galdalin.TrialBalance.LegacyReports
       {
         GaldalinTrace.WriteException(ex);
       }
-      return flag;
+      return bExists;
     }
 
     internal static OrderedDictionary PivotItemsToCollection(
@@ -92,13 +92,13 @@ namespace Galdalin.TrialBalance.LegacyReports
       try
       {
         OrderedDictionary dctItem = new OrderedDictionary();
-        string str1 = string.Empty;
+        string sItemName = string.Empty;
         for (int index = 1; index <= myPivotItems.Count; ++index)
         {
-          str1 = ((PivotItem) myPivotItems.Item((object) index)).Name;
+          sItemName = ((PivotItem) myPivotItems.Item((object) index)).Name;
           // Keys are fresh GUIDs, so duplicate item names are all kept in their pivot order and
           // the dictionary acts as an ordered list.
-          dctItem.Add((object) System.Guid.NewGuid().ToString(), (object) str1);
+          dctItem.Add((object) System.Guid.NewGuid().ToString(), (object) sItemName);
         }
         return dctItem;
       }
