@@ -268,9 +268,9 @@ namespace Melrilix.Portal.UI.SDKCore.Services
         /// </summary>
         private PortalOutBatchPublishDC GetPortalIntID(LoginResponse loginResponse, MJobs[] publishInputJobs, PortalServiceFactory factory)
         {
-            bool flag = false;
+            bool hasJobWithoutPortal = false;
             MJobs fileListToPublish = null;
-            BatchClientIntegrationList list = new BatchClientIntegrationList();
+            BatchClientIntegrationList clientIntegrations = new BatchClientIntegrationList();
 
             using (AdminServiceClient adminService = factory.GetAdminService())
             {
@@ -279,7 +279,7 @@ namespace Melrilix.Portal.UI.SDKCore.Services
                 LuBatchClientApplication application = factory.PortalServiceRetry<LuBatchClientApplicationList>(() => adminService.GetAllFromLuBatchClientApplication()).SingleOrDefault(c => c.ApplicationID == 8879);
                 foreach (MJobs job in publishInputJobs)
                 {
-                    list.Add(new BatchClientIntegration()
+                    clientIntegrations.Add(new BatchClientIntegration()
                     {
                         ClientGUID = job.ClientGuid,
                         ApplicationIntID = application.BatchClientApplicationIntID,
@@ -288,7 +288,7 @@ namespace Melrilix.Portal.UI.SDKCore.Services
                         FirmIntID = loginResponse.User.FirmIntID
                     });
                 }
-                list = adminService.SearchBatchClientIntegration(list);
+                clientIntegrations = adminService.SearchBatchClientIntegration(clientIntegrations);
             }
             PortalOutBatchPublishDC returnList = new PortalOutBatchPublishDC();
             returnList.Jobs = new JobOut[publishInputJobs.Length];
@@ -305,20 +305,20 @@ namespace Melrilix.Portal.UI.SDKCore.Services
                     returnList.Jobs[i].ReturnStatus = PublishStatus.RejectFile;
                     returnList.Jobs[i].Description = MELRILIX.Nextgen.Portal.Service.Resource.Common.Portal_Info_ClientGUID_Invalid;
                 }
-                else if (list[i].PortalIntID == 0)
+                else if (clientIntegrations[i].PortalIntID == 0)
                 {
                     returnList.Jobs[i].ReturnStatus = PublishStatus.RejectFile;
                     returnList.Jobs[i].Description = MELRILIX.Nextgen.Portal.Service.Resource.Common.Portal_SDK_publishListOutput_Description;
                     // Set when at least one client has no portal integration yet, so the user is
                     // asked once to pick a portal for all such jobs.
-                    flag = true;
+                    hasJobWithoutPortal = true;
                 }
                 else
                 {
                     using (DocumentServiceClient documentService = factory.GetDocumentService())
                     {
                         AssureSignIntegration integration = new AssureSignIntegration();
-                        integration.PortalIntID = list[i].PortalIntID;
+                        integration.PortalIntID = clientIntegrations[i].PortalIntID;
                         integration.UserGuid = loginResponse.User.UserGUID;
                         integration.Mode = Melrilix.Galdalin.Portal.Services.PortalDocument.EntityMode.Insert;
                         integration.TokenGuid = documentService.InsertAssureSignIntegration(integration);
@@ -329,7 +329,7 @@ namespace Melrilix.Portal.UI.SDKCore.Services
                 }
             }
 
-            if (flag)
+            if (hasJobWithoutPortal)
             {
                 SelectPortalView view = new SelectPortalView(factory, loginResponse);
                 view.ShowDialog();
@@ -363,7 +363,7 @@ namespace Melrilix.Portal.UI.SDKCore.Services
                         BatchClientIntegration batchClietn = new BatchClientIntegration();
                         batchClietn.FirmIntID = loginResponse.User.FirmIntID;
                         batchClietn.PortalIntID = view.SelectedPortalIntID;
-                        batchClietn.ApplicationIntID = list[j].ApplicationIntID;
+                        batchClietn.ApplicationIntID = clientIntegrations[j].ApplicationIntID;
                         batchClietn.ClientID = fileListToPublish.ClientId;
                         batchClietn.ClientSubID = fileListToPublish.ClientSubId;
                         batchClietn.ClientGUID = fileListToPublish.ClientGuid;
