@@ -56,7 +56,7 @@ namespace Galdalin.KnowledgeCoach.ControlLibrary
             try
             {
                 OptionData optionData = null;
-                string str = string.Empty;
+                string optionTexts = string.Empty;
                 switch (controlType)
                 {
                     case ControlType.CheckBox:
@@ -66,7 +66,7 @@ namespace Galdalin.KnowledgeCoach.ControlLibrary
                                 optionData = optionList[index];
                                 // Builds the concatenated option texts only for the trace output
                                 // below.
-                                str = str + optionData.Text;
+                                optionTexts = optionTexts + optionData.Text;
                                 if (optionData.ItemType == FlotieItemType.Control)
                                 {
                                     controlList.Add(new FloatieCheckBox(optionData, recommendedAnswer));
@@ -90,7 +90,7 @@ namespace Galdalin.KnowledgeCoach.ControlLibrary
                                 }
                             }
                             GaldalinTrace.WriteLine("-------------------------------------------------------");
-                            GaldalinTrace.WriteLine(str);
+                            GaldalinTrace.WriteLine(optionTexts);
                             GaldalinTrace.WriteLine("-------------------------------------------------------");
 
 
