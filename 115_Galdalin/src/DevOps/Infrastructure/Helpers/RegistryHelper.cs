@@ -151,17 +151,17 @@ namespace Galdalin.DevOps.Infrastructure.Helpers
 
         public static bool GetBoolSafely(string strKeyName, string strValueName, bool bDefaultValue)
         {
-            bool flag = bDefaultValue;
+            bool result = bDefaultValue;
             try
             {
                 // Only DWORD values cast cleanly; any other type throws and the default is kept.
-                int num = (int)Registry.GetValue(strKeyName, strValueName, bDefaultValue ? 1 : 0);
-                flag = num != 0;
+                int dwordValue = (int)Registry.GetValue(strKeyName, strValueName, bDefaultValue ? 1 : 0);
+                result = dwordValue != 0;
             }
             catch
             {
             }
-            return flag;
+            return result;
         }
     }
 }
