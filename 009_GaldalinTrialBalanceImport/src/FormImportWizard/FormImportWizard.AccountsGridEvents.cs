@@ -336,7 +336,7 @@ namespace Galdalin.TrialBalance.Import.FormImportWizard
             {
                 // Tag must be non-null; a menu item without a tag throws here.
                 string tag = menuItem.Tag.ToString();
-                string str = menuItem.Text;
+                string caption = menuItem.Text;
                 Galdalin.TrialBalance.Import.Enums.AccountsGridColumnType accountsGridColumnType = AccountsGridColumnTypeHelper.GetColumnTypeFromTag(tag);
                 if (accountsGridColumnType == Galdalin.TrialBalance.Import.Enums.AccountsGridColumnType.GroupingListGroup
                     || accountsGridColumnType == Galdalin.TrialBalance.Import.Enums.AccountsGridColumnType.GroupingListSubgroup)
@@ -346,11 +346,11 @@ namespace Galdalin.TrialBalance.Import.FormImportWizard
                     string arg = Owner._trialBalanceEntity.GroupingLists.Where(gl => gl.Id == AccountsGridColumnTag.GetGroupingListIntId(tag)).Select(gl => gl.Name).FirstOrDefault();
                     // For group and subgroup columns the caption is rebuilt from the grouping list
                     // name, so the menu item's own text is used only for other column types.
-                    str = AccountsGridColumnCaption.BuildForGroupingList(arg, accountsGridColumnType);
+                    caption = AccountsGridColumnCaption.BuildForGroupingList(arg, accountsGridColumnType);
                 }
                 // The chosen tag and caption are applied to the column the menu was opened on,
                 // which is captured in selectedColumnIndex when the closure is built.
-                Owner.HandleClickMenuItem(tag, str, Owner.AccountsGridColumns[selectedColumnIndex]);
+                Owner.HandleClickMenuItem(tag, caption, Owner.AccountsGridColumns[selectedColumnIndex]);
                 // Runs after the column is changed so the column to the right of the one just
                 // mapped is scrolled into view, letting the user go on mapping left to right.
                 Owner.EnsureNextRightColumnIsInView(selectedColumnIndex, g);
