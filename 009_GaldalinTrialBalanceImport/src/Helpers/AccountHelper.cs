@@ -36,14 +36,14 @@ namespace Galdalin.TrialBalance.Import.Helpers
                 // List items are compared on the text before the first colon, trimmed and
                 // case-insensitive. For example, "1000: Cash" matches " 1000". A null list, null
                 // item or null account number throws.
-                bool flag = listItems.Any((string listItem) => listItem.Split(':')[0].Trim().ToUpper() == accountNumber.Trim().ToUpper());
+                bool found = listItems.Any((string listItem) => listItem.Split(':')[0].Trim().ToUpper() == accountNumber.Trim().ToUpper());
                 // The trial balance is searched only when the list had no match and append is set.
                 // That comparison is exact and case-sensitive, with no trimming.
-                if (!flag && append && trialBalanceEntity.Accounts.Any((IAccountEntity a) => a.AccountCharNo == accountNumber))
+                if (!found && append && trialBalanceEntity.Accounts.Any((IAccountEntity a) => a.AccountCharNo == accountNumber))
                 {
-                    flag = true;
+                    found = true;
                 }
-                val = flag;
+                val = found;
                 return val;
             } catch (Exception) {
                 throw;
