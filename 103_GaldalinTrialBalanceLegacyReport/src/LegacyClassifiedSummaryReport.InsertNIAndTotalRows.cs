@@ -14,10 +14,10 @@ namespace Galdalin.TrialBalance.LegacyReports
         {
             bool FormulaSet = false;
             string strAcctKey = "NI1";
-            int num = InsertOldRow(Sheet4, ref RowB, "NI1");
+            int indRow = InsertOldRow(Sheet4, ref RowB, "NI1");
             // Zero or less from InsertOldRow means no existing row, so a fresh one is inserted and
             // styled.
-            if (num <= 0)
+            if (indRow <= 0)
             {
                 ((Range)((Worksheet)Sheet4).Rows[RowB, System.Type.Missing]).Insert(System.Type.Missing, System.Type.Missing);
                 ((Range)((Worksheet)Sheet4).Rows[RowB, System.Type.Missing]).ClearFormats();
@@ -25,14 +25,14 @@ namespace Galdalin.TrialBalance.LegacyReports
                 ((Range)((Worksheet)Sheet4).Cells[RowB, 1]).Value2 = "NI1";
                 ((Range)((Worksheet)Sheet4).Cells[RowB, 3]).Value2 = "G9";
                 FormulaSet = true;
-                num = 1;
+                indRow = 1;
                 Range labelRange = ((Worksheet)Sheet4).Range[(Range)((Worksheet)Sheet4).Cells[RowB, 5], (Range)((Worksheet)Sheet4).Cells[RowB, 6]];
                 labelRange.HorizontalAlignment = Constants.xlLeft;
                 labelRange.Font.SetColorIndexSafely(5);
             }
             FillInNIRow(Sheet4, RowB, FormulaSet, 1);
             ((Range)((Worksheet)Sheet4).Cells[RowB, 6]).Value2 = "NET (INCOME) LOSS";
-            RowB += num;
+            RowB += indRow;
             return strAcctKey;
         }
 
@@ -43,8 +43,8 @@ namespace Galdalin.TrialBalance.LegacyReports
         {
             bool FormulaSet = false;
             string strAcctKey = "NI2";
-            int num = InsertOldRow(Sheet4, ref RowB, "NI2");
-            if (num <= 0)
+            int indRow = InsertOldRow(Sheet4, ref RowB, "NI2");
+            if (indRow <= 0)
             {
                 ((Range)((Worksheet)Sheet4).Rows[RowB, System.Type.Missing]).Insert(System.Type.Missing, System.Type.Missing);
                 ((Range)((Worksheet)Sheet4).Rows[RowB, System.Type.Missing]).ClearFormats();
@@ -52,14 +52,14 @@ namespace Galdalin.TrialBalance.LegacyReports
                 ((Range)((Worksheet)Sheet4).Cells[RowB, 1]).Value2 = "NI2";
                 ((Range)((Worksheet)Sheet4).Cells[RowB, 3]).Value2 = "G10";
                 FormulaSet = true;
-                num = 1;
+                indRow = 1;
                 Range labelRange = ((Worksheet)Sheet4).Range[(Range)((Worksheet)Sheet4).Cells[RowB, 5], (Range)((Worksheet)Sheet4).Cells[RowB, 6]];
                 labelRange.HorizontalAlignment = Constants.xlLeft;
                 labelRange.Font.SetColorIndexSafely(5);
             }
             FillInNIRow(Sheet4, RowB, FormulaSet, 2);
             ((Range)((Worksheet)Sheet4).Cells[RowB, 6]).Value2 = "NET (INCOME) LOSS";
-            RowB += num;
+            RowB += indRow;
             return strAcctKey;
         }
 
@@ -72,11 +72,11 @@ namespace Galdalin.TrialBalance.LegacyReports
         {
             bool FormulaSet = false;
             string strAcctKey = "TAG";
-            int num = InsertOldRow(Sheet4, ref RowB, "TAG");
+            int indRow = InsertOldRow(Sheet4, ref RowB, "TAG");
             // A result of zero or less means no row was reused. A new row is inserted at RowB, and
             // its contents are cleared beforehand so the inserted row carries no leftover
             // formatting.
-            if (num <= 0)
+            if (indRow <= 0)
             {
                 ((Range)((Worksheet)Sheet4).Rows[RowB, System.Type.Missing]).Clear();
                 ((Range)((Worksheet)Sheet4).Rows[RowB, System.Type.Missing]).Insert(System.Type.Missing, System.Type.Missing);
@@ -91,7 +91,7 @@ namespace Galdalin.TrialBalance.LegacyReports
                 // FormulaSet is true only for a freshly created row, so the fill routine can tell
                 // new rows from reused ones.
                 FormulaSet = true;
-                num = 1;
+                indRow = 1;
             }
             ((Range)((Worksheet)Sheet4).Cells[RowB, 6]).Value2 = CONST_TAG_DESC;
             FillInTotalAllGroup(Sheet4, RowB, FormulaSet, 0);
@@ -101,7 +101,7 @@ namespace Galdalin.TrialBalance.LegacyReports
             ((Range)((Worksheet)Sheet4).Rows[RowB, System.Type.Missing]).Hidden = !cDPropertyWithDefault;
             // num is 1 for a new row; for a reused row, InsertOldRow's count advances RowB past
             // it.
-            RowB += num;
+            RowB += indRow;
             return strAcctKey;
         }
     }
