@@ -17,17 +17,17 @@ namespace Galdalin.TrialBalance.LegacyReports
         /// </summary>
         private object PerformHideAccountFunction(bool bHide, int iSheet, int iType)
         {
-            int num = 0;
+            int iRow = 0;
             string iGroupingID = string.Empty;
-            string text = string.Empty;
+            string sRowType = string.Empty;
             string iAcctName = string.Empty;
             try
             {
                 LegacyReportsGlobalVariables.oxlAPP.Sheets[iSheet].Select();
                 Sheet1Right = LegacyReportsStaticFunctions.EndOfCol();
                 Sheet1Bottom = LegacyReportsStaticFunctions.EndOfRow2();
-                num = 13;
-                iGroupingID = Convert.ToString(LegacyReportsGlobalVariables.oxlAPP.Cells[num, 1].Value);
+                iRow = 13;
+                iGroupingID = Convert.ToString(LegacyReportsGlobalVariables.oxlAPP.Cells[iRow, 1].Value);
                 // A sheet whose last used row is 10 or less has no data rows and is left as is.
                 if (Sheet1Bottom <= 10)
                 {
@@ -41,27 +41,27 @@ namespace Galdalin.TrialBalance.LegacyReports
                     {
                         // Row 13 is read twice, once before the loop and once here, so the "-4"
                         // check sees the current row's value.
-                        iGroupingID = Convert.ToString(LegacyReportsGlobalVariables.oxlAPP.Cells[num, 1].Value);
-                        if (Sheet1Bottom < num)
+                        iGroupingID = Convert.ToString(LegacyReportsGlobalVariables.oxlAPP.Cells[iRow, 1].Value);
+                        if (Sheet1Bottom < iRow)
                         {
                             break;
                         }
-                        text = Convert.ToString(LegacyReportsGlobalVariables.oxlAPP.Cells[num, 3].Value);
-                        iAcctName = Convert.ToString(LegacyReportsGlobalVariables.oxlAPP.Cells[num, 5].Value);
-                        if (text == "G1" || text == "G2" || text == "G3")
+                        sRowType = Convert.ToString(LegacyReportsGlobalVariables.oxlAPP.Cells[iRow, 3].Value);
+                        iAcctName = Convert.ToString(LegacyReportsGlobalVariables.oxlAPP.Cells[iRow, 5].Value);
+                        if (sRowType == "G1" || sRowType == "G2" || sRowType == "G3")
                         {
                             // A count of zero or less hides the row. Any positive count unhides
                             // it, so rerunning after accounts are added restores the heading.
                             if (Galdalin.TrialBalance.BL.AoDB.GetNumberAccountInGroup(LegacyReportsGlobalVariables.gConnectionObject, iGroupingID, iAcctName, LegacyReportsGlobalVariables.gTrialBalanceIntID) <= 0)
                             {
-                                LegacyReportsGlobalVariables.oxlAPP.Rows[num].Hidden = true;
+                                LegacyReportsGlobalVariables.oxlAPP.Rows[iRow].Hidden = true;
                             }
                             else
                             {
-                                LegacyReportsGlobalVariables.oxlAPP.Rows[num].Hidden = false;
+                                LegacyReportsGlobalVariables.oxlAPP.Rows[iRow].Hidden = false;
                             }
                         }
-                        num++;
+                        iRow++;
                     }
                 }
                 else
