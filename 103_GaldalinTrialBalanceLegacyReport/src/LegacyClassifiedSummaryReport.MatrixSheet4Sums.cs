@@ -19,7 +19,7 @@ public partial class LegacyClassifiedSummaryReport : LegacyReport
     try
     {
       index1 = 0;
-      OrderedDictionary orderedDictionary1 = (OrderedDictionary) null;
+      OrderedDictionary elementCollection = (OrderedDictionary) null;
       int iCurrentFirstColumnHeader = 0;
       int iCurrentSecondColumnHeader = 0;
       int count = this.g_oMatrixSheet4Dictionary.Count;
@@ -29,7 +29,7 @@ public partial class LegacyClassifiedSummaryReport : LegacyReport
       // pass are not themselves walked here.
       while (iElement <= iLastIndex)
       {
-        orderedDictionary1 = new OrderedDictionary();
+        elementCollection = new OrderedDictionary();
         // Indexing by position returns the pair of summed column numbers stored for that entry:
         // the first sum at index 0, the second at index 1.
         OrderedDictionary sumColumns = (OrderedDictionary) this.g_oMatrixSheet4Dictionary[iElement];
