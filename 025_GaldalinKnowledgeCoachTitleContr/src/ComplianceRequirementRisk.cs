@@ -198,9 +198,9 @@ namespace Galdalin.KnowledgeCoach.TitleControlLibrary
                 {
                     foreach (OptionData data in optionList)
                     {
-                        foreach (string str in arrSelectedValue)
+                        foreach (string selectedValue in arrSelectedValue)
                         {
-                            if (data.Text == str.Trim())
+                            if (data.Text == selectedValue.Trim())
                             {
                                 data.IsSelected = true;
                                 break;
