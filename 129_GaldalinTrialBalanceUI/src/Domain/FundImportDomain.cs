@@ -627,8 +627,7 @@ namespace Galdalin.TrialBalance.UI.Domain
             {
                 // This matches only the literal text "None", with case, which is different from
                 // the empty-index rule used in GetFundNoneTypeCount.
-                int noneTypeCount = table.AsEnumerable().Where(row => row.Field<string>("Fund Type Index").Equals("None")).Count();        
-                return noneTypeCount;
+                return table.AsEnumerable().Where(row => row.Field<string>("Fund Type Index").Equals("None")).Count();
 
             }
             catch (Exception exception)
@@ -642,8 +641,7 @@ namespace Galdalin.TrialBalance.UI.Domain
         {
             try
             {
-                int noneSubTypeCount = table.AsEnumerable().Where(row => string.IsNullOrEmpty(row.Field<string>("Fund SubType Index"))).Count();
-                return noneSubTypeCount;
+                return table.AsEnumerable().Where(row => string.IsNullOrEmpty(row.Field<string>("Fund SubType Index"))).Count();
             }
             catch (Exception exception)
             {               

@@ -164,8 +164,7 @@ namespace Galdalin.TrialBalance.UI.Helpers
 
             }
 
-            var maxValue = value + 1;
-            return maxValue;
+            return value + 1;
         }
 
         public bool DoesValueExist(DataTable dataTable, string filterExpression)
@@ -772,8 +771,7 @@ namespace Galdalin.TrialBalance.UI.Helpers
             {
                 return string.Empty;
             }
-            var lastUpdated = dataTable.Rows[0]["LastUpdatedDtTm"].ToString();
-            return lastUpdated;
+            return dataTable.Rows[0]["LastUpdatedDtTm"].ToString();
         }
 
         /// <summary>

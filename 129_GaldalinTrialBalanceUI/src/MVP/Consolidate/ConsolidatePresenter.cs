@@ -299,8 +299,7 @@ namespace Galdalin.TrialBalance.UI.MVP.Consolidate
                 messageId = MessageId.ValidConfirmationDeleteOnReconsolidate;
             }
             var msgResp = _errorHandler.DisplayMessageBox(messageId, MsgBoxStyle.YesNo);
-            var deleted = (int)MsgBoxResult.Yes == msgResp;
-            return deleted;
+            return (int)MsgBoxResult.Yes == msgResp;
         }
         public void Consolidate()
         {
@@ -522,8 +521,7 @@ namespace Galdalin.TrialBalance.UI.MVP.Consolidate
                     // Matches a column to a row by comparing the column's SubsidiaryDocId as a
                     // string with the filter text.
                     var val = model.SubsidiaryDocId.ToString();
-                    var matched = val == s;
-                    return matched;
+                    return val == s;
                 }
             };
             ViewModel.AllColumns.AddFilter(subFilter);
@@ -539,8 +537,7 @@ namespace Galdalin.TrialBalance.UI.MVP.Consolidate
                 {
                     // Same string match on SubsidiaryDocId as used for the columns.
                     var val = model.SubsidiaryDocId.ToString();
-                    var matched = val == s;
-                    return matched;
+                    return val == s;
                 }
             };
             ViewModel.AllGroupingLists.AddFilter(subFilter);
@@ -560,8 +557,7 @@ namespace Galdalin.TrialBalance.UI.MVP.Consolidate
                     // new Guid throws on any other text.
                     var subsidiaryGuids = ViewModel.Subsidiaries.Select(subsidiary => subsidiary.SubsidiaryDocId).ToList();
                     var usedTrialBalanceGuids = _model.UsedSubsidiaries(ViewModel.CurrentConsolidated.SubsidiaryDocId, subsidiaryGuids, new Guid(s));
-                    var matched = !usedTrialBalanceGuids.Contains(model.SubsidiaryDocId);
-                    return matched;
+                    return !usedTrialBalanceGuids.Contains(model.SubsidiaryDocId);
                 }
             };
             ViewModel.AvailableTrialBalances.AddFilter(subFilter);

@@ -102,8 +102,7 @@ namespace Galdalin.TrialBalance.UI.MVP.GroupClassifications
       /// </summary>
       public static GroupClassificationsView CreateInstance()
       {
-         var view = new GroupClassificationsView();
-         return view;
+         return new GroupClassificationsView();
       }
 
       private void popupMenu_Opening(object sender, CancelEventArgs e)

@@ -1263,8 +1263,7 @@ namespace Galdalin.TrialBalance.UI.MVP.GroupingListOptions
         {
             try
             {
-                var view = new GroupingListOptionsView();
-                return view;
+                return new GroupingListOptionsView();
             }
             catch (Exception ex)
             {

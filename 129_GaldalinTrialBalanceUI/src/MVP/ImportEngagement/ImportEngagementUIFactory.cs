@@ -60,10 +60,8 @@ namespace Galdalin.TrialBalance.UI.MVP.ImportEngagement
         /// </summary>
         public IImportSourceTbChangesOrchestrator GetSourceChangesOrchestrator(ICommandContext commandContext)
         {
-            var orchestrator = new ImportSourceTbChangesOrchestrator(
+            return new ImportSourceTbChangesOrchestrator(
                 this, _blFactory, _blOfficeFactory, commandContext);
-            var iface = orchestrator;
-            return iface;
         }
 
         /// <summary>Builds the presenter used by the import dialog</summary>
@@ -75,19 +73,15 @@ namespace Galdalin.TrialBalance.UI.MVP.ImportEngagement
             var docProperties = _blOfficeFactory.GetCustomDocumentProperties();
             var uiTranslator = GetTranslator();
             var checker = _blFactory.GetDiffChecker();
-            var presenter = new ImportEngagementPresenter(
+            return new ImportEngagementPresenter(
                 queries, manager, importer, docProperties, uiTranslator, checker,
                 _blFactory.GetTranslator(), _blFactory.GetErrorHandler(), _blFactory.GetLocalizer());
-            var iface = presenter;
-            return iface;
         }
 
         public IImportEngagementTbOrchestrator GetImportOrchestrator(ICommandContextExcel commandContext)
         {
-            var orchestrator = new ImportEngagementTbOrchestrator(
+            return new ImportEngagementTbOrchestrator(
                 commandContext, this);
-            var iface = orchestrator;
-            return iface;
         }
 
         /// <summary>
@@ -98,8 +92,7 @@ namespace Galdalin.TrialBalance.UI.MVP.ImportEngagement
         {
             if (_uiTranslator == null)
                 _uiTranslator = new ImportEngagementUITranslator();
-            var iface = _uiTranslator;
-            return iface;
+            return _uiTranslator;
         }
     }
 }

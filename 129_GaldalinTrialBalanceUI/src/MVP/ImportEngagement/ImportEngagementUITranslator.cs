@@ -26,21 +26,19 @@ namespace Galdalin.TrialBalance.UI.MVP.ImportEngagement
                 throw new ArgumentNullException("column");
             // The column's Description becomes the view model's Name, and only the balance type's
             // Category is carried over as Type.
-            var entity = new ColumnViewModel
+            return new ColumnViewModel
             {
                 Id = column.Id,
                 Name = column.Description,
                 Abbreviation = column.Abbreviation,
                 Type = column.BalanceType.Category
             };
-            var iface = entity;
-            return iface;
         }
 
         /// <summary>Creates a ViewModel for a trial balance from the given entity.</summary>
         public TrialBalanceViewModel ToViewModel(IWorkpaperEntity entity)
         {
-            var iface = new TrialBalanceViewModel()
+            return new TrialBalanceViewModel()
             {
                 TrialBalanceGuid = entity.TrialBalanceGuid,
                 WorkpaperGuid = entity.WorkpaperGuid,
@@ -49,19 +47,17 @@ namespace Galdalin.TrialBalance.UI.MVP.ImportEngagement
                 Index = entity.Index,
                 Name = entity.Name
             };
-            return iface;
         }
 
         /// <summary>Creates a ViewModel for client from entities.</summary>
         public ClientViewModel ToClientViewModel(string[] entity)
         {
-            var iface = new ClientViewModel
+            return new ClientViewModel
             {
                 ClientGuid = (ClientGuid)entity[0],
                 Index = entity[1],
                 Name = entity[2]
             };
-            return iface;
         }
 
         /// <summary>Creates a ViewModel for a Binder from the given string.</summary>

@@ -115,8 +115,7 @@ namespace Galdalin.TrialBalance.UI.MVP.ImportEngagement
         public string GetActiveImageKey()
         {
             // Must stay equal to the ImageListIndex the translator gives ordinary trial balances.
-            var returnValue = "1";
-            return returnValue;
+            return "1";
         }
 
         /// <summary>
@@ -126,8 +125,7 @@ namespace Galdalin.TrialBalance.UI.MVP.ImportEngagement
         public string GetWriteupActiveImageKey()
         {
             // Must stay equal to the ImageListIndex the translator gives write-up trial balances.
-            var returnValue = "2";
-            return returnValue;
+            return "2";
         }
 
         /// <summary>

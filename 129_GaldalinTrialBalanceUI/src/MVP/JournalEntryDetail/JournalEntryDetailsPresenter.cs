@@ -426,8 +426,7 @@ namespace Galdalin.TrialBalance.UI.MVP.JournalEntryDetail
 			};
 
 			_entityContext.RequestSink.Handle(request);
-			var result = request.Result;
-			return result;
+			return request.Result;
 		}
 
 		public void HandleDescriptionChanged(string description)

@@ -150,8 +150,7 @@ namespace Galdalin.TrialBalance.UI.MVP.LegacyReportWriteupCreate
 
         public static LegacyReportWriteupCreateView CreateInstance()
         {
-            var instance = new LegacyReportWriteupCreateView();
-            return instance;
+            return new LegacyReportWriteupCreateView();
         }
 
         public void Form_Load(object sender, EventArgs e)

@@ -229,8 +229,7 @@ namespace Galdalin.TrialBalance.UI.MVP.ManageTaxGroups
                 sb.Insert(0, (char)('A' + (i % 26)));
             }
 
-            var letter = sb.ToString();
-            return letter;
+            return sb.ToString();
         }
         #endregion
 

@@ -396,8 +396,7 @@ namespace Galdalin.TrialBalance.UI.MVP.TickmarkDefinition
 
         public string FullFilenamePath(string filename)
         {
-            var fullPath = _tickmarkFileSystem.DbFilePath(filename);
-            return fullPath;
+            return _tickmarkFileSystem.DbFilePath(filename);
         }
 
         public TickmarkRequestModel ToRequest(TickmarkViewModel viewModel)

@@ -217,8 +217,7 @@ namespace Galdalin.TrialBalance.UI.MVP.Views
         /// </summary>
         public static LegacyReportCreateView CreateInstance()
         {
-            var theInstance = new LegacyReportCreateView();
-            return theInstance;
+            return new LegacyReportCreateView();
         }
 
         #endregion

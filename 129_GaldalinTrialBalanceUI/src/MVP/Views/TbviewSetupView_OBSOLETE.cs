@@ -531,8 +531,7 @@ namespace Galdalin.TrialBalance.UI.MVP.Views
         {
             string strWhereClause = "SELECT     COUNT(*) AS Count FROM ViewList WHERE     TrialBalanceIntID = " + InternalGlobals.TrialBalanceIntId + " AND Name = '" + GlobalFunctions.EscapeForSql(name) + "'";
             UpgradeHelpers.VB6.DB.ADO.ADORecordSetHelper rs = (UpgradeHelpers.VB6.DB.ADO.ADORecordSetHelper)InternalGlobals.AccessDataLayer.GetConnDataSetCI(strWhereClause);
-            double result = Convert.ToDouble(rs[0]);
-            return result;
+            return Convert.ToDouble(rs[0]);
         }
 
         // ''' <summary>
@@ -583,9 +582,7 @@ namespace Galdalin.TrialBalance.UI.MVP.Views
 
         public static TbviewSetupView_OBSOLETE CreateInstance()
         {
-            TbviewSetupView_OBSOLETE result = new TbviewSetupView_OBSOLETE();
-            TbviewSetupView_OBSOLETE view = result;
-            return view;
+            return new TbviewSetupView_OBSOLETE();
         }
 
         private const int _formId = 2600;

@@ -264,8 +264,7 @@ namespace Galdalin.TrialBalance.UI.MVP.WriteupJournalEntryDetails
                 ViewModel.CurrentTrialBalance,
                 ViewModel.CurrentJournalType,
                 entry);
-            var results = _validator.Validate(request);
-            return results;
+            return _validator.Validate(request);
         }
 
         public ValidationResult ValidateEntryField(

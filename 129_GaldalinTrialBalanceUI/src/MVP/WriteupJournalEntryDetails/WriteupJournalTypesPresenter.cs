@@ -79,15 +79,13 @@ namespace Galdalin.TrialBalance.UI.MVP.WriteupJournalEntryDetails
         public ValidationResult ValidateAbbreviation(string value)
         {
             var model = WriteupJournalTypeRequestModel();
-            var result = _validator.ValidateAbbreviation(model, value);
-            return result;
+            return _validator.ValidateAbbreviation(model, value);
         }
 
         public ValidationResult ValidateDescription(string value)
         {
             var model = WriteupJournalTypeRequestModel();
-            var result = _validator.ValidateDescription(model, value);
-            return result;
+            return _validator.ValidateDescription(model, value);
         }
 
         public void CurrentAbbreviationChanged()
