@@ -108,8 +108,7 @@ namespace MELRILIX.CommonUIFramework.Controls
 			// loaded" or a script that returned nothing.
 			if (browser.Document != null)
 			{
-				object retVal = browser.Document.InvokeScript(functionName);
-				return retVal;
+				return browser.Document.InvokeScript(functionName);
 			}
 
 			return null;
@@ -122,8 +121,7 @@ namespace MELRILIX.CommonUIFramework.Controls
 		{
 			if (browser.Document != null)
 			{
-				object retVal = browser.Document.InvokeScript(functionName, parameters);
-				return retVal;
+				return browser.Document.InvokeScript(functionName, parameters);
 			}
 
 			return null;
