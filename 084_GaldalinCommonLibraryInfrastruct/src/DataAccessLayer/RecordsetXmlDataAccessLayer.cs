@@ -264,8 +264,8 @@ namespace Galdalin.CommonLibrary.Infrastructure.Sync.DataAccessLayer {
             if (table.Rows.OfType<DataRow>().Any(dr => dr.RowState == DataRowState.Deleted || dr.RowState == DataRowState.Modified || dr.RowState == DataRowState.Added)) {
                 int sectionCount = GetSectionCount(tableName, null);
                 if (sectionCount == 1) {
-                    DataTable table1 = GetData(tableName, new SubsetPattern(),null,new List<string>());
-                    if (table1 != null)
+                    DataTable storedTable = GetData(tableName, new SubsetPattern(),null,new List<string>());
+                    if (storedTable != null)
                     {
                         // Merge matches rows by primary key, so updates and deletes are merged;
                         // with only added rows, their values are appended instead.
@@ -273,28 +273,28 @@ namespace Galdalin.CommonLibrary.Infrastructure.Sync.DataAccessLayer {
                             table.Rows.OfType<DataRow>()
                                 .Any(dr => dr.RowState == DataRowState.Deleted || dr.RowState == DataRowState.Modified)) {
                             DataTable changedRows = table.GetChanges() ?? new DataTable(tableName);
-                            table1.Merge(changedRows);
+                            storedTable.Merge(changedRows);
                         }
                         else
                         {
                             for (int cnt = 0; cnt < table.Rows.Count; cnt++)
                             {
-                                if (table.Rows[cnt].RowState == DataRowState.Added) table1.Rows.Add(table.Rows[cnt].ItemArray);
+                                if (table.Rows[cnt].RowState == DataRowState.Added) storedTable.Rows.Add(table.Rows[cnt].ItemArray);
                             }
                         }
 
-                        table1.AcceptChanges();
+                        storedTable.AcceptChanges();
                     }
                     else
                     {
                         // With no stored file, the incoming table becomes the whole file after its
                         // changes are accepted, so deleted rows are dropped.
                         table.AcceptChanges();
-                        table1 = table;
+                        storedTable = table;
                     }
 
                     string filePath = Path.Combine(XmlPath, GetRecordsetXmlFileName(tableName));
-                    table1.WriteRecordsetXml(filePath);
+                    storedTable.WriteRecordsetXml(filePath);
                 } else {
                     DataTable changedData = table.GetChanges() ?? new DataTable(tableName);
                     for (int section = 0; section < sectionCount; section++) {
@@ -346,15 +346,15 @@ namespace Galdalin.CommonLibrary.Infrastructure.Sync.DataAccessLayer {
                 SectionTable(tableName, table);
             }
 
-            var table1 = table.Clone();
+            var addedRowsTable = table.Clone();
             // Copying the item arrays makes every row Added, so SaveChanges treats all of them as
             // inserts.
             for (int cnt = 0; cnt < table.Rows.Count; cnt++)
             {
-                table1.Rows.Add(table.Rows[cnt].ItemArray);
+                addedRowsTable.Rows.Add(table.Rows[cnt].ItemArray);
             }
 
-            SaveChanges(tableName, table1);
+            SaveChanges(tableName, addedRowsTable);
         }
 
         protected virtual int GetSectionAtRowCount(string tableName) {
