@@ -39,12 +39,12 @@ namespace Galdalin.TrialBalance.Infrastructure
                     if (System.IO.File.Exists(szFileName))
                         System.IO.File.Delete(szFileName);
 
-                    using (var zip1 = new ZipFile(szFileName))
+                    using (var zip = new ZipFile(szFileName))
                     {
                         var files = GetFileListArray(fileList);
                         // Files are stored flat at the archive root, without their folder paths.
-                        zip1.AddFiles(files, false, string.Empty);
-                        zip1.Save();
+                        zip.AddFiles(files, false, string.Empty);
+                        zip.Save();
                     }
                     return true;
                 }
