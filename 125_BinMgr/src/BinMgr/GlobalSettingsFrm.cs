@@ -408,22 +408,22 @@ namespace BinMgr
 
 				fileBrowser.StaticEditBarText = MainWindow.m_ResourceMgr.GetString("MSG_SELECT_LOCATION_FOR_BIN");
 				fileBrowser.MessageBoxCaption = MainWindow.m_ResourceMgr.GetString("APPLICATION_CAPTION");
-				string temp2 = fileBrowser.ShowBrowseDialog("Select Folder",
+				string selectedFolder = fileBrowser.ShowBrowseDialog("Select Folder",
 					nRootName, Convert.ToInt32(EECommonLib.SHELL_FINDER_ELEM_TERMINAL_TYPES
 					.SHELL_FINDER_TERM_ELEM_FOLDERS), true,
 					(MainWindow.m_strServerName.ToUpper() == System.Windows.Forms.SystemInformation.ComputerName.ToUpper() ? "" :
 					MainWindow.m_strServerName));
-				temp2.Trim();
+				selectedFolder.Trim();
 				// A path longer than the text box allows is rejected rather than cut short, and
 				// the current text is kept.
-				if (temp2.Length > edtBinPath.MaxLength)
+				if (selectedFolder.Length > edtBinPath.MaxLength)
 				{
 					MainWindow.m_ResourceMgr.DisplayMessage(this, "MSG_BIN_PATH_TOO_LONG", MessageBoxButtons.OK, MessageBoxIcon.Error);
 					return;
 				}
-				else if (temp2.Length > 2)
+				else if (selectedFolder.Length > 2)
 				{
-					edtBinPath.Text = temp2;
+					edtBinPath.Text = selectedFolder;
 				}
 			}
 			catch (Exception exc)
