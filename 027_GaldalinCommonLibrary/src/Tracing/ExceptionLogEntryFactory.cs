@@ -152,7 +152,7 @@ namespace Galdalin.CommonLibrary.Tracing
             StringBuilder sb = new StringBuilder();
             // Up to three frames are written; frames without a method or reflected type produce no
             // line but still count toward the three.
-            for (int num = 3; num > 0; num--)
+            for (int framesLeft = 3; framesLeft > 0; framesLeft--)
             {
                 try
                 {
