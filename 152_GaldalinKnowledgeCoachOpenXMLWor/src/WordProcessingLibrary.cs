@@ -577,19 +577,19 @@ namespace Galdalin.KnowledgeCoach.OpenXMLWordRenderer
                     var xmlElement = tableTemplateOpenXml.CreateNode(XmlNodeType.Element, "w", "trPr", tableTemplateOpenXml.DocumentElement.NamespaceURI);
                     rowNode.InsertAfter(xmlElement, rowNode.SelectSingleNode("w:tblPrEx", xnmTableTemplateXml));
 
-                    var xmlElement1 = tableTemplateOpenXml.CreateNode(XmlNodeType.Element, "w", "cnfStyle", tableTemplateOpenXml.DocumentElement.NamespaceURI);
+                    var cnfStyleElement = tableTemplateOpenXml.CreateNode(XmlNodeType.Element, "w", "cnfStyle", tableTemplateOpenXml.DocumentElement.NamespaceURI);
                     var attribute = (XmlAttribute)tableTemplateOpenXml.CreateNode(XmlNodeType.Attribute, "val", tableTemplateOpenXml.DocumentElement.NamespaceURI);
                     // The cnfStyle value marks the row as the first row for conditional
                     // formatting. tblHeader on makes Word repeat the row at the top of each page.
                     attribute.InnerText = "100000000000";
-                    xmlElement1.Attributes.Append(attribute);
-                    xmlElement.AppendChild(xmlElement1);
+                    cnfStyleElement.Attributes.Append(attribute);
+                    xmlElement.AppendChild(cnfStyleElement);
 
-                    var xmlElement2 = tableTemplateOpenXml.CreateNode(XmlNodeType.Element, "w", "tblHeader", tableTemplateOpenXml.DocumentElement.NamespaceURI);
+                    var tblHeaderElement = tableTemplateOpenXml.CreateNode(XmlNodeType.Element, "w", "tblHeader", tableTemplateOpenXml.DocumentElement.NamespaceURI);
                     attribute = (XmlAttribute)tableTemplateOpenXml.CreateNode(XmlNodeType.Attribute, "val", tableTemplateOpenXml.DocumentElement.NamespaceURI);
                     attribute.InnerText = "on";
-                    xmlElement2.Attributes.Append(attribute);
-                    xmlElement.AppendChild(xmlElement2);
+                    tblHeaderElement.Attributes.Append(attribute);
+                    xmlElement.AppendChild(tblHeaderElement);
                 }
             }
             catch (Exception)
