@@ -52,9 +52,9 @@ namespace Galdalin.CommonLibrary
             // loop.
             while (enumStats.Next(1, out stats, out retVal) == 0)
             {
-                FileObject obj = new FileObject();
-                obj.FileType = (StgType)stats.type;
-                switch (obj.FileType)
+                FileObject fileObject = new FileObject();
+                fileObject.FileType = (StgType)stats.type;
+                switch (fileObject.FileType)
                 {
                     case StgType.STGTY_STORAGE:
                         // Sub-storages and streams must be opened share-exclusive as structured
@@ -66,11 +66,11 @@ namespace Galdalin.CommonLibrary
                             // an empty FilePath and nested ones start with "/".
                             string strUpperPath = BasePath + "/" + Convert.ToString(stats.pwcsName);
 
-                            obj.FileStorage = subStorage;
-                            obj.FilePath = BasePath;
-                            obj.FileUrl = BaseUrl;
-                            obj.FileName = Convert.ToString(stats.pwcsName);
-                            m_FileObjList.Add(obj);
+                            fileObject.FileStorage = subStorage;
+                            fileObject.FilePath = BasePath;
+                            fileObject.FileUrl = BaseUrl;
+                            fileObject.FileName = Convert.ToString(stats.pwcsName);
+                            m_FileObjList.Add(fileObject);
                             // Recursion goes depth-first, so a storage's children follow it
                             // directly in the list.
                             EnumIStorageObject(subStorage, strUpperPath);
@@ -79,11 +79,11 @@ namespace Galdalin.CommonLibrary
                     case StgType.STGTY_STREAM:
                         System.Runtime.InteropServices.ComTypes.IStream subStream = stgArgument.OpenStream(stats.pwcsName, IntPtr.Zero, (int)STGMODE.STGM_SHARE_EXCLUSIVE, 0);
 
-                        obj.FilePath = BasePath;
-                        obj.FileUrl = BaseUrl;
-                        obj.FileName = Convert.ToString(stats.pwcsName);
-                        obj.FileStream = subStream;
-                        m_FileObjList.Add(obj);
+                        fileObject.FilePath = BasePath;
+                        fileObject.FileUrl = BaseUrl;
+                        fileObject.FileName = Convert.ToString(stats.pwcsName);
+                        fileObject.FileStream = subStream;
+                        m_FileObjList.Add(fileObject);
                         break;
                     // Lock-byte and property elements are skipped and never appear in the list.
                     case StgType.STGTY_LOCKBYTES: break;
