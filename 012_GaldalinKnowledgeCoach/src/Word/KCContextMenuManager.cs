@@ -125,14 +125,14 @@ namespace Galdalin.KnowledgeCoach.Word {
         #region Private / Protected Methods
         private static ContextMenuSettings GetContextMenuSettings() {
             try {
-                ContextMenuSettings obj;
+                ContextMenuSettings settings;
                 XmlSerializer ser = new XmlSerializer(typeof(ContextMenuSettings));
                 // The configuration is XML held in the resource string "ContextMenuConfig";
                 // malformed XML throws InvalidOperationException from Deserialize.
                 using (StringReader reader = new StringReader(ResourceHelper.GetString("ContextMenuConfig"))) {
-                    obj = (ContextMenuSettings)ser.Deserialize(reader);
+                    settings = (ContextMenuSettings)ser.Deserialize(reader);
                 }
-                return obj;
+                return settings;
             } catch (Exception ex) {
                 GaldalinTrace.WriteException(ex);
                 throw;
