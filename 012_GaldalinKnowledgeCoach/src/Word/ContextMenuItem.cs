@@ -120,15 +120,15 @@ namespace Galdalin.KnowledgeCoach.Word  {
         /// Converts a resource image into the IPictureDisp form Office command bars take.
         /// </summary>
         private static IPictureDisp getImage(string iconName) {
-            IPictureDisp obj = null;
+            IPictureDisp picture = null;
 
             try {
-                obj = VstoUtils.ImageToPictureDisp(ResourceHelper.GetImage(iconName));
+                picture = VstoUtils.ImageToPictureDisp(ResourceHelper.GetImage(iconName));
             } catch (Exception ex) {
                 GaldalinTrace.WriteException(ex);
                 throw;
             }
-            return obj;
+            return picture;
         }
 
         private Image GetImageFromResourceFile(string imageName) {
