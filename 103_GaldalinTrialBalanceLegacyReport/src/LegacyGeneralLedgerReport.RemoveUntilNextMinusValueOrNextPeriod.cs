@@ -17,7 +17,7 @@ namespace Galdalin.TrialBalance.LegacyReports
         {
             try
             {
-                int num = 0;
+                int iStopRow = 0;
                 while (true)
                 {
                     int value = 0;
@@ -35,7 +35,7 @@ namespace Galdalin.TrialBalance.LegacyReports
                     // not returned.
                     if ((value < 0 || ((Office.Range)LegacyReportsGlobalVariables.oxlAPP.Cells[iAtRow, 1]).Text.ToString().IndexOf('B') >= 0) && !Galdalin.TrialBalance.Infrastructure.GlobalFunctions.IsValidGuid(s))
                     {
-                        num = iAtRow;
+                        iStopRow = iAtRow;
                         break;
                     }
                     if (Strings.Len(((Office.Range)LegacyReportsGlobalVariables.oxlAPP.Cells[iAtRow, 1]).Text.ToString()) == 0)
@@ -49,7 +49,7 @@ namespace Galdalin.TrialBalance.LegacyReports
                         ((Office.Range)LegacyReportsGlobalVariables.oxlAPP.Rows[iAtRow, Type.Missing]).Delete(Type.Missing);
                     }
                 }
-                return num;
+                return iStopRow;
             }
             catch (Exception ex)
             {
