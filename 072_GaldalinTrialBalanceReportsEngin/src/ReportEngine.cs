@@ -1898,10 +1898,10 @@ namespace Galdalin.TrialBalance.Reports.Engine
             {
                 // Header column 3 maps to the first user column, because the index is offset by 3.
                 // A column index below 3 makes ElementAt throw.
-                var str = ReportParameter.Element("parameters").Elements("parameter").Where(p => (p.Attribute("name") != null && p.Attribute("name").Value.IsStringEqual("usercolumns"))).Elements().ElementAt(columnindex-3);
-                if (str != null)
+                var userColumnElement = ReportParameter.Element("parameters").Elements("parameter").Where(p => (p.Attribute("name") != null && p.Attribute("name").Value.IsStringEqual("usercolumns"))).Elements().ElementAt(columnindex-3);
+                if (userColumnElement != null)
                 {
-                    foreach (XAttribute xann in str.Attributes())
+                    foreach (XAttribute xann in userColumnElement.Attributes())
                     {
                         if (xann.Name.LocalName.IsStringEqual(fundInfo))
                         {
