@@ -18,7 +18,7 @@ namespace Galdalin.TrialBalance.Reports.Engine.Data
         {
             try
             {
-                string str = GetFundParamInString();
+                string fundString = GetFundParamInString();
 
 
                 DataStoreList.Clear();
@@ -31,7 +31,7 @@ namespace Galdalin.TrialBalance.Reports.Engine.Data
                 "left outer join MapAccountGrouping m1 on (a.TrialBalanceIntID = m1.TrialBalanceIntID and a.GroupingIntID = m1.GroupingIntID ) " +
                 "left outer join Account act on (act.TrialBalanceIntID = m1.TrialBalanceIntID and act.AccountIntID = m1.AccountIntID ) " +
                 "Left outer join Fund f on ( f.TrialBalanceIntID = act.TrialBalanceIntID and f.FundIntID = act.FundIntID and f.FundIntID " +
-                " IN " + str +
+                " IN " + fundString +
                 ") WHERE a.GroupingListIntID = " + this.groupinglistintid + " and a.TrialBalanceIntID = " + tbIntID +
                  " GROUP BY c.AccountTypeIntID, c.Description , c.Name ,  b.Description ,b.Abbreviation, b.Sequence , a.GroupingIntID, a.Name, a.FirstLevelIndex, a.SecondLevelIndex, a.Sequence ,  f.Description , f.FundIntID , fundcharid " +
                 
@@ -93,7 +93,7 @@ namespace Galdalin.TrialBalance.Reports.Engine.Data
                 SqlParameter sqlParam6 = new SqlParameter("i_cFilterByBalanceTypePeriodFlg", (object)'T');
                 SqlParameter sqlParam7 = new SqlParameter("i_sBalanceTypePeriodMappingIntIDList", (object)this.GetBalanceTypeInString());
                 SqlParameter sqlParam8 = new SqlParameter("i_cFundInColumn", (object)'F');
-                SqlParameter sqlParam9 = new SqlParameter("i_sFundIntIDs", (object)str);
+                SqlParameter sqlParam9 = new SqlParameter("i_sFundIntIDs", (object)fundString);
                 SqlParameter sqlParam10 = new SqlParameter("i_sHideFundColumns", (object)(this.showTotalColumnOnly ? 'T' : 'F'));
                 SqlParameter[] sqlParams = new SqlParameter[10]
                 {
@@ -135,7 +135,7 @@ namespace Galdalin.TrialBalance.Reports.Engine.Data
                 sqlParam6 = new SqlParameter("i_cFilterByBalanceTypePeriodFlg", (object)'T');
                 sqlParam7 = new SqlParameter("i_sBalanceTypePeriodMappingIntIDList", (object)this.GetBalanceTypeInString());
                 sqlParam8 = new SqlParameter("i_cFundInColumn", (object)'F');
-                sqlParam9 = new SqlParameter("i_sFundIntIDs", (object)str);
+                sqlParam9 = new SqlParameter("i_sFundIntIDs", (object)fundString);
                 sqlParam10 = new SqlParameter("i_sHideFundColumns", (object)(this.showTotalColumnOnly ? 'T' : 'F'));
                 SqlParameter sqlParam11 = new SqlParameter("i_cIncludeFundType", (object)'F');
                 SqlParameter sqlParam12 = new SqlParameter("i_cIncludeFundSubType", (object)'F');
@@ -174,7 +174,7 @@ namespace Galdalin.TrialBalance.Reports.Engine.Data
         {
             try
             {
-                string str = GetFundParamInString();
+                string fundString = GetFundParamInString();
 
                 DataStoreList.Clear();
                 DataStoreList dataStore = new DataStoreList();
@@ -187,7 +187,7 @@ namespace Galdalin.TrialBalance.Reports.Engine.Data
                        " union  " +
                        " select c.AccountTypeIntID, CASE c.AccountTypeIntID WHEN 2 THEN 3 WHEN 3 THEN 2 ELSE c.AccountTypeIntID END as AccountTypeSequence, c.Description as accounttypedesc, c.Name as accounttypeabb ,b.Sequence as accountclassseq,  b.Description as accountclassdesc,b.Abbreviation as accountclassabb, a.GroupingIntID, a.Name, a.FirstLevelIndex, a.SecondLevelIndex, a.Sequence , NULL as funddesc, NULL as fundintid, NULL as fundcharid" +
                        "   from Grouping a inner join AccountClass b on ( a.AccountClassIntID = b.AccountClassIntID and b.TrialBalanceIntID = a.TrialBalanceIntID ) inner join AccountType c on (b.AccountTypeIntID = c.AccountTypeIntID and c.TrialBalanceIntID = a.TrialBalanceIntID) left outer join MapAccountGrouping m1 on (a.TrialBalanceIntID = m1.TrialBalanceIntID and a.GroupingIntID = m1.GroupingIntID ) left outer join Account act on (act.TrialBalanceIntID = m1.TrialBalanceIntID and act.AccountIntID = m1.AccountIntID ) Left outer join Fund f on ( f.TrialBalanceIntID = act.TrialBalanceIntID and f.FundIntID = act.FundIntID and f.FundIntID " +
-                       " IN " + str +
+                       " IN " + fundString +
                        ")" +
                        " WHERE a.GroupingListIntID = " + this.groupinglistintid + " and a.TrialBalanceIntID = " + tbIntID +
                        "AND a.SecondLevelIndex IS NOT NULL " +
@@ -195,7 +195,7 @@ namespace Galdalin.TrialBalance.Reports.Engine.Data
                 " select c.AccountTypeIntID, CASE c.AccountTypeIntID WHEN 2 THEN 3 WHEN 3 THEN 2 ELSE c.AccountTypeIntID END as AccountTypeSequence, c.Description as accounttypedesc, c.Name as accounttypeabb,b.Sequence as accountclassseq,  b.Description as accountclassdesc,b.Abbreviation as accountclassabb , a.GroupingIntID, a.Name, a.FirstLevelIndex, a.SecondLevelIndex, a.Sequence ,f.Description as funddesc, f.FundIntID as fundintid" +
                 " , f.FundCharID as fundcharid " +
                 " from Grouping a inner join Grouping sub on ( a.TrialBalanceIntID= sub.TrialBalanceIntID and a.GroupingListIntID= sub.GroupingListIntID and a.FirstLevelIndex =sub.FirstLevelIndex) inner join AccountClass b on (sub.AccountClassIntID = b.AccountClassIntID and b.TrialBalanceIntID = sub.TrialBalanceIntID ) inner join AccountType c on (b.AccountTypeIntID = c.AccountTypeIntID and c.TrialBalanceIntID = sub.TrialBalanceIntID) left outer join MapAccountGrouping m1 on (sub.TrialBalanceIntID = m1.TrialBalanceIntID and sub.GroupingIntID = m1.GroupingIntID ) left outer join Account act on (act.TrialBalanceIntID = m1.TrialBalanceIntID and act.AccountIntID = m1.AccountIntID ) left outer join Fund f on ( f.TrialBalanceIntID = act.TrialBalanceIntID and f.FundIntID = act.FundIntID and f.FundIntID IN " +
-                str +
+                fundString +
                 ") WHERE a.GroupingListIntID = " + this.groupinglistintid + " and a.TrialBalanceIntID = " + tbIntID +
                 " AND a.SecondLevelIndex IS  NULL  GROUP BY c.AccountTypeIntID, c.Description , c.Name ,  b.Description ,b.Abbreviation, b.Sequence , a.GroupingIntID, a.Name, a.FirstLevelIndex, a.SecondLevelIndex, a.Sequence ,  f.Description , f.FundIntID , fundcharid " +
                 " ) x " +
@@ -225,7 +225,7 @@ namespace Galdalin.TrialBalance.Reports.Engine.Data
                 SqlParameter sqlParam6 = new SqlParameter("i_cFilterByBalanceTypePeriodFlg", (object)'T');
                 SqlParameter sqlParam7 = new SqlParameter("i_sBalanceTypePeriodMappingIntIDList", (object)this.GetBalanceTypeInString());
                 SqlParameter sqlParam8 = new SqlParameter("i_cFundInColumn", (object)'F');
-                SqlParameter sqlParam9 = new SqlParameter("i_sFundIntIDs", (object)str);
+                SqlParameter sqlParam9 = new SqlParameter("i_sFundIntIDs", (object)fundString);
                 SqlParameter sqlParam10 = new SqlParameter("i_sHideFundColumns", (object)(this.showTotalColumnOnly ? 'T' : 'F'));
                 SqlParameter[] sqlParams = new SqlParameter[10]
                 {
@@ -260,7 +260,7 @@ namespace Galdalin.TrialBalance.Reports.Engine.Data
                 sqlParam6 = new SqlParameter("i_cFilterByBalanceTypePeriodFlg", (object)'T');
                 sqlParam7 = new SqlParameter("i_sBalanceTypePeriodMappingIntIDList", (object)this.GetBalanceTypeInString());
                 sqlParam8 = new SqlParameter("i_cFundInColumn", (object)'F');
-                sqlParam9 = new SqlParameter("i_sFundIntIDs", (object)str);
+                sqlParam9 = new SqlParameter("i_sFundIntIDs", (object)fundString);
                 sqlParam10 = new SqlParameter("i_sHideFundColumns", (object)(this.showTotalColumnOnly ? 'T' : 'F'));
                 SqlParameter sqlParam11 = new SqlParameter("i_cIncludeFundType", (object)'F');
                 SqlParameter sqlParam12 = new SqlParameter("i_cIncludeFundSubType", (object)'F');
