@@ -21,10 +21,10 @@ namespace Galdalin.TrialBalance.LegacyReports
         {
             try
             {
-                Microsoft.Office.Interop.Excel.Range obj = (Microsoft.Office.Interop.Excel.Range)((Microsoft.Office.Interop.Excel.Worksheet)myApp.Sheets[1]).Cells[3, 3];
-                obj.NumberFormat = m_sDateFormat;
-                obj = (Microsoft.Office.Interop.Excel.Range)((Microsoft.Office.Interop.Excel.Worksheet)myApp.Sheets[1]).Cells[4, 3];
-                obj.NumberFormat = m_sDateFormat;
+                Microsoft.Office.Interop.Excel.Range dateCell = (Microsoft.Office.Interop.Excel.Range)((Microsoft.Office.Interop.Excel.Worksheet)myApp.Sheets[1]).Cells[3, 3];
+                dateCell.NumberFormat = m_sDateFormat;
+                dateCell = (Microsoft.Office.Interop.Excel.Range)((Microsoft.Office.Interop.Excel.Worksheet)myApp.Sheets[1]).Cells[4, 3];
+                dateCell.NumberFormat = m_sDateFormat;
             }
             catch (Exception _exception001)
             {
