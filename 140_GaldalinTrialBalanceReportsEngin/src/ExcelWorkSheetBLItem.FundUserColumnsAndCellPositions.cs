@@ -332,15 +332,15 @@ namespace Galdalin.TrialBalance.Reports.Engine.Excel.COM
                             cell = m_colHeaderRange.Cells[missing, cellNames[i]];
 
 
-                            object obj = cell.Value;
+                            object cellValue = cell.Value;
                             string value = string.Empty;
 
-                            if (obj != null)
+                            if (cellValue != null)
                             {
                                 // Leading apostrophes are trimmed because a cell value entered as
                                 // text can carry a leading quote; without this, a header stored as
                                 // 'Tag would not equal the tag.
-                                value = obj.ToString().TrimStart('\'');
+                                value = cellValue.ToString().TrimStart('\'');
                             }
 
                             if (value == tag)
