@@ -55,7 +55,7 @@ namespace Galdalin.TrialBalance.LegacyReports
 			{
 				try
 				{
-					string text = string.Empty;
+					string sTemplatePath = string.Empty;
 					// Excel is stored in a shared static, so later report calls act on this
 					// application, and screen updating is left off after this method returns.
 					LegacyReportsGlobalVariables.oxlAPP = myApp;
@@ -68,8 +68,8 @@ namespace Galdalin.TrialBalance.LegacyReports
 					// active in Excel is filled instead.
 					if (!bLSProperty)
 					{
-						text = this.mApppath + "\\aotick.xlt";
-						LegacyReportsGlobalVariables.oxlAPP.Workbooks.Add(text);
+						sTemplatePath = this.mApppath + "\\aotick.xlt";
+						LegacyReportsGlobalVariables.oxlAPP.Workbooks.Add(sTemplatePath);
 						GlobalFunctions.CallDoEvents();
 					}
 					this.GroupingID = iGrouping;
@@ -92,8 +92,8 @@ namespace Galdalin.TrialBalance.LegacyReports
 					// Only an exception whose Source is exactly "CreateLSDetailbyGroups" is shown
 					// to the user here; any other exception is logged and then rethrown to the
 					// caller.
-					bool flag = ex.Source != "CreateLSDetailbyGroups";
-					if (!flag)
+					bool isOtherSource = ex.Source != "CreateLSDetailbyGroups";
+					if (!isOtherSource)
 					{
 						AppMessageBox.ShowError(Reflector.GetFunctionName(true), ex);
 					}
