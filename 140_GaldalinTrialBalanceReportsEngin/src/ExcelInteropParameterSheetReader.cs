@@ -16,7 +16,7 @@ namespace Galdalin.TrialBalance.Reports.Engine.Excel.COM
 
 		protected override List<List<string>> ReadCellsForAllReports()
 		{
-			List<List<string>> list = new List<List<string>>();
+			List<List<string>> allReportsCells = new List<List<string>>();
 			// A null sheet gives an empty list rather than an error.
 			_Worksheet parameterSheet = ExcelInteropHelper.GetParameterSheet(this._workbook);
 			if (parameterSheet != null)
@@ -25,21 +25,21 @@ namespace Galdalin.TrialBalance.Reports.Engine.Excel.COM
 				// empty, so a blank row hides every row below it.
 				for (int i = 1; !string.IsNullOrEmpty(((Range) parameterSheet.Cells[(object) i, (object) 1]).Value2); ++i)
 				{
-					List<string> collection = this.ReadCellsForSingleReport(parameterSheet, i);
-					list.Add(collection);
+					List<string> reportCells = this.ReadCellsForSingleReport(parameterSheet, i);
+					allReportsCells.Add(reportCells);
 				}
 			}
-			return list;
+			return allReportsCells;
 		}
 
 		private List<string> ReadCellsForSingleReport(_Worksheet sheet, int rowIndex)
 		{
-			List<string> list = new List<string>();
+			List<string> reportCells = new List<string>();
 			// Cells are read left to right until the first empty one; an empty value in the middle
 			// of a row cuts off the cells after it.
 			for (int i = 1; !string.IsNullOrEmpty(((Range) sheet.Cells[(object) rowIndex, (object) i]).Value2); ++i)
-				list.Add(((Range) sheet.Cells[(object) rowIndex, (object) i]).Value2);
-			return list;
+				reportCells.Add(((Range) sheet.Cells[(object) rowIndex, (object) i]).Value2);
+			return reportCells;
 		}
 	}
 }
