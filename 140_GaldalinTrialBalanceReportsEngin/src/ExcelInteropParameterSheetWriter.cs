@@ -21,16 +21,16 @@ namespace Galdalin.TrialBalance.Reports.Engine.Excel.COM
 			{
 				// Clearing first removes rows left over from a longer earlier write.
 				this._sheet.Cells.Clear();
-				List<List<string>> list = this.MakeCellsForAllReports(allReportsParameterXml);
+				List<List<string>> allReportsCells = this.MakeCellsForAllReports(allReportsParameterXml);
 				uint rowIndex = 1U;
-				foreach (List<string> stringList in list)
+				foreach (List<string> reportCells in allReportsCells)
 				{
-					uint num = 1U;
-					foreach (string str in stringList)
+					uint colIndex = 1U;
+					foreach (string reportCell in reportCells)
 					{
 						// The leading apostrophe makes Excel keep the value as text, so numbers
 						// and dates stay as written.
-						this.SetCellValueAsText(rowIndex, num++, str);
+						this.SetCellValueAsText(rowIndex, colIndex++, reportCell);
 					}
 					((Range) this._sheet.Rows[(object) rowIndex, Type.Missing]).Hidden = (object) true;
 					++rowIndex;
