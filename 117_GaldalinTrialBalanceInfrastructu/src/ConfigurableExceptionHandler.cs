@@ -134,9 +134,9 @@ namespace Galdalin.TrialBalance.Infrastructure
                         break;
                 }
             }
-            catch (Exception exception1) when (!ReferenceEquals(exception1, ex))
+            catch (Exception handlingException) when (!ReferenceEquals(handlingException, ex))
             {
-                GaldalinTrace.WriteException(exception1);
+                GaldalinTrace.WriteException(handlingException);
             }
         }
     }
