@@ -1957,8 +1957,8 @@ namespace Galdalin.TrialBalance.DAL.AdoTemp
 						sqlConnection.Open();
 						// The create-table text runs before the Access file is opened; if opening
 						// or reading fails, the created table is left in place.
-						SqlCommand is1 = new SqlCommand(createTable,sqlConnection);
-						is1.ExecuteNonQuery();
+						SqlCommand sqlCommand = new SqlCommand(createTable,sqlConnection);
+						sqlCommand.ExecuteNonQuery();
 						using(var accessConnection= new OleDbConnection(AccessConnectionString))
 						{
                         OleDbCommand command_accessTable = new OleDbCommand(Accessquery, accessConnection);
@@ -1981,8 +1981,8 @@ namespace Galdalin.TrialBalance.DAL.AdoTemp
 							// runQuery must not be null, or Length throws.
 							if(runQuery.Length > 0)
 							{
-								is1.CommandText = runQuery;
-								is1.ExecuteNonQuery();
+								sqlCommand.CommandText = runQuery;
+								sqlCommand.ExecuteNonQuery();
 							}
 							accessConnection.Close();
 							// The SQL connection is closed only on success; on an exception it is
