@@ -131,7 +131,7 @@ namespace Galdalin.TrialBalance.Commands.Office.TB
                 if (refreshRequired && TBSettings.GetAutoRefresh())
                 {
                     // Refresh but don't call ActivateUpdates, so we don't need Excel events in the Workpaper.Open sequence.
-                    // Ref - TBCBI23366 - Excel 2013 Beta refreshing on a chart sheet causes excel to instantiate running word 
+                    // Excel 2013 Beta refreshing on a chart sheet causes excel to instantiate running word 
                     // object while in the middle of modifying a workpaper.
                     WorkpaperRefreshCommandExcel.Invoke(commandContext, false, false, false);
                 }
