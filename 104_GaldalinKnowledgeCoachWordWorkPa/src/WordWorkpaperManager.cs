@@ -1183,7 +1183,6 @@ namespace Galdalin.KnowledgeCoach.WordWorkPaperManager
                 // the whole pass succeeds, so a failure before that point makes the next open
                 // retry it.
                 if ((!hotFixApplied))// fix applied once - no need to apply again.
-                //        MST-112022768065494
                 //         Microsoft Word 2013 and 2016 no longer apply alternate styles when you copy-and-paste text with the Use Destination values (text only) paste option
                 //         KB article: https://support.microsoft.com/en-us/topic/word-2013-and-2016-no-longer-apply-alternate-styles-when-you-copy-and-paste-text-with-the-use-destination-35cd7bbc-4e8f-48a0-1dae-fd70353a1681
                 {
