@@ -50,7 +50,7 @@ namespace Galdalin.KnowledgeCoach.Services
         }
         #endregion  
 
-        #region "AQR-451 - Compatibility Warning for Planning and Fieldwork Workpapers"
+        #region "Compatibility Warning for Planning and Fieldwork Workpapers"
         /// <summary>
         /// InitializeComponent must run before SetControlTextAndImage, because it creates the
         /// controls that method writes to. The TabIndex values replace the designer's (grid 4, skip
