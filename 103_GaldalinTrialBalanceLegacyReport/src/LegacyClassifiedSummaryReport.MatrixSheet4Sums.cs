@@ -15,11 +15,9 @@ public partial class LegacyClassifiedSummaryReport : LegacyReport
   /// </summary>
   private object AddMissingColumnToSheet4Dictionary()
   {
-    int index1;
     try
     {
-      index1 = 0;
-      OrderedDictionary elementCollection = (OrderedDictionary) null;
+      OrderedDictionary elementCollection = null;
       int iCurrentFirstColumnHeader = 0;
       int iCurrentSecondColumnHeader = 0;
       int count = this.g_oMatrixSheet4Dictionary.Count;
@@ -45,7 +43,7 @@ public partial class LegacyClassifiedSummaryReport : LegacyReport
       GaldalinTrace.WriteException(ex);
       AppMessageBox.ShowError(Reflector.GetFunctionName(true), ex);
     }
-    return (object) null;
+    return null;
   }
 
   /// <summary>
@@ -56,17 +54,14 @@ public partial class LegacyClassifiedSummaryReport : LegacyReport
   {
     try
     {
-      string str = string.Empty;
       int iCurrentFirstSum = 0;
       int iCurrentSecondSum = 0;
-      OrderedDictionary sumColumns = (OrderedDictionary) null;
+      OrderedDictionary sumColumns = null;
       int iInnerFirstSum = 0;
       int iInnerSecondSum = 0;
       string columnFormula1 = this.GetColumnFormula(iCurrentColumnHeader);
-      string Formula1 = columnFormula1;
-      iCurrentFirstSum = this.GetCurrentFirstSumValue(Formula1);
-      string Formula2 = columnFormula1;
-      iCurrentSecondSum = this.GetCurrentSecondSumValue(Formula2);
+      iCurrentFirstSum = this.GetCurrentFirstSumValue(columnFormula1);
+      iCurrentSecondSum = this.GetCurrentSecondSumValue(columnFormula1);
       sumColumns = new OrderedDictionary();
       // Random keys keep the two values as separate entries, so the pair is always read by
       // position, never by key.
@@ -80,17 +75,13 @@ public partial class LegacyClassifiedSummaryReport : LegacyReport
           this.g_oMatrixSheet4Dictionary.Add((object) iCurrentColumnHeader, (object) sumColumns);
       }
       string columnFormula2 = this.GetColumnFormula(iCurrentFirstSum);
-      string Formula3 = columnFormula2;
-      iInnerFirstSum = this.GetCurrentFirstSumValue(Formula3);
-      string Formula4 = columnFormula2;
-      iInnerSecondSum = this.GetCurrentSecondSumValue(Formula4);
+      iInnerFirstSum = this.GetCurrentFirstSumValue(columnFormula2);
+      iInnerSecondSum = this.GetCurrentSecondSumValue(columnFormula2);
       if (columnFormula2.Length > 0 && iInnerFirstSum != 0 && iInnerSecondSum != 0)
         this.AddColumnToSheet4Dictionary(iCurrentFirstSum);
       string columnFormula3 = this.GetColumnFormula(iCurrentSecondSum);
-      string Formula5 = columnFormula3;
-      iInnerFirstSum = this.GetCurrentFirstSumValue(Formula5);
-      string Formula6 = columnFormula3;
-      iInnerSecondSum = this.GetCurrentSecondSumValue(Formula6);
+      iInnerFirstSum = this.GetCurrentFirstSumValue(columnFormula3);
+      iInnerSecondSum = this.GetCurrentSecondSumValue(columnFormula3);
       if (columnFormula3.Length > 0 && iInnerFirstSum != 0 && iInnerSecondSum != 0)
         this.AddColumnToSheet4Dictionary(iCurrentSecondSum);
     }
@@ -99,7 +90,7 @@ public partial class LegacyClassifiedSummaryReport : LegacyReport
       GaldalinTrace.WriteException(ex);
       AppMessageBox.ShowError(Reflector.GetFunctionName(true), ex);
     }
-    return (object) null;
+    return null;
   }
 
   /// <summary>
@@ -108,12 +99,10 @@ public partial class LegacyClassifiedSummaryReport : LegacyReport
   /// </summary>
   private int GetMatrixSheet4FirstSum(int iColumn)
   {
-    int num1;
     int result;
     try
     {
-      num1 = 0;
-      OrderedDictionary orderedDictionary = (OrderedDictionary) null;
+      OrderedDictionary orderedDictionary = null;
       int iValue = 0;
       if (this.g_oMatrixSheet4Dictionary.Contains((object) iColumn))
       {
@@ -122,7 +111,7 @@ public partial class LegacyClassifiedSummaryReport : LegacyReport
       }
       else
         iValue = 0;
-      result = num1 = iValue;
+      result = iValue;
     }
     catch (Exception ex)
     {
@@ -130,18 +119,15 @@ public partial class LegacyClassifiedSummaryReport : LegacyReport
       AppMessageBox.ShowError(Reflector.GetFunctionName(true), ex);
       result = 0;
     }
-    int num4 = result;
-    return num4;
+    return result;
   }
 
   private int GetMatrixSheet4SecondSum(int iColumn)
   {
-    int num1;
     int result;
     try
     {
-      int num3 = 0;
-      OrderedDictionary orderedDictionary = (OrderedDictionary) null;
+      OrderedDictionary orderedDictionary = null;
       int iValue = 0;
       if (this.g_oMatrixSheet4Dictionary.Contains((object) iColumn))
       {
@@ -150,7 +136,7 @@ public partial class LegacyClassifiedSummaryReport : LegacyReport
       }
       else
         iValue = 0;
-      result = num1 = iValue;
+      result = iValue;
     }
     catch (Exception ex)
     {
@@ -158,8 +144,7 @@ public partial class LegacyClassifiedSummaryReport : LegacyReport
       AppMessageBox.ShowError(Reflector.GetFunctionName(true), ex);
       result = 0;
     }
-    int num5 = result;
-    return num5;
+    return result;
   }
 
   private object SetSheet1AccountFormat()
@@ -179,20 +164,16 @@ public partial class LegacyClassifiedSummaryReport : LegacyReport
       GaldalinTrace.WriteException(ex);
       AppMessageBox.ShowError(Reflector.GetFunctionName(true), ex);
     }
-    return (object) null;
+    return null;
   }
 
   private int GetPivotHeight()
   {
-    int num;
-    num = this.g_lPivotHeight;
-    return num;
+    return this.g_lPivotHeight;
   }
 
   private int GetPivotWidth()
   {
-    int num;
-    num = this.g_lPivotWidth;
-    return num;
+    return this.g_lPivotWidth;
   }
 }
