@@ -182,7 +182,7 @@ namespace Galdalin.TrialBalance.BL.Office.Excel
                         }
                         else
                         {
-                            // SOL-6747 : fonctionne pour les autres onglets dans le document EnhancedReport
+                            // fonctionne pour les autres onglets dans le document EnhancedReport
                             workSheet.EnableOutlining = true;
                             workSheet.Protect(_password, false, Type.Missing, Type.Missing, true, true, true, true, Type.Missing, Type.Missing, true, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing);
                         }

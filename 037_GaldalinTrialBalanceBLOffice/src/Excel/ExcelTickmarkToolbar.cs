@@ -51,7 +51,7 @@ namespace Galdalin.TrialBalance.BL.Office.Excel
                 // default, wins.
                 var barPosition = Microsoft.Office.Core.MsoBarPosition.msoBarLeft;
 
-                // Bug 36354 - Cannot Save, Set Tickmark, CB force add topbar
+                // Cannot Save, Set Tickmark, CB force add topbar
                 try
                 {
                     barPosition = ResetTickMark(excelApp);
@@ -170,7 +170,7 @@ namespace Galdalin.TrialBalance.BL.Office.Excel
             // visibility.
             if (application.CommandBars.IsCommandBarExist(MenuItem.TickmarkToolbarName))
             {
-                // Bug 36354 - Cannot Save, Set Tickmark, CB force add topbar
+                // Cannot Save, Set Tickmark, CB force add topbar
                 try
                 {
                     barPosition = ResetTickMark(application);

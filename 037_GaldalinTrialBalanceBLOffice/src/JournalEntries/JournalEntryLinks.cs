@@ -178,7 +178,7 @@ namespace Galdalin.TrialBalance.BL.Office.JournalEntries
                 quickLinkUpdate.LoadQuickUpdateInfo(trialBalance.BinderGuid, trialBalance.WorkpaperGuid);
                 if (quickLinkUpdate.CheckCriteria() == GlobalEnums.EnumMessageResult.Canceled)
                 {
-                    // TB Quick Update check fails, refuse to manipulation TB public share tag #718746
+                    // TB Quick Update check fails, refuse to manipulation TB public share tag
                     return true;
                 }
                 try
