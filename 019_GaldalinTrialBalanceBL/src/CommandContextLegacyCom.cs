@@ -34,7 +34,7 @@ namespace Galdalin.TrialBalance.BL
         {
             // The cast picks the guid constructor over the path constructor, since a bare null
             // would fit either.
-            return new CommandContextLegacyCom(hostProcessType, CommandOrigin.LegacyComFacade, commandId, binderGuid, (WorkpaperGuid)null, tbLocation);
+            return new CommandContextLegacyCom(hostProcessType, CommandOrigin.LegacyComFacade, commandId, binderGuid, null, tbLocation);
         }
 
         public static ICommandContext CreateInstance(HostProcessType hostProcessType, CommandId commandId,BinderGuid binderGuid,WorkpaperGuid workpaperGuid,TBLocation tbLocation=TBLocation.MDC)

@@ -209,7 +209,7 @@ namespace Galdalin.TrialBalance.BL
         public ITrialBalanceEntity GetTrialBalance(TrialBalanceGuid trialBalanceGuid)
         {
             // Null or empty trial balance ids return null and are never cached.
-            if (trialBalanceGuid == (TrialBalanceGuid) null || trialBalanceGuid.IsEmptyGuid)
+            if (trialBalanceGuid == null || trialBalanceGuid.IsEmptyGuid)
                 return null;
 
             ITrialBalanceEntity trialBalanceEntity;
@@ -355,7 +355,7 @@ namespace Galdalin.TrialBalance.BL
         {
             // Null or empty binder ids get a fresh NullBinderEntity instead of null; it is not
             // cached.
-            if (binderGuid == (BinderGuid)null || binderGuid.IsEmptyGuid)
+            if (binderGuid == null || binderGuid.IsEmptyGuid)
                 return new NullBinderEntity();
 
             IBinderEntity binder;

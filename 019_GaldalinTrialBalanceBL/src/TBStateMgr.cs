@@ -128,8 +128,7 @@ public class TBStateMgr
     {
         // This relies on the MessageId values for each process following
         // ErrTrialBalanceTitleLocked in the same order as TBProcess.
-        var process1 = (MessageId)(MessageId.ErrTrialBalanceTitleLocked + (int)process);
-        return process1;
+        return MessageId.ErrTrialBalanceTitleLocked + (int)process;
     }
 
     /// <summary>

@@ -652,12 +652,10 @@ namespace Galdalin.TrialBalance.BL.Entities
 
                     case BinderInfoIndex.BindersIsConsolidated:
                         // bool.ToString gives "True" or "False".
-                        bool result = this.HasConsolidatedTrialBalanceNotInTrashOrConflict();
-                        return result.ToString();
+                        return this.HasConsolidatedTrialBalanceNotInTrashOrConflict().ToString();
 
                     case BinderInfoIndex.BindersIsReviewed:
-                        bool result2 = this.HasWriteUpTrialBalanceNotInTrashOrConflict();
-                        return result2.ToString();
+                        return this.HasWriteUpTrialBalanceNotInTrashOrConflict().ToString();
 
                     case BinderInfoIndex.BindersCreated:
                         return CreatedDate == null ? string.Empty : CreatedDate.Value.ToString(Localizer.DateFormatLong);

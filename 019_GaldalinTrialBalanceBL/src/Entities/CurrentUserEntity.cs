@@ -34,7 +34,7 @@ namespace Galdalin.TrialBalance.BL.Entities
             }
 
             return sharedTempDir;
-        }, (string)null);
+        }, null);
 
         private static readonly LazyProperty<bool?> _isLogonLfrShared = new LazyProperty<bool?>();
 

@@ -78,7 +78,7 @@ namespace Galdalin.TrialBalance.BL.ImportEngagementTb
                 // Clear the field first so the using below disposes only a lock taken in this
                 // call. When no lock is needed it stays null, and a using block over null disposes
                 // nothing.
-                this._binderLock = (ResourceLock)null;
+                this._binderLock = null;
                 if (!this.LockSourceBinder(request.DestinationBinderGuid, request.SourceBinderGuid))
                     return;
                 // Disposing the lock releases the source binder on every way out of this block,
@@ -88,7 +88,7 @@ namespace Galdalin.TrialBalance.BL.ImportEngagementTb
                     // Cleared for the same reason as the binder lock. A failed workpaper lock
                     // falls out of this block without setting ImportOk, after the lock method has
                     // already shown its message.
-                    this._workpaperLock = (ResourceLock)null;
+                    this._workpaperLock = null;
                     if (this.LockSourceWorkpaper(request.SourceBinderGuid, request.SourceWorkpaperGuid))
                     {
                         using (ResourceLock workpaperLock = this._workpaperLock)
@@ -133,7 +133,7 @@ namespace Galdalin.TrialBalance.BL.ImportEngagementTb
         {
             // All three source identifiers are required. Without them there is nothing to import
             // from.
-            if (EntityGuid.IsNullOrEmtpy((EntityGuid)request.SourceClientGuid) || EntityGuid.IsNullOrEmtpy((EntityGuid)request.SourceBinderGuid) || EntityGuid.IsNullOrEmtpy((EntityGuid)request.SourceTrialBalanceGuid))
+            if (EntityGuid.IsNullOrEmtpy(request.SourceClientGuid) || EntityGuid.IsNullOrEmtpy(request.SourceBinderGuid) || EntityGuid.IsNullOrEmtpy(request.SourceTrialBalanceGuid))
             {
                 this._errorHandler.DisplayMessageBox((MessageId)4520, MsgBoxStyle.Information, "", this._localizer.GetMessage((MessageId)4030));
                 return false;

@@ -242,7 +242,7 @@ namespace Galdalin.TrialBalance.BL.Models
 		/// <returns></returns>
 		public DataTable GetGroupingLists()
 		{
-			return ((DataSet)_accessDataLayer.SelectAllGroupingList(TrialBalanceIntId)).Tables[0];
+			return _accessDataLayer.SelectAllGroupingList(TrialBalanceIntId).Tables[0];
 		}
 
 		/// <summary>
@@ -254,7 +254,7 @@ namespace Galdalin.TrialBalance.BL.Models
 			//Read Grouping and Sub Groups and fix the sequence.
 			AssignSequenceForGroupingOutOfSequence(GroupingListId);
 			ValidateAndFixGroupingSequence(GroupingListId);
-			return ((DataSet)_accessDataLayer.getGroupsSubgroups(TrialBalanceIntId, GroupingListId)).Tables[0];
+			return _accessDataLayer.getGroupsSubgroups(TrialBalanceIntId, GroupingListId).Tables[0];
 		}
 
 		/// <summary>
@@ -345,7 +345,7 @@ namespace Galdalin.TrialBalance.BL.Models
 			// "Current" must match the first row's Description in GetPeriodTypes. Any other text
 			// is passed to GetColumnsPP as a period description.
 			DataTable balanceTypeTbl = periodType == "Current" ? GetCurrentBalanceTypes() :
-				((DataSet)_accessDataLayer.GetColumnsPP(TrialBalanceIntId, "Description", periodType, 0)).Tables[0];
+				_accessDataLayer.GetColumnsPP(TrialBalanceIntId, "Description", periodType, 0).Tables[0];
 
 			DataSet balanceTypes = new DataSet();
 			balanceTypes.Tables.Add("BalanceTypes");
@@ -380,7 +380,7 @@ namespace Galdalin.TrialBalance.BL.Models
 			if (_trialBalanceType != TrialBalanceType.DetailTrialBalance)
 				rptFormat = 2;
 
-			return ((DataSet)_accessDataLayer.GetColumnsByTypeID(TrialBalanceIntId, rptFormat, 2, 6, ">")).Tables[0];
+			return _accessDataLayer.GetColumnsByTypeID(TrialBalanceIntId, rptFormat, 2, 6, ">").Tables[0];
 		}
 
 		/// <summary>
@@ -729,7 +729,7 @@ namespace Galdalin.TrialBalance.BL.Models
 		public int InsertSubGroup(int parentGroupId, string index, string description)
 		{
 			// Rows[0] throws if parentGroupId has no grouping row.
-			DataRow parentGroup = ((DataSet)_accessDataLayer.SelectAllGroupingByUID(TrialBalanceIntId, parentGroupId)).Tables[0].Rows[0];
+			DataRow parentGroup = _accessDataLayer.SelectAllGroupingByUID(TrialBalanceIntId, parentGroupId).Tables[0].Rows[0];
 			string parentRootId1 = parentGroup["RootID1"].ToString();
 			int taxSuffix;
 			int result;
@@ -765,7 +765,7 @@ namespace Galdalin.TrialBalance.BL.Models
 
 		public int MoveGroup(int parentGroupId, int groupId, string index, string description)
 		{
-			DataRow parentGroup = ((DataSet)_accessDataLayer.SelectAllGroupingByUID(TrialBalanceIntId, parentGroupId)).Tables[0].Rows[0];
+			DataRow parentGroup = _accessDataLayer.SelectAllGroupingByUID(TrialBalanceIntId, parentGroupId).Tables[0].Rows[0];
 			string parentRootId1 = parentGroup["RootID1"].ToString();
 
 			//Verify No of rows catağorily designated to the Tax Grouping
