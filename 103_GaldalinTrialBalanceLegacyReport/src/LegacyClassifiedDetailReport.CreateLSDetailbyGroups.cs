@@ -69,13 +69,11 @@ namespace Galdalin.TrialBalance.LegacyReports
 					}
 					if (LegacyReportsStaticFunctions.IsPivotTableExist("PivotTable1"))
 					{
-						OrderedDictionary classGroup1 = LegacyReportsStaticFunctions.GetLSGroupCollection();
-						return classGroup1;
+						return LegacyReportsStaticFunctions.GetLSGroupCollection();
 					}
 					else
 					{
-						OrderedDictionary classGroup2 = LegacyReportsStaticFunctions.GetSelectedGroups(LegacyReportsGlobalVariables.gConnectionObject2, LegacyReportsGlobalVariables.gTrialBalanceIntID2, GroupingID);
-						return classGroup2;
+						return LegacyReportsStaticFunctions.GetSelectedGroups(LegacyReportsGlobalVariables.gConnectionObject2, LegacyReportsGlobalVariables.gTrialBalanceIntID2, GroupingID);
 					}
 				#endregion
 				}

@@ -159,8 +159,7 @@ namespace Galdalin.TrialBalance.LegacyReports
             {
                 oSearchRS = null;
             }
-            dynamic functionReturnValue = null;
-            return functionReturnValue;
+            return null;
         }
 
     }

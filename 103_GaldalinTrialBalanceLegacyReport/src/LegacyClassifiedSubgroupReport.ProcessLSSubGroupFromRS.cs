@@ -401,8 +401,7 @@ namespace Galdalin.TrialBalance.LegacyReports
                 oPivotGrp.sAccClassUID = string.Empty;
                 oPivotGrp.sRootID1 = string.Empty;
                 oPivotGrp.sRootID2 = string.Empty;
-                var returnValue = oPivotGrp;
-                return returnValue;
+                return oPivotGrp;
             }
 
             public ReportSubGrp()

@@ -245,8 +245,7 @@ myType, Name);
         {
             int lRow = FindRow("-4", 1);
             int lColumn = FindColumn("-1", 10);
-            bool flag = lRow > 0 && lColumn > 0;
-            return flag;
+            return lRow > 0 && lColumn > 0;
         }
 
         internal static bool IsCommandBarExist(CommandBars oCommBar, string iName)

@@ -101,8 +101,7 @@ namespace Galdalin.TrialBalance.LegacyReports
 				GaldalinTrace.WriteException(Excep);
 				AppMessageBox.ShowError(Reflector.GetFunctionName(true), Excep);
 			}
-			object rs = null;
-			return rs;
+			return null;
 		}
 
 	}

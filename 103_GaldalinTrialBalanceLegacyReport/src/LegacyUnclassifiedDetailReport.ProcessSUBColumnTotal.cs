@@ -76,8 +76,7 @@ private object ProcessSUBColumnTotal(ref int iRow, int iRangeStart, int iRangeEn
 		Galdalin.CommonLibrary.Tracing.GaldalinTrace.WriteException(exc);
 	}
 	// Always null; callers get nothing back, even on error.
-	object ret = null;
-	return ret;
+	return null;
 }
 }
 

@@ -124,8 +124,7 @@ namespace Galdalin.TrialBalance.LegacyReports
                 GaldalinTrace.WriteException(ex);
                 AppMessageBox.ShowError(Reflector.GetFunctionName(true), ex);
             }
-            OrderedDictionary FuncReturnParam36 = null;
-            return FuncReturnParam36;
+            return null;
  
 		}
 

@@ -78,8 +78,7 @@ namespace Galdalin.TrialBalance.LegacyReports
 				Galdalin.CommonLibrary.Tracing.GaldalinTrace.WriteException(exc);
 				Galdalin.CommonLibrary.AppMessageBox.ShowError(Galdalin.CommonLibrary.Reflector.GetFunctionName(true), exc);
 			}
-			object result = null;
-			return result;
+			return null;
 		}
 	}
 }
