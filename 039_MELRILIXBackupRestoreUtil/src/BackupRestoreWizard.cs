@@ -1022,7 +1022,7 @@ namespace MELRILIX.BackupRestoreUtil
                 {
                     centralDatabases = GetCentralDatabasesFromEngagementCatalog(false);
                 }
-                catch (COMException exp) //PROFXENGAGEMENT-5975
+                catch (COMException exp)
                 {
                     LogApp.WriteException("MakeDBMultiUser", exp);
                     ShowMessageBoxSafely(exp.Message,
@@ -1164,7 +1164,6 @@ namespace MELRILIX.BackupRestoreUtil
                         break;
 
                     case ExternalBackupType.TransactionLog:
-                        //fix 32648
                         strBackUpType = "Transaction Log";
                         break;
                 }
@@ -1431,7 +1430,7 @@ namespace MELRILIX.BackupRestoreUtil
                 }
                 dr.Close();
 
-                // Fix PROFXENGAGEMENT-60552 - Include MigrationPlan if it is present on CS
+                // Include MigrationPlan if it is present on CS
                 strQuery = "SELECT name FROM sys.databases WHERE name = 'MigrationPlan'";
                 dr = conn.ExecuteReader(strQuery);
                 while (dr.Read())
@@ -2038,7 +2037,7 @@ namespace MELRILIX.BackupRestoreUtil
                                         LogApp.WriteToLogFile(strMessage);
                                         LogApp.SaveLogFile();
 
-                                        //PROFXENGAGEMENT-14051 - Note: bIsRequestedDatabase is true for any central databases.
+                                        //Note: bIsRequestedDatabase is true for any central databases.
                                         if (!BackupDatabase(bIsRequestedDatabase ? srv : smosvr, tmpDB, databaseName, backupNamePrefix, backupSetDescription, backupFilePath, isAppendToMedia, InternalBackupType.TransactionLog, isCl, markedTransactionName))
                                         {
                                             // if Transaction log backup partially completed it can not be re used by the software
@@ -2093,7 +2092,6 @@ namespace MELRILIX.BackupRestoreUtil
                                                     ResetFullRecoveryModel(tmpDB.Name, isCl);
                                                     if (BackupDatabase(bIsRequestedDatabase ? srv : smosvr, tmpDB, databaseName, backupNamePrefix, backupSetDescription, backupFilePath, isAppendToMedia, InternalBackupType.Full, isCl, markedTransactionName))
                                                     {
-                                                        // Fix for 32648
                                                         AddToSuccessDatabases(tmpDB.Name);
                                                         RemoveFromFailedDatabases(tmpDB.Name);
 
@@ -2279,7 +2277,6 @@ namespace MELRILIX.BackupRestoreUtil
             return result;
         }
 
-        //fix 31672
         private string getstrQuery(string databaseName)
         {
             switch (databaseName)
@@ -2287,7 +2284,7 @@ namespace MELRILIX.BackupRestoreUtil
                 case "CENTRALADMIN":
                     // The CentralAdmin list also includes MigrationPlan when that database exists
                     // on the server, and the KC list always adds the fixed database "KC".
-                    return "select binDBName from " + databaseName + "..bin union SELECT name FROM sys.databases WHERE name = 'MigrationPlan'"; // Fix PROFXENGAGEMENT-60552 - Include MigrationPlan if it is present on CS
+                    return "select binDBName from " + databaseName + "..bin union SELECT name FROM sys.databases WHERE name = 'MigrationPlan'"; // Include MigrationPlan if it is present on CS
                 case "KC_CENTRALADMIN":
                     return "select DatabaseName from " + databaseName + "..bin union select 'KC'";
                 default:
@@ -2379,7 +2376,7 @@ namespace MELRILIX.BackupRestoreUtil
 
             // The statement timeout is in seconds, so 60 * 60 allows a single backup or restore
             // statement up to one hour.
-            conn.StatementTimeout = 60*60; // as per PROFXENGAGEMENT-14996
+            conn.StatementTimeout = 60*60;
 
             if (smosrv == null)
             {
@@ -2532,9 +2529,9 @@ namespace MELRILIX.BackupRestoreUtil
                         objBackup.Initialize = true;
                     }
                     objBackup.SqlBackup(smosvr);
-					// Bug #19469 - ability to perform multiple backupsets to the same file. Remove from collection to add second
+					// ability to perform multiple backupsets to the same file. Remove from collection to add second
 					
-					// PLAT-8656 - very important...	
+					// very important...	
 					objBackup.Devices.Remove( device );
                 }
                 else if(internalBackupType== InternalBackupType.Differencial)
@@ -2575,9 +2572,9 @@ namespace MELRILIX.BackupRestoreUtil
                     }
                     objBackup.SqlBackup(smosvr);
 					
-					// Bug #19469 - ability to perform multiple backupsets to the same file. Remove from collection to add second
+					// ability to perform multiple backupsets to the same file. Remove from collection to add second
 					
-					// PLAT-8656 - very important...
+					// very important...
 					objBackup.Devices.Remove( device );
                 }
                 else if (internalBackupType == InternalBackupType.TransactionLog)
@@ -2617,9 +2614,9 @@ namespace MELRILIX.BackupRestoreUtil
                     }
                     objBackup.SqlBackup(smosvr);
 					
-					// Bug #19469 - ability to perform multiple backupsets to the same file. Remove from collection to add second
+					// ability to perform multiple backupsets to the same file. Remove from collection to add second
 					
-					// PLAT-8656 - very important...
+					// very important...
 					objBackup.Devices.Remove( device );
                 }
             }
@@ -2830,7 +2827,6 @@ namespace MELRILIX.BackupRestoreUtil
             }
         }
 
-        //Bug fix 12479
         internal bool DeleteDatabaseVersionFromMasterDatabase(Server smosvr)
         {
             ServerConnection srConn = null;
@@ -2881,7 +2877,6 @@ namespace MELRILIX.BackupRestoreUtil
 
         internal bool ForceAllSQLConnectionsToBeDropped(Server smosvr, string databaseName)
         {
-            //Bug fix 12479
             ServerConnection srConn = null;
             bool bDone = true;
 
@@ -2936,7 +2931,6 @@ namespace MELRILIX.BackupRestoreUtil
 
         internal bool PreserveDatabaseVersionInMasterDatabase(Server smosvr)
         {
-            //Bug fix 12479
             ServerConnection srConn = null;
             try
             {
@@ -3237,7 +3231,6 @@ namespace MELRILIX.BackupRestoreUtil
 
         private void RestoreOfficeServerInc(Server smosvr, string strBkUpFileName, string LastFullBackupFile, DataTable smoHeader)
         {
-            //Bug Fix 12479
             ServerConnection conn = null;
             try
             {
@@ -3320,7 +3313,7 @@ namespace MELRILIX.BackupRestoreUtil
                     objRestoreDB.Action = RestoreActionType.Database;
                     objRestoreDB.Devices.AddDevice(strBkUpFileName, DeviceType.File);
                     objRestoreDB.Database = dbName;
-                    objRestoreDB.FileNumber = i + 1; // fixed for bug 12476  - FileNumber of differential backup is wrongly identified in a mixed backup (FULL+INSTANCE) scenario
+                    objRestoreDB.FileNumber = i + 1; // fix: FileNumber of differential backup is wrongly identified in a mixed backup (FULL+INSTANCE) scenario
                     objRestoreDB.NoRecovery = false;
                     NoOfDBs++;
 
@@ -4197,7 +4190,7 @@ namespace MELRILIX.BackupRestoreUtil
                 }
                 dr.Close();
 
-                // Fix PROFXENGAGEMENT-60552 - Include MigrationPlan if it is present on CS
+                // Include MigrationPlan if it is present on CS
                 strQuery = "SELECT name FROM sys.databases WHERE name = 'MigrationPlan'";
                 dr = conn.ExecuteReader(strQuery);
                 while (dr.Read())
@@ -4458,7 +4451,7 @@ namespace MELRILIX.BackupRestoreUtil
                         return false;
                     }
 
-                    //as per PROFXENGAGEMENT-34092 - Some customer DB names on CS do not follow convention - hence, not checking for database.Name == "CentralAdmin" anymore - PROFXENGAGEMENT-5476
+                    //Some customer DB names on CS do not follow convention - hence, not checking for database.Name == "CentralAdmin" anymore
                     strQuery = "Select VersionName AS 'AdminVersion' from ydbversion where VersionID = 1";
 
                     ds = database.ExecuteWithResults(strQuery);
@@ -4486,7 +4479,7 @@ namespace MELRILIX.BackupRestoreUtil
                         return bResult;
                     }
                     
-                    //as per PROFXENGAGEMENT-34092 - Some customer DB names on CS do not follow convention - hence, not checking for database.Name == "CentralAdmin" anymore - PROFXENGAGEMENT-5476
+                    //Some customer DB names on CS do not follow convention - hence, not checking for database.Name == "CentralAdmin" anymore
                     strQuery = "select title, servername from CFRServer where localflag = 1";
 
                     ds = database.ExecuteWithResults(strQuery);
