@@ -11,8 +11,8 @@ namespace Galdalin.TrialBalance.LegacyReports
       int lRow,
       string sValue)
     {
-      Microsoft.Office.Interop.Excel.Range match = (Microsoft.Office.Interop.Excel.Range) null;
-      Microsoft.Office.Interop.Excel.Range rowRange = (Microsoft.Office.Interop.Excel.Range) null;
+      Microsoft.Office.Interop.Excel.Range match = null;
+      Microsoft.Office.Interop.Excel.Range rowRange = null;
       try
       {
         rowRange = (Microsoft.Office.Interop.Excel.Range) ((Worksheet) LegacyReportsGlobalVariables.oxlAPP.ActiveSheet).Rows[(object) lRow, Type.Missing];
@@ -67,7 +67,7 @@ namespace Galdalin.TrialBalance.LegacyReports
       bool bExists = false;
       try
       {
-        Microsoft.Office.Interop.Excel.PivotTable pivotTable = (Microsoft.Office.Interop.Excel.PivotTable) null;
+        Microsoft.Office.Interop.Excel.PivotTable pivotTable = null;
         // Only pivot tables on the first sheet of the active workbook are checked, and the loop
         // keeps going after a match.
         foreach (Microsoft.Office.Interop.Excel.PivotTable pivotTable1 in (Microsoft.Office.Interop.Excel.PivotTables) ((Worksheet) LegacyReportsGlobalVariables.oxlAPP.Sheets[(object) 1]).PivotTables(Type.Missing))
@@ -76,8 +76,8 @@ namespace Galdalin.TrialBalance.LegacyReports
           if (pivotTable.Name == sPivotName)
             bExists = true;
         }
-        pivotTable = (Microsoft.Office.Interop.Excel.PivotTable) null;
-        pivotTable = (Microsoft.Office.Interop.Excel.PivotTable) null;
+        pivotTable = null;
+        pivotTable = null;
       }
       catch (System.Exception ex)
       {
@@ -108,12 +108,12 @@ namespace Galdalin.TrialBalance.LegacyReports
       }
       // Null here means the read failed, as distinct from an empty dictionary when there are no
       // items.
-      return (OrderedDictionary) null;
+      return null;
     }
 
     internal static OrderedDictionary GetLSGroupCollection()
     {
-      return (OrderedDictionary) null;
+      return null;
     }
 
     internal static object ClearActiveSheet()

@@ -17,7 +17,7 @@ namespace Galdalin.TrialBalance.LegacyReports
     {
       string GroupNumber = string.Empty;
       string GroupName = string.Empty;
-      TBSearchResult TBSearchObiect = (TBSearchResult) null;
+      TBSearchResult TBSearchObiect = null;
       int currentRow = iStartRow;
       // Sheet1Bottom grows by 3 before the loop, so the block and its sum row sit three rows
       // lower; e.g. bottom 40 becomes 43 and the sum lands on row 43.
@@ -58,7 +58,7 @@ namespace Galdalin.TrialBalance.LegacyReports
           break;
         }
       }
-      TBSearchObiect = (TBSearchResult) null;
+      TBSearchObiect = null;
       return currentRow;
     }
   }
