@@ -53,8 +53,7 @@ namespace Galdalin.TrialBalance.ComServer32
         {
             get
             {
-                string res = _tickmarkData.TickmarkDatabaseDirectory;
-                return res;
+                return _tickmarkData.TickmarkDatabaseDirectory;
             }
         }
 
@@ -62,8 +61,7 @@ namespace Galdalin.TrialBalance.ComServer32
         {
             get
             {
-                string res = _tickmarkData.TickmarkMdbPath;
-                return res;
+                return _tickmarkData.TickmarkMdbPath;
             }
         }
 
@@ -71,38 +69,32 @@ namespace Galdalin.TrialBalance.ComServer32
         {
             // Each tickmark crosses COM as an XML string, so clients get a plain string array
             // rather than .NET objects.
-            var res = _tickmarkData.AllTickmarks().Select(t => t.ToXmlString()).ToArray();
-            return res;
+            return _tickmarkData.AllTickmarks().Select(t => t.ToXmlString()).ToArray();
         }
 
         public int InsertNewTickmark(int tickmarkId, string name, string description, string filename)
         {
-            int res = _tickmarkData.InsertNewTickmark(tickmarkId, name, description, filename);
-            return res;
+            return _tickmarkData.InsertNewTickmark(tickmarkId, name, description, filename);
         }
 
         public int UpdateTickmark(int tickmarkId, string name, string description, string filename)
         {
-            int res = _tickmarkData.UpdateTickmark(tickmarkId, name, description, filename);
-            return res;
+            return _tickmarkData.UpdateTickmark(tickmarkId, name, description, filename);
         }
 
         public int DeleteTickmark(int tickmarkId)
         {
-            int res = _tickmarkData.DeleteTickmark(tickmarkId);
-            return res;
+            return _tickmarkData.DeleteTickmark(tickmarkId);
         }
 
         public int NewTickmarkId()
         {
-            int res = _tickmarkData.NewTickmarkId();
-            return res;
+            return _tickmarkData.NewTickmarkId();
         }
 
         public bool TickmarkExists(int tickmarkId)
         {
-            bool res = _tickmarkData.TickmarkExists(tickmarkId);
-            return res;
+            return _tickmarkData.TickmarkExists(tickmarkId);
         }
 
         /// <summary>
@@ -111,20 +103,17 @@ namespace Galdalin.TrialBalance.ComServer32
         /// </summary>
         public bool TickmarkNameIsUsed(int excludeTickmarkId, string name)
         {
-            bool res = _tickmarkData.TickmarkNameIsUsed(excludeTickmarkId, name);
-            return res;
+            return _tickmarkData.TickmarkNameIsUsed(excludeTickmarkId, name);
         }
 
         public bool SchemaIsValid(string tickmarkMdbPath)
         {
-            bool res = _tickmarkData.SchemaIsValid(tickmarkMdbPath);
-            return res;
+            return _tickmarkData.SchemaIsValid(tickmarkMdbPath);
         }
 
         public bool ShowIndexColumnExists()
         {
-            bool res = _tickmarkData.ShowIndexColumnExists();
-            return res;
+            return _tickmarkData.ShowIndexColumnExists();
         }
 
         public void AddShowIndexColumn()
