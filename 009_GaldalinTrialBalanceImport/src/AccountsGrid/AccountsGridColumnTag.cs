@@ -41,8 +41,7 @@ namespace Galdalin.TrialBalance.Import.AccountsGrid
                 // Returns the text after the first period, so "SGX.12" gives "12"; a tag with no
                 // period gives an empty string.
                 var ichPeriod = tagValue.IndexOf('.');
-                var id = tagValue.Substring(ichPeriod + 1);
-                return id;
+                return tagValue.Substring(ichPeriod + 1);
             }
 
             return string.Empty;

@@ -63,8 +63,7 @@ namespace Galdalin.TrialBalance.Import.AccountsGrid
                                   ? AccountsGridColumnTag.AccountBalance
                                   : AccountsGridColumnTag.AccountBalanceUnadjusted;
 
-            var iIndex = GetColumnIndexByTag(accountsGrid, columnIndex);
-            return iIndex;
+            return GetColumnIndexByTag(accountsGrid, columnIndex);
         }
 
         public static void InitializeColumn(UltraGridColumn column, string caption, int tag, int colWidth)

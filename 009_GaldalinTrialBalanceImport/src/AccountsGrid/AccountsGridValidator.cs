@@ -135,8 +135,7 @@ namespace Galdalin.TrialBalance.Import.AccountsGrid
             // Upper-cased to match the keys built in SetDuplicates. A row always matches its own
             // group, so a number is a duplicate only when its group count was above one.
             string accountNumber = row.Field<string>(0).ToUpper();
-            bool isDuplicate = _duplicates.Any(d => d.AccountNumber == accountNumber);
-            return isDuplicate;
+            return _duplicates.Any(d => d.AccountNumber == accountNumber);
         }
 
         private List<int> ColumnsToTestForBlanks(int fundColumnIndex)

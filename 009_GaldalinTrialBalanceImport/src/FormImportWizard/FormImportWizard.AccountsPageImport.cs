@@ -424,8 +424,7 @@ namespace Galdalin.TrialBalance.Import.FormImportWizard
             // Every subgroup column must share its grouping-list id with some group column; a
             // subgroup whose id has no matching group column fails the check. With no subgroup
             // columns, All returns true, so the check passes.
-            bool rc = subgroupTags.All(subgroupTag => groupTags.Contains(subgroupTag));
-            return rc;
+            return subgroupTags.All(subgroupTag => groupTags.Contains(subgroupTag));
         }
 
     }

@@ -319,8 +319,7 @@ namespace Galdalin.TrialBalance.Import.FormImportWizard
         {
             try
             {
-                string accountNumber = comboItemText.Split(':')[0].Trim();
-                return accountNumber;
+                return comboItemText.Split(':')[0].Trim();
             }
             catch
             {

@@ -385,8 +385,7 @@ namespace Galdalin.TrialBalance.Import.FormImportWizard
 				tmp.TaxEntityType = this._galdalinTbPage_TaxEntityComboBox.Text;
 			}
 
-			IGaldalinTbImportResult result = tmp;
-			return result;
+			return tmp;
 		}
 
 		/// <summary>
@@ -395,8 +394,7 @@ namespace Galdalin.TrialBalance.Import.FormImportWizard
 		/// </summary>
 		internal ISyvofenImportResult CreateSyvofenImportResultFromForm()
 		{
-			SyvofenImportResult result = new SyvofenImportResult();
-			return result;
+			return new SyvofenImportResult();
 		}
 
 		/// <summary>
@@ -404,8 +402,7 @@ namespace Galdalin.TrialBalance.Import.FormImportWizard
 		/// </summary>
 		internal ICsaImportResult CreateCsaImportResultFromForm()
 		{
-			CsaImportResult result = new CsaImportResult();
-			return result;
+			return new CsaImportResult();
 		}
 	}
 }

@@ -13,8 +13,7 @@ namespace Galdalin.TrialBalance.Import.FormImportWizard
             ImportSourceType initialImportSourceType,
             DelegateImportRoundingAccount runImportRoundingAccountOrchestrator)
         {
-            var form = new FormImportWizard(commandContext, initialImportSourceType, runImportRoundingAccountOrchestrator);
-            return form;
+            return new FormImportWizard(commandContext, initialImportSourceType, runImportRoundingAccountOrchestrator);
         }
     }
 }

@@ -40,8 +40,7 @@ namespace Galdalin.TrialBalance.Import.GaldalinTb
     {
       // The subgroup index is the group index and the tax-line sub-number joined by a dot, e.g.
       // group index "12" with sub-number 3 gives "12.3".
-      string    subgroupIndex    = string.Format("{0}.{1}", taxGroup.GroupIndex, taxLineId.SubNumber);
-      return subgroupIndex;
+      return string.Format("{0}.{1}", taxGroup.GroupIndex, taxLineId.SubNumber);
     }
     #region GetAoptxDetailTaxLines
     internal static IEnumerable<ITaxLineEntity> GetAoptxDetailTaxLines(IGroupingListEntity taxGroupingList, TaxType taxEntityType)

@@ -79,8 +79,7 @@ namespace Galdalin.TrialBalance.Import.GaldalinTbXml
 
         public override string ToString()
         {
-            var label = string.Format("{0} - {1}", Id, Description);
-            return label;
+            return string.Format("{0} - {1}", Id, Description);
         }
     }
 }

@@ -51,8 +51,7 @@ namespace Galdalin.TrialBalance.Import.GaldalinTbXml
             var element = SelectSingleNode(xpath);
             // A missing node yields an empty string rather than null, so callers never need a null
             // check.
-            var value = element != null ? element.Value : string.Empty;
-            return value;
+            return element != null ? element.Value : string.Empty;
         }
 
         public XElement SelectSingleNode(string xpath)

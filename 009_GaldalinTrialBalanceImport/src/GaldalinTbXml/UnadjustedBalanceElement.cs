@@ -32,8 +32,7 @@ namespace Galdalin.TrialBalance.Import.GaldalinTbXml
             get
             {
                 // Parsed again on every read, so a change to InnerText shows in the next Balance.
-                var balance = (double)BalanceFormatter.ExtractBalanceFromString(InnerText);
-                return balance;
+                return (double)BalanceFormatter.ExtractBalanceFromString(InnerText);
             }
         }
     }

@@ -90,8 +90,7 @@ namespace Galdalin.TrialBalance.Import.Groupings
             {
                 // For example, grouping 12 and account 345 give "12\t345" followed by the line
                 // break.
-                string formatRow = string.Format( "{0}\t{1}{2}", groupingIntId, accountIntId, Environment.NewLine );
-                return formatRow;
+                return string.Format( "{0}\t{1}{2}", groupingIntId, accountIntId, Environment.NewLine );
             }
             catch ( System.Exception e )
             {

@@ -45,8 +45,7 @@ namespace Galdalin.TrialBalance.Import.Groupings
                 ITaxGroupingImportRequest  groupingImportRequest = CreateForCanada(request.GifiGroupingListName, trialBalanceEntity);
                 result = groupingImportRequest;
             }
-            ITaxGroupingImportRequest  groupingImportRequest1 = result;
-            return groupingImportRequest1;
+            return result;
         }
 
         /// <summary>

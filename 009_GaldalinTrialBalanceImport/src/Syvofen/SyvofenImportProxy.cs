@@ -98,15 +98,13 @@ namespace Galdalin.TrialBalance.Import.Syvofen
         public List<string> AvailablePeriodSequences()
         {
             string[] availablePeriods = SyvofenImport.AvailablePSeq();
-            List<string> list = (availablePeriods == null) ? new List<string>() : availablePeriods.ToList<string>();
-            return list;
+            return (availablePeriods == null) ? new List<string>() : availablePeriods.ToList<string>();
         }
 
         public List<string> CurrentPeriodSequence(int lIndex)
         {
             string[] availablePeriods = SyvofenImport.CurrentPSeq(lIndex);
-            List<string> list = (availablePeriods == null) ? new List<string>() : availablePeriods.ToList<string>();
-            return list;
+            return (availablePeriods == null) ? new List<string>() : availablePeriods.ToList<string>();
         }
 
         public List<string> Entities()
@@ -136,8 +134,7 @@ namespace Galdalin.TrialBalance.Import.Syvofen
         public List<string> GetGroupingLists()
         {
             string[] groupings = SyvofenImport.GetGroupingLists();
-            List<string> list = (groupings == null) ? new List<string>() : groupings.ToList<string>();
-            return list;
+            return (groupings == null) ? new List<string>() : groupings.ToList<string>();
         }
 
         public int GetGroupingTaxYear() 
@@ -165,8 +162,7 @@ namespace Galdalin.TrialBalance.Import.Syvofen
             // The file name has to be set before the databases are opened, because the open call
             // takes no path of its own.
             SyvofenImport.FileName = clientFilePath;
-            bool success = SyvofenImport.OpenSyvofenDatabases();
-            return success; 
+            return SyvofenImport.OpenSyvofenDatabases();
         }
 
         public void SetParentWindow(int hwndParent)

@@ -142,8 +142,7 @@ namespace Galdalin.TrialBalance.Import.Syvofen
         private static List<ITaxGroupingConversionEntity> GetTaxGroupingConversions(ITaxGroupingImportRequest request)
         {
             var taxConv = new AoConvert.AoConvert();
-            var mappableTaxConversions = taxConv.GetTaxGroupingConversions(ImportSourceType.Detail, request.TaxEntityType, request.TaxVendorType, request.TaxYear);
-            return mappableTaxConversions;
+            return taxConv.GetTaxGroupingConversions(ImportSourceType.Detail, request.TaxEntityType, request.TaxVendorType, request.TaxYear);
         }
 
         private static void ImportTaxGroups(IImportContext context, ITaxGroupingImportRequest request, int groupingListId, List<ITaxGroupingConversionEntity> taxConversions)
