@@ -228,8 +228,7 @@ namespace Galdalin.KnowledgeCoach.VstoFacade
                     {
                         if (m_TaskPaneList.ContainsKey(id))
                         {
-                            Microsoft.Office.Tools.CustomTaskPane pane = m_TaskPaneList[id];
-                            return pane;
+                            return m_TaskPaneList[id];
                         }
                     }
                 }

@@ -37,8 +37,7 @@ namespace Galdalin.KnowledgeCoach.Word {
             get {
                 // Returns the first menu with a matching name, or null when none matches; throws
                 // if ContextMenus is null.
-                ContextMenu menu = Array.Find(_contextMenus, (ContextMenu candidate) => { return candidate.Name == name; });
-                return menu;
+                return Array.Find(_contextMenus, (ContextMenu candidate) => { return candidate.Name == name; });
             }
         }
 
