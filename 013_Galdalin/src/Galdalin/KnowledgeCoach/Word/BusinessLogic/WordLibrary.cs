@@ -2604,8 +2604,7 @@ namespace Galdalin.KnowledgeCoach.Word.BusinessLogic
         {
             try
             {
-                var range = Globals.WorkPaperDocument.CreateRange(selectedBookmark.Range.Start, selectedBookmark.Range.End);
-                return range;
+                return Globals.WorkPaperDocument.CreateRange(selectedBookmark.Range.Start, selectedBookmark.Range.End);
             }
             catch (Exception ex)
             {
@@ -2632,8 +2631,7 @@ namespace Galdalin.KnowledgeCoach.Word.BusinessLogic
                 object rowRange = Globals.WorkPaperDocument.CreateRange(wordRow.Next.Range.Start, lastRow.Range.End);
 
                 string bookmarkName = WordLibrary.GetBookmarkNameFromUIElementId(row.Id, UIElementType.Row, table.TableTemplate.ItemIndexNumber);
-                Bookmark bkMark = Globals.WorkPaperDocument.Bookmarks.Add(bookmarkName, ref rowRange);
-                return bkMark;
+                return Globals.WorkPaperDocument.Bookmarks.Add(bookmarkName, ref rowRange);
             }
             catch (Exception ex)
             {
