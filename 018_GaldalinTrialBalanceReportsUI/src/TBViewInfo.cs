@@ -65,8 +65,7 @@ namespace Galdalin.TrialBalance.Reports.UI
         [GaldalinTracingAspects]
         public Dictionary<string, XElement> GetReportParamsCreate(bool includeOnlyFund)
         {
-            Dictionary<string, XElement> ret = GetXML(includeOnlyFund);
-            return ret;
+            return GetXML(includeOnlyFund);
         }
 
         [GaldalinTracingAspects]
