@@ -126,8 +126,7 @@ namespace Galdalin.TorreZa.Ex
 
         public virtual TemplateInfo CreateTemplateInfo(String sFullPath)
         {
-            TemplateInfo objTemplateInfo = new TemplateInfo();
-            return objTemplateInfo;
+            return new TemplateInfo();
         }
 
         public virtual String GetFileWatcherFileFilter()

@@ -292,8 +292,7 @@ namespace Galdalin.Engagement.Ex.WorkPaperCache
         /// </summary>
         public virtual WorkPaperInfo CreateWorkPaperInfo()
         {
-            WorkPaperInfo workPaperInfo = new WorkPaperInfo();
-            return workPaperInfo;
+            return new WorkPaperInfo();
         }
 
         #endregion
@@ -456,8 +455,7 @@ namespace Galdalin.Engagement.Ex.WorkPaperCache
         [System.Runtime.InteropServices.ComVisibleAttribute(false)]
         public override WorkPaperInfo CreateWorkPaperInfo()
         {
-            KTWorkPaperInfo workPaperInfo = new KTWorkPaperInfo();
-            return workPaperInfo;
+            return new KTWorkPaperInfo();
         }
         #endregion
     }

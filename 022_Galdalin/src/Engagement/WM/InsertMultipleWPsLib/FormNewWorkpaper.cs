@@ -907,8 +907,7 @@ namespace Galdalin.Engagement.WM.InsertMultipleWPsLib
                     RegistryKey root = Registry.CurrentUser.OpenSubKey(Galdalin.CommonLibrary.RegKeys.WM, false);
                     // Returns an empty string when the key or the value is missing, and the combo
                     // then falls back to its first item.
-                    string titleDefaultValue = RegistryHelper.GetStringSafely(root, WmRegistryCurrentUser.REGVALUE_KT_DEFAULT_TITLE, string.Empty);
-                    return titleDefaultValue;
+                    return RegistryHelper.GetStringSafely(root, WmRegistryCurrentUser.REGVALUE_KT_DEFAULT_TITLE, string.Empty);
                 }
                 catch(Exception exc)
                 {
