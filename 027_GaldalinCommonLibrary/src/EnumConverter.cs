@@ -15,8 +15,7 @@ namespace Galdalin.CommonLibrary
                 // The conversion is by member name, not numeric value. For example, a TIn value
                 // named Text becomes TOut.Text only if TOut has a member called Text. A null
                 // inValue also lands in the catch.
-                var retVal = (TOut)Enum.Parse(typeof(TOut), inValue.ToString());
-                return retVal;
+                return (TOut)Enum.Parse(typeof(TOut), inValue.ToString());
             }
             catch (Exception x)
             {

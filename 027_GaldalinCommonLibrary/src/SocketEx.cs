@@ -84,8 +84,7 @@ namespace Galdalin.CommonLibrary
         socketServer.Listen(100);
         // Listening sockets are non-blocking, so Accept waits on Poll before calling
         // Socket.Accept.
-        SocketEx retval = new SocketEx(socketServer) { _listening = true };
-        return retval;
+        return new SocketEx(socketServer) { _listening = true };
       }
     }
     public SocketEx Accept()

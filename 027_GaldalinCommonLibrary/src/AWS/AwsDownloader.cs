@@ -70,8 +70,7 @@ namespace Galdalin.CommonLibrary.AWS
 
         public virtual Mutex GetMutex()
         {
-            var mutex = MutexHelper.AcquireMutexImmediately(_configuration.GetGlobalMutexName());
-            return mutex;
+            return MutexHelper.AcquireMutexImmediately(_configuration.GetGlobalMutexName());
         }
 
         public virtual Result<DownloadActionResult> DownloadFromAws(DownloadRequest request, object credentials, AwsInfo awsInfo)
