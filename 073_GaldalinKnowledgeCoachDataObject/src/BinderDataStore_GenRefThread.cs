@@ -174,15 +174,15 @@ namespace Galdalin.KnowledgeCoach.DataObjects
                     if (workpaperDataStore.WorkpaperElementList != null) { workpaperDataStore.WorkpaperElementList.Clear(); }
                     workpaperDataStore.ElementTemplates = workpaperDefination.ElementTemplates;
                     workpaperDataStore.GroupID = workpaperDefination.GroupID;
-                    //OIT 14265 , 44572	issue 10 Aug 2006 - refreshing workpaper skeleton
+                    //10 Aug 2006 - refreshing workpaper skeleton
                     workpaperDataStore.WorkpaperSkeletonStream = workpaperDefination.WorkpaperSkeletonStream;
                     workpaperDataStore.WorkpaperRenderType = workpaperDefination.WorkpaperRenderType;
                     workpaperDataStore.IsCoreWorkpaper = baseWorkpaperDefination.IsCoreWorkpaper;
                     workpaperDataStore.SkeletonID = workpaperDefination.SkeletonID;
                     workpaperDataStore.ShowPSPane = baseWorkpaperDefination.ShowPSPane;
                     workpaperDataStore.WorkpaperFamily = baseWorkpaperDefination.WorkpaperFamily;
-                    workpaperDataStore.ContentUpdateInfo = baseWorkpaperDefination.ContentUpdateInfo; //Issue No : OIT - 41117
-                    workpaperDataStore.IsInterdependentWorkpaper = baseWorkpaperDefination.IsInterdependentWorkpaper;//Issue No : OIT - 43439
+                    workpaperDataStore.ContentUpdateInfo = baseWorkpaperDefination.ContentUpdateInfo;
+                    workpaperDataStore.IsInterdependentWorkpaper = baseWorkpaperDefination.IsInterdependentWorkpaper;
                     // Rebuilt last, after the skeleton, render type and templates are refreshed,
                     // so the physical data follows the current content.
                     workpaperDataStore.CreateDataForPhysicalWorkpaper();
@@ -250,7 +250,6 @@ namespace Galdalin.KnowledgeCoach.DataObjects
         }
         #endregion
 
-        //OIT - 32632
         /// <summary>
         /// Get the file name after removing invalid chracter
         /// </summary>
@@ -598,7 +597,6 @@ namespace Galdalin.KnowledgeCoach.DataObjects
                 {
                     if (CommonFunctions.GetBoolSafely(prop.Value, false))
                         psData.IsSelected = false;
-                    //added for OIT #34268
                     else if (objectData.ParentObjectList != null && objectData.ParentObjectList.ParentRow != null)
                     {
                         prop = objectData.ParentObjectList.ParentRow.SearchCellsBasedOnKey("IsDeleted");

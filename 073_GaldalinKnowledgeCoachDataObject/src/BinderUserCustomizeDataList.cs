@@ -116,7 +116,7 @@ namespace Galdalin.KnowledgeCoach.DataObjects
                     Add(currentContainer);
                 }
                 List<Container> readContainers = new List<Container> { currentContainer };
-                //CAS-30384-W3VM8L Added the condition to check CC node is not null or empty
+                //Added the condition to check CC node is not null or empty
                 IEnumerable<XElement> workpaperContentNodes = workPaperNode.Elements("WorkpaperContentType");
                 if (workpaperContentNodes != null && workpaperContentNodes.Any())
                 {
@@ -431,7 +431,7 @@ namespace Galdalin.KnowledgeCoach.DataObjects
                 inWpState = wpDataStore.State;
 
                 bool isNewDataModelWorkpaper = binderDataStore.DoesTitleUseNewDataModel(titleID);
-                //Refer points at CAS-34308-5K5142: Workpapers are not updated with the new content connections
+                //Workpapers are not updated with the new content connections
                 IKnowledgeCoachTitleExtension6 titleExtension6 = binderDataStore.GetTitleExtensionObject(titleID) as IKnowledgeCoachTitleExtension6;
                 // XElement.Parse throws on an empty or malformed attribute. A missing workpaper
                 // element ends the read with nothing added.
@@ -457,7 +457,7 @@ namespace Galdalin.KnowledgeCoach.DataObjects
                     Add(currentContainer);
                 }
                 List<Container> readContainers = new List<Container> { currentContainer };
-                //CAS-30384-W3VM8L Added the condition to check CC node is not null or empty
+                //Added the condition to check CC node is not null or empty
                 IEnumerable<XElement> containerNodes = workpaperOtherInfo.Elements("oc");
                 if (containerNodes != null && containerNodes.Any())
                 {
@@ -496,7 +496,7 @@ namespace Galdalin.KnowledgeCoach.DataObjects
                         foreach (XElement objectNode in contentNode.Elements("o"))
                         {
                             contentKey = objectNode.GetAttribute("k").Trim().ToUpper();
-                            //Refer points at CAS-34308-5K5142: Workpapers are not updated with the new content connections
+                            //Workpapers are not updated with the new content connections
                             parentKey = objectNode.GetAttribute("pk").Trim().ToUpper();
                             prevOrderKey = objectNode.GetAttribute("prk").Trim().ToUpper();
                             if (!string.IsNullOrEmpty(contentKey))
@@ -708,12 +708,11 @@ namespace Galdalin.KnowledgeCoach.DataObjects
                     if (wpState == WorkpaperState.TRANSFERREDSTEPCOPY ||
                         wpState == WorkpaperState.GENERATEDSTEPCOPY || wpState == WorkpaperState.REDISTRIBUTESTEPCOPY)
                     {
-                        //Reason: TCIATF-459 - TCI!: For CC in new workpaper, values are copied from source cc.
+                        //Reason: For CC in new workpaper, values are copied from source cc.
                         BaseTitleVersionData newTitleVersion = ContentLibrary.ContentLibrary.GetTitleVersion(titleID);
                         BaseTitleVersionData oldTitleVersion = ContentLibrary.ContentLibrary.GetTitleVersion(oldTitleID);
                         if(newTitleVersion != null && oldTitleVersion != null && !oldTitleVersion.DoesTitleContainValueKeyFramework && newTitleVersion.DoesTitleContainValueKeyFramework)
                         {
-                            //Refer point at CAS-34325-P5V8RG
                             ReplaceCellValueKeyFromMapFile(binderDataStore, cell);
                         }
                     }
@@ -741,7 +740,7 @@ namespace Galdalin.KnowledgeCoach.DataObjects
                 if (wpState == WorkpaperState.TRANSFERREDSTEPCOPY ||
                     wpState == WorkpaperState.GENERATEDSTEPCOPY || wpState == WorkpaperState.REDISTRIBUTESTEPCOPY)
                 {
-                    //Reason: TCIATF-459 - TCI!: For CC in new workpaper, values are copied from source cc.
+                    //Reason: For CC in new workpaper, values are copied from source cc.
                     BaseTitleVersionData newTitleVersion = ContentLibrary.ContentLibrary.GetTitleVersion(titleID);
                     BaseTitleVersionData oldTitleVersion = ContentLibrary.ContentLibrary.GetTitleVersion(oldTitleID);
                     if (newTitleVersion != null && oldTitleVersion != null && !oldTitleVersion.DoesTitleContainValueKeyFramework && newTitleVersion.DoesTitleContainValueKeyFramework)
@@ -807,7 +806,7 @@ namespace Galdalin.KnowledgeCoach.DataObjects
                             newValueKey = newValueKey.EndsWith(Constants.FloatieSeparator.ToString()) ? newValueKey.TrimEnd(Constants.FloatieSeparator) : newValueKey;
                             cell.Value = newValue;
                             cell.ValueKey = newValueKey;
-                            //Refer points at CAS-90352-W7B0R1 - Some mapping were missing in 17.2 (Removed properties and new lists introduced). Hence the cell values were getting loaded wrongly.
+                            //Some mapping were missing in 17.2 (Removed properties and new lists introduced). Hence the cell values were getting loaded wrongly.
                             if (newValueKey == string.Empty)
                             {
                                 cell.NeedValueKeyReplacementForDefaultValue = true;
@@ -966,7 +965,7 @@ namespace Galdalin.KnowledgeCoach.DataObjects
                                 newkey = newkey.EndsWith(Constants.FloatieSeparator.ToString()) ? newkey.TrimEnd(Constants.FloatieSeparator) : newkey;
                                 cell.ValueKey = newkey;
 
-                                //Refer points at CAS-90352-W7B0R1 - Some mapping were missing in 17.2 (Removed properties and new lists introduced). Hence the cell values were getting loaded wrongly.
+                                //Some mapping were missing in 17.2 (Removed properties and new lists introduced). Hence the cell values were getting loaded wrongly.
                                 if (cell.ValueKey == string.Empty)
                                 {
                                     // The default value is used only for a single value that no
@@ -1202,7 +1201,7 @@ namespace Galdalin.KnowledgeCoach.DataObjects
             try
             {
                 XElement mapFile = null;
-                //reason: TCIATF-461 and 462: If a file has upper case in the titleId it goes off.
+                //reason: If a file has upper case in the titleId it goes off.
                 titleKey = titleKey.Trim().ToUpper();
                 if (!AllValueKeyMapInfo.TryGetValue(titleKey, out mapFile))
                 {

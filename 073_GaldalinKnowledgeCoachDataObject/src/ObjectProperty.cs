@@ -482,7 +482,7 @@ namespace Galdalin.KnowledgeCoach.DataObjects
         {
             try
             {
-                // The tracker id #256484 is a flash or crash issue. To avoid that,
+                // A flash or crash issue. To avoid that,
                 // there are some places where Container object is marked as null but
                 // change list is being updated with null container object. So, a safe check
                 // is added.

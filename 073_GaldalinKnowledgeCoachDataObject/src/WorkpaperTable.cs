@@ -417,7 +417,7 @@ namespace Galdalin.KnowledgeCoach.DataObjects
                         // added again.
                         if (!rDataObj.IsParallelRow)
                         {
-                            // Add parent rowcontainer object in case of deleted rows for bug fix 1343764. 
+                            // Add parent rowcontainer object in case of deleted rows. 
                             RowContainer container = new RowContainer();
                             container.RowDataList.Add(rDataObj);
                             // Row keys are built as identifier + "_" + template row ID. Taking the
@@ -444,7 +444,7 @@ namespace Galdalin.KnowledgeCoach.DataObjects
                     }
                 }
 
-                //check for duplicate rows which may cause script error for bug 1327910
+                //check for duplicate rows which may cause script error
                 List<RowContainer> rowsIndexToKeep = new List<RowContainer>();
                 List<RowContainer> rowsIndexToRemove = new List<RowContainer>();
 
@@ -735,7 +735,7 @@ namespace Galdalin.KnowledgeCoach.DataObjects
                                     strIdentifier = !string.IsNullOrEmpty(parentId) ? rowTemplate.ID + parentId : rowTemplate.ID + ElementId;
                                 }
 
-                                //Bugfix 863443, If the ID does'nt exists, append the "-" - Seen in the interapt table data the ID can become -6 first followed by 6-, the concatenated string contains -!!!
+                                //If the ID does'nt exists, append the "-" - Seen in the interapt table data the ID can become -6 first followed by 6-, the concatenated string contains -!!!
                                 strIdentifier = strIdentifier.Replace("-", "");
                                 strIdentifier = CommonFunctions.TrimId(strIdentifier, false);
 
@@ -2347,7 +2347,7 @@ namespace Galdalin.KnowledgeCoach.DataObjects
                             identifier = !string.IsNullOrEmpty(parentId) ? rowTemplate.ID + parentId : rowTemplate.ID + ElementId;
                         }
 
-                        //Bugfix 863443, If the ID does'nt exists, append the "-" - Seen in the interapt table data the ID can become -6 first followed by 6-, the concatenated string contains -!!!
+                        //If the ID does'nt exists, append the "-" - Seen in the interapt table data the ID can become -6 first followed by 6-, the concatenated string contains -!!!
                         identifier = identifier.Replace("-", "");
                         identifier = CommonFunctions.TrimId(identifier, false);
 
