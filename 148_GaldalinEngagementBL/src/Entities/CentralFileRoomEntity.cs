@@ -49,7 +49,7 @@ namespace Galdalin.Engagement.BL.Entities
 			{
 				// The loader runs only when nothing is cached yet; the second argument is passed
 				// as the default.
-				return _dataModel.Get(() => _entityQueries.GetDataModel(Guid), (CFRDataModel)null);
+				return _dataModel.Get(() => _entityQueries.GetDataModel(Guid), null);
 			}
 		}
 

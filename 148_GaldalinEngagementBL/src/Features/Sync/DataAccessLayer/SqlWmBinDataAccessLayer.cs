@@ -940,7 +940,7 @@ UPDATE Doc
             var query = new SubsetPattern();
             query.AddColumnValue("VersionID", 2);
 
-            return Version.Parse(GetData("yDBVersion", query, (DataTable)null, new List<string>()).Rows[0]["VersionName"].ToString());
+            return Version.Parse(GetData("yDBVersion", query, null, new List<string>()).Rows[0]["VersionName"].ToString());
         }
 
         #endregion Public Methods ----------------------------------------------

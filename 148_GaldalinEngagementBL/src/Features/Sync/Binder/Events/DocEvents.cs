@@ -57,7 +57,7 @@ namespace Galdalin.Engagement.BL.Features.Sync.Binder.Events
             var needOther = WorkpaperTypeHelper.IsTrialBalance(workpaperType) || workpaperType == WorkpaperType.KnowledgeCoach;
 
             // Direction is +1 when e.Source is true, -1 otherwise.
-            var docResult = new DocResultInfo(rowDestination, (WorkpaperGuid)null, e.Source ? 1 : -1, needFile, needOther);
+            var docResult = new DocResultInfo(rowDestination, null, e.Source ? 1 : -1, needFile, needOther);
             _parameters.DocResults.Add(docResult);
 
             if (needFile || needOther)

@@ -278,7 +278,7 @@ namespace Galdalin.Engagement.BL.Features.Sync.MoveBinder.Package
     {
       // If any workpaper or Knowledge Coach operation failed or was stopped, the binder flags stay
       // as they are.
-      if (this._binderOperationController.WorkpaperOperationControllers.Any<IWorkpaperOperationController>((Func<IWorkpaperOperationController, bool>) (woc => woc.IsFailed || woc.IsStopped)) || this._binderOperationController.KnowledgeCoachWorkpaperOperationController.IsFailed || this._binderOperationController.KnowledgeCoachWorkpaperOperationController.IsStopped)
+      if (this._binderOperationController.WorkpaperOperationControllers.Any<IWorkpaperOperationController>(woc => woc.IsFailed || woc.IsStopped) || this._binderOperationController.KnowledgeCoachWorkpaperOperationController.IsFailed || this._binderOperationController.KnowledgeCoachWorkpaperOperationController.IsStopped)
         return;
       DataRow binder = this._localDataAccessLayer.GetBinder(this._parameters.BinderGuid, this._parameters.LocalFileRoomGuid);
       // Clears bit 0x100 in dbflag (-257 is ~0x100) and keeps the other bits.
@@ -322,7 +322,7 @@ namespace Galdalin.Engagement.BL.Features.Sync.MoveBinder.Package
       lock (this._cleanUpOperations)
       {
         this._cleanupFinished.Dispose();
-        this._cleanupFinished = (ManualResetEvent) null;
+        this._cleanupFinished = null;
       }
     }
   }

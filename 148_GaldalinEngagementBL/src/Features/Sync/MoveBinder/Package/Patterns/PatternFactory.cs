@@ -26,7 +26,7 @@ namespace Galdalin.Engagement.BL.Features.Sync.MoveBinder.Package.Patterns
       IWmAdminDataAccessLayer localAdminDataAccessLayer,
       IWmAdminDataAccessLayer remoteAdminDataAccessLayer,
       PackageParameters parameters)
-      : base(localAdminDataAccessLayer, remoteAdminDataAccessLayer, (Sync.Binder.Parameters) parameters)
+      : base(localAdminDataAccessLayer, remoteAdminDataAccessLayer, parameters)
     {
       this._parameters = parameters;
     }
@@ -36,7 +36,7 @@ namespace Galdalin.Engagement.BL.Features.Sync.MoveBinder.Package.Patterns
       IWmAdminDataAccessLayer remoteAdminDataAccessLayer,
       PackageParameters parameters,
       Client.Patterns.IPatternFactory clientPatternFactory)
-      : base(localAdminDataAccessLayer, remoteAdminDataAccessLayer, (Sync.Binder.Parameters) parameters, clientPatternFactory)
+      : base(localAdminDataAccessLayer, remoteAdminDataAccessLayer, parameters, clientPatternFactory)
     {
       this._parameters = parameters;
     }
@@ -48,7 +48,7 @@ namespace Galdalin.Engagement.BL.Features.Sync.MoveBinder.Package.Patterns
       // The local file room keeps the inherited per-file-room pattern.
       if (fileRoomGuid == this._parameters.LocalFileRoomGuid)
         return base.CreateSubsetPattern(tableName, fileRoomGuid);
-      ISubsetPattern subsetPattern = (ISubsetPattern) new SubsetPattern();
+      ISubsetPattern subsetPattern = new SubsetPattern();
       switch (tableName)
       {
         case "Binder":
