@@ -409,8 +409,7 @@ namespace Galdalin.TrialBalance.Commands.Office.Queries
             {
                 // Both guids must be valid; this check does not require the context to be a
                 // workpaper.
-                bool result = commandContext.BinderGuid.IsValid && commandContext.WorkpaperGuid.IsValid;
-                return result;
+                return commandContext.BinderGuid.IsValid && commandContext.WorkpaperGuid.IsValid;
             }
         }
     }

@@ -49,8 +49,7 @@ namespace Galdalin.TrialBalance.Commands.Office.TB
                     throw new ErrorMessageException(MessageId.NoValidFundTBsForPasteFunds, MsgBoxStyle.Critical);
 
                 var orchestrator = new ImportPasteFundsOrchestrator(commandContext);
-                var result = orchestrator.Run();
-                return result; 
+                return orchestrator.Run();
             }
             catch (Exception caught)
             {

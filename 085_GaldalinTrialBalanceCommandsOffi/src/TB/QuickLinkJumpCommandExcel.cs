@@ -107,8 +107,7 @@ namespace Galdalin.TrialBalance.Commands.Office.TB
                 BL.TBStateInfo stateInfo = TBStateMgr.GlobalInstance.FindTBStateWhichPreventsRequest( commandContext.TBLocation, TBProcess.TbQuickLinkJumpToWorkpaper, (string) commandContext.BinderGuid );
                 // Returns null when no running process blocks the jump, otherwise the message for
                 // the blocking process.
-                string errorMessage = stateInfo.eTBProcess != TBProcess.TBProcessNone ? TBStateMgr.GetErrorMessage( stateInfo.eTBProcess ) : null;
-                return errorMessage;
+                return stateInfo.eTBProcess != TBProcess.TBProcessNone ? TBStateMgr.GetErrorMessage( stateInfo.eTBProcess ) : null;
             }
             catch
             {

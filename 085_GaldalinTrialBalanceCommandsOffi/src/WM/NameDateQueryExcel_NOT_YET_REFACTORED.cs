@@ -552,8 +552,7 @@ namespace Galdalin.TrialBalance.Commands.Office.WM
             try
             {
 
-                string result = AutoAppProxy.PYEDATE((BinderGuid)GlobalFunctions.GetBinderGuidFromPath(workbookFullName), nperiod);
-                return result;
+                return AutoAppProxy.PYEDATE((BinderGuid)GlobalFunctions.GetBinderGuidFromPath(workbookFullName), nperiod);
             }
             catch (Exception ex)
             {
@@ -608,8 +607,7 @@ namespace Galdalin.TrialBalance.Commands.Office.WM
             try
             {
 
-                string result = AutoAppProxy.CYBDATE((BinderGuid)GlobalFunctions.GetBinderGuidFromPath(workbookFullName));
-                return result;
+                return AutoAppProxy.CYBDATE((BinderGuid)GlobalFunctions.GetBinderGuidFromPath(workbookFullName));
             }
             catch (Exception ex)
             {
@@ -720,8 +718,7 @@ namespace Galdalin.TrialBalance.Commands.Office.WM
             {
 
                 var connectionString = GlobalFunctions.GetBinderGuidFromPath(workbookFullName);
-                string result = AutoAppProxy.GetClientInfo((BinderGuid)connectionString, ClientInfoIndex.Name);
-                return result;
+                return AutoAppProxy.GetClientInfo((BinderGuid)connectionString, ClientInfoIndex.Name);
             }
             catch (Exception ex)
             {
@@ -739,8 +736,7 @@ namespace Galdalin.TrialBalance.Commands.Office.WM
                 var connectionString = GlobalFunctions.GetBinderGuidFromPath(workbookFullName);
                 // CoreClientField1 supplies the second client name field. The email getters below
                 // read CoreClientField2 and CoreClientField3.
-                string result = AutoAppProxy.GetClientInfo((BinderGuid)connectionString, ClientInfoIndex.CoreClientField1);
-                return result;
+                return AutoAppProxy.GetClientInfo((BinderGuid)connectionString, ClientInfoIndex.CoreClientField1);
             }
             catch (Exception ex)
             {
@@ -756,8 +752,7 @@ namespace Galdalin.TrialBalance.Commands.Office.WM
             try
             {
                 string connectionString = GlobalFunctions.GetBinderGuidFromPath(workbookFullName);
-                string result = AutoAppProxy.GetClientInfo((BinderGuid)connectionString, ClientInfoIndex.CoreClientField2);
-                return result;
+                return AutoAppProxy.GetClientInfo((BinderGuid)connectionString, ClientInfoIndex.CoreClientField2);
             }
             catch (Exception ex)
             {
@@ -773,8 +768,7 @@ namespace Galdalin.TrialBalance.Commands.Office.WM
             try
             {
                 string connectionString = GlobalFunctions.GetBinderGuidFromPath(workbookFullName);
-                string result = AutoAppProxy.GetClientInfo((BinderGuid)connectionString, ClientInfoIndex.CoreClientField3);
-                return result;
+                return AutoAppProxy.GetClientInfo((BinderGuid)connectionString, ClientInfoIndex.CoreClientField3);
             }
             catch (Exception ex)
             {
@@ -1346,8 +1340,7 @@ namespace Galdalin.TrialBalance.Commands.Office.WM
 
                 var tb = commandContext.Binder.GetTrialBalance(trialBalanceGuid);
 
-                var tb_name = tb != null ? ((IHostWorkpaperEntity)tb).Name : string.Empty;
-                return tb_name;
+                return tb != null ? ((IHostWorkpaperEntity)tb).Name : string.Empty;
 
             }
             catch (Exception ex)
@@ -1385,8 +1378,7 @@ namespace Galdalin.TrialBalance.Commands.Office.WM
 
                 var tb = commandContext.Binder.GetTrialBalance(trialBalanceGuid);
 
-                var tb_index = tb != null ? ((IHostWorkpaperEntity)tb).Index : string.Empty;
-                return tb_index;
+                return tb != null ? ((IHostWorkpaperEntity)tb).Index : string.Empty;
             }
             catch (Exception ex)
             {

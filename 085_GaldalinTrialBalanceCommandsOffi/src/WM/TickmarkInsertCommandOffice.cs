@@ -44,8 +44,7 @@ namespace Galdalin.TrialBalance.Commands.Office.WM
         {
             //This will through a NullReferenceException.  This is used to test exception handling
             string emptyString = null;
-            int i = emptyString.Length;
-            return i;
+            return emptyString.Length;
         }
     }
 }
