@@ -10,8 +10,7 @@ namespace Galdalin.TrialBalance.Reports.CommonLibrary
     {
         public const int ENGLISHUSALCID = 1033;
         /// <summary>
-        /// The same value that RegionalSetting checks as a literal to switch EN-CA to French
-        /// Canada.
+        /// The LCID that RegionalSetting checks to switch EN-CA to French Canada.
         /// </summary>
         public const int FRENCHCANADALCID = 3084;
 

@@ -122,7 +122,7 @@ namespace Galdalin.TrialBalance.Reports.CommonLibrary
                         //To handle this case, we need to change the m_Locale to French (Canada) and the correct
                         //format for this region will be set accordingly.
 
-                        if (windowsCanadaLCID == 3084)
+                        if (windowsCanadaLCID == Locale.FRENCHCANADALCID)
                         {
                             m_Locale = LocaleSetting.CanadaFrench;
                         }
