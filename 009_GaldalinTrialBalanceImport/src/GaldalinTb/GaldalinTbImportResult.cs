@@ -11,36 +11,28 @@ namespace Galdalin.TrialBalance.Import.GaldalinTb
     {
         public string ClientFilePath {
             get {
-                string val;
-                val = this.clientFilePath;
-                return val;
+                return this.clientFilePath;
             }
             set { this.clientFilePath = value; }
         }
 
         public bool ConvertLeadsAndClassifications {
             get {
-                bool val;
-                val = this.convertLeadsAndClassifications;
-                return val;
+                return this.convertLeadsAndClassifications;
             }
             set { this.convertLeadsAndClassifications = value; }
         }
 
         public bool ConvertTaxCodes {
             get {
-                bool val;
-                val = this.convertTaxCodes;
-                return val;
+                return this.convertTaxCodes;
             }
             set { this.convertTaxCodes = value; }
         }
 
         public string EngagementTbName {
             get {
-                string val;
-                val = this.engagementTbName;
-                return val;
+                return this.engagementTbName;
             }
             set { this.engagementTbName = value; }
         }
@@ -50,63 +42,49 @@ namespace Galdalin.TrialBalance.Import.GaldalinTb
         /// </summary>
         public int InvalidAccountsCount {
             get {
-                int val;
-                val = this.invalidAccountsCount;
-                return val;
+                return this.invalidAccountsCount;
             }
             set { this.invalidAccountsCount = value; }
         }
 
         public bool IsUnderScoreApplied {
             get {
-                bool val;
-                val = this.isUnderScoreApplied;
-                return val;
+                return this.isUnderScoreApplied;
             }
             set { this.isUnderScoreApplied = value; }
         }
 
         public string LastPeriod {
             get {
-                string val;
-                val = this.lastPeriod;
-                return val;
+                return this.lastPeriod;
             }
             set { this.lastPeriod = value; }
         }
 
         public string LeadSubLeadGroupName {
             get {
-                string val;
-                val = this.leadSubLeadGroupName;
-                return val;
+                return this.leadSubLeadGroupName;
             }
             set { this.leadSubLeadGroupName = value; }
         }
 
         public string TaxEntityType {
             get {
-                string val;
-                val = this.taxEntityType;
-                return val;
+                return this.taxEntityType;
             }
             set { this.taxEntityType = value; }
         }
 
         public string TaxGroupingListName {
             get {
-                string val;
-                val = this.taxGroupingListName;
-                return val;
+                return this.taxGroupingListName;
             }
             set { this.taxGroupingListName = value; }
         }
 
         public string TaxVendorName {
             get {
-                string val;
-                val = this.taxVendorName;
-                return val;
+                return this.taxVendorName;
             }
             set { this.taxVendorName = value; }
         }
@@ -116,9 +94,7 @@ namespace Galdalin.TrialBalance.Import.GaldalinTb
         /// </summary>
         public int UnMappedClassCount {
             get {
-                int val;
-                val = this.unMappedClassCount;
-                return val;
+                return this.unMappedClassCount;
             }
             set { this.unMappedClassCount = value; }
         }
@@ -126,9 +102,7 @@ namespace Galdalin.TrialBalance.Import.GaldalinTb
 
         public int NumberOfAccountsImported {
             get {
-                int val;
-                val = this.numberOfAccountsImported;
-                return val;
+                return this.numberOfAccountsImported;
             }
             set { this.numberOfAccountsImported = value; }
         }

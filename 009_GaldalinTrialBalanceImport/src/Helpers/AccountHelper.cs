@@ -31,7 +31,6 @@ namespace Galdalin.TrialBalance.Import.Helpers
             bool append, IEnumerable<string> listItems, 
             ITrialBalanceEntity trialBalanceEntity)
         {
-            bool val;
             try {
                 // List items are compared on the text before the first colon, trimmed and
                 // case-insensitive. For example, "1000: Cash" matches " 1000". A null list, null
@@ -43,8 +42,7 @@ namespace Galdalin.TrialBalance.Import.Helpers
                 {
                     found = true;
                 }
-                val = found;
-                return val;
+                return found;
             } catch (Exception) {
                 throw;
             }

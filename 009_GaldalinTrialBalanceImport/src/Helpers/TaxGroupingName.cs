@@ -11,13 +11,11 @@ namespace Galdalin.TrialBalance.Import.Helpers
     {
         internal static string GetShortName(ITaxGroupingImportRequest request)
         {
-            string val;
             try
             {
                 // Builds the name from the request's year, entity type and vendor. A null request
                 // throws.
-                val = TaxGroupingName.GetShortName(request.TaxYear, request.TaxEntityType, request.TaxVendorType);
-                return val;
+                return TaxGroupingName.GetShortName(request.TaxYear, request.TaxEntityType, request.TaxVendorType);
             }
             catch (Exception)
             {
@@ -27,10 +25,8 @@ namespace Galdalin.TrialBalance.Import.Helpers
 
         internal static string GetShortName(IBaseImportRequest request)
         {
-            string val;
             try {
-                val = TaxGroupingName.GetShortName(request.TaxYear, request.TaxEntityType, request.TaxVendorType);
-                return val;
+                return TaxGroupingName.GetShortName(request.TaxYear, request.TaxEntityType, request.TaxVendorType);
             }
             catch (Exception)
             {
@@ -44,10 +40,8 @@ namespace Galdalin.TrialBalance.Import.Helpers
         /// </summary>
         internal static string GetShortName(int taxYear, TaxType taxEntityType, TaxVendorType taxVendorType)
         {
-            string val;
             try {
-                val = string.Format("{0} {1}-{2}", taxYear, TaxEntityHelper.GetTaxEntityShortName(taxEntityType), TaxVendorShortName.GetTaxVendorShortName(taxVendorType));
-                return val;
+                return string.Format("{0} {1}-{2}", taxYear, TaxEntityHelper.GetTaxEntityShortName(taxEntityType), TaxVendorShortName.GetTaxVendorShortName(taxVendorType));
             }
             catch (Exception)
             {
@@ -61,11 +55,9 @@ namespace Galdalin.TrialBalance.Import.Helpers
         /// </summary>
         internal static string GetLongName(ITaxGroupingImportRequest request)
         {
-            string val;
             try
             {
-                val = TaxGroupingName.GetShortName(request.TaxYear, request.TaxEntityType, request.TaxVendorType);
-                return val;
+                return TaxGroupingName.GetShortName(request.TaxYear, request.TaxEntityType, request.TaxVendorType);
             }
             catch (Exception)
             {
@@ -75,11 +67,9 @@ namespace Galdalin.TrialBalance.Import.Helpers
 
         internal static string GetLongName(IBaseImportRequest request)
         {
-            string val;
             try
             {
-                val = TaxGroupingName.GetShortName(request.TaxYear, request.TaxEntityType, request.TaxVendorType);
-                return val;
+                return TaxGroupingName.GetShortName(request.TaxYear, request.TaxEntityType, request.TaxVendorType);
             }
             catch (Exception)
             {
@@ -93,10 +83,8 @@ namespace Galdalin.TrialBalance.Import.Helpers
         /// </summary>
         internal static string GetLongName(int taxYear, TaxType taxEntityType, TaxVendorType taxVendorType)
         {
-            string val;
             try {
-                val = string.Format("{0} {1} - {2}", TaxYearHelper.GetDisplayableTaxYear(taxVendorType, taxYear), TaxEntityHelper.GetTaxEntityLongName(taxEntityType), TaxVendorShortName.GetTaxVendorShortName(taxVendorType));
-                return val;
+                return string.Format("{0} {1} - {2}", TaxYearHelper.GetDisplayableTaxYear(taxVendorType, taxYear), TaxEntityHelper.GetTaxEntityLongName(taxEntityType), TaxVendorShortName.GetTaxVendorShortName(taxVendorType));
             }
             catch (Exception)
             {
