@@ -41,13 +41,13 @@ namespace Galdalin.CommonLibrary.Office
 
 		public static int GetDocumentsCount(this Microsoft.Office.Interop.Word._Application appWord)
 		{
-			int num = 0;
+			int documentCount = 0;
 			if (appWord != null && appWord.Documents != null)
 			{
-				num = appWord.Documents.Count;
+				documentCount = appWord.Documents.Count;
 			}
-			GaldalinTrace.WriteLine(5u, "Word.Application.Documents.Count=" + num);
-			return num;
+			GaldalinTrace.WriteLine(5u, "Word.Application.Documents.Count=" + documentCount);
+			return documentCount;
 		}
 
 		public static void QuitCleanly(this Microsoft.Office.Interop.Word._Application appWord)
@@ -62,10 +62,10 @@ namespace Galdalin.CommonLibrary.Office
 				{
 					// Quits without saving or prompting; the value false is passed as the third
 					// Quit argument.
-					object obj = Microsoft.Office.Interop.Word.WdSaveOptions.wdDoNotSaveChanges;
-					object obj2 = Microsoft.Office.Interop.Word.WdOriginalFormat.wdWordDocument;
-					object value = false;
-					appWord.Quit(ref obj, ref obj2, ref value);
+					object saveChanges = Microsoft.Office.Interop.Word.WdSaveOptions.wdDoNotSaveChanges;
+					object originalFormat = Microsoft.Office.Interop.Word.WdOriginalFormat.wdWordDocument;
+					object routeDocument = false;
+					appWord.Quit(ref saveChanges, ref originalFormat, ref routeDocument);
 				}
 				catch (Exception e)
 				{
