@@ -7,7 +7,6 @@ using Microsoft.VisualBasic;
 using Galdalin.CommonLibrary;
 using Galdalin.CommonLibrary.Tracing;
 using Galdalin.TrialBalance.BL.Office;
-using Oscar = Microsoft.Office.Interop.Excel;
 using System.Data;
 namespace Galdalin.TrialBalance.LegacyReports
 {
