@@ -890,7 +890,7 @@ namespace Galdalin.Engagement.WM.InsertMultipleWPsLib
 			try
 			{
 				HelpFileManager help = new HelpFileManager(m_strHelpFilePath);
-				help.ShowHTMLHelp((int)Convert.ToInt32(HelpFileManager.KT_HH_HelpTopic.KT_HH_InsertMultiWorkpaper), 0);
+				help.ShowHTMLHelp(Convert.ToInt32(HelpFileManager.KT_HH_HelpTopic.KT_HH_InsertMultiWorkpaper), 0);
 			}
 			catch(Exception eX)
 			{
