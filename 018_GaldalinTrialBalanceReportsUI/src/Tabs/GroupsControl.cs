@@ -33,8 +33,7 @@ namespace Galdalin.TrialBalance.Reports.UI.Tabs
     public class GroupsControl : UserControl
     {
         /// <summary>
-        /// Win32 combo-box message numbers. The key handlers below pass the same values as
-        /// literals, so a change here does not reach them.
+        /// Win32 combo-box message numbers.
         /// </summary>
         public const int CB_SHOWDROPDOWN = 0x14f;
         public const int CB_GETCURSEL = 0x147;
@@ -580,46 +579,46 @@ namespace Galdalin.TrialBalance.Reports.UI.Tabs
                     if (!this._treeCombo.DroppedDown)
                     {
                         // CB_SHOWDROPDOWN: wParam 1 opens the list, 0 closes it. F4 toggles it.
-                        SendMessage(this._treeCombo.Handle.ToInt32(), 0x14f, 1, IntPtr.Zero);
+                        SendMessage(this._treeCombo.Handle.ToInt32(), CB_SHOWDROPDOWN, 1, IntPtr.Zero);
                     }
                     else
                     {
-                        SendMessage(this._treeCombo.Handle.ToInt32(), 0x14f, 0, IntPtr.Zero);
+                        SendMessage(this._treeCombo.Handle.ToInt32(), CB_SHOWDROPDOWN, 0, IntPtr.Zero);
                     }
                 }
                 else if (e.KeyData == Keys.Down)
                 {
                     // CB_GETCURSEL returns -1 when nothing is selected. Down then moves to index
                     // 0.
-                    selectedIndex = SendMessage(this._treeCombo.Handle.ToInt32(), 0x147, 0, IntPtr.Zero);
+                    selectedIndex = SendMessage(this._treeCombo.Handle.ToInt32(), CB_GETCURSEL, 0, IntPtr.Zero);
                     if ((selectedIndex + 1) <= (this._treeCombo.Items.Count - 1))
                     {
                         // CB_SETCURSEL does not notify by itself. WM_COMMAND with CBN_SELCHANGE in
                         // the high word and the control id in the low word goes to the parent
                         // instead.
-                        SendMessage(this._treeCombo.Handle.ToInt32(), 0x14e, selectedIndex + 1, IntPtr.Zero);
+                        SendMessage(this._treeCombo.Handle.ToInt32(), CB_SETCURSEL, selectedIndex + 1, IntPtr.Zero);
                         // The handle stands in for the control id in the low word; only its low 16
                         // bits are kept.
-                        int wParam = this.MakeWParam(this._treeCombo.Handle.ToInt32(), 1);
-                        SendMessage(this._treeCombo.Parent.Handle.ToInt32(), 0x111, wParam, this._treeCombo.Handle);
+                        int wParam = this.MakeWParam(this._treeCombo.Handle.ToInt32(), CBN_SELCHANGE);
+                        SendMessage(this._treeCombo.Parent.Handle.ToInt32(), WM_COMMAND, wParam, this._treeCombo.Handle);
                     }
                 }
                 else if (e.KeyData == Keys.Up)
                 {
-                    selectedIndex = SendMessage(this._treeCombo.Handle.ToInt32(), 0x147, 0, IntPtr.Zero);
+                    selectedIndex = SendMessage(this._treeCombo.Handle.ToInt32(), CB_GETCURSEL, 0, IntPtr.Zero);
                     if ((selectedIndex - 1) >= 0)
                     {
-                        SendMessage(this._treeCombo.Handle.ToInt32(), 0x14e, selectedIndex - 1, IntPtr.Zero);
-                        int wParam = this.MakeWParam(this._treeCombo.Handle.ToInt32(), 1);
-                        SendMessage(this._treeCombo.Parent.Handle.ToInt32(), 0x111, wParam, this._treeCombo.Handle);
+                        SendMessage(this._treeCombo.Handle.ToInt32(), CB_SETCURSEL, selectedIndex - 1, IntPtr.Zero);
+                        int wParam = this.MakeWParam(this._treeCombo.Handle.ToInt32(), CBN_SELCHANGE);
+                        SendMessage(this._treeCombo.Parent.Handle.ToInt32(), WM_COMMAND, wParam, this._treeCombo.Handle);
                     }
                 }
                 else if (e.KeyData == Keys.Return)
                 {
-                    SendMessage(this._treeCombo.Handle.ToInt32(), 0x14f, 0, IntPtr.Zero);
-                    selectedIndex = SendMessage(this._treeCombo.Handle.ToInt32(), 0x147, 0, IntPtr.Zero);
-                    int wParam = this.MakeWParam(this._treeCombo.Handle.ToInt32(), 1);
-                    SendMessage(this._treeCombo.Parent.Handle.ToInt32(), 0x111, wParam, this._treeCombo.Handle);
+                    SendMessage(this._treeCombo.Handle.ToInt32(), CB_SHOWDROPDOWN, 0, IntPtr.Zero);
+                    selectedIndex = SendMessage(this._treeCombo.Handle.ToInt32(), CB_GETCURSEL, 0, IntPtr.Zero);
+                    int wParam = this.MakeWParam(this._treeCombo.Handle.ToInt32(), CBN_SELCHANGE);
+                    SendMessage(this._treeCombo.Parent.Handle.ToInt32(), WM_COMMAND, wParam, this._treeCombo.Handle);
                 }
                 else if (e.KeyData == (Keys.RButton | Keys.ShiftKey | Keys.Alt))
                 {
@@ -695,39 +694,39 @@ namespace Galdalin.TrialBalance.Reports.UI.Tabs
                 {
                     if (!this.cbxGroupingList.DroppedDown)
                     {
-                        SendMessage(this.cbxGroupingList.Handle.ToInt32(), 0x14f, 1, IntPtr.Zero);
+                        SendMessage(this.cbxGroupingList.Handle.ToInt32(), CB_SHOWDROPDOWN, 1, IntPtr.Zero);
                     }
                     else
                     {
-                        SendMessage(this.cbxGroupingList.Handle.ToInt32(), 0x14f, 0, IntPtr.Zero);
+                        SendMessage(this.cbxGroupingList.Handle.ToInt32(), CB_SHOWDROPDOWN, 0, IntPtr.Zero);
                     }
                 }
                 else if (e.KeyData == Keys.Down)
                 {
-                    selectedIndex = SendMessage(this.cbxGroupingList.Handle.ToInt32(), 0x147, 0, IntPtr.Zero);
+                    selectedIndex = SendMessage(this.cbxGroupingList.Handle.ToInt32(), CB_GETCURSEL, 0, IntPtr.Zero);
                     if ((selectedIndex + 1) <= (this.cbxGroupingList.Items.Count - 1))
                     {
-                        SendMessage(this.cbxGroupingList.Handle.ToInt32(), 0x14e, selectedIndex + 1, IntPtr.Zero);
-                        int wParam = this.MakeWParam(this.cbxGroupingList.Handle.ToInt32(), 1);
-                        SendMessage(this.cbxGroupingList.Parent.Handle.ToInt32(), 0x111, wParam, this.cbxGroupingList.Handle);
+                        SendMessage(this.cbxGroupingList.Handle.ToInt32(), CB_SETCURSEL, selectedIndex + 1, IntPtr.Zero);
+                        int wParam = this.MakeWParam(this.cbxGroupingList.Handle.ToInt32(), CBN_SELCHANGE);
+                        SendMessage(this.cbxGroupingList.Parent.Handle.ToInt32(), WM_COMMAND, wParam, this.cbxGroupingList.Handle);
                     }
                 }
                 else if (e.KeyData == Keys.Up)
                 {
-                    selectedIndex = SendMessage(this.cbxGroupingList.Handle.ToInt32(), 0x147, 0, IntPtr.Zero);
+                    selectedIndex = SendMessage(this.cbxGroupingList.Handle.ToInt32(), CB_GETCURSEL, 0, IntPtr.Zero);
                     if ((selectedIndex - 1) >= 0)
                     {
-                        SendMessage(this.cbxGroupingList.Handle.ToInt32(), 0x14e, selectedIndex - 1, IntPtr.Zero);
-                        int wParam = this.MakeWParam(this.cbxGroupingList.Handle.ToInt32(), 1);
-                        SendMessage(this.cbxGroupingList.Parent.Handle.ToInt32(), 0x111, wParam, this.cbxGroupingList.Handle);
+                        SendMessage(this.cbxGroupingList.Handle.ToInt32(), CB_SETCURSEL, selectedIndex - 1, IntPtr.Zero);
+                        int wParam = this.MakeWParam(this.cbxGroupingList.Handle.ToInt32(), CBN_SELCHANGE);
+                        SendMessage(this.cbxGroupingList.Parent.Handle.ToInt32(), WM_COMMAND, wParam, this.cbxGroupingList.Handle);
                     }
                 }
                 else if (e.KeyData == Keys.Return)
                 {
-                    SendMessage(this.cbxGroupingList.Handle.ToInt32(), 0x14f, 0, IntPtr.Zero);
-                    selectedIndex = SendMessage(this.cbxGroupingList.Handle.ToInt32(), 0x147, 0, IntPtr.Zero);
-                    int wParam = this.MakeWParam(this.cbxGroupingList.Handle.ToInt32(), 1);
-                    SendMessage(this.cbxGroupingList.Parent.Handle.ToInt32(), 0x111, wParam, this.cbxGroupingList.Handle);
+                    SendMessage(this.cbxGroupingList.Handle.ToInt32(), CB_SHOWDROPDOWN, 0, IntPtr.Zero);
+                    selectedIndex = SendMessage(this.cbxGroupingList.Handle.ToInt32(), CB_GETCURSEL, 0, IntPtr.Zero);
+                    int wParam = this.MakeWParam(this.cbxGroupingList.Handle.ToInt32(), CBN_SELCHANGE);
+                    SendMessage(this.cbxGroupingList.Parent.Handle.ToInt32(), WM_COMMAND, wParam, this.cbxGroupingList.Handle);
                 }
                 else if (e.KeyData == (Keys.RButton | Keys.ShiftKey | Keys.Alt))
                 {
@@ -823,39 +822,39 @@ namespace Galdalin.TrialBalance.Reports.UI.Tabs
                 {
                     if (!this.cbxTB.DroppedDown)
                     {
-                        SendMessage(this.cbxTB.Handle.ToInt32(), 0x14f, 1, IntPtr.Zero);
+                        SendMessage(this.cbxTB.Handle.ToInt32(), CB_SHOWDROPDOWN, 1, IntPtr.Zero);
                     }
                     else
                     {
-                        SendMessage(this.cbxTB.Handle.ToInt32(), 0x14f, 0, IntPtr.Zero);
+                        SendMessage(this.cbxTB.Handle.ToInt32(), CB_SHOWDROPDOWN, 0, IntPtr.Zero);
                     }
                 }
                 else if (e.KeyData == Keys.Down)
                 {
-                    selectedIndex = SendMessage(this.cbxTB.Handle.ToInt32(), 0x147, 0, IntPtr.Zero);
+                    selectedIndex = SendMessage(this.cbxTB.Handle.ToInt32(), CB_GETCURSEL, 0, IntPtr.Zero);
                     if ((selectedIndex + 1) <= (this.cbxTB.Items.Count - 1))
                     {
-                        SendMessage(this.cbxTB.Handle.ToInt32(), 0x14e, selectedIndex + 1, IntPtr.Zero);
-                        int wParam = this.MakeWParam(this.cbxTB.Handle.ToInt32(), 1);
-                        SendMessage(this.cbxTB.Parent.Handle.ToInt32(), 0x111, wParam, this.cbxTB.Handle);
+                        SendMessage(this.cbxTB.Handle.ToInt32(), CB_SETCURSEL, selectedIndex + 1, IntPtr.Zero);
+                        int wParam = this.MakeWParam(this.cbxTB.Handle.ToInt32(), CBN_SELCHANGE);
+                        SendMessage(this.cbxTB.Parent.Handle.ToInt32(), WM_COMMAND, wParam, this.cbxTB.Handle);
                     }
                 }
                 else if (e.KeyData == Keys.Up)
                 {
-                    selectedIndex = SendMessage(this.cbxTB.Handle.ToInt32(), 0x147, 0, IntPtr.Zero);
+                    selectedIndex = SendMessage(this.cbxTB.Handle.ToInt32(), CB_GETCURSEL, 0, IntPtr.Zero);
                     if ((selectedIndex - 1) >= 0)
                     {
-                        SendMessage(this.cbxTB.Handle.ToInt32(), 0x14e, selectedIndex - 1, IntPtr.Zero);
-                        int wParam = this.MakeWParam(this.cbxTB.Handle.ToInt32(), 1);
-                        SendMessage(this.cbxTB.Parent.Handle.ToInt32(), 0x111, wParam, this.cbxTB.Handle);
+                        SendMessage(this.cbxTB.Handle.ToInt32(), CB_SETCURSEL, selectedIndex - 1, IntPtr.Zero);
+                        int wParam = this.MakeWParam(this.cbxTB.Handle.ToInt32(), CBN_SELCHANGE);
+                        SendMessage(this.cbxTB.Parent.Handle.ToInt32(), WM_COMMAND, wParam, this.cbxTB.Handle);
                     }
                 }
                 else if (e.KeyData == Keys.Return)
                 {
-                    SendMessage(this.cbxTB.Handle.ToInt32(), 0x14f, 0, IntPtr.Zero);
-                    selectedIndex = SendMessage(this.cbxTB.Handle.ToInt32(), 0x147, 0, IntPtr.Zero);
-                    int wParam = this.MakeWParam(this.cbxTB.Handle.ToInt32(), 1);
-                    SendMessage(this.cbxTB.Parent.Handle.ToInt32(), 0x111, wParam, this.cbxTB.Handle);
+                    SendMessage(this.cbxTB.Handle.ToInt32(), CB_SHOWDROPDOWN, 0, IntPtr.Zero);
+                    selectedIndex = SendMessage(this.cbxTB.Handle.ToInt32(), CB_GETCURSEL, 0, IntPtr.Zero);
+                    int wParam = this.MakeWParam(this.cbxTB.Handle.ToInt32(), CBN_SELCHANGE);
+                    SendMessage(this.cbxTB.Parent.Handle.ToInt32(), WM_COMMAND, wParam, this.cbxTB.Handle);
                 }
                 else if (e.KeyData == (Keys.RButton | Keys.ShiftKey | Keys.Alt))
                 {
