@@ -19,8 +19,8 @@ namespace Galdalin.TrialBalance.LegacyReports
             try
             {
 
-                double i = 0;
-                bool r = false;
+                double dBalance = 0;
+                bool bFound = false;
 
                 // Action 2 inserts a new sheet row at iRow before writing, so rows below shift
                 // down. Any other value overwrites the row in place.
@@ -38,17 +38,17 @@ namespace Galdalin.TrialBalance.LegacyReports
                 {
                     LegacyReportsGlobalVariables.oxlAPP.Cells[iRow, ColBegEnd].Value2 = "Beginning";
                     // The write-up year beginning balance takes priority. When no row exists, or
-                    // the lookup fails, r stays false and the current balance is used.
-                    i = GetWUYRBEG(Convert.ToString(rsAcc["UID"]), ref r);
-                    if (!r)
+                    // the lookup fails, bFound stays false and the current balance is used.
+                    dBalance = GetWUYRBEG(Convert.ToString(rsAcc["UID"]), ref bFound);
+                    if (!bFound)
                     {
-                        i = GetCurrentBalance(Convert.ToString(rsAcc["UID"]));
+                        dBalance = GetCurrentBalance(Convert.ToString(rsAcc["UID"]));
                     }
                 }
                 else
                 {
                     LegacyReportsGlobalVariables.oxlAPP.Cells[iRow, ColBegEnd].Value2 = "Beginning";
-                    i = GetCurrentBalance(Convert.ToString(rsAcc["UID"]));
+                    dBalance = GetCurrentBalance(Convert.ToString(rsAcc["UID"]));
                 }
 
                 // Clearing the number format first means a format left from an earlier row does
@@ -70,29 +70,29 @@ namespace Galdalin.TrialBalance.LegacyReports
 
                 // A zero balance writes 0 to both debit and credit cells, while a nonzero balance
                 // fills only one side and clears the other.
-                if (i == 0)
+                if (dBalance == 0)
                 {
                     LegacyReportsGlobalVariables.oxlAPP.Cells[iRow, ColDebitCol].Value2 = 0;
                     LegacyReportsGlobalVariables.oxlAPP.Cells[iRow, ColCreditCol].Value2 = 0;
                 }
                 else
                 {
-                    if (i > 0)
+                    if (dBalance > 0)
                     {
-                        LegacyReportsGlobalVariables.oxlAPP.Cells[iRow, ColDebitCol].Value2 = i;
+                        LegacyReportsGlobalVariables.oxlAPP.Cells[iRow, ColDebitCol].Value2 = dBalance;
                         LegacyReportsGlobalVariables.oxlAPP.Cells[iRow, ColCreditCol].Value2 = string.Empty;
                     }
                     else
                     {
                         // Negative balances are credits, so the amount is stored as a positive
                         // number, for example -1250.50 becomes 1250.50 in the credit column.
-                        LegacyReportsGlobalVariables.oxlAPP.Cells[iRow, ColCreditCol].Value2 = -1 * i;
+                        LegacyReportsGlobalVariables.oxlAPP.Cells[iRow, ColCreditCol].Value2 = -1 * dBalance;
                         LegacyReportsGlobalVariables.oxlAPP.Cells[iRow, ColDebitCol].Value2 = string.Empty;
                     }
                 }
 
 
-                return i;
+                return dBalance;
             }
             catch(Exception ex)
             {
