@@ -32,9 +32,9 @@ public partial class LegacyUnclassifiedDetailReport : LegacyReport
             {
                 if (VB.Conversion.Val(sColumn) >= 0)
                 {
-                    string by = "Columns";
+                    string tableName = "Columns";
 
-                    var pTBSearchResult = g_GlobalTBSearch.Search(ref g_oColumnsRS, by, "PrimaryKey", GaldalinConvert.ToInt32(sColumn), LegacyReportsGlobalVariables.gTrialBalanceIntID2, LegacyReportsGlobalVariables.gConnectionObject2);
+                    var pTBSearchResult = g_GlobalTBSearch.Search(ref g_oColumnsRS, tableName, "PrimaryKey", GaldalinConvert.ToInt32(sColumn), LegacyReportsGlobalVariables.gTrialBalanceIntID2, LegacyReportsGlobalVariables.gConnectionObject2);
                     // Only search result types 2 and 6 get a formula. Any other type, a
                     // non-numeric sColumn, or a negative sColumn leaves column A untouched.
                     if (pTBSearchResult.Type == 2 || pTBSearchResult.Type == 6)
