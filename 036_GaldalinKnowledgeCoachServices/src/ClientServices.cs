@@ -1882,9 +1882,9 @@ namespace Galdalin.KnowledgeCoach.Services
                 SharedServiceClient client = null;
                 using (client = WcfClientHelper.CreateClient(binderID))
                 {
-                    bool flag = client.GetShowNotificationInTargetWp(binderID);
+                    bool showNotification = client.GetShowNotificationInTargetWp(binderID);
                     client.Close();
-                    return flag;
+                    return showNotification;
                 }
             }
             catch (Exception ex)
