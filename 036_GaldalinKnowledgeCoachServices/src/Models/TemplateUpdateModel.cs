@@ -368,8 +368,8 @@ namespace Galdalin.KnowledgeCoach.Services.Models
             {
                 foreach (string pn in allPossibleProperties)
                 {
-                    object obj = _binderService.GetCustomDataProperty(templateWorkpaperFileName, pn, CDPTypes.BoolType);
-                    _binderService.SetCustomDataProperty(binderWorkpaperFileName, pn, obj, CDPTypes.BoolType);
+                    object propertyValue = _binderService.GetCustomDataProperty(templateWorkpaperFileName, pn, CDPTypes.BoolType);
+                    _binderService.SetCustomDataProperty(binderWorkpaperFileName, pn, propertyValue, CDPTypes.BoolType);
                 }
                 _binderService.SetCustomDataProperty(binderWorkpaperFileName, "_KCRefreshContent", rfSettings, CDPTypes.IntType);
                 return 1;
