@@ -583,11 +583,11 @@ namespace Galdalin.KnowledgeCoach.Excel
                 try
                 {
 
-                    object obj = (object)name;
+                    object addInName = (object)name;
 
                     try
                     {
-                        addin = this.Application.COMAddIns.Item(ref obj);
+                        addin = this.Application.COMAddIns.Item(ref addInName);
                     }
                     catch (Exception ex)
                     {
