@@ -30,8 +30,7 @@ namespace Melrilix.Portal.UI.SDKCore.Common
             {
                 // Only backslashes and quotes are escaped. A null value is written as nothing,
                 // which gives "" in the JSON.
-                string strInput = string.Format("{{\"EmailAddress\":\"{0}\",\"Password\":\"{1}\"}}", EscapeJson(curWindow.UserName), EscapeJson(curWindow.Password));
-                return strInput;
+                return string.Format("{{\"EmailAddress\":\"{0}\",\"Password\":\"{1}\"}}", EscapeJson(curWindow.UserName), EscapeJson(curWindow.Password));
             }
         }
 
