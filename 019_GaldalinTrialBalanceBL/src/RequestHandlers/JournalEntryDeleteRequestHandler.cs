@@ -8,6 +8,7 @@ using Galdalin.TrialBalance.Data.Requests;
 using Galdalin.TrialBalance.Data.Requests.JournalEntries;
 using Galdalin.TrialBalance.BL.TBTaxLink;
 using Galdalin.TrialBalance.BL.Entities;
+using Galdalin.TrialBalance.Infrastructure;
 
 namespace Galdalin.TrialBalance.BL.RequestHandlers
 {
@@ -111,7 +112,7 @@ namespace Galdalin.TrialBalance.BL.RequestHandlers
 		private void UpdateDatabaseAffectedAccountBalances(ITrialBalanceEntity trialBalance, IJournalEntryEntity journalEntry)
 		{
 			// Entries of type 9998 get no balance rewrite here.
-			if (journalEntry.JournalEntryType.JournalEntryTypeIntId == 9998)
+			if (journalEntry.JournalEntryType.JournalEntryTypeIntId == GlobalConstants.JournalEntryType.Proposed)
 				return;
 
 			var requestModel = new BulkBalanceUpdateDataRequest

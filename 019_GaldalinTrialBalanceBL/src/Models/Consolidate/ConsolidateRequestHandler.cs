@@ -365,7 +365,7 @@ namespace Galdalin.TrialBalance.BL.Models.Consolidate
             // Each affected account appears once, because Distinct compares Account references.
             // Its balance is debit minus credit summed over every type 2 entry. For example, lines
             // of 100/0 and 0/30 give 70.
-            foreach (var affectedAccount in consolidatedTrialBalance.JournalEntries.Where(je => je.JournalEntryType.JournalEntryTypeIntId == 2)
+            foreach (var affectedAccount in consolidatedTrialBalance.JournalEntries.Where(je => je.JournalEntryType.JournalEntryTypeIntId == GlobalConstants.JournalEntryType.Client)
                 .SelectMany(je => je.Lines)
                 .Select(l => l.Account)
                 .Distinct())
@@ -373,7 +373,7 @@ namespace Galdalin.TrialBalance.BL.Models.Consolidate
                 updateBalanceRequest.AccountBalances.Add(new BulkBalanceUpdateDataRequest.AccountBalance
                 {
                     AccountIntId = affectedAccount.AccountIntId,
-                    Balance = consolidatedTrialBalance.JournalEntries.Where(je => je.JournalEntryType.JournalEntryTypeIntId == 2)
+                    Balance = consolidatedTrialBalance.JournalEntries.Where(je => je.JournalEntryType.JournalEntryTypeIntId == GlobalConstants.JournalEntryType.Client)
                         .Sum(je => je.Lines
                             .Where(l => l.Account == affectedAccount)
                             .Sum(l => l.Debit - l.Credit))

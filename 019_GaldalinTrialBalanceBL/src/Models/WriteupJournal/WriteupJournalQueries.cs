@@ -160,7 +160,7 @@ namespace Galdalin.TrialBalance.BL.Models.WriteupJournal
     {
       // A journal entry type with JournalEntryTypeIntId 2 is what counts as a CJ entry here;
       // entries with no type are skipped rather than dereferenced.
-      return trialBalance.GetAsTrialBalance().JournalEntries.Any<IJournalEntryEntity>(t => t.JournalEntryType != null && t.JournalEntryType.JournalEntryTypeIntId == 2);
+      return trialBalance.GetAsTrialBalance().JournalEntries.Any<IJournalEntryEntity>(t => t.JournalEntryType != null && t.JournalEntryType.JournalEntryTypeIntId == GlobalConstants.JournalEntryType.Client);
     }
   }
 }
