@@ -122,8 +122,7 @@ namespace Galdalin.TrialBalance.LegacyReports
                                 // format.
                                 if (Localizer.IsFrenchCanada)
                                 {
-                                    var num = GaldalinConvert.ToDouble(@do);
-                                    ((Range)Sheet4.Cells[i, y]).Formula = num;
+                                    ((Range)Sheet4.Cells[i, y]).Formula = GaldalinConvert.ToDouble(@do);
                                 }
                                 else
                                 {

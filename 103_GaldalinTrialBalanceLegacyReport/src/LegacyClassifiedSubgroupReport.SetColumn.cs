@@ -60,11 +60,10 @@ public partial class LegacyClassifiedSubgroupReport : LegacyReport
 			int iHeader = 1;
 			while (true)
 			{
-				int num4 = iHeader;
 				int count = HeaderCollection.Count;
 				// HeaderCollection is zero-based while iHeader counts from 1, so the loop ends after
 				// Count entries and an empty collection lays out nothing.
-				if (num4 > count)
+				if (iHeader > count)
 				{
 					break;
 				}

@@ -230,8 +230,7 @@ namespace Galdalin.TrialBalance.LegacyReports {
                     }
                     // iCol is advanced before the next row-10 cell is read, so the loop condition
                     // always tests the column that will be processed next.
-                    int num5 = iCol;
-                    iCol = num5 + 1;
+                    iCol = iCol + 1;
                     sColumnUID = Convert.ToString(((Range)LegacyReportsGlobalVariables.oxlAPP.Cells[10, iCol]).Value);
                 }
                 return null;
