@@ -1234,7 +1234,7 @@ namespace MELRILIX.BackupRestoreUtil
             {
                 LogApp.WriteToLogFile("Failed to back up the Office Server.");
                 LogApp.SaveLogFile();
-                string str1 = excp.Message;
+                string errorMessage = excp.Message;
                 LogApp.WriteException("BackupOfficeServer", excp);
                 LogApp.SaveLogFile();
                 return false;
@@ -1329,7 +1329,7 @@ namespace MELRILIX.BackupRestoreUtil
                 LogApp.WriteToLogFile(string.Format(resMgr.GetString("FAILED_TO_GRANT_DATABASE_AUTHORIZATION_TO_SE_LOGIN")));
                 LogApp.WriteToLogFile("========================================================================================");
                 LogApp.SaveLogFile();
-                string str1 = excp.Message;
+                string errorMessage = excp.Message;
 
                 LogApp.WriteException("BackupOfficeServer", excp);
                 LogApp.SaveLogFile();
@@ -1472,7 +1472,7 @@ namespace MELRILIX.BackupRestoreUtil
                 LogApp.WriteToLogFile(string.Format(resMgr.GetString("FAILED_TO_SET_RECOVERY_MODEL_ON_ALL_DATABASES"), strRecoveryMode));
                 LogApp.WriteToLogFile("========================================================================================");
                 LogApp.SaveLogFile();
-                string str1 = excp.Message;
+                string errorMessage = excp.Message;
 
                 LogApp.WriteException("BackupOfficeServer", excp);
                 LogApp.SaveLogFile();
@@ -1551,7 +1551,7 @@ namespace MELRILIX.BackupRestoreUtil
                 LogApp.WriteToLogFile(string.Format(resMgr.GetString("FAILED_TO_SET_RECOVERY_MODEL_ON_ALL_DATABASES"), strRecoveryMode));
                 LogApp.WriteToLogFile("========================================================================================");
                 LogApp.SaveLogFile();
-                string str1 = excp.Message;
+                string errorMessage = excp.Message;
 
                 LogApp.WriteException("BackupOfficeServer", excp);
                 LogApp.SaveLogFile();
