@@ -24,8 +24,7 @@ namespace Galdalin.TrialBalance.BL.CommandQuery.TbQueries
                 tblink.Target = sAccountName;
                 // Every property is set before Value is read, so the link is evaluated with the
                 // full set of inputs.
-                var result = tblink.Value.ToString();
-                return result;
+                return tblink.Value.ToString();
             }
         }
     }
