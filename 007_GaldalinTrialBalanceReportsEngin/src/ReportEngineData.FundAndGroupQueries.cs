@@ -24,7 +24,6 @@ namespace Galdalin.TrialBalance.Reports.Engine.Data
             SqlCommand sqlCommand;
             SqlDataReader sqlDataReader;
             DataSet dataSet;
-            DataSet result;
 
             using (new FunctionTimer(queryReturn.QueryString))
             {
@@ -91,10 +90,9 @@ namespace Galdalin.TrialBalance.Reports.Engine.Data
                         sqlConnection = null;
                     }
                 }
-                result = dataSet;
             }
 
-            return result;
+            return dataSet;
         }
 
         /// <summary>
@@ -200,7 +198,6 @@ namespace Galdalin.TrialBalance.Reports.Engine.Data
             XElement fundsParameter;
             List<string> fundIds;
             IEnumerable<XElement> selections;
-            List<string> result;
 
             // Takes the first parameter named "funds"; a parameter element with no name attribute
             // would throw here.
@@ -219,9 +216,8 @@ namespace Galdalin.TrialBalance.Reports.Engine.Data
                 }
             }
 
-            result = fundIds;
 
-            return result;
+            return fundIds;
         }
 
         /// <summary>
@@ -284,7 +280,6 @@ namespace Galdalin.TrialBalance.Reports.Engine.Data
             String journalEntryTypeIntId;
             String fundIntId;
             IEnumerable<DataRow> rows;
-            IEnumerable<DataRow> result;
 
             allJEs = this.DataStoreList["ALLJES"];
             if (allJEs != null)
@@ -296,13 +291,11 @@ namespace Galdalin.TrialBalance.Reports.Engine.Data
                 rows = allJEs.GetRows(journalEntryTypeIntId, fundIntId);
                 if (rows != null && rows.Count<DataRow>() > 0)
                 {
-                    result = rows;
-                    return result;
+                    return rows;
                 }
             }
-            result = null;
 
-            return result;
+            return null;
         }
 
         /// <summary>
@@ -427,7 +420,6 @@ namespace Galdalin.TrialBalance.Reports.Engine.Data
             XAttribute allAttribute;
             string query;
             IEnumerable<XElement> selections;
-            string result;
 
             groupsParameter = this.reportParameters.Descendants("parameter").FirstOrDefault<XElement>((XElement pred) => pred.Attribute("name").Value.IsStringEqual("groups"));
             inList = "(";
@@ -460,9 +452,8 @@ namespace Galdalin.TrialBalance.Reports.Engine.Data
             }
 
             inList = string.Concat(inList.TrimEnd(new char[] { ',' }), ")");
-            result = inList;
 
-            return result;
+            return inList;
         }
 
         /// <summary>
@@ -595,7 +586,6 @@ namespace Galdalin.TrialBalance.Reports.Engine.Data
             String accountClass;
             String accountType;
             IEnumerable<DataRow> rows;
-            IEnumerable<DataRow> result;
 
             string reportName = this.reportdefinitionName;
             switch (reportName)
@@ -619,8 +609,7 @@ namespace Galdalin.TrialBalance.Reports.Engine.Data
                         rows = types.GetRows(accountType, accountClass);
                         if (rows != null && rows.Count<DataRow>() > 0)
                         {
-                            result = rows;
-                            return result;
+                            return rows;
                         }
                     }
                     break;
@@ -636,7 +625,6 @@ namespace Galdalin.TrialBalance.Reports.Engine.Data
         {
             List<DataRow> subGroupRows;
             String key;
-            IEnumerable<DataRow> result;
 
             subGroupRows = null;
             key = string.Empty;
@@ -650,14 +638,12 @@ namespace Galdalin.TrialBalance.Reports.Engine.Data
                 {
                     if (subGroupRows != null && subGroupRows.Count<DataRow>() > 0)
                     {
-                        result = subGroupRows;
-                        return result;
+                        return subGroupRows;
                     }
                 }
             }
-            result = null;
 
-            return result;
+            return null;
         }
     }
 }
