@@ -706,8 +706,7 @@ namespace Galdalin.Engagement.KCServices
                 {
                     var autoappType = Type.GetTypeFromCLSID(new Guid("7FC705EC-E9E9-4E04-B776-9E3DE0C334A4"));
                     GaldalinEngagement.AutoApp autoapp = (GaldalinEngagement.AutoApp)Activator.CreateInstance(autoappType);
-                    bool Result = autoapp.GetUserAppOptions(keyUserAppOptions);
-                    return Result;
+                    return autoapp.GetUserAppOptions(keyUserAppOptions);
                 }
                 catch (Exception ex)
                 {
