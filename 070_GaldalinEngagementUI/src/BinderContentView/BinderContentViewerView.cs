@@ -431,8 +431,8 @@ namespace Galdalin.Engagement.UI.BinderContentView
                 string iconType = childNodes.GetValue("IconType") as string;
                 if (iconType != null)
                 {
-                    string text = iconType.ToUpper();
-                    if (text.Contains(".DOCX"))
+                    string upperIconType = iconType.ToUpper();
+                    if (upperIconType.Contains(".DOCX"))
                     {
                         // Order matters: ".DOCX" is tested before ".DOC" because any ".DOCX" text
                         // also contains ".DOC" and would otherwise get the older Word icon. The
@@ -441,67 +441,67 @@ namespace Galdalin.Engagement.UI.BinderContentView
                         childNodes.SelectImageIndex = 33;
                         return;
                     }
-                    if (text.Contains(".XLSX"))
+                    if (upperIconType.Contains(".XLSX"))
                     {
                         childNodes.ImageIndex = 34;
                         childNodes.SelectImageIndex = 34;
                         return;
                     }
-                    if (text.Contains(".PPTX"))
+                    if (upperIconType.Contains(".PPTX"))
                     {
                         childNodes.ImageIndex = 35;
                         childNodes.SelectImageIndex = 35;
                         return;
                     }
-                    if (text.Contains(".DOC"))
+                    if (upperIconType.Contains(".DOC"))
                     {
                         childNodes.ImageIndex = 36;
                         childNodes.SelectImageIndex = 36;
                         return;
                     }
-                    if (text.Contains(".XLS"))
+                    if (upperIconType.Contains(".XLS"))
                     {
                         childNodes.ImageIndex = 37;
                         childNodes.SelectImageIndex = 37;
                         return;
                     }
-                    if (text.Contains(".PPT"))
+                    if (upperIconType.Contains(".PPT"))
                     {
                         childNodes.ImageIndex = 38;
                         childNodes.SelectImageIndex = 38;
                         return;
                     }
-                    if (text.Contains(".PDF"))
+                    if (upperIconType.Contains(".PDF"))
                     {
                         childNodes.ImageIndex = 39;
                         childNodes.SelectImageIndex = 39;
                         return;
                     }
-                    if (text.Contains(".CSV"))
+                    if (upperIconType.Contains(".CSV"))
                     {
                         childNodes.ImageIndex = 40;
                         childNodes.SelectImageIndex = 40;
                         return;
                     }
-                    if (text.Contains(".TXT"))
+                    if (upperIconType.Contains(".TXT"))
                     {
                         childNodes.ImageIndex = 41;
                         childNodes.SelectImageIndex = 41;
                         return;
                     }
-                    if (text.Contains(".JPG"))
+                    if (upperIconType.Contains(".JPG"))
                     {
                         childNodes.ImageIndex = 42;
                         childNodes.SelectImageIndex = 42;
                         return;
                     }
-                    if (text.Contains(".BMP"))
+                    if (upperIconType.Contains(".BMP"))
                     {
                         childNodes.ImageIndex = 43;
                         childNodes.SelectImageIndex = 43;
                         return;
                     }
-                    if (text.Contains(".PNG"))
+                    if (upperIconType.Contains(".PNG"))
                     {
                         childNodes.ImageIndex = 44;
                         childNodes.SelectImageIndex = 44;
@@ -509,13 +509,13 @@ namespace Galdalin.Engagement.UI.BinderContentView
                     }
                     // Past this point the tests match keywords rather than extensions, so a name
                     // containing both an extension and a keyword gets the extension's icon.
-                    if (text.Contains("PLACEHOLDER"))
+                    if (upperIconType.Contains("PLACEHOLDER"))
                     {
                         childNodes.ImageIndex = 14;
                         childNodes.SelectImageIndex = 14;
                         return;
                     }
-                    if (text.Contains("MANUAL"))
+                    if (upperIconType.Contains("MANUAL"))
                     {
                         childNodes.ImageIndex = 15;
                         childNodes.SelectImageIndex = 15;
@@ -524,73 +524,73 @@ namespace Galdalin.Engagement.UI.BinderContentView
                     // "STANDARDTRIALBALANCE" is tested before the longer trial balance keywords;
                     // none of them contains another, so their order among themselves does not
                     // change the result.
-                    if (text.Contains("STANDARDTRIALBALANCE"))
+                    if (upperIconType.Contains("STANDARDTRIALBALANCE"))
                     {
                         childNodes.ImageIndex = 16;
                         childNodes.SelectImageIndex = 16;
                         return;
                     }
-                    if (text.Contains("CONSOLIDATEDTRIALBALANCE"))
+                    if (upperIconType.Contains("CONSOLIDATEDTRIALBALANCE"))
                     {
                         childNodes.ImageIndex = 17;
                         childNodes.SelectImageIndex = 17;
                         return;
                     }
-                    if (text.Contains("FUNDTRIALBALANCE"))
+                    if (upperIconType.Contains("FUNDTRIALBALANCE"))
                     {
                         childNodes.ImageIndex = 18;
                         childNodes.SelectImageIndex = 18;
                         return;
                     }
-                    if (text.Contains("WRITEUPTRIALBALANCE"))
+                    if (upperIconType.Contains("WRITEUPTRIALBALANCE"))
                     {
                         childNodes.ImageIndex = 19;
                         childNodes.SelectImageIndex = 19;
                         return;
                     }
-                    if (text.Contains("KNOWLEDGECOACH-DOC"))
+                    if (upperIconType.Contains("KNOWLEDGECOACH-DOC"))
                     {
                         childNodes.ImageIndex = 20;
                         childNodes.SelectImageIndex = 20;
                         return;
                     }
-                    if (text.Contains("KNOWLEDGECOACH-XLS"))
+                    if (upperIconType.Contains("KNOWLEDGECOACH-XLS"))
                     {
                         childNodes.ImageIndex = 21;
                         childNodes.SelectImageIndex = 21;
                         return;
                     }
-                    if (text.Contains("JOURNALENTRYREPORT"))
+                    if (upperIconType.Contains("JOURNALENTRYREPORT"))
                     {
                         childNodes.ImageIndex = 26;
                         childNodes.SelectImageIndex = 26;
                         return;
                     }
-                    if (text.Contains("TRIALBALANCEREPORT"))
+                    if (upperIconType.Contains("TRIALBALANCEREPORT"))
                     {
                         childNodes.ImageIndex = 27;
                         childNodes.SelectImageIndex = 27;
                         return;
                     }
-                    if (text.Contains("CONOLIDATEDREPORT"))
+                    if (upperIconType.Contains("CONOLIDATEDREPORT"))
                     {
                         childNodes.ImageIndex = 28;
                         childNodes.SelectImageIndex = 28;
                         return;
                     }
-                    if (text.Contains("WRITEUPREPORT"))
+                    if (upperIconType.Contains("WRITEUPREPORT"))
                     {
                         childNodes.ImageIndex = 29;
                         childNodes.SelectImageIndex = 29;
                         return;
                     }
-                    if (text.Contains("ZIP"))
+                    if (upperIconType.Contains("ZIP"))
                     {
                         childNodes.ImageIndex = 30;
                         childNodes.SelectImageIndex = 30;
                         return;
                     }
-                    if (text.Contains("OTHER"))
+                    if (upperIconType.Contains("OTHER"))
                     {
                         childNodes.ImageIndex = 32;
                         childNodes.SelectImageIndex = 32;
@@ -638,8 +638,8 @@ namespace Galdalin.Engagement.UI.BinderContentView
             try
             {
                 _centralFileRoomTreeView.BestFitColumns();
-                int num = _centralFileRoomTreeView.Columns[0].Width;
-                _centralFileRoomTreeView.Columns[0].Width = num + 10;
+                int bestFitWidth = _centralFileRoomTreeView.Columns[0].Width;
+                _centralFileRoomTreeView.Columns[0].Width = bestFitWidth + 10;
             }
             catch (Exception m)
             {
