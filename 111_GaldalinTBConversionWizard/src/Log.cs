@@ -118,8 +118,7 @@ namespace Galdalin.TB.Conversion.Wizard {
      public static bool LogConversionStarted() {
        // The label and value fill the first two columns and seventeen pipes pad the rest, giving
        // nineteen fields like the header.
-       bool success = WriteEntry("Conversion started:|" + DateTime.Now + "|||||||||||||||||");
-       return success;
+       return WriteEntry("Conversion started:|" + DateTime.Now + "|||||||||||||||||");
      }
 
    /// <summary>
@@ -128,8 +127,7 @@ namespace Galdalin.TB.Conversion.Wizard {
    /// <param name="_login_name">string</param>
    /// <returns></returns>
      public static bool LogLoginName(string _login_name) {
-       bool success = WriteEntry("Login name:|" + _login_name + "|||||||||||||||||");
-       return success;
+       return WriteEntry("Login name:|" + _login_name + "|||||||||||||||||");
      }
 
    /// <summary>
@@ -138,8 +136,7 @@ namespace Galdalin.TB.Conversion.Wizard {
    /// <param name="_computer_name">string</param>
    /// <returns></returns>
      public static bool LogComputerName(string _computer_name) {
-       bool success = WriteEntry("Computer name:|" + _computer_name + "|||||||||||||||||");
-       return success;
+       return WriteEntry("Computer name:|" + _computer_name + "|||||||||||||||||");
      }
 
    /// <summary>
@@ -148,8 +145,7 @@ namespace Galdalin.TB.Conversion.Wizard {
    /// <param name="_count">int</param>
    /// <returns></returns>
      public static bool LogTBsCount(int _count) {
-       bool success = WriteEntry("Trial balances to be processed:|" + _count.ToString() + "|||||||||||||||||");
-       return success;
+       return WriteEntry("Trial balances to be processed:|" + _count.ToString() + "|||||||||||||||||");
      }
 
    /// <summary>
@@ -160,8 +156,7 @@ namespace Galdalin.TB.Conversion.Wizard {
      public static bool LogBinderStatus(string _status) {
        // Binder criteria go in columns three and four, so two leading pipes skip the session
        // columns and fifteen trailing pipes complete the row.
-       bool success = WriteEntry("||Status:|" + _status + "|||||||||||||||");
-       return success;
+       return WriteEntry("||Status:|" + _status + "|||||||||||||||");
      }
 
    /// <summary>
@@ -170,8 +165,7 @@ namespace Galdalin.TB.Conversion.Wizard {
    /// <param name="_date_range">string</param>
    /// <returns></returns>
      public static bool LogBinderDateRange(string _date_range) {
-       bool success = WriteEntry("||Date range:|" + _date_range + "|||||||||||||||");
-       return success;
+       return WriteEntry("||Date range:|" + _date_range + "|||||||||||||||");
      }
 
    /// <summary>
@@ -180,8 +174,7 @@ namespace Galdalin.TB.Conversion.Wizard {
    /// <param name="_start_date">string</param>
    /// <returns></returns>
      public static bool LogBinderStartDate(string _start_date) {
-       bool success = WriteEntry("||Start date:|" + _start_date + "|||||||||||||||");
-       return success;
+       return WriteEntry("||Start date:|" + _start_date + "|||||||||||||||");
      }
 
    /// <summary>
@@ -190,8 +183,7 @@ namespace Galdalin.TB.Conversion.Wizard {
    /// <param name="_end_date">string</param>
    /// <returns></returns>
      public static bool LogBinderEndDate(string _end_date) {
-       bool success = WriteEntry("||End date:|" + _end_date + "|||||||||||||||");
-       return success;
+       return WriteEntry("||End date:|" + _end_date + "|||||||||||||||");
      }
 
    /// <summary>
@@ -200,8 +192,7 @@ namespace Galdalin.TB.Conversion.Wizard {
    /// <param name="_type">string</param>
    /// <returns></returns>
      public static bool LogBinderType(string _type) {
-       bool success = WriteEntry("||Type:|" + _type + "|||||||||||||||");
-       return success;
+       return WriteEntry("||Type:|" + _type + "|||||||||||||||");
      }
 
    /// <summary>
@@ -210,8 +201,7 @@ namespace Galdalin.TB.Conversion.Wizard {
    /// <param name="_lead_partner">string</param>
    /// <returns></returns>
      public static bool LogBinderLeadPartner(string _lead_partner) {
-       bool success = WriteEntry("||Lead partner:|" + _lead_partner + "|||||||||||||||");
-       return success;
+       return WriteEntry("||Lead partner:|" + _lead_partner + "|||||||||||||||");
      }
 
    /// <summary>
@@ -220,8 +210,7 @@ namespace Galdalin.TB.Conversion.Wizard {
    /// <param name="_client_group">string</param>
    /// <returns></returns>
      public static bool LogBinderClientGroup(string _client_group) {
-       bool success = WriteEntry("||Client group:|" + _client_group + "|||||||||||||||");
-       return success;
+       return WriteEntry("||Client group:|" + _client_group + "|||||||||||||||");
      }
 
    /// <summary>
@@ -230,8 +219,7 @@ namespace Galdalin.TB.Conversion.Wizard {
    /// <param name="_client">string</param>
    /// <returns></returns>
      public static bool LogBinderClient(string _client) {
-       bool success = WriteEntry("||Client:|" + _client + "|||||||||||||||");
-       return success;
+       return WriteEntry("||Client:|" + _client + "|||||||||||||||");
      }
 
    /// <summary>
@@ -240,8 +228,7 @@ namespace Galdalin.TB.Conversion.Wizard {
    /// <param name="_cfr_name">string</param>
    /// <returns></returns>
      public static bool LogBinderCFRName(string _cfr_name) {
-       bool success = WriteEntry("||Central file room:|" + _cfr_name + "|||||||||||||||");
-       return success;
+       return WriteEntry("||Central file room:|" + _cfr_name + "|||||||||||||||");
      }
 
    /// <summary>
