@@ -99,7 +99,6 @@ namespace Galdalin.TrialBalance.LegacyReports
             try
             {
                 Worksheet wb = null;
-                Object Obj1 = null;
                 // An empty first table leaves the sheet untouched, and the method returns null.
                 if (rs1.Tables[0].Rows.Count > 0)
                 {
@@ -120,8 +119,7 @@ namespace Galdalin.TrialBalance.LegacyReports
                                                TransposeArray((Object[,])rs1.GetRows());
                     }
                 }
-                Obj1 = null;
-                return Obj1;
+                return null;
             }
             catch (Exception ex)
             {

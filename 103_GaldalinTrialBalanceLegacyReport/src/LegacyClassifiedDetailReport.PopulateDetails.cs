@@ -124,11 +124,9 @@ namespace Galdalin.TrialBalance.LegacyReports
 		}
 		int TotalCol()
 		{
-			int functionReturnValue = default;
 			// Worked example: Sheet1Left 6, 4 columns and 3 JE columns give 6 + 4 + 3*2 + 1 = 17,
 			// so each JE column takes two worksheet columns.
-			functionReturnValue = Sheet1Left + iNumberOfColumns + JeColumnCollection.Count * 2 + 1;
-			return functionReturnValue;
+			return Sheet1Left + iNumberOfColumns + JeColumnCollection.Count * 2 + 1;
 		}
 
 		private void WPRefColumnToExcel(int idColumn, int atX, int atY)

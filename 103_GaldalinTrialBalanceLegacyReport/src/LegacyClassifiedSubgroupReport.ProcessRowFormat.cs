@@ -20,7 +20,6 @@ namespace Galdalin.TrialBalance.LegacyReports
 		/// </summary>
 		private object DeleteAllNonUserRows(Worksheet Sheet4, ref double RowB)
 		{
-			object functionReturnValue = default;
 			int j = 0;
 			string strFirstFCount = string.Empty;
 			MethodExecutionArgs methodExecutionArgs = new MethodExecutionArgs(null, null);
@@ -49,8 +48,7 @@ namespace Galdalin.TrialBalance.LegacyReports
 						RowB++;//+1
 					}
 				}
-				functionReturnValue = null;
-				return functionReturnValue;
+				return null;
 			}
 			catch (Exception exCatch)
 			{

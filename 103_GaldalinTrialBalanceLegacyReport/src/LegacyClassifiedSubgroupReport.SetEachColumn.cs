@@ -19,7 +19,6 @@ namespace Galdalin.TrialBalance.LegacyReports
 
 		private object SetEachColumn(TBSearchResult rs, int iType, ref int iColumn, string sFormula, ref CellInfo myCell, int iTBType = 0, bool bUpdateDateOnly = false)
 		{
-			object varSetEachColumn = null;
 
 			if (bUpdateDateOnly)
 			{
@@ -151,8 +150,7 @@ namespace Galdalin.TrialBalance.LegacyReports
 				ExtensionFunctions_ExcelFont.SetBoldSafely(LegacyReportsGlobalVariables.oxlAPP.Cells[11, iColumn + 1].Font, true);
 			}
 			// The result is always null.
-			varSetEachColumn = null;
-			return varSetEachColumn;
+			return null;
 		}
 	}
 }

@@ -90,9 +90,7 @@ namespace Galdalin.TrialBalance.LegacyReports
 
         public Workbook CreateWB()
 		{
-			Workbook functionReturnValue = null;
-			functionReturnValue = null;
-			return functionReturnValue;
+			return null;
 		}
 		
 

@@ -20,7 +20,6 @@ namespace Galdalin.TrialBalance.LegacyReports
         // For the given columns, set formatting based on column type.
         public object FormatColumn(int iColStart, int iColEnd, int iType)
         {
-            object formatColumnRet = default;
             try
             {
                 string NumberFormat = string.Empty;
@@ -203,8 +202,7 @@ namespace Galdalin.TrialBalance.LegacyReports
 
             // The method always returns the default value whether or not it succeeds, so callers
             // cannot detect failure from it.
-            formatColumnRet = default;
-            return formatColumnRet;
+            return null;
         }
     }
 }
