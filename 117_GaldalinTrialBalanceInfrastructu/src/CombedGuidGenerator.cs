@@ -57,8 +57,7 @@ namespace Galdalin.TrialBalance.Infrastructure
 
                 // The Guid byte-array constructor reads the first 8 bytes little-endian, so
                 // data1-3 show reversed in the text form while data4 keeps its order.
-                var result = new Guid(guidBytes);
-                return result;
+                return new Guid(guidBytes);
             }
         }
 

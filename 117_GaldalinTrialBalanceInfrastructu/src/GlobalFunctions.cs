@@ -103,14 +103,12 @@ namespace Galdalin.TrialBalance.Infrastructure
 
 		public static bool IsFensatiaXLA(string filename)
 		{
-            bool result = string.Equals(filename, "fensatia.xla", StringComparison.OrdinalIgnoreCase);
-            return result;
+            return string.Equals(filename, "fensatia.xla", StringComparison.OrdinalIgnoreCase);
         }
 
 		public static bool IsFensatiaDOT(string filename)
 		{
-            bool result = string.Equals(filename, "fensatia.dot", StringComparison.OrdinalIgnoreCase);
-            return result;
+            return string.Equals(filename, "fensatia.dot", StringComparison.OrdinalIgnoreCase);
         }
 
 		public static int SetTopMostWindow(int hwnd, bool topmost)
@@ -139,8 +137,7 @@ namespace Galdalin.TrialBalance.Infrastructure
 
 		public static string Find_Before(string my_str, string finding_str)
 		{
-            var result = FindBefore(my_str, finding_str);
-            return result;
+            return FindBefore(my_str, finding_str);
         }
 
 		public static string FindBefore(string strText, string strFinding)
@@ -169,8 +166,7 @@ namespace Galdalin.TrialBalance.Infrastructure
         /// </summary>
         public static int CLng(string input)
 		{
-            int result = CInt(input);
-            return result;
+            return CInt(input);
 
         }
 
@@ -178,8 +174,7 @@ namespace Galdalin.TrialBalance.Infrastructure
 		{
 			try
 			{
-                int result = Galdalin.CommonLibrary.GaldalinConvert.ToInt32(input);
-                return result;
+                return Galdalin.CommonLibrary.GaldalinConvert.ToInt32(input);
 			}
 			catch (Exception)
 			{
@@ -237,8 +232,7 @@ namespace Galdalin.TrialBalance.Infrastructure
 
 		public static bool ForceForegroundWindow(string caption)
 		{
-            bool result = ForceForegroundWindow(user32.FindWindowA(0, ref caption));
-            return result;
+            return ForceForegroundWindow(user32.FindWindowA(0, ref caption));
         }
 
         /// <summary>
@@ -504,14 +498,12 @@ namespace Galdalin.TrialBalance.Infrastructure
 		public static IntPtr ValidateHwnd(IntPtr hwnd)
 		{
 			// Check for 0 or empty and for window existence. Returns 0 if window does not exist.
-			IntPtr result = hwnd != IntPtr.Zero && user32.IsWindow(hwnd.ToInt32()) != 0 ? hwnd : IntPtr.Zero;
-            return result;
+			return hwnd != IntPtr.Zero && user32.IsWindow(hwnd.ToInt32()) != 0 ? hwnd : IntPtr.Zero;
         }
 
         public static bool IsValidGuid(string guid)
 		{
-            bool result = Guid.TryParse(guid, out _);
-            return result;
+            return Guid.TryParse(guid, out _);
         }
 
 		public static bool IsLengthOfGuid(string input)
@@ -532,8 +524,7 @@ namespace Galdalin.TrialBalance.Infrastructure
 				// but otherwise unchanged.
 				guid = Strings.Right(Strings.Left(guid, 37), 36);
 			}
-            string result = guid;
-            return result;
+            return guid;
         }
 
 		public static string GetWpGuidFromPath(string path)
@@ -611,8 +602,7 @@ namespace Galdalin.TrialBalance.Infrastructure
 
 		public static string RemoveChar(String sText, String sChar)
 		{
-            string replaced = sText.Replace(sChar, "");
-            return replaced;
+            return sText.Replace(sChar, "");
         }
 
 		public static int GetUpperBound(string[] varArray)

@@ -23,8 +23,7 @@ namespace Galdalin.TrialBalance.Infrastructure
                 list[i] = list[i].Replace("\"", string.Empty);
             }
             // Repeated paths are dropped so the archive gets each file once.
-            var res = list.Distinct().ToArray();
-            return res;
+            return list.Distinct().ToArray();
         }
 
         #region " Zip "

@@ -40,8 +40,7 @@ namespace Galdalin.TrialBalance.Infrastructure
 					p = System.Array.CreateInstance(typeof(string), new int[]{1}, new int[1]);
 				}
 
-				string temp_string = VSPrintF(FormatString, p);
-				return temp_string;
+				return VSPrintF(FormatString, p);
 			}
 			catch (Exception)
 			{

@@ -12,16 +12,14 @@ namespace Galdalin.TrialBalance.Infrastructure.Enums
 			// because GetField then finds no field.
 			EnumDescriptionAttribute[] attributes = (EnumDescriptionAttribute[])typeof(T).GetField(value.ToString()).GetCustomAttributes(typeof(EnumDescriptionAttribute), false);
 			// Falls back to the member name when no description attribute is present.
-			string str = attributes.Length > 0 ? attributes[0].Description : value.ToString();
-			return str;
+			return attributes.Length > 0 ? attributes[0].Description : value.ToString();
 		}
 
 		public static string StringCode(T value)
 		{
 			EnumStringCodeAttribute[] attributes = (EnumStringCodeAttribute[])typeof(T).GetField(value.ToString()).GetCustomAttributes(typeof(EnumStringCodeAttribute), false);
 			// Falls back to the member name when no code attribute is present.
-			string str = attributes.Length > 0 ? attributes[0].Code : value.ToString();
-			return str;
+			return attributes.Length > 0 ? attributes[0].Code : value.ToString();
 		}
 
 		/// <summary>
@@ -31,8 +29,7 @@ namespace Galdalin.TrialBalance.Infrastructure.Enums
 		public static IEnumerable<T0> GetValues<T0>()
 		{
 			// T0 is independent of T, and a non-enum type throws ArgumentException.
-			var values = System.Enum.GetValues(typeof(T0)).Cast<T0>();
-			return values;
+			return System.Enum.GetValues(typeof(T0)).Cast<T0>();
 		}
 	}
 }
