@@ -376,8 +376,7 @@ namespace UserRights
                UserCategoryRights categoryRight = BuildRights(c, fromBytes.ToList());
                categoryRightsList.Add(categoryRight);
             }
-            GroupRights rights = new GroupRights(groupId, categoryRightsList);
-            return rights;
+            return new GroupRights(groupId, categoryRightsList);
         }
 
         public UserCategoryRights BuildRights(FunctionalRightCategory category, List<byte> fromBytes)

@@ -37,8 +37,7 @@ namespace Galdalin.KnowledgeCoach.TitleInstall
             if (Type.GetType("Mono.Runtime") != null) return new ZipUnZipObjLib.EpZipUnZipClass();
             Guid guid = new Guid("6F6A17E7-033E-4AB6-8869-83C04926847E");
             Type type = System.Runtime.InteropServices.Marshal.GetTypeFromCLSID(guid);
-            ZipUnZipObjLib.EpZipUnZip zipObject = (ZipUnZipObjLib.EpZipUnZip)Activator.CreateInstance(type);
-            return zipObject;
+            return (ZipUnZipObjLib.EpZipUnZip)Activator.CreateInstance(type);
         }
 
         #endregion
