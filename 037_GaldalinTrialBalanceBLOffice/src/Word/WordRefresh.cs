@@ -255,8 +255,8 @@ namespace Galdalin.TrialBalance.BL.Office.Word
                 if (newFieldCodeText != previousFieldCodeText) // also update if the field text has changed
                 {
                     // store new field code text in case it needs to be reverted
-                    field.Code.Text = ((string)newResult.ToUpper() == " <Invalid Link>".ToUpper()) ? previousFieldCodeText : newFieldCodeText;
-                    field.Result.Text = ((string)newResult.ToUpper() == " <Invalid Link>".ToUpper()) ? oldResult : newResult;
+                    field.Code.Text = (newResult.ToUpper() == " <Invalid Link>".ToUpper()) ? previousFieldCodeText : newFieldCodeText;
+                    field.Result.Text = (newResult.ToUpper() == " <Invalid Link>".ToUpper()) ? oldResult : newResult;
                 }
                 else
                 {
