@@ -583,7 +583,7 @@ namespace Galdalin.KnowledgeCoach.Excel
                 try
                 {
 
-                    object addInName = (object)name;
+                    object addInName = name;
 
                     try
                     {
