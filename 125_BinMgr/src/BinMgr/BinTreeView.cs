@@ -376,8 +376,7 @@ namespace BinMgr
 		{
 			Point pt = new Point(m_MouseCoordX, m_MouseCoordY);
 			pt = this.PointToClient(pt);
-			BinTreeNode binNode = (BinTreeNode) this.GetNodeAt(pt.X, pt.Y);
-			return binNode;
+			return (BinTreeNode) this.GetNodeAt(pt.X, pt.Y);
 		}
 
 		/// <summary>
