@@ -675,48 +675,48 @@ namespace MELRILIX.CommonUIFramework.Controls
             if (this.ContextMenu == null)
                 return;
             //Checks the context menu if it called for group by
-            if (((ContextMenu)this.ContextMenu).Name.Equals("GroupByHeader") && groupbyArea != null)
+            if (this.ContextMenu.Name.Equals("GroupByHeader") && groupbyArea != null)
             {
                 // Index 2 is Ungroup All in the group-by menu built by
                 // CreateDefaultGroupByContextMenu; 0 is Group and 1 is Ungroup. These indexes
                 // depend on that build order.
                 if (groupbyArea.GroupedFieldLabels.Count > 0)
-                    ((MenuItem)((ContextMenu)this.ContextMenu).Items[2]).IsEnabled = true;
+                    ((MenuItem)this.ContextMenu.Items[2]).IsEnabled = true;
                 else
-                    ((MenuItem)((ContextMenu)this.ContextMenu).Items[2]).IsEnabled = false;
+                    ((MenuItem)this.ContextMenu.Items[2]).IsEnabled = false;
                 if (groupareaField != null)
                 {
                     if (groupareaField.IsGroupBy)
                     {
-                        ((MenuItem)((ContextMenu)this.ContextMenu).Items[0]).IsEnabled = false;
-                        ((MenuItem)((ContextMenu)this.ContextMenu).Items[1]).IsEnabled = true;
+                        ((MenuItem)this.ContextMenu.Items[0]).IsEnabled = false;
+                        ((MenuItem)this.ContextMenu.Items[1]).IsEnabled = true;
                     }
                     else
                     {
-                        ((MenuItem)((ContextMenu)this.ContextMenu).Items[0]).IsEnabled = true;
-                        ((MenuItem)((ContextMenu)this.ContextMenu).Items[1]).IsEnabled = false;
+                        ((MenuItem)this.ContextMenu.Items[0]).IsEnabled = true;
+                        ((MenuItem)this.ContextMenu.Items[1]).IsEnabled = false;
                     }
                 }
                 else
                 {
-                    ((MenuItem)((ContextMenu)this.ContextMenu).Items[0]).IsEnabled = false;
-                    ((MenuItem)((ContextMenu)this.ContextMenu).Items[1]).IsEnabled = false;
+                    ((MenuItem)this.ContextMenu.Items[0]).IsEnabled = false;
+                    ((MenuItem)this.ContextMenu.Items[1]).IsEnabled = false;
                 }
             }
             // Runs for every menu type before the column-menu rules below, which can re-enable
             // items.
             DisableContextMenus();
             //Checks the column heading context menu
-            if (((ContextMenu)this.ContextMenu).Name.Equals("ColumnHeading"))
+            if (this.ContextMenu.Name.Equals("ColumnHeading"))
             {
                 // Indexes 2 to 4 are Group, Ungroup and Ungroup All in the column menu, since item
                 // 1 is a separator. With the group-by area above the data, or grouping disabled,
                 // all three stay off.
                 if (this.GroupByAreaLocation == GroupByAreaLocation.AboveDataArea || this.FieldSettings.AllowGroupBy == false)
                 {
-                    ((MenuItem)((ContextMenu)this.ContextMenu).Items[2]).IsEnabled = false;
-                    ((MenuItem)((ContextMenu)this.ContextMenu).Items[3]).IsEnabled = false;
-                    ((MenuItem)((ContextMenu)this.ContextMenu).Items[4]).IsEnabled = false;
+                    ((MenuItem)this.ContextMenu.Items[2]).IsEnabled = false;
+                    ((MenuItem)this.ContextMenu.Items[3]).IsEnabled = false;
+                    ((MenuItem)this.ContextMenu.Items[4]).IsEnabled = false;
                     return;
                 }
                 if (this.FieldLayouts != null && this.FieldLayouts.Count > 0)
@@ -726,36 +726,36 @@ namespace MELRILIX.CommonUIFramework.Controls
                     {
                         if (selectedField.Settings.AllowGroupBy == false)
                         {
-                            ((MenuItem)((ContextMenu)this.ContextMenu).Items[2]).IsEnabled = false;
-                            ((MenuItem)((ContextMenu)this.ContextMenu).Items[3]).IsEnabled = false;
-                            ((MenuItem)((ContextMenu)this.ContextMenu).Items[4]).IsEnabled = false;
+                            ((MenuItem)this.ContextMenu.Items[2]).IsEnabled = false;
+                            ((MenuItem)this.ContextMenu.Items[3]).IsEnabled = false;
+                            ((MenuItem)this.ContextMenu.Items[4]).IsEnabled = false;
                         }
                     }
                     // With nothing sorted, nothing can be grouped, so Ungroup and Ungroup All are
                     // off.
                     if (this.FieldLayouts[0].SortedFields != null && this.FieldLayouts[0].SortedFields.Count == 0)
                     {
-                        ((MenuItem)((ContextMenu)this.ContextMenu).Items[3]).IsEnabled = false;
-                        ((MenuItem)((ContextMenu)this.ContextMenu).Items[4]).IsEnabled = false;
+                        ((MenuItem)this.ContextMenu.Items[3]).IsEnabled = false;
+                        ((MenuItem)this.ContextMenu.Items[4]).IsEnabled = false;
                     }
                     if (this.FieldLayouts[0].SortedFields != null && (this.FieldLayouts[0].SortedFields.Contains(selectedField) == false))
                     {
-                        ((MenuItem)((MenuItem)((ContextMenu)this.ContextMenu).Items[0]).Items[0]).IsEnabled = true;
-                        ((MenuItem)((MenuItem)((ContextMenu)this.ContextMenu).Items[0]).Items[1]).IsEnabled = true;
+                        ((MenuItem)((MenuItem)this.ContextMenu.Items[0]).Items[0]).IsEnabled = true;
+                        ((MenuItem)((MenuItem)this.ContextMenu.Items[0]).Items[1]).IsEnabled = true;
                     }
                     else if (this.FieldLayouts[0].SortedFields.Contains(selectedField))
                     {
                         // Checks for the selected field exists for group by
                         if (this.FieldLayouts[0].SortedFields[selectedField].IsGroupBy)
                         {
-                            ((MenuItem)((ContextMenu)this.ContextMenu).Items[2]).IsEnabled = false;
-                            ((MenuItem)((ContextMenu)this.ContextMenu).Items[3]).IsEnabled = true;
-                            ((MenuItem)((ContextMenu)this.ContextMenu).Items[4]).IsEnabled = true;
+                            ((MenuItem)this.ContextMenu.Items[2]).IsEnabled = false;
+                            ((MenuItem)this.ContextMenu.Items[3]).IsEnabled = true;
+                            ((MenuItem)this.ContextMenu.Items[4]).IsEnabled = true;
                         }
                         else
                         {
-                            ((MenuItem)((ContextMenu)this.ContextMenu).Items[2]).IsEnabled = true;
-                            ((MenuItem)((ContextMenu)this.ContextMenu).Items[3]).IsEnabled = false;
+                            ((MenuItem)this.ContextMenu.Items[2]).IsEnabled = true;
+                            ((MenuItem)this.ContextMenu.Items[3]).IsEnabled = false;
                             // Checks for the all the fields grouped by or not
                             for (int i = 0; i < this.FieldLayouts[0].SortedFields.Count; i++)
                             {
@@ -763,29 +763,29 @@ namespace MELRILIX.CommonUIFramework.Controls
                                 // below when any sorted field is grouped.
                                 if (this.FieldLayouts[0].SortedFields[i].IsGroupBy)
                                     return;
-                                ((MenuItem)((ContextMenu)this.ContextMenu).Items[4]).IsEnabled = false;
+                                ((MenuItem)this.ContextMenu.Items[4]).IsEnabled = false;
                             }
                         }
                         if (this.FieldLayouts[0].SortedFields[selectedField].Direction == ListSortDirection.Ascending)
                         {
-                            ((MenuItem)((MenuItem)((ContextMenu)this.ContextMenu).Items[0]).Items[0]).IsEnabled = false;
-                            ((MenuItem)((MenuItem)((ContextMenu)this.ContextMenu).Items[0]).Items[1]).IsEnabled = true;
+                            ((MenuItem)((MenuItem)this.ContextMenu.Items[0]).Items[0]).IsEnabled = false;
+                            ((MenuItem)((MenuItem)this.ContextMenu.Items[0]).Items[1]).IsEnabled = true;
                         }
                         else
                         {
-                            ((MenuItem)((MenuItem)((ContextMenu)this.ContextMenu).Items[0]).Items[0]).IsEnabled = true;
-                            ((MenuItem)((MenuItem)((ContextMenu)this.ContextMenu).Items[0]).Items[1]).IsEnabled = false;
+                            ((MenuItem)((MenuItem)this.ContextMenu.Items[0]).Items[0]).IsEnabled = true;
+                            ((MenuItem)((MenuItem)this.ContextMenu.Items[0]).Items[1]).IsEnabled = false;
                         }
                     }
                     else
                     {
-                        ((MenuItem)((ContextMenu)this.ContextMenu).Items[2]).IsEnabled = true;
-                        ((MenuItem)((ContextMenu)this.ContextMenu).Items[3]).IsEnabled = false;
+                        ((MenuItem)this.ContextMenu.Items[2]).IsEnabled = true;
+                        ((MenuItem)this.ContextMenu.Items[3]).IsEnabled = false;
                         for (int i = 0; i < this.FieldLayouts[0].SortedFields.Count; i++)
                         {
                             if (this.FieldLayouts[0].SortedFields[i].IsGroupBy)
                                 return;
-                            ((MenuItem)((ContextMenu)this.ContextMenu).Items[4]).IsEnabled = false;
+                            ((MenuItem)this.ContextMenu.Items[4]).IsEnabled = false;
                         }
                     }
                 }
@@ -796,11 +796,11 @@ namespace MELRILIX.CommonUIFramework.Controls
         {
             // Matches item headers against fixed English strings, so localized headers from the
             // resource file are not matched.
-            for (int i = 0; i < ((ContextMenu)this.ContextMenu).Items.Count; i++)
+            for (int i = 0; i < this.ContextMenu.Items.Count; i++)
             {
-                if (((ContextMenu)this.ContextMenu).Items[i] is MenuItem)
+                if (this.ContextMenu.Items[i] is MenuItem)
                 {
-                    MenuItem item = (MenuItem)((ContextMenu)this.ContextMenu).Items[i];
+                    MenuItem item = (MenuItem)this.ContextMenu.Items[i];
                     string header = item.Header.ToString();
                     if (this.Records == null || this.Records.Count <= 0) // Disable these options if there are no records
                     {

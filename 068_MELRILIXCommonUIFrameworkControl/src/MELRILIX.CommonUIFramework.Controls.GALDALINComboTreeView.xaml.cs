@@ -179,7 +179,7 @@ namespace MELRILIX.CommonUIFramework.Controls
                             // Level 2 total dropdown scroll issue
                             if (selectedItem.Parent is GALDALINTreeViewItem) //Level 2
                             {
-                                GALDALINTreeViewItem parentItem = ((GALDALINTreeViewItem)selectedItem.Parent) as GALDALINTreeViewItem;
+                                GALDALINTreeViewItem parentItem = (GALDALINTreeViewItem)selectedItem.Parent;
                                 if (parentItem != null)
                                 {
                                     for (int i = 0; i < (parentItem).Items.Count; i++)
@@ -256,7 +256,7 @@ namespace MELRILIX.CommonUIFramework.Controls
                                 // Level 2 total dropdown scroll issue
                                 if (selectedItem.Parent is GALDALINTreeViewItem) //Level 2
                                 {
-                                    GALDALINTreeViewItem parentItem = ((GALDALINTreeViewItem)selectedItem.Parent) as GALDALINTreeViewItem;
+                                    GALDALINTreeViewItem parentItem = (GALDALINTreeViewItem)selectedItem.Parent;
                                     if (parentItem != null)
                                     {
                                         for (int i = 0; i < parentItem.Items.Count; i++)

@@ -66,7 +66,7 @@ namespace MELRILIX.CommonUIFramework.Controls.ChartControlsV2
         public XamDataChart DataChart
         {
             get { return (XamDataChart)this.GetValue(DataChartProperty); }
-            set { this.SetValue(DataChartProperty, (XamDataChart)value); }
+            set { this.SetValue(DataChartProperty, value); }
         }
 
         public static readonly DependencyProperty DataSheetProperty = DependencyProperty.Register("DataSheet", typeof(GALDALINDataGrid),
@@ -74,7 +74,7 @@ namespace MELRILIX.CommonUIFramework.Controls.ChartControlsV2
         public GALDALINDataGrid DataSheet
         {
             get { return (GALDALINDataGrid)this.GetValue(DataSheetProperty); }
-            set { this.SetValue(DataSheetProperty, (GALDALINDataGrid)value); }
+            set { this.SetValue(DataSheetProperty, value); }
         }
 
         #endregion

@@ -177,7 +177,7 @@ namespace MELRILIX.CommonUIFramework.Controls.Lookups
         {
             // Leaving the help link moves focus to the first row's open-parenthesis cell, so
             // keyboard users land in the grid.
-            this.AdvanceCriteriaGrid.ActiveCell = (Cell)this.AdvanceCriteriaGrid.RecordManager.Sorted[0].Cells["OpenParenthesis"];
+            this.AdvanceCriteriaGrid.ActiveCell = this.AdvanceCriteriaGrid.RecordManager.Sorted[0].Cells["OpenParenthesis"];
         }
 
         /// <summary>

@@ -697,7 +697,7 @@ namespace MELRILIX.CommonUIFramework.Controls.Lookups
 
                     this._groupName = CurrentRecord.Cells["GroupName"].Value.ToString();
 
-                    if ((this._groupName != (((GALDALINTreeViewItem)(GALDALINTreeViewItem)((GALDALINComboTreeView)sender).SelectedItem).Parent as GALDALINTreeViewItem).Header.ToString()) || (previousColumnName == "Click here to add criteria"))
+                    if ((this._groupName != (((GALDALINTreeViewItem)((GALDALINComboTreeView)sender).SelectedItem).Parent as GALDALINTreeViewItem).Header.ToString()) || (previousColumnName == "Click here to add criteria"))
                     {
                         if (HandleCRSMAX(sender, previousColumnName, _groupName,isCRSHandled))
                         {

@@ -2283,7 +2283,7 @@ namespace MELRILIX.CommonUIFramework.Controls.Lookups
                             {
                                 rowID = (int)record.Cells[xamdataGrid.FieldLayouts[0].Fields.Count - 1].Value;
                             }
-                            if (((DataRecord)record).FieldLayout.Fields[j].Visibility == Visibility.Visible)
+                            if (record.FieldLayout.Fields[j].Visibility == Visibility.Visible)
                             {
                                 list.Add(record.DataItem);
                                 break;
@@ -2405,7 +2405,7 @@ namespace MELRILIX.CommonUIFramework.Controls.Lookups
             }
             else
             {
-                if (LookupDataGrid.Records != null && LookupDataGrid.Records.Count > ((DataRecord)currentRecord).Index + 1)
+                if (LookupDataGrid.Records != null && LookupDataGrid.Records.Count > currentRecord.Index + 1)
                 {
                     newRecord = LookupDataGrid.Records[LookupDataGrid.ActiveRecord.Index + 1] as DataRecord;
                     if (deactivateAllOtherRecords)

@@ -1664,7 +1664,7 @@ namespace MELRILIX.CommonUIFramework.Controls.Lookups
                 object[] parameters = new object[] { WorkItem, "UserFilters," + GetPersistenceKey(), typeof(List<AdvanceFilterCriteria>) };
                 // The helper type is supplied by the host. Its static LoadComplexLookupData is
                 // called through reflection, with a null target.
-                object returnvalue = (((MethodInfo)GetHelperType.GetMethod("LoadComplexLookupData")).Invoke(null, parameters));
+                object returnvalue = (GetHelperType.GetMethod("LoadComplexLookupData").Invoke(null, parameters));
                 if (returnvalue != null)
                 {
                     m_AdditionalCriteria = (List<AdvanceFilterCriteria>)returnvalue;
@@ -2655,7 +2655,7 @@ namespace MELRILIX.CommonUIFramework.Controls.Lookups
                     }
                     else if (!string.IsNullOrEmpty(_selectedFieldName))
                     {
-                        ((DataRecord)(m_CriteriaGrid.ActiveRecord as DataRecord)).Cells["FieldName"].Value = _selectedFieldName;
+                        (m_CriteriaGrid.ActiveRecord as DataRecord).Cells["FieldName"].Value = _selectedFieldName;
                     }
                 }
             }

@@ -393,7 +393,7 @@ namespace MELRILIX.CommonUIFramework.Controls.PaginationControl
             {
                 //Track the toggle operation
                 AutomationProperties.SetAutomationId(presenter, isSelected.ToString());
-                presenter.Record.Cells[0].Value = (bool)isSelected;
+                presenter.Record.Cells[0].Value = isSelected;
                 clickedChkbx.IsChecked = isSelected;
 
             }
