@@ -60,8 +60,7 @@ namespace Galdalin.TrialBalance.DAL.COMInterop
             try
             {
                 // The recordset is returned open; the caller owns it and must dispose it.
-                ADORecordSetHelper IDataReader = GetConnDataSetCI(BaseQuery.GetVendorYear(trialBalanceIntID, groupingListIntID));
-                return IDataReader;
+                return GetConnDataSetCI(BaseQuery.GetVendorYear(trialBalanceIntID, groupingListIntID));
             }
             catch (Exception)
             {
@@ -80,8 +79,7 @@ namespace Galdalin.TrialBalance.DAL.COMInterop
 		{
 			try
 			{
-				ADORecordSetHelper IDataReader = GetConnDataSetCI(GroupinglistOptionsQuery.SelectGrpNameByID(TrialBalanceIntID, GroupingListIntID));
-				return IDataReader;
+				return GetConnDataSetCI(GroupinglistOptionsQuery.SelectGrpNameByID(TrialBalanceIntID, GroupingListIntID));
 			}
 			catch (Exception)
 			{
@@ -93,8 +91,7 @@ namespace Galdalin.TrialBalance.DAL.COMInterop
 		{
 			try
 			{
-				ADORecordSetHelper IDataReader = GetConnDataSetCI(GroupinglistOptionsQuery.SelectIdByGrpName(TrialBalanceIntID, glName));
-				return IDataReader;
+				return GetConnDataSetCI(GroupinglistOptionsQuery.SelectIdByGrpName(TrialBalanceIntID, glName));
 			}
 			catch (Exception)
 			{
@@ -110,8 +107,7 @@ namespace Galdalin.TrialBalance.DAL.COMInterop
 		{
 			try
 			{
-				ADORecordSetHelper IDataReader = GetConnDataSetCI(GroupinglistOptionsQuery.SelectCountTableName(trialBalanceIntID, fieldName, tableName, fieldValue));
-				return IDataReader;
+				return GetConnDataSetCI(GroupinglistOptionsQuery.SelectCountTableName(trialBalanceIntID, fieldName, tableName, fieldValue));
 			}
 			catch (Exception)
 			{
@@ -123,8 +119,7 @@ namespace Galdalin.TrialBalance.DAL.COMInterop
 		{
 			try
 			{
-				ADORecordSetHelper IDataReader = GetConnDataSetCI(GroupinglistOptionsQuery.SelectCountTableName(trialBalanceIntID, fieldName, tableName, fieldValue));
-				return IDataReader;
+				return GetConnDataSetCI(GroupinglistOptionsQuery.SelectCountTableName(trialBalanceIntID, fieldName, tableName, fieldValue));
 			}
 			catch (Exception)
 			{
@@ -140,8 +135,7 @@ namespace Galdalin.TrialBalance.DAL.COMInterop
 		{
 			try
 			{
-				ADORecordSetHelper IDataReader = GetConnDataSetCI(GroupinglistOptionsQuery.SelectAllGroupingByUID(trialBalanceIntID, groupingIntID));
-				return IDataReader;
+				return GetConnDataSetCI(GroupinglistOptionsQuery.SelectAllGroupingByUID(trialBalanceIntID, groupingIntID));
 			}
 			catch (Exception)
 			{
@@ -153,8 +147,7 @@ namespace Galdalin.TrialBalance.DAL.COMInterop
 		{
 			try
 			{
-				ADORecordSetHelper IDataReader = GetConnDataSetCI(ImportConversionWizardQuery.SelectAllGroupingByIDFirstLevelIndex(trialBalanceIntID, groupingListIntID, FirstLevelIndex));
-				return IDataReader;
+				return GetConnDataSetCI(ImportConversionWizardQuery.SelectAllGroupingByIDFirstLevelIndex(trialBalanceIntID, groupingListIntID, FirstLevelIndex));
 			}
 			catch (Exception)
 			{
@@ -166,8 +159,7 @@ namespace Galdalin.TrialBalance.DAL.COMInterop
 		{
 			try
 			{
-				ADORecordSetHelper IDataReader = GetConnDataSetCI(ImportConversionWizardQuery.SelectAllGroupingByIDFirstLevelSecondLevelIndex(trialBalanceIntID, groupingListIntID, FirstLevelIndex, SecondLevelIndex));
-				return IDataReader;
+				return GetConnDataSetCI(ImportConversionWizardQuery.SelectAllGroupingByIDFirstLevelSecondLevelIndex(trialBalanceIntID, groupingListIntID, FirstLevelIndex, SecondLevelIndex));
 			}
 			catch (Exception)
 			{
@@ -179,8 +171,7 @@ namespace Galdalin.TrialBalance.DAL.COMInterop
 		{
 			try
 			{
-				ADORecordSetHelper IDataReader = GetConnDataSetCI(ImportConversionWizardQuery.SelectAllGroupingByIDSecondLevelIndex(trialBalanceIntID, groupingListIntID, SecondLevelIndex));
-				return IDataReader;
+				return GetConnDataSetCI(ImportConversionWizardQuery.SelectAllGroupingByIDSecondLevelIndex(trialBalanceIntID, groupingListIntID, SecondLevelIndex));
 			}
 			catch (Exception)
 			{
@@ -192,8 +183,7 @@ namespace Galdalin.TrialBalance.DAL.COMInterop
 		{
 			try
 			{
-				ADORecordSetHelper IDataReader = GetConnDataSetCI(GroupinglistOptionsQuery.SelectAllGroupingByID(trialBalanceIntID, groupingIntID));
-				return IDataReader;
+				return GetConnDataSetCI(GroupinglistOptionsQuery.SelectAllGroupingByID(trialBalanceIntID, groupingIntID));
 			}
 			catch (Exception)
 			{
@@ -205,8 +195,7 @@ namespace Galdalin.TrialBalance.DAL.COMInterop
 		{
 			try
 			{
-				ADORecordSetHelper IDataReader = GetConnDataSetCI(GroupinglistOptionsQuery.SelectAllAccountLinksByID(trialBalanceIntID, groupingIntID));
-				return IDataReader;
+				return GetConnDataSetCI(GroupinglistOptionsQuery.SelectAllAccountLinksByID(trialBalanceIntID, groupingIntID));
 			}
 			catch (Exception)
 			{
@@ -218,8 +207,7 @@ namespace Galdalin.TrialBalance.DAL.COMInterop
 		{
 			try
 			{
-				ADORecordSetHelper IDataReader = GetConnDataSetCI(ImportConversionWizardQuery.SelectAllMapAccountGroupingByAccountIDGroupingID(TrialBalanceIntId, AccountIntID, GroupingIntId));
-				return IDataReader;
+				return GetConnDataSetCI(ImportConversionWizardQuery.SelectAllMapAccountGroupingByAccountIDGroupingID(TrialBalanceIntId, AccountIntID, GroupingIntId));
 			}
 			catch (Exception)
 			{
@@ -231,8 +219,7 @@ namespace Galdalin.TrialBalance.DAL.COMInterop
 		{
 			try
 			{
-				ADORecordSetHelper IDataReader = GetConnDataSetCI(ImportConversionWizardQuery.SelectGroupingMapAccountGroupingByAccountIDGroupingListID(TrialBalanceIntId, AccountIntID, GroupingListIntId));
-				return IDataReader;
+				return GetConnDataSetCI(ImportConversionWizardQuery.SelectGroupingMapAccountGroupingByAccountIDGroupingListID(TrialBalanceIntId, AccountIntID, GroupingListIntId));
 			}
 			catch (Exception)
 			{
@@ -248,8 +235,7 @@ namespace Galdalin.TrialBalance.DAL.COMInterop
 		{
 			try
 			{
-				ADORecordSetHelper IDataReader = GetConnDataSetCI(AccountClassificationsQuery.AccountClassSelbyAbbrev(TrialBalanceIntId, Abbreviation));
-				return IDataReader;
+				return GetConnDataSetCI(AccountClassificationsQuery.AccountClassSelbyAbbrev(TrialBalanceIntId, Abbreviation));
 			}
 			catch (Exception)
 			{
@@ -326,8 +312,7 @@ namespace Galdalin.TrialBalance.DAL.COMInterop
 		{
 			try
 			{
-				ADORecordSetHelper IDataReader = GetConnDataSetCI(AccountClassificationsQuery.RatioClassSelbyAbbrev(TrialBalanceIntId, Abbreviation));
-				return IDataReader;
+				return GetConnDataSetCI(AccountClassificationsQuery.RatioClassSelbyAbbrev(TrialBalanceIntId, Abbreviation));
 			}
 			catch (Exception)
 			{

@@ -218,8 +218,7 @@ namespace Galdalin.TrialBalance.DAL.COMInterop
                 // The detail is tied to its header by the GUID string that
                 // InsertJournalEntryHeader returns, so the header must be inserted first in the
                 // same trial balance.
-                int rResult = DataManager.InsertJournalEntryDetail(trialBalanceIntId, JournalEntryGuidString, AccountIntID, decDebit, decCredit, M3TypeIntID);
-                return rResult ;
+                return DataManager.InsertJournalEntryDetail(trialBalanceIntId, JournalEntryGuidString, AccountIntID, decDebit, decCredit, M3TypeIntID);
                      
             }
             catch (Exception)
