@@ -69,8 +69,7 @@ namespace Galdalin.TrialBalance.LegacyReports
 		private string GetStringFromRs(ADORecordSetHelper rsPivot, string sField)
 		{
 			// DBNull becomes an empty string, so the row comparisons treat null and empty alike.
-			string result = Convert.IsDBNull(rsPivot[sField]) ? String.Empty : Convert.ToString(rsPivot[sField]);
-			return result;
+			return Convert.IsDBNull(rsPivot[sField]) ? String.Empty : Convert.ToString(rsPivot[sField]);
 		}
 
 		/// <summary>

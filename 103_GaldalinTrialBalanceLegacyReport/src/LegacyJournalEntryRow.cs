@@ -81,8 +81,7 @@ namespace Galdalin.TrialBalance.LegacyReports
             {
                 try
                 {
-                    int result = HeadingPos;
-                    return result;
+                    return HeadingPos;
                 }
                 catch (Exception exc)
                 {
@@ -97,8 +96,7 @@ namespace Galdalin.TrialBalance.LegacyReports
             {
                 try
                 {
-                    int result = SubHeadingPos;
-                    return result;
+                    return SubHeadingPos;
                 }
                 catch (Exception exc)
                 {
@@ -113,8 +111,7 @@ namespace Galdalin.TrialBalance.LegacyReports
             {
                 try
                 {
-                    int result = FirstContentPos;
-                    return result;
+                    return FirstContentPos;
                 }
                 catch (Exception exc)
                 {
@@ -129,8 +126,7 @@ namespace Galdalin.TrialBalance.LegacyReports
             {
                 try
                 {
-                    int result = TailPos;
-                    return result;
+                    return TailPos;
                 }
                 catch (Exception exc)
                 {

@@ -244,8 +244,7 @@ namespace Galdalin.TrialBalance.LegacyReports
             // The by-reference overload needs a variable. An empty id selects every entry of the
             // type.
             var jeId = string.Empty;
-            ADORecordSetHelper result = GetRsByJETYPE(jeType, ref jeId);
-            return result;
+            return GetRsByJETYPE(jeType, ref jeId);
         }
 
         /// <summary>
@@ -319,9 +318,7 @@ namespace Galdalin.TrialBalance.LegacyReports
                       " ORDER BY Account, jh.JournalEntryNo, jeId, jd.AccountIntID, jd.Debit, jd.Credit ";
             // An id that matches nothing yields an empty recordset. This method performs no GUID
             // validation.
-            ADORecordSetHelper adoRecordSetHelper = LegacyReportsGlobalVariables.gConnectionObject.GetConnDataSetCI(sql);
-            ADORecordSetHelper result = adoRecordSetHelper;
-            return result;
+            return LegacyReportsGlobalVariables.gConnectionObject.GetConnDataSetCI(sql);
         }
  
         /// <summary>

@@ -198,8 +198,7 @@ namespace Galdalin.TrialBalance.LegacyReports
 				{
 					if (Convert.ToString(item.Name).ToUpper() == my_key.ToUpper())
 					{
-						string value = Convert.ToString(item.Value);
-						return value;
+						return Convert.ToString(item.Value);
 					}
 				}
 			}

@@ -144,8 +144,7 @@ namespace Galdalin.TrialBalance.LegacyReports
                     mIsWriteUpTB = false;
                 }
             }
-            object functionReturnValue = null;
-            return functionReturnValue;
+            return null;
         }
 
         public LegacyUnclassifiedSummaryReport(Func<IProgressBar> progressBarFactory) : base(progressBarFactory)
