@@ -248,8 +248,7 @@ namespace Galdalin.TrialBalance.Reports.CommonLibrary
 			{
 				try
 				{
-					var result = GetCustomProperty(propertyName, propertyType, document);
-					return result;
+					return GetCustomProperty(propertyName, propertyType, document);
 				}
 				catch (Exception ex)
 				{
