@@ -1579,8 +1579,7 @@ namespace Galdalin.TrialBalance.DAL.ADO
                     {
                         int[] array1 = new int[] { iStartPosition, iLength };
                         string[] array2 = new string[] { sSegmentType, sSegmentName };
-                        int result = CallStoredProcedure("USP_TB_Bin_ChangeAccountSegmentSettings", tbID, array1, array2, maskNotUsed);
-                        return result;
+                        return CallStoredProcedure("USP_TB_Bin_ChangeAccountSegmentSettings", tbID, array1, array2, maskNotUsed);
                     }
                     catch (Exception ex)
                     {
@@ -1613,8 +1612,7 @@ namespace Galdalin.TrialBalance.DAL.ADO
                                         + ",@i_cIsRetainedEarningsAccountFlg = '" + cRetEarnFlag.ToString().Replace("'", "''") + "'" +
                                           ", @i_cIsRetainedEarningsAccountFlg_ChgFlg = '" + cReEarnFlag_ChgFlg.ToString().Replace("'", "''") + "'";
 
-                        int backVal = CallStoredProcedure("USP_TB_Bin_AccountUpd", sqlText);
-                        return backVal;
+                        return CallStoredProcedure("USP_TB_Bin_AccountUpd", sqlText);
                     }
                     catch (Exception ex)
                     {
@@ -1644,8 +1642,7 @@ namespace Galdalin.TrialBalance.DAL.ADO
                     {
                         int?[] array1 = new int?[] { fundIntID, fundSubTypeIntID, fundTypeIntID, sequence };
                         string[] array2 = new string[] { fundCharID, fundDescription };
-                        int result = CallStoredProcedure("USP_TB_Bin_FundUpd", tbID, array1, array2);
-                        return result;
+                        return CallStoredProcedure("USP_TB_Bin_FundUpd", tbID, array1, array2);
                     }
                     catch (Exception ex)
                     {
@@ -1669,8 +1666,7 @@ namespace Galdalin.TrialBalance.DAL.ADO
                     try
                     {
                         int[] array1 = new int[] { fundIntID, fundTypeIntID };
-                        int result = CallStoredProcedure("USP_TB_Bin_FundUpdTypeIntID", tbID, array1);
-                        return result;
+                        return CallStoredProcedure("USP_TB_Bin_FundUpdTypeIntID", tbID, array1);
                     }
                     catch (Exception ex)
                     {
@@ -1694,8 +1690,7 @@ namespace Galdalin.TrialBalance.DAL.ADO
                     try
                     {
                         int[] array1 = new int[] { fundIntID, fundSubTypeIntID, fundTypeIntID };
-                        int result = CallStoredProcedure("USP_TB_Bin_FundUpdSubTypeIntID", tbID, array1);
-                        return result;
+                        return CallStoredProcedure("USP_TB_Bin_FundUpdSubTypeIntID", tbID, array1);
                     }
                     catch (Exception ex)
                     {
@@ -1785,8 +1780,7 @@ namespace Galdalin.TrialBalance.DAL.ADO
                     {
                         int[] array1 = new int[] { accountIntID };
                         // The procedure name is bracket-quoted, which the exec text accepts as is.
-                        int result = CallStoredProcedure("[USP_TB_Bin_AccountDel]", tbID, array1);
-                        return result;
+                        return CallStoredProcedure("[USP_TB_Bin_AccountDel]", tbID, array1);
                     }
                     catch (Exception ex)
                     {
@@ -1810,8 +1804,7 @@ namespace Galdalin.TrialBalance.DAL.ADO
                     try
                     {
                         int[] array1 = new int[] { fundIntID };
-                        int result = CallStoredProcedure("USP_TB_Bin_FundDel", tbID, array1);
-                        return result;
+                        return CallStoredProcedure("USP_TB_Bin_FundDel", tbID, array1);
                     }
                     catch (Exception ex)
                     {
@@ -1869,8 +1862,7 @@ namespace Galdalin.TrialBalance.DAL.ADO
                     try
                     {
                         int[] array1 = new int[] { fundTypeIntID };
-                        int result = CallStoredProcedure("USP_TB_Bin_FundTypeDel", tbID, array1);
-                        return result;
+                        return CallStoredProcedure("USP_TB_Bin_FundTypeDel", tbID, array1);
                     }
                     catch (Exception ex)
                     {
@@ -1896,8 +1888,7 @@ namespace Galdalin.TrialBalance.DAL.ADO
                 {
                     try
                     {
-                        int result = CallStoredProcedure("USP_TB_Bin_CheckAndInsertNoneFundType", tbID);
-                        return result;
+                        return CallStoredProcedure("USP_TB_Bin_CheckAndInsertNoneFundType", tbID);
                     }
                     catch (Exception ex)
                     {
@@ -1954,8 +1945,7 @@ namespace Galdalin.TrialBalance.DAL.ADO
                     try
                     {
                         int[] array1 = new int[] { fundSubTypeIntID };
-                        int result = CallStoredProcedure("USP_TB_Bin_FundSubTypeDel", tbID, array1);
-                        return result;
+                        return CallStoredProcedure("USP_TB_Bin_FundSubTypeDel", tbID, array1);
                     }
                     catch (Exception ex)
                     {
@@ -2062,8 +2052,7 @@ namespace Galdalin.TrialBalance.DAL.ADO
                     {
                         int?[] array1 = new int?[] { fundTypeIntID, sequence };
                         string[] array2 = new string[] { fundTypeIndex, fundTypeDescription };
-                        int result = CallStoredProcedure("USP_TB_Bin_FundTypeUpd", tbID, array1, array2);
-                        return result;
+                        return CallStoredProcedure("USP_TB_Bin_FundTypeUpd", tbID, array1, array2);
                     }
                     catch (Exception ex)
                     {
@@ -2092,8 +2081,7 @@ namespace Galdalin.TrialBalance.DAL.ADO
                     {
                         int?[] array1 = new int?[] { fundSubTypeIntID, fundTypeIntID, sequence };
                         string[] array2 = new string[] { fundSubTypeIndex, fundSubTypeDescription };
-                        int result = CallStoredProcedure("USP_TB_Bin_FundSubTypeUpd", tbID, array1, array2);
-                        return result;
+                        return CallStoredProcedure("USP_TB_Bin_FundSubTypeUpd", tbID, array1, array2);
                     }
                     catch (Exception ex)
                     {
