@@ -137,7 +137,7 @@ namespace Galdalin.TrialBalance.LegacyReports
           GaldalinTrace.WriteException(ex);
         }
       }
-      return (object) null;
+      return null;
     }
 
     internal static object ClearAllBorders()
@@ -151,7 +151,7 @@ namespace Galdalin.TrialBalance.LegacyReports
         ((Microsoft.Office.Interop.Excel.Range) LegacyReportsGlobalVariables.oxlAPP.Selection).Borders[XlBordersIndex.xlInsideHorizontal].LineStyle = (object) XlLineStyle.xlLineStyleNone;
         ((Microsoft.Office.Interop.Excel.Range) LegacyReportsGlobalVariables.oxlAPP.Cells[(object) 1, (object) 1]).Select();
       }
-      return (object) null;
+      return null;
     }
 
     internal static object HideSheets(int iType)
@@ -184,7 +184,7 @@ namespace Galdalin.TrialBalance.LegacyReports
             break;
         }
       }
-      return (object) null;
+      return null;
     }
 
     internal static object UnprotectTBReportSheet(Microsoft.Office.Interop.Excel.Workbook oWB)
@@ -192,7 +192,7 @@ namespace Galdalin.TrialBalance.LegacyReports
       ((_Worksheet) (Worksheet) oWB.Sheets[(object) 1]).Unprotect((object) "NoSystem");
       ((_Worksheet) (Worksheet) oWB.Sheets[(object) 2]).Unprotect((object) "NoSystem");
       ((_Worksheet) (Worksheet) oWB.Sheets[(object) 3]).Unprotect((object) "NoSystem");
-      return (object) null;
+      return null;
     }
   }
 }
