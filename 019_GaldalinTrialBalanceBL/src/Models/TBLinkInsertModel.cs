@@ -770,38 +770,38 @@ namespace Galdalin.TrialBalance.BL.Models
 		{
 			try
 			{
-				var tbLinkFormula1 = TbLinkFormula;
+				var formula = TbLinkFormula;
 
-				if (string.IsNullOrWhiteSpace(tbLinkFormula1))
+				if (string.IsNullOrWhiteSpace(formula))
 				{
 					return string.Empty;
 				}
 
 				// A leading "=" is removed so the wrappers go around the bare expression; the
 				// result never carries "=".
-				if (VB.Strings.Left(tbLinkFormula1, 1) == "=")
+				if (VB.Strings.Left(formula, 1) == "=")
 				{
-					tbLinkFormula1 = VB.Strings.Right(tbLinkFormula1, (tbLinkFormula1.Length - 1));
+					formula = VB.Strings.Right(formula, (formula.Length - 1));
 				}
 
 				// Sign handling wraps the formula before rounding, so Reverse yields
 				// "ROUND(-(A1),2)" and not "-ROUND(A1,2)".
 				if (SignOption == SignOptions.Reverse)
 				{
-					tbLinkFormula1 = "-(" + tbLinkFormula1 + ")";
+					formula = "-(" + formula + ")";
 				}
 				else
 				{
 					if (SignOption == SignOptions.Absolute)
 					{
-						tbLinkFormula1 = "ABS(" + tbLinkFormula1 + ")";
+						formula = "ABS(" + formula + ")";
 					}
 				}
 
 				// Execute the rounding method
-				tbLinkFormula1 = ApplyRounding(tbLinkFormula1, Rounding, RoundingPrecision);
+				formula = ApplyRounding(formula, Rounding, RoundingPrecision);
 
-				return tbLinkFormula1;
+				return formula;
 			}
 			catch (Exception ex)
 			{
