@@ -116,11 +116,11 @@ namespace Galdalin.Engagement.BL.Features.PasswordRules
                 return result;
             }
 
-            var ruleset2 = GetDefaultStrongRuleset();
-            ruleset2.Id = latestRuleSetVersion;
-            ruleset2.RulesetRecovery = PasswordRulesetRecovery.StrongPartial;
+            var strongRuleset = GetDefaultStrongRuleset();
+            strongRuleset.Id = latestRuleSetVersion;
+            strongRuleset.RulesetRecovery = PasswordRulesetRecovery.StrongPartial;
 
-            return ruleset2;
+            return strongRuleset;
         }
 
         public PasswordRuleData GetCaseSensitiveMatcherRuleData()
