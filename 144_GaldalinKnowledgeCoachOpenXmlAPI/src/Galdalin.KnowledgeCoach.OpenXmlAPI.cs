@@ -518,8 +518,7 @@ namespace Galdalin.KnowledgeCoach.OpenXmlAPI
                 {
                     txt.Add(new XAttribute(Text.space, "preserve"));
                 }
-                XElement run = new XElement(Run.r, txt);
-                return run;
+                return new XElement(Run.r, txt);
             }
             catch (Exception ex)
             {
