@@ -9,8 +9,7 @@ namespace Hotfix.Infrastructure.Helpers
         /// </summary>
         public static string ReconstructToString(string[] args, string assemblyLocation)
         {
-            string originalArgumnets = args.Aggregate(assemblyLocation, (current, arg) => current + string.Format(" {0}", arg)); 
-            return originalArgumnets;
+            return args.Aggregate(assemblyLocation, (current, arg) => current + string.Format(" {0}", arg));
         }
     }
 }
