@@ -36,10 +36,10 @@ namespace Galdalin.TrialBalance.UI.UserControls
 			fundSegmentLengthLabel.AutoSize = true;
 			fundSegmentLengthLabel.Dock = System.Windows.Forms.DockStyle.None;
 			fundSegmentLengthLabel.ImageAlign = System.Drawing.ContentAlignment.TopLeft;
-			fundSegmentLengthLabel.Location = new System.Drawing.Point((int) 3, (int) 7);
+			fundSegmentLengthLabel.Location = new System.Drawing.Point(3, 7);
 			fundSegmentLengthLabel.Name = "_fundSegmentLengthLabel";
-			fundSegmentLengthLabel.Size = new System.Drawing.Size((int) 138, (int) 13);
-			fundSegmentLengthLabel.TabIndex = (int) 2;
+			fundSegmentLengthLabel.Size = new System.Drawing.Size(138, 13);
+			fundSegmentLengthLabel.TabIndex = 2;
 			fundSegmentLengthLabel.Text = "The fund segment length is ";
 			//
 			//_charactersLabel
@@ -47,10 +47,10 @@ namespace Galdalin.TrialBalance.UI.UserControls
 			charactersLabel.Anchor = System.Windows.Forms.AnchorStyles.Left;
 			charactersLabel.AutoSize = true;
 			charactersLabel.Dock = System.Windows.Forms.DockStyle.None;
-			charactersLabel.Location = new System.Drawing.Point((int) 188, (int) 7);
+			charactersLabel.Location = new System.Drawing.Point(188, 7);
 			charactersLabel.Name = "_charactersLabel";
-			charactersLabel.Size = new System.Drawing.Size((int) 60, (int) 13);
-			charactersLabel.TabIndex = (int) 4;
+			charactersLabel.Size = new System.Drawing.Size(60, 13);
+			charactersLabel.TabIndex = 4;
 			charactersLabel.Text = "characters.";
 			//
 			//_fundSegmentStartLabel
@@ -58,10 +58,10 @@ namespace Galdalin.TrialBalance.UI.UserControls
 			fundSegmentStartLabel.Anchor = System.Windows.Forms.AnchorStyles.Left;
 			fundSegmentStartLabel.AutoSize = true;
 			fundSegmentStartLabel.Dock = System.Windows.Forms.DockStyle.None;
-			fundSegmentStartLabel.Location = new System.Drawing.Point((int) 3, (int) 6);
+			fundSegmentStartLabel.Location = new System.Drawing.Point(3, 6);
 			fundSegmentStartLabel.Name = "_fundSegmentStartLabel";
-			fundSegmentStartLabel.Size = new System.Drawing.Size((int) 172, (int) 13);
-			fundSegmentStartLabel.TabIndex = (int) 5;
+			fundSegmentStartLabel.Size = new System.Drawing.Size(172, 13);
+			fundSegmentStartLabel.TabIndex = 5;
 			fundSegmentStartLabel.Text = "The fund segment starts at position";
 			//
 			//_accountNumberLabel
@@ -69,71 +69,71 @@ namespace Galdalin.TrialBalance.UI.UserControls
 			accountNumberLabel.Anchor = System.Windows.Forms.AnchorStyles.Left;
 			accountNumberLabel.AutoSize = true;
 			accountNumberLabel.Dock = System.Windows.Forms.DockStyle.None;
-			accountNumberLabel.Location = new System.Drawing.Point((int) 222, (int) 6);
+			accountNumberLabel.Location = new System.Drawing.Point(222, 6);
 			accountNumberLabel.Name = "_accountNumberLabel";
-			accountNumberLabel.Size = new System.Drawing.Size((int) 117, (int) 13);
-			accountNumberLabel.TabIndex = (int) 7;
+			accountNumberLabel.Size = new System.Drawing.Size(117, 13);
+			accountNumberLabel.TabIndex = 7;
 			accountNumberLabel.Text = "of the account number.";
 			//
 			//_tableLayoutPanelFundSegmentStarts
 			//
 			tableLayoutPanelFundSegmentStarts.AccessibleRole = System.Windows.Forms.AccessibleRole.TitleBar;
-			tableLayoutPanelFundSegmentStarts.ColumnCount = (int) 3;
+			tableLayoutPanelFundSegmentStarts.ColumnCount = 3;
 			tableLayoutPanelFundSegmentStarts.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle());
 			tableLayoutPanelFundSegmentStarts.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle());
 			tableLayoutPanelFundSegmentStarts.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle());
 			tableLayoutPanelFundSegmentStarts.Controls.Add(fundSegmentStartLabel, 0, 0);
 			tableLayoutPanelFundSegmentStarts.Controls.Add(this._fundSegmentPositionUpDown, 1, 0);
 			tableLayoutPanelFundSegmentStarts.Controls.Add(accountNumberLabel, 2, 0);
-			tableLayoutPanelFundSegmentStarts.Location = new System.Drawing.Point((int) 27, (int) 95);
+			tableLayoutPanelFundSegmentStarts.Location = new System.Drawing.Point(27, 95);
 			tableLayoutPanelFundSegmentStarts.Name = "_tableLayoutPanelFundSegmentStarts";
-			tableLayoutPanelFundSegmentStarts.RowCount = (int) 1;
+			tableLayoutPanelFundSegmentStarts.RowCount = 1;
 			tableLayoutPanelFundSegmentStarts.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Percent, 100f));
-			tableLayoutPanelFundSegmentStarts.Size = new System.Drawing.Size((int) 598, (int) 26);
-			tableLayoutPanelFundSegmentStarts.TabIndex = (int) 3;
+			tableLayoutPanelFundSegmentStarts.Size = new System.Drawing.Size(598, 26);
+			tableLayoutPanelFundSegmentStarts.TabIndex = 3;
 			//
 			//_fundSegmentPositionUpDown
 			//
 			this._fundSegmentPositionUpDown.Anchor = System.Windows.Forms.AnchorStyles.None;
 			this._fundSegmentPositionUpDown.AutoSize = true;
-			this._fundSegmentPositionUpDown.Location = new System.Drawing.Point((int) 181, (int) 3);
+			this._fundSegmentPositionUpDown.Location = new System.Drawing.Point(181, 3);
 			this._fundSegmentPositionUpDown.Maximum = new decimal(new int[]{64, 0, 0, 0});
 			this._fundSegmentPositionUpDown.Minimum = new decimal(new int[]{1, 0, 0, 0});
 			this._fundSegmentPositionUpDown.Name = "_fundSegmentPositionUpDown";
 			this._fundSegmentPositionUpDown.ReadOnly = true;
-			this._fundSegmentPositionUpDown.Size = new System.Drawing.Size((int) 35, (int) 20);
-			this._fundSegmentPositionUpDown.TabIndex = (int) 6;
+			this._fundSegmentPositionUpDown.Size = new System.Drawing.Size(35, 20);
+			this._fundSegmentPositionUpDown.TabIndex = 6;
 			this._fundSegmentPositionUpDown.TextAlign = System.Windows.Forms.HorizontalAlignment.Right;
 			this._fundSegmentPositionUpDown.Value = new decimal(new int[]{1, 0, 0, 0});
 			this._fundSegmentPositionUpDown.Validated += new System.EventHandler(this.FundSegmentStartPosition_Validated);
 			//
 			//_tableLayoutPanelFundSegmentLength
 			//
-			tableLayoutPanelFundSegmentLength.ColumnCount = (int) 3;
+			tableLayoutPanelFundSegmentLength.ColumnCount = 3;
 			tableLayoutPanelFundSegmentLength.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle());
 			tableLayoutPanelFundSegmentLength.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle());
 			tableLayoutPanelFundSegmentLength.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle());
 			tableLayoutPanelFundSegmentLength.Controls.Add(fundSegmentLengthLabel, 0, 0);
 			tableLayoutPanelFundSegmentLength.Controls.Add(this._fundSegmentLengthUpDown, 1, 0);
 			tableLayoutPanelFundSegmentLength.Controls.Add(charactersLabel, 2, 0);
-			tableLayoutPanelFundSegmentLength.Location = new System.Drawing.Point((int) 27, (int) 59);
+			tableLayoutPanelFundSegmentLength.Location = new System.Drawing.Point(27, 59);
 			tableLayoutPanelFundSegmentLength.Name = "_tableLayoutPanelFundSegmentLength";
-			tableLayoutPanelFundSegmentLength.RowCount = (int) 1;
+			tableLayoutPanelFundSegmentLength.RowCount = 1;
 			tableLayoutPanelFundSegmentLength.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Percent, 100f));
-			tableLayoutPanelFundSegmentLength.Size = new System.Drawing.Size((int) 598, (int) 27);
-			tableLayoutPanelFundSegmentLength.TabIndex = (int) 3;
+			tableLayoutPanelFundSegmentLength.Size = new System.Drawing.Size(598, 27);
+			tableLayoutPanelFundSegmentLength.TabIndex = 3;
 			//
 			//_fundSegmentLengthUpDown
 			//
 			this._fundSegmentLengthUpDown.Anchor = System.Windows.Forms.AnchorStyles.None;
 			this._fundSegmentLengthUpDown.AutoSize = true;
-			this._fundSegmentLengthUpDown.Location = new System.Drawing.Point((int) 147, (int) 3);
+			this._fundSegmentLengthUpDown.Location = new System.Drawing.Point(147, 3);
 			this._fundSegmentLengthUpDown.Maximum = new decimal(new int[]{10, 0, 0, 0});
 			this._fundSegmentLengthUpDown.Minimum = new decimal(new int[]{1, 0, 0, 0});
 			this._fundSegmentLengthUpDown.Name = "_fundSegmentLengthUpDown";
 			this._fundSegmentLengthUpDown.ReadOnly = true;
-			this._fundSegmentLengthUpDown.Size = new System.Drawing.Size((int) 35, (int) 20);
-			this._fundSegmentLengthUpDown.TabIndex = (int) 3;
+			this._fundSegmentLengthUpDown.Size = new System.Drawing.Size(35, 20);
+			this._fundSegmentLengthUpDown.TabIndex = 3;
 			this._fundSegmentLengthUpDown.TextAlign = System.Windows.Forms.HorizontalAlignment.Right;
 			this._fundSegmentLengthUpDown.Value = new decimal(new int[]{1, 0, 0, 0});
 			this._fundSegmentLengthUpDown.ValueChanged += new System.EventHandler(this.FundSegmentLength_ValueChanged);
@@ -142,10 +142,10 @@ namespace Galdalin.TrialBalance.UI.UserControls
 			//_hasSegmentCheckBox
 			//
 			this._hasSegmentCheckBox.AutoSize = true;
-			this._hasSegmentCheckBox.Location = new System.Drawing.Point((int) 12, (int) 26);
+			this._hasSegmentCheckBox.Location = new System.Drawing.Point(12, 26);
 			this._hasSegmentCheckBox.Name = "_hasSegmentCheckBox";
-			this._hasSegmentCheckBox.Size = new System.Drawing.Size((int) 510, (int) 17);
-			this._hasSegmentCheckBox.TabIndex = (int) 2;
+			this._hasSegmentCheckBox.Size = new System.Drawing.Size(510, 17);
+			this._hasSegmentCheckBox.TabIndex = 2;
 			this._hasSegmentCheckBox.Text = "This trial &balance contains an &account number structure with a segment that iden" + "tifies the fund number.";
 			this._hasSegmentCheckBox.UseVisualStyleBackColor = true;
 			this._hasSegmentCheckBox.CheckedChanged += new System.EventHandler(this.HasSegment_CheckChanged);
@@ -154,10 +154,10 @@ namespace Galdalin.TrialBalance.UI.UserControls
 			//_instructionsLabel
 			//
 			this._instructionsLabel.AutoSize = true;
-			this._instructionsLabel.Location = new System.Drawing.Point((int) 9, (int) 4);
+			this._instructionsLabel.Location = new System.Drawing.Point(9, 4);
 			this._instructionsLabel.Name = "_instructionsLabel";
-			this._instructionsLabel.Size = new System.Drawing.Size((int) 361, (int) 13);
-			this._instructionsLabel.TabIndex = (int) 1;
+			this._instructionsLabel.Size = new System.Drawing.Size(361, 13);
+			this._instructionsLabel.TabIndex = 1;
 			this._instructionsLabel.Text = "The fund mask is used during Paste TB Import to assign accounts to funds.";
 			//
 			//FundsMaskControl
@@ -170,7 +170,7 @@ namespace Galdalin.TrialBalance.UI.UserControls
 			this.Controls.Add(this._instructionsLabel);
 			this.Controls.Add(this._hasSegmentCheckBox);
 			this.Name = "FundsMaskControl";
-			this.Size = new System.Drawing.Size((int) 729, (int) 411);
+			this.Size = new System.Drawing.Size(729, 411);
 			tableLayoutPanelFundSegmentStarts.ResumeLayout(false);
 			tableLayoutPanelFundSegmentStarts.PerformLayout();
 			((System.ComponentModel.ISupportInitialize) this._fundSegmentPositionUpDown).EndInit();

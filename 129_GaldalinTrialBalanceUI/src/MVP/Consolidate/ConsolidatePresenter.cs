@@ -266,8 +266,8 @@ namespace Galdalin.TrialBalance.UI.MVP.Consolidate
             }
             var currentSequence = ViewModel.CurrentSubsidiary.Sequence;
             var nextSequence = next.Sequence;
-            next.Sequence = (short)currentSequence;
-            ViewModel.CurrentSubsidiary.Sequence = (short)nextSequence;
+            next.Sequence = currentSequence;
+            ViewModel.CurrentSubsidiary.Sequence = nextSequence;
             EnableControls();
         }
         public void MoveUp()
@@ -285,8 +285,8 @@ namespace Galdalin.TrialBalance.UI.MVP.Consolidate
             }
             var currentSequence = ViewModel.CurrentSubsidiary.Sequence;
             var nextSequence = previous.Sequence;
-            previous.Sequence = (short)currentSequence;
-            ViewModel.CurrentSubsidiary.Sequence = (short)nextSequence;
+            previous.Sequence = currentSequence;
+            ViewModel.CurrentSubsidiary.Sequence = nextSequence;
             EnableControls();
         }
         public bool Delete(SubsidiaryViewModel subsidiary)

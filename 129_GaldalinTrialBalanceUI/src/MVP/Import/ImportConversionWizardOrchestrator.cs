@@ -34,7 +34,7 @@ namespace Galdalin.TrialBalance.UI.MVP.Import
                     returnValue = form.ShowDialog() == DialogResult.OK ? form.TrialBalanceImported : (WorkpaperGuid)Guid.Empty;
                 }
 
-                return (WorkpaperGuid)(returnValue);
+                return returnValue;
             }
         }
 

@@ -157,7 +157,7 @@ namespace Galdalin.TrialBalance.UI.MVP.Views
 				// re-selecting the same row keeps the current table.
 				if (_iOldPVCGroupingListIndex != PVC_Grouping.SelectedRow.Index)
 				{
-					_iOldPVCGroupingListIndex = (System.Int32) (PVC_Grouping.SelectedRow.Index);
+					_iOldPVCGroupingListIndex = PVC_Grouping.SelectedRow.Index;
 					if (Convert.ToString( PVC_Grouping.Text ) != null)
 						SetDataTable(Convert.ToInt32( PVC_Grouping.SelectedRow.Cells["UID"].Value));
 				}

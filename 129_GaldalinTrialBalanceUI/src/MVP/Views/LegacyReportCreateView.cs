@@ -371,7 +371,7 @@ namespace Galdalin.TrialBalance.UI.MVP.Views
                 {
                     // A DBNull in the check cell counts as unchecked. A Convert.ToBoolean call on
                     // DBNull would throw.
-                    if (DTGroups.Rows[i].Cells[con_DataTableCheckCol].Value != DBNull.Value && (bool)(Convert.ToBoolean(DTGroups.Rows[i].Cells[con_DataTableCheckCol].Value) == true))
+                    if (DTGroups.Rows[i].Cells[con_DataTableCheckCol].Value != DBNull.Value && (Convert.ToBoolean(DTGroups.Rows[i].Cells[con_DataTableCheckCol].Value) == true))
                         iCounter += 1;
                 }
                 return iCounter;

@@ -379,7 +379,7 @@ namespace Galdalin.TrialBalance.UI.MVP.Views
                 {
                     eventArgs.Handled = true;
                 }
-                eventArgs.KeyChar = (char)System.Convert.ToChar(KeyAscii);
+                eventArgs.KeyChar = System.Convert.ToChar(KeyAscii);
             }
             catch (Exception ex)
             {     

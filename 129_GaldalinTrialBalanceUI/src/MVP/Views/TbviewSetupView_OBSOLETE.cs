@@ -83,7 +83,7 @@ namespace Galdalin.TrialBalance.UI.MVP.Views
 
         public void LoadGrid()
         {
-            UpgradeHelpers.VB6.DB.ADO.ADORecordSetHelper rs = (UpgradeHelpers.VB6.DB.ADO.ADORecordSetHelper)InternalGlobals.AccessDataLayer.GetViewList(InternalGlobals.TrialBalanceIntId);
+            UpgradeHelpers.VB6.DB.ADO.ADORecordSetHelper rs = InternalGlobals.AccessDataLayer.GetViewList(InternalGlobals.TrialBalanceIntId);
             UltraDataSource dataSource = new UltraDataSource();
             dataSource.Band.Columns.Add("UID");
             dataSource.Band.Columns.Add("Name");
@@ -260,7 +260,7 @@ namespace Galdalin.TrialBalance.UI.MVP.Views
                     // For a source named "Budget" with "Copy of Budget" already present, the
                     // result is "Copy 2 of Budget".
                     int counter = 1;
-                    UpgradeHelpers.VB6.DB.ADO.ADORecordSetHelper rstemp = (UpgradeHelpers.VB6.DB.ADO.ADORecordSetHelper)InternalGlobals.AccessDataLayer.GetConnDataSetCI("exec USP_TB_Bin_GetMaxFieldValue @i_sTableName='ViewList',@i_sFieldName='ViewIntID',@i_iTrialBalanceIntID= " + InternalGlobals.TrialBalanceIntId);
+                    UpgradeHelpers.VB6.DB.ADO.ADORecordSetHelper rstemp = InternalGlobals.AccessDataLayer.GetConnDataSetCI("exec USP_TB_Bin_GetMaxFieldValue @i_sTableName='ViewList',@i_sFieldName='ViewIntID',@i_iTrialBalanceIntID= " + InternalGlobals.TrialBalanceIntId);
                     int newViewId = Convert.ToInt32(Convert.ToDouble(rstemp[0]) + 1);
                     string newViewName = Convert.ToString(DataTable1.Rows[DataTable1.ActiveRow.Index].Cells[1].Text).Trim();
                     var copyName = "Copy of " + newViewName;
@@ -275,7 +275,7 @@ namespace Galdalin.TrialBalance.UI.MVP.Views
                             ErrorHandler.DisplayMessageBox(MessageId.ViewNameTooLong, MsgBoxStyle.Critical);
                             return;
                         }
-                        rstemp = (UpgradeHelpers.VB6.DB.ADO.ADORecordSetHelper)InternalGlobals.AccessDataLayer.GetViewListByName(InternalGlobals.TrialBalanceIntId, GlobalFunctions.EscapeForSql(copyName));
+                        rstemp = InternalGlobals.AccessDataLayer.GetViewListByName(InternalGlobals.TrialBalanceIntId, GlobalFunctions.EscapeForSql(copyName));
                         if (rstemp.EOF)
                             break;
                         counter += 1;
@@ -289,7 +289,7 @@ namespace Galdalin.TrialBalance.UI.MVP.Views
                     row.Cells[0].Value = newViewId;
                     row.Cells[1].Value = copyName;
                     row.Cells[2].Value = "-1";
-                    rstemp = (UpgradeHelpers.VB6.DB.ADO.ADORecordSetHelper)InternalGlobals.AccessDataLayer.GetViewColumnByViewID(InternalGlobals.TrialBalanceIntId, viewIdToBeCopied);
+                    rstemp = InternalGlobals.AccessDataLayer.GetViewColumnByViewID(InternalGlobals.TrialBalanceIntId, viewIdToBeCopied);
 
                     // Every column of the source view is copied with its ColumnID and Sequence, so
                     // the copy keeps the same column order.
@@ -447,7 +447,7 @@ namespace Galdalin.TrialBalance.UI.MVP.Views
                 }
                 else
                 {
-                    rs = (UpgradeHelpers.VB6.DB.ADO.ADORecordSetHelper)InternalGlobals.AccessDataLayer.GetViewListByUID(InternalGlobals.TrialBalanceIntId, GaldalinConvert.ToInt32(DataTable1.Rows[eventArgs.Row.Index].Cells[0].Value));
+                    rs = InternalGlobals.AccessDataLayer.GetViewListByUID(InternalGlobals.TrialBalanceIntId, GaldalinConvert.ToInt32(DataTable1.Rows[eventArgs.Row.Index].Cells[0].Value));
                     DataTable1.Rows[eventArgs.Row.Index].Cells[1].Value = Convert.ToString(rs["Name"]);
                     ErrorHandler.DisplayMessageBox(MessageId.BlankDataNotAllowed, MsgBoxStyle.Critical);
                 }
@@ -482,7 +482,7 @@ namespace Galdalin.TrialBalance.UI.MVP.Views
                             {
                                 if (strSQLViewName.ToUpper() == Convert.ToString(DataTable1.Rows[i].Cells[1].Value).Trim().ToUpper())
                                 {
-                                    rs = (UpgradeHelpers.VB6.DB.ADO.ADORecordSetHelper)InternalGlobals.AccessDataLayer.GetViewListByUID(InternalGlobals.TrialBalanceIntId, GaldalinConvert.ToInt32(DataTable1.Rows[eventArgs.Row.Index].Cells[0].Value));
+                                    rs = InternalGlobals.AccessDataLayer.GetViewListByUID(InternalGlobals.TrialBalanceIntId, GaldalinConvert.ToInt32(DataTable1.Rows[eventArgs.Row.Index].Cells[0].Value));
                                     DataTable1.Rows[eventArgs.Row.Index].Cells[1].Value = Convert.ToString(rs[1]);
                                     ErrorHandler.DisplayMessageBox(MessageId.DuplicateViewName, MsgBoxStyle.Critical);
                                     isHandled = true;
@@ -502,7 +502,7 @@ namespace Galdalin.TrialBalance.UI.MVP.Views
                         if (Convert.ToString(DataTable1.Rows[eventArgs.Row.Index].Cells[1].Value).Trim() != "<new>")
                         {
                             query = "exec USP_TB_Bin_GetMaxFieldValue @i_sTableName='ViewList',@i_sFieldName='ViewIntID',@i_iTrialBalanceIntID= " + InternalGlobals.TrialBalanceIntId;
-                            rs = (UpgradeHelpers.VB6.DB.ADO.ADORecordSetHelper)InternalGlobals.AccessDataLayer.GetConnDataSetCI(query);
+                            rs = InternalGlobals.AccessDataLayer.GetConnDataSetCI(query);
                             newViewId = Convert.ToInt32(Convert.ToDouble(rs[0]) + 1);
                             // Create a new ViewList 
                             newViewId = InternalGlobals.AccessDataLayer.InsertViewList(InternalGlobals.TrialBalanceIntId, strSQLViewName, "F");
@@ -530,7 +530,7 @@ namespace Galdalin.TrialBalance.UI.MVP.Views
         private static double DAL_CountViewListsByName(string name)
         {
             string strWhereClause = "SELECT     COUNT(*) AS Count FROM ViewList WHERE     TrialBalanceIntID = " + InternalGlobals.TrialBalanceIntId + " AND Name = '" + GlobalFunctions.EscapeForSql(name) + "'";
-            UpgradeHelpers.VB6.DB.ADO.ADORecordSetHelper rs = (UpgradeHelpers.VB6.DB.ADO.ADORecordSetHelper)InternalGlobals.AccessDataLayer.GetConnDataSetCI(strWhereClause);
+            UpgradeHelpers.VB6.DB.ADO.ADORecordSetHelper rs = InternalGlobals.AccessDataLayer.GetConnDataSetCI(strWhereClause);
             return Convert.ToDouble(rs[0]);
         }
 

@@ -564,7 +564,7 @@ namespace Galdalin.TrialBalance.UI.MVP.WriteupJournalEntryDetails
     {
       foreach (GridColumn column in _gridView.Columns)
       {
-        ((GridView)_gridView).SetColumnError(column, string.Empty);
+        _gridView.SetColumnError(column, string.Empty);
       }
     }
 
@@ -615,7 +615,7 @@ namespace Galdalin.TrialBalance.UI.MVP.WriteupJournalEntryDetails
         {
           throw new Exception("could not map error to column");
         }
-        ((GridView)_gridView).SetColumnError(col, error.Message);
+        _gridView.SetColumnError(col, error.Message);
         if (!focusedColumnHasErrors)
         {
           focusedColumnHasErrors = true;
