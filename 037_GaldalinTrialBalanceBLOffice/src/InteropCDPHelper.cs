@@ -174,8 +174,7 @@ namespace Galdalin.TrialBalance.BL.Office
         {
             // The concrete Workbook type is cast to the _Workbook interface so this overload does
             // not call itself.
-            bool result = GetCDP((Microsoft.Office.Interop.Excel._Workbook)wb, propertyName, ref value);
-            return result;
+            return GetCDP((Microsoft.Office.Interop.Excel._Workbook)wb, propertyName, ref value);
         }
 
         /// <summary>

@@ -19,8 +19,7 @@ namespace Galdalin.TrialBalance.BL.Office.Excel
 				{
 					// Each entry is compared as an int, so an entry that is not a boxed double
 					// throws and the exception is rethrown.
-					bool result = clipboardFormatArray.Cast<object>().Any(cf => ((int)format == ConvertExcelClipboardFormatToInt(cf)));
-					return result;
+					return clipboardFormatArray.Cast<object>().Any(cf => ((int)format == ConvertExcelClipboardFormatToInt(cf)));
 				}
 				else
 				{
