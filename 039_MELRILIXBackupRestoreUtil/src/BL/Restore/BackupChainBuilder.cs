@@ -385,8 +385,7 @@ namespace MELRILIX.BackupRestoreUtil.BL.Restore {
 		private Queue<BackupFile> BackupFileChainFromBackupSetChain(Queue<BackupSet> backupSetChain) {
 			// Distinct is needed because one file holds sets of several databases. Placeholder
 			// possible-log files are left out of the file chain.
-			var backupFileChain = new Queue<BackupFile>((backupSetChain.Select(a => a.BackupFile)).Distinct().Where(b => b.Status != BackupFileStatus.DummyPossibleTransactionLog));
-			return backupFileChain;
+			return new Queue<BackupFile>((backupSetChain.Select(a => a.BackupFile)).Distinct().Where(b => b.Status != BackupFileStatus.DummyPossibleTransactionLog));
 		}
 
 		private Queue<BackupFile> MergeSingleBackupChainIntoMainBackupFileChain(Queue<BackupFile> mainChain, Queue<BackupFile> incomingChain, List<BackupSet> incomingdatabaseBackupChain) {
@@ -512,8 +511,7 @@ namespace MELRILIX.BackupRestoreUtil.BL.Restore {
 		[Timing]
 		private bool FindDisconnectedPreviousdBackupSetInBackupFile(BackupSet backupSet, ref BackupSet previousBackupSet) {
 			var searclString = "     DatabaseName = '" + backupSet.DatabaseName + "' AND FamilyGUID = '" + backupSet.FamilyGuid + "' AND DatabaseBackupLSN = " + backupSet.DatabaseBackupLSN + " AND LastLSN <= " + backupSet.FirstLSN + " AND (   RecoveryForkID = '" + backupSet.RecoveryForkID + "'      OR  RecoveryForkID =  '" + backupSet.FirstRecoveryForkID + "'     )";
-			var found = FilesInSelectedFolder.FindBackupSetWithMaxLSN(searclString, ref previousBackupSet);
-			return found;
+			return FilesInSelectedFolder.FindBackupSetWithMaxLSN(searclString, ref previousBackupSet);
 		}
 
 		[Timing]
