@@ -319,8 +319,7 @@ namespace Galdalin.TorreZa.Compare
                         {
                             // Throws when DeltaData is missing or has no children; the exception
                             // is traced and the method returns null.
-                            XmlNode objDelta = WorkpaperDataAccess.WorkpaperDAInstance.WPXMLData.STXmlDocument.DocumentElement.SelectSingleNode("DeltaData").ChildNodes[0];
-                            return objDelta;
+                            return WorkpaperDataAccess.WorkpaperDAInstance.WPXMLData.STXmlDocument.DocumentElement.SelectSingleNode("DeltaData").ChildNodes[0];
                         }
                     }
                 }
