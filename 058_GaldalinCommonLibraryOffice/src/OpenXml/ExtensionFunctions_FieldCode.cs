@@ -17,8 +17,7 @@ namespace Galdalin.CommonLibrary.Office.OpenXml
 			// step finds nothing.
 			Run runResult = runSeparate.ElementsAfter().FirstOrDefault(r => r.Descendants<Text>().Count() == 1) as Run;
 			if (runResult == null) return null;
-			var result = runResult.Descendants<Text>().FirstOrDefault();
-			return result;
+			return runResult.Descendants<Text>().FirstOrDefault();
 		}
 	}
 }

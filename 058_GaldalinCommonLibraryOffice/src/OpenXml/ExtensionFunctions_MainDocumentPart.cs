@@ -10,8 +10,7 @@ namespace Galdalin.CommonLibrary.Office.OpenXml
 		/// </summary>
 		public static IEnumerable<DocumentFormat.OpenXml.Wordprocessing.FieldCode> GetFieldCodes(this MainDocumentPart mainDocument)
 		{
-			IEnumerable<DocumentFormat.OpenXml.Wordprocessing.FieldCode> results = mainDocument.Document.Body.Descendants<DocumentFormat.OpenXml.Wordprocessing.FieldCode>();
-			return results;
+			return mainDocument.Document.Body.Descendants<DocumentFormat.OpenXml.Wordprocessing.FieldCode>();
 		}
 	}
 }

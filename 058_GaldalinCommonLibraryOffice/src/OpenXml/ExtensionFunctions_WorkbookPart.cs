@@ -16,8 +16,7 @@ namespace Galdalin.CommonLibrary.Office.OpenXml
 			if (workbook == null) return null;
 			Sheet sheet = workbook.Workbook.Descendants<Sheet>().FirstOrDefault(s => s.Name == sheetName);
 			if (sheet == null) return null;
-			WorksheetPart worksheetPart = workbook.GetPartById(sheet.Id) as WorksheetPart;
-			return worksheetPart;
+			return workbook.GetPartById(sheet.Id) as WorksheetPart;
 		}
 
 		/// <summary>

@@ -12,8 +12,7 @@ namespace Galdalin.CommonLibrary.Office.OpenXml
 		public static Cell GetCell(this WorksheetPart sheet, string address)
 		{
 			if (sheet == null) return null;
-			Cell cell = sheet.Worksheet.Descendants<Cell>().FirstOrDefault(c => c.CellReference == address);
-			return cell;
+			return sheet.Worksheet.Descendants<Cell>().FirstOrDefault(c => c.CellReference == address);
 		}
 	}
 }
