@@ -1458,8 +1458,7 @@ namespace Galdalin.TorreZa.DataAccess
         public static string CalculateCellBookmarkName(string sTableID, string sRowID, string sColumnID)
         {
             // For example, table "T1", row "R2" and column "C3" give "PST_CEL_T1_R2_C3".
-            string sBookmarkName = "PST_CEL_" + sTableID + "_" + sRowID + "_" + sColumnID;
-            return sBookmarkName;
+            return "PST_CEL_" + sTableID + "_" + sRowID + "_" + sColumnID;
         }
 
         /// <summary>
