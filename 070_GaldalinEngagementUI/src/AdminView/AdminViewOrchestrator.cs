@@ -37,8 +37,7 @@ namespace Galdalin.Engagement.UI.AdminView
         private IAdminViewPresenter BuildPresenter(AdminViewView view)
         {
             List<IReportDefinition> reportDefinitions = XmlReportDefinition.GetReportDefinitions();
-            IAdminViewPresenter presenter = new AdminViewPresenter(view, reportDefinitions);
-            return presenter;
+            return new AdminViewPresenter(view, reportDefinitions);
         }
     }
 }

@@ -57,8 +57,7 @@ namespace Galdalin.Engagement.UI.Login
                         DataContext.SingletonIsCentral = true;
                         using (var context = Context.Instance)
                         {
-                            var staff = context.GetStaffByUserId(view.UserName);
-                            return staff;
+                            return context.GetStaffByUserId(view.UserName);
                         }
                     }
                 }

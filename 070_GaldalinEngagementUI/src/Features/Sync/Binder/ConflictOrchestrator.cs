@@ -33,8 +33,7 @@ namespace Galdalin.Engagement.UI.Features.Sync.Binder
 
         // Parents the list dialog to the engagement process's main window so it stays in front of
         // that window.
-        var result = conflictView.ShowDialog(GetFileRoomFrameWindow()) == DialogResult.OK;
-        return result;
+        return conflictView.ShowDialog(GetFileRoomFrameWindow()) == DialogResult.OK;
       }
     }
 
