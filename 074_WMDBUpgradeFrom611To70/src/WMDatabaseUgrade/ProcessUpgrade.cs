@@ -913,8 +913,7 @@ namespace WMDatabaseUgrade
                     return (int)ProcessUpgrade.ReturnValues.InvalidArgument;
 
                 // The process exit code is the numeric ReturnValues value, with 0 meaning success.
-                int result = (int)UpgradeDatabases(bSilentMode, LogFilePath, HostName);
-                return result;
+                return (int)UpgradeDatabases(bSilentMode, LogFilePath, HostName);
             }
             catch
             {
