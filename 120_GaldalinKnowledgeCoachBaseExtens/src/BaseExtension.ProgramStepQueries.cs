@@ -151,7 +151,7 @@ namespace Galdalin.KnowledgeCoach.Base.Extension
             {
                 if (cellDataToken is not null && cellDataToken.CellRegionAction is not null && cellDataToken.CellRegionAction.ActionData is not null && cellDataToken.CellRegionAction.ActionData is DrillDownActionData)
                 {
-                    DrillDownActionData drillDownActionData = ((DrillDownActionData)cellDataToken.CellRegionAction.ActionData) as DrillDownActionData;
+                    DrillDownActionData drillDownActionData = (DrillDownActionData)cellDataToken.CellRegionAction.ActionData;
                     if (drillDownActionData != null)
                     {
                         if (drillDownActionData.DrillDownInfoList is not null && drillDownActionData.DrillDownInfoList.Count > 0)

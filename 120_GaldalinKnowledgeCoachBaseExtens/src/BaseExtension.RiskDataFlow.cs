@@ -159,7 +159,7 @@ namespace Galdalin.KnowledgeCoach.Base.Extension
                         // The findings row is keyed by risk.Id in the FindingsFlow collection of
                         // the workpaper where the risk was identified. If no workpaper is
                         // recorded, no finding is touched.
-                        RiskDetail risk = this.GetRiskDetail(property.ParentPropertyList.ParentRow.Key, false) as RiskDetail;
+                        RiskDetail risk = this.GetRiskDetail(property.ParentPropertyList.ParentRow.Key, false);
 
                         if (!string.IsNullOrEmpty(risk.WorkpaperIdentifedID))
                         {
@@ -369,7 +369,7 @@ namespace Galdalin.KnowledgeCoach.Base.Extension
                         WorkpaperIdentifiedInRisk workpaperIdentified = null;
                         string scope = null;
 
-                        RiskDetail risk = this.GetRiskDetail(property.ParentPropertyList.ParentRow.Key, false) as RiskDetail;
+                        RiskDetail risk = this.GetRiskDetail(property.ParentPropertyList.ParentRow.Key, false);
 
                         // The old finding is removed only when there was a previous workpaper and
                         // it differs from the new one. This makes the change a move rather than a

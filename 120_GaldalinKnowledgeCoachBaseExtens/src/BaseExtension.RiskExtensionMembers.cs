@@ -517,7 +517,7 @@ namespace Galdalin.KnowledgeCoach.Base.Extension
                                         FlowPSToRelevatAssertion(objRisks, null, objRisks.ParentPropertyList.ParentRow);
                                         continue;
                                     }
-                                    goRisk = GetRiskDetailByName(sRiskName, true) as RiskDetail;
+                                    goRisk = GetRiskDetailByName(sRiskName, true);
                                     // A stale name that no longer resolves to a risk is skipped,
                                     // so the remaining risks are still processed.
                                     if (goRisk == null)
