@@ -372,7 +372,7 @@ namespace Galdalin.KnowledgeCoach.Base.Clarity.Extension
                 // The linked names are split on ';' here.
                 foreach (string riskName in riskObj.Value.Split(';'))
                 {
-                    risk = GetRiskDetailByName(riskName, false) as RiskDetail;
+                    risk = GetRiskDetailByName(riskName, false);
                     if (risk != null && risk.Types.Contains("Significant"))
                     {
                         dataValueUpdate.Value = true.ToString();
@@ -549,7 +549,7 @@ namespace Galdalin.KnowledgeCoach.Base.Clarity.Extension
                 }
                 if (riskDetails != null && !string.IsNullOrEmpty(riskDetails.WorkpaperInfoForRiskIdentified.DataBindingInfo.DataBindingKey))
                 {
-                    WorkpaperDataStore wpDataStore = BinderDataStore.WorkpaperDataStores.GetWorkpaperByContainerKey(TitleID, riskDetails.WorkpaperInfoForRiskIdentified.DataBindingInfo.MajorContainerList, riskDetails.WorkpaperInfoForRiskIdentified.DataBindingInfo.DataBindingKey) as WorkpaperDataStore;
+                    WorkpaperDataStore wpDataStore = BinderDataStore.WorkpaperDataStores.GetWorkpaperByContainerKey(TitleID, riskDetails.WorkpaperInfoForRiskIdentified.DataBindingInfo.MajorContainerList, riskDetails.WorkpaperInfoForRiskIdentified.DataBindingInfo.DataBindingKey);
                     if (wpDataStore != null)
                     {
                         riskDetails.WorkpaperIdentifedID = wpDataStore.InstanceID.ToString();
@@ -592,7 +592,7 @@ namespace Galdalin.KnowledgeCoach.Base.Clarity.Extension
         {
             try
             {
-                RiskDetail riskDetail = GetRiskDetail(riskId,false) as RiskDetail;
+                RiskDetail riskDetail = GetRiskDetail(riskId,false);
                 IObjectCollection objFinancailRisks = this.BinderDataStore.GetCollection(this.TitleID, "PRIMARYMAJORCONTAINERLIST", "FinancialLevelRisks");
                 ContainerList oARs = this.BinderDataStore.GetAuditProgramContainerList("PRIMARYMAJORCONTAINERLIST");
                 if (riskDetail == null)
