@@ -1343,7 +1343,7 @@ namespace MasterListsLib
 		{
 			// The low 16 bits of WParam carry the key code. Message 256 is WM_KEYDOWN.
 			Keys keyData = (Keys)(((int)m.WParam) & 0xFFFF);
-			if (m.Msg == (int)256)
+			if (m.Msg == (int)Messages.WM_KEYDOWN)
 			{
 
 			}
