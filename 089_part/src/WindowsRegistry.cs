@@ -63,11 +63,11 @@ public class WindowsRegistry
             if (sourceKey == null)
             {
                 //Registry Key Not Found
-                return (int)-1001;
+                return -1001;
             }
             else if (sourceKey.ValueCount == 0)
             {
-                return (int)-1002;
+                return -1002;
             }
             strValueData = "";
             foreach (string sourceKeyTest in sourceKey.GetValueNames())
@@ -82,7 +82,7 @@ public class WindowsRegistry
 
             if (!bValueFound)
             {
-                return (int)-1003;
+                return -1003;
             }
 
             //
@@ -96,7 +96,7 @@ public class WindowsRegistry
             record.SetSqlString(1, strValueData);
             SqlContext.Pipe.Send(record);
 
-            return (int)0;
+            return 0;
         }
         catch (System.Exception e)
         {

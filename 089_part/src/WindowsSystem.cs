@@ -29,7 +29,7 @@ public class WindowsSystem
             record.SetSqlString(1, shotDatePattern);
             SqlContext.Pipe.Send(record);
 
-            return (int)0;
+            return 0;
         }
         catch (System.Exception e)
         {
@@ -52,7 +52,7 @@ public class WindowsSystem
                 throw (new System.ArgumentException("CopyFile: Source File Not Found", "FileNotFound"));
             }
 
-            return (int)0;
+            return 0;
         }
         catch (System.Exception e)
         {
@@ -93,7 +93,7 @@ public class WindowsSystem
                 sw.Close();
                 sw.Dispose();
             }
-            return (int)0;
+            return 0;
         }
         catch (System.Exception e)
         {
@@ -117,7 +117,7 @@ public class WindowsSystem
             sw.Write(TextData);
             sw.Close();
             sw.Dispose();
-            return (int)0;
+            return 0;
         }
         catch (System.Exception e)
         {
