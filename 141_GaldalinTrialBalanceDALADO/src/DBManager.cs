@@ -1289,7 +1289,7 @@ namespace Galdalin.TrialBalance.DAL.ADO
                             pms[0] = new SqlParameter("@i_iTrialBalanceIntID", SqlDbType.BigInt); pms[0].Value = tbID;
                             // An input id of 0 is passed; the id actually assigned comes back in
                             // @o_iAccountIntID.
-                            pms[1] = new SqlParameter("@i_iAccountIntID", SqlDbType.Int); pms[1].Value = (int)0;
+                            pms[1] = new SqlParameter("@i_iAccountIntID", SqlDbType.Int); pms[1].Value = 0;
                             pms[2] = new SqlParameter("@i_sAccountCharNo", SqlDbType.VarChar); pms[2].Value = accountCharNo;
                             pms[3] = new SqlParameter("@i_sDescription", SqlDbType.VarChar); pms[3].Value = description;
                             pms[4] = new SqlParameter("@i_iAccountClassIntID", SqlDbType.Int); pms[4].Value = System.DBNull.Value;
