@@ -327,17 +327,17 @@ namespace DalnoNix
                 }
 
                 // kcSpreadSheet;
-                WpTypesDictionary.Add((int)999,DBAccessMgr.WorkpaperType.kcSpreadsheet);
+                WpTypesDictionary.Add(999,DBAccessMgr.WorkpaperType.kcSpreadsheet);
 
                 // WPDocument:
-                WpTypesDictionary.Add((int)1000, DBAccessMgr.WorkpaperType.WPDocument);
+                WpTypesDictionary.Add(1000, DBAccessMgr.WorkpaperType.WPDocument);
 
                 // kcGroupDoc:
-                WpTypesDictionary.Add((int)2000, DBAccessMgr.WorkpaperType.kcGroupDoc);
+                WpTypesDictionary.Add(2000, DBAccessMgr.WorkpaperType.kcGroupDoc);
 
                 // The -1 entry lets a document whose Type attribute is "-1" map to an undefined
                 // workpaper type instead of failing the dictionary lookup during parsing.
-                WpTypesDictionary.Add((int)-1, (DBAccessMgr.WorkpaperType)(-1));
+                WpTypesDictionary.Add(-1, (DBAccessMgr.WorkpaperType)(-1));
 
                 // Deserialize runs only after every type code is registered, because document
                 // parsing looks codes up in WpTypesDictionary. Initialize always returns true,
