@@ -244,7 +244,7 @@ namespace Galdalin.TrialBalance.UI.MVP.Views
                     {
                         // Column index 1 is the designated-print check box column; setting it to
                         // true marks every group row for printing.
-                        DTGroups.Rows[index].Cells[1].Value = true;
+                        DTGroups.Rows[index].Cells[con_DataTableCheckCol].Value = true;
                     }
                     // The text name state is refreshed only after all rows change, so it is
                     // recalculated once instead of once per row.
@@ -285,7 +285,7 @@ namespace Galdalin.TrialBalance.UI.MVP.Views
                     for (var index = 0; index < rowCount; index++)
                     {
                         // Clearing column 1 on every row leaves no group selected for printing.
-                        DTGroups.Rows[index].Cells[1].Value = false;
+                        DTGroups.Rows[index].Cells[con_DataTableCheckCol].Value = false;
                     }
                     SetTextNameState();
                     // Select All is enabled again so the user can undo the clear in one step.

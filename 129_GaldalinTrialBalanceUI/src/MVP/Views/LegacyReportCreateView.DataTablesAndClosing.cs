@@ -269,7 +269,7 @@ namespace Galdalin.TrialBalance.UI.MVP.Views
 			for (lCount = 0; lCount <= DTGroups.Rows.Count - 1; lCount++)
 			{
 				// Cells[1] is the tick column. The loop stops at the first ticked row.
-				if (Convert.ToBoolean(DTGroups.Rows[lCount].Cells[1].Value))
+				if (Convert.ToBoolean(DTGroups.Rows[lCount].Cells[con_DataTableCheckCol].Value))
 				{
 					blnValue = true;
 					break;
@@ -292,7 +292,7 @@ namespace Galdalin.TrialBalance.UI.MVP.Views
 
 			for (index = 0; index <= DTGroups.Rows.Count - 1; index++)
 			{
-				if (Convert.ToBoolean(DTGroups.Rows[index].Cells[1].Value))
+				if (Convert.ToBoolean(DTGroups.Rows[index].Cells[con_DataTableCheckCol].Value))
 				{
 					groupName = Convert.ToString(DTGroups.Rows[index].Cells[2].Value);
 					col.Add(Microsoft.VisualBasic.Conversion.Str(index).Trim().ToLower(), groupName);

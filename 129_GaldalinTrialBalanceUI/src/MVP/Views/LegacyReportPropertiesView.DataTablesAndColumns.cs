@@ -213,7 +213,7 @@ namespace Galdalin.TrialBalance.UI.MVP.Views
             {
                 // Column 1 is the tick box. The loop stops at the first ticked row, and an empty
                 // grid returns false.
-                if (Convert.ToBoolean(DTGroups.Rows[i].Cells[1].Value))
+                if (Convert.ToBoolean(DTGroups.Rows[i].Cells[con_DataTableCheckCol].Value))
                 {
                     bCellSelected = true;
                     break;

@@ -36,7 +36,7 @@ namespace Galdalin.TrialBalance.UI.MVP.Views
                 {
                     // Convert.ToBoolean treats a null cell value as false, so a row with no check
                     // value is left out rather than raising an error.
-                    if (Convert.ToBoolean(DTGroups.Rows[iRow].Cells[1].Value))
+                    if (Convert.ToBoolean(DTGroups.Rows[iRow].Cells[con_DataTableCheckCol].Value))
                     {
                         sKeyValue = Convert.ToString(DTGroups.Rows[iRow].Cells[2].Value);
                         groupsList.Add(iRow.ToString(), sKeyValue);

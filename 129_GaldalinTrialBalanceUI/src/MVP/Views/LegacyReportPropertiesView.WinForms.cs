@@ -51,7 +51,7 @@ namespace Galdalin.TrialBalance.UI.MVP.Views
                 {
                     // Cells[1] is the check column. Select All does not change the All and Specify
                     // option buttons, unlike Unselect All.
-                    DTGroups.Rows[iloop].Cells[1].Value = true;
+                    DTGroups.Rows[iloop].Cells[con_DataTableCheckCol].Value = true;
                 }
             }
             catch
@@ -83,7 +83,7 @@ namespace Galdalin.TrialBalance.UI.MVP.Views
                 int lRowCount = DTGroups.Rows.Count;
                 for (int iloop = 0; iloop < lRowCount; iloop++)
                 {
-                    DTGroups.Rows[iloop].Cells[1].Value = false;
+                    DTGroups.Rows[iloop].Cells[con_DataTableCheckCol].Value = false;
                 }
                 // Clearing every group turns the selection into an explicit list, so the Specify
                 // option is checked in place of All.
@@ -412,7 +412,7 @@ namespace Galdalin.TrialBalance.UI.MVP.Views
                     {
                         if ((string)oLeadCollection[i - 1] == DTGroups.Rows[j].Cells[2].Text)
                         {
-                            DTGroups.Rows[j].Cells[1].Value = true;
+                            DTGroups.Rows[j].Cells[con_DataTableCheckCol].Value = true;
                         }
                     }
                 }
