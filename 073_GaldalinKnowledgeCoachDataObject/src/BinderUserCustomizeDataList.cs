@@ -620,7 +620,7 @@ namespace Galdalin.KnowledgeCoach.DataObjects
                         if (cachedRows.TryGetValue(keyHierarchy[0], out tempRow))
                         {
                             previousRowKey = row.PrevLinkKey;
-                            InsertAtCorrectPlace(tempRow.ChildObjectList, row.PrevLinkKey, (IObject)row);
+                            InsertAtCorrectPlace(tempRow.ChildObjectList, row.PrevLinkKey, row);
                             row.PrevLinkKey = previousRowKey;
                             row.ParentObjectList = tempRow.ChildObjectList;
                         }
