@@ -14,34 +14,34 @@ namespace Galdalin.TrialBalance.LegacyReports
 			try
 			{
 				bool bContainsCdxFormulas = false;
-				string retstr5 = "NetIncomeLoss";
-				string retstr10 = retstr5;
+				string sRow = "NetIncomeLoss";
+				string retstr10 = sRow;
 				// When this returns true, no row is written and RowB does not move.
-				if (ProcessWriteToIndex(retstr5))
+				if (ProcessWriteToIndex(sRow))
 				{
 					return retstr10;
 				}
 				// InsertOldRow returns the number of existing rows it reused (or 0), and RowB
 				// advances by that count at the end.
-				int retval7 = InsertOldRow(Sheet4, ref RowB, retstr5);
+				int indRow = InsertOldRow(Sheet4, ref RowB, sRow);
 				// When no existing row is found, a new bold row is created with its key in column
 				// 1 and its code in column 3, and the flag tells the filler to write its formulas.
-				if (retval7 <= 0)
+				if (indRow <= 0)
 				{
 					((Range) Sheet4.Rows[RowB, Type.Missing]).Insert(Type.Missing, Type.Missing);
 					((Range) Sheet4.Rows[RowB, Type.Missing]).Font.SetBoldSafely(true);
-					((Range) Sheet4.Cells[RowB, 1]).Value2 = retstr5;
+					((Range) Sheet4.Cells[RowB, 1]).Value2 = sRow;
 					((Range) Sheet4.Cells[RowB, 3]).Value2 = "G10";
 					bContainsCdxFormulas = true;
-					retval7 = 1;
-					Range tmpRange7 = ((Range) Sheet4.Cells[RowB, 5]);
-					Sheet4.Range[tmpRange7, ((Range) Sheet4.Cells[RowB, 6])].HorizontalAlignment = Constants.xlLeft;
-					Sheet4.Range[tmpRange7, ((Range) Sheet4.Cells[RowB, 6])].Font.SetColorIndexSafely(5);
+					indRow = 1;
+					Range labelStart = ((Range) Sheet4.Cells[RowB, 5]);
+					Sheet4.Range[labelStart, ((Range) Sheet4.Cells[RowB, 6])].HorizontalAlignment = Constants.xlLeft;
+					Sheet4.Range[labelStart, ((Range) Sheet4.Cells[RowB, 6])].Font.SetColorIndexSafely(5);
 				}
 				((Range) Sheet4.Cells[RowB, 6]).Value2 = "NET (INCOME) LOSS";
 				FillInNIRow(Sheet4, RowB, bContainsCdxFormulas, 2);
-				RowB = RowB + retval7;
-				return retstr5;
+				RowB = RowB + indRow;
+				return sRow;
 			}
 			catch (System.Exception ex)
 			{
@@ -62,20 +62,20 @@ namespace Galdalin.TrialBalance.LegacyReports
 				{
 					return;
 				}
-				int retval7 = InsertOldRow(Sheet4, ref RowB, sRow);
-				if (retval7 <= 0)
+				int indRow = InsertOldRow(Sheet4, ref RowB, sRow);
+				if (indRow <= 0)
 				{
 					((Range) Sheet4.Rows[RowB, Type.Missing]).Insert(Type.Missing, Type.Missing);
 					((Range) Sheet4.Rows[RowB, Type.Missing]).Font.SetBoldSafely(true);
 					((Range) Sheet4.Cells[RowB, 1]).Value2 = sRow;
 					((Range) Sheet4.Cells[RowB, 3]).Value2 = "G11";
 					bContainsCdxFormulas = true;
-					retval7 = 1;
-					Range tmpRange8 = ((Range) Sheet4.Cells[RowB, 5]);
-					Range tmpRange9 = Sheet4.Range[tmpRange8, ((Range) Sheet4.Cells[RowB, 6])];
-					tmpRange9.HorizontalAlignment = Constants.xlLeft;
-					tmpRange9.Font.SetBoldSafely(true);
-					tmpRange9.Interior.SetColorIndexSafely(37);
+					indRow = 1;
+					Range labelStart = ((Range) Sheet4.Cells[RowB, 5]);
+					Range labelRange = Sheet4.Range[labelStart, ((Range) Sheet4.Cells[RowB, 6])];
+					labelRange.HorizontalAlignment = Constants.xlLeft;
+					labelRange.Font.SetBoldSafely(true);
+					labelRange.Interior.SetColorIndexSafely(37);
 				}
 				((Range) Sheet4.Cells[RowB, 6]).Value2 = CONST_TAG_DESC;
 				FillInTotalAllGroup(Sheet4, RowB, bContainsCdxFormulas, 0);
@@ -84,7 +84,7 @@ namespace Galdalin.TrialBalance.LegacyReports
 				// visible unless that property turns it off.
 				bool isProp = (LegacyReportsStaticFunctions.GetCDPropertyWithDefault(((Workbook) Sheet4.Application.ActiveWorkbook), idProp, true));
 				((Range) Sheet4.Rows[RowB, Type.Missing]).Hidden = !isProp;
-				RowB = RowB + retval7;
+				RowB = RowB + indRow;
 			}
 			catch (System.Exception ex)
 			{
@@ -100,29 +100,29 @@ namespace Galdalin.TrialBalance.LegacyReports
 			try
 			{
 				bool bContainsCdxFormulas = false;
-				string retstr7 = "AT_E_L";
-				string retstr12 = retstr7;
-				if (ProcessWriteToIndex(retstr7))
+				string sRow = "AT_E_L";
+				string retstr12 = sRow;
+				if (ProcessWriteToIndex(sRow))
 				{
 					return retstr12;
 				}
-				int retval9 = InsertOldRow(Sheet4, ref RowB, retstr7);
-				if (retval9 <= 0)
+				int indRow = InsertOldRow(Sheet4, ref RowB, sRow);
+				if (indRow <= 0)
 				{
 					((Range) Sheet4.Rows[RowB, Type.Missing]).Insert(Type.Missing, Type.Missing);
 					((Range) Sheet4.Rows[RowB, Type.Missing]).Font.SetBoldSafely(true);
-					((Range) Sheet4.Cells[RowB, 1]).Value2 = retstr7;
+					((Range) Sheet4.Cells[RowB, 1]).Value2 = sRow;
 					((Range) Sheet4.Cells[RowB, 3]).Value2 = "G12";
 					bContainsCdxFormulas = true;
-					retval9 = 1;
-					Range tmpRange9 = ((Range) Sheet4.Cells[RowB, 5]);
-					Sheet4.Range[tmpRange9, ((Range) Sheet4.Cells[RowB, 6])].HorizontalAlignment = Constants.xlLeft;
-					Sheet4.Range[tmpRange9, ((Range) Sheet4.Cells[RowB, 6])].Font.SetColorIndexSafely(5);
+					indRow = 1;
+					Range labelStart = ((Range) Sheet4.Cells[RowB, 5]);
+					Sheet4.Range[labelStart, ((Range) Sheet4.Cells[RowB, 6])].HorizontalAlignment = Constants.xlLeft;
+					Sheet4.Range[labelStart, ((Range) Sheet4.Cells[RowB, 6])].Font.SetColorIndexSafely(5);
 				}
 				((Range) Sheet4.Cells[RowB, 6]).Value2 = sRowLEDesc.ToUpper();
 				FillInSumRow(Sheet4, RowB, sRowTotLE, bContainsCdxFormulas, 2, false);
-				RowB = RowB + retval9;
-				return retstr7;
+				RowB = RowB + indRow;
+				return sRow;
 			}
 			catch (System.Exception ex)
 			{
@@ -160,19 +160,19 @@ namespace Galdalin.TrialBalance.LegacyReports
 				{
 					int LRow = Sheet4.UsedRange.Rows.Count;
 					{
-						Range tmpRange5 = Sheet4.Range["D" + RowB.ToString() + ":D" + LRow.ToString(), Type.Missing];
+						Range helperColumn = Sheet4.Range["D" + RowB.ToString() + ":D" + LRow.ToString(), Type.Missing];
 						// Helper formula in column D looks at column C: a blank C gives "", "G4"
 						// gives the number 123, and any other code gives FALSE.
-						tmpRange5.FormulaR1C1 = "=IF(RC[-1]=\"\",\"\",IF(RC[-1]=\"G4\",123))";
+						helperColumn.FormulaR1C1 = "=IF(RC[-1]=\"\",\"\",IF(RC[-1]=\"G4\",123))";
 						// Writing the values back over the formulas turns the 123 markers into
 						// numeric constants, which is what SpecialCells with value type 1
 						// (numbers) then selects.
-						tmpRange5.Value2 = tmpRange5.get_Value(Type.Missing);
+						helperColumn.Value2 = helperColumn.get_Value(Type.Missing);
 						try
 						{
 							// SpecialCells throws when no cell matches, meaning there are no G4
 							// rows to remove; that case is only traced so the report can go on.
-							tmpRange5.SpecialCells(XlCellType.xlCellTypeConstants, 1).EntireRow.Delete(Type.Missing);
+							helperColumn.SpecialCells(XlCellType.xlCellTypeConstants, 1).EntireRow.Delete(Type.Missing);
 						}
 						catch (System.Exception ex)
 						{
@@ -180,7 +180,7 @@ namespace Galdalin.TrialBalance.LegacyReports
 						}
 						// The helper column is cleared again, including in rows that were not
 						// deleted.
-						tmpRange5.FormulaR1C1 = string.Empty;
+						helperColumn.FormulaR1C1 = string.Empty;
 					}
 				}
 			}
@@ -204,17 +204,17 @@ namespace Galdalin.TrialBalance.LegacyReports
 					int LRow = (LegacyReportsStaticFunctions.EndOfRow1(Sheet4));
 					Range tArrRows = null;
 					{
-						Range tmpRange5 = Sheet4.Range["D" + RowB.ToString() + ":D" + LRow.ToString(), Type.Missing];
+						Range helperColumn = Sheet4.Range["D" + RowB.ToString() + ":D" + LRow.ToString(), Type.Missing];
 						// Here the test is on column B: -1 produces #N/A, and after the write-back
 						// below SpecialCells with type 16 (errors) picks exactly those rows.
-						tmpRange5.FormulaR1C1 = "=IF(RC[-2]=\"\",\"\",IF(RC[-2]=-1,NA()))";
-						tmpRange5.Value2 = tmpRange5.get_Value(Type.Missing);
+						helperColumn.FormulaR1C1 = "=IF(RC[-2]=\"\",\"\",IF(RC[-2]=-1,NA()))";
+						helperColumn.Value2 = helperColumn.get_Value(Type.Missing);
 						try
 						{
 							// If nothing matches, tArrRows stays null and the insert, copy and
 							// delete below fail inside their own empty catches, so the sheet is
 							// left as it was.
-							tArrRows = ((Range) tmpRange5.SpecialCells(XlCellType.xlCellTypeConstants, 16).EntireRow);
+							tArrRows = ((Range) helperColumn.SpecialCells(XlCellType.xlCellTypeConstants, 16).EntireRow);
 						}
 						catch (System.Exception)
 						{
