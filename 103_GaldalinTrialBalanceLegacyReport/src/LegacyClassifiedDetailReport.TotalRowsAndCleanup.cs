@@ -15,11 +15,10 @@ namespace Galdalin.TrialBalance.LegacyReports
 			{
 				bool bContainsCdxFormulas = false;
 				string sRow = "NetIncomeLoss";
-				string retstr10 = sRow;
 				// When this returns true, no row is written and RowB does not move.
 				if (ProcessWriteToIndex(sRow))
 				{
-					return retstr10;
+					return sRow;
 				}
 				// InsertOldRow returns the number of existing rows it reused (or 0), and RowB
 				// advances by that count at the end.
@@ -101,10 +100,9 @@ namespace Galdalin.TrialBalance.LegacyReports
 			{
 				bool bContainsCdxFormulas = false;
 				string sRow = "AT_E_L";
-				string retstr12 = sRow;
 				if (ProcessWriteToIndex(sRow))
 				{
-					return retstr12;
+					return sRow;
 				}
 				int indRow = InsertOldRow(Sheet4, ref RowB, sRow);
 				if (indRow <= 0)
