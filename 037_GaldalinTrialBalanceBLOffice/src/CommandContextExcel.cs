@@ -61,9 +61,9 @@ namespace Galdalin.TrialBalance.BL.Office
             // Only sheets whose Type equals -4167 are accepted, from the workbook first and then
             // from the application. If neither qualifies, the result is null, so Sheet and Cell
             // may both be null.
-            if (this._workbook != null && this._workbook.ActiveSheet != null && this._workbook.ActiveSheet.Type == -4167)
+            if (this._workbook != null && this._workbook.ActiveSheet != null && this._workbook.ActiveSheet.Type == (int)XlSheetType.xlWorksheet)
                 return (object)this._workbook.ActiveSheet;
-            return this._excelApp != null && this._excelApp.ActiveSheet != null && excelApp.ActiveSheet.Type == -4167 ? (object)excelApp.ActiveSheet : (object)null;
+            return this._excelApp != null && this._excelApp.ActiveSheet != null && excelApp.ActiveSheet.Type == (int)XlSheetType.xlWorksheet ? (object)excelApp.ActiveSheet : (object)null;
         }
 
         public bool IsExcelFrenchLanguageID

@@ -279,7 +279,7 @@ namespace Galdalin.TrialBalance.BL.Office.Excel
             if (!unprotectAllSheets)
             {
                 // Only a worksheet is unprotected; a chart sheet as the active sheet is skipped.
-                if (workbook.ActiveSheet.Type == -4167) // xlWorksheet;
+                if (workbook.ActiveSheet.Type == (int)XlSheetType.xlWorksheet)
                 {
                     ((Microsoft.Office.Interop.Excel._Worksheet)workbook.ActiveSheet).Unprotect("NoSystem");
                 }
