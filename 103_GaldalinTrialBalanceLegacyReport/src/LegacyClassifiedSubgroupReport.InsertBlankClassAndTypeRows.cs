@@ -31,12 +31,9 @@ namespace Galdalin.TrialBalance.LegacyReports
 				Int32 xVal = InsertOldRow(Sheet4, ref RowB, sRowCode);
 				if (!(xVal > 0)) 
 				{
-					Range tempRange2 = (Range) Sheet4.Rows[(object) RowB];
-					((Range) tempRange2).Insert((object) System.Type.Missing, (object) System.Type.Missing);
-					Range tempRange3 = (Range) Sheet4.Rows[(object) RowB];
-					((Range) tempRange3).ClearFormats();
-					Range tempRange4 = (Range) Sheet4.Cells[(object) RowB, (object) 1];
-					tempRange4.Value2 = (object) sRowCode;
+					((Range) Sheet4.Rows[(object) RowB]).Insert((object) System.Type.Missing, (object) System.Type.Missing);
+					((Range) Sheet4.Rows[(object) RowB]).ClearFormats();
+					((Range) Sheet4.Cells[(object) RowB, (object) 1]).Value2 = (object) sRowCode;
 					Range tempRange5 = (Range) Sheet4.Cells[(object) RowB, (object) 3];
 					// Column 3 holds the style marker for the row kind: G6 for spacer, G7 for
 					// class header, G8 for type total.
@@ -61,30 +58,22 @@ namespace Galdalin.TrialBalance.LegacyReports
 				Range cell5 = null;
 				if (!(xVal > 0)) 
 				{
-					Range tempRange2 = (Range) Sheet4.Rows[(object) RowB];
-					((Range) tempRange2).Insert((object) System.Type.Missing, (object) System.Type.Missing);
-					Range tempRange3 = (Range) Sheet4.Rows[(object) RowB];
-					((Range) tempRange3).ClearFormats();
-					Font tempRange4 = ((Range) Sheet4.Rows[(object) RowB]).Font;
-					tempRange4.SetBoldSafely(true);
-					Range tempRange5 = (Range) Sheet4.Cells[(object) RowB, (object) 1];
-					tempRange5.Value2 = (object) sRowCode;
-					Range tempRange6 = (Range) Sheet4.Cells[(object) RowB, (object) 3];
-					tempRange6.Value2 = (object) "G7";
+					((Range) Sheet4.Rows[(object) RowB]).Insert((object) System.Type.Missing, (object) System.Type.Missing);
+					((Range) Sheet4.Rows[(object) RowB]).ClearFormats();
+					((Range) Sheet4.Rows[(object) RowB]).Font.SetBoldSafely(true);
+					((Range) Sheet4.Cells[(object) RowB, (object) 1]).Value2 = (object) sRowCode;
+					((Range) Sheet4.Cells[(object) RowB, (object) 3]).Value2 = (object) "G7";
 					// Sums are requested only for a newly inserted row. A reused row passes false.
 					bSum = true;
 					xVal = 1;
 					cell5 = Sheet4.get_Range((Range) Sheet4.Cells[(object) RowB, (object) 5], (Range) Sheet4.Cells[(object) RowB, (object) 6]);
 					cell5.HorizontalAlignment = Constants.xlLeft;
-					Font tempRange7 = cell5.Font;
-					tempRange7.SetColorIndexSafely(5);
+					cell5.Font.SetColorIndexSafely(5);
 				}
 				// Columns 1 and 6 are rewritten on reused rows too, so the code and label stay
 				// current.
-				Range tempRange8 = (Range) Sheet4.Cells[(object) RowB, (object) 1];
-				tempRange8.Value2 = (object) sRowCode;
-				Range tempRange9 = (Range) Sheet4.Cells[(object) RowB, (object) 6];
-				tempRange9.Value2 = (object) tGrp.sAccClassName;
+				((Range) Sheet4.Cells[(object) RowB, (object) 1]).Value2 = (object) sRowCode;
+				((Range) Sheet4.Cells[(object) RowB, (object) 6]).Value2 = (object) tGrp.sAccClassName;
 				FillInSumRow(Sheet4, RowB, sRowTotAC, bSum, nUnderline, true);
 				RowB = RowB + xVal;
 			return (sRowCode);
@@ -104,27 +93,19 @@ namespace Galdalin.TrialBalance.LegacyReports
 				Range cell5 = null;
 				if (!(xVal > 0)) 
 				{
-					Range tempRange2 = (Range) Sheet4.Rows[(object) RowB];
-					((Range) tempRange2).Insert((object) System.Type.Missing, (object) System.Type.Missing);
-					Range tempRange3 = (Range) Sheet4.Rows[(object) RowB];
-					((Range) tempRange3).ClearFormats();
-					Font tempRange4 = ((Range) Sheet4.Rows[(object) RowB]).Font;
-					tempRange4.SetBoldSafely(true);
-					Range tempRange5 = (Range) Sheet4.Cells[(object) RowB, (object) 1];
-					tempRange5.Value2 = (object) sRowCode;
-					Range tempRange6 = (Range) Sheet4.Cells[(object) RowB, (object) 3];
-					tempRange6.Value2 = (object) "G8";
+					((Range) Sheet4.Rows[(object) RowB]).Insert((object) System.Type.Missing, (object) System.Type.Missing);
+					((Range) Sheet4.Rows[(object) RowB]).ClearFormats();
+					((Range) Sheet4.Rows[(object) RowB]).Font.SetBoldSafely(true);
+					((Range) Sheet4.Cells[(object) RowB, (object) 1]).Value2 = (object) sRowCode;
+					((Range) Sheet4.Cells[(object) RowB, (object) 3]).Value2 = (object) "G8";
 					bSum = true;
 					xVal = 1;
 					cell5 = Sheet4.get_Range((Range) Sheet4.Cells[(object) RowB, (object) 5], (Range) Sheet4.Cells[(object) RowB, (object) 6]);
 					cell5.HorizontalAlignment = Constants.xlLeft;
-					Font tempRange7 = cell5.Font;
-					tempRange7.SetColorIndexSafely(5);
+					cell5.Font.SetColorIndexSafely(5);
 				}
-				Range tempRange8 = (Range) Sheet4.Cells[(object) RowB, (object) 1];
-				tempRange8.Value2 = (object) sRowCode;
-				Range tempRange9 = (Range) Sheet4.Cells[(object) RowB, (object) 6];
-				tempRange9.Value2 = (object) ("TOTAL " + tGrp.sAccTypeDesc.ToUpper());
+				((Range) Sheet4.Cells[(object) RowB, (object) 1]).Value2 = (object) sRowCode;
+				((Range) Sheet4.Cells[(object) RowB, (object) 6]).Value2 = (object) ("TOTAL " + tGrp.sAccTypeDesc.ToUpper());
 				
 				FillInSumRow(Sheet4, RowB, sRowTotAT, bSum, nUnderline, false);
 				RowB = RowB + xVal;
