@@ -55,7 +55,7 @@ namespace Galdalin.TrialBalance.LegacyReports
 			bool bSum = false;
 				string sRowCode = "AC_" + tGrp.sAccClassUID;
 				Int32 xVal = InsertOldRow(Sheet4, ref RowB, sRowCode);
-				Range cell5 = null;
+				Range labelRange = null;
 				if (!(xVal > 0)) 
 				{
 					((Range) Sheet4.Rows[(object) RowB]).Insert((object) System.Type.Missing, (object) System.Type.Missing);
@@ -66,9 +66,9 @@ namespace Galdalin.TrialBalance.LegacyReports
 					// Sums are requested only for a newly inserted row. A reused row passes false.
 					bSum = true;
 					xVal = 1;
-					cell5 = Sheet4.get_Range((Range) Sheet4.Cells[(object) RowB, (object) 5], (Range) Sheet4.Cells[(object) RowB, (object) 6]);
-					cell5.HorizontalAlignment = Constants.xlLeft;
-					cell5.Font.SetColorIndexSafely(5);
+					labelRange = Sheet4.get_Range((Range) Sheet4.Cells[(object) RowB, (object) 5], (Range) Sheet4.Cells[(object) RowB, (object) 6]);
+					labelRange.HorizontalAlignment = Constants.xlLeft;
+					labelRange.Font.SetColorIndexSafely(5);
 				}
 				// Columns 1 and 6 are rewritten on reused rows too, so the code and label stay
 				// current.
@@ -90,7 +90,7 @@ namespace Galdalin.TrialBalance.LegacyReports
 			bool bSum = false;
 				string sRowCode = "AT_" + tGrp.sAccTypeName;
 				Int32 xVal = InsertOldRow(Sheet4, ref RowB, sRowCode);
-				Range cell5 = null;
+				Range labelRange = null;
 				if (!(xVal > 0)) 
 				{
 					((Range) Sheet4.Rows[(object) RowB]).Insert((object) System.Type.Missing, (object) System.Type.Missing);
@@ -100,9 +100,9 @@ namespace Galdalin.TrialBalance.LegacyReports
 					((Range) Sheet4.Cells[(object) RowB, (object) 3]).Value2 = (object) "G8";
 					bSum = true;
 					xVal = 1;
-					cell5 = Sheet4.get_Range((Range) Sheet4.Cells[(object) RowB, (object) 5], (Range) Sheet4.Cells[(object) RowB, (object) 6]);
-					cell5.HorizontalAlignment = Constants.xlLeft;
-					cell5.Font.SetColorIndexSafely(5);
+					labelRange = Sheet4.get_Range((Range) Sheet4.Cells[(object) RowB, (object) 5], (Range) Sheet4.Cells[(object) RowB, (object) 6]);
+					labelRange.HorizontalAlignment = Constants.xlLeft;
+					labelRange.Font.SetColorIndexSafely(5);
 				}
 				((Range) Sheet4.Cells[(object) RowB, (object) 1]).Value2 = (object) sRowCode;
 				((Range) Sheet4.Cells[(object) RowB, (object) 6]).Value2 = (object) ("TOTAL " + tGrp.sAccTypeDesc.ToUpper());
