@@ -35,14 +35,14 @@ namespace Galdalin.CommonLibrary
           {
             // A zero-timeout read poll that succeeds with nothing available means the peer closed,
             // so the cached flag is cleared.
-            if (Poll((int)0, SelectMode.SelectRead))
+            if (Poll(0, SelectMode.SelectRead))
             {
               _connected = (_socket.Available != 0);
             }
           }
           else
           {
-            _connected = (bool)false;
+            _connected = false;
           }
         }
         return _connected;
@@ -469,11 +469,11 @@ namespace Galdalin.CommonLibrary
     readonly private byte[] _queueSendBuffer;
     private Socket _socket = default;
 
-    private bool _connected = (bool)false;
-    private bool _disposed = (bool)false;
-    private bool _listening = (bool)false;
+    private bool _connected = false;
+    private bool _disposed = false;
+    private bool _listening = false;
 
-    private int _queueSendBufferSize = (int)0;
+    private int _queueSendBufferSize = 0;
     #endregion
   }
 }
