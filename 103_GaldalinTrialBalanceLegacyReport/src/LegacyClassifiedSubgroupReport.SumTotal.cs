@@ -47,8 +47,7 @@ namespace Galdalin.TrialBalance.LegacyReports
             {
                 Galdalin.CommonLibrary.Tracing.GaldalinTrace.WriteException(exc);
             }
-            object tempRefParam21 = null;
-            result = tempRefParam21;
+            result = null;
             return result;
         }
         private object SumTotal(int iTHSheet)
@@ -145,8 +144,7 @@ namespace Galdalin.TrialBalance.LegacyReports
             tempRefParam3.Font.SetBoldSafely(true);
             oAccountSearchResult = null;
             LegacyReportsGlobalVariables.oxlAPP.Rows[Sheet1Bottom + 2].Hidden = false;
-            object tempRefParam19 = null;
-            result = tempRefParam19;
+            result = null;
             return result;
         }
         private int TotalCol()
