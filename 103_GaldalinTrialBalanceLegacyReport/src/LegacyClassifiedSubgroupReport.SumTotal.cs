@@ -138,10 +138,10 @@ namespace Galdalin.TrialBalance.LegacyReports
                 }
             }
             int right = Sheet1Left + iNumberOfColumns - 1;
-            Microsoft.Office.Interop.Excel.Range tempRefParam3 = LegacyReportsGlobalVariables.oxlAPP.get_Range((Microsoft.Office.Interop.Excel.Range)LegacyReportsGlobalVariables.oxlAPP.Cells[Sheet1Bottom + 2, 1], (Microsoft.Office.Interop.Excel.Range)LegacyReportsGlobalVariables.oxlAPP.Cells[Sheet1Bottom + 2, right]);
-            tempRefParam3.Interior.SetColorIndexSafely(11);
-            tempRefParam3.Font.SetColorIndexSafely(2);
-            tempRefParam3.Font.SetBoldSafely(true);
+            Microsoft.Office.Interop.Excel.Range totalRowRange = LegacyReportsGlobalVariables.oxlAPP.get_Range((Microsoft.Office.Interop.Excel.Range)LegacyReportsGlobalVariables.oxlAPP.Cells[Sheet1Bottom + 2, 1], (Microsoft.Office.Interop.Excel.Range)LegacyReportsGlobalVariables.oxlAPP.Cells[Sheet1Bottom + 2, right]);
+            totalRowRange.Interior.SetColorIndexSafely(11);
+            totalRowRange.Font.SetColorIndexSafely(2);
+            totalRowRange.Font.SetBoldSafely(true);
             oAccountSearchResult = null;
             LegacyReportsGlobalVariables.oxlAPP.Rows[Sheet1Bottom + 2].Hidden = false;
             result = null;
