@@ -107,10 +107,10 @@ namespace Galdalin.TrialBalance.LegacyReports
 					objRange.Font.SetBoldSafely(true);
 					objRange.HorizontalAlignment = Microsoft.Office.Interop.Excel.XlHAlign.xlHAlignCenter;
 
-					Microsoft.Office.Interop.Excel.Range objRange2 = LegacyReportsGlobalVariables.oxlAPP.Cells[11, 6];
-					objRange2.Value2 = "Description";
-					objRange2.HorizontalAlignment = Microsoft.Office.Interop.Excel.Constants.xlCenter;
-					objRange2.Font.SetBoldSafely(true);
+					Microsoft.Office.Interop.Excel.Range descriptionHeader = LegacyReportsGlobalVariables.oxlAPP.Cells[11, 6];
+					descriptionHeader.Value2 = "Description";
+					descriptionHeader.HorizontalAlignment = Microsoft.Office.Interop.Excel.Constants.xlCenter;
+					descriptionHeader.Font.SetBoldSafely(true);
 
 					// Column 7 holds the HIDDEN marker. Each header column that is hidden hides
 					// the sheet column at k + 1, which lies right of the current k.
