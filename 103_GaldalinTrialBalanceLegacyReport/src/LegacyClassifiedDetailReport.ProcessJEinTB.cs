@@ -124,10 +124,10 @@ namespace Galdalin.TrialBalance.LegacyReports {
 															((Microsoft.Office.Interop.Excel.Range)LegacyReportsGlobalVariables.oxlAPP.Columns[(double)iColNumUQ, Type.Missing]).NumberFormat = "@";
 															((Microsoft.Office.Interop.Excel.Range)LegacyReportsGlobalVariables.oxlAPP.Cells[10, (double)iColNumUQ]).Value2 = argvKey9_2;
 															((Microsoft.Office.Interop.Excel.Range)LegacyReportsGlobalVariables.oxlAPP.Cells[11, (double)iColNumUQ]).Activate();
-															var oRange3 = LegacyReportsGlobalVariables.oxlAPP.ActiveCell;
-															oRange3[Type.Missing, Type.Missing] = "JE Ref#";
-															oRange3.Font.SetBoldSafely(true);
-															oRange3.Font.SetColorIndexSafely(2);
+															var activeCell = LegacyReportsGlobalVariables.oxlAPP.ActiveCell;
+															activeCell[Type.Missing, Type.Missing] = "JE Ref#";
+															activeCell.Font.SetBoldSafely(true);
+															activeCell.Font.SetColorIndexSafely(2);
 															((Microsoft.Office.Interop.Excel.Range)LegacyReportsGlobalVariables.oxlAPP.Columns[(double)iColNumUQ, Type.Missing]).Select();
 															((Microsoft.Office.Interop.Excel.Range)LegacyReportsGlobalVariables.oxlAPP.Columns[(double)iColNumUQ, Type.Missing]).ColumnWidth = 15;
 															((Microsoft.Office.Interop.Excel.Range)LegacyReportsGlobalVariables.oxlAPP.Selection).HorizontalAlignment = Microsoft.Office.Interop.Excel.XlHAlign.xlHAlignCenter;
