@@ -14,7 +14,7 @@ namespace Galdalin.CommonLibrary
         {
             try
             {
-                var directory = Directory.GetParent(path) as DirectoryInfo;
+                var directory = Directory.GetParent(path);
                 if(!Directory.Exists(directory.FullName))
                 {
                     Directory.CreateDirectory(directory.FullName);

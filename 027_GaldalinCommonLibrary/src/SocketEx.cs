@@ -150,7 +150,7 @@ namespace Galdalin.CommonLibrary
           GaldalinTrace.WriteLine(5, String.Format("Address : {0}; ", address));
           // Tries each resolved address in order and stops at the first one that reports
           // connected.
-          retval = Connect(new IPEndPoint((IPAddress)address, port));
+          retval = Connect(new IPEndPoint(address, port));
 
           if (retval != null && retval.IsConnected)
             break;
