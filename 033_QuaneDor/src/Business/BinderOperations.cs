@@ -233,7 +233,7 @@ namespace QuaneDor.Business
                         // linked record.
                         if (ds != null)
                         {
-                            //For PFXWEB-72,instead of dept: 1 row is getting returned filterd by binderguid
+                            //Instead of dept: 1 row is getting returned filterd by binderguid
                             if (ds.Tables.Count > 1 && ds.Tables[0].Rows != null)
                             {
                                 // The batch returns two result sets. The first is the SELECT of
@@ -319,7 +319,7 @@ namespace QuaneDor.Business
                         ds = dbAccess.ExecuteGenericSql(query);
                         if (ds != null)
                         {
-                            //For PFXWEB-72,instead of dept: 1 row is getting returned filterd by binderguid
+                            //Instead of dept: 1 row is getting returned filterd by binderguid
                             if (ds.Tables.Count > 1 && ds.Tables[0].Rows != null)
                             {
                                 // As in GetKcguid, table 0 holds the binder id and database name
@@ -373,7 +373,7 @@ namespace QuaneDor.Business
                     // they read committed data and never block on, or get blocked by, the delete
                     // transaction started below. Engagement versions below 6 skip the lookup, and
                     // both guids then stay empty.
-                    if (DatabaseAppVersionReader.EngagementVersionFromCentralAdmin >= 6) //PFXWEB-72,if engv5 don't delete these binders in kc or tb.
+                    if (DatabaseAppVersionReader.EngagementVersionFromCentralAdmin >= 6) //if engv5 don't delete these binders in kc or tb.
                     {
                         strTbguid = GetTbguid(strBinderGuid, strLfrguid);
                         strKcguid = GetKcguid(strBinderGuid, strLfrguid);
