@@ -392,10 +392,9 @@ namespace MELRILIX.CommonUIFramework.Controls
         {
             try
             {
-                var datetime = DateTime.ParseExact(date,
+                return DateTime.ParseExact(date,
                     CultureInfo.CurrentCulture.DateTimeFormat.ShortDatePattern,
                     CultureInfo.CurrentCulture);
-                return datetime;
             }
             catch (FormatException)
             {

@@ -603,7 +603,7 @@ namespace MELRILIX.CommonUIFramework.Controls.MultiSelection
                               Visibility objVisibility, bool isExpandable)
         {
             // Builds the field only. The caller must insert it into a layout.
-            var field = new Field
+            return new Field
             {
                 Name = fieldName,
                 Label = labelName,
@@ -617,7 +617,6 @@ namespace MELRILIX.CommonUIFramework.Controls.MultiSelection
                 IsExpandable = isExpandable,
                 Visibility = objVisibility
             };
-            return field;
         }
         /// <summary>
         /// Hides UIElement.Focus. Only calls made through this type reach the text box, and a call
