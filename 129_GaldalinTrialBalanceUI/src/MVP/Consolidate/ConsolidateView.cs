@@ -1033,9 +1033,8 @@ namespace Galdalin.TrialBalance.UI.MVP.Consolidate
       if (HasUnsavedWork())
       {
         // Only a No answer returns true and blocks the switch or close. Yes lets it proceed.
-        bool unsavedWork = AppMessageBox.ShowYesNo(Localizer.GetMessage(MessageId.DoYouWantToSaveYourChangesXNYes),
+        return AppMessageBox.ShowYesNo(Localizer.GetMessage(MessageId.DoYouWantToSaveYourChangesXNYes),
             Localizer.GetMessage(MessageId.Question), MessageBoxIcon.Exclamation, MessageBoxDefaultButton.Button2) == DialogResult.No;
-        return unsavedWork;
       }
       return false;
     }

@@ -233,7 +233,7 @@ namespace Galdalin.TrialBalance.UI.MVP.GroupingListOptions
                 binderGuid,
                 trialBalanceGuid);
 
-            IGroupingListOptionsModel model = new GroupingListOptionsModel(groupingListId,
+            return new GroupingListOptionsModel(groupingListId,
                 groupingListName,
                 groupingListM3Status,
                 queries,
@@ -243,7 +243,6 @@ namespace Galdalin.TrialBalance.UI.MVP.GroupingListOptions
                 copier,
                 deleter,
                 exportHandler);
-            return model;
         }
 
         #endregion

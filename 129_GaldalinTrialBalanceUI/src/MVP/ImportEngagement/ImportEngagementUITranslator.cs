@@ -102,7 +102,7 @@ namespace Galdalin.TrialBalance.UI.MVP.ImportEngagement
                     ? string.Empty
                     : binder.FinalizedDate.Value.ToLocalTime().ToString("MM/dd/yyyy hh:mm tt");
 
-                var viewModel = new BinderViewModel
+                return new BinderViewModel
                 {
                     BinderGuid = binderGuid,
                     Index = entity[1],
@@ -117,7 +117,6 @@ namespace Galdalin.TrialBalance.UI.MVP.ImportEngagement
                     Status = status,
                     StatusDate = statusDate
                 };
-                return viewModel;
             }
         }
 

@@ -271,11 +271,10 @@ namespace Galdalin.TrialBalance.UI.MVP.JournalEntrySummary {
         /// </summary>
         [LogException]
         private JournalEntryDeleteRequest CreateDeleteRequest(JournalEntryViewModel journalEntryViewModel) {
-            var req = new JournalEntryDeleteRequest {
+            return new JournalEntryDeleteRequest {
                 TrialBalanceGuid = Model.TrialBalance.TrialBalanceGuid,
                 JournalEntryGuid = journalEntryViewModel.JournalEntryGuid
             };
-            return req;
         }
         #endregion
     }

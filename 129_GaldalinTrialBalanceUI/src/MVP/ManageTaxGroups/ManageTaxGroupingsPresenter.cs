@@ -270,7 +270,7 @@ namespace Galdalin.TrialBalance.UI.MVP.ManageTaxGroups
         {
             // Groups are listed in their Sequence order. A group with no account class shows an
             // empty class column.
-            var grouping = groupingList.Groups
+            return groupingList.Groups
                 .Where(g => g.TaxLine != null && g.TaxLine.PropertyType == propertyType)
                 .OrderBy(o => o.Sequence)
                 .Select(group => new ManageTaxGroupingsPropertyGroupsViewModel(
@@ -279,7 +279,6 @@ namespace Galdalin.TrialBalance.UI.MVP.ManageTaxGroups
                     group.AccountClass == null
                         ? ""
                         : group.AccountClass.Abbreviation + " - " + group.AccountClass.Description)).ToList();
-            return grouping;
         }
 
         #endregion

@@ -163,11 +163,10 @@ namespace Galdalin.TrialBalance.UI.MVP.Views
             get
             {
                 // Increment takes priority, then Repeat. Any other state reads as Blank.
-                WriteupOptionsSettings.Reference referenceResult = radioButtonIncrementReference.Checked
+                return radioButtonIncrementReference.Checked
                                                                        ? WriteupOptionsSettings.Reference.Increment
                                                                        : (radioButtonRepeatReference.Checked ? WriteupOptionsSettings.Reference.Repeat :
                                                                        WriteupOptionsSettings.Reference.Blank);
-                return referenceResult;
             }
             set
             {

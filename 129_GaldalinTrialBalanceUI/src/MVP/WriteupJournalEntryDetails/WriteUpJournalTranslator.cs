@@ -268,7 +268,7 @@ namespace Galdalin.TrialBalance.UI.MVP.WriteupJournalEntryDetails
                 debit = entity.Amount;
             }
 
-            var retval = new WriteupJournalEntryViewModel
+            return new WriteupJournalEntryViewModel
             {
                 EntryGuid = entity.JournalEntryGuid,
                 AccountId = entity.Account.AccountIntId,
@@ -280,7 +280,6 @@ namespace Galdalin.TrialBalance.UI.MVP.WriteupJournalEntryDetails
                 Id = entity.Id,
                 Initialized = true
             };
-            return retval;
         }
 
         /// <summary>

@@ -567,10 +567,9 @@ namespace Galdalin.TrialBalance.UI.MVP.WriteupJournalEntryDetails
 
             // JournalEntries is null before any journal type has loaded entries, so no prior entry
             // is offered in that case.
-            var retVal = ViewModel.JournalEntries == null
+            return ViewModel.JournalEntries == null
                 ? null
                 : fn();
-            return retVal;
         }
 
         public virtual void SetEnablements()

@@ -125,14 +125,13 @@ namespace Galdalin.TrialBalance.UI.MVP.WriteupJournalEntryDetails
 
         private WriteupJournalTypeRequestModel WriteupJournalTypeRequestModel()
         {
-            var model = new WriteupJournalTypeRequestModel {
+            return new WriteupJournalTypeRequestModel {
                 BinderGuid = _binderGuid,
                 TrialBalanceGuid = _trialBalanceGuid,
                 JournalTypeId = ViewModel.CurrentJournalType.Id,
                 Abbreviation = ViewModel.CurrentJournalType.Abbreviation,
                 Description = ViewModel.CurrentJournalType.Name
             };
-            return model;
         }
 
         /// <summary>
