@@ -41,24 +41,24 @@ namespace Galdalin.TrialBalance.LegacyReports
 				}
 				// The query runs with the view filter only outside the LS report, so the LS report
 				// lists entries for every mapped balance column of the trial balance.
-				UpgradeHelpers.VB6.DB.ADO.ADORecordSetHelper aDORecordSetHelper = LegacyReportsGlobalVariables.gConnectionObject.GetConnDataSetCI(strSQL);
+				UpgradeHelpers.VB6.DB.ADO.ADORecordSetHelper rs = LegacyReportsGlobalVariables.gConnectionObject.GetConnDataSetCI(strSQL);
 				int iColNumID = 0;
 				int iColNumUQ = 0;
 				string strIDHeader = string.Empty;
 				string strUQHeader = string.Empty;
-				if (!aDORecordSetHelper.EOF)
+				if (!rs.EOF)
 				{
-					strAccount = Convert.ToString(aDORecordSetHelper["Account"]);
-					while (!aDORecordSetHelper.EOF)
+					strAccount = Convert.ToString(rs["Account"]);
+					while (!rs.EOF)
 					{
 						// Searches column 5 from row 13 to one row past the sheet bottom for the
 						// account number, matching the whole cell.
 						LegacyReportsGlobalVariables.oxlAPP.get_Range((object)LegacyReportsGlobalVariables.oxlAPP.Cells[iFirstRow, iAccountCol], LegacyReportsGlobalVariables.oxlAPP.Cells[Sheet1Bottom + 1, iAccountCol]).Select();
-						range = LegacyReportsGlobalVariables.oxlAPP.Selection.Find(aDORecordSetHelper["Account"], LegacyReportsGlobalVariables.oxlAPP.ActiveCell, XlFindLookIn.xlFormulas, XlLookAt.xlWhole, XlSearchOrder.xlByRows, XlSearchDirection.xlNext, false);
+						range = LegacyReportsGlobalVariables.oxlAPP.Selection.Find(rs["Account"], LegacyReportsGlobalVariables.oxlAPP.ActiveCell, XlFindLookIn.xlFormulas, XlLookAt.xlWhole, XlSearchOrder.xlByRows, XlSearchDirection.xlNext, false);
 						// Accounts not on the sheet are skipped one record at a time.
 						if (range == null)
 						{
-							aDORecordSetHelper.MoveNext();
+							rs.MoveNext();
 							continue;
 						}
 						range.Activate();
@@ -68,31 +68,31 @@ namespace Galdalin.TrialBalance.LegacyReports
 						if (iStartRow <= 0)
 						{
 							iStartRow++;
-							strAccount = Convert.ToString(aDORecordSetHelper["Account"]);
+							strAccount = Convert.ToString(rs["Account"]);
 							continue;
 						}
 						iAcctStartRow = iStartRow;
-						iLastUID = Convert.ToInt32(aDORecordSetHelper["UID"]);
+						iLastUID = Convert.ToInt32(rs["UID"]);
 						iRowOffset = 1;
 						iMoveCol = 1;
-						iLastCol = LegacyReportsStaticFunctions.FindColumnInRow10(Convert.ToString(aDORecordSetHelper["UID"]));
+						iLastCol = LegacyReportsStaticFunctions.FindColumnInRow10(Convert.ToString(rs["UID"]));
 						if (iLastCol > 0)
 						{
-							while (!aDORecordSetHelper.EOF)
+							while (!rs.EOF)
 							{
-								iLastCol = LegacyReportsStaticFunctions.FindColumnInRow10(Convert.ToString(aDORecordSetHelper["UID"]));
+								iLastCol = LegacyReportsStaticFunctions.FindColumnInRow10(Convert.ToString(rs["UID"]));
 								// The inner loop consumes rows only while the account matches; the
 								// query orders by account then mapping, so one pass covers all
 								// details of one account.
-								if (Convert.ToString(aDORecordSetHelper["Account"]) == strAccount)
+								if (Convert.ToString(rs["Account"]) == strAccount)
 								{
 									// A new balance column for the same account restarts the
 									// offset at 1, so each column's details fill the rows under
 									// the account from the top and rows inserted for an earlier
 									// column are reused.
-									if (iLastUID != Convert.ToDouble(aDORecordSetHelper["UID"]))
+									if (iLastUID != Convert.ToDouble(rs["UID"]))
 									{
-										iLastUID = Convert.ToInt32(aDORecordSetHelper["UID"]);
+										iLastUID = Convert.ToInt32(rs["UID"]);
 										iMoveCol = 1;
 									}
 									else if (iRowOffset <= iMoveCol)
@@ -190,27 +190,27 @@ namespace Galdalin.TrialBalance.LegacyReports
 											iColNumID = iLastCol - 2;
 											iColNumUQ = iLastCol - 1;
 										}
-										LegacyReportsGlobalVariables.oxlAPP.Cells[iAcctStartRow + iMoveCol, iColNumID].Value2 = aDORecordSetHelper["JD_UID"];
-										LegacyReportsGlobalVariables.oxlAPP.Cells[iAcctStartRow + iMoveCol, iColNumUQ].Formula = Convert.ToString(aDORecordSetHelper["Abbrev"]) + " - " + Convert.ToString(aDORecordSetHelper["JE_Num"]);
+										LegacyReportsGlobalVariables.oxlAPP.Cells[iAcctStartRow + iMoveCol, iColNumID].Value2 = rs["JD_UID"];
+										LegacyReportsGlobalVariables.oxlAPP.Cells[iAcctStartRow + iMoveCol, iColNumUQ].Formula = Convert.ToString(rs["Abbrev"]) + " - " + Convert.ToString(rs["JE_Num"]);
 										// A net debit is written as text with a trailing space and
 										// shown black; zero or a net credit is shown in brackets
 										// and red, e.g. Debit 0, Credit 1250.5 gives "(1,250.50)".
 										// The leading apostrophe keeps Excel from reading the
 										// value as a number.
-										if (Convert.ToDouble(aDORecordSetHelper["Debit"]) - Convert.ToDouble(aDORecordSetHelper["Credit"]) > 0.0)
+										if (Convert.ToDouble(rs["Debit"]) - Convert.ToDouble(rs["Credit"]) > 0.0)
 										{
-											LegacyReportsGlobalVariables.oxlAPP.Cells[iAcctStartRow + iMoveCol, iLastCol].Formula = "'" + StringsHelper.Format(Convert.ToDouble(aDORecordSetHelper["Debit"]) - Convert.ToDouble(aDORecordSetHelper["Credit"]), "##,##0.00") + " ";
+											LegacyReportsGlobalVariables.oxlAPP.Cells[iAcctStartRow + iMoveCol, iLastCol].Formula = "'" + StringsHelper.Format(Convert.ToDouble(rs["Debit"]) - Convert.ToDouble(rs["Credit"]), "##,##0.00") + " ";
 											LegacyReportsGlobalVariables.oxlAPP.Cells[iAcctStartRow + iMoveCol, iLastCol].Font.Color = ColorTranslator.ToOle(Color.Black);
 										}
 										else
 										{
-											strAmt = "'(" + StringsHelper.Format(-1.0 * (Convert.ToDouble(aDORecordSetHelper["Debit"]) - Convert.ToDouble(aDORecordSetHelper["Credit"])), "##,##0.00") + ")";
+											strAmt = "'(" + StringsHelper.Format(-1.0 * (Convert.ToDouble(rs["Debit"]) - Convert.ToDouble(rs["Credit"])), "##,##0.00") + ")";
 											LegacyReportsGlobalVariables.oxlAPP.Cells[iAcctStartRow + iMoveCol, iLastCol].Value2 = strAmt;
 											LegacyReportsGlobalVariables.oxlAPP.Cells[iAcctStartRow + iMoveCol, iLastCol].Font.Color = ColorTranslator.ToOle(Color.Red);
 										}
 										LegacyReportsGlobalVariables.oxlAPP.Cells[iAcctStartRow + iMoveCol, iLastCol].NumberFormat = "#,##0.00_);[Red](#,##0.00)";
 										LegacyReportsGlobalVariables.oxlAPP.Cells[iAcctStartRow + iMoveCol, iLastCol].HorizontalAlignment = Constants.xlRight;
-										strAccount = Convert.ToString(aDORecordSetHelper["Account"]);
+										strAccount = Convert.ToString(rs["Account"]);
 										iMoveCol++;
 									}
 								}
@@ -218,12 +218,12 @@ namespace Galdalin.TrialBalance.LegacyReports
 								{
 									break;
 								}
-								aDORecordSetHelper.MoveNext();
+								rs.MoveNext();
 							}
 						}
 						else
 						{
-							aDORecordSetHelper.MoveNext();
+							rs.MoveNext();
 						}
 						// Only rows added under the account are grouped; an account whose details
 						// all fit on the first detail row gets no group.
@@ -256,10 +256,10 @@ namespace Galdalin.TrialBalance.LegacyReports
 						}
 						// On leaving the inner loop the recordset already points at the next
 						// account's first record, so it is not advanced again here.
-						if (!aDORecordSetHelper.EOF)
+						if (!rs.EOF)
 						{
 							iStartRow++;
-							strAccount = Convert.ToString(aDORecordSetHelper["Account"]);
+							strAccount = Convert.ToString(rs["Account"]);
 							continue;
 						}
 						break;
