@@ -104,12 +104,12 @@ namespace Galdalin.TrialBalance.LegacyReports
                 {
                     break;
                 }
-                ADORecordSetHelper aDORecordSetHelper = LegacyReportsGlobalVariables.gConnectionObject.SelectJEDetailAllbyGUID(LegacyReportsGlobalVariables.gTrialBalanceIntID, "'" + GlobalFunctions.RemoveBracketsFromGuid(Convert.ToString(((RecordSetHelper)(object)summary)[UidColumn])) + "'");
-                if (aDORecordSetHelper != null && !((RecordSetHelper)(object)aDORecordSetHelper).EOF)
+                ADORecordSetHelper rs = LegacyReportsGlobalVariables.gConnectionObject.SelectJEDetailAllbyGUID(LegacyReportsGlobalVariables.gTrialBalanceIntID, "'" + GlobalFunctions.RemoveBracketsFromGuid(Convert.ToString(((RecordSetHelper)(object)summary)[UidColumn])) + "'");
+                if (rs != null && !((RecordSetHelper)(object)rs).EOF)
                 {
                     // Only summaries whose detail record has a positive value in the uid column
                     // are written; others are skipped and the row index is unchanged.
-                    if (Convert.ToDouble(((RecordSetHelper)(object)aDORecordSetHelper)[UidColumn]) > 0.0)
+                    if (Convert.ToDouble(((RecordSetHelper)(object)rs)[UidColumn]) > 0.0)
                     {
                         i = ProcessEachSummary(i, summary, bRefreshTmp);
                         // -1 from ProcessEachSummary aborts the whole refresh, skipping cleanup,
