@@ -11,7 +11,7 @@ namespace Galdalin.KnowledgeCoach.PersistentBDS
 
 	public class DataStorage
 	{
-		#region- step 3, used by integration
+		#region- used by integration
 		/// <summary>
 		/// Derives the binder type from the kinds of title in the binder: Standard_Binder and
 		/// Public_Binder titles together give Private, only Standard_Binder gives Independent, only
@@ -707,7 +707,7 @@ namespace Galdalin.KnowledgeCoach.PersistentBDS
         }
 		#endregion
 
-		#region- step 4, validating Binder session behavior
+		#region- validating Binder session behavior
 		/// <summary>
 		/// A null binder or a non-Guid ID on either side is logged, and the copy is skipped.
 		/// </summary>
