@@ -222,20 +222,20 @@ namespace Galdalin.KnowledgeCoach.Base.Clarity.Extension
         public virtual void ChangeTypeOfFindings(params object[] arrParameters)
         {
             IObjectProperty objProp = null;
-            string val1 = string.Empty, val2 = string.Empty, containerListKey = string.Empty, tableKey = string.Empty;
+            string oldType = string.Empty, newType = string.Empty, containerListKey = string.Empty, tableKey = string.Empty;
             IObjectProperty description = null;
             try
             {
-                GetObjectPropertyFromParams(out objProp, out val1, arrParameters);
+                GetObjectPropertyFromParams(out objProp, out oldType, arrParameters);
                 // Changes in the KBA202 container are ignored; the key is trimmed and upper-cased,
                 // so spacing and case of the key do not matter.
                 if (objProp!=null && objProp.MainObjectCollection.Container.Key.Trim().ToUpper() != "KBA202")
                 {
-                    val2 = objProp.Value;
+                    newType = objProp.Value;
                     containerListKey = objProp.MainObjectCollection.Container.DataBindingInfo.MajorContainerList;
                     // No work when the value did not change, so re-setting the same type leaves
                     // both tables untouched.
-                    if (val1.IsStringEqual(val2))
+                    if (oldType.IsStringEqual(newType))
                     {
                         return;
                     }
@@ -245,27 +245,27 @@ namespace Galdalin.KnowledgeCoach.Base.Clarity.Extension
                     if (objProp.MainObjectCollection != null && objProp.MainObjectCollection.ObjectList.Contains(objProp.ParentPropertyList.ParentRow))
                     {
                         description = GetObjectProperty(objProp.ParentPropertyList.ParentRow, "Description");
-                        // The old type (val1) decides which user-entry table loses the row, and
-                        // the new type (val2) decides which table gets it; a type other than these
+                        // The old type (oldType) decides which user-entry table loses the row, and
+                        // the new type (newType) decides which table gets it; a type other than these
                         // two on either side means no removal or no add on that side.
-                        if (val1.IsStringEqual("Substantive Matter"))
+                        if (oldType.IsStringEqual("Substantive Matter"))
                         {
                             // Removal comes before the add, so when old and new types map to the
                             // same table the row is not left out.
                             BinderDataStore.RemoveEntryFromTable(objProp.MainObjectCollection.Container.TitleID, objProp.MainObjectCollection.Container.MajorContainerList, "SigFlowfindingsUserEntry", objProp.ParentPropertyList.ParentRow.Key);
                         }
-                        else if (val1.IsStringEqual("Control Deficiency"))
+                        else if (oldType.IsStringEqual("Control Deficiency"))
                         {
                             BinderDataStore.RemoveEntryFromTable(objProp.MainObjectCollection.Container.TitleID, objProp.MainObjectCollection.Container.MajorContainerList, "IntCtrlFlowfindingsUserEntry", objProp.ParentPropertyList.ParentRow.Key);
                         }
 
-                        if (val2.IsStringEqual("Substantive Matter"))
+                        if (newType.IsStringEqual("Substantive Matter"))
                         {
-                            AddUpdateObjectData(objProp.MainObjectCollection.Container.TitleID, "SigFlowfindingsUserEntry", objProp.ParentPropertyList.ParentRow.Key, "Description", val1, ((IDREData)description).Value, objProp.ParentPropertyList.ParentRow, objProp);
+                            AddUpdateObjectData(objProp.MainObjectCollection.Container.TitleID, "SigFlowfindingsUserEntry", objProp.ParentPropertyList.ParentRow.Key, "Description", oldType, ((IDREData)description).Value, objProp.ParentPropertyList.ParentRow, objProp);
                         }
-                        else if (val2.IsStringEqual("Control Deficiency"))
+                        else if (newType.IsStringEqual("Control Deficiency"))
                         {
-                            AddUpdateObjectData(objProp.MainObjectCollection.Container.TitleID, "IntCtrlFlowfindingsUserEntry", objProp.ParentPropertyList.ParentRow.Key, "Description", val1, ((IDREData)description).Value, objProp.ParentPropertyList.ParentRow, objProp);
+                            AddUpdateObjectData(objProp.MainObjectCollection.Container.TitleID, "IntCtrlFlowfindingsUserEntry", objProp.ParentPropertyList.ParentRow.Key, "Description", oldType, ((IDREData)description).Value, objProp.ParentPropertyList.ParentRow, objProp);
                         }
                     }
                 }
@@ -284,17 +284,17 @@ namespace Galdalin.KnowledgeCoach.Base.Clarity.Extension
         {
             IObjectCollection objCol = null;
             IObjectProperty objProp = null;
-            string desc = null, doctype = null, val1 = string.Empty, val2 = string.Empty, containerListKey = string.Empty;
+            string desc = null, doctype = null, oldDescription = string.Empty, newDescription = string.Empty, containerListKey = string.Empty;
             IObject userEntryObj = null;
             try
             {
-                GetObjectPropertyFromParams(out objProp, out val1, arrParameters);
+                GetObjectPropertyFromParams(out objProp, out oldDescription, arrParameters);
                 if (objProp!=null && objProp.MainObjectCollection.Container.Key.Trim().ToUpper() != "KBA202")
                 {
                     string objKey = objProp.ParentPropertyList.ParentRow.Key;
-                    val2 = objProp.Value;
+                    newDescription = objProp.Value;
                     // An unchanged description causes no write to the user-entry tables.
-                    if (val1.IsStringEqual(val2))
+                    if (oldDescription.IsStringEqual(newDescription))
                     {
                         return;
                     }
@@ -335,7 +335,7 @@ namespace Galdalin.KnowledgeCoach.Base.Clarity.Extension
             try
             {
                 IObjectProperty ObjProp = null;
-                string val2 = string.Empty;
+                string comparedValue = string.Empty;
                 // At least two parameters are needed: the property and the value it is compared
                 // with; a null second parameter counts as an empty string.
                 if (arrParameters != null && arrParameters.Length > 1)
@@ -343,15 +343,15 @@ namespace Galdalin.KnowledgeCoach.Base.Clarity.Extension
                     ObjProp = arrParameters[0] as IObjectProperty;
                     if (arrParameters[1] != null)
                     {
-                        val2 = arrParameters[1] as string;
+                        comparedValue = arrParameters[1] as string;
                     }
                     else
                     {
-                        val2 = string.Empty;
+                        comparedValue = string.Empty;
                     }
                     // Validation runs only for a changed value in the findingsUserEntry
                     // collection; any other case returns null, which callers see as no error.
-                    if (ObjProp != null && !ObjProp.Value.IsStringEqual(val2) && ObjProp.MainObjectCollection.Key.IsStringEqual("findingsUserEntry"))
+                    if (ObjProp != null && !ObjProp.Value.IsStringEqual(comparedValue) && ObjProp.MainObjectCollection.Key.IsStringEqual("findingsUserEntry"))
                     {
                         return ValidateFindingData(arrParameters);
                     }
