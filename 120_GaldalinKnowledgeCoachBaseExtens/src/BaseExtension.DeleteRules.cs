@@ -219,12 +219,12 @@ namespace Galdalin.KnowledgeCoach.Base.Extension
                                         //主容器，获得当前待填充的数据行对象
                                         foreach (string s in arrAA)
                                         {
-                                            IObjectProperty op1 = null; 
+                                            IObjectProperty nameCell = null; 
                                             //overallaa此容器为底层模板数据，需要将其新增到客户底稿中指定的容器集中
                                             foreach (IObject cld in this.BinderDataStore.GetCollection(this.TitleID, "PRIMARYMAJORCONTAINERLIST", "OverallAuditAreas").ObjectList)
                                             {
-                                                op1 = cld.SearchCellsBasedOnKey("name");
-                                                if (!string.IsNullOrEmpty(op1.Value) && op1.Value.Trim().ToUpper() == s.Trim().ToUpper())
+                                                nameCell = cld.SearchCellsBasedOnKey("name");
+                                                if (!string.IsNullOrEmpty(nameCell.Value) && nameCell.Value.Trim().ToUpper() == s.Trim().ToUpper())
                                                 {
                                                     //查找主容器连接客户底稿数据集中有没有当前行数据
                                                     newCell = data.ObjectList.SearchBasedOnKey(cld.Key);
