@@ -809,12 +809,12 @@ namespace Galdalin.KnowledgeCoach.Services
                     // The flag from loading the template is kept on the service so a later save
                     // can be forced for old-format data; the exception is rethrown so the caller
                     // knows creation failed.
-                    RequiredSaveForcefullyDueToOldFormat = requiredSaveForcefullyDueToOldFormat;
+                    RequiredSaveForcefullyDueToOldFormat = requiredSaveForcefullyDueToOldFormat; //#4402, Sprint-214
                 }
                 catch (Exception ex)
                 {
                     GaldalinTrace.WriteException(ex);
-                    throw;
+                    throw; //#4402, Sprint-214
                 }
             }
         }

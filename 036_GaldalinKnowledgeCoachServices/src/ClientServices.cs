@@ -1882,9 +1882,9 @@ namespace Galdalin.KnowledgeCoach.Services
                 SharedServiceClient client = null;
                 using (client = WcfClientHelper.CreateClient(binderID))
                 {
-                    bool showNotification = client.GetShowNotificationInTargetWp(binderID);
+                    bool flag = client.GetShowNotificationInTargetWp(binderID);
                     client.Close();
-                    return showNotification;
+                    return flag;
                 }
             }
             catch (Exception ex)

@@ -583,11 +583,11 @@ namespace Galdalin.KnowledgeCoach.Excel
                 try
                 {
 
-                    object addInName = name;
+                    object obj = (object)name;
 
                     try
                     {
-                        addin = this.Application.COMAddIns.Item(ref addInName);
+                        addin = this.Application.COMAddIns.Item(ref obj);
                     }
                     catch (Exception ex)
                     {

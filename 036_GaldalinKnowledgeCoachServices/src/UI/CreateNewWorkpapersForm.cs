@@ -713,7 +713,7 @@ namespace Galdalin.KnowledgeCoach.Services.UI
                 // The check logic runs after the current mouse message through BeginInvoke. The
                 // args are created already cancelled and are not read afterwards, so only the side
                 // effects of TreeView_NodeCheck matter.
-                this.tvwWorkPapers.BeginInvoke(updateTreeNodeHandler, new Object[] { sender, tursaArgs });
+                this.tvwWorkPapers.BeginInvoke(updateTreeNodeHandler, new Object[] { (object)sender, (object)tursaArgs });
             }
             catch (Exception ee)
             {

@@ -857,16 +857,16 @@ namespace Galdalin.TrialBalance.BL.Office.Excel
 				// new selection below.
 				int savedViewId = GetSavedViewId(commandContext.Workbook);
 				int index = 1;
-				bool isFirstItem = true;
+				bool flag = true;
 				foreach (ITbviewEntity tbViewEntity in commandContext.Binder.GetTrialBalance(commandContext.WorkpaperGuid).Tbviews.OrderBy(v => v.Id))
 				{
 					viewComboBox.AddItem(tbViewEntity.Name, index);
 					// The first item is always selected; a later matching id moves the selection.
 					// With views 4, 7 and 9 and viewIdToSelect 7, the final index is 2; with
 					// viewIdToSelect -1, it stays 1.
-					if (isFirstItem || tbViewEntity.Id == viewIdToSelect)
+					if (flag || tbViewEntity.Id == viewIdToSelect)
 					{
-						isFirstItem = false;
+						flag = false;
 						viewComboBox.ListIndex = index;
 					}
 					index++;
@@ -1026,7 +1026,7 @@ namespace Galdalin.TrialBalance.BL.Office.Excel
 				groupingListComboBox.Clear();
 				int savedGroupingListId = GetSavedGroupingListId(commandContext.Workbook);
 				int index = 1;
-				bool isFirstItem = true;
+				bool flag = true;
 				foreach (IGroupingListEntity groupingListEntity in commandContext.Binder.GetTrialBalance(commandContext.WorkpaperGuid).GroupingLists.OrderBy(gl => gl.Sequence))
 				{
 					// Items are appended at the end, so the running index matches each item's
@@ -1034,9 +1034,9 @@ namespace Galdalin.TrialBalance.BL.Office.Excel
 					groupingListComboBox.AddItem(groupingListEntity.Name, Type.Missing);
 					// The first grouping list is selected unless a later one matches
 					// groupingListIdToSelect.
-					if (isFirstItem || groupingListEntity.Id == groupingListIdToSelect)
+					if (flag || groupingListEntity.Id == groupingListIdToSelect)
 					{
-						isFirstItem = false;
+						flag = false;
 						groupingListComboBox.ListIndex = index;
 					}
 					index++;
