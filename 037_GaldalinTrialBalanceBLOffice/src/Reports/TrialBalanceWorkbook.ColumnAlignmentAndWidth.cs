@@ -124,7 +124,7 @@ namespace Galdalin.TrialBalance.BL.Office.Reports
         {
             if ( balance != null )
             {
-                SetDataValue(excelRow, excelColumn, (object)balance);
+                SetDataValue(excelRow, excelColumn, balance);
                 return;
             }
 
