@@ -69,9 +69,9 @@ public class ExcelFreezeUnfreeze
 
                 // The workbook's file format picks which limit applies. Reaching the limit counts
                 // as too long, and the first such cell ends the scan.
-                if (!workbook.FullName.IsExcelOpenXml() && calculatedLength >= 850)
+                if (!workbook.FullName.IsExcelOpenXml() && calculatedLength >= TBLink.TBLinkOfficeConstants.FormulaMaximumCharForXls)
                     return FormulaLengthMessageCode.TooLongForXls;
-                else if (workbook.FullName.IsExcelOpenXml() && calculatedLength >= 7570)
+                else if (workbook.FullName.IsExcelOpenXml() && calculatedLength >= TBLink.TBLinkOfficeConstants.FormulaMaximumChar)
                     return FormulaLengthMessageCode.TooLongForXlsx;
             }
 
