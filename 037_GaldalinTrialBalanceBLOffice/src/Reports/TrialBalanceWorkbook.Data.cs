@@ -143,8 +143,8 @@ namespace Galdalin.TrialBalance.BL.Office.Reports
 		{
 			var excelRow = _lastDataRow + 1;
 			_Excel.Range range = sheet.Range[sheet.Cells[excelRow, 5], sheet.Cells[excelRow, _lastDataColumn]];
-			range.Interior.SetColorIndexSafely(11);
-			range.Font.SetColorIndexSafely(2);
+			range.Interior.SetColorIndexSafely(HeaderTotalNetIncomeInteriorColor);
+			range.Font.SetColorIndexSafely(HeaderTotalNetIncomeFontColor);
 			range.Font.SetBoldSafely(true);
 		}
 
@@ -200,8 +200,8 @@ namespace Galdalin.TrialBalance.BL.Office.Reports
 		{
 			var excelRow = _lastDataRow + 3;
 			_Excel.Range range = sheet.Range[sheet.Cells[excelRow, 5], sheet.Cells[excelRow, _lastDataColumn]];
-			range.Interior.SetColorIndexSafely(11);
-			range.Font.SetColorIndexSafely(2);
+			range.Interior.SetColorIndexSafely(HeaderTotalNetIncomeInteriorColor);
+			range.Font.SetColorIndexSafely(HeaderTotalNetIncomeFontColor);
 			range.Font.SetBoldSafely(true);
 			dynamic rows = sheet.Rows[excelRow];
 			// The row is still filled and formatted when hidden, so it can be shown again without

@@ -26,8 +26,8 @@ namespace Galdalin.TrialBalance.BL.Office.Reports
             rangeColumnHeaders.VerticalAlignment = XlVAlign.xlVAlignCenter;
             rangeColumnHeaders.HorizontalAlignment = XlHAlign.xlHAlignCenter;
             rangeColumnHeaders.Font.SetBoldSafely(true);
-            rangeColumnHeaders.Interior.SetColorIndexSafely(11);
-            rangeColumnHeaders.Font.SetColorIndexSafely(2);
+            rangeColumnHeaders.Interior.SetColorIndexSafely(HeaderTotalNetIncomeInteriorColor);
+            rangeColumnHeaders.Font.SetColorIndexSafely(HeaderTotalNetIncomeFontColor);
         }
 
         private void RefreshFormatData(_Excel._Worksheet sheet, List<IViewColumnEntity> viewColumns)

@@ -178,12 +178,12 @@ namespace Galdalin.TrialBalance.BL.Office.Reports
         {
             // Row 11 holds the visible headings. The RowColumnHeaderId row holds the ids that
             // identify each column.
-            SetDataValue(RowColumnHeaderId, 5, "Account");
-            SetDataValue(11, 5, "Account");
-            SetDataValue(RowColumnHeaderId, 6, "Description");
-            SetDataValue(11, 6, "Description");
+            SetDataValue(RowColumnHeaderId, ColumnIndex, "Account");
+            SetDataValue(RowColumnHeaderCaption, ColumnIndex, "Account");
+            SetDataValue(RowColumnHeaderId, ColumnDescription, "Description");
+            SetDataValue(RowColumnHeaderCaption, ColumnDescription, "Description");
 
-            var excelColumn = 7;
+            var excelColumn = ColumnBalanceDataStart;
             foreach (IViewColumnEntity viewColumn in viewColumns)
             {
                 RefreshDataColumnHeader(sheet, excelColumn, viewColumn);
@@ -218,7 +218,7 @@ namespace Galdalin.TrialBalance.BL.Office.Reports
                 case BalanceTypeCategory.NetResult:
                     // A formula of "2" shows the abbreviation with a left arrow; any other value
                     // shows it with a right arrow.
-                    SetDataValue(11, excelColumn,
+                    SetDataValue(RowColumnHeaderCaption, excelColumn,
                         viewColumn.Column.Formula == @"2"
                             ? $@"< {viewColumn.Column.Abbreviation}"
                             : $@"{viewColumn.Column.Abbreviation} >");
@@ -227,8 +227,8 @@ namespace Galdalin.TrialBalance.BL.Office.Reports
                 case BalanceTypeCategory.CrossCombined:
                     // The heading cell is set to text format so the abbreviation is not converted
                     // into a number or date.
-                    sheet.Cells[11, excelColumn].NumberFormat = @"@";
-                    SetDataValue(11, excelColumn,
+                    sheet.Cells[RowColumnHeaderCaption, excelColumn].NumberFormat = @"@";
+                    SetDataValue(RowColumnHeaderCaption, excelColumn,
                         viewColumn.Column.Abbreviation);
                     // For a write-up trial balance, column id 1 takes the binder's CpbDate, or the
                     // default date when that is null. All other columns take the end date of their
@@ -247,18 +247,18 @@ namespace Galdalin.TrialBalance.BL.Office.Reports
                     if (sheet.Index == 1)
                     {
                         SetDataValue(RowColumnHeaderId, excelColumn, $@"ID-{viewColumn.Column.Id}");
-                        SetDataValue(11, excelColumn, $@"ID-{viewColumn.Column.Id}");
+                        SetDataValue(RowColumnHeaderCaption, excelColumn, $@"ID-{viewColumn.Column.Id}");
                         excelColumn += 1;
                         SetDataValue(RowColumnHeaderId, excelColumn, $@"UQ-{viewColumn.Column.Id}");
-                        SetDataValue(11, excelColumn, "JE Ref #");
+                        SetDataValue(RowColumnHeaderCaption, excelColumn, "JE Ref #");
                         excelColumn += 1;
                     }
 
                     SetDataValue(RowColumnHeaderId, excelColumn, viewColumn.Column.Id);
-                    SetDataValue(11, excelColumn, viewColumn.Column.Abbreviation);
+                    SetDataValue(RowColumnHeaderCaption, excelColumn, viewColumn.Column.Abbreviation);
                     break;
                 default:
-                    SetDataValue(11, excelColumn, viewColumn.Column.Abbreviation);
+                    SetDataValue(RowColumnHeaderCaption, excelColumn, viewColumn.Column.Abbreviation);
                     break;
             }
         }
