@@ -84,10 +84,10 @@ namespace Galdalin.TrialBalance.BL.Office.Reports {
                 // Columns 5 to 255 are scanned. Row 10 holds each column id, and data starts at
                 // row 13 down to the last data row.
                 for (int i = 5; i <= 255; i++) {
-                    Range columnIdString = commandContext.ExcelApp.Cells[10, i];
+                    Range columnIdString = commandContext.ExcelApp.Cells[TrialBalanceWorkbook.RowColumnHeaderId, i];
                     string columnId = columnIdString == null || columnIdString.Value2 == null ? string.Empty : columnIdString.Value2.ToString();
 
-                    var interior = ((Range)commandContext.ExcelApp.Range[commandContext.ExcelApp.Cells[13, i], commandContext.ExcelApp.Cells[lastDataRow, i]]).Interior;
+                    var interior = ((Range)commandContext.ExcelApp.Range[commandContext.ExcelApp.Cells[TrialBalanceWorkbook.RowDataStart, i], commandContext.ExcelApp.Cells[lastDataRow, i]]).Interior;
 
                     // When turning off, every column is cleared, whether editable or not.
                     if (CanEditColumnInTbEditMode(trialBalance, columnId)
@@ -174,7 +174,7 @@ namespace Galdalin.TrialBalance.BL.Office.Reports {
                         // Row 10 holds the column id for each sheet column. The column is looked
                         // up from the first column of the area only, so an area spanning several
                         // columns is saved as if every cell belonged to that one column.
-                        string columnId = commandContext.Sheet.Cells[10, editedRange.Column].Value2.ToString();
+                        string columnId = commandContext.Sheet.Cells[TrialBalanceWorkbook.RowColumnHeaderId, editedRange.Column].Value2.ToString();
                         var column = trialBalance.Columns.FirstOrDefault(c => c.Id.ToString() == columnId);
 
                         for (int i = editedRange.Row; i < editedRange.Row + editedRange.Rows.Count; i++) {
@@ -294,7 +294,7 @@ namespace Galdalin.TrialBalance.BL.Office.Reports {
                     throw new ErrorMessageException(MessageId.CannotClearCells);
 
                 var trialBalance = commandContext.Binder.GetTrialBalance(commandContext.WorkpaperGuid);
-                string columnId = commandContext.Sheet.Cells[10, editedRange.Column].Value2.ToString();
+                string columnId = commandContext.Sheet.Cells[TrialBalanceWorkbook.RowColumnHeaderId, editedRange.Column].Value2.ToString();
                 var column = trialBalance.Columns.FirstOrDefault(c => c.Id.ToString() == columnId);
                 for (int i = editedRange.Row; i < editedRange.Row + editedRange.Rows.Count; i++) {
                     // Only cells that ColorCells shaded with index 34 are accepted. The shading is
