@@ -142,22 +142,22 @@ namespace Galdalin.TrialBalance.BL.Office
 
 				// For non-Open XML files, anything over 850 characters is refused. From 541 to 850
 				// characters only a warning is shown and the insert goes on.
-				if (linkFormula.Length > 850) {
+				if (linkFormula.Length > TBLink.TBLinkOfficeConstants.FormulaMaximumCharForXls) {
 					throw new ErrorMessageException(MessageId.TBLinkFormulaTooLong, MsgBoxStyle.Critical, Request.Window);
 				}
 
-				if (linkFormula.Length > 540) {
+				if (linkFormula.Length > TBLink.TBLinkOfficeConstants.FormulaMaximumCharToFreezeLinkForXls) {
 					ErrorHandler.DisplayMessageBoxWithParent(MessageId.TBLinkFormulaPossiblyTooLong, MsgBoxStyle.Information, Request.Window);
 				}
 			} else {
 
 				// For Open XML files the limits are higher: over 7570 characters is refused and
 				// 7266 to 7570 characters only warns.
-				if (linkFormula.Length > 7570) {
+				if (linkFormula.Length > TBLink.TBLinkOfficeConstants.FormulaMaximumChar) {
 					throw new ErrorMessageException(MessageId.WorkpaperTBLinkFormulaTooLong, MsgBoxStyle.Critical, Request.Window);
 				}
 
-				if (linkFormula.Length > 7265) {
+				if (linkFormula.Length > TBLink.TBLinkOfficeConstants.FormulaMaximumCharToFreezeLink) {
 					ErrorHandler.DisplayMessageBoxWithParent(MessageId.WorkpaperTBLinkFormulaPossiblyTooLong, MsgBoxStyle.Information, Request.Window);
 				}
 			}

@@ -165,24 +165,24 @@ namespace Galdalin.TrialBalance.BL.Office.TBLink
             {
                 // Above the hard limit the cell keeps its old formula and the user is told the
                 // cell address.
-                if (formula.Length > 7570)
+                if (formula.Length > TBLinkOfficeConstants.FormulaMaximumChar)
                 {
                     ErrorHandler.DisplayMessageBox(Infrastructure.MessageId.LinkLengthTooLongOpenXml, MsgBoxStyle.Critical, range.get_Address(XlReferenceStyle.xlA1, Type.Missing, XlReferenceStyle.xlA1));
                     formulaIsTooLong = true;
                 }
-                else if (formula.Length > 7265)
+                else if (formula.Length > TBLinkOfficeConstants.FormulaMaximumCharToFreezeLink)
                 {
                     ErrorHandler.DisplayMessageBox(Infrastructure.MessageId.LengthCloseToMax, MsgBoxStyle.Information, range.get_Address(XlReferenceStyle.xlA1, Type.Missing, XlReferenceStyle.xlA1));
                 }
             }
             else
             {
-                if (formula.Length > 850)
+                if (formula.Length > TBLinkOfficeConstants.FormulaMaximumCharForXls)
                 {
                     ErrorHandler.DisplayMessageBox(MessageId.LinkLengthTooLong, MsgBoxStyle.Critical, range.get_Address(XlReferenceStyle.xlA1, Type.Missing, XlReferenceStyle.xlA1));
                     formulaIsTooLong = true;
                 }
-                else if (formula.Length > 540)
+                else if (formula.Length > TBLinkOfficeConstants.FormulaMaximumCharToFreezeLinkForXls)
                 {
                     ErrorHandler.DisplayMessageBox(MessageId.LengthCloseToMaxWithUnknownSubaccounts, MsgBoxStyle.Information, range.get_Address(XlReferenceStyle.xlA1, Type.Missing, XlReferenceStyle.xlA1));
                 }
