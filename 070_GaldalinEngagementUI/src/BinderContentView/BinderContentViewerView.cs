@@ -387,8 +387,8 @@ namespace Galdalin.Engagement.UI.BinderContentView
                 {
                     if (item.HasChildren)
                     {
-                        item.ImageIndex = 12;
-                        item.SelectImageIndex = 12;
+                        item.ImageIndex = Constants.ImageIndexes.Tab;
+                        item.SelectImageIndex = Constants.ImageIndexes.Tab;
                         LoadIcons(item.Nodes);
                     }
                     else
@@ -437,88 +437,88 @@ namespace Galdalin.Engagement.UI.BinderContentView
                         // Order matters: ".DOCX" is tested before ".DOC" because any ".DOCX" text
                         // also contains ".DOC" and would otherwise get the older Word icon. The
                         // same holds for ".XLSX" before ".XLS" and ".PPTX" before ".PPT".
-                        childNodes.ImageIndex = 33;
-                        childNodes.SelectImageIndex = 33;
+                        childNodes.ImageIndex = Constants.ImageIndexes.Word;
+                        childNodes.SelectImageIndex = Constants.ImageIndexes.Word;
                         return;
                     }
                     if (upperIconType.Contains(".XLSX"))
                     {
-                        childNodes.ImageIndex = 34;
-                        childNodes.SelectImageIndex = 34;
+                        childNodes.ImageIndex = Constants.ImageIndexes.Excel;
+                        childNodes.SelectImageIndex = Constants.ImageIndexes.Excel;
                         return;
                     }
                     if (upperIconType.Contains(".PPTX"))
                     {
-                        childNodes.ImageIndex = 35;
-                        childNodes.SelectImageIndex = 35;
+                        childNodes.ImageIndex = Constants.ImageIndexes.Powerpoint;
+                        childNodes.SelectImageIndex = Constants.ImageIndexes.Powerpoint;
                         return;
                     }
                     if (upperIconType.Contains(".DOC"))
                     {
-                        childNodes.ImageIndex = 36;
-                        childNodes.SelectImageIndex = 36;
+                        childNodes.ImageIndex = Constants.ImageIndexes.Word97;
+                        childNodes.SelectImageIndex = Constants.ImageIndexes.Word97;
                         return;
                     }
                     if (upperIconType.Contains(".XLS"))
                     {
-                        childNodes.ImageIndex = 37;
-                        childNodes.SelectImageIndex = 37;
+                        childNodes.ImageIndex = Constants.ImageIndexes.Excel97;
+                        childNodes.SelectImageIndex = Constants.ImageIndexes.Excel97;
                         return;
                     }
                     if (upperIconType.Contains(".PPT"))
                     {
-                        childNodes.ImageIndex = 38;
-                        childNodes.SelectImageIndex = 38;
+                        childNodes.ImageIndex = Constants.ImageIndexes.Powerpoint97;
+                        childNodes.SelectImageIndex = Constants.ImageIndexes.Powerpoint97;
                         return;
                     }
                     if (upperIconType.Contains(".PDF"))
                     {
-                        childNodes.ImageIndex = 39;
-                        childNodes.SelectImageIndex = 39;
+                        childNodes.ImageIndex = Constants.ImageIndexes.Pdf;
+                        childNodes.SelectImageIndex = Constants.ImageIndexes.Pdf;
                         return;
                     }
                     if (upperIconType.Contains(".CSV"))
                     {
-                        childNodes.ImageIndex = 40;
-                        childNodes.SelectImageIndex = 40;
+                        childNodes.ImageIndex = Constants.ImageIndexes.Csv;
+                        childNodes.SelectImageIndex = Constants.ImageIndexes.Csv;
                         return;
                     }
                     if (upperIconType.Contains(".TXT"))
                     {
-                        childNodes.ImageIndex = 41;
-                        childNodes.SelectImageIndex = 41;
+                        childNodes.ImageIndex = Constants.ImageIndexes.Txt;
+                        childNodes.SelectImageIndex = Constants.ImageIndexes.Txt;
                         return;
                     }
                     if (upperIconType.Contains(".JPG"))
                     {
-                        childNodes.ImageIndex = 42;
-                        childNodes.SelectImageIndex = 42;
+                        childNodes.ImageIndex = Constants.ImageIndexes.Jpg;
+                        childNodes.SelectImageIndex = Constants.ImageIndexes.Jpg;
                         return;
                     }
                     if (upperIconType.Contains(".BMP"))
                     {
-                        childNodes.ImageIndex = 43;
-                        childNodes.SelectImageIndex = 43;
+                        childNodes.ImageIndex = Constants.ImageIndexes.Bmp;
+                        childNodes.SelectImageIndex = Constants.ImageIndexes.Bmp;
                         return;
                     }
                     if (upperIconType.Contains(".PNG"))
                     {
-                        childNodes.ImageIndex = 44;
-                        childNodes.SelectImageIndex = 44;
+                        childNodes.ImageIndex = Constants.ImageIndexes.Png;
+                        childNodes.SelectImageIndex = Constants.ImageIndexes.Png;
                         return;
                     }
                     // Past this point the tests match keywords rather than extensions, so a name
                     // containing both an extension and a keyword gets the extension's icon.
                     if (upperIconType.Contains("PLACEHOLDER"))
                     {
-                        childNodes.ImageIndex = 14;
-                        childNodes.SelectImageIndex = 14;
+                        childNodes.ImageIndex = Constants.ImageIndexes.Placeholder;
+                        childNodes.SelectImageIndex = Constants.ImageIndexes.Placeholder;
                         return;
                     }
                     if (upperIconType.Contains("MANUAL"))
                     {
-                        childNodes.ImageIndex = 15;
-                        childNodes.SelectImageIndex = 15;
+                        childNodes.ImageIndex = Constants.ImageIndexes.Manual;
+                        childNodes.SelectImageIndex = Constants.ImageIndexes.Manual;
                         return;
                     }
                     // "STANDARDTRIALBALANCE" is tested before the longer trial balance keywords;
@@ -526,90 +526,90 @@ namespace Galdalin.Engagement.UI.BinderContentView
                     // change the result.
                     if (upperIconType.Contains("STANDARDTRIALBALANCE"))
                     {
-                        childNodes.ImageIndex = 16;
-                        childNodes.SelectImageIndex = 16;
+                        childNodes.ImageIndex = Constants.ImageIndexes.Trialbalance;
+                        childNodes.SelectImageIndex = Constants.ImageIndexes.Trialbalance;
                         return;
                     }
                     if (upperIconType.Contains("CONSOLIDATEDTRIALBALANCE"))
                     {
-                        childNodes.ImageIndex = 17;
-                        childNodes.SelectImageIndex = 17;
+                        childNodes.ImageIndex = Constants.ImageIndexes.Consolidated;
+                        childNodes.SelectImageIndex = Constants.ImageIndexes.Consolidated;
                         return;
                     }
                     if (upperIconType.Contains("FUNDTRIALBALANCE"))
                     {
-                        childNodes.ImageIndex = 18;
-                        childNodes.SelectImageIndex = 18;
+                        childNodes.ImageIndex = Constants.ImageIndexes.Fund;
+                        childNodes.SelectImageIndex = Constants.ImageIndexes.Fund;
                         return;
                     }
                     if (upperIconType.Contains("WRITEUPTRIALBALANCE"))
                     {
-                        childNodes.ImageIndex = 19;
-                        childNodes.SelectImageIndex = 19;
+                        childNodes.ImageIndex = Constants.ImageIndexes.Writeup;
+                        childNodes.SelectImageIndex = Constants.ImageIndexes.Writeup;
                         return;
                     }
                     if (upperIconType.Contains("KNOWLEDGECOACH-DOC"))
                     {
-                        childNodes.ImageIndex = 20;
-                        childNodes.SelectImageIndex = 20;
+                        childNodes.ImageIndex = Constants.ImageIndexes.KnowledgeCoachDoc;
+                        childNodes.SelectImageIndex = Constants.ImageIndexes.KnowledgeCoachDoc;
                         return;
                     }
                     if (upperIconType.Contains("KNOWLEDGECOACH-XLS"))
                     {
-                        childNodes.ImageIndex = 21;
-                        childNodes.SelectImageIndex = 21;
+                        childNodes.ImageIndex = Constants.ImageIndexes.KnowledgeCoachXls;
+                        childNodes.SelectImageIndex = Constants.ImageIndexes.KnowledgeCoachXls;
                         return;
                     }
                     if (upperIconType.Contains("JOURNALENTRYREPORT"))
                     {
-                        childNodes.ImageIndex = 26;
-                        childNodes.SelectImageIndex = 26;
+                        childNodes.ImageIndex = Constants.ImageIndexes.JeReport;
+                        childNodes.SelectImageIndex = Constants.ImageIndexes.JeReport;
                         return;
                     }
                     if (upperIconType.Contains("TRIALBALANCEREPORT"))
                     {
-                        childNodes.ImageIndex = 27;
-                        childNodes.SelectImageIndex = 27;
+                        childNodes.ImageIndex = Constants.ImageIndexes.TbReport;
+                        childNodes.SelectImageIndex = Constants.ImageIndexes.TbReport;
                         return;
                     }
                     if (upperIconType.Contains("CONOLIDATEDREPORT"))
                     {
-                        childNodes.ImageIndex = 28;
-                        childNodes.SelectImageIndex = 28;
+                        childNodes.ImageIndex = Constants.ImageIndexes.ConsolidatedReport;
+                        childNodes.SelectImageIndex = Constants.ImageIndexes.ConsolidatedReport;
                         return;
                     }
                     if (upperIconType.Contains("WRITEUPREPORT"))
                     {
-                        childNodes.ImageIndex = 29;
-                        childNodes.SelectImageIndex = 29;
+                        childNodes.ImageIndex = Constants.ImageIndexes.WriteUpReport;
+                        childNodes.SelectImageIndex = Constants.ImageIndexes.WriteUpReport;
                         return;
                     }
                     if (upperIconType.Contains("ZIP"))
                     {
-                        childNodes.ImageIndex = 30;
-                        childNodes.SelectImageIndex = 30;
+                        childNodes.ImageIndex = Constants.ImageIndexes.Zip;
+                        childNodes.SelectImageIndex = Constants.ImageIndexes.Zip;
                         return;
                     }
                     if (upperIconType.Contains("OTHER"))
                     {
-                        childNodes.ImageIndex = 32;
-                        childNodes.SelectImageIndex = 32;
+                        childNodes.ImageIndex = Constants.ImageIndexes.Other;
+                        childNodes.SelectImageIndex = Constants.ImageIndexes.Other;
                         return;
                     }
                     // Reached only when the text matched nothing above. Whitespace-only text falls
                     // through to the tab icon below.
                     if (!string.IsNullOrWhiteSpace(iconType))
                     {
-                        childNodes.ImageIndex = 0;
-                        childNodes.SelectImageIndex = 0;
+                        childNodes.ImageIndex = Constants.ImageIndexes.UnknownFileType;
+                        childNodes.SelectImageIndex = Constants.ImageIndexes.UnknownFileType;
                         return;
                     }
-                    childNodes.ImageIndex = 12;
-                    childNodes.SelectImageIndex = 12;
+                    childNodes.ImageIndex = Constants.ImageIndexes.Tab;
+                    childNodes.SelectImageIndex = Constants.ImageIndexes.Tab;
                     return;
                 }
-                childNodes.ImageIndex = 12;
-                childNodes.SelectImageIndex = 12;
+                childNodes.ImageIndex = Constants.ImageIndexes.Tab;
+                childNodes.SelectImageIndex = Constants.ImageIndexes.Tab;
             }
             catch (Exception m)
             {
