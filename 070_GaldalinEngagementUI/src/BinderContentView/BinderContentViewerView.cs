@@ -838,16 +838,16 @@ namespace Galdalin.Engagement.UI.BinderContentView
                                     switch (int.Parse(item.GetDisplayText(subColumn)))
                                     {
                                         case 1:
-                                            item.ImageIndex = 23;
-                                            item.SelectImageIndex = 23;
+                                            item.ImageIndex = Constants.ImageIndexes.NoteOpen;
+                                            item.SelectImageIndex = Constants.ImageIndexes.NoteOpen;
                                             break;
                                         case 2:
-                                            item.ImageIndex = 24;
-                                            item.SelectImageIndex = 24;
+                                            item.ImageIndex = Constants.ImageIndexes.NoteTeam;
+                                            item.SelectImageIndex = Constants.ImageIndexes.NoteTeam;
                                             break;
                                         case 50:
-                                            item.ImageIndex = 25;
-                                            item.SelectImageIndex = 25;
+                                            item.ImageIndex = Constants.ImageIndexes.NoteNextPeriod;
+                                            item.SelectImageIndex = Constants.ImageIndexes.NoteNextPeriod;
                                             break;
                                     }
                                 }
@@ -906,8 +906,8 @@ namespace Galdalin.Engagement.UI.BinderContentView
                     item.SelectImageIndex = -1;
                     if (item.GetDisplayText(subColumn).IndexOf("RE:", StringComparison.Ordinal) != -1)
                     {
-                        item.ImageIndex = 22;
-                        item.SelectImageIndex = 22;
+                        item.ImageIndex = Constants.ImageIndexes.NoteReply;
+                        item.SelectImageIndex = Constants.ImageIndexes.NoteReply;
                     }
 
                     LoadNotesIcons(item.Nodes);
