@@ -169,7 +169,7 @@ namespace Galdalin.Engagement.UI.Authentication
         {
             _userIdTextBox.DataBindings.Clear();
             _userIdTextBox.DataBindings.Add("EditValue", _bindingSource, "UserId", true, DataSourceUpdateMode.OnPropertyChanged);
-            _userIdTextBox.Properties.MaxLength = 16;
+            _userIdTextBox.Properties.MaxLength = ChangePasswordViewModel.UserIdMaxLength;
             // This reads the text the binding above has just filled in. A login name that arrives
             // empty leaves the box enabled so it can be typed.
             _userIdTextBox.Enabled = string.IsNullOrEmpty(_userIdTextBox.Text);
@@ -179,14 +179,14 @@ namespace Galdalin.Engagement.UI.Authentication
         {
             _existingPasswordTextBox.DataBindings.Clear();
             _existingPasswordTextBox.DataBindings.Add("EditValue", _bindingSource, "ExistingPassword", true, DataSourceUpdateMode.OnPropertyChanged);
-            _existingPasswordTextBox.Properties.MaxLength = 128;
+            _existingPasswordTextBox.Properties.MaxLength = ChangePasswordViewModel.PasswordMaxLength;
         }
 
         private void DataBindNewPassword()
         {
             _newPasswordTextBox.DataBindings.Clear();
             _newPasswordTextBox.DataBindings.Add("EditValue", _bindingSource, "NewPassword", true, DataSourceUpdateMode.OnPropertyChanged);
-            _newPasswordTextBox.Properties.MaxLength = 128;
+            _newPasswordTextBox.Properties.MaxLength = ChangePasswordViewModel.PasswordMaxLength;
         }
 
         private void DataBindVerifyPassword()
@@ -194,7 +194,7 @@ namespace Galdalin.Engagement.UI.Authentication
             _verifyNewPasswordLabel.DataBindings.Clear();
             _verifyNewPasswordTextBox.DataBindings.Clear();
             _verifyNewPasswordTextBox.DataBindings.Add("EditValue", _bindingSource, "VerifyPassword", true, DataSourceUpdateMode.OnPropertyChanged);
-            _verifyNewPasswordTextBox.Properties.MaxLength = 128;
+            _verifyNewPasswordTextBox.Properties.MaxLength = ChangePasswordViewModel.PasswordMaxLength;
             // The confirm box starts disabled. NewPasswordTextBox_KeyUp enables it once the new
             // password has text.
             _verifyNewPasswordTextBox.Enabled = false;
