@@ -55,7 +55,7 @@ namespace Galdalin.Engagement.UI.CommonLogin
             _userIdTextBox.DataBindings.Add("EditValue", _bindingSource, "UserId", true, DataSourceUpdateMode.OnPropertyChanged);
             // Caps typed login names at 16 characters; a longer value already in the view model
             // still binds and shows.
-            _userIdTextBox.Properties.MaxLength = 16;
+            _userIdTextBox.Properties.MaxLength = CommonLoginViewModel.UserIdMaxLength;
 
             _passwordLabelControl.DataBindings.Clear();
             _passwordLabelControl.DataBindings.Add("Text", _bindingSource, "PasswordLabel", true, DataSourceUpdateMode.OnPropertyChanged);
@@ -63,7 +63,7 @@ namespace Galdalin.Engagement.UI.CommonLogin
             _passwordTextBox.DataBindings.Clear();
             _passwordTextBox.DataBindings.Add("EditValue", _bindingSource, "Password", true, DataSourceUpdateMode.OnPropertyChanged);
             _passwordTextBox.Properties.UseSystemPasswordChar = true;
-            _passwordTextBox.Properties.MaxLength= 128;
+            _passwordTextBox.Properties.MaxLength= CommonLoginViewModel.PasswordMaxLength;
 
             _locationLabel.DataBindings.Clear();
             _locationLabel.DataBindings.Add("Text", _bindingSource, "LocationLabel", true, DataSourceUpdateMode.OnPropertyChanged);
