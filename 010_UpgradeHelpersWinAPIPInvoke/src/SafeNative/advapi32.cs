@@ -57,7 +57,7 @@ namespace UpgradeHelpers.WinAPI.PInvoke.SafeNative
 				result = (UnsafeNative.advapi32.RegQueryValueEx(lngRootKey, ref lpValueName, lpReserved, ref lpType, lpData_ptr, ref lpcbData));
 				
 				// Reads back only the first two bytes at the pinned address as a 16-bit value.
-				lpData = ((Int16) (Marshal.ReadInt16(lpData_ptr)));
+				lpData = Marshal.ReadInt16(lpData_ptr);
 				
 				
 			}
@@ -151,7 +151,7 @@ namespace UpgradeHelpers.WinAPI.PInvoke.SafeNative
 				result = (UnsafeNative.advapi32.RegSetValueEx(lngRootKey, ref lpValueName, Reserved, dwType, lpData_ptr, cbData));
 				
 				// Reads back four bytes, matching the size of an int.
-				lpData = ((Int32) (Marshal.ReadInt32(lpData_ptr)));
+				lpData = Marshal.ReadInt32(lpData_ptr);
 				
 				
 			}

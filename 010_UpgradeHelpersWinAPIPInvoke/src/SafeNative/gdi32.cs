@@ -28,7 +28,7 @@ namespace UpgradeHelpers.WinAPI.PInvoke.SafeNative
 				result = (UnsafeNative.gdi32.CreateBitmap(nWidth, nHeight, nPlanes, nBitCount, lpBits_ptr));
 				
 				// Reads only two bytes back from the pinned address.
-				lpBits = ((Int16) (Marshal.ReadInt16(lpBits_ptr)));
+				lpBits = Marshal.ReadInt16(lpBits_ptr);
 				
 				
 			}
@@ -60,7 +60,7 @@ namespace UpgradeHelpers.WinAPI.PInvoke.SafeNative
 				
 				result = (UnsafeNative.gdi32.CreateIC(ref lpDriverName, ref lpDeviceName, ref lpOutput, lpInitData_ptr));
 				
-				lpInitData = ((Int16) (Marshal.ReadInt16(lpInitData_ptr)));
+				lpInitData = Marshal.ReadInt16(lpInitData_ptr);
 				
 				
 			}
@@ -127,8 +127,8 @@ namespace UpgradeHelpers.WinAPI.PInvoke.SafeNative
 				
 				result = (UnsafeNative.gdi32.GetDIBits(aHDC, hBitmap, nStartScan, nNumScans, lpBits_ptr, lpBI_ptr, wUsage));
 				
-				lpBI = ((Byte) (Marshal.ReadByte(lpBI_ptr)));
-				lpBits = ((Byte) (Marshal.ReadByte(lpBits_ptr)));
+				lpBI = Marshal.ReadByte(lpBI_ptr);
+				lpBits = Marshal.ReadByte(lpBits_ptr);
 				
 				
 			}

@@ -35,7 +35,7 @@ namespace UpgradeHelpers.WinAPI.PInvoke.SafeNative
 				
 				UnsafeNative.kernel32.CopyMemory(pDest_ptr, pSource_ptr, ByteLen);
 				
-				pSource = ((Int32) (Marshal.ReadInt32(pSource_ptr)));
+				pSource = Marshal.ReadInt32(pSource_ptr);
 				pDest = (T) (Marshal.PtrToStructure(pDest_ptr, pDest.GetType()));
 				// Freed only on the normal path. An exception in between leaves this block
 				// allocated, while the pin is still released in the finally block.
@@ -66,8 +66,8 @@ namespace UpgradeHelpers.WinAPI.PInvoke.SafeNative
 				
 				UnsafeNative.kernel32.CopyMemory(pDest_ptr, pSource_ptr, cbLength);
 				
-				pSource = ((Int32) (Marshal.ReadInt32(pSource_ptr)));
-				pDest = ((Int32) (Marshal.ReadInt32(pDest_ptr)));
+				pSource = Marshal.ReadInt32(pSource_ptr);
+				pDest = Marshal.ReadInt32(pDest_ptr);
 			}
 			finally
 			{
@@ -97,7 +97,7 @@ namespace UpgradeHelpers.WinAPI.PInvoke.SafeNative
 				
 				pSource = (T) (Marshal.PtrToStructure(pSource_ptr, pSource.GetType()));
 				Marshal.FreeHGlobal(pSource_ptr);
-				pDest = ((Byte) (Marshal.ReadByte(pDest_ptr)));
+				pDest = Marshal.ReadByte(pDest_ptr);
 			}
 			finally
 			{
@@ -234,7 +234,7 @@ namespace UpgradeHelpers.WinAPI.PInvoke.SafeNative
 				UnsafeNative.kernel32.MoveMemory(strDest_ptr, lpSource_ptr, Length);
 				
 				lpSource = Marshal.PtrToStringAnsi(lpSource_ptr);
-				strDest = ((Int32) (Marshal.ReadInt32(strDest_ptr)));
+				strDest = Marshal.ReadInt32(strDest_ptr);
 				
 				
 			}
@@ -260,7 +260,7 @@ namespace UpgradeHelpers.WinAPI.PInvoke.SafeNative
 				
 				UnsafeNative.kernel32.MoveMemory(strDest_ptr, lpSource_ptr, Length);
 				
-				lpSource = ((Int32) (Marshal.ReadInt32(lpSource_ptr)));
+				lpSource = Marshal.ReadInt32(lpSource_ptr);
 				strDest = Marshal.PtrToStringAnsi(strDest_ptr);
 				
 				
@@ -301,7 +301,7 @@ namespace UpgradeHelpers.WinAPI.PInvoke.SafeNative
 				
 				result = (UnsafeNative.kernel32.ReadFile(hFile, lpBuffer_ptr, nNumberOfBytesToRead, ref lpNumberOfBytesRead, ref lpOverlapped));
 				
-				lpBuffer = ((Byte) (Marshal.ReadByte(lpBuffer_ptr)));
+				lpBuffer = Marshal.ReadByte(lpBuffer_ptr);
 				
 				
 			}
