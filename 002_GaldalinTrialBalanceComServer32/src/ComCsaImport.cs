@@ -406,10 +406,10 @@ namespace Galdalin.TrialBalance.ComServer32
                 // Aggregation is not supported
                 if (pUnkOuter != IntPtr.Zero)
                 {
-                    GaldalinTrace.WriteLine(5u, ((int)Ole32.CLASS_E_NOAGGREGATION).ToString());
+                    GaldalinTrace.WriteLine(5u, Ole32.CLASS_E_NOAGGREGATION.ToString());
                     // ThrowExceptionForHR throws for this failure HRESULT, so execution never
                     // reaches the riid check below.
-                    Marshal.ThrowExceptionForHR((int)Ole32.CLASS_E_NOAGGREGATION);
+                    Marshal.ThrowExceptionForHR(Ole32.CLASS_E_NOAGGREGATION);
                 }
                 GaldalinTrace.WriteLineWithContext(5u, "riid= " + riid.ToString() + " classId= " +
                                                                      new Guid(ComCsaImport.ClassId).ToString()
@@ -434,12 +434,12 @@ namespace Galdalin.TrialBalance.ComServer32
                 }
                 else
                 {
-                    GaldalinTrace.WriteLine(5u, ((int)Constants.E_NOINTERFACE).ToString());
+                    GaldalinTrace.WriteLine(5u, Constants.E_NOINTERFACE.ToString());
                     // This throws, so the S_OK below is returned only when an interface pointer
                     // was actually produced.
-                    Marshal.ThrowExceptionForHR((int)Constants.E_NOINTERFACE);
+                    Marshal.ThrowExceptionForHR(Constants.E_NOINTERFACE);
                 }
-                return (int)Constants.S_OK;
+                return Constants.S_OK;
             }
         }
 
@@ -451,7 +451,7 @@ namespace Galdalin.TrialBalance.ComServer32
         /// </summary>
         public int LockServer(bool fLock)
         {
-            return (int)Constants.S_OK;
+            return Constants.S_OK;
         }
 
         #endregion Public Methods

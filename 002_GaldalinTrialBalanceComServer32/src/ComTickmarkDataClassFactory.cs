@@ -25,8 +25,8 @@ namespace Galdalin.TrialBalance.ComServer32
                 // boundary.
                 if (pUnkOuter != IntPtr.Zero)
                 {
-                    GaldalinTrace.WriteLine(5u, ((int)Ole32.CLASS_E_NOAGGREGATION).ToString());
-                    Marshal.ThrowExceptionForHR((int)Ole32.CLASS_E_NOAGGREGATION);
+                    GaldalinTrace.WriteLine(5u, Ole32.CLASS_E_NOAGGREGATION.ToString());
+                    Marshal.ThrowExceptionForHR(Ole32.CLASS_E_NOAGGREGATION);
                 }
 
                 GaldalinTrace.WriteLineWithContext(5u,
@@ -41,15 +41,15 @@ namespace Galdalin.TrialBalance.ComServer32
                     riid != new Guid(Ole32.IID_IDispatch) &&
                     riid != new Guid(Ole32.IID_IUnknown))
                 {
-                    GaldalinTrace.WriteLine(5u, ((int)Constants.E_NOINTERFACE).ToString());
-                    Marshal.ThrowExceptionForHR((int)Constants.E_NOINTERFACE);
+                    GaldalinTrace.WriteLine(5u, Constants.E_NOINTERFACE.ToString());
+                    Marshal.ThrowExceptionForHR(Constants.E_NOINTERFACE);
                 }
 
                 // Whatever riid was accepted, the returned pointer is always the IComTickmarkData
                 // interface.
                 ppvObject = Marshal.GetComInterfaceForObject(new ComTickmarkData(), typeof(IComTickmarkData));
 
-                return (int)Constants.S_OK;
+                return Constants.S_OK;
             }
         }
 
