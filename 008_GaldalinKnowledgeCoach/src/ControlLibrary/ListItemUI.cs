@@ -340,7 +340,7 @@ namespace Galdalin.KnowledgeCoach.ControlLibrary
 
                         lstAuditAreas.SelectedNode.PrevNode.Text = prevAuditAreaData.Name;
                         lstAuditAreas.SelectedNode.PrevNode.Name = prevAuditAreaData.Key;
-                        lstAuditAreas.SelectedNode.PrevNode.Tag = prevAuditAreaData as AuditAreaData;
+                        lstAuditAreas.SelectedNode.PrevNode.Tag = prevAuditAreaData;
                         SetCustomizedIcon(lstAuditAreas.SelectedNode.PrevNode);
 
                         lstAuditAreas.SelectedNode = lstAuditAreas.SelectedNode.PrevNode;
@@ -372,7 +372,7 @@ namespace Galdalin.KnowledgeCoach.ControlLibrary
                         SetCustomizedIcon(lstAuditAreas.SelectedNode);
                         lstAuditAreas.SelectedNode.NextVisibleNode.Text = nextAuditAreaData.Name;
                         lstAuditAreas.SelectedNode.NextVisibleNode.Name = nextAuditAreaData.Key;
-                        lstAuditAreas.SelectedNode.NextVisibleNode.Tag = nextAuditAreaData as AuditAreaData;
+                        lstAuditAreas.SelectedNode.NextVisibleNode.Tag = nextAuditAreaData;
                         SetCustomizedIcon(lstAuditAreas.SelectedNode.NextVisibleNode);
                         lstAuditAreas.SelectedNode = lstAuditAreas.SelectedNode.NextVisibleNode;
                     }
@@ -392,7 +392,7 @@ namespace Galdalin.KnowledgeCoach.ControlLibrary
                 // the list being flat.
                 if (((AuditAreaData)lstAuditAreas.Nodes[listItem.Index].Tag).IsCustomized)
                 {
-                    lstAuditAreas.Nodes[listItem.Index].Cells[0].Images.Image = (System.Drawing.Image)ResourceHelper.GetImage("Custom");
+                    lstAuditAreas.Nodes[listItem.Index].Cells[0].Images.Image = ResourceHelper.GetImage("Custom");
                     lstAuditAreas.Nodes[listItem.Index].Cells[0].ImageAlignment = DevComponents.AdvTree.eCellPartAlignment.NearCenter;
                 }
                 else
@@ -569,7 +569,7 @@ namespace Galdalin.KnowledgeCoach.ControlLibrary
                         node.Tag = auditAreaData;
                         if (auditAreaData.IsCustomized)
                         {
-                            node.Cells[0].Images.Image = (System.Drawing.Image)ResourceHelper.GetImage("Custom");
+                            node.Cells[0].Images.Image = ResourceHelper.GetImage("Custom");
                             node.Cells[0].ImageAlignment = DevComponents.AdvTree.eCellPartAlignment.NearCenter;
                         }
                         this.lstAuditAreas.Nodes.Add(node);

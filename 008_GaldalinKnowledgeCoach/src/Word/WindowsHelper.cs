@@ -60,7 +60,7 @@ namespace Galdalin.KnowledgeCoach.Word
         public static void DisableCloseButton(Window window)
         {
             // Get the window handle 
-            var wndHelper = new WindowInteropHelper((Window)window);
+            var wndHelper = new WindowInteropHelper(window);
             IntPtr hWnd = wndHelper.Handle;
 
             // Get an HWND hook so we can receive window messages.
