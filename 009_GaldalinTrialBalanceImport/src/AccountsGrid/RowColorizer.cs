@@ -54,7 +54,7 @@ namespace Galdalin.TrialBalance.Import.AccountsGrid
                 // Rows not bound to a DataRowView carry no column errors and are left as they are.
                 if (!(row.ListObject is DataRowView))
                     continue;
-                var dataRow = (row.ListObject as DataRowView).Row as DataRow;
+                var dataRow = (row.ListObject as DataRowView).Row;
 
                 ColorizeRow(row, dataRow, cellCount);
             }

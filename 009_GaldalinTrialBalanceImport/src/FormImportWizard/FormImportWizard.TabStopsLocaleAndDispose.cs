@@ -77,7 +77,7 @@ namespace Galdalin.TrialBalance.Import.FormImportWizard
                     // reachable by keyboard on every page.
                     while (enumerator.MoveNext())
                     {
-                        var control = (Control)enumerator.Current;
+                        var control = enumerator.Current;
                         control.TabStop = false;
                     }
                 }
