@@ -53,7 +53,7 @@ namespace Galdalin.KnowledgeCoach.VstoFacade
                     string rowID = string.Empty;
                     WordLibrary.GetSelectedItemIds(this.WorkPaperDocument.Application.Selection, ref objID, ref rowID);
                     BaseTableTemplate WPTableTemplate = GetSelectedTableTemplate();
-                    RowData SelectedRowData = (RowData)ClientServices.GetRowData(m_BinderID, m_WorkpaperInstanceId, objID, rowID);
+                    RowData SelectedRowData = ClientServices.GetRowData(m_BinderID, m_WorkpaperInstanceId, objID, rowID);
                     BaseTableTemplateRowTemplate curRowTemp = WPTableTemplate.GetTableTemplateRowTemplate(SelectedRowData.RowTemplateID);
 
                     // A null title data is treated as the new data reference model, so the group

@@ -168,7 +168,7 @@ namespace Galdalin.KnowledgeCoach.Word.BusinessLogic
             {
                 throw new ArgumentNullException("bookmarkRange");
             }
-            object bookmarkRanged = (object)bookmarkRange;
+            object bookmarkRanged = bookmarkRange;
             this.m_ElementBookmark = this.Document.Bookmarks.Add(this.m_ElementBookmarkName, ref bookmarkRanged);
         }
 
