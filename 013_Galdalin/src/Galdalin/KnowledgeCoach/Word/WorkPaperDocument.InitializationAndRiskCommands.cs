@@ -239,7 +239,7 @@ namespace Galdalin.KnowledgeCoach.Word
                 {
                     if (tmpRiskDetail.RiskLevelType == RiskType.MajorProgramCompanyLevel || tmpRiskDetail.RiskLevelType == RiskType.MajorProgramReqLevel)
                     {
-                        tmpRiskDetail = new MajorProgramComReqRiskDetail() as RiskDetail;
+                        tmpRiskDetail = new MajorProgramComReqRiskDetail();
                         ((MajorProgramComReqRiskDetail)tmpRiskDetail).Deserialize(riskDetail);
 
                         List<MajorProgramRiskAssociation> impactedMajorProgramList = ((MajorProgramComReqRiskDetail)tmpRiskDetail).MajorProgramRiskAssociationList;
