@@ -719,7 +719,7 @@ namespace Galdalin.TrialBalance.Reports.UI.Tabs
             // Each parsed old variance takes the next id at or above 30000, so ids never fall into
             // the range used by real balance columns. Example: a counter of 30000 gives 30001.
             // Convert.ToInt16 throws OverflowException once the counter would pass 32767.
-            _maxVarianceID = Math.Max((short)LowestMaxVariance, Convert.ToInt16(_maxVarianceID + 1));
+            _maxVarianceID = Math.Max(LowestMaxVariance, Convert.ToInt16(_maxVarianceID + 1));
 
             // The generated abbreviation and name embed the id so they stay unique among
             // variances. Example: id 30001 gives "%Var30001" and "%Variance30001", or "$Var30001"
@@ -1797,7 +1797,7 @@ namespace Galdalin.TrialBalance.Reports.UI.Tabs
                 // Takes the next id for the new variance before the row is created. It uses the
                 // same counter as loading, so new and loaded variances never collide. This throws
                 // OverflowException past 32767.
-                _maxVarianceID = Math.Max((short)LowestMaxVariance, Convert.ToInt16(_maxVarianceID + 1));
+                _maxVarianceID = Math.Max(LowestMaxVariance, Convert.ToInt16(_maxVarianceID + 1));
 
                 this._newVarianceAbbrev =  "%Var";
                 this._newVarianceName =  "%Variance";
@@ -1843,7 +1843,7 @@ namespace Galdalin.TrialBalance.Reports.UI.Tabs
                 this.cbxVarColumn1.Text = string.Empty;
                 this.cbxVarColumn2.Text = string.Empty;
                 this.ckbxVarAbsolute.CheckState = CheckState.Unchecked;
-                _maxVarianceID = Math.Max((short) LowestMaxVariance, Convert.ToInt16(_maxVarianceID + 1));
+                _maxVarianceID = Math.Max(LowestMaxVariance, Convert.ToInt16(_maxVarianceID + 1));
 
                 this._newVarianceAbbrev = "$Var";
                 this._newVarianceName = "$Variance";

@@ -550,7 +550,7 @@ namespace Galdalin.TrialBalance.Reports.UI.Tabs
                         // Listeners receive a string array {Tbid, Full_Name} as the sender, not
                         // the combo.
                         string[] args = new string[] { Convert.ToString(item.Tbid), item.Full_Name };
-                        eventHandler(args, (EventArgs) null);
+                        eventHandler(args, null);
                     }
                     this.PopulateGroupingList(item.Tbid);
                     this.PopulateReportsList();
@@ -882,11 +882,11 @@ namespace Galdalin.TrialBalance.Reports.UI.Tabs
                 {
                     if (this.ckbxClassifiedReport.CheckState == System.Windows.Forms.CheckState.Unchecked)
                     {
-                        eventHandler(false, (EventArgs) null);
+                        eventHandler(false, null);
                     }
                     else
                     {
-                        eventHandler(true, (EventArgs) null);
+                        eventHandler(true, null);
                     }
                     if (!this._EditMode)
                     {
@@ -1395,7 +1395,7 @@ namespace Galdalin.TrialBalance.Reports.UI.Tabs
                     }
                     if (eventHandler != null)
                     {
-                        eventHandler(3, (EventArgs) null);
+                        eventHandler(3, null);
                     }
                 }
             }
@@ -1420,7 +1420,7 @@ namespace Galdalin.TrialBalance.Reports.UI.Tabs
                     this.ckbxCombineGroups.Enabled = false;
                     if (eventHandler != null)
                     {
-                        eventHandler(1, (EventArgs) null);
+                        eventHandler(1, null);
                     }
                 }
             }
@@ -1445,7 +1445,7 @@ namespace Galdalin.TrialBalance.Reports.UI.Tabs
                     this.ckbxCombineGroups.Enabled = false;
                     if (eventHandler != null)
                     {
-                        eventHandler(2, (EventArgs) null);
+                        eventHandler(2, null);
                     }
                 }
             }

@@ -142,7 +142,7 @@ namespace Galdalin.TrialBalance.Reports.UI.Tabs
          try {
             // Packs two 16-bit values into one word: loWord goes in bits 0-15 and hiWord in bits
             // 16-31. For example, MakeWParam(0x1234, 1) gives 0x00011234.
-            return (int)((loWord & 0xffff) | ((hiWord & 0xffff) << 16));
+            return (loWord & 0xffff) | ((hiWord & 0xffff) << 16);
          } catch (Exception ex) {
             throw;
          }
