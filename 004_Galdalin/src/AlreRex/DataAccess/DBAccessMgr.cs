@@ -85,11 +85,11 @@ namespace AlreRex.DataAccess
 			{
 				if ( keyRoot != null )
 				{
-					object obj = keyRoot.GetValue( "SqlCxnName");
+					object sqlCxnName = keyRoot.GetValue( "SqlCxnName");
 
-					if ( obj != null )
+					if ( sqlCxnName != null )
 					{
-						computerName = obj.ToString();
+						computerName = sqlCxnName.ToString();
 					}
 				}
 			}
