@@ -33,10 +33,10 @@ namespace Galdalin.CommonLibrary.Xml.Serialization
         /// <summary>Creates an object of the type and reads it from the element at the reader's position.</summary>
         public static IXmlSerializable Deserialize(XmlReader reader, Type type)
         {
-            var obj = (IXmlSerializable)Activator.CreateInstance(type, true);
+            var instance = (IXmlSerializable)Activator.CreateInstance(type, true);
             reader.MoveToContent();
-            obj.ReadXml(reader);
-            return obj;
+            instance.ReadXml(reader);
+            return instance;
         }
 
         /// <summary>Creates an object of the type and reads it from the XML string ToXmlString wrote.</summary>
