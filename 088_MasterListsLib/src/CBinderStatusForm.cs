@@ -369,9 +369,8 @@ namespace MasterListsLib
 						object oReqStatusID 	 = selectedRow["StatusID"];
 						short  nReqStatusID      = (short) oReqStatusID;
 						bool   SyncedBindrstatus = false;
-						// The literal 30001 must match m_nNewTypeIDstart. Unsaved rows skip the
-						// lookup that checks whether the status may be shown in the hidden list.
-						if ( nReqStatusID < 30001 )
+						// Unsaved rows skip the lookup that checks whether the status may be shown in the hidden list.
+						if ( nReqStatusID < m_nNewTypeIDstart )
 							SyncedBindrstatus = ( m_gridDataSetTbl.CanShowInHideList ( nReqStatusID ));
 
 						if ( SyncedInNetDB || SyncedBindrstatus )
