@@ -508,7 +508,7 @@ namespace Galdalin.TrialBalance.Infrastructure
 
 		public static bool IsLengthOfGuid(string input)
 		{
-			return (!string.IsNullOrEmpty(input) && input.Length == 38);
+			return (!string.IsNullOrEmpty(input) && input.Length == GlobalConstants.con_GUIDLEN);
 		}
 
 		public static string RemoveBracketsFromGuid(string guid)
@@ -539,7 +539,7 @@ namespace Galdalin.TrialBalance.Infrastructure
 
 				// Mid is 1-based, so lastBack + 1 starts at the first character of the file name;
 				// at most 38 characters are taken.
-				guid = Strings.Mid(path, lastBack + 1, 38).Trim();
+				guid = Strings.Mid(path, lastBack + 1, GlobalConstants.con_GUIDLEN).Trim();
 				if (!string.IsNullOrEmpty(guid) && guid.IndexOf('{') >= 0 && guid.LastIndexOf('}') > 0)
 				{
 					if (IsLengthOfGuid(guid))
