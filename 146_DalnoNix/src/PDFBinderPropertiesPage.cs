@@ -42,9 +42,9 @@ public class PDFBinderPropertiesPage : GaldalinInteriorWizardPage
 		{
 			int titleGap = 0;
 			// The gap between the title and the label; the label and list move up by it.
-			titleGap = label2.Location.Y - ((GaldalinInteriorWizardPage)this).m_titleLabel.Location.Y;
-			((GaldalinInteriorWizardPage)this).m_headerPanel.AutoSizeMode = AutoSizeMode.GrowAndShrink;
-			((GaldalinInteriorWizardPage)this).m_headerPanel.Size = MinimumSize;
+			titleGap = label2.Location.Y - m_titleLabel.Location.Y;
+			m_headerPanel.AutoSizeMode = AutoSizeMode.GrowAndShrink;
+			m_headerPanel.Size = MinimumSize;
 			label2.Text = TheWizard.DataManager.ResManager.GetString("CTRL_LBL_BINDER_PROPERTIES_TO_INCLUDE");
 			label2.Location = new Point(label2.Location.X, label2.Location.Y - titleGap);
 			checkedListBox_BinderProperties.Location = new Point(checkedListBox_BinderProperties.Location.X, checkedListBox_BinderProperties.Location.Y - titleGap);
@@ -124,7 +124,7 @@ public class PDFBinderPropertiesPage : GaldalinInteriorWizardPage
 		this.label2 = new System.Windows.Forms.Label();
 		this.checkedListBox_BinderProperties = new System.Windows.Forms.CheckedListBox();
 		this.checkBox1 = new System.Windows.Forms.CheckBox();
-		((System.ComponentModel.ISupportInitialize)((GaldalinInteriorWizardPage)this).m_headerPicture).BeginInit();
+		((System.ComponentModel.ISupportInitialize)m_headerPicture).BeginInit();
 		SuspendLayout();
 		this.label2.AutoSize = true;
 		this.label2.Location = new System.Drawing.Point(20, 72);
@@ -155,12 +155,12 @@ public class PDFBinderPropertiesPage : GaldalinInteriorWizardPage
 		base.Controls.SetChildIndex(this.checkedListBox_BinderProperties, 0);
 		base.Controls.SetChildIndex(this.label2, 0);
 		base.Controls.SetChildIndex(this.checkBox1, 0);
-		base.Controls.SetChildIndex(((GaldalinInteriorWizardPage)this).m_headerPanel, 0);
-		base.Controls.SetChildIndex(((GaldalinInteriorWizardPage)this).m_headerSeparator, 0);
-		base.Controls.SetChildIndex(((GaldalinInteriorWizardPage)this).m_titleLabel, 0);
-		base.Controls.SetChildIndex(((GaldalinInteriorWizardPage)this).m_subtitleLabel, 0);
-		base.Controls.SetChildIndex(((GaldalinInteriorWizardPage)this).m_headerPicture, 0);
-		((System.ComponentModel.ISupportInitialize)((GaldalinInteriorWizardPage)this).m_headerPicture).EndInit();
+		base.Controls.SetChildIndex(m_headerPanel, 0);
+		base.Controls.SetChildIndex(m_headerSeparator, 0);
+		base.Controls.SetChildIndex(m_titleLabel, 0);
+		base.Controls.SetChildIndex(m_subtitleLabel, 0);
+		base.Controls.SetChildIndex(m_headerPicture, 0);
+		((System.ComponentModel.ISupportInitialize)m_headerPicture).EndInit();
 		ResumeLayout(false);
 		PerformLayout();
 	}
