@@ -317,51 +317,51 @@ order by P.PriorPeriodNo
                             // The four result sets come back in batch order as Tables[0] to
                             // Tables[3]. Each one is appended in turn, so the list starts in query
                             // order before any column sort.
-                            var trialbalancedataTable = dataSet.Tables[0];
-                            var trialbalanceRowCount = trialbalancedataTable.Rows.Count;
-                            for (var i = 0; i < trialbalanceRowCount; i++)
+                            var unaAdjGroupsTable = dataSet.Tables[0];
+                            var unaAdjGroupsRowCount = unaAdjGroupsTable.Rows.Count;
+                            for (var i = 0; i < unaAdjGroupsRowCount; i++)
                             {
-                                var row = trialbalancedataTable.Rows[i];
+                                var row = unaAdjGroupsTable.Rows[i];
                                 var widget = new ListViewItem(row[0].ToString());
                                 widget.SubItems.Add(row[1].ToString());
                                 widget.SubItems.Add(row[2].ToString());
                                 listViewSelection.Items.Add(widget);
                             }
 
-                            var trialbalancedataTable2 = dataSet.Tables[1];
-                            var trialbalanceRowCount2 = trialbalancedataTable2.Rows.Count;
-                            for (var i = 0; i < trialbalanceRowCount2; i++)
+                            var begGroupsTable = dataSet.Tables[1];
+                            var begGroupsRowCount = begGroupsTable.Rows.Count;
+                            for (var i = 0; i < begGroupsRowCount; i++)
                             {
-                                var row = trialbalancedataTable2.Rows[i];
+                                var row = begGroupsTable.Rows[i];
                                 var widget = new ListViewItem(row[0].ToString());
                                 widget.SubItems.Add(row[1].ToString());
                                 widget.SubItems.Add(row[2].ToString());
                                 listViewSelection.Items.Add(widget);
                             }
 
-                            var trialbalancedataTable3 = dataSet.Tables[2];
-                            var trialbalanceRowCount3 = trialbalancedataTable3.Rows.Count;
-                            for (var i = 0; i < trialbalanceRowCount3; i++)
+                            var staGroupsTable = dataSet.Tables[2];
+                            var staGroupsRowCount = staGroupsTable.Rows.Count;
+                            for (var i = 0; i < staGroupsRowCount; i++)
                             {
-                                var row = trialbalancedataTable3.Rows[i];
+                                var row = staGroupsTable.Rows[i];
                                 var widget = new ListViewItem(row[0].ToString());
                                 widget.SubItems.Add(row[1].ToString());
                                 widget.SubItems.Add(row[2].ToString());
                                 listViewSelection.Items.Add(widget);
                             }
 
-                            var trialbalancedataTable4 = dataSet.Tables[3];
-                            var trialbalanceRowCount4 = trialbalancedataTable4.Rows.Count;
+                            var subGroupsTable = dataSet.Tables[3];
+                            var subGroupsRowCount = subGroupsTable.Rows.Count;
                             // The fourth result set holds the SUB rows. There PriorPeriodNo at or
                             // above 11000 is split into a mapping id, (n - 11000) / 36 truncated
                             // plus 10000, and a period, the remainder plus 1. For 11076 that gives
                             // 76 / 36 = 2.11, so mapping 10002, and (0.11 * 36) + 1 = 5, so period
                             // 5.
-                            for (var i = 0; i < trialbalanceRowCount4; i++)
+                            for (var i = 0; i < subGroupsRowCount; i++)
                             {
-                                var widget = new ListViewItem(trialbalancedataTable4.Rows[i][0].ToString());
-                                widget.SubItems.Add(trialbalancedataTable4.Rows[i][1].ToString());
-                                widget.SubItems.Add(trialbalancedataTable4.Rows[i][2].ToString());
+                                var widget = new ListViewItem(subGroupsTable.Rows[i][0].ToString());
+                                widget.SubItems.Add(subGroupsTable.Rows[i][1].ToString());
+                                widget.SubItems.Add(subGroupsTable.Rows[i][2].ToString());
                                 listViewSelection.Items.Add(widget);
                             }
 
