@@ -142,7 +142,7 @@ public class PDFBinderPackageSummaryPage : GaldalinExteriorWizardPage
 		this.button1 = new System.Windows.Forms.Button();
 		this.button2 = new System.Windows.Forms.Button();
 		this.printDocument1 = new System.Drawing.Printing.PrintDocument();
-		((System.ComponentModel.ISupportInitialize)((GaldalinExteriorWizardPage)this).m_watermarkPicture).BeginInit();
+		((System.ComponentModel.ISupportInitialize)m_watermarkPicture).BeginInit();
 		SuspendLayout();
 		this.richTextBox1.Location = new System.Drawing.Point(240, 83);
 		this.richTextBox1.ReadOnly = true;
@@ -155,8 +155,8 @@ public class PDFBinderPackageSummaryPage : GaldalinExteriorWizardPage
 		this.textBoxWelcomeText.BorderStyle = System.Windows.Forms.BorderStyle.None;
 		this.textBoxWelcomeText.Location = new System.Drawing.Point(13, 13);
 		this.textBoxWelcomeText.Size = new System.Drawing.Size(531, 305);
-		((GaldalinExteriorWizardPage)this).m_titleLabel.Visible = false;
-		((GaldalinExteriorWizardPage)this).m_watermarkPicture.Visible = false;
+		m_titleLabel.Visible = false;
+		m_watermarkPicture.Visible = false;
 		this.warningLabel.AutoSize = true;
 		this.warningLabel.Font = new System.Drawing.Font("Segoe UI", 9f, System.Drawing.FontStyle.Bold);
 		this.warningLabel.Location = new System.Drawing.Point(237, 83);
@@ -223,15 +223,15 @@ public class PDFBinderPackageSummaryPage : GaldalinExteriorWizardPage
 		base.Load += new System.EventHandler(summaryPage_Load);
 		base.Controls.SetChildIndex(this.richTextBox1, 0);
 		base.Controls.SetChildIndex(this.warningLabel, 0);
-		base.Controls.SetChildIndex(((GaldalinExteriorWizardPage)this).m_watermarkPicture, 0);
+		base.Controls.SetChildIndex(m_watermarkPicture, 0);
 		base.Controls.SetChildIndex(this.textBoxWelcomeText, 0);
 		base.Controls.SetChildIndex(this.checkBoxDoNotShow, 0);
-		base.Controls.SetChildIndex(((GaldalinExteriorWizardPage)this).m_titleLabel, 0);
+		base.Controls.SetChildIndex(m_titleLabel, 0);
 		base.Controls.SetChildIndex(this.webBrowser1, 0);
 		base.Controls.SetChildIndex(this.panel1, 0);
 		base.Controls.SetChildIndex(this.button1, 0);
 		base.Controls.SetChildIndex(this.button2, 0);
-		((System.ComponentModel.ISupportInitialize)((GaldalinExteriorWizardPage)this).m_watermarkPicture).EndInit();
+		((System.ComponentModel.ISupportInitialize)m_watermarkPicture).EndInit();
 		ResumeLayout(false);
 		PerformLayout();
 	}
