@@ -441,7 +441,7 @@ namespace Galdalin.CommonLibrary.Office
         {
             newLinkfilename = string.Empty;
             string newLinkpath = string.Empty;
-            string oldLinkfilename1 = string.Empty;
+            string strippedOldLinkfilename = string.Empty;
 
             oldLinkfilename = string.Empty;
             string oldFilename = string.Empty;
@@ -464,16 +464,16 @@ namespace Galdalin.CommonLibrary.Office
             {
                 oldLinkfilename = linkValue.Substring(firstQuat + 1, (exclamat - (firstQuat)));
                 oldLinkfilename = oldLinkfilename.Trim(trimchars);
-                oldLinkfilename1 = oldLinkfilename;
+                strippedOldLinkfilename = oldLinkfilename;
 
                 foreach (char oldLink in trimcharsWithSquareBrackets)
                 {
-                    oldLinkfilename1 = oldLinkfilename1.Replace(oldLink.ToString(), string.Empty);
+                    strippedOldLinkfilename = strippedOldLinkfilename.Replace(oldLink.ToString(), string.Empty);
                 }
 
-                oldFilename = Path.GetFileName(oldLinkfilename1);
-                oldLinkext = Path.GetExtension(oldLinkfilename1);
-                oldFilenamewithoutext = Path.GetFileNameWithoutExtension(oldLinkfilename1);
+                oldFilename = Path.GetFileName(strippedOldLinkfilename);
+                oldLinkext = Path.GetExtension(strippedOldLinkfilename);
+                oldFilenamewithoutext = Path.GetFileNameWithoutExtension(strippedOldLinkfilename);
 
                 if (wpsWitholdextensions.ToLower().Contains(oldFilename.ToLower()))
                 {
