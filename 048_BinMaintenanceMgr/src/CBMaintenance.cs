@@ -438,10 +438,10 @@ namespace BinMaintenanceMgr
                     sqlcmd.Connection.Open();
                     sqlcmd.CommandText = "USP_Admin_GetNumberOfDaysSinceLastSuccessfulDBBackup";
                     sqlcmd.Parameters.Clear();
-                    var outparam = sqlcmd.Parameters.Add("@o_BackupStatus", SqlDbType.Int);
-                    outparam.Direction = ParameterDirection.Output;
-                    var outparam2 = sqlcmd.Parameters.Add("@o_NumberofDays", SqlDbType.Int);
-                    outparam2.Direction = ParameterDirection.Output;
+                    var backupStatusParam = sqlcmd.Parameters.Add("@o_BackupStatus", SqlDbType.Int);
+                    backupStatusParam.Direction = ParameterDirection.Output;
+                    var numberOfDaysParam = sqlcmd.Parameters.Add("@o_NumberofDays", SqlDbType.Int);
+                    numberOfDaysParam.Direction = ParameterDirection.Output;
                     // The initial -100 is always overwritten here, so it is never returned.
                     numberOFDays = sqlcmd.ExecuteNonQuery();
 
@@ -452,13 +452,13 @@ namespace BinMaintenanceMgr
 
                     // A DBNull status throws InvalidCastException, which makes the method return
                     // -10.
-                    numberOFDays = Convert.ToInt32(outparam.Value);
+                    numberOFDays = Convert.ToInt32(backupStatusParam.Value);
                     if (numberOFDays < 0)
                     {
                         return numberOFDays;
                     }
 
-                    numberOFDays = Convert.ToInt32(outparam2.Value);
+                    numberOFDays = Convert.ToInt32(numberOfDaysParam.Value);
                 }
             }
             catch (Exception exception)
