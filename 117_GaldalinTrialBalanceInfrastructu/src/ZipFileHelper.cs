@@ -17,13 +17,13 @@ namespace Galdalin.TrialBalance.Infrastructure
         {
             // Splits a list of quoted paths separated by quote-space, e.g. "a.txt" "b.txt" gives
             // a.txt and b.txt once the quotes are stripped.
-            var list = fileList.Split(new[] { "\" " }, StringSplitOptions.None);
-            for (var i = 0; i < list.Length; i++)
+            var paths = fileList.Split(new[] { "\" " }, StringSplitOptions.None);
+            for (var i = 0; i < paths.Length; i++)
             {
-                list[i] = list[i].Replace("\"", string.Empty);
+                paths[i] = paths[i].Replace("\"", string.Empty);
             }
             // Repeated paths are dropped so the archive gets each file once.
-            return list.Distinct().ToArray();
+            return paths.Distinct().ToArray();
         }
 
         #region " Zip "
