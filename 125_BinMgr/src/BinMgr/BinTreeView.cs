@@ -132,7 +132,7 @@ namespace BinMgr
 			if (dstBinInfo.BinGUID == srcBinInfo.BinGUID) return; 
 
 			// Get dragged/highlighted items, migrate to new bin?
-			ArrayList list = e.Data.GetData(DataFormats.FileDrop) as ArrayList;
+			ArrayList draggedBinders = e.Data.GetData(DataFormats.FileDrop) as ArrayList;
 
 			string strFormat = String.Empty;
 			if (MainWindow.m_binMode == BinMode.TB)
@@ -167,7 +167,7 @@ namespace BinMgr
 				}
 
 
-				MoveBinderFrm dlg = new MoveBinderFrm(this, list, srcBinInfo, dstBinInfo);
+				MoveBinderFrm dlg = new MoveBinderFrm(this, draggedBinders, srcBinInfo, dstBinInfo);
 				dlg.ShowDialog();
 
 				BinTreeNode binNode = null;
