@@ -15,9 +15,8 @@ namespace Hotfix.Infrastructure.Hotfix
             {
                 var enumerable = from m in scenarioMessage
                                  select m;
-                var array = enumerable.ToArray<string>();
-                string[] array2 = array;
-                foreach (string message in array2)
+                var messages = enumerable.ToArray<string>();
+                foreach (string message in messages)
                 {
                     Logger.WriteLine(message);
                 }
