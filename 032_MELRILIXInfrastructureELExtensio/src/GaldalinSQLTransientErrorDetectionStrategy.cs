@@ -53,11 +53,11 @@ namespace MELRILIX.Infrastructure.ELExtension.TransientFaultHandling
             bool result = false;
 
             if (ex != null) {
-                SqlException ex2 = ex as SqlException;
-                if (ex2 != null) {
+                SqlException sqlException = ex as SqlException;
+                if (sqlException != null) {
                     // A single matching error among all collected errors is enough to mark the
                     // whole exception transient.
-                    foreach (SqlError item in ex2.Errors) {
+                    foreach (SqlError item in sqlException.Errors) {
                         if (SQLRetryErrorNumbers.Contains(item.Number)) {
                             result = true;
                             break;
