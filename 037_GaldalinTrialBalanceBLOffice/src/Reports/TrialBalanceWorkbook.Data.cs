@@ -185,13 +185,13 @@ namespace Galdalin.TrialBalance.BL.Office.Reports
 				case BalanceTypeCategory.JournalEntryColumn:
 					// First throws if no account type has this name, and the dictionary lookup
 					// below throws if the pair has no balance.
-					var at4 = _trialBalance.AccountTypes.First(at => at.Name == "R");
-					var at4Total = _trialBalance.AccountTypeBalances[viewColumn.Column][new Tuple<IGroupingListEntity, IAccountTypeEntity>(_groupingList, at4)].Balance;
-					var at5 = _trialBalance.AccountTypes.First(at => at.Name == "X");
-					var at5Total = _trialBalance.AccountTypeBalances[viewColumn.Column][new Tuple<IGroupingListEntity, IAccountTypeEntity>(_groupingList, at5)].Balance;
+					var revenueType = _trialBalance.AccountTypes.First(at => at.Name == "R");
+					var revenueTotal = _trialBalance.AccountTypeBalances[viewColumn.Column][new Tuple<IGroupingListEntity, IAccountTypeEntity>(_groupingList, revenueType)].Balance;
+					var expenseType = _trialBalance.AccountTypes.First(at => at.Name == "X");
+					var expenseTotal = _trialBalance.AccountTypeBalances[viewColumn.Column][new Tuple<IGroupingListEntity, IAccountTypeEntity>(_groupingList, expenseType)].Balance;
 					// The two balances are added together, so revenue and expense must carry
 					// opposite signs for the sum to be net income or loss.
-					RefreshDataColumnBalance(excelRow, excelColumn, viewColumn, at4Total + at5Total);
+					RefreshDataColumnBalance(excelRow, excelColumn, viewColumn, revenueTotal + expenseTotal);
 					break;
 			}
 		}
