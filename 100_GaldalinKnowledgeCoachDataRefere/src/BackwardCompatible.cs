@@ -52,16 +52,16 @@ namespace Galdalin.KnowledgeCoach.DataReferenceEngine
                     {
                         return;
                     }
-                    IObjectProperty property2 = null;
+                    IObjectProperty cell = null;
                     foreach (IObjectContainer container in binderDataStore.GetCommonSpecificDataContainerList("PRIMARYMAJORCONTAINERLIST"))
                     {
-                        Container container2 = (Container) container;
+                        Container concreteContainer = (Container) container;
                         // Title IDs are compared trimmed and case-insensitively, and only audit
                         // program containers are touched; other containers for the same title are
                         // skipped.
-                        if ((container2.TitleID.Trim().ToUpper() == wpInfo.TitleID.Trim().ToUpper()) && ((container2 as IObjectAuditProgramContainer) != null))
+                        if ((concreteContainer.TitleID.Trim().ToUpper() == wpInfo.TitleID.Trim().ToUpper()) && ((concreteContainer as IObjectAuditProgramContainer) != null))
                         {
-                            foreach (IObject obj2 in container2.GetContent("InherentRiskAssessment").ObjectList)
+                            foreach (IObject riskRow in concreteContainer.GetContent("InherentRiskAssessment").ObjectList)
                             {
                                 // Only a trimmed, case-insensitive "YES" resets the seven risk
                                 // factors; any other value, including empty, resets only the
@@ -70,50 +70,50 @@ namespace Galdalin.KnowledgeCoach.DataReferenceEngine
                                 {
                                     // Each key is looked up separately and skipped when absent, so
                                     // a row lacking some factors still has the rest reset.
-                                    property2 = obj2.SearchCellsBasedOnKey("environment");
-                                    if (property2 != null)
+                                    cell = riskRow.SearchCellsBasedOnKey("environment");
+                                    if (cell != null)
                                     {
-                                        property2.Value = property2.DefaultValue;
+                                        cell.Value = cell.DefaultValue;
                                     }
-                                    property2 = obj2.SearchCellsBasedOnKey("externalfactor");
-                                    if (property2 != null)
+                                    cell = riskRow.SearchCellsBasedOnKey("externalfactor");
+                                    if (cell != null)
                                     {
-                                        property2.Value = property2.DefaultValue;
+                                        cell.Value = cell.DefaultValue;
                                     }
-                                    property2 = obj2.SearchCellsBasedOnKey("complexity");
-                                    if (property2 != null)
+                                    cell = riskRow.SearchCellsBasedOnKey("complexity");
+                                    if (cell != null)
                                     {
-                                        property2.Value = property2.DefaultValue;
+                                        cell.Value = cell.DefaultValue;
                                     }
                                     // The key is matched exactly as written here, so it must keep
                                     // the spelling the stored cells use.
-                                    property2 = obj2.SearchCellsBasedOnKey("susceptiblity");
-                                    if (property2 != null)
+                                    cell = riskRow.SearchCellsBasedOnKey("susceptiblity");
+                                    if (cell != null)
                                     {
-                                        property2.Value = property2.DefaultValue;
+                                        cell.Value = cell.DefaultValue;
                                     }
-                                    property2 = obj2.SearchCellsBasedOnKey("degreeofjudgement");
-                                    if (property2 != null)
+                                    cell = riskRow.SearchCellsBasedOnKey("degreeofjudgement");
+                                    if (cell != null)
                                     {
-                                        property2.Value = property2.DefaultValue;
+                                        cell.Value = cell.DefaultValue;
                                     }
-                                    property2 = obj2.SearchCellsBasedOnKey("competenceofclient");
-                                    if (property2 != null)
+                                    cell = riskRow.SearchCellsBasedOnKey("competenceofclient");
+                                    if (cell != null)
                                     {
-                                        property2.Value = property2.DefaultValue;
+                                        cell.Value = cell.DefaultValue;
                                     }
-                                    property2 = obj2.SearchCellsBasedOnKey("misstatements");
-                                    if (property2 != null)
+                                    cell = riskRow.SearchCellsBasedOnKey("misstatements");
+                                    if (cell != null)
                                     {
-                                        property2.Value = property2.DefaultValue;
+                                        cell.Value = cell.DefaultValue;
                                     }
                                 }
                                 else
                                 {
-                                    property2 = obj2.SearchCellsBasedOnKey("wpreference");
-                                    if (property2 != null)
+                                    cell = riskRow.SearchCellsBasedOnKey("wpreference");
+                                    if (cell != null)
                                     {
-                                        property2.Value = property2.DefaultValue;
+                                        cell.Value = cell.DefaultValue;
                                     }
                                 }
                             }
