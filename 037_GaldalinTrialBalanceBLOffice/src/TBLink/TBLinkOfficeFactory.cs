@@ -78,14 +78,13 @@ namespace Galdalin.TrialBalance.BL.Office.TBLink
                 // Empty cells become an empty string so they are skipped below rather than failing
                 // on a null value.
                 string cell5 = commandContext.ExcelApp.Cells[i, 5].Value2?.ToString() ?? string.Empty;
-                var cell6 = cell5;
 
-                if (!string.IsNullOrEmpty(cell6))
+                if (!string.IsNullOrEmpty(cell5))
                 {
                     // Each target gets its own copy of the template link, so setting Target never
                     // changes the shared template or the records already added.
                     ITBLink tbLink2 = TBLinkFactory.CopyTBLink(tbLink);
-                    tbLink2.Target = cell6;
+                    tbLink2.Target = cell5;
                     tbLinks.Add(tbLink2);
                 }
             }
