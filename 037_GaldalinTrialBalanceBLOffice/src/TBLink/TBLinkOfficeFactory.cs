@@ -185,12 +185,11 @@ namespace Galdalin.TrialBalance.BL.Office.TBLink
                 for (int i = start; i < end; i++)
                 {
                     string cell5 = commandContext.ExcelApp.Cells[i, 5].Value2?.ToString();
-                    var cell6 = cell5;
 
-                    if (!string.IsNullOrEmpty(cell6))
+                    if (!string.IsNullOrEmpty(cell5))
                     {
                         ITBLink tbLink2 = TBLinkFactory.CopyTBLink(tbLink);
-                        tbLink2.Target = cell6;
+                        tbLink2.Target = cell5;
                         tbLinks.Add(tbLink2);
                     }
                 }
