@@ -1,6 +1,6 @@
 // The backing fields of Localizer's caption properties: MenuItem's MenuCaption21..MenuCaption78 (read and written by
-// the properties of Localizer.2.cs and Localizer.3.cs) and Tooltip's fields (read and written by the properties of
-// Localizer.7.cs); declared nowhere in the tree.
+// the properties of Localizer.MenuItemTbLinksAndJournalEntries.cs and Localizer.MenuItemWorkpapersAndTickmarks.cs) and Tooltip's fields (read and written by the properties of
+// Localizer.LocaleStringAndTooltips.cs); declared nowhere in the tree.
 namespace Galdalin.TrialBalance.Infrastructure
 {
     public partial class Localizer
