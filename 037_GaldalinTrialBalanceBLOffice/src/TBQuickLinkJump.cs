@@ -110,7 +110,7 @@ namespace Galdalin.TrialBalance.BL.Office
 
                 if (!SwitchToRow(commandContext.ExcelApp, index))
                 {
-                    ((Range)commandContext.ExcelApp.Cells[13, 5]).Select();
+                    ((Range)commandContext.ExcelApp.Cells[Reports.TrialBalanceWorkbook.RowDataStart, Reports.TrialBalanceWorkbook.ColumnIndex]).Select();
                     return false;
                 }
                 return true;
