@@ -304,7 +304,7 @@ namespace Galdalin.TrialBalance.RollForward
 
                         // The oldest period of each consolidation range is the range start + 35.
                         // For example, a range starting at 37 drops 72.
-                        nCount = (int)oTB.PriorPeriodNo + 35;
+                        nCount = oTB.PriorPeriodNo + 35;
                         nPeriodIntNo = m_RollForwardDAL.GetPeriodIntNo(m_iTrialBalanceIntID, nCount, m_strLocalBin);
 
                         m_RollForwardDAL.RF_Delete36thPriorPeriodNo(m_iTrialBalanceIntID, nPeriodIntNo, nCount, m_strLocalBin,
@@ -374,7 +374,7 @@ namespace Galdalin.TrialBalance.RollForward
                     {
 
                         // Reset Prior Period No
-                        nLowRange = (int)oTB.PriorPeriodNo;
+                        nLowRange = oTB.PriorPeriodNo;
                         nHighRange = nLowRange + 35;
 
                         sTextSB.Remove(0, sTextSB.Length);
