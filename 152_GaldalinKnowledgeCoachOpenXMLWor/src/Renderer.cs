@@ -2765,8 +2765,8 @@ namespace Galdalin.KnowledgeCoach.OpenXMLWordRenderer
                             if (postfix.Contains("ARMType"))
                             {
                                 armType = true;
-                                string[] param1 = { "|" };
-                                string[] arrArmTemp = postfix.Split(param1, StringSplitOptions.None);
+                                string[] separators = { "|" };
+                                string[] arrArmTemp = postfix.Split(separators, StringSplitOptions.None);
                                 postfix = arrArmTemp[0];
                             }
 
