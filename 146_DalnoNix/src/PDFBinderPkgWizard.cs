@@ -44,14 +44,14 @@ public class PDFBinderPkgWizard : GaldalinWizardForm
 		{
 			// The order sets the wizard's page order; LoadData reaches the summary page by index
 			// 3, so it must stay last.
-			Control[] value = new Control[4]
+			Control[] pages = new Control[4]
 			{
 				new PDFBinderIndexViewOptions(),
 				new PDFBinderSelectWorkpapersPage(),
 				new PDFBinderPackageAndWorkpaperOptions(),
 				new PDFBinderPackageSummaryPage()
 			};
-			base.Controls.AddRange(value);
+			base.Controls.AddRange(pages);
 			m_finishButton.AutoSize = true;
 			base.Icon = global::DalnoNix.Resources.ResourceFile1.create_binder_portfolio;
 			// The engine uses the same data manager as the pages, so choices made in the wizard
@@ -69,8 +69,8 @@ public class PDFBinderPkgWizard : GaldalinWizardForm
 	{
 		try
 		{
-			string @string = DataManager.ResManager.GetString("STR_RTF_WIZ_CONFIRM");
-			string text = global::DalnoNix.Properties.Resources.ResourceManager.GetObject(@string) as string;
+			string rtfResourceName = DataManager.ResManager.GetString("STR_RTF_WIZ_CONFIRM");
+			string rtfText = global::DalnoNix.Properties.Resources.ResourceManager.GetObject(rtfResourceName) as string;
 			if (valuesToChange != null)
 			{
 				foreach (object key in valuesToChange.Keys)
@@ -78,18 +78,18 @@ public class PDFBinderPkgWizard : GaldalinWizardForm
 					// Replaces every occurrence of each key with its value; keys are applied in
 					// dictionary order, so one key that holds another may be replaced in part
 					// first.
-					text = text.Replace(key.ToString(), valuesToChange[key.ToString()].ToString());
+					rtfText = rtfText.Replace(key.ToString(), valuesToChange[key.ToString()].ToString());
 				}
 			}
 			// Each char is cut to one byte; RTF text is meant to be ASCII, so chars above 255 lose
 			// their high bits.
-			int length = text.Length;
-			byte[] array = new byte[length];
+			int length = rtfText.Length;
+			byte[] rtfBytes = new byte[length];
 			for (int i = 0; i < length; i++)
 			{
-				array[i] = (byte)text[i];
+				rtfBytes[i] = (byte)rtfText[i];
 			}
-			MemoryStream stream = new MemoryStream(array);
+			MemoryStream stream = new MemoryStream(rtfBytes);
 			rtfCtrl.LoadFile(stream, RichTextBoxStreamType.RichText);
 		}
 		catch (Exception ex)
@@ -103,15 +103,15 @@ public class PDFBinderPkgWizard : GaldalinWizardForm
 		try
 		{
 			DataManager.ResManager.GetString("STR_HTM_WIZ_CONFIRM");
-			string text = DataManager.ResManager.GetString("PDF_Binder_Package_Summary_Report_Template");
+			string summaryHtml = DataManager.ResManager.GetString("PDF_Binder_Package_Summary_Report_Template");
 			// With no values or no template the browser keeps its earlier page.
-			if (valuesToChange != null && text != null)
+			if (valuesToChange != null && summaryHtml != null)
 			{
 				foreach (object key in valuesToChange.Keys)
 				{
-					text = text.Replace(key.ToString(), valuesToChange[key.ToString()].ToString());
+					summaryHtml = summaryHtml.Replace(key.ToString(), valuesToChange[key.ToString()].ToString());
 				}
-				(base.PagesList[3] as PDFBinderPackageSummaryPage).TheWebBrowser.DocumentText = text;
+				(base.PagesList[3] as PDFBinderPackageSummaryPage).TheWebBrowser.DocumentText = summaryHtml;
 			}
 		}
 		catch (Exception ex)
