@@ -101,14 +101,14 @@ public class PDFBinderPackageSummaryPage : GaldalinExteriorWizardPage
 		{
 			// Keeps only the file name after the last backslash; with no backslash LastIndexOf
 			// gives -1 and the whole name is kept.
-			string text = TheWizard.DataManager.Binder.PortfolioPackageName.Substring(TheWizard.DataManager.Binder.PortfolioPackageName.LastIndexOf('\\') + 1, TheWizard.DataManager.Binder.PortfolioPackageName.Length - TheWizard.DataManager.Binder.PortfolioPackageName.LastIndexOf('\\') - 1);
-			if (text.EndsWith(".zip", StringComparison.OrdinalIgnoreCase))
+			string packageFileName = TheWizard.DataManager.Binder.PortfolioPackageName.Substring(TheWizard.DataManager.Binder.PortfolioPackageName.LastIndexOf('\\') + 1, TheWizard.DataManager.Binder.PortfolioPackageName.Length - TheWizard.DataManager.Binder.PortfolioPackageName.LastIndexOf('\\') - 1);
+			if (packageFileName.EndsWith(".zip", StringComparison.OrdinalIgnoreCase))
 			{
 				// Drops a ".zip" ending in any case, so "Audit.zip" gives
 				// "AuditSummaryReport.htm".
-				text = text.Substring(0, text.Length - 4);
+				packageFileName = packageFileName.Substring(0, packageFileName.Length - 4);
 			}
-			saveFileDialog1.FileName = text + "SummaryReport.htm";
+			saveFileDialog1.FileName = packageFileName + "SummaryReport.htm";
 		}
 		saveFileDialog1.AddExtension = true;
 		saveFileDialog1.Filter = "HTM files (*.htm)|*.html|All files (*.*)|*.*";
