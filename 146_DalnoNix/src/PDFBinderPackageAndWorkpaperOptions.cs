@@ -105,13 +105,13 @@ public class PDFBinderPackageAndWorkpaperOptions : GaldalinInteriorWizardPage
 	{
 		try
 		{
-			string text = textBox_FileName.Text.Trim();
-			if (text != string.Empty && Path.GetExtension(text) == string.Empty)
+			string fileName = textBox_FileName.Text.Trim();
+			if (fileName != string.Empty && Path.GetExtension(fileName) == string.Empty)
 			{
-				text += ".zip";
+				fileName += ".zip";
 			}
-			TheWizard.DataManager.Binder.PortfolioPackageName = text;
-			TheWizard.DataManager.FileName = text;
+			TheWizard.DataManager.Binder.PortfolioPackageName = fileName;
+			TheWizard.DataManager.FileName = fileName;
 			// An empty password means none: the summary shows "None" for a null password.
 			TheWizard.DataManager.Password = textBox_Password.Text == string.Empty ? null : textBox_Password.Text;
 			TheWizard.DataManager.InitializeSummaryValuesDictionary();
