@@ -1497,8 +1497,8 @@ namespace Galdalin.TrialBalance.DAL.ADO
                 {
                     try
                     {
-                        string[] array = new string[] { groupingIntID.ToString(), accountIntID.ToString() };
-                        CallStoredProcedure("USP_TB_Bin_MapAccountGroupingIns", tbID, array);
+                        string[] stringParams = new string[] { groupingIntID.ToString(), accountIntID.ToString() };
+                        CallStoredProcedure("USP_TB_Bin_MapAccountGroupingIns", tbID, stringParams);
                     }
                     catch (Exception ex)
                     {
@@ -1525,8 +1525,8 @@ namespace Galdalin.TrialBalance.DAL.ADO
                 {
                     try
                     {
-                        string[] array = new string[] { groupingListIntID.ToString(), accountIntID.ToString() };
-                        CallStoredProcedure("USP_TB_Bin_MapAccountGroupingDelByAccount", tbID, array);
+                        string[] stringParams = new string[] { groupingListIntID.ToString(), accountIntID.ToString() };
+                        CallStoredProcedure("USP_TB_Bin_MapAccountGroupingDelByAccount", tbID, stringParams);
                     }
                     catch (Exception ex)
                     {
@@ -1577,9 +1577,9 @@ namespace Galdalin.TrialBalance.DAL.ADO
                 {
                     try
                     {
-                        int[] array1 = new int[] { iStartPosition, iLength };
-                        string[] array2 = new string[] { sSegmentType, sSegmentName };
-                        return CallStoredProcedure("USP_TB_Bin_ChangeAccountSegmentSettings", tbID, array1, array2, maskNotUsed);
+                        int[] intParams = new int[] { iStartPosition, iLength };
+                        string[] stringParams = new string[] { sSegmentType, sSegmentName };
+                        return CallStoredProcedure("USP_TB_Bin_ChangeAccountSegmentSettings", tbID, intParams, stringParams, maskNotUsed);
                     }
                     catch (Exception ex)
                     {
@@ -1640,9 +1640,9 @@ namespace Galdalin.TrialBalance.DAL.ADO
                 {
                     try
                     {
-                        int?[] array1 = new int?[] { fundIntID, fundSubTypeIntID, fundTypeIntID, sequence };
-                        string[] array2 = new string[] { fundCharID, fundDescription };
-                        return CallStoredProcedure("USP_TB_Bin_FundUpd", tbID, array1, array2);
+                        int?[] intParams = new int?[] { fundIntID, fundSubTypeIntID, fundTypeIntID, sequence };
+                        string[] stringParams = new string[] { fundCharID, fundDescription };
+                        return CallStoredProcedure("USP_TB_Bin_FundUpd", tbID, intParams, stringParams);
                     }
                     catch (Exception ex)
                     {
@@ -1665,8 +1665,8 @@ namespace Galdalin.TrialBalance.DAL.ADO
                 {
                     try
                     {
-                        int[] array1 = new int[] { fundIntID, fundTypeIntID };
-                        return CallStoredProcedure("USP_TB_Bin_FundUpdTypeIntID", tbID, array1);
+                        int[] intParams = new int[] { fundIntID, fundTypeIntID };
+                        return CallStoredProcedure("USP_TB_Bin_FundUpdTypeIntID", tbID, intParams);
                     }
                     catch (Exception ex)
                     {
@@ -1689,8 +1689,8 @@ namespace Galdalin.TrialBalance.DAL.ADO
                 {
                     try
                     {
-                        int[] array1 = new int[] { fundIntID, fundSubTypeIntID, fundTypeIntID };
-                        return CallStoredProcedure("USP_TB_Bin_FundUpdSubTypeIntID", tbID, array1);
+                        int[] intParams = new int[] { fundIntID, fundSubTypeIntID, fundTypeIntID };
+                        return CallStoredProcedure("USP_TB_Bin_FundUpdSubTypeIntID", tbID, intParams);
                     }
                     catch (Exception ex)
                     {
@@ -1778,9 +1778,9 @@ namespace Galdalin.TrialBalance.DAL.ADO
                 {
                     try
                     {
-                        int[] array1 = new int[] { accountIntID };
+                        int[] intParams = new int[] { accountIntID };
                         // The procedure name is bracket-quoted, which the exec text accepts as is.
-                        return CallStoredProcedure("[USP_TB_Bin_AccountDel]", tbID, array1);
+                        return CallStoredProcedure("[USP_TB_Bin_AccountDel]", tbID, intParams);
                     }
                     catch (Exception ex)
                     {
@@ -1803,8 +1803,8 @@ namespace Galdalin.TrialBalance.DAL.ADO
                 {
                     try
                     {
-                        int[] array1 = new int[] { fundIntID };
-                        return CallStoredProcedure("USP_TB_Bin_FundDel", tbID, array1);
+                        int[] intParams = new int[] { fundIntID };
+                        return CallStoredProcedure("USP_TB_Bin_FundDel", tbID, intParams);
                     }
                     catch (Exception ex)
                     {
@@ -1861,8 +1861,8 @@ namespace Galdalin.TrialBalance.DAL.ADO
                 {
                     try
                     {
-                        int[] array1 = new int[] { fundTypeIntID };
-                        return CallStoredProcedure("USP_TB_Bin_FundTypeDel", tbID, array1);
+                        int[] intParams = new int[] { fundTypeIntID };
+                        return CallStoredProcedure("USP_TB_Bin_FundTypeDel", tbID, intParams);
                     }
                     catch (Exception ex)
                     {
@@ -1944,8 +1944,8 @@ namespace Galdalin.TrialBalance.DAL.ADO
                 {
                     try
                     {
-                        int[] array1 = new int[] { fundSubTypeIntID };
-                        return CallStoredProcedure("USP_TB_Bin_FundSubTypeDel", tbID, array1);
+                        int[] intParams = new int[] { fundSubTypeIntID };
+                        return CallStoredProcedure("USP_TB_Bin_FundSubTypeDel", tbID, intParams);
                     }
                     catch (Exception ex)
                     {
@@ -2050,9 +2050,9 @@ namespace Galdalin.TrialBalance.DAL.ADO
                 {
                     try
                     {
-                        int?[] array1 = new int?[] { fundTypeIntID, sequence };
-                        string[] array2 = new string[] { fundTypeIndex, fundTypeDescription };
-                        return CallStoredProcedure("USP_TB_Bin_FundTypeUpd", tbID, array1, array2);
+                        int?[] intParams = new int?[] { fundTypeIntID, sequence };
+                        string[] stringParams = new string[] { fundTypeIndex, fundTypeDescription };
+                        return CallStoredProcedure("USP_TB_Bin_FundTypeUpd", tbID, intParams, stringParams);
                     }
                     catch (Exception ex)
                     {
@@ -2079,9 +2079,9 @@ namespace Galdalin.TrialBalance.DAL.ADO
                 {
                     try
                     {
-                        int?[] array1 = new int?[] { fundSubTypeIntID, fundTypeIntID, sequence };
-                        string[] array2 = new string[] { fundSubTypeIndex, fundSubTypeDescription };
-                        return CallStoredProcedure("USP_TB_Bin_FundSubTypeUpd", tbID, array1, array2);
+                        int?[] intParams = new int?[] { fundSubTypeIntID, fundTypeIntID, sequence };
+                        string[] stringParams = new string[] { fundSubTypeIndex, fundSubTypeDescription };
+                        return CallStoredProcedure("USP_TB_Bin_FundSubTypeUpd", tbID, intParams, stringParams);
                     }
                     catch (Exception ex)
                     {
