@@ -59,8 +59,7 @@ namespace Galdalin.KnowledgeCoach.DataModel
                             '|'
                         });
                         string[] split = null;
-                        string[] array = alias;
-                        foreach (string s in array)
+                        foreach (string s in alias)
                         {
                             split = s.Split(new[]
                             {
@@ -104,8 +103,7 @@ namespace Galdalin.KnowledgeCoach.DataModel
                         });
                         string[] split = null;
                         string results = string.Empty;
-                        string[] array = alias;
-                        foreach (string item in array)
+                        foreach (string item in alias)
                         {
                             split = item.Split(new[]
                             {
