@@ -97,8 +97,8 @@ namespace CFRBinderCleanUp.BL.Cleanup.PlanExecutor
                         if (p.ProblemBinderRecord.Docs.Exists(d => d.PhysicalFileIsMissing()))
                         {
                             s.Status = PlanExecutionStatus.PausedWaitingUserAction;
-                            string text = TextComposer.ComposeUserActionText(p);
-                            CleanUpMessage.UpdateUserAction(s.Action, text);
+                            string missingFilesActionText = TextComposer.ComposeUserActionText(p);
+                            CleanUpMessage.UpdateUserAction(s.Action, missingFilesActionText);
                         }
                         break;
                     case CleanUpPlanAction.CreateDummyWorkpapers:
