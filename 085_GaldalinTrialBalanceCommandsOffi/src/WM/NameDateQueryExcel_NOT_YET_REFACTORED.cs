@@ -1403,9 +1403,7 @@ namespace Galdalin.TrialBalance.Commands.Office.WM
                 // "1042" and name "Acme", the result is "1042 - Acme".
                 string client_id = CLIENTID(workbookFullName);
                 string client_name = CLIENTNAME(workbookFullName);
-                string data = string.IsNullOrEmpty(client_id) ? client_name : client_id + " - " + client_name;
-
-                return data;
+                return string.IsNullOrEmpty(client_id) ? client_name : client_id + " - " + client_name;
             }
             catch (Exception ex)
             {
@@ -1448,9 +1446,7 @@ namespace Galdalin.TrialBalance.Commands.Office.WM
                 // Each helper repeats the whole lookup, so the active workbook is read twice.
                 string tb_id = TBIndex(commandContext, getExcelApp);
                 string tb_name = TBName(commandContext, getExcelApp);
-                string tb_data = string.IsNullOrEmpty(tb_id) ? tb_name : tb_id + " - " + tb_name;
-
-                return tb_data;
+                return string.IsNullOrEmpty(tb_id) ? tb_name : tb_id + " - " + tb_name;
             }
             catch (Exception ex)
             {
@@ -1472,9 +1468,7 @@ namespace Galdalin.TrialBalance.Commands.Office.WM
                 // empty header, or just the name, with no exception.
                 var wp_id = WPIndex(workbookFullName);
                 var wp_name = WPNAME(workbookFullName);
-                var wp_data = string.IsNullOrEmpty(wp_id) ? wp_name : wp_id + " - " + wp_name;
-
-                return wp_data;
+                return string.IsNullOrEmpty(wp_id) ? wp_name : wp_id + " - " + wp_name;
             }
             catch (Exception ex)
             {
