@@ -149,9 +149,7 @@ namespace MasterListsLib
         /// </summary>
         public string GetQuery()
         {
-            string strQuery = "SELECT * FROM ClientGroup ORDER BY [Name]";
-
-            return strQuery;
+            return "SELECT * FROM ClientGroup ORDER BY [Name]";
         }
 
         /// <summary>

@@ -551,16 +551,12 @@ namespace MasterListsLib
 
 		private bool ValidateAllCtrls()
 		{
-			bool bRet = true; 
-
-				return bRet; 
+			return true;
 		}
 
 		private bool ValidateCtrlValue( ref object targetCtrl )
 		{
-			bool bRet = true; 
-
-			return bRet;  
+			return true;
 		}
 
 		/// <summary>
