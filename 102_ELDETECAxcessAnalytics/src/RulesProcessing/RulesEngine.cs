@@ -101,18 +101,14 @@ namespace ELDETEC.Axcess.Analytics.RulesProcessing
 				assemblyLocation = ".\\";
 
 			// load rules from local AP folder to start with
-			String rulesPath = Path.Combine(assemblyLocation, "ELDETEC.Axcess.Analytics.Rules.xml");
-
-			return rulesPath;
+			return Path.Combine(assemblyLocation, "ELDETEC.Axcess.Analytics.Rules.xml");
 		}
 
 		internal static String GetOverrideRulesFilePath()
 		{
 			String localAppDataPath = Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData);
 			
-			String rulesPath = Path.Combine(localAppDataPath, "ELDETEC", "ELDETEC.Axcess.Analytics.Rules.xml");
-
-			return rulesPath;
+			return Path.Combine(localAppDataPath, "ELDETEC", "ELDETEC.Axcess.Analytics.Rules.xml");
 		}
 
 		/// <summary>
