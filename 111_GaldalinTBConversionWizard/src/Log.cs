@@ -106,9 +106,7 @@ namespace Galdalin.TB.Conversion.Wizard {
    /// </summary>
    /// <returns></returns>
      public static bool LogFini() {
-       bool success = true;
-
-       return success;
+       return true;
      }
 
    /// <summary>
