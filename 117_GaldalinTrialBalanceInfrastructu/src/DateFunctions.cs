@@ -41,9 +41,7 @@ namespace Galdalin.TrialBalance.Infrastructure
                     {
                         // Start 1 and count -1 replace every occurrence of the exact-case English
                         // name.
-                        string result = Strings.Replace(dateString, englishMonth, frenchMonth, 1, -1, CompareMethod.Binary);
-
-                        return result;
+                        return Strings.Replace(dateString, englishMonth, frenchMonth, 1, -1, CompareMethod.Binary);
                     }
                 }
             }

@@ -490,9 +490,7 @@ namespace Galdalin.TrialBalance.Infrastructure
 		{
 			Guid guidToHashSet = Guid.NewGuid();
 			// The GUID is upper-case, without braces, 36 characters long.
-			var newGUID = guidToHashSet.ToString().ToUpper();
-
-            return newGUID;
+			return guidToHashSet.ToString().ToUpper();
 		}
 
 		public static IntPtr ValidateHwnd(IntPtr hwnd)

@@ -10,9 +10,7 @@ namespace Galdalin.TrialBalance.Infrastructure
             get
             {
                 // Always ends with a backslash so callers can append a file name directly.
-                string result = Path.Combine(WmRegistryLocalMachine.ApplicationPath, "Graphics") + @"\";
-
-                return result;
+                return Path.Combine(WmRegistryLocalMachine.ApplicationPath, "Graphics") + @"\";
             }
         }
 
@@ -21,9 +19,7 @@ namespace Galdalin.TrialBalance.Infrastructure
             get
             {
                 // Read from the local machine registry on every access, so it is not cached.
-                string result = WmRegistryLocalMachine.ApplicationPath;
-
-                return result;
+                return WmRegistryLocalMachine.ApplicationPath;
             }
         }
 
@@ -31,9 +27,7 @@ namespace Galdalin.TrialBalance.Infrastructure
         {
             get
             {
-                string result = WmRegistryLocalMachine.WorkpapersPath;
-
-                return result;
+                return WmRegistryLocalMachine.WorkpapersPath;
             }
         }
 
@@ -42,9 +36,7 @@ namespace Galdalin.TrialBalance.Infrastructure
             get
             {
                 // Data files sit directly in the application folder.
-                string result = Path.Combine(AppPath, "AoConvert.mdb");
-
-                return result;
+                return Path.Combine(AppPath, "AoConvert.mdb");
             }
         }
 
@@ -52,9 +44,7 @@ namespace Galdalin.TrialBalance.Infrastructure
         {
             get
             {
-                string result = Path.Combine(AppPath, "Aoptx.mdb");
-
-                return result;
+                return Path.Combine(AppPath, "Aoptx.mdb");
             }
         }
 
@@ -62,9 +52,7 @@ namespace Galdalin.TrialBalance.Infrastructure
         {
             get
             {
-                string result = Path.Combine(AppPath, "TaxGroupingUpdate.mdb");
-
-                return result;
+                return Path.Combine(AppPath, "TaxGroupingUpdate.mdb");
             }
         }
 
@@ -73,9 +61,7 @@ namespace Galdalin.TrialBalance.Infrastructure
         /// </summary>
         public static string GetAdminShareDir(string machineName)
         {
-            string result = string.Format(@"\\{0}\{1}\", machineName, "Admin Share");
-
-            return result;
+            return string.Format(@"\\{0}\{1}\", machineName, "Admin Share");
         }
     }
 }
