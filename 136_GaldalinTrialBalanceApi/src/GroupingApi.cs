@@ -533,9 +533,7 @@ namespace Galdalin.TrialBalance.Api
 
             // Workpapers without a TrialBalanceId are filtered out first, so the Guid comparison
             // never touches a null id. Find returns the first match.
-            var wpGuid = binder.Workpapers.FindAll(w => w.TrialBalanceId != null).Find(w => w.TrialBalanceId.Guid == request.TrialBalanceGuid.Guid);
-
-            return wpGuid;
+            return binder.Workpapers.FindAll(w => w.TrialBalanceId != null).Find(w => w.TrialBalanceId.Guid == request.TrialBalanceGuid.Guid);
         }
 
         /// <summary>
