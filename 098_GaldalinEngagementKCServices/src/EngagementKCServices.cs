@@ -192,9 +192,7 @@ namespace Galdalin.Engagement.KCServices
 
                     // The fileroom guid argument here is the current profile guid read from the
                     // local database manager.
-                    var wpWithNoAutoApp = GetAllWorkpaperInfoWithNoAutoApp(machineName, staffguid, currentBinderGuid);
-
-                    return wpWithNoAutoApp;
+                    return GetAllWorkpaperInfoWithNoAutoApp(machineName, staffguid, currentBinderGuid);
                 }
                 catch (Exception ex)
                 {
@@ -220,9 +218,7 @@ namespace Galdalin.Engagement.KCServices
                     //Get the Binder guid of the binder
                     base.GetBinderGuidFromDocPath(binderPath, ref binderguid, out xmlResult);
                     //Then get the Workpaperinfo
-                    var wpWithNoAutoApp = this.GetAllWorkpaperInfoWithNoAutoApp(machineName, staffguid, binderguid);
-
-                    return wpWithNoAutoApp;
+                    return this.GetAllWorkpaperInfoWithNoAutoApp(machineName, staffguid, binderguid);
                 }
                 catch (Exception ex)
                 {
@@ -262,9 +258,7 @@ namespace Galdalin.Engagement.KCServices
                     //Get the Binder guid of the binder
                     base.GetBinderGuidFromDocPath(binderPath, ref binderguid, out xmlResult);
                     //Then get the Workpaperinfo
-                    var wpWithNoAutoApp = this.GetAllWorkpaperInfoWithNoAutoApp(machineName, staffguid, binderguid);
-
-                    return wpWithNoAutoApp;
+                    return this.GetAllWorkpaperInfoWithNoAutoApp(machineName, staffguid, binderguid);
                 }
                 catch (Exception ex)
                 {
