@@ -21,9 +21,7 @@ namespace Galdalin.Engagement.BL.Facade
     public KeyValueStringPair[] PostRequest(KeyValueStringPair[] request)
     {
       // The request is ignored and null is always returned.
-      KeyValueStringPair[] result = null;
-
-      return result;
+      return null;
     }
   }
 }

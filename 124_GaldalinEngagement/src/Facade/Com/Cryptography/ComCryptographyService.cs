@@ -99,9 +99,7 @@ namespace Galdalin.Engagement.Facade.Com.Cryptography
         byte[] decodedKey = Convert.FromBase64String(key);
         byte[] decodedIV = Convert.FromBase64String(iv);
 
-        string encryptedValue = Convert.ToBase64String(_cryptographyService.Encrypt(encodedValue, decodedKey, decodedIV));
-
-        return encryptedValue;
+        return Convert.ToBase64String(_cryptographyService.Encrypt(encodedValue, decodedKey, decodedIV));
       }
       catch (Exception exception)
       {
@@ -119,9 +117,7 @@ namespace Galdalin.Engagement.Facade.Com.Cryptography
         byte[] decodedKey = Convert.FromBase64String(key);
         byte[] decodedIV = Convert.FromBase64String(iv);
 
-        string value = _cryptographyService.Decrypt(decodedEncryptedValue, decodedKey, decodedIV).FromBytes();
-
-        return value;
+        return _cryptographyService.Decrypt(decodedEncryptedValue, decodedKey, decodedIV).FromBytes();
       }
       catch (Exception exception)
       {
