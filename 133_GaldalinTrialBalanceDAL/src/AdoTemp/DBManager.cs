@@ -1669,9 +1669,7 @@ namespace Galdalin.TrialBalance.DAL.AdoTemp
                 cmd.Parameters.Add(new SqlParameter("@i_sTable", sTableName));
                 cmd.Parameters.Add(new SqlParameter("@i_sIndexStr", sFieldNames));
                 cmd.Parameters.Add(new SqlParameter("@i_sValueArray", sFieldValues));
-                UpgradeHelpers.VB6.DB.ADO.ADORecordSetHelper recordSet = UpgradeHelpers.VB6.DB.ADO.ADORecordSetHelper.Open(cmd, factoryName);
-
-                return recordSet;
+                return UpgradeHelpers.VB6.DB.ADO.ADORecordSetHelper.Open(cmd, factoryName);
             }
             catch (Exception ex)
             {
