@@ -1548,9 +1548,7 @@ namespace Galdalin.TrialBalance.DAL.AdoTemp
         public ADODB.Recordset GetRecordsetSetFromInlineQuery_StoredProcADODB()
         {
             
-					ADODB.Recordset Result =null;	
-
-                    return Result;
+					return null;
         }
 
         public ADODB.Recordset GetRecordsetSetFromInlineQuery_StoredProcADODB(string sqlString )
@@ -1594,9 +1592,7 @@ namespace Galdalin.TrialBalance.DAL.AdoTemp
         public ADODB.Recordset GetRecordsetSetFromStoredProcADODB()
         {
          
-					ADODB.Recordset Result =null;	
-
-                    return Result;
+					return null;
 
         }
 
