@@ -820,9 +820,7 @@ namespace Galdalin.TrialBalance.DAL.ADO
 
                         cmd.Parameters.AddRange(pms);
 
-                        int rowNum = cmd.ExecuteNonQuery();
-
-                        return rowNum;
+                        return cmd.ExecuteNonQuery();
                     }
                     catch (Exception ex)
                     {
@@ -896,9 +894,7 @@ namespace Galdalin.TrialBalance.DAL.ADO
                             cmd.Connection.Open();
                         }
 
-                        int rowNum = cmd.ExecuteNonQuery();
-
-                        return rowNum;
+                        return cmd.ExecuteNonQuery();
                     }
                     catch (Exception ex)
                     {
@@ -934,9 +930,7 @@ namespace Galdalin.TrialBalance.DAL.ADO
                             cmd.Connection.Open();
                         }
 
-                        int rowNum = cmd.ExecuteNonQuery();
-
-                        return rowNum;
+                        return cmd.ExecuteNonQuery();
                     }
                     catch (Exception ex)
                     {
@@ -998,9 +992,7 @@ namespace Galdalin.TrialBalance.DAL.ADO
                             cmd.Connection.Open();
                         }
 
-                        int rowNum = cmd.ExecuteNonQuery();
-
-                        return rowNum;
+                        return cmd.ExecuteNonQuery();
                     }
                     catch (Exception ex)
                     {
@@ -1092,9 +1084,7 @@ namespace Galdalin.TrialBalance.DAL.ADO
                             cmd.Connection.Open();
                         }
 
-                        int rowNum = cmd.ExecuteNonQuery();
-
-                        return rowNum;
+                        return cmd.ExecuteNonQuery();
                     }
                     catch (Exception ex)
                     {
@@ -1193,9 +1183,7 @@ namespace Galdalin.TrialBalance.DAL.ADO
                             cmd.Connection.Open();
                         }
 
-                        int rowNum = cmd.ExecuteNonQuery();
-
-                        return rowNum;
+                        return cmd.ExecuteNonQuery();
                     }
                     catch (Exception ex)
                     {
@@ -1238,9 +1226,7 @@ namespace Galdalin.TrialBalance.DAL.ADO
                             cmd.Connection.Open();
                         }
 
-                        int rowNum = cmd.ExecuteNonQuery();
-
-                        return rowNum;
+                        return cmd.ExecuteNonQuery();
                     }
                     catch (Exception ex)
                     {
