@@ -148,9 +148,7 @@ namespace Galdalin.KnowledgeCoach.OpenXMLWordRenderer
 
         public static string GetTipTagValue(string elementID)
         {
-            var tipValue = elementID + "," + ActionType.TIP.ToString();
-
-            return tipValue;
+            return elementID + "," + ActionType.TIP.ToString();
         }
 
         /// <summary>
