@@ -102,8 +102,9 @@ namespace Galdalin.TrialBalance.BL.Enums
         WMWorkpaperInsert = 1014,
         WorkpaperTaggedFreezeUnFreeze = 1015,
         TBAccountImport = 1016,
-        // Aliases: 057's ExcelVbaFacade.7 names the commands by their numbers (Command1 is AccountGroupings, ..., Command62
-        // WPRefOpen: each call site runs the command of that number), and 057 and 085 name the commands above by other names.
+        // Aliases: 057's ExcelVbaFacade.TrialBalanceCommands.cs names the commands by their numbers (Command1 is
+        // AccountGroupings, ..., Command62 WPRefOpen: each call site runs the command of that number), and 057 and 085 name
+        // the commands above by other names.
         Command1 = AccountGroupings,
         Command2 = ChartOfAccounts,
         Command3 = Classifications,
