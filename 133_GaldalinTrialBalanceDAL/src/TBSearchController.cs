@@ -854,9 +854,9 @@ namespace Galdalin.TrialBalance.DAL
 		{
 			try
 			{
-				string tempRefParam = string.Empty;
-				TBSearchResultDictionary tempRefParam2 = null;
-				return SearchAllTB(ref oSearchCollection, oCnn, trialBalanceIntId, sSearchType, sSearchIndex, vParam1, vParam2, string.Empty, ref tempRefParam, false, ref tempRefParam2);
+				string discardedSql = string.Empty;
+				TBSearchResultDictionary discardedTBCollection = null;
+				return SearchAllTB(ref oSearchCollection, oCnn, trialBalanceIntId, sSearchType, sSearchIndex, vParam1, vParam2, string.Empty, ref discardedSql, false, ref discardedTBCollection);
             }
             catch (Exception ex)
             {
@@ -871,9 +871,9 @@ namespace Galdalin.TrialBalance.DAL
 		{
 			try
 			{
-				string tempRefParam = string.Empty;
-				TBSearchResultDictionary tempRefParam2 = null;
-				return SearchAllTB(ref oSearchCollection, oCnn, trialBalanceIntId, sSearchType, sSearchIndex, vParam1, 0, string.Empty, ref tempRefParam, false, ref tempRefParam2);
+				string discardedSql = string.Empty;
+				TBSearchResultDictionary discardedTBCollection = null;
+				return SearchAllTB(ref oSearchCollection, oCnn, trialBalanceIntId, sSearchType, sSearchIndex, vParam1, 0, string.Empty, ref discardedSql, false, ref discardedTBCollection);
             }
             catch (Exception ex)
             {
