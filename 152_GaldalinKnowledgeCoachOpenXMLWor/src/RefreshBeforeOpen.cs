@@ -484,14 +484,14 @@ namespace Galdalin.KnowledgeCoach.OpenXMLWordRenderer
                                     if (tbl.Descendants(BookmarkEnd.bookmarkEnd).Where(bkid => bkid.Attribute(ID.id).Value == tableLevelBookMark.Attribute(ID.id).Value).FirstOrDefault() == null)
                                     {
                                         List<XElement> listBookMarkStart = new List<XElement>();
-                                        XElement temp = tbl.NextNode as XElement;
-                                        if (temp != null && temp.Name.LocalName == BookmarkEnd.bookmarkEnd.LocalName)
+                                        XElement firstBookmarkEnd = tbl.NextNode as XElement;
+                                        if (firstBookmarkEnd != null && firstBookmarkEnd.Name.LocalName == BookmarkEnd.bookmarkEnd.LocalName)
                                         {
-                                            listBookMarkStart.Add(temp);
-                                            XElement temp2 = temp.NextNode as XElement;
-                                            if (temp2 != null && temp2.Name.LocalName == BookmarkEnd.bookmarkEnd.LocalName)
+                                            listBookMarkStart.Add(firstBookmarkEnd);
+                                            XElement secondBookmarkEnd = firstBookmarkEnd.NextNode as XElement;
+                                            if (secondBookmarkEnd != null && secondBookmarkEnd.Name.LocalName == BookmarkEnd.bookmarkEnd.LocalName)
                                             {
-                                                listBookMarkStart.Add(temp2);
+                                                listBookMarkStart.Add(secondBookmarkEnd);
                                             }
                                         }
                                         foreach (XElement item in listBookMarkStart)
