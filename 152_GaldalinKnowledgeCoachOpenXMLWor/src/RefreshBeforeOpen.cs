@@ -484,14 +484,14 @@ namespace Galdalin.KnowledgeCoach.OpenXMLWordRenderer
                                     if (tbl.Descendants(BookmarkEnd.bookmarkEnd).Where(bkid => bkid.Attribute(ID.id).Value == tableLevelBookMark.Attribute(ID.id).Value).FirstOrDefault() == null)
                                     {
                                         List<XElement> listBookMarkStart = new List<XElement>();
-                                        XElement firstBookmarkEnd = tbl.NextNode as XElement;
-                                        if (firstBookmarkEnd != null && firstBookmarkEnd.Name.LocalName == BookmarkEnd.bookmarkEnd.LocalName)
+                                        XElement nextElement = tbl.NextNode as XElement;
+                                        if (nextElement != null && nextElement.Name.LocalName == BookmarkEnd.bookmarkEnd.LocalName)
                                         {
-                                            listBookMarkStart.Add(firstBookmarkEnd);
-                                            XElement secondBookmarkEnd = firstBookmarkEnd.NextNode as XElement;
-                                            if (secondBookmarkEnd != null && secondBookmarkEnd.Name.LocalName == BookmarkEnd.bookmarkEnd.LocalName)
+                                            listBookMarkStart.Add(nextElement);
+                                            XElement followingElement = nextElement.NextNode as XElement;
+                                            if (followingElement != null && followingElement.Name.LocalName == BookmarkEnd.bookmarkEnd.LocalName)
                                             {
-                                                listBookMarkStart.Add(secondBookmarkEnd);
+                                                listBookMarkStart.Add(followingElement);
                                             }
                                         }
                                         foreach (XElement item in listBookMarkStart)
