@@ -1,5 +1,5 @@
 // Stand-in for the vendor's grid library (DevExpress.XtraGrid.Views.Grid): what the first commit's GridView
-// partial (123_DevExpressXtraGridViewsGrid/src/GridView.cs, GridView.2.cs) uses but does not declare: its fields,
+// partial (123_DevExpressXtraGridViewsGrid/src/GridView.cs, GridView.EventsAndVisualClientUpdates.cs) uses but does not declare: its fields,
 // event keys and the members it calls, the option groups, event arguments and view info. Called members only.
 using System;
 using System.Collections;
