@@ -32,8 +32,6 @@ namespace Galdalin.TrialBalance.BL
         /// </summary>
         public static ICommandContext CreateInstance(HostProcessType hostProcessType, CommandId commandId,BinderGuid binderGuid,TBLocation tbLocation=TBLocation.MDC)
         {
-            // The cast picks the guid constructor over the path constructor, since a bare null
-            // would fit either.
             return new CommandContextLegacyCom(hostProcessType, CommandOrigin.LegacyComFacade, commandId, binderGuid, null, tbLocation);
         }
 
