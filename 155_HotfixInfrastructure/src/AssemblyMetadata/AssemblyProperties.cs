@@ -50,13 +50,7 @@ namespace Hotfix.Infrastructure.AssemblyMetadata
       var assemblyProperties = Create(GacHelper.GetAllGacAssembliesByName(assemblyFileName));
       // A file version string that is empty or not of the form x.y[.z[.w]] sorts as 0.0.
       // Returns null when nothing is found.
-      return assemblyProperties.OrderByDescending(ap => ParseFileVersion(ap.AssemblyFileVersionString)).FirstOrDefault();
-    }
-
-    private static Version ParseFileVersion(string fileVersion)
-    {
-      Version version;
-      return Version.TryParse(fileVersion, out version) ? version : new Version(0, 0);
+      return assemblyProperties.OrderByDescending(ap => VersionHelper.MakeVersionFromStringOrNull(ap.AssemblyFileVersionString) ?? new Version(0, 0)).FirstOrDefault();
     }
   }
 }

@@ -14,6 +14,13 @@ namespace Hotfix.Infrastructure.Helpers
             return new Version(!string.IsNullOrEmpty(versionString) ? versionString : "0.0.0.0");
         }
 
+        public static Version MakeVersionFromStringOrNull(string versionString)
+        {
+            // Null, empty or any string Version cannot parse gives null.
+            Version version;
+            return Version.TryParse(versionString, out version) ? version : null;
+        }
+
         public static Version GetFileVersionSafely(string path)
         {
             // A missing file, or one without a version resource, gives 0.0.0.0.

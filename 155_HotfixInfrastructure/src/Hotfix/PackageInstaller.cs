@@ -95,17 +95,11 @@ namespace Hotfix.Infrastructure.Hotfix
 				.SelectMany( spec => spec.FileSpecs )
 				.GroupBy( fileRequest => ( fileRequest.FileName + "|" + fileRequest.DeployTo ) )
 				.Select( grouping => grouping
-					.OrderByDescending( fileRequest => ParseVersion( fileRequest.AssemblyVersion ) )
-					.ThenByDescending( fileRequest => ParseVersion( fileRequest.FileVersion ) )
+					.OrderByDescending( fileRequest => VersionHelper.MakeVersionFromStringOrNull( fileRequest.AssemblyVersion ) )
+					.ThenByDescending( fileRequest => VersionHelper.MakeVersionFromStringOrNull( fileRequest.FileVersion ) )
 					.First()
 				)
 				;
-		}
-
-		private static Version ParseVersion( string version )
-		{
-			Version parsed;
-			return Version.TryParse( version, out parsed ) ? parsed : null;
 		}
 
 		/// <summary>
