@@ -59,8 +59,7 @@ namespace Hotfix.Infrastructure.Helpers
                 return Path.Combine(Directory.GetParent(profileDir).FullName, userName) +
                     localDir.Substring(profileDir.Length);
             }
-            return Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData)).
-                Replace(Environment.UserName, userName);
+            return localDir.Replace(Environment.UserName, userName);
         }
     }
 }
