@@ -126,7 +126,7 @@ namespace Galdalin.TrialBalance.UI.MVP.Views
         {
             return DelegateInstances.ProgressBarFactory();
         }
-        private static IProgressBar pb14()
+        private static IProgressBar UnclassifiedDetailProgressBar()
         {
             return DelegateInstances.ProgressBarFactory();
         }

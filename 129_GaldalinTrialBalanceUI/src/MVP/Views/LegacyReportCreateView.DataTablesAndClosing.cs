@@ -268,7 +268,7 @@ namespace Galdalin.TrialBalance.UI.MVP.Views
 
 			for (lCount = 0; lCount <= DTGroups.Rows.Count - 1; lCount++)
 			{
-				// Cells[1] is the tick column. The loop stops at the first ticked row.
+				// con_DataTableCheckCol is the tick column. The loop stops at the first ticked row.
 				if (Convert.ToBoolean(DTGroups.Rows[lCount].Cells[con_DataTableCheckCol].Value))
 				{
 					blnValue = true;

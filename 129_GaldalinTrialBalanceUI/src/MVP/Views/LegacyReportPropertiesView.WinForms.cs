@@ -49,7 +49,7 @@ namespace Galdalin.TrialBalance.UI.MVP.Views
                 int lRowCount = DTGroups.Rows.Count;
                 for (int iloop = 0; iloop < lRowCount; iloop++)
                 {
-                    // Cells[1] is the check column. Select All does not change the All and Specify
+                    // con_DataTableCheckCol is the check column. Select All does not change the All and Specify
                     // option buttons, unlike Unselect All.
                     DTGroups.Rows[iloop].Cells[con_DataTableCheckCol].Value = true;
                 }
