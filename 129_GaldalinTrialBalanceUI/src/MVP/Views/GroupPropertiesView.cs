@@ -228,16 +228,8 @@ namespace Galdalin.TrialBalance.UI.MVP.Views
             // out) fits option code, send-to-tax and warning together, and each hidden row takes
             // off one label step (ratio label top minus account class label top; 95 - 67 = 28 at
             // design size). All three hidden gives _baseHeight - 3 * 28.
-            if (_warningLabel.Visible && _optionCodeCombo.Visible && _sendToTaxCombo.Visible)
-                Height = _baseHeight;
-            else if (_optionCodeCombo.Visible && _sendToTaxCombo.Visible && _sendToTaxCombo.Visible && !_warningLabel.Visible)
-                Height = _baseHeight - GetLabelDeltaHeight;
-            else if (_optionCodeCombo.Visible != _sendToTaxCombo.Visible && _warningLabel.Visible)
-                Height = _baseHeight - GetLabelDeltaHeight;
-            else if (_warningLabel.Visible || _sendToTaxCombo.Visible || _optionCodeCombo.Visible)
-                Height = _baseHeight - (GetLabelDeltaHeight * 2);
-            else
-                Height = _baseHeight - (GetLabelDeltaHeight * 3);
+            int hiddenRows = (_optionCodeCombo.Visible ? 0 : 1) + (_sendToTaxCombo.Visible ? 0 : 1) + (_warningLabel.Visible ? 0 : 1);
+            Height = _baseHeight - (GetLabelDeltaHeight * hiddenRows);
         }
 
         private int GetLabelDeltaHeight
