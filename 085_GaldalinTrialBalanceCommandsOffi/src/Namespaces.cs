@@ -1,5 +1,5 @@
 // Namespaces that this part's files import (using ...;) whose types are not in the tree (or sit in other parts' empty
-// Gaps declarations, which do not reach here) and that the files do not call; declared so that the directives resolve.
+// namespace declarations, which do not reach here) and that the files do not call; declared so that the directives resolve.
 namespace Galdalin.Common.UpgradeHelpers { }
 namespace Galdalin.TrialBalance.AuditIntegration { }
 namespace Galdalin.TrialBalance.BL.Builders { }
