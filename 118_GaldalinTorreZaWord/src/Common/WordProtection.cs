@@ -155,12 +155,12 @@ namespace Galdalin.TorreZa.Word.Common
         /// <summary>
         /// Restores the track revision and protection state recorded on construction.
         /// </summary>
-        /// <param name="bIgnored">True when called from Dispose(); false from the finalizer, which restores nothing.</param>
-        protected virtual void Dispose(bool bIgnored)
+        /// <param name="bDisposing">True when called from Dispose(); false from the finalizer, which restores nothing.</param>
+        protected virtual void Dispose(bool bDisposing)
         {
             // A SetProtection failure rethrows out of here before m_bDisposed is set, so a later
             // Dispose() call tries the restore again.
-            if (!m_bDisposed && bIgnored)
+            if (!m_bDisposed && bDisposing)
             {
                 using (new FunctionTimer(5u))
                 {

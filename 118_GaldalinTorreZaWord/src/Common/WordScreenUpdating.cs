@@ -104,11 +104,11 @@ namespace Galdalin.TorreZa.Word.Common
             GC.SuppressFinalize(this);
         }
 
-        protected virtual void Dispose(bool bIgnored)
+        protected virtual void Dispose(bool bDisposing)
         {
             // The flag makes repeated Dispose calls no-ops, so a later change to screen updating
             // is not overwritten.
-            if (!m_bDisposed && bIgnored)
+            if (!m_bDisposed && bDisposing)
             {
                 // If this throws, m_bDisposed stays false, so a later Dispose will retry the restore.
                 SetScreenUpdating(m_bStateToRestore);
