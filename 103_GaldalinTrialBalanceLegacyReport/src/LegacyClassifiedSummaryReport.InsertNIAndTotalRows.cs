@@ -99,7 +99,7 @@ namespace Galdalin.TrialBalance.LegacyReports
             // workbook without the setting shows the row.
             bool cDPropertyWithDefault = LegacyReportsStaticFunctions.GetCDPropertyWithDefault(((_Worksheet)Sheet4).Application.ActiveWorkbook, "bIncludeSumAG", true);
             ((Range)((Worksheet)Sheet4).Rows[RowB, System.Type.Missing]).Hidden = !cDPropertyWithDefault;
-            // num is 1 for a new row; for a reused row, InsertOldRow's count advances RowB past
+            // indRow is 1 for a new row; for a reused row, InsertOldRow's count advances RowB past
             // it.
             RowB += indRow;
             return strAcctKey;
