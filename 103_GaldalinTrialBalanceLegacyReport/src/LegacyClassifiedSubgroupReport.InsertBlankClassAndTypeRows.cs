@@ -34,10 +34,9 @@ namespace Galdalin.TrialBalance.LegacyReports
 					((Range) Sheet4.Rows[(object) RowB]).Insert((object) System.Type.Missing, (object) System.Type.Missing);
 					((Range) Sheet4.Rows[(object) RowB]).ClearFormats();
 					((Range) Sheet4.Cells[(object) RowB, (object) 1]).Value2 = (object) sRowCode;
-					Range tempRange5 = (Range) Sheet4.Cells[(object) RowB, (object) 3];
 					// Column 3 holds the style marker for the row kind: G6 for spacer, G7 for
 					// class header, G8 for type total.
-					tempRange5.Value2 = (object) "G6";
+					((Range) Sheet4.Cells[(object) RowB, (object) 3]).Value2 = (object) "G6";
 					xVal = 1;
 				}
 				RowB = RowB + xVal;
