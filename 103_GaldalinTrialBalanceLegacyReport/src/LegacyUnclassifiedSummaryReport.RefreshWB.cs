@@ -21,9 +21,9 @@ namespace Galdalin.TrialBalance.LegacyReports
             {
                 OrderedDictionary groupCollection = null;
                 IProgressBar frmProgress = ProgressBarFactory();
-                bool ScreenUpdatingOldVal = false;
+                bool EnableEventsOldVal = false;
                 int CalculationOldVal = 0;
-                bool ScreenRedrawOldVal = true;
+                bool ScreenUpdatingOldVal = true;
                 bool bSettingsSaved = false;
                 try
                 {
@@ -37,9 +37,9 @@ namespace Galdalin.TrialBalance.LegacyReports
                     if (LegacyReportsStaticFunctions.EndOfCol(null) > 0 && LegacyReportsStaticFunctions.EndOfRow2(null) > 0)
                     {
                         frmProgress.ShowBar();
-                        ScreenUpdatingOldVal = LegacyReportsGlobalVariables.oxlAPP.EnableEvents;
+                        EnableEventsOldVal = LegacyReportsGlobalVariables.oxlAPP.EnableEvents;
                         CalculationOldVal = (int)LegacyReportsGlobalVariables.oxlAPP.Calculation;
-                        ScreenRedrawOldVal = LegacyReportsGlobalVariables.oxlAPP.ScreenUpdating;
+                        ScreenUpdatingOldVal = LegacyReportsGlobalVariables.oxlAPP.ScreenUpdating;
                         bSettingsSaved = true;
                         // Events and automatic calculation are switched off for the whole rebuild
                         // so that the many cell writes below do not fire workbook handlers or
@@ -214,7 +214,7 @@ namespace Galdalin.TrialBalance.LegacyReports
                         // finally block also restores them for the early returns and the catch
                         // block.
                         LegacyReportsGlobalVariables.oxlAPP.Calculation = (Microsoft.Office.Interop.Excel.XlCalculation)CalculationOldVal;
-                        LegacyReportsGlobalVariables.oxlAPP.EnableEvents = ScreenUpdatingOldVal;
+                        LegacyReportsGlobalVariables.oxlAPP.EnableEvents = EnableEventsOldVal;
                     }
                 }
                 catch (Exception ex)
@@ -232,8 +232,8 @@ namespace Galdalin.TrialBalance.LegacyReports
                     if (bSettingsSaved)
                     {
                         LegacyReportsGlobalVariables.oxlAPP.Calculation = (Microsoft.Office.Interop.Excel.XlCalculation)CalculationOldVal;
-                        LegacyReportsGlobalVariables.oxlAPP.EnableEvents = ScreenUpdatingOldVal;
-                        LegacyReportsGlobalVariables.oxlAPP.ScreenUpdating = ScreenRedrawOldVal;
+                        LegacyReportsGlobalVariables.oxlAPP.EnableEvents = EnableEventsOldVal;
+                        LegacyReportsGlobalVariables.oxlAPP.ScreenUpdating = ScreenUpdatingOldVal;
                     }
 
                     frmProgress.UpdateBar(100);
