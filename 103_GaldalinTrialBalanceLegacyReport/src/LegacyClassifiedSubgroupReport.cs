@@ -25,54 +25,45 @@ namespace Galdalin.TrialBalance.LegacyReports
             {
                 try
                 {
-                    // Exceptions thrown while building are logged here and passed on to the outer
-                    // catch, which rethrows them to the caller.
-                    try
-                    {
-                        string xltPath = String.Empty;
-                        LegacyReportsGlobalVariables.oxlAPP = myApp;
-                        iWPType = iType;
-                        // Screen updating is switched off for the build and is not restored in
-                        // this method, including on error.
-                        LegacyReportsGlobalVariables.oxlAPP.ScreenUpdating = false;
-                        // Must come before setTbValues and ProcessTB, which rely on the configured
-                        // trial balance ID and connection.
-                        AoDB.Configure(LegacyReportsGlobalVariables.binderGuid, LegacyReportsGlobalVariables.TrialBalanceKeyGuid, ref LegacyReportsGlobalVariables.gTrialBalanceIntID, ref LegacyReportsGlobalVariables.gConnectionObject);
+                    // Exceptions thrown while building are logged and rethrown to the caller.
+                    string xltPath = String.Empty;
+                    LegacyReportsGlobalVariables.oxlAPP = myApp;
+                    iWPType = iType;
+                    // Screen updating is switched off for the build and is not restored in
+                    // this method, including on error.
+                    LegacyReportsGlobalVariables.oxlAPP.ScreenUpdating = false;
+                    // Must come before setTbValues and ProcessTB, which rely on the configured
+                    // trial balance ID and connection.
+                    AoDB.Configure(LegacyReportsGlobalVariables.binderGuid, LegacyReportsGlobalVariables.TrialBalanceKeyGuid, ref LegacyReportsGlobalVariables.gTrialBalanceIntID, ref LegacyReportsGlobalVariables.gConnectionObject);
 
-                        setTbValues();
-                        //need to add /xItemN to FENSATIA/Excel/Templates/aotick.xlt if this function
-                        //is used and the TB is classified - N = a,b,c or m.
-                        xltPath = (string)(mApppath + "\\aotick.xlt");
-                        // Adding the template makes it the active workbook, which the sheet checks
-                        // below work on.
-                        LegacyReportsGlobalVariables.oxlAPP.Workbooks.Add(xltPath);
+                    setTbValues();
+                    //need to add /xItemN to FENSATIA/Excel/Templates/aotick.xlt if this function
+                    //is used and the TB is classified - N = a,b,c or m.
+                    xltPath = (string)(mApppath + "\\aotick.xlt");
+                    // Adding the template makes it the active workbook, which the sheet checks
+                    // below work on.
+                    LegacyReportsGlobalVariables.oxlAPP.Workbooks.Add(xltPath);
 
-                        GlobalFunctions.CallDoEvents();
-                        // Set before ProcessTB so the chosen grouping is in place while subgroup
-                        // detail is filled in.
-                        this.GroupingID = iGrouping;
+                    GlobalFunctions.CallDoEvents();
+                    // Set before ProcessTB so the chosen grouping is in place while subgroup
+                    // detail is filled in.
+                    this.GroupingID = iGrouping;
 
-                        //32512 Check for required worksheets
-                        LegacyReportsStaticFunctions.CheckNeededSheets(LegacyReportsGlobalVariables.oxlAPP.ActiveWorkbook);
-                        // Casting iType to SheetType assumes the caller passes a value defined by
-                        // that enum.
-                        LegacyReportsStaticFunctions.SetTBSheetsName((SheetType)(iType), LegacyReportsGlobalVariables.oxlAPP.ActiveWorkbook);
+                    //32512 Check for required worksheets
+                    LegacyReportsStaticFunctions.CheckNeededSheets(LegacyReportsGlobalVariables.oxlAPP.ActiveWorkbook);
+                    // Casting iType to SheetType assumes the caller passes a value defined by
+                    // that enum.
+                    LegacyReportsStaticFunctions.SetTBSheetsName((SheetType)(iType), LegacyReportsGlobalVariables.oxlAPP.ActiveWorkbook);
 
-                        // The sheets are hidden only after ProcessTB, so the helper sheets can
-                        // still be filled while visible. Sheets 1 to 3 must exist, or the error is
-                        // logged and rethrown.
-                        ProcessTB(4, 4, iType, bLSProperty, grpCollection);
-                        ((Worksheet)LegacyReportsGlobalVariables.oxlAPP.Sheets[1]).Visible = XlSheetVisibility.xlSheetHidden;
-                        ((Worksheet)LegacyReportsGlobalVariables.oxlAPP.Sheets[2]).Visible = XlSheetVisibility.xlSheetHidden;
-                        ((Worksheet)LegacyReportsGlobalVariables.oxlAPP.Sheets[3]).Visible = XlSheetVisibility.xlSheetHidden;
+                    // The sheets are hidden only after ProcessTB, so the helper sheets can
+                    // still be filled while visible. Sheets 1 to 3 must exist, or the error is
+                    // logged and rethrown.
+                    ProcessTB(4, 4, iType, bLSProperty, grpCollection);
+                    ((Worksheet)LegacyReportsGlobalVariables.oxlAPP.Sheets[1]).Visible = XlSheetVisibility.xlSheetHidden;
+                    ((Worksheet)LegacyReportsGlobalVariables.oxlAPP.Sheets[2]).Visible = XlSheetVisibility.xlSheetHidden;
+                    ((Worksheet)LegacyReportsGlobalVariables.oxlAPP.Sheets[3]).Visible = XlSheetVisibility.xlSheetHidden;
 
-                        return null;
-                    }
-                    catch (Exception ex)
-                    {
-                        Galdalin.CommonLibrary.Tracing.GaldalinTrace.WriteException(ex);
-                        throw;
-                    }
+                    return null;
                 }
                 catch (Exception ex)
                 {
