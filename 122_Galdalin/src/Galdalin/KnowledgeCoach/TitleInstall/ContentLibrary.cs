@@ -306,7 +306,7 @@ namespace Galdalin.KnowledgeCoach.TitleInstall
 
         public static void DeleteExtensions(BaseTitleVersionData baseTitleVersionData)
         {
-            if (baseTitleVersionData == null)
+            if (baseTitleVersionData == null || string.IsNullOrEmpty(baseTitleVersionData.ExtensionDLL))
                 return;
 
             string appPath = CommonFunctions.GetAppPath();
@@ -316,8 +316,6 @@ namespace Galdalin.KnowledgeCoach.TitleInstall
                 return;
 
 
-            if (string.IsNullOrEmpty(baseTitleVersionData.ExtensionDLL))
-                return;
             // The name is used as a prefix, so an ExtensionDLL of "Tax" matches both "Tax.dll" and
             // "TaxHelpers.dll".
             List<string> extensionFilePaths = Directory.GetFiles(appPath, baseTitleVersionData.ExtensionDLL + "*.dll").ToList<string>();
