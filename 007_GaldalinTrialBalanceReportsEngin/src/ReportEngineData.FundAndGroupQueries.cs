@@ -216,7 +216,6 @@ namespace Galdalin.TrialBalance.Reports.Engine.Data
                 }
             }
 
-
             return fundIds;
         }
 
