@@ -605,35 +605,37 @@ namespace Galdalin.Engagement.BL.Features.Sync.MoveBinder
         private void SyncBinderInformation()
         {
             if (!_removeFromTransitionOnly)
-            //Begin a transaction so we can roll back if it fails. Also bypasses errors caused by several small operations
-            try
             {
-                BeginTransaction();
+                //Begin a transaction so we can roll back if it fails. Also bypasses errors caused by several small operations
+                try
+                {
+                    BeginTransaction();
 
-                // Runs inside the transaction, so the destination mark and move date on the source
-                // binder roll back if any later step fails.
-                PreSyncBinderInformation_MarkLocalBinderInTransition();
+                    // Runs inside the transaction, so the destination mark and move date on the source
+                    // binder roll back if any later step fails.
+                    PreSyncBinderInformation_MarkLocalBinderInTransition();
 
-                PreSyncBinderInformation_DeleteDestinationBinder();
+                    PreSyncBinderInformation_DeleteDestinationBinder();
 
-                // Mark sync in progress on the binder
-                _localDataAccessLayer.SetBinderSyncStarted(_parameters.LocalFileRoomGuid, _parameters.BinderGuid);
-                _remoteDataAccessLayer.SetBinderSyncStarted(_parameters.RemoteFileRoomGuid, _parameters.BinderGuid);
+                    // Mark sync in progress on the binder
+                    _localDataAccessLayer.SetBinderSyncStarted(_parameters.LocalFileRoomGuid, _parameters.BinderGuid);
+                    _remoteDataAccessLayer.SetBinderSyncStarted(_parameters.RemoteFileRoomGuid, _parameters.BinderGuid);
 
-                // Sync the binder itself from the local binder to the central file room.
-                SyncBinderAdminInformation();
+                    // Sync the binder itself from the local binder to the central file room.
+                    SyncBinderAdminInformation();
 
-                SyncBinderBinInformation(); // This is the slow step.
+                    SyncBinderBinInformation(); // This is the slow step.
 
-                // The workpaper operations below run only after this commit. A failure there is
-                // reported as a status and is not rethrown, and the committed table changes are
-                // kept.
-                CommitTransaction();
-            }
-            catch (Exception)
-            {
-                RollbackTransaction();
-                throw;
+                    // The workpaper operations below run only after this commit. A failure there is
+                    // reported as a status and is not rethrown, and the committed table changes are
+                    // kept.
+                    CommitTransaction();
+                }
+                catch (Exception)
+                {
+                    RollbackTransaction();
+                    throw;
+                }
             }
 
 
