@@ -213,13 +213,14 @@ namespace DorraVia
                     else if (radioButtonRFKTTemplate.Checked)
                         rollForword = ConstValues.RF_REPLACE_WITH_KT;
                     // -1 means no visible roll-forward radio is checked, which is the multi-row
-                    // case with mixed values. rollForward is then left as each row had it.
+                    // case with mixed values. rollForward and the file path are then left as each
+                    // row had them.
                     if (rollForword != -1)
+                    {
                         dataRowView["rollForward"] = rollForword;
-                    // The file path is written only when a roll-forward option is chosen. The
-                    // checkboxes are written only when their state differs from the one set at load.
-                    if (rollForword != -1)
                         dataRowView["replaceFileWith"] = textBoxFileName.Text;
+                    }
+                    // The checkboxes are written only when their state differs from the one set at load.
                     if (checkBoxKeepAns.Checked != m_InitKeepAns)
                         dataRowView["keepAnswers"] = checkBoxKeepAns.Checked;
                     if (checkBoxKeepComment.Checked != m_InitKeepComment)
