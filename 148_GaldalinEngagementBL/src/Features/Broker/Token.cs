@@ -82,10 +82,20 @@ namespace Galdalin.Engagement.BL.Features.Broker
             OriginalToken = !String.IsNullOrEmpty(originalTokenType) ? IXmlSerializableExtensions.Deserialize(reader, ResolveType(originalTokenType, typeof(IToken))) as IToken : null;
         }
 
+        /// <summary>
+        /// The named type when it exists and implements expectedType, otherwise null, so that
+        /// nothing is deserialized into a type the caller did not expect.
+        /// </summary>
+        internal static Type FindExpectedType(string typeName, Type expectedType)
+        {
+            Type type = Type.GetType(typeName);
+            return type != null && expectedType.IsAssignableFrom(type) ? type : null;
+        }
+
         private static Type ResolveType(string typeName, Type expectedType)
         {
-            Type type = String.IsNullOrEmpty(typeName) ? null : Type.GetType(typeName);
-            if (type == null || !expectedType.IsAssignableFrom(type))
+            Type type = String.IsNullOrEmpty(typeName) ? null : FindExpectedType(typeName, expectedType);
+            if (type == null)
                 throw new XmlException("Type '" + typeName + "' is not a valid " + expectedType.Name + ".");
             return type;
         }

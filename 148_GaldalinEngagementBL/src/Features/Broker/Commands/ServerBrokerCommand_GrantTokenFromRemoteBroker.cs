@@ -22,10 +22,9 @@ namespace Galdalin.Engagement.BL.Features.Broker.Commands
             string brokerTypeQualifiedName = _client.ReadString();
             string brokerXml = _client.ReadString();
 
-            Type tokenType = Type.GetType(tokenTypeQualifiedName);
-            Type brokerType = Type.GetType(brokerTypeQualifiedName);
-            if (tokenType == null || !typeof(IToken).IsAssignableFrom(tokenType) ||
-                brokerType == null || !typeof(IBrokerInfo).IsAssignableFrom(brokerType))
+            Type tokenType = Token.FindExpectedType(tokenTypeQualifiedName, typeof(IToken));
+            Type brokerType = Token.FindExpectedType(brokerTypeQualifiedName, typeof(IBrokerInfo));
+            if (tokenType == null || brokerType == null)
             {
                 _client.WriteBoolean(false, true);
                 return;

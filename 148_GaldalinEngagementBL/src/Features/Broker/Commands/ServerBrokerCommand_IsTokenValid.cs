@@ -19,8 +19,8 @@ namespace Galdalin.Engagement.BL.Features.Broker.Commands
         {            
             string tokenTypeQualifiedName = _client.ReadString();
             string tokenXml = _client.ReadString();
-            Type tokenType = Type.GetType(tokenTypeQualifiedName);
-            if (tokenType == null || !typeof(IToken).IsAssignableFrom(tokenType))
+            Type tokenType = Token.FindExpectedType(tokenTypeQualifiedName, typeof(IToken));
+            if (tokenType == null)
             {
                 _client.WriteBoolean(false, true);
                 return;

@@ -20,8 +20,8 @@ namespace Galdalin.Engagement.BL.Features.Broker.Commands
             string tokenTypeQualifiedName = _client.ReadString();
             string tokenXml = _client.ReadString();
 
-            Type tokenType = Type.GetType(tokenTypeQualifiedName);
-            IToken originalToken = tokenType != null && typeof(IToken).IsAssignableFrom(tokenType)
+            Type tokenType = Token.FindExpectedType(tokenTypeQualifiedName, typeof(IToken));
+            IToken originalToken = tokenType != null
                 ? IXmlSerializableExtensions.Deserialize(tokenXml, tokenType) as IToken
                 : null;
             _brokerService.RefreshToken(originalToken);            
