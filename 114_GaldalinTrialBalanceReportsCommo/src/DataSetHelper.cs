@@ -122,7 +122,7 @@ namespace Galdalin.TrialBalance.Reports.CommonLibrary
                     MyDataRowComparer MyDataRowComparer = new MyDataRowComparer();
                     // This returns rows of dsChanged with no full match in dsOriginal, which
                     // carry the edited values. These rows are tagged "M" below.
-                    var dsDeletedDataSet = datasetHelper.GetChangeSet(dsOriginal, dsChanged, MyDataRowComparer);
+                    var dsModifiedDataSet = datasetHelper.GetChangeSet(dsOriginal, dsChanged, MyDataRowComparer);
                     MyUnionDataRowComparer MyUnionDataRowComparer = new MyUnionDataRowComparer();
                     // This returns rows of dsChanged whose key is not in dsOriginal, tagged "A"
                     // below.
@@ -130,7 +130,7 @@ namespace Galdalin.TrialBalance.Reports.CommonLibrary
                     MyUnionDataRowComparer = new MyUnionDataRowComparer();
                     // Arguments are reversed, so this returns rows of dsOriginal whose key
                     // is not in dsChanged, tagged "D" below.
-                    var dsModifedDataSet = datasetHelper.GetChangeSet(dsChanged, dsOriginal, MyUnionDataRowComparer);
+                    var dsDeletedDataSet = datasetHelper.GetChangeSet(dsChanged, dsOriginal, MyUnionDataRowComparer);
                     var ChangeTypeColumnAdded = new DataColumn("ChangeType", typeof(String));
                     // Adding a column with a DefaultValue fills rows already in the table with
                     // that value, so every row in this set gets "A".
@@ -139,15 +139,15 @@ namespace Galdalin.TrialBalance.Reports.CommonLibrary
 
                     var ChangeTypeColumnModified = new DataColumn("ChangeType", typeof(String));
                     ChangeTypeColumnModified.DefaultValue = "M";
-                    dsDeletedDataSet.Tables[0].Columns.Add(ChangeTypeColumnModified);
+                    dsModifiedDataSet.Tables[0].Columns.Add(ChangeTypeColumnModified);
 
                     var ChangeTypeColumnDelete = new DataColumn("ChangeType", typeof(String));
                     ChangeTypeColumnDelete.DefaultValue = "D";
-                    dsModifedDataSet.Tables[0].Columns.Add(ChangeTypeColumnDelete);
+                    dsDeletedDataSet.Tables[0].Columns.Add(ChangeTypeColumnDelete);
 
                     var addedT = dsAddedDataSet.Tables[0].AsEnumerable();
-                    var modifiedT = dsDeletedDataSet.Tables[0].AsEnumerable();
-                    var deletedT = dsModifedDataSet.Tables[0].AsEnumerable();
+                    var modifiedT = dsModifiedDataSet.Tables[0].AsEnumerable();
+                    var deletedT = dsDeletedDataSet.Tables[0].AsEnumerable();
                     // Set of changes
 
                     MyUnionDataRowComparer = new MyUnionDataRowComparer();
