@@ -15,9 +15,6 @@ namespace MELRILIX.CommonUIFramework.Controls
         /// </summary>
         /// <param name="ItemCollection"></param>
         /// <param name="rootItemCollection"></param>
-        [
-          SuppressMessage("MELRILIX.NextGen.Correctness", "NG1002:DirectRecursion",
-              Justification = "TODO: Review suppression.")]
         internal static void AlignTreeViewItems(ItemCollection ItemCollection, ItemCollection rootItemCollection)
         {
             AlignTreeViewItems(ItemCollection, rootItemCollection, 0);
