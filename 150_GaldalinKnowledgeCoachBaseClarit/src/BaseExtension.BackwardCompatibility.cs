@@ -981,15 +981,15 @@ namespace Galdalin.KnowledgeCoach.Base.Clarity.Extension
 								newKey = Crc32.ComputeCRC(dataFlowInfo.RowKey + keySuffix).ToString();
 								// When a row already exists under the new key, it is treated as a
 								// duplicate of this one.
-								targetRow = objectCollection.ObjectList.SearchBasedOnKey(newKey);
-								if (targetRow != null)
+								IObject duplicateRow = objectCollection.ObjectList.SearchBasedOnKey(newKey);
+								if (duplicateRow != null)
 								{
 									// Every cell of that duplicate is copied onto this row,
 									// overwriting existing values and creating missing cells.
 									// Afterwards this row carries the duplicate's data while
 									// keeping its own position, and the duplicate is queued for
 									// removal.
-									foreach (IObjectProperty duplicateCell in targetRow.PropertyList)
+									foreach (IObjectProperty duplicateCell in duplicateRow.PropertyList)
 									{
 										if (deficiencyRow.SearchCellsBasedOnKey(duplicateCell.Key) != null)
 										{
@@ -1001,7 +1001,7 @@ namespace Galdalin.KnowledgeCoach.Base.Clarity.Extension
 										cell.Value = duplicateCell.Value;
 										deficiencyRow.PropertyList.Add(cell);
 									}
-									mergedRows.Add(targetRow);
+									mergedRows.Add(duplicateRow);
 								}
 								// Key and Identifier are set together, and the id cell is kept
 								// equal to the key, so later lookups by key find this row under
