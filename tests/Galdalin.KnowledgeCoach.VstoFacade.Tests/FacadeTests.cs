@@ -96,6 +96,36 @@ public class FacadeTests
         Assert.Same(commands, facade.RequestComAddInAutomationService());
     }
 
+    // Hiding a pane through the add-in (as a workpaper's close hides all its panes) disposes its control; the pane
+    // leaves the add-in's panes with it, so showing it again for the same document shows no pane on a disposed control.
+    [Fact]
+    public void Pane_hidden_through_the_add_in_is_not_shown_again_on_its_disposed_control()
+    {
+        var created = new List<Tools.CustomTaskPane>();
+        var panes = Make<Tools.CustomTaskPaneCollection>("Add", (Func<object[], object>)(a =>
+        {
+            var pane = Make<Tools.CustomTaskPane>("Title", a[1], "Control", a[0]);
+            created.Add(pane);
+            return pane;
+        }));
+        Word.Document document = Document("True");
+        var addIn = new AddIn();
+        var facade = new FacadeWordAddin { ThisAddin = addIn, CustomTaskPanes = panes, Application = Make<Word.Application>("ActiveDocument", document) };
+        facade.InternalStartup();
+        addIn.RaiseStartup();
+        facade.RegisterDocument(document, null, new Pane(), "Tips");
+        Tools.CustomTaskPane tips = Assert.Single(created);
+        facade.ShowTaskPane("Tips");
+        Assert.True(tips.Visible);
+
+        facade.ShowHideActionPane("Tips", false);
+        facade.ShowTaskPane("Tips");
+
+        Assert.True(tips.Control.IsDisposed);
+        Assert.False(tips.Visible);
+        Assert.Null(facade.GetActivePaneData(document, "Tips"));
+    }
+
     // Only knowledge-coach documents (custom property CDP_IsKCDocument "True") get panes.
     [Fact]
     public void Document_that_is_not_a_knowledge_coach_document_gets_no_pane()

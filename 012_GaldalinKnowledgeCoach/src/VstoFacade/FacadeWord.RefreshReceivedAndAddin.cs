@@ -409,6 +409,7 @@ namespace Galdalin.KnowledgeCoach.VstoFacade
                     if (bVisible == false)
                     {
                         pane.Control.Dispose();
+                        m_TaskPaneList.Remove(GetAddInID(this.Application.ActiveDocument, taskPaneTitle));
                     }
                 }
             }
