@@ -146,8 +146,9 @@ namespace Galdalin.KnowledgeCoach.ControlLibrary
             string nodeInnerText = string.Empty;
             bool nodeInnerValue = false;
 
-            // Retries once a second until the file can be opened and read to the end, for example
-            // while another process still holds it. There is no retry limit.
+            // Retries once a second while the file exists but cannot be opened, for example while
+            // another process still holds it. There is no retry limit. A missing file or text that
+            // is not XML is not retried; the exception goes to the caller's catch.
             while (true)
             {
                 try
@@ -168,7 +169,7 @@ namespace Galdalin.KnowledgeCoach.ControlLibrary
                     }
                     break;
                 }
-                catch
+                catch (IOException) when (File.Exists(filePath))
                 {
                     Thread.Sleep(1000);
                     continue;
