@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Net;
 using System.Net.Sockets;
 using System.Threading;
@@ -22,6 +23,7 @@ namespace PortalToEngagementService
 
         private static List<SocketEx> clientConnections = new List<SocketEx>();
         private static Dictionary<string, List<EngagementApp>> registeredApps = new Dictionary<string, List<EngagementApp>>();
+        private static List<string> tempDirectories = new List<string>();
 
         private ManualResetEvent shutdown = new ManualResetEvent(false);
 
@@ -351,6 +353,42 @@ namespace PortalToEngagementService
             {
                 GaldalinTrace.WriteException(ex);
             }
+        }
+
+        // ------------------------------------------------------------------------------------------
+        public static void AddTempDirectory(string path)
+        {
+            lock (tempDirectories)
+            {
+                tempDirectories.Add(path);
+            }
+        }
+
+        // ------------------------------------------------------------------------------------------
+        // True when path is one of the temp directories the engagement apps made, or lies inside one:
+        // the only places the portal's DeleteFile and DeleteDirectory may reach.
+        public static bool IsInTempDirectory(string path)
+        {
+            try
+            {
+                var fullPath = Path.GetFullPath(path).TrimEnd(Path.DirectorySeparatorChar, Path.AltDirectorySeparatorChar) + Path.DirectorySeparatorChar;
+
+                lock (tempDirectories)
+                {
+                    foreach (var directory in tempDirectories)
+                    {
+                        var fullDirectory = Path.GetFullPath(directory).TrimEnd(Path.DirectorySeparatorChar, Path.AltDirectorySeparatorChar) + Path.DirectorySeparatorChar;
+                        if (fullPath.StartsWith(fullDirectory, StringComparison.OrdinalIgnoreCase))
+                            return true;
+                    }
+                }
+            }
+            catch (Exception ex)
+            {
+                GaldalinTrace.WriteException(ex);
+            }
+
+            return false;
         }
         #endregion
     }

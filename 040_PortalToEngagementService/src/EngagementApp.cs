@@ -158,6 +158,8 @@ namespace PortalToEngagementService
                         throw new Exception("Failed to receive string.");
 
                     success = ReceiveResult(out errorCode, out errorMessage, 60 * 1000);
+                    if (success)
+                        AppService.AddTempDirectory(pathname);
                 }
                 finally
                 {

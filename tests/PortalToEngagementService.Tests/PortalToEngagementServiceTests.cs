@@ -172,6 +172,62 @@ namespace PortalToEngagementService.Tests
             });
         }
 
+        /// <summary>
+        /// Plays a registered engagement app that makes <paramref name="directory"/> as the portal's temp directory,
+        /// as CreateTempDirectory does once the user is authenticated; the portal side gets the path and "ok".
+        /// </summary>
+        private static void HandOutTempDirectory(string directory)
+        {
+            EngagementApp app = null;
+            Serve(appSocket => app = new EngagementApp("user-" + Guid.NewGuid().ToString("N"), "sql", appSocket), appStream =>
+            {
+                Serve(portalSocket => app.CreateTempDirectory(new CommandCreateTempDirectory(portalSocket)), portal =>
+                {
+                    Assert.Equal(105, BitConverter.ToInt32(Read(appStream, 4), 0));
+                    SendString(appStream, directory);
+                    appStream.WriteByte(1);
+                    Assert.Equal(directory, ReadString(portal));
+                    Assert.Equal("ok", ReadResult(portal));
+                });
+                app.Unregister();
+                Assert.Equal(-1, appStream.ReadByte());
+            });
+        }
+
+        [Fact]
+        public void Delete_directory_removes_the_temp_directory_but_no_other_directory()
+        {
+            var temp = Path.Combine(Path.GetTempPath(), "p2e-" + Guid.NewGuid().ToString("N"));
+            var other = Path.Combine(Path.GetTempPath(), "p2e-" + Guid.NewGuid().ToString("N"));
+            try
+            {
+                Directory.CreateDirectory(Path.Combine(temp, "sub"));
+                Directory.CreateDirectory(Path.Combine(other, "sub"));
+                HandOutTempDirectory(temp);
+
+                Serve(socket => new CommandDeleteDirectory(socket).Execute(), s =>
+                {
+                    SendString(s, other);
+                    s.WriteByte(1);
+                    Assert.Equal("0: path is not in a temp directory.", ReadResult(s));
+                });
+                Assert.True(Directory.Exists(Path.Combine(other, "sub")));
+
+                Serve(socket => new CommandDeleteDirectory(socket).Execute(), s =>
+                {
+                    SendString(s, temp);
+                    s.WriteByte(1);
+                    Assert.Equal("ok", ReadResult(s));
+                });
+                Assert.False(Directory.Exists(temp));
+            }
+            finally
+            {
+                if (Directory.Exists(temp)) Directory.Delete(temp, true);
+                if (Directory.Exists(other)) Directory.Delete(other, true);
+            }
+        }
+
         [Fact]
         public void The_policy_server_answers_only_the_policy_request()
         {

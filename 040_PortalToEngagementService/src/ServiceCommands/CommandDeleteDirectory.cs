@@ -32,6 +32,12 @@ namespace PortalToEngagementService.ServiceCommands
                         return;
                     }
 
+                    if (!AppService.IsInTempDirectory(path))
+                    {
+                        SendFailure(0, "path is not in a temp directory.");
+                        return;
+                    }
+
                     try
                     {
                         if (Directory.Exists(path))
