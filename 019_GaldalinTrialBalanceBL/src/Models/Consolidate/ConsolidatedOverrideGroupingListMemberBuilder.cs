@@ -48,7 +48,8 @@ namespace Galdalin.TrialBalance.BL.Models.Consolidate
         }
         
         /// <summary>
-        /// A null list gives 0; otherwise the entity number is returned as stored.
+        /// A null list gives 0, as does an entity number in the 100s or 200s; otherwise the entity
+        /// number is returned as stored.
         /// </summary>
         public short GetOverrideTaxEntityId(IGroupingListEntity groupingList) {
             if (groupingList == null) {
@@ -56,7 +57,7 @@ namespace Galdalin.TrialBalance.BL.Models.Consolidate
             }
             short taxEntityId = groupingList.TaxEntityNumber;
             if (taxEntityId < 0 || taxEntityId > 5) {
-                if (taxEntityId >= 100 && taxEntityId <= 199 && taxEntityId >= 200 && taxEntityId <= 299) {
+                if ((taxEntityId >= 100 && taxEntityId <= 199) || (taxEntityId >= 200 && taxEntityId <= 299)) {
                     taxEntityId = 0;
                 }
             }
