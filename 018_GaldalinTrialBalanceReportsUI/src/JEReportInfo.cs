@@ -225,6 +225,12 @@ namespace Galdalin.TrialBalance.Reports.UI
                             lstJETypes = ListJEIndex.GetRange(0, ListJEIndex.Count);
                         }
                     }
+                    else
+                    {
+                        // A summary type only changes the "summarytype" parameter written below,
+                        // so its workpapers are listed the same way.
+                        lstJETypes = CombineJETypes == CheckState.Checked ? new List<string> { "ALL" } : ListJEIndex.GetRange(0, ListJEIndex.Count);
+                    }
 
                     // Each pass builds one complete <properties> element. The element is added to
                     // the result only after all its parameters and settings are written.

@@ -50,6 +50,16 @@ public class ReportSetupTests
         Assert.Equal(string.Empty, new JEReportInfo("binder", "fileroom", WorkpaperTypeInFund.TBReport).GetReportDefinitionName());
     }
 
+    // Job: a JE report loaded with a summary type builds its workpapers from its chosen types as any other does
+    // (none chosen here, so none built) rather than failing on a missing type list.
+    [Fact]
+    public void SummaryJournalEntryReportBuildsItsWorkpapersFromItsChosenTypes()
+    {
+        var je = new JEReportInfo("binder", "fileroom", WorkpaperTypeInFund.rdlgJE) { SummaryJEType = 1 };
+
+        Assert.Empty(je.GetXML());
+    }
+
     // Job: the balance columns a report asks the engine for.
     [Fact]
     public void BalanceTypeListReadsDistinctBalanceColumnsOfTheLayout()
