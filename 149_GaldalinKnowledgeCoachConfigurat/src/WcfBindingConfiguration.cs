@@ -31,12 +31,14 @@ namespace Galdalin.KnowledgeCoach.Configuration
         internal class ReaderQuotas
         {
             /// <summary>
-            /// Every reader quota is set to int.MaxValue, which lifts the WCF size and depth limits
-            /// on received messages.
+            /// Every size quota is set to int.MaxValue, which lifts the WCF size limits on received
+            /// messages (workpaper data and XML travel as large byte[] and string values). Depth
+            /// keeps the WCF default: every ISharedService operation takes and returns only
+            /// strings, byte[], bool and int, so no message nests more than a few elements.
             /// </summary>
             internal const int MaxArrayLength = int.MaxValue;
             internal const int MaxBytesPerRead = int.MaxValue;
-            internal const int MaxDepth = int.MaxValue;
+            internal const int MaxDepth = 32;
             internal const int MaxNameTableCharCount = int.MaxValue;
             internal const int MaxStringContentLength = int.MaxValue;
         }
@@ -89,7 +91,7 @@ namespace Galdalin.KnowledgeCoach.Configuration
         internal const long MaxBufferPoolSize = int.MaxValue;
         internal const long MaxReceivedMessageSize = int.MaxValue;
         /// <summary>
-        /// This is also reused as the value for every reader quota in both bindings.
+        /// This is also reused as the value for every size reader quota in both bindings.
         /// </summary>
         internal const int MaxBufferSize = int.MaxValue;
         internal const int MaxConnections = 20;
@@ -124,11 +126,11 @@ namespace Galdalin.KnowledgeCoach.Configuration
                 objWSHttpBinding.TransactionFlow = TransactionFlow;
                 objWSHttpBinding.UseDefaultWebProxy = UseDefaultWebProxy;
 
-                // These assignments use MaxBufferSize, not the ReaderQuotas constants. Both are
-                // int.MaxValue today, but changing only ReaderQuotas has no effect.
+                // The size quotas use MaxBufferSize, not the ReaderQuotas constants. Both are
+                // int.MaxValue today, but changing only those ReaderQuotas has no effect.
                 objWSHttpBinding.ReaderQuotas.MaxArrayLength = MaxBufferSize;
                 objWSHttpBinding.ReaderQuotas.MaxBytesPerRead = MaxBufferSize;
-                objWSHttpBinding.ReaderQuotas.MaxDepth = MaxBufferSize;
+                objWSHttpBinding.ReaderQuotas.MaxDepth = WcfBindingConfiguration.ReaderQuotas.MaxDepth;
                 objWSHttpBinding.ReaderQuotas.MaxNameTableCharCount = MaxBufferSize;
                 objWSHttpBinding.ReaderQuotas.MaxStringContentLength = MaxBufferSize;
 
@@ -175,7 +177,7 @@ namespace Galdalin.KnowledgeCoach.Configuration
 
                 objNetTcpBinding.ReaderQuotas.MaxArrayLength = MaxBufferSize;
                 objNetTcpBinding.ReaderQuotas.MaxBytesPerRead = MaxBufferSize;
-                objNetTcpBinding.ReaderQuotas.MaxDepth = MaxBufferSize;
+                objNetTcpBinding.ReaderQuotas.MaxDepth = ReaderQuotas.MaxDepth;
                 objNetTcpBinding.ReaderQuotas.MaxNameTableCharCount = MaxBufferSize;
                 objNetTcpBinding.ReaderQuotas.MaxStringContentLength = MaxBufferSize;
 

@@ -80,6 +80,24 @@ namespace Galdalin.KnowledgeCoach.Configuration.Tests
         }
 
         [Fact]
+        public void HttpBinding_KeepsTheSizeQuotasLiftedAndLimitsTheDepth()
+        {
+            // Workpaper data and XML travel as large byte[] and string values; no message of the
+            // service nests deeper than a few elements. (Mono does not enforce reader quotas, so
+            // the binding's quotas are checked rather than a refused message.)
+            WriteConfig("<bindingtype>HTTP</bindingtype>");
+            AppConfig config = new AppConfig();
+            config.ReadConfig();
+
+            WSHttpBinding binding = Assert.IsType<WSHttpBinding>(config.GetBinding());
+
+            Assert.Equal(int.MaxValue, binding.MaxReceivedMessageSize);
+            Assert.Equal(int.MaxValue, binding.ReaderQuotas.MaxStringContentLength);
+            Assert.Equal(int.MaxValue, binding.ReaderQuotas.MaxArrayLength);
+            Assert.Equal(32, binding.ReaderQuotas.MaxDepth);
+        }
+
+        [Fact]
         public void ReadConfig_AfterAFailedPass_ReadsAgainAndKeepsWhatWasRead()
         {
             // A comment under the root ends the pass (the loop casts every child to an element).
