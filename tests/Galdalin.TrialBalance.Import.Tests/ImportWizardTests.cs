@@ -1,12 +1,15 @@
 using System;
 using System.Data;
 using System.Linq;
+using System.Reflection;
 using System.Runtime.Remoting.Messaging;
 using System.Runtime.Remoting.Proxies;
 using System.Windows.Forms;
 using Galdalin.TrialBalance.BL;
 using Galdalin.TrialBalance.BL.Entities;
 using Galdalin.TrialBalance.BL.Enums;
+using Galdalin.TrialBalance.Import.Common;
+using Galdalin.TrialBalance.Import.Csa;
 using Galdalin.TrialBalance.Import.FormImportWizard;
 using Galdalin.TrialBalance.Import.Groupings;
 using Galdalin.TrialBalance.Infrastructure.Enums;
@@ -71,6 +74,30 @@ namespace Galdalin.TrialBalance.Import.Tests
 
             Assert.Equal(new object[] { "12", "3", "7", "" }, mapping.Rows[0].ItemArray);
             Assert.Equal(new object[] { "5", "", "", "" }, mapping.Rows[1].ItemArray);
+        }
+
+        // A CSA import that rounded reports the rounding account's number, description and the amount the proxy
+        // rounded by, for the wizard's summary.
+        [Fact]
+        public void Csa_import_that_rounded_reports_the_rounding_amount()
+        {
+            var proxy = new Answering<ICsaImportProxy>(name =>
+                name == "ImportAccountsAndGroupings" || name == "get_IsRounding" ? true
+                : name == "get_NumberOfAccountsImported" ? 3
+                : name == "get_RoundingAccountId" ? "9999"
+                : name == "get_RoundingAccountDescription" ? "Rounding"
+                : name == "get_RoundingAmount" ? (object)"0.42" : null).Object;
+            var entity = new Answering<ITrialBalanceEntity>(name => null).Object;
+            var context = new Answering<IImportContext>(name => name == "get_TrialBalanceEntity" ? entity : null).Object;
+            var request = new CsaImportRequest { CsaImportProxy = proxy };
+            var result = new CsaImportResult();
+
+            var imported = typeof(CsaImporter).GetMethod("ImportAccountsAndGroupings", BindingFlags.NonPublic | BindingFlags.Instance)
+                .Invoke(new CsaImporter(), new object[] { context, request, result });
+
+            Assert.Equal(true, imported);
+            Assert.Equal("9999", result.RoundingAccountNumber);
+            Assert.Equal("0.42", result.RoundingAmount);
         }
     }
 }

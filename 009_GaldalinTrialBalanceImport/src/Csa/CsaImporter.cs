@@ -55,7 +55,7 @@ namespace Galdalin.TrialBalance.Import.Csa
             {
                 result.RoundingAccountNumber = Convert.ToString(proxy.RoundingAccountId);
                 result.RoundingAccountDescription = Convert.ToString(proxy.RoundingAccountDescription);
-                result.RoundingAmount = Convert.ToString(proxy.RoundingAccountId);
+                result.RoundingAmount = Convert.ToString(proxy.RoundingAmount);
             }
 
             // The entity is reset whether or not the import succeeded, so later steps do not read
