@@ -229,6 +229,39 @@ namespace PortalToEngagementService.Tests
         }
 
         [Fact]
+        public void Delete_file_removes_a_file_in_the_temp_directory_but_no_other_file()
+        {
+            var temp = Path.Combine(Path.GetTempPath(), "p2e-" + Guid.NewGuid().ToString("N"));
+            var other = Path.Combine(Path.GetTempPath(), "p2e-" + Guid.NewGuid().ToString("N") + ".txt");
+            try
+            {
+                Directory.CreateDirectory(temp);
+                File.WriteAllText(Path.Combine(temp, "export.txt"), "export");
+                File.WriteAllText(other, "keep");
+                HandOutTempDirectory(temp);
+
+                Serve(socket => new CommandDeleteFile(socket).Execute(), s =>
+                {
+                    SendString(s, other);
+                    Assert.Equal("0: filePath is not in a temp directory.", ReadResult(s));
+                });
+                Assert.True(File.Exists(other));
+
+                Serve(socket => new CommandDeleteFile(socket).Execute(), s =>
+                {
+                    SendString(s, Path.Combine(temp, "export.txt"));
+                    Assert.Equal("ok", ReadResult(s));
+                });
+                Assert.False(File.Exists(Path.Combine(temp, "export.txt")));
+            }
+            finally
+            {
+                if (Directory.Exists(temp)) Directory.Delete(temp, true);
+                File.Delete(other);
+            }
+        }
+
+        [Fact]
         public void The_policy_server_answers_only_the_policy_request()
         {
             var service = new PolicyRequestService();

@@ -27,6 +27,12 @@ namespace PortalToEngagementService.ServiceCommands
                         return;
                     }
 
+                    if (!AppService.IsInTempDirectory(filePath))
+                    {
+                        SendFailure(0, "filePath is not in a temp directory.");
+                        return;
+                    }
+
                     try
                     {
                         if (File.Exists(filePath))
