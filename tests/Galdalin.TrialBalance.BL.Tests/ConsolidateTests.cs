@@ -23,4 +23,17 @@ public class ConsolidateTests
         Assert.Equal("Consolidation", members.GroupName);
         Assert.Equal(0, members.Year);
     }
+
+    [Fact]
+    public void SubsidiaryAlreadyInTheConsolidationIsReportedOnTheRequest()
+    {
+        var used = Guid.NewGuid();
+        var errorHandler = StandIn.Of<IErrorHandler>(new Dictionary<string, object> { { "GetMessage", "already used" } });
+        var request = new SubsidiaryTrialBalanceValidateRequest { UsedSubsidiaries = new List<Guid> { used }, ProposedSubsidiaryDocId = used };
+
+        new SubsidiaryTrialBalanceValidateRequestHandler(errorHandler).Handle(request);
+
+        Assert.False(request.Results.ValidationResult.IsValid);
+        Assert.Equal("already used", request.Results.ValidationResult.AccumulateMessages());
+    }
 }

@@ -24,8 +24,8 @@ namespace Galdalin.TrialBalance.BL.Models.Consolidate
 
         public RequestResult Handle(SubsidiaryTrialBalanceValidateRequest request)
         {
-            // This result is never attached to request.Results, unlike in the other handlers.
             ValidationResult validationResult = new ValidationResult();
+            request.Results.ValidationResult = validationResult;
 
             if (!request.ProposedSubsidiaryDocId.HasValue)
             {
