@@ -225,6 +225,26 @@ namespace Galdalin.TrialBalance.Import.Tests
         }
 
         [Fact]
+        public void GaldalinTbExport_JournalEntryOnAnAccountNumberWithACharacterInvalidInNumbers_ReachesThatAccount()
+        {
+            var path = Path.Combine(_dir, "colon.xml");
+            File.WriteAllText(path, "<TB><PERIODS>" + AnnualPeriod(2024) + AnnualPeriod(2023) + "</PERIODS>" +
+                "<ACCOUNTS><ACCOUNT><ID>10:00</ID><DESCRIPTION>Cash</DESCRIPTION><LEAD_ID>A</LEAD_ID>" +
+                "<UADJBL Period=\"A\" Year=\"CY\">100.00</UADJBL><UADJBL Period=\"A\" Year=\"PY\">80.00</UADJBL></ACCOUNT></ACCOUNTS>" +
+                "<AJEDETAILS><AJEDETAIL AJE_NUMBER=\"1\" PERIODID=\"2024A\"><ACCOUNT_ID>10:00</ACCOUNT_ID>" +
+                "<DEBIT>10.00</DEBIT><CREDIT></CREDIT></AJEDETAIL></AJEDETAILS></TB>");
+            var doc = new GaldalinTbXmlDocument(path);
+
+            Assert.True(doc.LoadFile());
+            var account = doc.Accounts.Single();
+            Assert.Equal("10_00", account.Id);
+            var balances = new BalanceGetter(PeriodType.Annual, 1, 2, doc, false).GetBalances(account)
+                .Select(b => (int)b.TbcolumnId + "=" + b.Balance).ToArray();
+            // The entry's account id is cleaned as the account's number is, so the adjusted balance takes the entry.
+            Assert.Contains("5=110", balances);
+        }
+
+        [Fact]
         public void GaldalinTbExport_WithoutAYearEndPeriodIsRejected()
         {
             var path = Path.Combine(_dir, "quarters.xml");

@@ -13,8 +13,8 @@ namespace Galdalin.TrialBalance.Import.GaldalinTbXml
         {
             // Invalid codes are replaced in the underlying XML before any value is read, so the
             // properties below only ever see the cleaned text.
-            UnderScoreInvalidAccDesc("ACCOUNT_ID");
-            UnderScoreInvalidAccDesc("ACCTORTAX_ID");
+            UnderScoreInvalidAccNum("ACCOUNT_ID");
+            UnderScoreInvalidAccNum("ACCTORTAX_ID");
 
             // The attribute name comes from the parent entry type, e.g. AjeDetail gives
             // "AJE_NUMBER". An unmapped type yields "UNDEFINED_NUMBER".
