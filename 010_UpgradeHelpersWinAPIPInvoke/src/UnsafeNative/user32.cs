@@ -142,10 +142,10 @@ namespace UpgradeHelpers.WinAPI.PInvoke.UnsafeNative
 		public static extern int GetClassName(int hwnd, [MarshalAs(UnmanagedType.VBByRefStr)]ref string lpClassName, int nMaxCount);
 	
 		/// <summary>
-		/// Declared without any arguments even though the entry point takes three.
+		/// The buffer form: lpClassName must have a capacity of at least nMaxCount characters.
 		/// </summary>
 		[DllImport("user32.dll", EntryPoint = "GetClassNameA", ExactSpelling = true, CharSet = CharSet.Ansi, SetLastError = true)]
-		public static extern object GetClassName();
+		public static extern int GetClassName(int hwnd, System.Text.StringBuilder lpClassName, int nMaxCount);
 	
 		[DllImport("user32.dll", EntryPoint = "GetClipboardData", ExactSpelling = true, CharSet = CharSet.Ansi, SetLastError = true)]
 		public static extern int GetClipboardData(int uFormat);
