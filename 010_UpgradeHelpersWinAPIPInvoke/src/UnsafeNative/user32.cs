@@ -224,11 +224,8 @@ namespace UpgradeHelpers.WinAPI.PInvoke.UnsafeNative
 		[DllImport("user32.dll", EntryPoint = "GetWindowThreadProcessId", ExactSpelling = true, CharSet = CharSet.Ansi, SetLastError = true)]
 		public static extern int GetWindowThreadProcessId(int hwnd, ref int lpdwProcessId);
 	
-		/// <summary>
-		/// Declared without the window handle argument that the entry point expects.
-		/// </summary>
 		[DllImport("user32.dll", EntryPoint = "InvalidateRect", ExactSpelling = true, CharSet = CharSet.Ansi, SetLastError = true)]
-		public static extern object InvalidateRect(ref int lpRect, ref bool bErase);
+		public static extern int InvalidateRect(int hwnd, ref RECT lpRect, int bErase);
 	
 		[DllImport("user32.dll", EntryPoint = "IsClipboardFormatAvailable", ExactSpelling = true, CharSet = CharSet.Ansi, SetLastError = true)]
 		public static extern int IsClipboardFormatAvailable(int uFormat);
