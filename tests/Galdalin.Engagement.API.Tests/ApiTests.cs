@@ -36,6 +36,18 @@ namespace Galdalin.Engagement.API.Tests
             Assert.Equal("request", noRequest.ParamName);
         }
 
+        // A staff member added without a rights group is refused as a bad request, before any data access, rather
+        // than being created in group 0, the administrators' group.
+        [Fact]
+        public void AddingStaffWithoutARightsGroupIsRefused()
+        {
+            var request = new Galdalin.Engagement.API.Staff.StaffAddRequestDto { FirstName = "Ann", LastName = "Lee", Login = "alee" };
+
+            var e = Assert.Throws<ArgumentException>(() => ApiFactory.CreateStaffApi().Add(null, request));
+
+            Assert.Equal("The RightsGroupId field is required.", e.Message);
+        }
+
         // The admin-only staff-rights-group calls refuse a caller whose rights cannot be established with the
         // API's own refusal text (a missing string table made every refusal a MissingManifestResourceException).
         [Fact]

@@ -61,6 +61,10 @@ namespace Galdalin.Engagement.API.Staff
             // Validation runs before the invoker, so a null or invalid request throws an
             // ArgumentException straight to the caller rather than through the invoker.
             ValidateRequest(onrequest);
+            // A new staff member needs a rights group: an omitted one would become group 0, the
+            // administrators' group.
+            if (!onrequest.RightsGroupId.HasValue)
+                throw new ArgumentException("The RightsGroupId field is required.");
             _apiInvoker.Invoke(
                 oncontxt,
                 () =>
