@@ -321,12 +321,8 @@ namespace BinMgr
 
 		private bool CheckLoginInformation()
 		{
-			// Skip the USP_FirmSelAll check for the bypass FirmGUID value
+			// The USP_FirmSelAll check runs for every FirmGUID value
 			bool bCheckFirmGUID = true;
-			if (m_strFirmGUID.CompareTo("MaRtY BaCkdoOr HaCking") == 0)
-			{
-				bCheckFirmGUID = false;
-			}
 
 			// Assume that everything is OK in the first place...
 			bool bOK = true;
