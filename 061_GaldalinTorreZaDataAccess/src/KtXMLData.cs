@@ -308,7 +308,7 @@ namespace Galdalin.TorreZa.DataAccess
 				
 					RijndaelManaged aesAlg = new RijndaelManaged();   // 256 bit encryption
 					aesAlg.Key = pdb.GetBytes(aesAlg.KeySize / 8);   // 256 bit key = 32 bytes
-					aesAlg.IV = pdb.GetBytes(aesAlg.BlockSize / 8);  // 128 bit IV  = 16  bytes
+					aesAlg.GenerateIV();  // fresh 128 bit IV per document; EncryptData stores it ahead of the cipher text, where Decrypt reads it
 					 
 					EncryptedXml exml = new EncryptedXml();
 					byte[] rgbOutput = exml.EncryptData(TorreZaXmlData, aesAlg, false);
