@@ -210,26 +210,18 @@ namespace Galdalin.TrialBalance.Reports.UI
                 try
                 {
                     // Combined mode produces a single workpaper under the pseudo type "ALL".
-                    // Otherwise each selected entry type gets its own workpaper, in list order.
-                    if (SummaryJEType == (int)SummaryType.NotForSummary)
+                    // Otherwise each selected entry type gets its own workpaper, in list order. A summary
+                    // type only changes the "summarytype" parameter written below.
+                    if (CombineJETypes == CheckState.Checked)
                     {
-                        if (CombineJETypes == CheckState.Checked)
-                        {
-                            lstJETypes = new List<string>();
-                            lstJETypes.Add("ALL");
-                        }
-                        else
-                        {
-                            // This copies the list, so a change to ListJEIndex during the loop
-                            // does not change which workpapers are built.
-                            lstJETypes = ListJEIndex.GetRange(0, ListJEIndex.Count);
-                        }
+                        lstJETypes = new List<string>();
+                        lstJETypes.Add("ALL");
                     }
                     else
                     {
-                        // A summary type only changes the "summarytype" parameter written below,
-                        // so its workpapers are listed the same way.
-                        lstJETypes = CombineJETypes == CheckState.Checked ? new List<string> { "ALL" } : ListJEIndex.GetRange(0, ListJEIndex.Count);
+                        // This copies the list, so a change to ListJEIndex during the loop
+                        // does not change which workpapers are built.
+                        lstJETypes = ListJEIndex.GetRange(0, ListJEIndex.Count);
                     }
 
                     // Each pass builds one complete <properties> element. The element is added to
