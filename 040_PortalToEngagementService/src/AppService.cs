@@ -371,14 +371,13 @@ namespace PortalToEngagementService
         {
             try
             {
-                var fullPath = Path.GetFullPath(path).TrimEnd(Path.DirectorySeparatorChar, Path.AltDirectorySeparatorChar) + Path.DirectorySeparatorChar;
+                var fullPath = DirectoryPrefix(path);
 
                 lock (tempDirectories)
                 {
                     foreach (var directory in tempDirectories)
                     {
-                        var fullDirectory = Path.GetFullPath(directory).TrimEnd(Path.DirectorySeparatorChar, Path.AltDirectorySeparatorChar) + Path.DirectorySeparatorChar;
-                        if (fullPath.StartsWith(fullDirectory, StringComparison.OrdinalIgnoreCase))
+                        if (fullPath.StartsWith(DirectoryPrefix(directory), StringComparison.OrdinalIgnoreCase))
                             return true;
                     }
                 }
@@ -389,6 +388,13 @@ namespace PortalToEngagementService
             }
 
             return false;
+        }
+
+        // The full path ending in one separator, so that a directory named "C:\Temp\ab" is not taken
+        // for one inside "C:\Temp\a".
+        private static string DirectoryPrefix(string path)
+        {
+            return Path.GetFullPath(path).TrimEnd(Path.DirectorySeparatorChar, Path.AltDirectorySeparatorChar) + Path.DirectorySeparatorChar;
         }
         #endregion
     }
