@@ -31,6 +31,10 @@ r = [a for f in glob.glob('tests/bin/*.results.xml') for a in ET.parse(f).getroo
 t = lambda k: sum(int(a.get(k, 0)) for a in r)
 for d in missing:
     print(f"{d}: no results (the runner did not finish)")
+for a in r:
+    for c in a.iter('test'):
+        if c.get('result') == 'Fail':
+            print(f"failed: {c.get('name')}: {(c.findtext('failure/message') or '').strip()[:300]}")
 failed = t('failed') + t('errors') + len(missing)
 print(f"{t('passed')} passed, {failed} failed, {t('skipped')} skipped")
 sys.exit(1 if failed else 0)
