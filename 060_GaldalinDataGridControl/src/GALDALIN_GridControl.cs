@@ -270,9 +270,10 @@ namespace Galdalin.DataGridControl
             if (gridView1.SelectedRowsCount > 0)
             {
                 int[] lRows = gridView1.GetSelectedRows();
-                // Deletion goes in the order the selected handles were returned; returns false
-                // when nothing is selected.
-                for (int i = 0; i < lRows.Length; ++i)
+                // Deletion goes from the highest handle down, since deleting a row shifts the
+                // handles after it; returns false when nothing is selected.
+                Array.Sort(lRows);
+                for (int i = lRows.Length - 1; i >= 0; --i)
                 {
                     gridView1.DeleteRow(lRows[i]);
                 }

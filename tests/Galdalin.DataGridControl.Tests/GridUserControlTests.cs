@@ -93,6 +93,21 @@ namespace Galdalin.DataGridControl.Tests
         }
 
         [Fact]
+        public void DeleteSelectedRow_DeletesEverySelectedRow_WithMultiSelect()
+        {
+            GridUserControl grid = Grid();
+            grid.GridDataSet.Tables[0].Rows.Add(3, "Compilation", "...", null);
+            grid.PopulateGrid();
+            grid.gridView1.OptionsSelection.MultiSelect = true;
+            grid.gridView1.SelectRow(0);
+            grid.gridView1.SelectRow(1);
+
+            Assert.True(grid.DeleteSelectedRow());
+            Assert.Equal(1, grid.gridView1.RowCount);
+            Assert.Equal(3, grid.gridView1.GetDataRow(0)["Id"]);
+        }
+
+        [Fact]
         public void PopulateGrid_PassesSetupAndBindingErrorsToTheCaller()
         {
             GridUserControl noColumns = Grid();
