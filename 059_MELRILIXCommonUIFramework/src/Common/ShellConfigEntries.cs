@@ -10,9 +10,8 @@ namespace MELRILIX.CommonUIFramework.Common
         /// </summary>
         public static bool CheckConfigEntry(string entry, string value)
         {
-            // The key must be present, since a missing key gives null and the Equals call then
-            // throws.
-            if (ConfigurationManager.AppSettings[entry].Equals(value, StringComparison.InvariantCultureIgnoreCase))
+            // A missing key gives null, so the result is false for any expected text.
+            if (string.Equals(ConfigurationManager.AppSettings[entry], value, StringComparison.InvariantCultureIgnoreCase))
             {
                 return true;            
             }
