@@ -401,9 +401,14 @@ namespace MELRILIX.CommonUIFramework.Controls.DataGrid.Export
             // The visible index picks the normal or alternate row style inside CreateRecord.
             GALDALINRecord record = this.CreateRecord(dr, visibleIndex, p);
 
-            // The label record built here is not added to the output, but the call still updates
-            // the createLabel flag.
-            this.CreateLabelRecord(dr, p);
+            // The label row goes ahead of its data row when it holds label cells beyond the indent
+            // cells; building it also updates the createLabel flag.
+            GALDALINRecord labelRecord = this.CreateLabelRecord(dr, p);
+            if (labelRecord.Fields.Count > p)
+            {
+                records.Add(labelRecord);
+            }
+
             // A record holding no cells is dropped; with depth above zero the indent cells keep it
             // non-empty.
             if (record.Fields.Count > 0)
