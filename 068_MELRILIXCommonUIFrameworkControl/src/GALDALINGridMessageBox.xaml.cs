@@ -29,6 +29,7 @@ namespace MELRILIX.CommonUIFramework.Controls
             Utility.GetFormattedObject(box.LabelDetail1, detailMessage1);
             Utility.GetFormattedObject(box.LabelDetail2, detailMessage2);
             box.AddImage(messageBoxImage);
+            box.Title = title;
 
             // When grid data is given, NameLabelMapping must be non-null. Its keys name the item
             // members to show, and its values are the column captions.
@@ -46,8 +47,6 @@ namespace MELRILIX.CommonUIFramework.Controls
                 }
                 grid.FieldLayouts.Add(fl);
                 box.dockPanel1.Children.Add(grid);
-
-                box.Title = title;
             }
 
             // Blocks until the window closes.
