@@ -795,36 +795,36 @@ namespace MELRILIX.CommonUIFramework.Controls.Lookups
                     m_OfficeStatusFilterString += " AND " + this.StatusMember + " in (";
                     for (int i = 0; i < officeStatusFilterData.SelectedStatuses.Count; i++)
                     {
-                        switch (officeStatusFilterData.SelectedStatuses[i])
+                        string status = officeStatusFilterData.SelectedStatuses[i];
+                        switch (status)
                         {
                             case "Active":
                                 {
                                     // Each known status adds a second quoted value inside the same
                                     // list item. For example, "Active" becomes 'Active','A', so
-                                    // one selection matches either stored form. This edits the
-                                    // entry in SelectedStatuses in place, so those entries keep
-                                    // the suffix afterwards.
-                                    officeStatusFilterData.SelectedStatuses[i] += "','A";
+                                    // one selection matches either stored form. Only the clause
+                                    // gets the suffix; the entry in SelectedStatuses is kept as is.
+                                    status += "','A";
                                     break;
                                 }
                             case "Inactive":
                                 {
-                                    officeStatusFilterData.SelectedStatuses[i] += "','U";
+                                    status += "','U";
                                     break;
                                 }
                             case "Terminated":
                                 {
-                                    officeStatusFilterData.SelectedStatuses[i] += "','T";
+                                    status += "','T";
                                     break;
                                 }
                         }
                         if (i.Equals(officeStatusFilterData.SelectedStatuses.Count - 1))
                         {
-                            m_OfficeStatusFilterString += "'" + officeStatusFilterData.SelectedStatuses[i] + "')";
+                            m_OfficeStatusFilterString += "'" + status + "')";
                         }
                         else
                         {
-                            m_OfficeStatusFilterString += "'" + officeStatusFilterData.SelectedStatuses[i] + "',";
+                            m_OfficeStatusFilterString += "'" + status + "',";
                         }
                     }
                 }
@@ -860,31 +860,32 @@ namespace MELRILIX.CommonUIFramework.Controls.Lookups
                     m_OfficeStatusFilterString += " AND " + this.StatusMember + " in (";
                     for (int i = 0; i < officeStatusFilterData.SelectedStatuses.Count; i++)
                     {
-                        switch (officeStatusFilterData.SelectedStatuses[i])
+                        string status = officeStatusFilterData.SelectedStatuses[i];
+                        switch (status)
                         {
                             case "Active":
                                 {
-                                    officeStatusFilterData.SelectedStatuses[i] += "','A";
+                                    status += "','A";
                                     break;
                                 }
                             case "Inactive":
                                 {
-                                    officeStatusFilterData.SelectedStatuses[i] += "','U";
+                                    status += "','U";
                                     break;
                                 }
                             case "Terminated":
                                 {
-                                    officeStatusFilterData.SelectedStatuses[i] += "','T";
+                                    status += "','T";
                                     break;
                                 }
                         }
                         if (i.Equals(officeStatusFilterData.SelectedStatuses.Count - 1))
                         {
-                            m_OfficeStatusFilterString += "'" + officeStatusFilterData.SelectedStatuses[i] + "')";
+                            m_OfficeStatusFilterString += "'" + status + "')";
                         }
                         else
                         {
-                            m_OfficeStatusFilterString += "'" + officeStatusFilterData.SelectedStatuses[i] + "',";
+                            m_OfficeStatusFilterString += "'" + status + "',";
                         }
                     }
                 }
