@@ -591,8 +591,9 @@ namespace MELRILIX.CommonUIFramework.Controls.MultiSelect
         /// <param name="e"></param>
         private void OnPageGridSorted(object sender, Infragistics.Windows.DataPresenter.Events.SortedEventArgs e)
         {
-            // With no records the sort is neither applied nor reloaded, but the sort flag is still
-            // set and the event is still handled.
+            // With no records the sort is neither applied nor reloaded, but the event is still
+            // handled. The sort flag covers only the page reset the sort itself raises.
+            _isRequestFromSort = true;
             if (PageGrid.Records.Count > 0)
             {
                 // The direction toggles from the stored one, not from the sort the grid reports.
@@ -605,7 +606,7 @@ namespace MELRILIX.CommonUIFramework.Controls.MultiSelect
                     SortOnColumn(e.SortDescription.Field.Label.ToString(), e.SortDescription.Field.Name,
                         ListSortDirection.Ascending);
             }
-            _isRequestFromSort = true;
+            _isRequestFromSort = false;
             e.Handled = true;
         }
 
@@ -834,6 +835,7 @@ namespace MELRILIX.CommonUIFramework.Controls.MultiSelect
             }
             // A new sort always starts again at page 1.
             pageControl.CurrentPage = 1;
+            GridDataParameter.PageIndex = pageControl.CurrentPage;
             // Stored so the next sort event can toggle from it.
             _sortDirection = _sortOrder;
             RefreshData();
