@@ -3,11 +3,14 @@ using System.Collections;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using DocumentFormat.OpenXml;
 using DocumentFormat.OpenXml.Packaging;
 using DocumentFormat.OpenXml.Spreadsheet;
 using Galdalin.TrialBalance.BL.Office.Excel;
+using Galdalin.TrialBalance.BL.Enums;
 using Galdalin.TrialBalance.BL.Office.OpenXml;
+using Galdalin.TrialBalance.BL.Office.Reports;
 using XlClipboardFormat = Microsoft.Office.Interop.Excel.XlClipboardFormat;
 using Microsoft.Office.Core;
 using Xunit;
@@ -104,6 +107,26 @@ namespace Galdalin.TrialBalance.BL.Office.Tests
 
             InteropCDPHelper.RemoveAllCustomPropertiesExceptVersion(props);
             Assert.Equal(new[] { "Version" }, props.Items.Select(p => p.Name));
+        }
+
+        [Fact]
+        public void AClosingBalanceColumn_GetsTheAmountFormatOfAPeriodColumn_NotText()
+        {
+            var formatOf = new Func<BalanceTypeCategory, string>(category =>
+            {
+                var range = new StandIn(typeof(Microsoft.Office.Interop.Excel.Range));
+                range.OnCall = (name, args) => name == "get_Item" ? range.GetTransparentProxy() : null;
+                range.Values["Cells"] = range.GetTransparentProxy();
+                var sheet = new StandIn(typeof(Microsoft.Office.Interop.Excel._Worksheet));
+                sheet.Values["Range"] = range.GetTransparentProxy();
+                sheet.Values["Cells"] = range.GetTransparentProxy();
+                typeof(TrialBalanceWorkbook).GetMethod("RefreshFormatColumnNumberFormat", BindingFlags.NonPublic | BindingFlags.Instance)
+                    .Invoke(new TrialBalanceWorkbook(null), new object[] { sheet.GetTransparentProxy(), 7, category, VarianceType.NoVariance });
+                return range.Calls.Last(c => c.StartsWith("set_NumberFormat"));
+            });
+
+            Assert.NotEqual("set_NumberFormat(@)", formatOf(BalanceTypeCategory.Closing));
+            Assert.Equal(formatOf(BalanceTypeCategory.Period), formatOf(BalanceTypeCategory.Closing));
         }
 
         [Fact]

@@ -75,11 +75,11 @@ namespace Galdalin.TrialBalance.BL.Office.Reports
             {
                 case BalanceTypeCategory.Text:
                 case BalanceTypeCategory.Code:
-                case BalanceTypeCategory.Closing:
                     // "@" stores entries as text, so codes keep leading zeros instead of being
                     // read as numbers.
                     rangeColumn.NumberFormat = "@";
                     break;
+                case BalanceTypeCategory.Closing:
                 case BalanceTypeCategory.Period:
                 case BalanceTypeCategory.Cumulative:
                     // The French-Canadian format has four sections. Zero shows as 0.00 and text
