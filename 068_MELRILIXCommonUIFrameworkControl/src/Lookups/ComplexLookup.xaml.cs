@@ -775,10 +775,10 @@ namespace MELRILIX.CommonUIFramework.Controls.Lookups
                     {
                         if (officeStatusFilterData.SelectedOffices[i].Contains("'"))
                         {
-                            // Any single quote in an office name is replaced before the name is
+                            // Any single quote in an office name is doubled before the name is
                             // put inside the quoted IN list. Without this, the quote would end the
                             // literal early and break the filter expression.
-                            officeStatusFilterData.SelectedOffices[i] = officeStatusFilterData.SelectedOffices[i].Replace("'", "&quot;");
+                            officeStatusFilterData.SelectedOffices[i] = officeStatusFilterData.SelectedOffices[i].Replace("'", "''");
                         }
                         if (i.Equals(officeStatusFilterData.SelectedOffices.Count - 1))
                         {
