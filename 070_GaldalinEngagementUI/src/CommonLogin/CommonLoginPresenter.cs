@@ -63,9 +63,9 @@ namespace Galdalin.Engagement.UI.CommonLogin
             var request = new AuthenticationRequest {UserId = _viewModel.UserId, Password = _viewModel.Password};
             using (var context = Context.Instance)
             {
-                // The translator reads request.Results before the request is handled, so
-                // launchReason comes from the initial results, not from the authentication
-                // outcome.
+                // The request is handled first, so launchReason is translated from the
+                // authentication outcome the handler applied to request.Results.
+                context.RequestSink.Handle(request);
                 var result = _changePasswordFactory.GetAuthenticationResultTranslator().Translate(request.Results);
                 string launchReason = string.Empty;
                 if (result.Succeeded)
@@ -73,7 +73,6 @@ namespace Galdalin.Engagement.UI.CommonLogin
                     launchReason = result.Value;
                 }
 
-                context.RequestSink.Handle(request);
                 // Result values not listed fall through without changing Success or Messages,
                 // leaving the dialog open.
                 switch (request.Results.Value)
