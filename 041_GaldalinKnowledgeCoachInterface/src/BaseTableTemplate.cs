@@ -154,16 +154,20 @@ namespace Galdalin.KnowledgeCoach.Interface
                         return parentRowTemp;
                     }
 
-                    // Each child's result overwrites rowTemp, so only the last child's answer
-                    // survives; a match found in an earlier child is lost to a later child's null.
+                    // Every child subtree answers (with itself when it holds no match), so the
+                    // search stops at the first child whose answer is the row's parent.
                     foreach (BaseTableTemplateRowTemplate item in parentRowTemp.ChildList)
                     {
                         rowTemp = this.FetchParent(item, row, doesTitleSupportNewDataModel);
+                        if (ExtentionMethods.IsStringEqual(rowTemp.ID, row.ParentID))
+                        {
+                            break;
+                        }
                     }
 
-                    // Once a ParentID is set, this subtree is always claimed, either by a deeper
-                    // match or by parentRowTemp itself, so a row with an unmatched ParentID still
-                    // attaches under the first eligible root visited.
+                    // Once a ParentID is set, this subtree is always claimed, either by a match,
+                    // by the last child's answer or by parentRowTemp itself, so a row with an
+                    // unmatched ParentID still attaches in the first eligible root's subtree.
                     if (rowTemp == null)
                     {
                         rowTemp = parentRowTemp;
@@ -188,6 +192,10 @@ namespace Galdalin.KnowledgeCoach.Interface
                         foreach (BaseTableTemplateRowTemplate item in parentRowTemp.ChildList)
                         {
                             rowTemp = this.FetchParent(item, row, doesTitleSupportNewDataModel);
+                            if (rowTemp != null)
+                            {
+                                break;
+                            }
                         }
 
                         if (rowTemp == null)

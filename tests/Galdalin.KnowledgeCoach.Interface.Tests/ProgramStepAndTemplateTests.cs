@@ -60,6 +60,36 @@ namespace Galdalin.KnowledgeCoach.Interface.Tests
             Assert.Equal("T1.ROW", row.DataReference);
         }
 
+        private static BaseTableTemplateRowTemplate TemplateRow(BaseTableTemplate table, string id, string parentId, string dataReference)
+        {
+            BaseTableTemplateRowTemplate row = new BaseTableTemplateRowTemplate { ID = id, ParentID = parentId, DataReference = dataReference };
+            row.RowList.Add(new BaseTableTemplateRow { Type = TemplateRowType.Question });
+            table.Rows.Add(row);
+            return row;
+        }
+
+        [Fact]
+        public void TableTemplate_RowFoundUnderAnEarlierChild_StaysThere()
+        {
+            BaseTableTemplate byId = new BaseTableTemplate();
+            TemplateRow(byId, "R", "", "T.R");
+            BaseTableTemplateRowTemplate a1 = TemplateRow(byId, "A", "R", "");
+            TemplateRow(byId, "B", "R", "");
+            BaseTableTemplateRowTemplate a2 = TemplateRow(byId, "A2", "A", "");
+
+            BaseTableTemplate byReference = new BaseTableTemplate();
+            TemplateRow(byReference, "R", "", "T");
+            BaseTableTemplateRowTemplate b1 = TemplateRow(byReference, "A", "", "T.A");
+            TemplateRow(byReference, "B", "", "T.B");
+            BaseTableTemplateRowTemplate b2 = TemplateRow(byReference, "A2", "", "T.A.X");
+
+            byId.GroupTableTemplate(true);
+            byReference.GroupTableTemplate(false);
+
+            Assert.Contains(a2, a1.ChildList);
+            Assert.Contains(b2, b1.ChildList);
+        }
+
         [Theory]
         [InlineData("", "")]
         [InlineData("Ext.dll", "Ext-{0}.dll")]
