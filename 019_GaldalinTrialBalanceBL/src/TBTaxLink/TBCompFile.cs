@@ -208,8 +208,7 @@ namespace Galdalin.TrialBalance.BL.TBTaxLink
 						}
 						return Format12A(taxLine, description, currentYearBalance, quikLinkCode);
 					case RecordFormat.RecordFormat13:
-						// Format 13 yields no line. An empty line reaching FormatM3 fails its
-						// Substring, unless the M3 check returns first.
+						// Format 13 yields no line; FormatM3 passes an empty line through unchanged.
 						return string.Empty;
 					default:
 						return string.Empty;
@@ -490,8 +489,9 @@ namespace Galdalin.TrialBalance.BL.TBTaxLink
 			try
 			{
 				// Format 6 lines carry prior and current balances in the same columns, so no M3
-				// columns are appended to them.
-				if (group.TaxLine.RecordFormat == 6)
+				// columns are appended to them; an empty line (format 13 or an unknown format)
+				// stays empty.
+				if (group.TaxLine.RecordFormat == 6 || compFile.Length == 0)
 				{
 					return compFile;
 				}
@@ -499,8 +499,7 @@ namespace Galdalin.TrialBalance.BL.TBTaxLink
 				decimal dBookBalance = dBookBal;
 
 				// The first 78 characters are kept as the base record; the M3 columns are written
-				// after them. Lines shorter than 78, such as the empty string from an unsupported
-				// format, make Substring throw.
+				// after them. Lines shorter than 78 make Substring throw.
 				string newCompFile = compFile.Substring(0, 78);
 
 				newCompFile += FormatM3_ExpFlag(expFlag, tempLinesExist, permLinesExist, sendToTax);
