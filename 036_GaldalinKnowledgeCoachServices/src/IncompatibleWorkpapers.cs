@@ -51,8 +51,9 @@ namespace Galdalin.KnowledgeCoach.Services
             lvwWorkpapers.Items.Clear();
             foreach (BaseWorkpaperDefinition workpaperDef in m_IncompatibleWorkpapers )
             {
-                // Each row carries only the InstanceID, which fills the Index column.
-                lvwWorkpapers.Items.Add(new ListViewItem(workpaperDef.InstanceID.ToString()));
+                // Each row carries the InstanceID in the Index column and the workpaper's name in
+                // the Workpaper Name column.
+                lvwWorkpapers.Items.Add(new ListViewItem(new string[] { workpaperDef.InstanceID.ToString(), workpaperDef.WorkpaperName }));
             }
         }
 
