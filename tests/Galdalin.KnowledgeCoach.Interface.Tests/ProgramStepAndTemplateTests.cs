@@ -90,6 +90,18 @@ namespace Galdalin.KnowledgeCoach.Interface.Tests
             Assert.Contains(b2, b1.ChildList);
         }
 
+        [Fact]
+        public void TableTemplate_RowWithParentId_FindsItsParentUnderALaterRoot()
+        {
+            BaseTableTemplate table = new BaseTableTemplate();
+            TemplateRow(table, "R", "", "T.R");
+            BaseTableTemplateRowTemplate s = TemplateRow(table, "S", "", "T.S");
+            BaseTableTemplateRowTemplate child = TemplateRow(table, "S1", "S", "");
+
+            Assert.Equal(2, table.GroupTableTemplate(true).Count);
+            Assert.Contains(child, s.ChildList);
+        }
+
         [Theory]
         [InlineData("", "")]
         [InlineData("Ext.dll", "Ext-{0}.dll")]
