@@ -5,9 +5,9 @@ using Galdalin.Engagement.Data.DataModels.WmAdmin;
 namespace Galdalin.Engagement.Data.Queries.WmAdmin;
 
 /// <summary>
-/// Reads tip of the day rows by tip guid.
+/// Reads tip of the day rows by tip id.
 /// </summary>
 public interface ITipOfTheDayDataQueries
 {
-    List<TipOfTheDayDataModel> GetAll(Guid tipId);
+    List<TipOfTheDayDataModel> GetAll(int tipId);
 }

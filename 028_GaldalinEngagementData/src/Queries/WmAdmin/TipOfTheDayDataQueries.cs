@@ -32,7 +32,7 @@ namespace Galdalin.Engagement.Data.Queries.WmAdmin
         /// </summary>
         /// <param name="tipId">The tipId of the TipOfTheDayDataModel.</param>
         /// <returns><see cref="TipOfTheDayDataModel"/> based oncontext db.</returns>
-        public List<TipOfTheDayDataModel> GetAll(Guid tipId)
+        public List<TipOfTheDayDataModel> GetAll(int tipId)
         {
             // An empty list, never null, is returned when no row has the given tipid.
             List<TipOfTheDayDataModel> listTips = new List<TipOfTheDayDataModel>();
@@ -50,8 +50,8 @@ where
     tipid = @tipid;
 ", connection))
                 {
-                    // The Guid argument is compared with tipid, while ToDataModel reads tipid with
-                    // GetInt, so the parameter and column types differ.
+                    // The int argument is compared with the integer tipid column, which ToDataModel
+                    // reads with GetInt.
                     cmd.AddWithValue("@tipid", tipId);
                     using (var reader = cmd.ExecuteReader())
                     {
