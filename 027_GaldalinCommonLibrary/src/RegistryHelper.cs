@@ -91,12 +91,11 @@ namespace Galdalin.CommonLibrary
             try
             {
                 // A present but empty value comes back as string.Empty, not as the default. Only a
-                // missing value, an unreadable key, or a non-string type yields the default.
+                // missing value, a missing or unreadable key, or a non-string type yields the default.
                 string l_strTmp = (string)Registry.GetValue(strKeyName, strValueName, strDefaultValue);
 
-                // A null result, from a missing key, also becomes string.Empty here rather than
-                // the default.
-                l_strRetValue = (!string.IsNullOrEmpty(l_strTmp)) ? l_strTmp : string.Empty;
+                // A missing key gives a null result, which takes the default too.
+                l_strRetValue = l_strTmp ?? strDefaultValue;
             }
             catch
             {
