@@ -699,13 +699,13 @@ namespace Galdalin.KnowledgeCoach.Interface
         SignificantMatters = 82,
         ControlDeficiency = 23,
         OtherMatters = 22,
-        /// <summary>
-        /// Specialist and ServiceOrg are both 85, so they are the same value at runtime. ToString
-        /// gives one name for either, and a switch cannot have a case for each.
-        /// </summary>
         Specialist = 85,
         KBA101Specialist = 90,
-        ServiceOrg = 85,
+        /// <summary>
+        /// 91, the one free number between KBA101Specialist and KBA101ServiceOrg, so that it is not
+        /// Specialist's 85; table types are stored by name (tttype, tbtype).
+        /// </summary>
+        ServiceOrg = 91,
         KBA101ServiceOrg = 92,
         BasicITcontrols = 93,
         OtherAuditorQualification = 94,

@@ -37,6 +37,18 @@ namespace Galdalin.KnowledgeCoach.Interface.Tests
             Assert.Equal(42, back.TableIndex);
         }
 
+        [Fact]
+        public void Link_ToAServiceOrganisationTable_IsNotReadBackAsSpecialist()
+        {
+            DrillDownInfo link = new DrillDownInfo("WP1", "WP WP1", "T1", DrillDownTargetType.DrillToRow, TemplateTableType.ServiceOrg);
+
+            DrillDownInfo back = new DrillDownInfo();
+            back.Deserialize(link.Serialize());
+
+            Assert.Equal(TemplateTableType.ServiceOrg, back.TableType);
+            Assert.NotEqual(TemplateTableType.Specialist, back.TableType);
+        }
+
         [Theory]
         [InlineData("wp1", "r1", 1, "T9")]   // same workpaper and row (any case): updated in place
         [InlineData("WP1", "R2", 2, "T1")]   // another row of the workpaper: added
