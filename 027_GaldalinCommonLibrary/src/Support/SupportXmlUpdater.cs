@@ -15,7 +15,7 @@ namespace Galdalin.CommonLibrary.Support
         public const string AmazonAwsFolder = "https://downloads.example/engagement/download/Galdalin.Engagement.Support.xml/";
 
         // Amazon Aws url
-        public const string AmazonAwsUrl = AmazonAwsFolder + "Galdalin.Engagement.Support.11e.xml";
+        public const string AmazonAwsUrl = AmazonAwsFolder + SupportXmlVersion.CurrentFilename;
 
         // this field is used to cache the current url so we don't have to constantly check on it
         // because checking on it happens a ton for each on-screen object
