@@ -50,18 +50,6 @@ namespace Galdalin.CommonLibrary
 		/// </summary>
 		public bool Exit;
 
-
-		/// <summary>
-		/// Runtime state is marked non-serialized because the aspect instance is serialized with
-		/// its configuration only; these fields are filled per call.
-		/// </summary>
-		[NonSerialized]
-		private FunctionTimer _functionTimer;
-		[NonSerialized]
-		private string _parameters = String.Empty;
-		[NonSerialized]
-		private bool _wasOnDuringEntry;
-
 		/// <summary>
 		/// Constructor; Timer = True
 		/// </summary>
@@ -80,25 +68,28 @@ namespace Galdalin.CommonLibrary
 		{
 			try
 			{
-				// The entry decision is cached so that exit tracing matches entry even if the
-				// trace level changes while the method runs.
-				_wasOnDuringEntry = GaldalinTrace.IsActive(Level);
-				if (_wasOnDuringEntry == false) return;
+				// One aspect instance serves every call of its method, recursive or on other
+				// threads, so the call's parameters and timer are kept in its MethodExecutionTag.
+				// The tag is set only when tracing is on at entry, so that exit tracing matches
+				// entry even if the trace level changes while the method runs.
+				if (GaldalinTrace.IsActive(Level) == false) return;
 
 				// Configure runs on every traced call and writes back into the public flag fields,
 				// so the flags after the first call already hold the derived values.
-				Configure(args);
+				string parameters = Configure(args);
+				FunctionTimer functionTimer = null;
 				if (Timer)
 				{
 					// The timer is handed the formatted argument list so the timing line can show
 					// parameters; the numeric argument is passed the same way as in the entering
 					// trace.
-					_functionTimer = new FunctionTimer(Level, 1, _parameters, null);
+					functionTimer = new FunctionTimer(Level, 1, parameters, null);
 				}
 				else if (Enter)
 				{
-					GaldalinTrace.WriteFunctionCall(Level, _parameters, "entering...", 1);
+					GaldalinTrace.WriteFunctionCall(Level, parameters, "entering...", 1);
 				}
+				args.MethodExecutionTag = Tuple.Create(parameters, functionTimer);
 			}
 			catch (Exception ex)
 			{
@@ -115,19 +106,20 @@ namespace Galdalin.CommonLibrary
 		{
 			// make sure tracing was on when we started.  We don't want to turn tracing
 			// on in the middle of the method.
-			if (_wasOnDuringEntry == false) return;
+			var call = args.MethodExecutionTag as Tuple<string, FunctionTimer>;
+			if (call == null) return;
 
 			// A null return value is shown as "(null)" rather than an empty string.
 			string returnStr = ReturnValue ? string.Format("ret={0}", args.ReturnValue != null ? args.ReturnValue.ToString() : "(null)") : string.Empty;
 
-			if (Exit) GaldalinTrace.WriteFunctionCall(Level, _parameters, ReturnValue ? returnStr : "exiting...", 1);
+			if (Exit) GaldalinTrace.WriteFunctionCall(Level, call.Item1, ReturnValue ? returnStr : "exiting...", 1);
 
 			// A null timer means the exit was already traced explicitly, or the timer was never
 			// created.
-			if (_functionTimer == null) return;
+			if (call.Item2 == null) return;
 
-			if (ReturnValue) _functionTimer.ReturnValue = returnStr;
-			DisposeFunctionTimer();
+			if (ReturnValue) call.Item2.ReturnValue = returnStr;
+			DisposeFunctionTimer(call.Item2);
 		}
 
 
@@ -135,8 +127,9 @@ namespace Galdalin.CommonLibrary
 		/// Configure the trace settings for the method call
 		/// </summary>
 		/// <param name="args">method execution args</param>
+		/// <returns>the call's parameters, formatted for the trace</returns>
 		[DebuggerHidden]
-		private void Configure(MethodExecutionArgs args) 
+		private string Configure(MethodExecutionArgs args) 
 		{
 			ParseOptions();
 
@@ -159,7 +152,7 @@ namespace Galdalin.CommonLibrary
 
 			// Arguments are joined with their ToString text; Take caps the list at ParamCount even
 			// when fewer arguments exist.
-			_parameters = ParamCount > 0 && args.Arguments != null ? string.Join(", ", args.Arguments.Take(ParamCount)) : string.Empty;
+			return ParamCount > 0 && args.Arguments != null ? string.Join(", ", args.Arguments.Take(ParamCount)) : string.Empty;
 		}
 
 
@@ -197,14 +190,13 @@ namespace Galdalin.CommonLibrary
 		/// Dispose the function timer
 		/// </summary>
 		[DebuggerHidden]
-		private void DisposeFunctionTimer()
+		private void DisposeFunctionTimer(FunctionTimer functionTimer)
 		{
 			try
 			{
-				if (_functionTimer == null) return;
+				if (functionTimer == null) return;
 
-				_functionTimer.Dispose();
-				_functionTimer = null;
+				functionTimer.Dispose();
 			}
 			catch (Exception ex)
 			{
@@ -214,12 +206,12 @@ namespace Galdalin.CommonLibrary
 
 
 		/// <summary>
-		/// Public dispose method.
+		/// Public dispose method. Each call's timer is disposed at that call's exit, so the
+		/// aspect itself holds none.
 		/// </summary>
 		[DebuggerHidden]
 		public void Dispose()
 		{
-			DisposeFunctionTimer();
 		}
 
 
