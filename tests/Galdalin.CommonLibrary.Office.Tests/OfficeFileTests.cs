@@ -170,6 +170,19 @@ namespace Galdalin.CommonLibrary.Office.Tests
             Assert.Throws<ArgumentException>(() => OpenXmlHelper.UpdateOleLinkPaths(txt, m_folder));
         }
 
+        [Theory]
+        [InlineData("plain.pptx")]
+        [InlineData("plain.docx")]
+        [InlineData("plain.xlsx")]
+        public void AFileThatIsNoPackageReadsAsHavingNoProperties(string name)
+        {
+            string file = Path.Combine(m_folder, name);
+            File.WriteAllText(file, "not a package");
+
+            Assert.Null(CdpHelper.GetCustomDocumentProperty(file, "WPID"));
+            Assert.Empty(CdpHelper.GetCustomDocumentProperties(file));
+        }
+
         [Fact]
         public void LinkFieldsArePointedAtTheTargetFolderOnlyWhereTheFileIsThere()
         {

@@ -18,7 +18,7 @@ namespace Galdalin.CommonLibrary.Office.OpenXml
             // Opened read-only; the properties are read before the document is disposed.
             using (var spreadsheetDocument = OpenXmlHelper.ExcelOpenAndRepairIfNeeded(fileName, false))
             {
-                return GetPropertyInCustomPropertiesPart(spreadsheetDocument.CustomFilePropertiesPart, propertyName);
+                return GetPropertyInCustomPropertiesPart(spreadsheetDocument?.CustomFilePropertiesPart, propertyName);
             }
         }
 
@@ -29,7 +29,7 @@ namespace Galdalin.CommonLibrary.Office.OpenXml
         {
             using (var spreadsheetDocument = OpenXmlHelper.ExcelOpenAndRepairIfNeeded(fileName, false))
             {
-                return GetPropertiesInCustomPropertiesPart(spreadsheetDocument.CustomFilePropertiesPart);
+                return GetPropertiesInCustomPropertiesPart(spreadsheetDocument?.CustomFilePropertiesPart);
             }
         }
 
@@ -89,8 +89,9 @@ namespace Galdalin.CommonLibrary.Office.OpenXml
         {
             using (var spreadsheetDocument = OpenXmlHelper.ExcelOpenAndRepairIfNeeded(fileName, true))
             {
-                // A missing properties part is passed through as null and the delete does nothing.
-                DeletePropertyInCustomPropertiesPart(spreadsheetDocument.CustomFilePropertiesPart, propertyName);
+                // A missing properties part, or a file that is no package, is passed through as
+                // null and the delete does nothing.
+                DeletePropertyInCustomPropertiesPart(spreadsheetDocument?.CustomFilePropertiesPart, propertyName);
             }
         }
 
@@ -103,7 +104,7 @@ namespace Galdalin.CommonLibrary.Office.OpenXml
             {
                 foreach (var propertyName in propertyNames)
                 {
-                    DeletePropertyInCustomPropertiesPart(spreadsheetDocument.CustomFilePropertiesPart, propertyName);
+                    DeletePropertyInCustomPropertiesPart(spreadsheetDocument?.CustomFilePropertiesPart, propertyName);
                 }
             }
         }

@@ -12,14 +12,14 @@ namespace Galdalin.CommonLibrary.Office.OpenXml
     internal class PowerPointOpenXmlCdpAccessor : OpenXmlCdpAccessor
     {
         /// <summary>
-        /// The file is opened read-only; if the custom properties part is null, the base accessor
-        /// decides what is returned.
+        /// The file is opened read-only; if the custom properties part is null, or the file is no
+        /// package and opens as null, the base accessor decides what is returned.
         /// </summary>
         public override object GetCustomDocumentProperty(string fileName, string propertyName)
         {
             using (var doc = OpenXmlHelper.PowerPointOpenAndRepairIfNeeded(fileName, false))
             {
-                return this.GetPropertyInCustomPropertiesPart(doc.CustomFilePropertiesPart, propertyName);
+                return this.GetPropertyInCustomPropertiesPart(doc?.CustomFilePropertiesPart, propertyName);
             }
         }
 
@@ -27,7 +27,7 @@ namespace Galdalin.CommonLibrary.Office.OpenXml
         {
             using (var doc = OpenXmlHelper.PowerPointOpenAndRepairIfNeeded(fileName, false))
             {
-                return this.GetPropertiesInCustomPropertiesPart(doc.CustomFilePropertiesPart);
+                return this.GetPropertiesInCustomPropertiesPart(doc?.CustomFilePropertiesPart);
             }
         }
 
@@ -72,9 +72,9 @@ namespace Galdalin.CommonLibrary.Office.OpenXml
         {
             using (var doc = OpenXmlHelper.PowerPointOpenAndRepairIfNeeded(fileName, true))
             {
-                // The part may be null here when the document has no custom properties; that case
-                // is handled by the base accessor.
-                this.DeletePropertyInCustomPropertiesPart(doc.CustomFilePropertiesPart, propertyName);
+                // The part may be null here when the document has no custom properties or the file
+                // is no package; that case is handled by the base accessor.
+                this.DeletePropertyInCustomPropertiesPart(doc?.CustomFilePropertiesPart, propertyName);
             }
         }
 
@@ -85,7 +85,7 @@ namespace Galdalin.CommonLibrary.Office.OpenXml
                 // All names are deleted within one open and save of the file.
                 foreach (string propName in propertyNames)
                 {
-                    this.DeletePropertyInCustomPropertiesPart(doc.CustomFilePropertiesPart, propName);
+                    this.DeletePropertyInCustomPropertiesPart(doc?.CustomFilePropertiesPart, propName);
                 }
             }
         }

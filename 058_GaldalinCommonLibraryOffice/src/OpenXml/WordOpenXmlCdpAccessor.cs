@@ -14,7 +14,7 @@ namespace Galdalin.CommonLibrary.Office.OpenXml
         {
             using (var doc = OpenXmlHelper.WordOpenAndRepairIfNeeded(fileName, false))
             {
-                return this.GetPropertyInCustomPropertiesPart(doc.CustomFilePropertiesPart, propertyName);
+                return this.GetPropertyInCustomPropertiesPart(doc?.CustomFilePropertiesPart, propertyName);
             }
         }
 
@@ -22,7 +22,7 @@ namespace Galdalin.CommonLibrary.Office.OpenXml
         {
             using (var doc = OpenXmlHelper.WordOpenAndRepairIfNeeded(fileName, false))
             {
-                return this.GetPropertiesInCustomPropertiesPart(doc.CustomFilePropertiesPart);
+                return this.GetPropertiesInCustomPropertiesPart(doc?.CustomFilePropertiesPart);
             }
         }
 
@@ -59,7 +59,7 @@ namespace Galdalin.CommonLibrary.Office.OpenXml
         {
             using (var doc = OpenXmlHelper.WordOpenAndRepairIfNeeded(fileName, true))
             {
-                this.DeletePropertyInCustomPropertiesPart(doc.CustomFilePropertiesPart, propertyName);
+                this.DeletePropertyInCustomPropertiesPart(doc?.CustomFilePropertiesPart, propertyName);
             }
         }
 
@@ -69,9 +69,9 @@ namespace Galdalin.CommonLibrary.Office.OpenXml
             {
                 foreach (string propName in propertyNames)
                 {
-                    // The part may be null when the document has no custom properties; that case
-                    // is handled by the base accessor.
-                    this.DeletePropertyInCustomPropertiesPart(doc.CustomFilePropertiesPart, propName);
+                    // The part may be null when the document has no custom properties or the file
+                    // is no package; that case is handled by the base accessor.
+                    this.DeletePropertyInCustomPropertiesPart(doc?.CustomFilePropertiesPart, propName);
                 }
             }
         }
