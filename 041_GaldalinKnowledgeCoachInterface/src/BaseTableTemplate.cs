@@ -167,7 +167,7 @@ namespace Galdalin.KnowledgeCoach.Interface
 
                     // Once a ParentID is set, this subtree is always claimed, either by a match,
                     // by the last child's answer or by parentRowTemp itself, so a row with an
-                    // unmatched ParentID still attaches in the last eligible root's subtree.
+                    // unmatched ParentID still attaches in the first eligible root's subtree.
                     if (rowTemp == null)
                     {
                         rowTemp = parentRowTemp;
@@ -248,10 +248,13 @@ namespace Galdalin.KnowledgeCoach.Interface
                             }
 
                             // A root answers a ParentID row even without a match, so a later root
-                            // that holds the parent still gets its turn.
-                            rowTemp = this.FetchParent(item, row, doesTitleSupportNewModel);
-                            if (rowTemp != null && (string.IsNullOrEmpty(row.ParentID) || ExtentionMethods.IsStringEqual(rowTemp.ID, row.ParentID)))
+                            // that holds the parent still gets its turn; with no match anywhere the
+                            // first eligible root's answer stands.
+                            BaseTableTemplateRowTemplate answer = this.FetchParent(item, row, doesTitleSupportNewModel);
+                            rowTemp = rowTemp ?? answer;
+                            if (answer != null && (string.IsNullOrEmpty(row.ParentID) || ExtentionMethods.IsStringEqual(answer.ID, row.ParentID)))
                             {
+                                rowTemp = answer;
                                 break;
                             }
                         }
