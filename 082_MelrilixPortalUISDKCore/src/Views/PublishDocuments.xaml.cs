@@ -1459,14 +1459,13 @@ namespace Melrilix.Portal.UI.SDKCore.Views
                 uploadFile.DuplicateFileOptions = ul;
 
                 // Append and Overwrite are offered only when the existing file has status "I" and
-                // the new file is not "D". Append choices appear only for .pdf names. Both append
-                // entries carry AppendExistingToNew and differ only in their description.
+                // the new file is not "D". Append choices appear only for .pdf names.
                 if (uploadFile.DuplicateFileList[0].FileStatus == "I" && uploadFile.FileInfo.FileStatus != "D")
                 {
                     if (Path.GetExtension(uploadFile.FileInfo.Name).Equals(".pdf", StringComparison.OrdinalIgnoreCase))
                     {
                         ul.Add(new UploadOptions() { UploadType = FileUploadActions.AppendExistingToNew, UploadDescription = "Append existing to new" });
-                        ul.Add(new UploadOptions() { UploadType = FileUploadActions.AppendExistingToNew, UploadDescription = "Append new to existing" });
+                        ul.Add(new UploadOptions() { UploadType = FileUploadActions.Append, UploadDescription = "Append new to existing" });
                     }
 
                     // 112421 Profession Permissions Expiration
