@@ -109,6 +109,11 @@ namespace Melrilix.Portal.UI.SDKCore.Dialogs
                             c.OverwriteOrAppendFile = c.DuplicateFileList[0];
                             break;
 
+                        case FileUploadActions.AppendExistingToNew:
+                            c.UploadType = FileUploadType.AppendExistingFileToThis;
+                            c.OverwriteOrAppendFile = c.DuplicateFileList[0];
+                            break;
+
                         case FileUploadActions.OverWrite:
                             c.UploadType = FileUploadType.OverwriteInConflict;
                             c.OverwriteOrAppendFile = c.DuplicateFileList[0];

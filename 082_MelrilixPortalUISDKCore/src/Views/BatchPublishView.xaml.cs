@@ -220,11 +220,10 @@ namespace Melrilix.Portal.UI.SDKCore.Views
                             if (duplicateFile.DuplicateFileList[0].FileStatus == "I" &&
                                 duplicateFile.FileInfo.FileStatus != "D")
                             {
-                                // Append is offered only for PDFs. Both entries share the Append
-                                // action type and differ only by description.
+                                // Append is offered only for PDFs.
                                 if (Path.GetExtension(duplicateFile.FileInfo.Name).Equals(".pdf", StringComparison.OrdinalIgnoreCase))
                                 {
-                                    duplicateFileOptions.Add(new UploadOptions() { UploadType = FileUploadActions.Append, UploadDescription = "Append existing to new" });
+                                    duplicateFileOptions.Add(new UploadOptions() { UploadType = FileUploadActions.AppendExistingToNew, UploadDescription = "Append existing to new" });
                                     duplicateFileOptions.Add(new UploadOptions() { UploadType = FileUploadActions.Append, UploadDescription = "Append new to existing" });
                                 }
 
@@ -1353,7 +1352,7 @@ namespace Melrilix.Portal.UI.SDKCore.Views
                 {
                     if (Path.GetExtension(uploadFile.FileInfo.Name).Equals(".pdf", StringComparison.OrdinalIgnoreCase))
                     {
-                        duplicateFileOptions.Add(new UploadOptions() { UploadType = FileUploadActions.Append, UploadDescription = "Append existing to new" });
+                        duplicateFileOptions.Add(new UploadOptions() { UploadType = FileUploadActions.AppendExistingToNew, UploadDescription = "Append existing to new" });
                         duplicateFileOptions.Add(new UploadOptions() { UploadType = FileUploadActions.Append, UploadDescription = "Append new to existing" });
                     }
 
