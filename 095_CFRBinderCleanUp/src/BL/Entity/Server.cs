@@ -44,9 +44,6 @@ namespace CFRBinderCleanUp.BL.Entity
             IsLocalComputer = isLocalComputer;
             Offline = offline;
             Deleted = deleted;
-            // This overwrites the isPrimary argument, so IsPrimary is always false after
-            // construction.
-            IsPrimary = false;
             TransactionStarted = false;
             CfRs = new List<Cfr>();
         }
