@@ -4,7 +4,7 @@ using CFRBinderCleanUp.BL.Entity.EntityCache;
 namespace CFRBinderCleanUp.BL.Entity
 {
     /// <summary>
-    /// Equality compares Guid only, but the hash mixes in every other identity field as well.
+    /// Equality and hash use the Guid only.
     /// </summary>
     public sealed class Cfr: IEquatable<Cfr>
     {
@@ -75,13 +75,7 @@ namespace CFRBinderCleanUp.BL.Entity
 
         public override int GetHashCode()
         {
-            // Two Cfrs with equal Guid but different Name or flags compare equal yet hash
-            // differently, so hashed lookups may not find them.
             var hashCode = Guid != null ? Guid.GetHashCode() : 0;
-            hashCode = (hashCode * 397) ^ (ServerGuid != null ? ServerGuid.GetHashCode() : 0);
-            hashCode = (hashCode * 397) ^ (Name != null ? Name.GetHashCode() : 0);
-            hashCode = (hashCode * 397) ^ Offline.GetHashCode();
-            hashCode = (hashCode * 397) ^ Deleted.GetHashCode();
             return hashCode;
         }
     }

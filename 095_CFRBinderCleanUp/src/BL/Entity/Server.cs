@@ -6,7 +6,7 @@ using CFRBinderCleanUp.BL.Entity.EntityCache;
 namespace CFRBinderCleanUp.BL.Entity
 {
     /// <summary>
-    /// Equality is by Guid only, while the hash also uses name, flags and the CfRs list.
+    /// Equality and hash use the Guid only.
     /// </summary>
     public sealed class Server: IEquatable<Server>
     {
@@ -91,13 +91,6 @@ namespace CFRBinderCleanUp.BL.Entity
         public override int GetHashCode()
         {
             var hashCode = Guid != null ? Guid.GetHashCode() : 0;
-            hashCode = (hashCode * 397) ^ (Name != null ? Name.GetHashCode() : 0);
-            hashCode = (hashCode * 397) ^ IsLocalComputer.GetHashCode();
-            hashCode = (hashCode * 397) ^ Offline.GetHashCode();
-            hashCode = (hashCode * 397) ^ Deleted.GetHashCode();
-            // The CfRs list is hashed by reference, so servers equal by Guid but holding different
-            // lists hash differently.
-            hashCode = (hashCode * 397) ^ (CfRs != null ? CfRs.GetHashCode() : 0);
             return hashCode;
         }
     }
