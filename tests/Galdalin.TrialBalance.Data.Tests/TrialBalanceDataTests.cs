@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Data;
 using System.Text;
 using Galdalin.CommonLibrary.Infrastructure.Requests;
@@ -8,6 +9,10 @@ using Galdalin.TrialBalance.Data.Helpers;
 using Galdalin.TrialBalance.Data.Queries.Aoptx;
 using Galdalin.TrialBalance.Data.RequestHandlers;
 using Galdalin.TrialBalance.Data.Requests;
+using Galdalin.TrialBalance.Data.Requests.WM.Workpapers;
+using Galdalin.TrialBalance.Data.DataModels.WmBin;
+using Galdalin.TrialBalance.Data.Queries.WmBin;
+using Galdalin.TrialBalance.Infrastructure;
 using Xunit;
 
 namespace Galdalin.TrialBalance.Data.Tests
@@ -41,6 +46,31 @@ namespace Galdalin.TrialBalance.Data.Tests
 
             Assert.Equal(RequestResult.Completed, sink.Handle(request));
             Assert.Same(request, commands.Deleted);
+        }
+
+        private sealed class NoSignOffQueries : IWorkpaperSignOffDataQueries
+        {
+            public List<DocSignOffDataModel> GetAll(FileRoomGuid fileRoomGuid, BinderGuid binderGuid, WorkpaperGuid workpaperGuid)
+            {
+                return new List<DocSignOffDataModel>();
+            }
+        }
+
+        // A workpaper with no sign-offs yet loads as an empty, successful result.
+        [Fact]
+        public void SignOffsOfAWorkpaperWithNoneLoadSucceeded()
+        {
+            var request = new GetWorkpaperSignOffsDataRequest
+            {
+                FileRoomGuid = new FileRoomGuid(Guid.NewGuid()),
+                BinderGuid = new BinderGuid(Guid.NewGuid()),
+                WorkpaperGuid = new WorkpaperGuid(Guid.NewGuid())
+            };
+
+            new GetWorkpaperSignOffsDataRequestHandler(new NoSignOffQueries()).Handle(request);
+
+            Assert.True(request.Results.Succeeded);
+            Assert.Empty(request.Results.SignOffs);
         }
 
         [Fact]

@@ -81,10 +81,11 @@ namespace Galdalin.TrialBalance.Data.Requests.WM.Workpapers
                 List<DocSignOffDataModel> dataModels = _queries.GetAll(request.FileRoomGuid,
                                                                             request.BinderGuid,
                                                                             request.WorkpaperGuid);
-                // A null or empty query result returns early and leaves Results.Succeeded false,
-                // the same as a failed load but with Exception null.
+                // A null or empty query result is a workpaper with no sign-offs yet: it succeeds
+                // with an empty list.
                 if ((dataModels == null) || !dataModels.Any())
                 {
+                    request.Results.Succeeded = true;
                     return CommonLibrary.Infrastructure.Requests.RequestResult.Completed;
                 }
                 request.Add(dataModels);
