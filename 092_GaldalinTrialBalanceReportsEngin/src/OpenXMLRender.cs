@@ -2261,6 +2261,10 @@ namespace Galdalin.TrialBalance.Reports.Engine.Excel
                     // This turns on interop mode, so customized cells get positions recorded
                     // instead of values.
                     m_ExcelInteropTempReresh = true;
+                    m_OutsideInteropCellCustomization = outsideInteropCellCustomization;
+                    m_OutsideInteropRowCustomization = outsideInteropRowCustomization;
+                    // The inside customizations are not kept: their lookup needs
+                    // m_CurrentUserCustomColMapping, which nothing fills.
                     RenderTempOpenXMLSAX(parameterXML, instanceXML);
                 }
                 catch (Exception ex)

@@ -7,6 +7,7 @@ using System.Xml.Linq;
 using DocumentFormat.OpenXml;
 using DocumentFormat.OpenXml.Packaging;
 using DocumentFormat.OpenXml.Spreadsheet;
+using Galdalin.TrialBalance.Reports.CommonLibrary;
 using Galdalin.TrialBalance.Reports.Engine.Excel;
 using Xunit;
 
@@ -130,6 +131,26 @@ namespace Galdalin.TrialBalance.Reports.Engine.Excel.Tests
                 closer.Stop();
                 File.Delete(report);
                 File.Delete(view);
+            }
+        }
+
+        // A temp workpaper records where the rows customized outside the report land, after its rendered rows.
+        [Fact]
+        public void TempWorkpaperRecordsWhereOutsideRowCustomizationsGo()
+        {
+            string path = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".xlsx");
+            var note = new UserCustomizationInterop { ColumnIndex = 3 };
+            try
+            {
+                new OpenXMLRender().CreateTempWorkpaper(path, "TB Report", Parameters("TB Report"), ReportOutput("TB Report"), null, null,
+                    new Dictionary<int, List<UserCustomizationInterop>> { { 0, new List<UserCustomizationInterop> { note } } });
+
+                Assert.Equal(2, note.TranferRowIndex);
+                Assert.Equal(3, note.TranferCellIndex);
+            }
+            finally
+            {
+                File.Delete(path);
             }
         }
     }
