@@ -99,8 +99,9 @@ namespace Galdalin.TrialBalance.LegacyReports
 						double nAccountNumber = 0;
 						if (double.TryParse(sAccountNumber, NumberStyles.Any, CultureInfo.CurrentCulture.NumberFormat, out nAccountNumber))
 						{
-							// Row 11 tells whether the work-paper reference sits on the left ("<
-							// WPRef", side "1") or right ("WPRef >", side "2") of its column.
+							// Row 11 tells whether the work-paper reference sits on the left ("WPRef
+							// >", side "1") or right ("< WPRef", side "2") of its column, as
+							// AddWPRefcolumns placed it.
 							if (sLeftSideRightSideOfColumn == "WPRef >" || sLeftSideRightSideOfColumn == "< WPRef")
 							{
 								//'Check to see if the colum is valid
@@ -109,11 +110,11 @@ namespace Galdalin.TrialBalance.LegacyReports
 								TBSearchResult g_rsColumnsRS = null;
 								if (sLeftSideRightSideOfColumn == "WPRef >")
 								{
-									g_rsColumnsRS = g_GlobalTBSearch.Search(ref g_oWPRef_ViewRS, sQuery, "IncludeView", 0, "2", sAccountNumber, LegacyReportsGlobalVariables.gTrialBalanceIntID2, LegacyReportsGlobalVariables.gConnectionObject2);
+									g_rsColumnsRS = g_GlobalTBSearch.Search(ref g_oWPRef_ViewRS, sQuery, "IncludeView", 0, "1", sAccountNumber, LegacyReportsGlobalVariables.gTrialBalanceIntID2, LegacyReportsGlobalVariables.gConnectionObject2);
 								}
 								else if (sLeftSideRightSideOfColumn == "< WPRef")
 								{
-									g_rsColumnsRS = g_GlobalTBSearch.Search(ref g_oWPRef_ViewRS, sQuery, "IncludeView", 0, "1", sAccountNumber, LegacyReportsGlobalVariables.gTrialBalanceIntID2, LegacyReportsGlobalVariables.gConnectionObject2);
+									g_rsColumnsRS = g_GlobalTBSearch.Search(ref g_oWPRef_ViewRS, sQuery, "IncludeView", 0, "2", sAccountNumber, LegacyReportsGlobalVariables.gTrialBalanceIntID2, LegacyReportsGlobalVariables.gConnectionObject2);
 								}
 								
 								// A reference column with no matching included-view entry is
