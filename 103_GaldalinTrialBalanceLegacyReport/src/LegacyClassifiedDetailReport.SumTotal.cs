@@ -36,20 +36,19 @@ namespace Galdalin.TrialBalance.LegacyReports
 		{
 			try
 			{
+				// When Sheet1Bottom is 11 or less it is reset to 12 first, so the marker cells, the
+				// formulas and styling below all go to row 14.
+				if (!(Sheet1Bottom + 2 > 13))
+				{
+					Sheet1Bottom = 12;
+				}
+
 				LegacyReportsGlobalVariables.oxlAPP.Cells[Sheet1Bottom + 2, 1].Value2 = "-4";
 				// The row stays hidden while it is filled and is shown again only after styling.
 				// If an exception occurs first, it stays hidden.
 				LegacyReportsGlobalVariables.oxlAPP.Rows[Sheet1Bottom + 2].Hidden = true;
 				LegacyReportsGlobalVariables.oxlAPP.Cells[Sheet1Bottom + 2, 4].Value2 = "9999";
 				LegacyReportsGlobalVariables.oxlAPP.Cells[Sheet1Bottom + 2, 5].Value2 = "Total";
-
-				// When Sheet1Bottom is 11 or less it is reset to 12, so the formulas and styling
-				// below go to row 14. The marker cells above were already written at the earlier
-				// row.
-				if (!(Sheet1Bottom + 2 > 13))
-				{
-					Sheet1Bottom = 12;
-				}
 
 				for (int x = Sheet1Left + 2; x <= Sheet1Left + iNumberOfColumns - 1; x++)
 				{

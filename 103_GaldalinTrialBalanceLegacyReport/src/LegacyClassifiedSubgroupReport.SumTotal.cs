@@ -58,6 +58,12 @@ namespace Galdalin.TrialBalance.LegacyReports
             string sColumn = String.Empty;
             Object oAccountSearchResult = null;
 
+            // With Sheet1Bottom at 11 or less it is raised to 12 before anything is written, so the
+            // labels, the formulas and the highlighted range all land on row 14.
+            if (Sheet1Bottom + 2 <= 13)
+            {
+                Sheet1Bottom = 12;
+            }
             //UPGRADE_WARNING: (1068) LegacyReportsGlobalVariables.oxlAPP.Cells of type Variant is being forced to string.
             LegacyReportsGlobalVariables.oxlAPP.Cells[Sheet1Bottom + 2, 1].Value2 = "-4";
             // The row stays hidden while its cells are filled and is shown again once formatting
@@ -65,14 +71,6 @@ namespace Galdalin.TrialBalance.LegacyReports
             LegacyReportsGlobalVariables.oxlAPP.Rows[Sheet1Bottom + 2].Hidden = true;
             LegacyReportsGlobalVariables.oxlAPP.Cells[Sheet1Bottom + 2, 4].Value2 = "9999";
             LegacyReportsGlobalVariables.oxlAPP.Cells[Sheet1Bottom + 2, 5].Value2 = "Total";
-            // Sheet1Bottom is reassigned here, after the total row has already been written at the
-            // old Sheet1Bottom + 2. Every later use, including the formulas and the highlighted
-            // range, goes by the new value, so with Sheet1Bottom at 11 or less the totals land on
-            // row 14 while the labels stay on the earlier row.
-            if (Sheet1Bottom + 2 <= 13)
-            {
-                Sheet1Bottom = 12;
-            }
             // The loop skips the first two columns from Sheet1Left and stops at the last report
             // column.
             for (int n = Sheet1Left + 2; n <= Sheet1Left + iNumberOfColumns - 1; n++)

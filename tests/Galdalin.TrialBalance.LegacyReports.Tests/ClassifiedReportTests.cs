@@ -41,6 +41,22 @@ namespace Galdalin.TrialBalance.LegacyReports.Tests
             Assert.Equal(new object[] { "31", "100", "32", "-1" }, new[] { sheet[10, 7], sheet[10, 8], sheet[10, 9], sheet[10, 10] });
         }
 
+        // A report with no rows under its header (Sheet1Bottom 10) gets its total row on row 14: the "-4" marker, the
+        // "Total" label and the unhiding all go to that one row.
+        [Fact]
+        public void SubgroupReport_SumTotal_PutsTheWholeTotalRowOnRow14()
+        {
+            var sheet = new FakeGrid();
+            LegacyReportsGlobalVariables.oxlAPP = sheet.Application;
+            var report = Report<LegacyClassifiedSubgroupReport>("Sheet1Bottom", 10, "Sheet1Left", 5, "iNumberOfColumns", 0);
+
+            typeof(LegacyClassifiedSubgroupReport).GetMethod("SumTotal", Member).Invoke(report, new object[] { 1 });
+
+            Assert.Equal("-4", sheet[14, 1]);
+            Assert.Equal("Total", sheet[14, 5]);
+            Assert.False(sheet.IsHidden(14));
+            Assert.Null(sheet[12, 1]);
+        }
 
         // One sheet of cells behind Excel's interop interfaces: Cells[row, col] (values, text, formulas), Rows[row] and
         // Columns[col] (Insert, Delete, Clear, Cut then Insert to move a row, Hidden), Range[cell, cell], and the
