@@ -73,13 +73,13 @@ namespace Galdalin.TrialBalance.LegacyReports
             bool FormulaSet = false;
             string strAcctKey = "TAG";
             int indRow = InsertOldRow(Sheet4, ref RowB, "TAG");
-            // A result of zero or less means no row was reused. A new row is inserted at RowB, and
-            // its contents are cleared beforehand so the inserted row carries no leftover
-            // formatting.
+            // A result of zero or less means no row was reused. A new row is inserted at RowB, so
+            // the row that was there moves down intact, and the inserted row is cleared so it
+            // carries no leftover formatting.
             if (indRow <= 0)
             {
-                ((Range)((Worksheet)Sheet4).Rows[RowB, System.Type.Missing]).Clear();
                 ((Range)((Worksheet)Sheet4).Rows[RowB, System.Type.Missing]).Insert(System.Type.Missing, System.Type.Missing);
+                ((Range)((Worksheet)Sheet4).Rows[RowB, System.Type.Missing]).Clear();
                 ((Range)((Worksheet)Sheet4).Rows[RowB, System.Type.Missing]).ClearFormats();
                 ((Range)((Worksheet)Sheet4).Rows[RowB, System.Type.Missing]).Font.SetBoldSafely(true);
                 ((Range)((Worksheet)Sheet4).Cells[RowB, 1]).Value2 = strAcctKey;

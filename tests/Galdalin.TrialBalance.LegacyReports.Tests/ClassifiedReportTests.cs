@@ -58,6 +58,24 @@ namespace Galdalin.TrialBalance.LegacyReports.Tests
             Assert.Null(sheet[12, 1]);
         }
 
+        // A new total-of-all-groups row is inserted at RowB; the row that was there moves down with its contents.
+        [Fact]
+        public void SummaryReport_InsertTotalGroupRowValue_KeepsTheRowItInsertsAbove()
+        {
+            var sheet = new FakeGrid();
+            sheet.Row(20, "G_5", null, "G1", null, "5", "Cash");
+            LegacyReportsGlobalVariables.oxlAPP = sheet.Application;
+            var report = Report<LegacyClassifiedSummaryReport>("g_oDicSheet4", new Scripting.Dictionary());
+            var args = new object[] { sheet.Sheet, 20 };
+
+            typeof(LegacyClassifiedSummaryReport).GetMethod("InsertTotalGroupRowValue", Member).Invoke(report, args);
+
+            Assert.Equal("TAG", sheet[20, 1]);
+            Assert.Equal(21, args[1]);
+            Assert.Equal("G_5", sheet[21, 1]);
+            Assert.Equal("Cash", sheet[21, 6]);
+        }
+
         // One sheet of cells behind Excel's interop interfaces: Cells[row, col] (values, text, formulas), Rows[row] and
         // Columns[col] (Insert, Delete, Clear, Cut then Insert to move a row, Hidden), Range[cell, cell], and the
         // application's Cells, Rows, Columns and Range on that sheet. A row range follows its row as rows move, as
