@@ -112,11 +112,11 @@ namespace Galdalin.TrialBalance.LegacyReports
 		{
 			bool bAddedRow = false;
 			string sRowUID = "SG_" + tGrp.sUID;
-			int nRow = InsertOldRow(Sheet4, ref RowB, sRowUID);
-			// rowAdded blocks a second fill of the same subgroup within one run, even when
-			// InsertOldRow finds the row.
+			// rowAdded blocks a second fill of the same subgroup within one run, and the row
+			// already placed is not looked up and moved again.
 			if (!rowAdded.Contains(sRowUID))
 			{
+				int nRow = InsertOldRow(Sheet4, ref RowB, sRowUID);
                 if (!(nRow > 0))
                 {
                     ((Excel.Range)(Sheet4.Rows[RowB])).Insert();

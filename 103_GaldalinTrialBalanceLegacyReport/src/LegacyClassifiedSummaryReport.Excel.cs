@@ -89,9 +89,9 @@ namespace Galdalin.TrialBalance.LegacyReports
                 sRowCode = GetRowCode("G_", tGrp.sGrpUID + "_" + tGrp.sAccClassUID);
             }
 
-            int nStep = InsertOldRow(Sheet4, ref RowB, sRowCode);
             if (!rowAdded.Contains(sRowCode))
             {
+                int nStep = InsertOldRow(Sheet4, ref RowB, sRowCode);
                 // No reusable row was found, so a blank row is inserted, tagged with its code in
                 // column 1 and its kind in column 3, and counted as one row.
                 if (nStep <= 0)

@@ -76,6 +76,32 @@ namespace Galdalin.TrialBalance.LegacyReports.Tests
             Assert.Equal("Cash", sheet[21, 6]);
         }
 
+        // A group row code met a second time is skipped: the row placed the first time stays where it is.
+        [Fact]
+        public void SummaryReport_InsertGroupRow_LeavesAnAlreadyAddedRowInPlace()
+        {
+            var sheet = new FakeGrid();
+            sheet.Row(14, "G_7");
+            sheet.Row(15, "AC_2");
+            sheet.Row(16, "X");
+            LegacyReportsGlobalVariables.oxlAPP = sheet.Application;
+            var placed = new Scripting.Dictionary();
+            placed.Add("G_7", sheet.Sheet.Rows[14]);
+            var added = new OrderedDictionary { { "G_7", true } };
+            var report = Report<LegacyClassifiedSummaryReport>("g_oDicSheet4", placed, "rowAdded", added);
+            Type summary = typeof(LegacyClassifiedSummaryReport).GetNestedType("ReportSummary", BindingFlags.NonPublic);
+            object group = summary.GetMethod("CreateInstance").Invoke(null, null);
+            summary.GetField("sGrpUID").SetValue(group, "7");
+            var args = new object[] { null, group, sheet.Sheet, 16, 0, false };
+            MethodInfo insertGroupRow = typeof(LegacyClassifiedSummaryReport).GetMethod("InsertGroupRow", Member, null,
+                new[] { typeof(ADORecordSetHelper), summary.MakeByRefType(), typeof(Excel.Worksheet), typeof(int).MakeByRefType(), typeof(int), typeof(bool).MakeByRefType() }, null);
+
+            insertGroupRow.Invoke(report, args);
+
+            Assert.Equal(new object[] { "G_7", "AC_2", "X" }, new[] { sheet[14, 1], sheet[15, 1], sheet[16, 1] });
+            Assert.Equal(16, args[3]);
+        }
+
         // One sheet of cells behind Excel's interop interfaces: Cells[row, col] (values, text, formulas), Rows[row] and
         // Columns[col] (Insert, Delete, Clear, Cut then Insert to move a row, Hidden), Range[cell, cell], and the
         // application's Cells, Rows, Columns and Range on that sheet. A row range follows its row as rows move, as
