@@ -254,4 +254,51 @@ namespace Galdalin.TorreZa.Word.Tests
             Assert.Equal(WordCommandHandlerXml.Action.CustomHandler, WordCommandHandlerXml.GetAction("EditPaste"));
         }
     }
+
+    /// <summary>A Word object whose every call is answered by a function of the call's name and arguments.</summary>
+    public class WordCalls : RealProxy
+    {
+        private readonly Func<string, object[], object> answer;
+
+        private WordCalls(Type type, Func<string, object[], object> answer) : base(type) { this.answer = answer; }
+
+        public static T Make<T>(Func<string, object[], object> answer) { return (T)new WordCalls(typeof(T), answer).GetTransparentProxy(); }
+
+        public override IMessage Invoke(IMessage msg)
+        {
+            var call = (IMethodCallMessage)msg;
+            object[] args = call.Args;
+            return new ReturnMessage(answer(call.MethodName, args), args, args.Length, call.LogicalCallContext, call);
+        }
+    }
+
+    public class WordRangeEvalTests
+    {
+        // A tip range from 100 to 200 ends with the last row (180 to 200) of a table starting at 140: the check
+        // moves a range's start into that table, and the caller's range must stay where it was.
+        [Fact]
+        public void EndsWithEntireRowLeavesTheCallersRangeWhereItWas()
+        {
+            WD.Document document = null;
+            Func<int, int, WD.Range> span = null;
+            span = (start, end) => WordCalls.Make<WD.Range>((name, args) =>
+            {
+                switch (name)
+                {
+                    case "get_Start": return start;
+                    case "get_End": return end;
+                    case "get_Document": return document;
+                    case "MoveStart": return start += (int)args[1];
+                    case "get_Tables": return WordCalls.Make<WD.Tables>((n, a) => n == "get_Count" ? (object)1 : WordCalls.Make<WD.Table>((n2, a2) => span(140, 200)));
+                    case "get_Rows": return WordCalls.Make<WD.Rows>((n, a) => n == "get_Count" ? (object)1 : WordCalls.Make<WD.Row>((n2, a2) => span(180, 200)));
+                    default: return null;
+                }
+            });
+            document = WordCalls.Make<WD.Document>((name, args) => span((int)args[0], (int)args[1]));
+            WD.Range range = span(100, 200);
+
+            Assert.True(Galdalin.TorreZa.Word.Common.WordRangeEval.EndsWithEntireRow(range));
+            Assert.Equal(100, range.Start);
+        }
+    }
 }

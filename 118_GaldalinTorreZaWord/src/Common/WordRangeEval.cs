@@ -511,9 +511,10 @@ namespace Galdalin.TorreZa.Word.Common
 				{
 					if(wdRange.Tables.Count>0)
 					{
-                        // This is the same Range object, not a copy, so MoveStart below also moves
-                        // wdRange.Start.
-                        Range selectedRange = wdRange;
+                        // A new Range over the same span, so MoveStart below leaves the caller's
+                        // wdRange where it was.
+                        object rangeStart = wdRange.Start, rangeEnd = wdRange.End;
+                        Range selectedRange = wdRange.Document.Range(ref rangeStart, ref rangeEnd);
                         object units = WdUnits.wdCharacter;
                         // Signed offset from the range start to the start of the last table; e.g.
                         // start 100 and table start 140 give 40, moving the start forward into
@@ -523,7 +524,7 @@ namespace Galdalin.TorreZa.Word.Common
 
 						// The comparison uses the moved start, so it tests the rows of the last
 						// table only; the end must equal that last row's end exactly.
-						if(	wdRange.Start <= selectedRange.Rows[selectedRange.Rows.Count].Range.Start
+						if(	selectedRange.Start <= selectedRange.Rows[selectedRange.Rows.Count].Range.Start
 							&& wdRange.End == selectedRange.Rows[selectedRange.Rows.Count].Range.End)
 							return true;
 					}
