@@ -248,7 +248,8 @@ namespace Galdalin.KnowledgeCoach.DataObjects
 
                 CustomizedInfo currentCustomizedInfo = null;
                 // Counts are rebuilt from the live objects on every save, so they match the
-                // entries written even if statuses changed since they were appended.
+                // entries written even if statuses changed since they were appended; an entry
+                // loaded by Deserialize has no object and counts under its recorded status.
                 this.InsertCount = 0;
                 this.DeleteCount = 0;
                 this.UpdateCount = 0;
@@ -256,11 +257,11 @@ namespace Galdalin.KnowledgeCoach.DataObjects
                 for (int index = 0; index < Count; index++)
                 {
                     currentCustomizedInfo = base[index];
+                    CustomizeStatus status = currentCustomizedInfo.ObjectData != null ? currentCustomizedInfo.ObjectData.CustomizationStatus : currentCustomizedInfo.Status;
 
-                    // Entries that have lost their object or went back to Unchanged are dropped
-                    // from the list itself, not only skipped; index-- keeps the next entry from
-                    // being skipped after RemoveAt.
-                    if (currentCustomizedInfo.ObjectData == null || currentCustomizedInfo.ObjectData.CustomizationStatus == CustomizeStatus.Unchanged)
+                    // Entries that went back to Unchanged are dropped from the list itself, not
+                    // only skipped; index-- keeps the next entry from being skipped after RemoveAt.
+                    if (status == CustomizeStatus.Unchanged)
                     {
                         // remove the unchanged info.
                         // normally will not happen.
@@ -269,7 +270,7 @@ namespace Galdalin.KnowledgeCoach.DataObjects
                         continue;
                     }
 
-                    switch (currentCustomizedInfo.ObjectData.CustomizationStatus)
+                    switch (status)
                     {
                         case CustomizeStatus.Insert:
                             {
