@@ -20,18 +20,18 @@ namespace Galdalin.TrialBalance.LegacyReports
 			string strFormula = string.Empty;
 			string strColumn = string.Empty;
 			string strColumnOutput = string.Empty;
-			((Range)LegacyReportsGlobalVariables.oxlAPP.Cells[_sheet1Bottom + 2, 1]).Value2 = "-4";
-			// The totals row stays hidden while it is written and is unhidden at the end.
-			LegacyReport.HideRow((_sheet1Bottom + 2));
-			((Range)LegacyReportsGlobalVariables.oxlAPP.Cells[_sheet1Bottom + 2, 4]).Value2 = "9999";
-			((Range)LegacyReportsGlobalVariables.oxlAPP.Cells[_sheet1Bottom + 2, 5]).Value2 = "Total";
-			// From here on the totals row is _sheet1Bottom + 2. When the detail area ends at or
-			// above row 11, the bottom is raised to 12, so the formulas target row 14 and sum row
+			// The totals row is _sheet1Bottom + 2. When the detail area ends at or above row 11,
+			// the bottom is raised to 12 first, so the whole totals row goes on row 14 and sums row
 			// 13 only.
 			if ((_sheet1Bottom + 2) <= 13)
 			{
 				_sheet1Bottom = 12;
 			}
+			((Range)LegacyReportsGlobalVariables.oxlAPP.Cells[_sheet1Bottom + 2, 1]).Value2 = "-4";
+			// The totals row stays hidden while it is written and is unhidden at the end.
+			LegacyReport.HideRow((_sheet1Bottom + 2));
+			((Range)LegacyReportsGlobalVariables.oxlAPP.Cells[_sheet1Bottom + 2, 4]).Value2 = "9999";
+			((Range)LegacyReportsGlobalVariables.oxlAPP.Cells[_sheet1Bottom + 2, 5]).Value2 = "Total";
 			// SET THE TOTAL FORMULA FOR EACH REPORT COLUMN
 			for (int j = _sheet1Left + 2; j <= (_sheet1Left + _iNumberOfColumns - 1); j++)
 			{

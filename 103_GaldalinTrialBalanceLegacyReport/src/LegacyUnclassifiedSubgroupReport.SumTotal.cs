@@ -64,13 +64,8 @@ namespace Galdalin.TrialBalance.LegacyReports
 
 			try
 			{
-				LegacyReportsGlobalVariables.oxlAPP.get_Range("A" + (Sheet1Bottom + 2)).Value2 = "-4";
-				LegacyReportsGlobalVariables.oxlAPP.Rows[Sheet1Bottom + 2].Hidden = true;
-				LegacyReportsGlobalVariables.oxlAPP.get_Range("D" + (Sheet1Bottom + 2)).Value2 = "9999";
-				LegacyReportsGlobalVariables.oxlAPP.get_Range("E" + (Sheet1Bottom + 2)).Value2 = "Total";
-
-				// With no data rows, Sheet1Bottom becomes 12, so the formulas below sum row 13
-				// only and the totals row lands on row 14.
+				// With no data rows, Sheet1Bottom becomes 12 first, so the formulas below sum row
+				// 13 only and the whole totals row lands on row 14.
 				if (Sheet1Bottom + 2 > 13)
 				{
 				}
@@ -78,6 +73,11 @@ namespace Galdalin.TrialBalance.LegacyReports
 				{
 					Sheet1Bottom = 12;
 				}
+
+				LegacyReportsGlobalVariables.oxlAPP.get_Range("A" + (Sheet1Bottom + 2)).Value2 = "-4";
+				LegacyReportsGlobalVariables.oxlAPP.Rows[Sheet1Bottom + 2].Hidden = true;
+				LegacyReportsGlobalVariables.oxlAPP.get_Range("D" + (Sheet1Bottom + 2)).Value2 = "9999";
+				LegacyReportsGlobalVariables.oxlAPP.get_Range("E" + (Sheet1Bottom + 2)).Value2 = "Total";
 
 				//Begin Formula
 

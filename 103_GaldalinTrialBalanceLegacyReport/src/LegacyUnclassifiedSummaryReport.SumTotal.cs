@@ -32,16 +32,16 @@ namespace Galdalin.TrialBalance.LegacyReports
 			columnLetter = string.Empty;
 			columnKey = string.Empty;
 			column = null;
-			((Range)LegacyReportsGlobalVariables.oxlAPP.Cells[Sheet1Bottom + 2, 1]).Value2 = "-4";
-			((Range)LegacyReportsGlobalVariables.oxlAPP.Rows[Sheet1Bottom + 2, Type.Missing]).Hidden = true;
-			((Range)LegacyReportsGlobalVariables.oxlAPP.Cells[Sheet1Bottom + 2, 4]).Value2 = "9999";
-			((Range)LegacyReportsGlobalVariables.oxlAPP.Cells[Sheet1Bottom + 2, 5]).Value2 = "Total";
-			// Row 13 is the first account row; with no account rows, Sheet1Bottom is set to 12 so
-			// the totals row becomes row 14 and no formula refers back above row 13.
+			// Row 13 is the first account row; with no account rows, Sheet1Bottom is set to 12 first
+			// so the whole totals row becomes row 14 and no formula refers back above row 13.
 			if (Sheet1Bottom + 2 <= 13)
 			{
 				Sheet1Bottom = 12;
 			}
+			((Range)LegacyReportsGlobalVariables.oxlAPP.Cells[Sheet1Bottom + 2, 1]).Value2 = "-4";
+			((Range)LegacyReportsGlobalVariables.oxlAPP.Rows[Sheet1Bottom + 2, Type.Missing]).Hidden = true;
+			((Range)LegacyReportsGlobalVariables.oxlAPP.Cells[Sheet1Bottom + 2, 4]).Value2 = "9999";
+			((Range)LegacyReportsGlobalVariables.oxlAPP.Cells[Sheet1Bottom + 2, 5]).Value2 = "Total";
 			// The loop starts two columns right of Sheet1Left, so the first two sheet columns get
 			// no total.
 			for (col = Sheet1Left + 2; col <= Sheet1Left + iNumberOfColumns - 1; col++)
