@@ -75,11 +75,6 @@ namespace DBBinMgr
 				// The reader stays open until Close below.
 				IDataReader reader = dbCommand.ExecuteReader();
 
-				// Output and return values are only filled in once the reader is closed. Read
-				// here, this is typically still null, and Convert.ToInt32 then gives 0, so the -2
-				// check rarely fires.
-				int nRetVal = Convert.ToInt32(dbParam.Value);
-
 				while(reader.Read())
 				{
 					BinderInfo tmpBndrInfo = new BinderInfo();
@@ -124,6 +119,9 @@ namespace DBBinMgr
 				}
 
 				reader.Close();
+
+				// Output and return values are only filled in once the reader is closed.
+				int nRetVal = Convert.ToInt32(dbParam.Value);
 
 				Disconnect();
 
