@@ -29,8 +29,8 @@ namespace Galdalin.TrialBalance.LegacyReports
                 // past it.
                 if (MYRETVAL <= 0)
                 {
-                    ((dynamic) Sheet4.Rows[RowB, Type.Missing]).Clear();
                     ((dynamic) Sheet4.Rows[RowB, Type.Missing]).Insert(Type.Missing, Type.Missing);
+                    ((dynamic) Sheet4.Rows[RowB, Type.Missing]).Clear();
                     ((dynamic) Sheet4.Rows[RowB, Type.Missing]).ClearFormats();
                     ((Range) Sheet4.Rows[RowB, Type.Missing]).Font.SetBoldSafely(true); //Bold
                     Sheet4.Cells[RowB, 1].Value2 = (object) "TAG";

@@ -32,5 +32,25 @@ namespace Galdalin.TrialBalance.LegacyReports.Tests
             Assert.Equal("DIF(1,2)", difference.Formula);
             Assert.True(difference.bHidden);
         }
+
+        // With no earlier total row to reuse, the total-of-all-groups row is inserted at the insertion row; the row
+        // that sat there (here the net income row) moves down one with its contents.
+        [Fact]
+        public void ANewTotalRowIsInsertedAboveTheRowThatWasThere()
+        {
+            var grid = new FakeExcelGrid();
+            grid[20, 1] = "NI2";
+            grid[20, 6] = "Net (Income) Loss";
+            var report = new LegacyUnclassifiedSubgroupReport(() => null);
+            object[] args = { grid.Sheet, 20 };
+
+            typeof(LegacyUnclassifiedSubgroupReport).GetMethod("InsertTotalGroupRowValue", BindingFlags.Instance | BindingFlags.NonPublic)
+                .Invoke(report, args);
+
+            Assert.Equal("TAG", grid[20, 1]);
+            Assert.Equal("NI2", grid[21, 1]);
+            Assert.Equal("Net (Income) Loss", grid[21, 6]);
+            Assert.Equal(21, args[1]);
+        }
     }
 }
