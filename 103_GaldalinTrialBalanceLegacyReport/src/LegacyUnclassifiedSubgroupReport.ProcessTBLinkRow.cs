@@ -143,7 +143,7 @@ namespace Galdalin.TrialBalance.LegacyReports
 								  ITBLink iTBLink = TBLinkFactory.CreateTBLink((TBLinkType) iLevel,ctx.GetBinder((BinderGuid)LegacyReportsGlobalVariables.binderGuid));
 								  iTBLink.TrialBalanceName=LegacyReportsGlobalVariables.TrialBalanceName;
 								  iTBLink.GroupingListIntID=GroupingID;
-								  iTBLink.BalanceTypePeriodMappingIntID=int.Parse(_header);
+								  iTBLink.BalanceTypePeriodMappingIntID=TBLinkFactory.GetBalanceTypePeriodMappingIntID(_header);
 								  iTBLink.Target=sTitle;
 								  // The value is unboxed through object, so it must hold a boxed
 								  // decimal exactly. Any other boxed type throws
