@@ -227,7 +227,7 @@ namespace Galdalin.TrialBalance.LegacyReports
 										tblinkInstance = TBLinkFactory.CreateTBLink((TBLinkType)iLevel, context.GetBinder((BinderGuid)LegacyReportsGlobalVariables.binderGuid));
 										tblinkInstance.TrialBalanceName = LegacyReportsGlobalVariables.TrialBalanceName;
 										tblinkInstance.GroupingListIntID = GroupingID;
-										tblinkInstance.BalanceTypePeriodMappingIntID = int.Parse(sColumnName);
+										tblinkInstance.BalanceTypePeriodMappingIntID = TBLinkFactory.GetBalanceTypePeriodMappingIntID(sColumnName);
 										tblinkInstance.Target = targetListData;
 										// The link's value goes through decimal to reach double.
 										result = (double)(decimal)tblinkInstance.Value;
