@@ -136,9 +136,8 @@ namespace Galdalin.TrialBalance.LegacyReports
             IProgressBar oThermo = null;
             try
             {
-                // The refresh runs only when the first sheet is active. The active sheet is read
-                // from the global application before oApp is assigned to it below.
-                if (LegacyReportsGlobalVariables.oxlAPP.ActiveSheet.Index != 1)
+                // The refresh runs only when the first sheet of oApp is active.
+                if (oApp.ActiveSheet.Index != 1)
                 {
                     return null;
                 }

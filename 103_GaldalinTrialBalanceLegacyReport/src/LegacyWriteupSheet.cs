@@ -36,7 +36,7 @@ namespace Galdalin.TrialBalance.LegacyReports
 			object UpdateWUSheetRet = default(object);
 			// Nothing happens unless the first sheet is active; any other sheet returns without
 			// change.
-			if ((int)(dynamic)LegacyReportsGlobalVariables.oxlAPP.ActiveSheet.Index == 1)
+			if ((int)(dynamic)oApp.ActiveSheet.Index == 1)
 			{
 				LegacyReportsGlobalVariables.oxlAPP = oApp;
 

@@ -8,11 +8,12 @@ using Excel = Microsoft.Office.Interop.Excel;
 
 namespace Galdalin.TrialBalance.LegacyReports.Tests
 {
-    // One worksheet of cells behind Excel's interop interfaces, for the reports' row building: the application's and
-    // the sheet's Cells[row, col], Rows[row], Columns[col] and Range[cell, cell]; a range's values (Value, Value2 and
-    // Formula share one slot, Text reads it), any other property it is given (NumberFormat, Interior.ColorIndex,
-    // Font.Bold, ...), Hidden rows, Find in a column, and Insert, Clear, ClearContents and ClearFormats of
-    // whole rows (an insert shifts the rows below down, as in Excel). Excel does not run here; any other member throws.
+    // One worksheet of cells behind Excel's interop interfaces, for the reports' row building: the application's active
+    // sheet (its Index is SheetIndex); the application's and the sheet's Cells[row, col], Rows[row], Columns[col] and
+    // Range[cell, cell]; a range's values (Value, Value2 and Formula share one slot, Text reads it), any other property
+    // it is given (NumberFormat, Interior.ColorIndex, Font.Bold, ...), Hidden rows, Find in a column, and Insert, Clear,
+    // ClearContents and ClearFormats of whole rows (an insert shifts the rows below down, as in Excel). Excel does not
+    // run here; any other member throws.
     internal sealed class FakeExcelGrid
     {
         private const int LastColumn = 256;
@@ -20,6 +21,7 @@ namespace Galdalin.TrialBalance.LegacyReports.Tests
         private const string ValueSlot = "Value2";
         private SortedDictionary<int, Dictionary<int, Dictionary<string, object>>> _rows = new SortedDictionary<int, Dictionary<int, Dictionary<string, object>>>();
         public SortedSet<int> HiddenRows = new SortedSet<int>();
+        public int SheetIndex = 1;
         public readonly Excel.Application Application;
         public readonly Excel.Worksheet Sheet;
 
@@ -102,6 +104,7 @@ namespace Galdalin.TrialBalance.LegacyReports.Tests
                 else if (sheet && name == "get_Range" && args.Length == 0) result = Range(1, 1, LastRow, LastColumn, "cells");
                 else if (sheet && name == "get_Application") result = _grid.Application;
                 else if (_kind == "app" && name == "get_ActiveSheet") result = _grid.Sheet;
+                else if (_kind == "sheet" && name == "get_Index") result = _grid.SheetIndex;
                 else if (_kind == "app" && name == "get_ActiveWorkbook") result = null;
                 else if ((_kind == "cells" || sheet) && (name == "get_Item" || name == "get__Default" || name == "get_Range") && RemotingServices.IsTransparentProxy(args[0]))
                 {
