@@ -89,11 +89,9 @@ namespace AppCheckerUI.ViewModels
             if (ports.Any(p => p == 2029) && Services.IsTerminalService())
             {
 
-                // This image is set on the calling thread, while the other branches set the image
-                // inside Invoke.
-                pictureBox.BackgroundImage = Resources.NA;
                 pictureBox.Invoke(new MethodInvoker(() =>
                 {
+                    pictureBox.BackgroundImage = Resources.NA;
                     SetToolTip(pictureBox, "Not installed", ToolTipMessage);
                 }));
                 return;
