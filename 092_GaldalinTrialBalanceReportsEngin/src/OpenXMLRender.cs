@@ -2261,10 +2261,10 @@ namespace Galdalin.TrialBalance.Reports.Engine.Excel
                     // This turns on interop mode, so customized cells get positions recorded
                     // instead of values.
                     m_ExcelInteropTempReresh = true;
-                    m_OutsideInteropCellCustomization = outsideInteropCellCustomization;
                     m_OutsideInteropRowCustomization = outsideInteropRowCustomization;
-                    // The inside customizations are not kept: their lookup needs
-                    // m_CurrentUserCustomColMapping, which nothing fills.
+                    // The inside and outside-cell customizations are not kept: the inside lookup
+                    // needs m_CurrentUserCustomColMapping and the outside-cell column needs
+                    // m_TotalReportColumn, which nothing fills.
                     RenderTempOpenXMLSAX(parameterXML, instanceXML);
                 }
                 catch (Exception ex)
