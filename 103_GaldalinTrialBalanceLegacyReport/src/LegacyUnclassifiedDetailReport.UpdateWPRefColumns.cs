@@ -68,14 +68,14 @@ namespace Galdalin.TrialBalance.LegacyReports
                                 {
                                     string sqlQuery = "Wpref_Columns";
 
-                                    // "WPRef >" columns search with direction "2"; the row-10
-                                    // value is passed as the column key.
+                                    // "WPRef >" columns (side 1 in AddWPRefcolumns) search with
+                                    // direction "1"; the row-10 value is passed as the column key.
                                     oRS = g_GlobalTBSearch.Search(
                                         ref this.g_oWPRef_ViewRS,
                                          sqlQuery,
                                           "IncludeView",
                                            0,
-                                            "2",
+                                            "1",
                                              strColToVal,
                                               LegacyReportsGlobalVariables.gTrialBalanceIntID2,
                                                LegacyReportsGlobalVariables.gConnectionObject2);
@@ -86,13 +86,13 @@ namespace Galdalin.TrialBalance.LegacyReports
 
                                     string sqlQuery = "Wpref_Columns";
 
-                                    // "< WPRef" columns search with direction "1".
+                                    // "< WPRef" columns (side 2) search with direction "2".
                                     oRS = g_GlobalTBSearch.Search(
                                         ref this.g_oWPRef_ViewRS,
                                          sqlQuery,
                                           "IncludeView",
                                            0,
-                                            "1",
+                                            "2",
                                              strColToVal,
                                               LegacyReportsGlobalVariables.gTrialBalanceIntID2,
                                                LegacyReportsGlobalVariables.gConnectionObject2);

@@ -26,17 +26,21 @@ namespace Galdalin.TrialBalance.LegacyReports.Tests
 
         // AddWPRefcolumns puts a reference column found under side 1 before its account column ("Abbrev >") and one
         // found under side 2 after it ("< Abbrev"); updating the sheet keeps both while the view still includes them.
-        [Fact]
-        public void DetailReport_UpdateWPRefColumns_KeepsTheIncludedColumnsOfBothSides()
+        [Theory]
+        [InlineData(typeof(LegacyClassifiedDetailReport))]
+        [InlineData(typeof(LegacyUnclassifiedDetailReport))]
+        public void DetailReport_UpdateWPRefColumns_KeepsTheIncludedColumnsOfBothSides(Type reportType)
         {
             var sheet = new FakeGrid();
             sheet.Row(10, null, null, null, null, "Account", "Description", "31", "100", "32", "-1");
             sheet.Row(11, null, null, null, null, null, null, "WPRef >", "Balance", "< WPRef");
             LegacyReportsGlobalVariables.oxlAPP = sheet.Application;
             var view = new TBSearchResultDictionary { ["1|31"] = new TBSearchResult { UID = 31 }, ["2|32"] = new TBSearchResult { UID = 32 } };
-            var report = Report<LegacyClassifiedDetailReport>("g_GlobalTBSearch", new TBSearchController(), "g_oWPRef_ViewRS", view);
+            var report = FormatterServices.GetUninitializedObject(reportType);
+            reportType.GetField("g_GlobalTBSearch", Member).SetValue(report, new TBSearchController());
+            reportType.GetField("g_oWPRef_ViewRS", Member).SetValue(report, view);
 
-            typeof(LegacyClassifiedDetailReport).GetMethod("UpdateWPRefColumns", Member).Invoke(report, null);
+            reportType.GetMethod("UpdateWPRefColumns", Member).Invoke(report, null);
 
             Assert.Equal(new object[] { "31", "100", "32", "-1" }, new[] { sheet[10, 7], sheet[10, 8], sheet[10, 9], sheet[10, 10] });
         }
