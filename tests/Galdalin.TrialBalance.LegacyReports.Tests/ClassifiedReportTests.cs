@@ -1,9 +1,6 @@
 using System;
-using System.Collections.Generic;
 using System.Collections.Specialized;
 using System.Reflection;
-using System.Runtime.Remoting.Messaging;
-using System.Runtime.Remoting.Proxies;
 using System.Runtime.Serialization;
 using Galdalin.TrialBalance.DAL;
 using UpgradeHelpers.VB6.DB.ADO;
@@ -31,7 +28,7 @@ namespace Galdalin.TrialBalance.LegacyReports.Tests
         [InlineData(typeof(LegacyUnclassifiedDetailReport))]
         public void DetailReport_UpdateWPRefColumns_KeepsTheIncludedColumnsOfBothSides(Type reportType)
         {
-            var sheet = new FakeGrid();
+            var sheet = new FakeExcelGrid();
             sheet.Row(10, null, null, null, null, "Account", "Description", "31", "100", "32", "-1");
             sheet.Row(11, null, null, null, null, null, null, "WPRef >", "Balance", "< WPRef");
             LegacyReportsGlobalVariables.oxlAPP = sheet.Application;
@@ -50,7 +47,7 @@ namespace Galdalin.TrialBalance.LegacyReports.Tests
         [Fact]
         public void SubgroupReport_SumTotal_PutsTheWholeTotalRowOnRow14()
         {
-            var sheet = new FakeGrid();
+            var sheet = new FakeExcelGrid();
             LegacyReportsGlobalVariables.oxlAPP = sheet.Application;
             var report = Report<LegacyClassifiedSubgroupReport>("Sheet1Bottom", 10, "Sheet1Left", 5, "iNumberOfColumns", 0);
 
@@ -58,7 +55,7 @@ namespace Galdalin.TrialBalance.LegacyReports.Tests
 
             Assert.Equal("-4", sheet[14, 1]);
             Assert.Equal("Total", sheet[14, 5]);
-            Assert.False(sheet.IsHidden(14));
+            Assert.False(sheet.HiddenRows.Contains(14));
             Assert.Null(sheet[12, 1]);
         }
 
@@ -66,7 +63,7 @@ namespace Galdalin.TrialBalance.LegacyReports.Tests
         [Fact]
         public void SummaryReport_InsertTotalGroupRowValue_KeepsTheRowItInsertsAbove()
         {
-            var sheet = new FakeGrid();
+            var sheet = new FakeExcelGrid();
             sheet.Row(20, "G_5", null, "G1", null, "5", "Cash");
             LegacyReportsGlobalVariables.oxlAPP = sheet.Application;
             var report = Report<LegacyClassifiedSummaryReport>("g_oDicSheet4", new Scripting.Dictionary());
@@ -84,7 +81,7 @@ namespace Galdalin.TrialBalance.LegacyReports.Tests
         [Fact]
         public void SummaryReport_InsertGroupRow_LeavesAnAlreadyAddedRowInPlace()
         {
-            var sheet = new FakeGrid();
+            var sheet = new FakeExcelGrid();
             sheet.Row(14, "G_7");
             sheet.Row(15, "AC_2");
             sheet.Row(16, "X");
@@ -104,135 +101,6 @@ namespace Galdalin.TrialBalance.LegacyReports.Tests
 
             Assert.Equal(new object[] { "G_7", "AC_2", "X" }, new[] { sheet[14, 1], sheet[15, 1], sheet[16, 1] });
             Assert.Equal(16, args[3]);
-        }
-
-        // One sheet of cells behind Excel's interop interfaces: Cells[row, col] (values, text, formulas), Rows[row] and
-        // Columns[col] (Insert, Delete, Clear, Cut then Insert to move a row, Hidden), Range[cell, cell], and the
-        // application's Cells, Rows, Columns and Range on that sheet. A row range follows its row as rows move, as
-        // Excel's does. Formatting members (Font, Interior, alignment, number formats) are accepted and not kept.
-        private sealed class FakeGrid
-        {
-            private sealed class GridRow
-            {
-                public readonly Dictionary<int, object> Cells = new Dictionary<int, object>();
-                public bool Hidden;
-            }
-
-            private readonly List<GridRow> _rows = new List<GridRow>();
-            private GridRow _cut;
-            public readonly Excel.Application Application;
-            public readonly Excel.Worksheet Sheet;
-
-            public FakeGrid()
-            {
-                Application = (Excel.Application)new Part(this, typeof(Excel.Application), "sheet", null, 0).GetTransparentProxy();
-                Sheet = (Excel.Worksheet)new Part(this, typeof(Excel.Worksheet), "sheet", null, 0).GetTransparentProxy();
-            }
-
-            public void Row(int row, params object[] values)
-            {
-                for (int i = 0; i < values.Length; i++)
-                    if (values[i] != null) At(row).Cells[i + 1] = values[i];
-            }
-
-            public object this[int row, int col]
-            {
-                get { object v; return At(row).Cells.TryGetValue(col, out v) ? v : null; }
-            }
-
-            public bool IsHidden(int row) { return At(row).Hidden; }
-
-            private GridRow At(int row)
-            {
-                while (_rows.Count < row) _rows.Add(new GridRow());
-                return _rows[row - 1];
-            }
-
-            private void InsertBefore(GridRow target)
-            {
-                GridRow moved = _cut ?? new GridRow();
-                if (_cut != null) _rows.Remove(_cut);
-                _cut = null;
-                _rows.Insert(_rows.IndexOf(target), moved);
-            }
-
-            private void ShiftColumns(int col, int by)
-            {
-                foreach (GridRow row in _rows)
-                {
-                    var moved = new Dictionary<int, object>();
-                    foreach (var cell in row.Cells)
-                        if (by > 0 || cell.Key != col) moved[cell.Key >= col ? cell.Key + by : cell.Key] = cell.Value;
-                    row.Cells.Clear();
-                    foreach (var cell in moved) row.Cells[cell.Key] = cell.Value;
-                }
-            }
-
-            private sealed class Part : RealProxy
-            {
-                private readonly FakeGrid _grid;
-                private readonly string _kind;
-                private readonly GridRow _row;
-                private readonly int _col;
-
-                public Part(FakeGrid grid, Type type, string kind, GridRow row, int col) : base(type)
-                {
-                    _grid = grid;
-                    _kind = kind;
-                    _row = row;
-                    _col = col;
-                }
-
-                private object Range(string kind, GridRow row, int col)
-                {
-                    return new Part(_grid, typeof(Excel.Range), kind, row, col).GetTransparentProxy();
-                }
-
-                private object Cell(object row, object col)
-                {
-                    return Range("cell", _grid.At(Convert.ToInt32(row)), Convert.ToInt32(col));
-                }
-
-                public override IMessage Invoke(IMessage msg)
-                {
-                    var call = (IMethodCallMessage)msg;
-                    string name = call.MethodName;
-                    object[] args = call.Args;
-                    object result = null;
-                    if (_kind == "sheet" && name == "get_Cells") result = Range("cells", null, 0);
-                    else if (_kind == "sheet" && name == "get_Rows") result = Range("rows", null, 0);
-                    else if (_kind == "sheet" && name == "get_Columns") result = Range("columns", null, 0);
-                    else if (_kind == "sheet" && name == "get_Application") result = _grid.Application;
-                    else if (_kind == "sheet" && (name == "get_Range" || name == "get_Item")) result = Range("block", null, 0);
-                    else if (_kind == "cells" && name == "get_Item") result = Cell(args[0], args[1]);
-                    else if (_kind == "rows" && name == "get_Item") result = Range("row", _grid.At(Convert.ToInt32(args[0])), 0);
-                    else if (_kind == "columns" && name == "get_Item") result = Range("column", null, Convert.ToInt32(args[0]));
-                    else if (_kind == "cell" && (name == "get_Value" || name == "get_Value2" || name == "get_Formula"))
-                    {
-                        object v;
-                        result = _row.Cells.TryGetValue(_col, out v) ? v : null;
-                    }
-                    else if (_kind == "cell" && name == "get_Text") result = Convert.ToString(_row.Cells.ContainsKey(_col) ? _row.Cells[_col] : null);
-                    else if (_kind == "cell" && (name == "set_Value" || name == "set_Value2" || name == "set_Formula")) _row.Cells[_col] = args[args.Length - 1];
-                    else if (_kind == "row" && name == "get_Row") result = _grid._rows.IndexOf(_row) + 1;
-                    else if (_kind == "row" && name == "get_Rows") result = Range("count1", null, 0);
-                    else if (_kind == "count1" && name == "get_Count") result = 1;
-                    else if (_kind == "row" && name == "get_Hidden") result = _row.Hidden;
-                    else if (_kind == "row" && name == "set_Hidden") _row.Hidden = Convert.ToBoolean(args[0]);
-                    else if (_kind == "row" && name == "Insert") _grid.InsertBefore(_row);
-                    else if (_kind == "row" && name == "Delete") _grid._rows.Remove(_row);
-                    else if (_kind == "row" && (name == "Clear" || name == "ClearContents")) _row.Cells.Clear();
-                    else if (_kind == "row" && name == "Cut") _grid._cut = _row;
-                    else if (_kind == "column" && name == "Delete") _grid.ShiftColumns(_col, -1);
-                    else if (_kind == "column" && name == "Insert") _grid.ShiftColumns(_col, 1);
-                    else if (name.StartsWith("set_") || name == "Select" || name == "ClearFormats" || name == "AutoFit") { }
-                    else if (name.StartsWith("get_") && ((MethodInfo)call.MethodBase).ReturnType.IsInterface)
-                        result = new Part(_grid, ((MethodInfo)call.MethodBase).ReturnType, "format", null, 0).GetTransparentProxy();
-                    else if (!(_kind == "format" && name.StartsWith("get_")))
-                        return new ReturnMessage(new NotSupportedException(_kind + "." + name), call);
-                    return new ReturnMessage(result, null, 0, call.LogicalCallContext, call);
-                }
-            }
         }
     }
 }

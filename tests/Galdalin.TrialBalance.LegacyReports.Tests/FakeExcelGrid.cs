@@ -11,9 +11,10 @@ namespace Galdalin.TrialBalance.LegacyReports.Tests
     // One worksheet of cells behind Excel's interop interfaces, for the reports' row building: the application's active
     // sheet (its Index is SheetIndex); the application's and the sheet's Cells[row, col], Rows[row], Columns[col] and
     // Range[cell, cell]; a range's values (Value, Value2 and Formula share one slot, Text reads it), any other property
-    // it is given (NumberFormat, Interior.ColorIndex, Font.Bold, ...), Hidden rows, Find in a column, and Insert, Clear,
-    // ClearContents and ClearFormats of whole rows (an insert shifts the rows below down, as in Excel). Excel does not
-    // run here; any other member throws.
+    // it is given (NumberFormat, Interior.ColorIndex, Font.Bold, ...), Hidden rows, Find in a column, Insert, Clear,
+    // ClearContents and ClearFormats of whole rows (an insert shifts the rows below down, as in Excel; after a Cut of
+    // rows it moves them there instead), and Insert and Delete of whole columns. Excel does not run here; any other
+    // member throws.
     internal sealed class FakeExcelGrid
     {
         private const int LastColumn = 256;
@@ -24,6 +25,7 @@ namespace Galdalin.TrialBalance.LegacyReports.Tests
         public int SheetIndex = 1;
         public readonly Excel.Application Application;
         public readonly Excel.Worksheet Sheet;
+        private int _cutRow, _cutCount;
 
         public FakeExcelGrid()
         {
@@ -51,12 +53,49 @@ namespace Galdalin.TrialBalance.LegacyReports.Tests
             }
         }
 
+        // Puts values into a row's cells from column 1 on (null leaves a cell empty).
+        public void Row(int row, params object[] values)
+        {
+            for (int i = 0; i < values.Length; i++)
+                if (values[i] != null) this[row, i + 1] = values[i];
+        }
+
         private void InsertRows(int from, int count)
         {
+            if (_cutCount > 0)
+            {
+                int first = _cutRow, cut = _cutCount;
+                _cutCount = 0;
+                MoveRows(first, cut, from);
+                return;
+            }
             var moved = new SortedDictionary<int, Dictionary<int, Dictionary<string, object>>>();
             foreach (var row in _rows) moved[row.Key < from ? row.Key : row.Key + count] = row.Value;
             _rows = moved;
             HiddenRows = new SortedSet<int>(HiddenRows.Select(r => r < from ? r : r + count));
+        }
+
+        // Moves rows first..first+count-1 to stand before row 'before', as Excel's Insert of cut rows does.
+        private void MoveRows(int first, int count, int before)
+        {
+            int target = before > first ? before - count : before;
+            Func<int, int> to = r => r >= first && r < first + count ? target + r - first
+                : r >= first + count && r < before ? r - count : r < first && r >= before ? r + count : r;
+            var moved = new SortedDictionary<int, Dictionary<int, Dictionary<string, object>>>();
+            foreach (var row in _rows) moved[to(row.Key)] = row.Value;
+            _rows = moved;
+            HiddenRows = new SortedSet<int>(HiddenRows.Select(to));
+        }
+
+        // Shifts the cells right of 'col' by one: right for an insert there, left over it for its delete.
+        private void ShiftColumns(int col, bool insert)
+        {
+            foreach (var row in _rows.Values.ToList())
+            {
+                var cells = row.Where(cell => insert || cell.Key != col).ToList();
+                row.Clear();
+                foreach (var cell in cells) row[cell.Key < col ? cell.Key : insert ? cell.Key + 1 : cell.Key - 1] = cell.Value;
+            }
         }
 
         private void Clear(int r1, int c1, int r2, int c2, Func<string, bool> which)
@@ -129,6 +168,9 @@ namespace Galdalin.TrialBalance.LegacyReports.Tests
                 }
                 else if (_kind == "range" && (name == "Select" || name == "Activate")) { }
                 else if (_kind == "range" && name == "Insert" && WholeRows) _grid.InsertRows(_r1, _r2 - _r1 + 1);
+                else if (_kind == "range" && name == "Cut" && WholeRows) { _grid._cutRow = _r1; _grid._cutCount = _r2 - _r1 + 1; }
+                else if (_kind == "range" && (name == "Insert" || name == "Delete") && _r1 == 1 && _r2 == LastRow && _c1 == _c2)
+                    _grid.ShiftColumns(_c1, name == "Insert");
                 else if (_kind == "range" && name == "Clear") _grid.Clear(_r1, WholeRows ? 0 : _c1, _r2, _c2, p => true);
                 else if (_kind == "range" && name == "ClearContents") _grid.Clear(_r1, WholeRows ? 0 : _c1, _r2, _c2, p => p == ValueSlot);
                 else if (_kind == "range" && name == "ClearFormats") _grid.Clear(_r1, WholeRows ? 0 : _c1, _r2, _c2, p => p != ValueSlot);
