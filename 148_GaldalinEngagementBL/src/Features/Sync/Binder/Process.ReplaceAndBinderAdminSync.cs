@@ -350,14 +350,14 @@ namespace Galdalin.Engagement.BL.Features.Sync.Binder
                     localLastChangedDate = localLastChangedDate.Value.Subtract(new TimeSpan(0, 0, 0, 0, localLastChangedDate.Value.Millisecond)); // Somehow, the millisecond difference caused the problem here 
                     remoteLastChangedDate = remoteLastChangedDate.Value.Subtract(new TimeSpan(0, 0, 0, 0, remoteLastChangedDate.Value.Millisecond)); // Somehow, the millisecond difference caused the problem here
                     var compare = localLastChangedDate.Value.CompareTo(remoteLastChangedDate.Value);
-                    // When local is newer, the local prior periods are deleted, and when remote is
+                    // When remote is newer, the local prior periods are deleted, and when local is
                     // newer, the remote ones are. The side left with rows is the one whose date is
-                    // older.
-                    if (compare > 0)
+                    // newer, and the table sync below copies them to the other side.
+                    if (compare < 0)
                     {
                         _localDataAccessLayer.DeletePriorPeriods(_parameters.LocalFileRoomGuid, _parameters.BinderGuid);
                     }
-                    else if (compare < 0)
+                    else if (compare > 0)
                     {
                         _remoteDataAccessLayer.DeletePriorPeriods(_parameters.RemoteFileRoomGuid, _parameters.BinderGuid);
                     }
