@@ -13,5 +13,11 @@ namespace Galdalin.Engagement.ComServer32
       // Every construction takes one server lock.
       ExeComServer.Instance.Lock();
     }
+
+    ~ReferenceCountedObject()
+    {
+      // Each collected instance gives its server lock back; the last one ends the server.
+      ExeComServer.Instance.Unlock();
+    }
   }
 }

@@ -47,7 +47,11 @@ namespace Galdalin.Engagement.ComServer32.Tests
             finally
             {
                 if (ppv != IntPtr.Zero)
+                {
+                    // Given back by hand, so the object is not to give it back again when collected.
+                    GC.SuppressFinalize(Marshal.GetObjectForIUnknown(ppv));
                     Marshal.Release(ppv);
+                }
                 lockCount.SetValue(ExeComServer.Instance, locks);
             }
         }
