@@ -1,12 +1,16 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
+using System.Data.SqlClient;
+using System.Runtime.Remoting.Messaging;
+using System.Runtime.Remoting.Proxies;
 using System.Text;
 using Galdalin.CommonLibrary.Infrastructure.Requests;
 using Galdalin.TrialBalance.Data.DataCommands.TbBin;
 using Galdalin.TrialBalance.Data.DataModels.Aoptx;
 using Galdalin.TrialBalance.Data.Helpers;
 using Galdalin.TrialBalance.Data.Queries.Aoptx;
+using Galdalin.TrialBalance.Data.Queries.TbBin;
 using Galdalin.TrialBalance.Data.RequestHandlers;
 using Galdalin.TrialBalance.Data.Requests;
 using Galdalin.TrialBalance.Data.Requests.WM.Workpapers;
@@ -128,6 +132,30 @@ namespace Galdalin.TrialBalance.Data.Tests
 
             Assert.Equal(5, row.CellAs<int?>("Sequence"));
             Assert.Equal(5, row.CellAs<int?>(0));
+        }
+
+        // A data context whose bin connection was never opened, as when the bin database cannot be reached.
+        private sealed class UnopenedBinContext : RealProxy
+        {
+            public UnopenedBinContext() : base(typeof(ISQLTBDataContext)) { }
+            public override IMessage Invoke(IMessage msg)
+            {
+                var call = (IMethodCallMessage)msg;
+                object result = call.MethodName == "GetBinConnection" ? new SqlConnection() : null;
+                return new ReturnMessage(result, null, 0, call.LogicalCallContext, call);
+            }
+        }
+
+        // A balance query that fails reaches the link evaluator, which shows #VALUE!, instead of passing for a zero
+        // balance that would silently enter the cell's total.
+        [Fact]
+        public void BalanceQueryThatFailsIsNotReportedAsZero()
+        {
+            var queries = new TbLinkDataQueries(() => (ISQLTBDataContext)new UnopenedBinContext().GetTransparentProxy());
+            var trialBalance = new Galdalin.TrialBalance.Data.DataModels.TbAdmin.TrialBalanceDataModel { TrialBalanceIntId = 1 };
+
+            Assert.ThrowsAny<InvalidOperationException>(() => queries.GetAccountTypeBalance(trialBalance, 1, "A", 1, null, null));
+            Assert.ThrowsAny<InvalidOperationException>(() => queries.GetAccountImportedBalance(trialBalance, "1000", 1));
         }
     }
 }

@@ -9,7 +9,7 @@ namespace Galdalin.TrialBalance.Data.Queries.TbBin
     /// Each public method runs one database call against the bin connection of the given trial
     /// balance and returns a single decimal. Current-period methods call the ...CurrentPeriod
     /// procedures and imported methods call the ...SelBy... procedures. Every method yields 0 on
-    /// NULL, on an empty result, or on any error.
+    /// NULL or on an empty result; an error reaches the caller, which shows it as #VALUE!.
     /// </summary>
     public class TbLinkDataQueries : ITbLinkDataQueries
     {
@@ -78,7 +78,7 @@ namespace Galdalin.TrialBalance.Data.Queries.TbBin
             }
             catch (Exception ex)
             {
-                return 0;
+                throw;
             }
 
             // Reached when the procedure returns no rows at all; this is also reported as 0.
@@ -122,7 +122,7 @@ namespace Galdalin.TrialBalance.Data.Queries.TbBin
             }
             catch (Exception ex)
             {
-                return 0;
+                throw;
             }
 
             return 0;
@@ -166,7 +166,7 @@ namespace Galdalin.TrialBalance.Data.Queries.TbBin
             }
             catch (Exception ex)
             {
-                return 0;
+                throw;
             }
 
             return 0;
@@ -206,7 +206,7 @@ namespace Galdalin.TrialBalance.Data.Queries.TbBin
             }
             catch (Exception ex)
             {
-                return 0;
+                throw;
             }
 
             return 0;
@@ -250,7 +250,7 @@ namespace Galdalin.TrialBalance.Data.Queries.TbBin
             }
             catch (Exception ex)
             {
-                return 0;
+                throw;
             }
 
             return 0;
@@ -291,7 +291,7 @@ namespace Galdalin.TrialBalance.Data.Queries.TbBin
             }
             catch (Exception ex)
             {
-                return 0;
+                throw;
             }
 
             return 0;
@@ -335,7 +335,7 @@ namespace Galdalin.TrialBalance.Data.Queries.TbBin
             }
             catch (Exception ex)
             {
-                return 0;
+                throw;
             }
 
             return 0;
@@ -376,7 +376,7 @@ namespace Galdalin.TrialBalance.Data.Queries.TbBin
             }
             catch (Exception ex)
             {
-                return 0;
+                throw;
             }
 
             return 0;
@@ -425,7 +425,7 @@ namespace Galdalin.TrialBalance.Data.Queries.TbBin
             }
             catch (Exception ex)
             {
-                return 0;
+                throw;
             }
 
             return 0;
@@ -468,7 +468,7 @@ namespace Galdalin.TrialBalance.Data.Queries.TbBin
             }
             catch (Exception ex)
             {
-                return 0;
+                throw;
             }
 
             return 0;
@@ -515,7 +515,7 @@ namespace Galdalin.TrialBalance.Data.Queries.TbBin
             }
             catch (Exception ex)
             {
-                return 0;
+                throw;
             }
 
             return 0;
@@ -558,7 +558,7 @@ namespace Galdalin.TrialBalance.Data.Queries.TbBin
             }
             catch (Exception ex)
             {
-                return 0;
+                throw;
             }
 
             return 0;
@@ -606,7 +606,7 @@ namespace Galdalin.TrialBalance.Data.Queries.TbBin
             }
             catch (Exception ex)
             {
-                return 0;
+                throw;
             }
 
             return 0;
@@ -649,7 +649,7 @@ namespace Galdalin.TrialBalance.Data.Queries.TbBin
             }
             catch (Exception ex)
             {
-                return 0;
+                throw;
             }
 
             return 0;
