@@ -118,8 +118,10 @@ namespace Galdalin.CommonLibrary
 				if (shInfo.hIcon != IntPtr.Zero)
 				{
 					// Icon.FromHandle wraps the shell handle without taking ownership of it, so
-					// disposing the Icon does not free the handle.
-					return Icon.FromHandle(shInfo.hIcon);
+					// the icon is copied into one that owns its handle and the shell handle is destroyed.
+					var icon = (Icon)Icon.FromHandle(shInfo.hIcon).Clone();
+					User32.DestroyIcon(shInfo.hIcon);
+					return icon;
 				}
 			}
 			catch (Exception)

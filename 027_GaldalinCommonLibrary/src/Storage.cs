@@ -144,4 +144,12 @@ namespace Galdalin.CommonLibrary.Win32Api
         [DllImport("shell32.dll", CharSet = CharSet.Auto)]
         public static extern IntPtr SHGetFileInfo(string pszPath, uint dwFileAttributes, ref Shfileinfo psfi, uint cbFileInfo, uint uFlags);
     }
+
+    public static partial class User32
+    {
+        /// <summary>Destroys an icon handle, such as the one SHGetFileInfo returns.</summary>
+        [DllImport("user32.dll", SetLastError = true)]
+        [return: MarshalAs(UnmanagedType.Bool)]
+        public static extern bool DestroyIcon(IntPtr hIcon);
+    }
 }
