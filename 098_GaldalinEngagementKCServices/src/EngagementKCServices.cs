@@ -1008,23 +1008,29 @@ namespace Galdalin.Engagement.KCServices
                 try
                 {
                     SqlConnection dbConn = new SqlConnection();
-                    this.ConnectToDB(machineName, DBAccessMgr.AdminDBType.LocalAdmin.ToString(), ref dbConn, out ErrorMsg);
-                    var loginGuid = new Guid(currentUserId);
-
-                    SqlCommand sqlComm = new SqlCommand("dbo.USP_LFRSelByStaffID", dbConn);
-                    sqlComm.CommandType = CommandType.StoredProcedure;
-                    sqlComm.Parameters.Add("@Staffguid", SqlDbType.UniqueIdentifier).Value = loginGuid;
-                    SqlDataReader dr = sqlComm.ExecuteReader();
-
-                    var dt = new DataTable("LFR");
-                    dt.Load(dr);
-                    string LFRGuid = string.Empty;
-                    if (dt.Rows.Count > 0)
+                    using (dbConn)
                     {
-                        LFRGuid = dt.Rows[0]["lfrguid"].ToString();
-                    }
+                        this.ConnectToDB(machineName, DBAccessMgr.AdminDBType.LocalAdmin.ToString(), ref dbConn, out ErrorMsg);
+                        var loginGuid = new Guid(currentUserId);
 
-                    return LFRGuid;
+                        using (SqlCommand sqlComm = new SqlCommand("dbo.USP_LFRSelByStaffID", dbConn))
+                        {
+                            sqlComm.CommandType = CommandType.StoredProcedure;
+                            sqlComm.Parameters.Add("@Staffguid", SqlDbType.UniqueIdentifier).Value = loginGuid;
+                            using (SqlDataReader dr = sqlComm.ExecuteReader())
+                            {
+                                var dt = new DataTable("LFR");
+                                dt.Load(dr);
+                                string LFRGuid = string.Empty;
+                                if (dt.Rows.Count > 0)
+                                {
+                                    LFRGuid = dt.Rows[0]["lfrguid"].ToString();
+                                }
+
+                                return LFRGuid;
+                            }
+                        }
+                    }
                 }
                 catch (Exception ex)
                 {
