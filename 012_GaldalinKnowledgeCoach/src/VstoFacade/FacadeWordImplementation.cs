@@ -968,6 +968,8 @@ namespace Galdalin.KnowledgeCoach.VstoFacade
                 catch (Exception ex)
                 {
                     GaldalinTrace.WriteException(ex);
+                    // A failed save reaches the caller, so it does not go on as if the document were saved.
+                    throw;
                 }
             }
         }

@@ -806,6 +806,8 @@ namespace Galdalin.KnowledgeCoach.Word
                 catch (System.Exception e)
                 {
                     GaldalinTrace.WriteException(e);
+                    // A failed save reaches the caller, so it does not go on as if the document were saved.
+                    throw;
                 }
             }
         }
