@@ -56,8 +56,8 @@ namespace Galdalin.Engagement.BL.Features.WorkpaperDelete
       // Validation runs before any lock is taken, so a rejected request leaves no lock behind.
       ValidateRequest(request, binder, workpaper);
 
-      // Both locks are released when these blocks end, before the database and file work begins;
-      // they only test that nobody else holds the binder or paper.
+      // Both locks are held until these blocks end, so the database, file and entity changes run
+      // under them; nobody else can change the binder or paper meanwhile.
       using (ResourceLock resourceLock = new ResourceLock())
       {
         using (ResourceLock resourceLockWorkpaper = new ResourceLock())
@@ -76,14 +76,15 @@ namespace Galdalin.Engagement.BL.Features.WorkpaperDelete
           {
             throw new ArgumentException("The workpaper is locked", "workpaperWasLocked");
           }
+
+          // Order matters: the database rows go first, then the files, and the in-memory entity is
+          // changed only after both have succeeded.
+          UpdateDatabase(request, workpaper);
+          DeleteFile(request, workpaper);
+          UpdateEntity(request, workpaper);
         }
       }
 
-      // Order matters: the database rows go first, then the files, and the in-memory entity is
-      // changed only after both have succeeded.
-      UpdateDatabase(request, workpaper);
-      DeleteFile(request, workpaper);
-      UpdateEntity(request, workpaper);
       Refresh(request, workpaper);
 
       return RequestResult.Ok;

@@ -1,0 +1,163 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Reflection;
+using System.Runtime.Remoting.Messaging;
+using System.Runtime.Remoting.Proxies;
+using System.Text;
+using System.Threading.Tasks;
+using Galdalin.Engagement.BL.Entities;
+using Galdalin.Engagement.BL.Entities.Enums;
+using Galdalin.Engagement.BL.Features.WorkpaperDelete;
+using Galdalin.Engagement.Data;
+using Galdalin.CommonLibrary.Infrastructure.Requests;
+using Galdalin.Engagement.Infrastructure.Guids;
+using Xunit;
+
+namespace Galdalin.Engagement.BL.Tests
+{
+    /// <summary>
+    /// The workpaper delete handler against a lock service on 127.0.0.1: each write is recorded with the number of
+    /// locks the service holds at that moment.
+    /// </summary>
+    public class DeleteLockTests
+    {
+        [Fact]
+        public void WorkpaperDeleteWritesWhileTheBinderAndWorkpaperAreLocked()
+        {
+            using (var server = new LockServer())
+            {
+                var writes = new List<string>();
+                var request = new DeleteWorkpaperRequest
+                {
+                    MachineName = "127.0.0.1", FileRoomGuid = Guid.NewGuid(), BinderGuid = Guid.NewGuid(),
+                    WorkpaperGuid = Guid.NewGuid(), ModifiedBy = Make<IStaffEntity>()
+                };
+                var fileRoom = Make<ILocalFileRoomEntity>(m => m.MethodName == "get_FileRoomGuid" ? request.FileRoomGuid : null);
+                IWorkpaperEntity workpaper = null;
+                workpaper = Make<IWorkpaperEntity>(m =>
+                {
+                    if (m.MethodName == "Handle") writes.Add("entity:" + server.HeldCount);
+                    return m.MethodName == "get_WorkpaperType" ? WorkpaperType.Manual
+                         : m.MethodName == "get_CheckedOutByFileRoom" ? (object)fileRoom : null;
+                });
+                var binder = Make<IBinderEntity>(m => m.MethodName == "GetWorkpaper" ? workpaper
+                    : m.MethodName == "get_Workpapers" ? (object)new List<IWorkpaperEntity> { workpaper } : null);
+                var context = Context(binder, null, writes, server);
+
+                new DeleteWorkpaperRequestHandler(context).Handle(request);
+
+                Assert.Equal(new[] { "DeleteWorkpaperDataRequest:2", "entity:2" }, writes);
+                Assert.Equal(0, server.HeldCount);
+            }
+        }
+
+        private static IContext Context(IBinderEntity binder, ILocalFileRoomEntity fileRoom, List<string> writes, LockServer server)
+        {
+            var sink = Make<IRequestSink>(m =>
+            {
+                if (m.MethodName == "Handle") writes.Add(m.InArgs[0].GetType().Name + ":" + server.HeldCount);
+                return null;
+            });
+            var dataContext = Make<ISqlDataContext>(m => m.MethodName == "get_RequestSink" ? sink
+                : m.MethodName == "get_SqlComputerName" ? (object)"SQL1" : null);
+            return Make<IContext>(m => m.MethodName == "GetBinder" ? binder
+                : m.MethodName == "GetLocalFileRoom" ? fileRoom
+                : m.MethodName == "GetStaff" ? Make<IStaffEntity>()
+                : m.MethodName == "get_DataContext" ? dataContext
+                : m.MethodName == "get_RequestSink" ? (object)Make<IRequestSink>() : null);
+        }
+
+        /// <summary>Answers an interface's calls through a function; value types default when it answers null.</summary>
+        private static T Make<T>(Func<IMethodCallMessage, object> answer = null)
+        {
+            return (T)new Fake(typeof(T), answer ?? (m => null)).GetTransparentProxy();
+        }
+
+        private class Fake : RealProxy
+        {
+            private readonly Func<IMethodCallMessage, object> _answer;
+
+            public Fake(Type type, Func<IMethodCallMessage, object> answer) : base(type) { _answer = answer; }
+
+            public override IMessage Invoke(IMessage msg)
+            {
+                var call = (IMethodCallMessage)msg;
+                var type = ((MethodInfo)call.MethodBase).ReturnType;
+                var value = _answer(call) ?? (type.IsValueType && type != typeof(void) ? Activator.CreateInstance(type) : null);
+                return new ReturnMessage(value, null, 0, call.LogicalCallContext, call);
+            }
+        }
+
+        /// <summary>The resource lock service's side of ResourceLock's protocol, on port 6735; it grants every lock.</summary>
+        private sealed class LockServer : IDisposable
+        {
+            private readonly TcpListener _listener = new TcpListener(IPAddress.Loopback, 6735);
+            private readonly HashSet<string> _held = new HashSet<string>();
+
+            public LockServer()
+            {
+                _listener.Start();
+                Task.Run(() => Serve());
+            }
+
+            public int HeldCount
+            {
+                get { lock (_held) return _held.Count; }
+            }
+
+            private void Serve()
+            {
+                try
+                {
+                    while (true)
+                    {
+                        using (var client = _listener.AcceptTcpClient())
+                        using (var stream = client.GetStream())
+                        {
+                            Read(stream, 268);
+                            byte[] command;
+                            while ((command = Read(stream, 4)) != null)
+                            {
+                                // lock (4) or unlock (5) of the comma-joined descriptions, then the 328-byte lock record
+                                var description = Encoding.UTF8.GetString(Read(stream, BitConverter.ToInt32(Read(stream, 4), 0)));
+                                Read(stream, 328);
+                                lock (_held)
+                                {
+                                    if (BitConverter.ToInt32(command, 0) == 4) _held.Add(description);
+                                    else _held.Remove(description);
+                                }
+                                stream.WriteByte(1);
+                            }
+                        }
+                    }
+                }
+                catch (SocketException)
+                {
+                    // the listener was stopped
+                }
+                catch (ObjectDisposedException)
+                {
+                }
+            }
+
+            private static byte[] Read(Stream stream, int count)
+            {
+                var buffer = new byte[count];
+                for (int offset = 0, read; offset < count; offset += read)
+                {
+                    read = stream.Read(buffer, offset, count - offset);
+                    if (read == 0) return null;
+                }
+                return buffer;
+            }
+
+            public void Dispose()
+            {
+                _listener.Stop();
+            }
+        }
+    }
+}
