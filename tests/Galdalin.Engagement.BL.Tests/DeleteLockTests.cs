@@ -10,8 +10,10 @@ using System.Text;
 using System.Threading.Tasks;
 using Galdalin.Engagement.BL.Entities;
 using Galdalin.Engagement.BL.Entities.Enums;
+using Galdalin.Engagement.BL.Features.Tab;
 using Galdalin.Engagement.BL.Features.WorkpaperDelete;
 using Galdalin.Engagement.Data;
+using Galdalin.Engagement.Data.DataModels.Binder;
 using Galdalin.CommonLibrary.Infrastructure.Requests;
 using Galdalin.Engagement.Infrastructure.Guids;
 using Xunit;
@@ -19,7 +21,7 @@ using Xunit;
 namespace Galdalin.Engagement.BL.Tests
 {
     /// <summary>
-    /// The workpaper delete handler against a lock service on 127.0.0.1: each write is recorded with the number of
+    /// The delete and update handlers against a lock service on 127.0.0.1: each write is recorded with the number of
     /// locks the service holds at that moment.
     /// </summary>
     public class DeleteLockTests
@@ -50,6 +52,40 @@ namespace Galdalin.Engagement.BL.Tests
                 new DeleteWorkpaperRequestHandler(context).Handle(request);
 
                 Assert.Equal(new[] { "DeleteWorkpaperDataRequest:2", "entity:2" }, writes);
+                Assert.Equal(0, server.HeldCount);
+            }
+        }
+
+        [Fact]
+        public void TabDeleteAndUpdateWriteWhileTheBinderIsLocked()
+        {
+            using (var server = new LockServer())
+            {
+                var writes = new List<string>();
+                var fileRoomGuid = (FileRoomGuid)Guid.NewGuid();
+                var binderGuid = (BinderGuid)Guid.NewGuid();
+                var tabGuid = (TabGuid)Guid.NewGuid();
+                var tab = Make<ITabEntity>(m => m.MethodName == "get_TabGuid" ? tabGuid
+                    : m.MethodName == "get_Workpapers" ? new List<IWorkpaperEntity>()
+                    : m.MethodName == "get_Tabs" ? (object)new List<ITabEntity>() : null);
+                var binder = Make<IBinderEntity>(m => m.MethodName == "get_DataModels" ? new BinderDataModels()
+                    : m.MethodName == "get_Tabs" ? (object)new List<ITabEntity> { tab } : null);
+                var fileRoom = Make<ILocalFileRoomEntity>(m => m.MethodName == "get_FileRoomGuid" ? fileRoomGuid
+                    : m.MethodName == "get_ComputerName" ? (object)"SQL1" : null);
+                var context = Context(binder, fileRoom, writes, server);
+
+                new TabDeleteRequestHandler(context).Handle(new TabDeleteRequest
+                {
+                    FileRoomGuid = fileRoomGuid, BinderGuid = binderGuid, TabGuid = tabGuid,
+                    MachineName = "127.0.0.1", DeletedByGuid = Guid.NewGuid()
+                });
+                new TabUpdateRequestHandler(context).Handle(new TabUpdateRequest
+                {
+                    FileRoomGuid = fileRoomGuid, BinderGuid = binderGuid, TabGuid = tabGuid, Index = "A",
+                    Name = "Cash", ChangedByGuid = Guid.NewGuid(), MachineName = "127.0.0.1"
+                });
+
+                Assert.Equal(new[] { "TabDeleteDataRequest:1", "TabUpdateDataRequest:1" }, writes);
                 Assert.Equal(0, server.HeldCount);
             }
         }

@@ -11,8 +11,9 @@ namespace Galdalin.Engagement.BL.Features.Tab
     using Galdalin.Engagement.Data.Commands.Tab;
 
     /// <summary>
-    /// Handles deletion of a tab from a binder. The binder lock is checked before any validation,
-    /// and each failed check throws instead of returning a failure result.
+    /// Handles deletion of a tab from a binder. The binder lock is taken before any validation and
+    /// held until the delete is written, and each failed check throws instead of returning a
+    /// failure result.
     /// </summary>
     public class TabDeleteRequestHandler : IRequestHandler<TabDeleteRequest>
     {
@@ -41,8 +42,8 @@ namespace Galdalin.Engagement.BL.Features.Tab
                 throw new ArgumentNullException("request");
             }
 
-            // The lock lives only for this using block, so it is released before validation and
-            // the delete run. Here it only proves that edit access could be taken.
+            // The lock lives for this using block, so validation, the delete and the cache clear
+            // run under it.
             using (var resourceLock = new ResourceLock())
             {
                 var staffEntity = _entityContext.GetStaff(request.DeletedByGuid);
@@ -53,12 +54,13 @@ namespace Galdalin.Engagement.BL.Features.Tab
                 {
                     throw new ArgumentException("The binder is locked", "binderWasLocked");
                 }
+
+                ValidateRequest(request);
+                UpdateDatabase(request);
+                // Cached binders are cleared after the write so later reads reload the tab list.
+                _entityContext.ClearCachedBinders();
             }
 
-            ValidateRequest(request);
-            UpdateDatabase(request);
-            // Cached binders are cleared after the write so later reads reload the tab list.
-            _entityContext.ClearCachedBinders();
             return RequestResult.Success;
         }
 

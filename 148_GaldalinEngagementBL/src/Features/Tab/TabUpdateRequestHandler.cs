@@ -39,8 +39,8 @@ namespace Galdalin.Engagement.BL.Features.Tab
                 throw new ArgumentNullException("request");
             }
 
-            // The lock is disposed when this block ends, so it only checks that the binder can be
-            // locked for edit; validation and the update below run after it is released.
+            // The lock is disposed when this block ends, so validation and the update below run
+            // while the binder is locked for edit.
             using (var resourceLock = new ResourceLock())
             {
                 var fullName = _entityContext.GetStaff(request.ChangedByGuid).ToString();
@@ -48,15 +48,15 @@ namespace Galdalin.Engagement.BL.Features.Tab
                 {
                     throw new ArgumentException("The binder is locked", "binderWasLocked");
                 }
+
+                ValidateRequest(request);
+
+                UpdateDatabase(request);
+
+                // Cached binders are dropped only after a successful update, so later reads see the
+                // new name and index.
+                _entityContext.ClearCachedBinders();
             }
-
-            ValidateRequest(request);
-
-            UpdateDatabase(request);
-
-            // Cached binders are dropped only after a successful update, so later reads see the
-            // new name and index.
-            _entityContext.ClearCachedBinders();
 
             return RequestResult.Updated;
         }
