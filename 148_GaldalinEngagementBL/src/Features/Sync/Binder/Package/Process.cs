@@ -413,14 +413,10 @@ namespace Galdalin.Engagement.BL.Features.Sync.Binder.Package
             Version packageSchemaVersion = new Version(propertyDt.Rows[0]["SchemaVersion"].ToString());
             Version supportedSchemaVersion = VersionCompatibilitySpecs.Instance["Wm_Admin_Sync"].MinimumSupported;
             // The upgrade runs only when the package schema is older than the minimum supported;
-            // the new version is written back to property.srs first, so a later Init on the same
-            // package skips the table upgrades.
+            // the new version is written back to property.srs only after every table is upgraded,
+            // so a later Init on the same package skips the table upgrades only once they are done.
             if (packageSchemaVersion < supportedSchemaVersion)
             {
-                propertyDt.Rows[0]["SchemaVersion"] = supportedSchemaVersion;
-                propertyDt.AcceptChanges();
-                propertyDt.WriteRecordsetXml(Path.Combine(wmAdminDataAccessLayer.XmlPath, "property.srs"));
-
                 //update schema for tables in the wm_admin database
                 List<string> adminSyncTableNames = new List<string>();
                 adminSyncTableNames.AddRange(_adminTablesToSync);
@@ -451,6 +447,10 @@ namespace Galdalin.Engagement.BL.Features.Sync.Binder.Package
                 {
                     wmBinDataAccessLayer.UpdateSchema(_localBinDataAccessLayer, tableName);
                 }
+
+                propertyDt.Rows[0]["SchemaVersion"] = supportedSchemaVersion;
+                propertyDt.AcceptChanges();
+                propertyDt.WriteRecordsetXml(Path.Combine(wmAdminDataAccessLayer.XmlPath, "property.srs"));
             }
 
             #endregion
