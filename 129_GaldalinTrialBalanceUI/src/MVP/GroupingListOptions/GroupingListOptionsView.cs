@@ -316,14 +316,8 @@ namespace Galdalin.TrialBalance.UI.MVP.GroupingListOptions
             {
                 try
                 {
-                    // Closing is refused while no row is active, because the presenter needs a
-                    // current grouping to report as the selection on close. With an empty grid the
-                    // dialog therefore cannot be closed this way.
-                    if (ActiveRow == null)
-                    {
-                        e.Cancel = true;
-                        return;
-                    }
+                    // With no active row, e.g. an empty grid, the presenter gets a null row view
+                    // and leaves the selection on close unset.
                     // The read-only flag is passed along so that the presenter can decide whether
                     // pending changes are saved when the form closes.
                     _presenter.HandleFormClosed(ActiveRow.AsDataRowView(), _isInReadOnlyMode);
