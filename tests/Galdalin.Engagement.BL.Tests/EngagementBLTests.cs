@@ -2,16 +2,33 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Reflection;
+using System.Runtime.Remoting.Messaging;
+using System.Runtime.Remoting.Proxies;
+using System.Threading.Tasks;
 using System.Xml.Linq;
+using Galdalin.CommonLibrary.Infrastructure.Requests;
+using Galdalin.CommonLibrary.IO;
 using Galdalin.CommonLibrary.Xml.Serialization;
+using Galdalin.Engagement.BL.Entities;
 using Galdalin.Engagement.BL.Entities.Enums;
 using Galdalin.Engagement.BL.Entities.Helpers;
 using Galdalin.Engagement.BL.Features.AddWorkpapers;
+using Galdalin.Engagement.BL.Features.Authentication;
 using Galdalin.Engagement.BL.Features.Broker;
+using Galdalin.Engagement.BL.Features.DataMigration;
 using Galdalin.Engagement.BL.Features.DataMigration.ClientExport;
+using Galdalin.Engagement.BL.Features.DataMigration.ImportData;
+using Galdalin.Engagement.BL.Features.FileAccess;
 using Galdalin.Engagement.BL.Features.Hashing;
 using Galdalin.Engagement.BL.Features.PasswordRules;
 using Galdalin.Engagement.BL.Features.Reports;
+using Galdalin.Engagement.BL.Features.StaffEmail;
+using Galdalin.Engagement.Data;
+using Galdalin.Engagement.Data.Commands;
+using Galdalin.Engagement.Services.Cryptography;
 using Xunit;
 
 namespace Galdalin.Engagement.BL.Tests
@@ -162,6 +179,53 @@ namespace Galdalin.Engagement.BL.Tests
             new ExportClientRequestHandler().Handle(request);
             Assert.False(File.Exists(path));
             Assert.Contains("Nothing to export", request.ResultMessages);
+        }
+    }
+
+    public class AuthenticationRequestHandlerTests
+    {
+        [Fact]
+        public void ResultFollowsTheAuthenticationOutcome()
+        {
+            Assert.Equal(RequestResult.Success, Handle(PasswordRuleResultValue.Pass));
+            Assert.Equal(RequestResult.Success, Handle(PasswordRuleResultValue.PassRequestChangeExpired));
+            Assert.Equal(RequestResult.Unauthorized, Handle(PasswordRuleResultValue.Fail));
+            Assert.Equal(RequestResult.Unauthorized, Handle(PasswordRuleResultValue.FailIncorrectCaseOnly));
+        }
+
+        private static RequestResult Handle(PasswordRuleResultValue value)
+        {
+            var authenticator = Fakes.Make<IAuthenticator>(m => new AuthenticationResult { Value = value });
+            var request = new AuthenticationRequest { UserId = "jsmith", Password = "Correct-Horse-9" };
+            var result = new AuthenticationRequestHandler(authenticator).Handle(request);
+            Assert.Equal(value, request.Results.Value);
+            return result;
+        }
+    }
+
+    /// <summary>Answers an interface's calls through a function; value types default when it answers null.</summary>
+    internal static class Fakes
+    {
+        public static T Make<T>(Func<IMethodCallMessage, object> answer = null)
+        {
+            return (T)new Fake(typeof(T), answer ?? (m => null)).GetTransparentProxy();
+        }
+
+        private class Fake : RealProxy
+        {
+            private readonly Func<IMethodCallMessage, object> _answer;
+
+            public Fake(Type type, Func<IMethodCallMessage, object> answer) : base(type) { _answer = answer; }
+
+            public override IMessage Invoke(IMessage msg)
+            {
+                var call = (IMethodCallMessage)msg;
+                var answer = _answer(call);
+                if (answer is IMessage message) return message;
+                var type = ((MethodInfo)call.MethodBase).ReturnType;
+                var value = answer ?? (type.IsValueType && type != typeof(void) ? Activator.CreateInstance(type) : null);
+                return new ReturnMessage(value, null, 0, call.LogicalCallContext, call);
+            }
         }
     }
 

@@ -1,4 +1,5 @@
 using Galdalin.CommonLibrary.Infrastructure.Requests;
+using Galdalin.Engagement.BL.Features.PasswordRules;
 using RequestResult = Galdalin.CommonLibrary.Infrastructure.Requests.RequestResult;
 
 namespace Galdalin.Engagement.BL.Features.Authentication
@@ -34,10 +35,11 @@ namespace Galdalin.Engagement.BL.Features.Authentication
             }
 
             // The authenticator's result is written back onto the request through Apply before
-            // this method returns.
+            // this method returns; a failed check answers Unauthorized, any pass Success.
             var result = _authenticator.Authenticate(request);
             request.Apply(result);
-            return RequestResult.Unauthorized;
+            return result.Value == PasswordRuleResultValue.Fail || result.Value == PasswordRuleResultValue.FailIncorrectCaseOnly
+                ? RequestResult.Unauthorized : RequestResult.Success;
         }
     }
 }
