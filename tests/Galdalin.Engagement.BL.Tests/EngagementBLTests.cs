@@ -203,6 +203,46 @@ namespace Galdalin.Engagement.BL.Tests
         }
     }
 
+    public class ImportStaffDataTests
+    {
+        [Fact]
+        public void ImportOfValidRowsSucceeds()
+        {
+            var path = Path.Combine(Path.GetTempPath(), "staff-" + Guid.NewGuid() + ".csv");
+            var staff = DataMigrationSession.LoggedInStaff;
+            try
+            {
+                File.WriteAllLines(path, new[]
+                {
+                    "Active,Deleted,Login,Work Email,Last Name,First Name,Middle Name,Initials,Department,Position,Staff Group,Internal Id",
+                    "Yes,No,jsmith,jsmith@example.com,Smith,John,,JS,Audit,Manager,Staff," + Guid.NewGuid()
+                });
+                DataMigrationSession.LoggedInStaff = Fakes.Make<IStaffEntity>();
+                var dataSink = Fakes.Make<IRequestSink>(m =>
+                {
+                    var bulk = (BulkUpdateStaffEmailDataRequest)m.InArgs[0];
+                    bulk.UpdatedCount = bulk.Requests.Count;
+                    bulk.FailedRowNumbers = new List<int>();
+                    return RequestResult.Success;
+                });
+                var dataContext = Fakes.Make<IDataContext>(m => m.MethodName == "get_RequestSink" ? dataSink : null);
+                var sink = Fakes.Make<IRequestSink>(m => new StaffEmailValidateRequestHandler().Handle(m.InArgs[0]));
+                var context = Fakes.Make<IContext>(m => m.MethodName == "get_DataContext" ? dataContext
+                    : m.MethodName == "get_RequestSink" ? (object)sink : null);
+
+                var request = new ImportStaffDataRequest { Path = path };
+                Assert.Equal(RequestResult.Success, new ImportStaffDataRequestHandler(context, null).Handle(request));
+                Assert.Equal(1, request.RecordCountFromCsv);
+                Assert.Equal(1, request.UpdatedCount);
+            }
+            finally
+            {
+                DataMigrationSession.LoggedInStaff = staff;
+                File.Delete(path);
+            }
+        }
+    }
+
     /// <summary>Answers an interface's calls through a function; value types default when it answers null.</summary>
     internal static class Fakes
     {

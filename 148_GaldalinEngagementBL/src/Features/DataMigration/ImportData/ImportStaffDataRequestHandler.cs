@@ -39,9 +39,8 @@ namespace Galdalin.Engagement.BL.Features.DataMigration.ImportData
             UpdateStaff(request, validRecords);
             AppendAdminLog(request);
 
-            // Returns Failure on every path, so callers must judge the outcome from the counts and
-            // row lists on the request.
-            return RequestResult.Failure;
+            // Invalid and failed rows are reported by the counts and row lists on the request.
+            return RequestResult.Success;
         }
 
         public RequestResult Handle(object request)
