@@ -243,6 +243,59 @@ namespace Galdalin.Engagement.BL.Tests
         }
     }
 
+    /// <summary>The socket file access layer against a file server on port 6735 that reads each command's arguments.</summary>
+    public class SocketFileAccessLayerTests
+    {
+        [Fact]
+        public void FileCopySendsItsOverwriteFlag()
+        {
+            var listener = new TcpListener(IPAddress.Loopback, 6735);
+            listener.Start();
+            try
+            {
+                var server = Task.Run(() =>
+                {
+                    var received = new List<string>();
+                    using (var tcp = listener.AcceptTcpClient())
+                    using (var stream = tcp.GetStream())
+                    {
+                        stream.ReadTimeout = 5000;
+                        var header = new byte[268];
+                        stream.ReadBytes(ref header);
+                        stream.WriteStringToCpp("public key");
+                        for (var i = 0; i < 3; i++) stream.ReadStringFromCpp();
+                        for (var call = 0; call < 2; call++)
+                        {
+                            Assert.Equal(12, stream.ReadInt32());
+                            received.Add(stream.ReadStringFromCpp() + ">" + stream.ReadStringFromCpp() + ":" + stream.ReadBoolean());
+                            stream.WriteBoolean(true);
+                        }
+                    }
+                    return received;
+                });
+                var issuer = new EngagementBrokerInfo("127.0.0.1");
+                var broker = Fakes.Make<IBrokerClient>(m => new Token(issuer, DateTime.Now.AddHours(1)));
+                var crypto = Fakes.Make<ICryptographyService>(m =>
+                {
+                    if (m.MethodName == "GenerateEncryptedRijndaelKeyIV")
+                        return new ReturnMessage(new byte[] { 1 }, new object[] { null, new byte[16], new byte[16] }, 3, m.LogicalCallContext, m);
+                    return m.MethodName == "Encrypt" ? m.InArgs[0] : null;
+                });
+                using (var layer = new SocketFileAccessLayer("127.0.0.1", Fakes.Make<IBrokerClientFactory>(m => broker), crypto))
+                {
+                    layer.FileCopy(@"C:\Bins\a.doc", @"C:\Bins\b.doc", true);
+                    layer.FileCopy(@"C:\Bins\a.doc", @"C:\Bins\c.doc", false);
+                }
+                Assert.True(server.Wait(TimeSpan.FromSeconds(30)));
+                Assert.Equal(new[] { @"C:\Bins\a.doc>C:\Bins\b.doc:True", @"C:\Bins\a.doc>C:\Bins\c.doc:False" }, server.Result);
+            }
+            finally
+            {
+                listener.Stop();
+            }
+        }
+    }
+
     /// <summary>Answers an interface's calls through a function; value types default when it answers null.</summary>
     internal static class Fakes
     {

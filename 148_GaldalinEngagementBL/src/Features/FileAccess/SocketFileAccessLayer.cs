@@ -233,6 +233,7 @@ namespace Galdalin.Engagement.BL.Features.FileAccess
             _networkStream.WriteInt32(12);
             _networkStream.WriteStringToCpp(file);
             _networkStream.WriteStringToCpp(destinationFile);
+            _networkStream.WriteBoolean(overWrite);
             _networkStream.Flush();
             ReadResult();
         }
