@@ -41,6 +41,25 @@ namespace Galdalin.TrialBalance.Reports.Engine.Excel.COM.Tests
         }
 
         [Fact]
+        public void RectangleEdgesMoveInwardUpToTheOppositeEdge()
+        {
+            // Only B (old row 4) and c2 (old column 6) remain; the new report has them at row 3, column 5.
+            var oldCounts = Instance(new[] { "H1", "T_First" }, new[] { "c1", "c2", "c3" }, new[] { "A", "B", "C" });
+            var newCounts = Instance(new[] { "H1", "T_First" }, new[] { "c2" }, new[] { "B" });
+            var locations = new CustomizationLocations();
+            locations.Setup(null, null, oldCounts, newCounts);
+
+            // Top and left reach their opposite edge; then bottom and right reach theirs.
+            foreach (var old in new[] { new Rectangle(3, 5, 4, 6), new Rectangle(4, 6, 5, 7) })
+            {
+                var moved = CoordinateHelper.TranslateRectangle(old, locations);
+
+                Assert.NotNull(moved);
+                Assert.Equal(new[] { 3, 5, 3, 5 }, new[] { moved.Top, moved.Left, moved.Bottom, moved.Right });
+            }
+        }
+
+        [Fact]
         public void DuplicateColumnTagInTheNewReportIsRejected()
         {
             var oldCounts = Instance(new[] { "T_First" }, new[] { "c1" }, new[] { "A" });

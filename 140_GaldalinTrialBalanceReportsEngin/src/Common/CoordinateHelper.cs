@@ -147,37 +147,35 @@ namespace Galdalin.TrialBalance.Reports.Engine.Excel.COM.Common
         {
             int currentTop = rectangle.Top;
             int? newTop = TranslateRowIndex(currentTop, locations);
-            // The first pass repeats the original edge before incrementing, so the last tried
-            // index is one short of Bottom, and the Bottom row itself is only reached on the
-            // bottom edge's first try.
+            // Each pass steps inward before trying, so an edge tries up to the opposite edge itself.
             while (newTop == null && currentTop < rectangle.Bottom)
             {
-                newTop = TranslateRowIndex(currentTop, locations);
                 currentTop++;
+                newTop = TranslateRowIndex(currentTop, locations);
             }
 
             int currentLeft = rectangle.Left;
             int? newLeft = TranslateColumnIndex(currentLeft, locations);
             while (newLeft == null && currentLeft < rectangle.Right)
             {
-                newLeft = TranslateColumnIndex(currentLeft, locations);
                 currentLeft++;
+                newLeft = TranslateColumnIndex(currentLeft, locations);
             }
 
             int currentBottom = rectangle.Bottom;
             int? newBottom = TranslateRowIndex(currentBottom, locations);
             while (newBottom == null && currentBottom > rectangle.Top)
             {
-                newBottom = TranslateRowIndex(currentBottom, locations);
                 currentBottom--;
+                newBottom = TranslateRowIndex(currentBottom, locations);
             }
 
             int currentRight = rectangle.Right;
             int? newRight = TranslateColumnIndex(currentRight, locations);
             while (newRight == null && currentRight > rectangle.Left)
             {
-                newRight = TranslateColumnIndex(currentRight, locations);
                 currentRight--;
+                newRight = TranslateColumnIndex(currentRight, locations);
             }
 
             if (newTop == null || newLeft == null || newBottom == null || newRight == null)

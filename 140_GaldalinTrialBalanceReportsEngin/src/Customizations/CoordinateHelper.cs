@@ -173,9 +173,8 @@ namespace Galdalin.TrialBalance.Reports.Engine.Excel.COM.Customizations
         /// <returns></returns>
         public static Rectangle TranslateRectangle(Rectangle rectangle, CustomizationLocations locations)
         {
-            // Each edge moves inward until it finds a mapped index. The loop tests the index and
-            // then steps, so a hit is found one step behind the counter; the counter is not used
-            // afterwards.
+            // Each edge moves inward until it finds a mapped index. The loop steps and then tests
+            // the index, so the opposite edge itself is the last index tried.
             var top = rectangle.Top;
             var t = TranslateRowIndex(top, locations);
 
@@ -183,8 +182,8 @@ namespace Galdalin.TrialBalance.Reports.Engine.Excel.COM.Customizations
             // method returns null.
             while (!t.HasValue && top < rectangle.Bottom)
             {
-                t = TranslateRowIndex(top, locations);
                 top += 1;
+                t = TranslateRowIndex(top, locations);
             }
 
             var left = rectangle.Left;
@@ -192,8 +191,8 @@ namespace Galdalin.TrialBalance.Reports.Engine.Excel.COM.Customizations
 
             while (!l.HasValue && left < rectangle.Right)
             {
-                l = TranslateColumnIndex(left, locations);
                 left += 1;
+                l = TranslateColumnIndex(left, locations);
             }
 
             var bottom = rectangle.Bottom;
@@ -201,8 +200,8 @@ namespace Galdalin.TrialBalance.Reports.Engine.Excel.COM.Customizations
 
             while (!b.HasValue && bottom > rectangle.Top)
             {
-                b = TranslateRowIndex(bottom, locations);
                 bottom -= 1;
+                b = TranslateRowIndex(bottom, locations);
             }
 
             var right = rectangle.Right;
@@ -210,8 +209,8 @@ namespace Galdalin.TrialBalance.Reports.Engine.Excel.COM.Customizations
 
             while (!r.HasValue && right > rectangle.Left)
             {
-                r = TranslateColumnIndex(right, locations);
                 right -= 1;
+                r = TranslateColumnIndex(right, locations);
             }
 
             if (!t.HasValue || !l.HasValue || !b.HasValue || !r.HasValue)
