@@ -37,6 +37,7 @@ public class FacadeTests
             if (call.MethodName.StartsWith("get_") && call.ArgCount == 0) Values.TryGetValue(call.MethodName.Substring(4), out result);
             else if (call.MethodName.StartsWith("set_") && call.ArgCount == 1) Values[call.MethodName.Substring(4)] = call.Args[0];
             else if (Values.TryGetValue(call.MethodName, out object f)) result = ((Func<object[], object>)f)(call.Args);
+            if (result is Exception failure) return new ReturnMessage(failure, call);
             return new ReturnMessage(result, call.Args, call.ArgCount, call.LogicalCallContext, call);
         }
     }
@@ -190,5 +191,42 @@ public class FacadeTests
         workpaperTable.Rows.Add(new RowContainer { Id = "r-1" });
 
         Assert.Equal(new[] { "WPR_a" }, table.GetTableBookmarkWPRNames(workpaperTable));
+    }
+
+    // A refresh that fails before it starts (here Word refuses the selection) puts back what the refresh had set
+    // aside, as its completion would: screen updating, the refreshing flag, and the read-only protection of a
+    // workpaper with roll-forward changes.
+    [Fact]
+    public void Refresh_that_fails_before_it_starts_restores_screen_updating_flag_and_protection() => FailedRefresh();
+
+    [MethodImpl(MethodImplOptions.NoInlining)]
+    private static void FailedRefresh()
+    {
+        var pane = Make<Word.Pane>("Zoom", Make<Word.Zoom>("Percentage", 100), "VerticalPercentScrolled", 0, "HorizontalPercentScrolled", 0);
+        var application = new Fake(typeof(Word.Application));
+        application.Values["ActiveWindow"] = Make<Word.Window>("ActivePane", pane);
+        application.Values["Selection"] = new System.Runtime.InteropServices.COMException("The selection is not available.");
+        var document = new Fake(typeof(Word.Document));
+        var protection = new List<string>();
+        document.Values["Application"] = application.GetTransparentProxy();
+        document.Values["ProtectionType"] = Word.WdProtectionType.wdAllowOnlyReading;
+        document.Values["Unprotect"] = (Func<object[], object>)(a => { protection.Add("Unprotect"); return document.Values["ProtectionType"] = Word.WdProtectionType.wdNoProtection; });
+        document.Values["Protect"] = (Func<object[], object>)(a => { protection.Add("Protect " + a[0]); return document.Values["ProtectionType"] = a[0]; });
+        var host = new Tools.Word.DocumentBase(null, null, null, null);
+        typeof(Tools.Word.DocumentBase).GetField("innerObject", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(host, document.GetTransparentProxy());
+        var facade = (FacadeWord)FormatterServices.GetUninitializedObject(typeof(FacadeWord));
+        facade.WorkPaperDocument = host;
+        facade.WorkpaperHelper = new Galdalin.KnowledgeCoach.OpenXMLWordRenderer.WordWorkpaperProcessor(-1);
+        FieldInfo globals = typeof(FacadeWord).GetField("GlobalVariables", BindingFlags.NonPublic | BindingFlags.Instance);
+        globals.SetValue(facade, Activator.CreateInstance(globals.FieldType));
+        typeof(FacadeWord).GetField("m_WorkpaperInstanceId", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(facade, "wp-1");
+        typeof(FacadeWord).GetField("m_RollforwardSummary", BindingFlags.NonPublic | BindingFlags.Instance)
+            .SetValue(facade, new RollforwardSummary { new CustomizedInfo() });
+
+        facade.RefreshRecieved();
+
+        Assert.Equal(true, application.Values["ScreenUpdating"]);
+        Assert.False(facade.WorkpaperHelper.WorkPaperPreRefreshState.IsRefreshing);
+        Assert.Equal(new[] { "Unprotect", "Protect wdAllowOnlyReading" }, protection);
     }
 }

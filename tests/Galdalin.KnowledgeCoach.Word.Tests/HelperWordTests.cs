@@ -1,9 +1,12 @@
 using System;
+using System.Collections.Generic;
 using System.Reflection;
 using System.Runtime.CompilerServices;
+using System.Runtime.InteropServices;
 using System.Runtime.Remoting.Messaging;
 using System.Runtime.Remoting.Proxies;
 using System.Runtime.Serialization;
+using Galdalin.KnowledgeCoach.DataObjects;
 using Galdalin.KnowledgeCoach.Interface;
 using Galdalin.KnowledgeCoach.Word;
 using Galdalin.KnowledgeCoach.Word.BusinessLogic;
@@ -79,7 +82,45 @@ public class HelperWordTests
         Assert.True(ReferenceEquals(doc.Facade, picture.Word), "picture");
     }
 
-    // One of Word's objects, answering one getter or method (a function of the call's arguments).
+    // A refresh that fails before it starts (here Word refuses the selection) puts back what the refresh had set
+    // aside, as its completion would: screen updating, the refreshing flag, and the read-only protection of a
+    // workpaper with roll-forward changes.
+    [Fact]
+    public void A_refresh_that_fails_before_it_starts_restores_screen_updating_flag_and_protection() => FailedRefresh();
+
+    [MethodImpl(MethodImplOptions.NoInlining)]
+    private static void FailedRefresh()
+    {
+        var doc = (WorkPaperDocument)FormatterServices.GetUninitializedObject(typeof(WorkPaperDocument));
+        var application = new FakeProxy(typeof(WD.Application), "Selection", new COMException("The selection is not available."));
+        var document = new FakeProxy(typeof(WD.Document), "Application", application.GetTransparentProxy(), "ProtectionType", WD.WdProtectionType.wdAllowOnlyReading);
+        var protection = new List<string>();
+        document.Values["Unprotect"] = (Func<object[], object>)(a => { protection.Add("Unprotect"); return document.Values["ProtectionType"] = WD.WdProtectionType.wdNoProtection; });
+        document.Values["Protect"] = (Func<object[], object>)(a => { protection.Add("Protect " + a[0]); return document.Values["ProtectionType"] = a[0]; });
+        typeof(Microsoft.Office.Tools.Word.DocumentBase).GetField("innerObject", BindingFlags.NonPublic | BindingFlags.Instance)
+            .SetValue(doc, document.GetTransparentProxy());
+        doc.WorkpaperHelper = new Galdalin.KnowledgeCoach.OpenXMLWordRenderer.WordWorkpaperProcessor(-1);
+        doc.GlobalVariables = new GlobalVariables();
+        doc.m_WorkpaperInstanceId = "wp-1";
+        doc.m_RollforwardSummary = new RollforwardSummary { new CustomizedInfo() };
+        FieldInfo current = typeof(Globals).GetField("_WorkPaperDocument", BindingFlags.NonPublic | BindingFlags.Static);
+        current.SetValue(null, doc);
+        try
+        {
+            Step(doc, "RefreshRecieved");
+        }
+        finally
+        {
+            current.SetValue(null, null);
+        }
+
+        Assert.Equal(true, application.Values["ScreenUpdating"]);
+        Assert.False(doc.WorkpaperHelper.WorkPaperPreRefreshState.IsRefreshing);
+        Assert.Equal(new[] { "Unprotect", "Protect wdAllowOnlyReading" }, protection);
+    }
+
+    // One of Word's objects, answering its getters and methods by name (a value, or a function of the call's
+    // arguments), keeping what is set, and throwing an exception it is given as a value.
     private static T Fake<T>(string name, object value)
     {
         return (T)new FakeProxy(typeof(T), name, value).GetTransparentProxy();
@@ -87,15 +128,24 @@ public class HelperWordTests
 
     private class FakeProxy : RealProxy
     {
-        private readonly string name;
-        private readonly object value;
-        public FakeProxy(Type type, string name, object value) : base(type) { this.name = name; this.value = value; }
+        public readonly Dictionary<string, object> Values = new Dictionary<string, object>();
+        public FakeProxy(Type type, params object[] namesAndValues) : base(type)
+        {
+            for (int i = 0; i < namesAndValues.Length; i += 2)
+                Values[(string)namesAndValues[i]] = namesAndValues[i + 1];
+        }
         public override IMessage Invoke(IMessage msg)
         {
             var call = (IMethodCallMessage)msg;
-            object result = call.MethodName == name || call.MethodName == "get_" + name ? value : null;
+            object result = null;
+            if (call.MethodName.StartsWith("set_") && call.ArgCount == 1)
+                Values[call.MethodName.Substring(4)] = call.Args[0];
+            else
+                Values.TryGetValue(call.MethodName.StartsWith("get_") ? call.MethodName.Substring(4) : call.MethodName, out result);
             if (result is Func<object[], object> f)
                 result = f(call.Args);
+            if (result is Exception failure)
+                return new ReturnMessage(failure, call);
             return new ReturnMessage(result, call.Args, call.ArgCount, call.LogicalCallContext, call);
         }
     }

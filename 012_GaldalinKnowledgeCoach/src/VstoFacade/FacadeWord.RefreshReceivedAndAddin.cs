@@ -116,13 +116,18 @@ namespace Galdalin.KnowledgeCoach.VstoFacade
                     }
 
                     this.RefreshWorkPaper();
-
-                    ResumeWordScreenRefresh();
-
                 }
                 catch (Exception exc)
                 {
                     GaldalinTrace.WriteException(exc);
+                    // The refresh did not start, so its completion will not clear the flag or
+                    // put the protection back.
+                    WorkpaperHelper.WorkPaperPreRefreshState.IsRefreshing = false;
+                    CheckAndApplyDocumentProtection();
+                }
+                finally
+                {
+                    ResumeWordScreenRefresh();
                 }
             }
         }

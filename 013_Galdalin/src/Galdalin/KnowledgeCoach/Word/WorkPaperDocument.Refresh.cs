@@ -677,6 +677,11 @@ namespace Galdalin.KnowledgeCoach.Word
                 catch (Exception ex)
                 {
                     GaldalinTrace.WriteException(ex);
+                    // The refresh did not start, so its completion will not clear the flag, put
+                    // the protection back or resume screen updating.
+                    WorkpaperHelper.WorkPaperPreRefreshState.IsRefreshing = false;
+                    CheckAndApplyDocumentProtection();
+                    ResumeWordScreenRefresh();
                 }
             }
         }
