@@ -1,5 +1,7 @@
 using System;
 using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
 using Galdalin.TrialBalance.UI.MVP.Views;
 using Infragistics.Win.UltraWinDataSource;
 using Xunit;
@@ -44,6 +46,27 @@ namespace Galdalin.TrialBalance.UI.Tests
                 Assert.False(view.opt_All.Checked);
                 Assert.True(view.cmdSelectAll.Enabled);
                 view.Close();
+            }
+        }
+
+        // The name box of the legacy report properties dialog, and of the create dialog: a character typed into it
+        // reaches the box as typed, a currency sign or a Cyrillic or Asian letter as much as a plain one.
+        [Fact]
+        public void Name_box_keeps_every_typed_character()
+        {
+            using (var properties = new LegacyReportPropertiesView())
+            using (var create = new LegacyReportCreateView())
+            {
+                foreach (var name in new[] { properties.txt_Name, create.txt_Name })
+                {
+                    foreach (var typed in new[] { 'a', '\u20AC', '\u0416', '\u65E5' })
+                    {
+                        var press = new KeyPressEventArgs(typed);
+                        typeof(Control).GetMethod("OnKeyPress", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(name, new object[] { press });
+                        Assert.Equal(typed, press.KeyChar);
+                        Assert.False(press.Handled);
+                    }
+                }
             }
         }
     }

@@ -30,7 +30,7 @@ namespace Galdalin.TrialBalance.UI.MVP.Views
         /// </summary>
         private void txt_Name_KeyPress(object eventSender, KeyPressEventArgs eventArgs)
         {
-            int KeyAscii = Strings.Asc(eventArgs.KeyChar);
+            int KeyAscii = Strings.AscW(eventArgs.KeyChar);
             _bTxtNameKeyPress = true;
 
             // A key whose code is zero is swallowed so it never reaches the text box; any other

@@ -364,7 +364,7 @@ namespace Galdalin.TrialBalance.UI.MVP.Views
         }
 
         /// <summary>
-        /// A key whose ASCII code is 0 is marked handled and so dropped. Every other key is written
+        /// A key whose character code is 0 is marked handled and so dropped. Every other key is written
         /// back unchanged.
         /// </summary>
         private void txt_Name_KeyPress(System.Object eventSender, System.Windows.Forms.KeyPressEventArgs eventArgs)
@@ -372,9 +372,9 @@ namespace Galdalin.TrialBalance.UI.MVP.Views
 
             try
             {
-                // Strings.Asc returns the code in the current ANSI code page, not the Unicode
-                // value.
-                int KeyAscii = Strings.Asc(eventArgs.KeyChar);
+                // Strings.AscW returns the Unicode value, so any character, such as a currency
+                // sign or a Cyrillic or Asian letter, is written back as typed.
+                int KeyAscii = Strings.AscW(eventArgs.KeyChar);
                 if (KeyAscii == 0)
                 {
                     eventArgs.Handled = true;
