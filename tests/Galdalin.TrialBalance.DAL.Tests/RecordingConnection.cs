@@ -11,6 +11,8 @@ namespace Galdalin.TrialBalance.DAL.Tests
         private readonly DataTable _result;
         private ConnectionState _state = ConnectionState.Closed;
         public readonly List<string> Sql = new List<string>();
+        /// <summary>The parameters of the last command read.</summary>
+        public DbParameterCollection LastParameters;
 
         public RecordingConnection(DataTable result) { _result = result; }
 
@@ -46,6 +48,7 @@ namespace Galdalin.TrialBalance.DAL.Tests
             protected override DbDataReader ExecuteDbDataReader(CommandBehavior behavior)
             {
                 _owner.Sql.Add(CommandText);
+                _owner.LastParameters = _parameters;
                 return _owner._result.CreateDataReader();
             }
         }

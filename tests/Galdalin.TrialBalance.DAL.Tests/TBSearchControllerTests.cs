@@ -1,5 +1,6 @@
 using System;
 using System.Data;
+using System.Reflection;
 using Xunit;
 
 namespace Galdalin.TrialBalance.DAL.Tests
@@ -119,6 +120,21 @@ namespace Galdalin.TrialBalance.DAL.Tests
 
             Assert.Equal(5, found.UID);
             Assert.Empty(connection.Sql);
+        }
+
+        // The data layer's balance insert: a balance of 123,456,789 reaches the procedure's amount whole (a single
+        // float, about seven digits, rounded it).
+        [Fact]
+        public void InsertBalance_SendsTheWholeAmountToTheProcedure()
+        {
+            var connection = new RecordingConnection(Table(new string[0]));
+            var layer = new Galdalin.TrialBalance.DAL.COMInterop.AccessDataLayer();
+            object manager = layer.GetType().GetField("DataManager", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(layer);
+            manager.GetType().GetField("dbConnectionCI").SetValue(manager, connection);
+
+            Assert.Equal(1, layer.InsertBalance(12, 57, 20, 123456789));
+            Assert.Equal("USP_TB_Bin_AccountBalanceIns", Assert.Single(connection.Sql));
+            Assert.Equal(123456789m, Convert.ToDecimal(connection.LastParameters["@i_iNewBalanceAmount"].Value));
         }
     }
 }

@@ -642,7 +642,7 @@ namespace Galdalin.TrialBalance.DAL.AdoTemp
             }
         }
 
-        public int InsertBalance(int trialBalanceIntId, int accountIntID, int balanceTypePeriodMappingIntID, float newBalanceAmount)
+        public int InsertBalance(int trialBalanceIntId, int accountIntID, int balanceTypePeriodMappingIntID, decimal newBalanceAmount)
         {
 
 
@@ -656,8 +656,8 @@ namespace Galdalin.TrialBalance.DAL.AdoTemp
                 cmd.Parameters.Add(new SqlParameter("@i_iTrialBalanceIntId", trialBalanceIntId));
                 cmd.Parameters.Add(new SqlParameter("@i_iAccountIntID", accountIntID));
                 cmd.Parameters.Add(new SqlParameter("@i_iBalanceTypePeriodMappingIntID", balanceTypePeriodMappingIntID));
-                // The amount is a float, so it carries about 7 significant digits. For example,
-                // 1234567.89 is sent as 1234568.
+                // The amount is a decimal, sent as is to the money parameter, so 1234567.89 keeps
+                // its cents.
                 cmd.Parameters.Add(new SqlParameter("@i_iNewBalanceAmount", newBalanceAmount));
                 UpgradeHelpers.VB6.DB.ADO.ADORecordSetHelper recordSet = UpgradeHelpers.VB6.DB.ADO.ADORecordSetHelper.Open(cmd, factoryName);
                 return 1;

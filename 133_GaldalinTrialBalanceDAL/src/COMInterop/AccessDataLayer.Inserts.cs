@@ -124,14 +124,14 @@ namespace Galdalin.TrialBalance.DAL.COMInterop
         }
 
         /// <summary>
-        /// The balance arrives as a float, which holds only about 7 significant digits. An amount
-        /// like 12345678.91 is already rounded by the time it reaches this method.
+        /// The balance arrives as a double, like the journal entry amounts, and is passed on as a
+        /// decimal, so an amount like 12345678.91 keeps its cents.
         /// </summary>
-        public int InsertBalance(int trialBalanceIntId, int accountIntID, int balanceTypePeriodMappingIntID, float newBalanceAmount)
+        public int InsertBalance(int trialBalanceIntId, int accountIntID, int balanceTypePeriodMappingIntID, double newBalanceAmount)
         {
             try
             {
-                 return DataManager.InsertBalance(trialBalanceIntId, accountIntID, balanceTypePeriodMappingIntID, newBalanceAmount);
+                 return DataManager.InsertBalance(trialBalanceIntId, accountIntID, balanceTypePeriodMappingIntID, new Decimal(newBalanceAmount));
             }
             catch (Exception)
             {

@@ -387,10 +387,10 @@ namespace Galdalin.TrialBalance.DAL.COMInterop
         ADORecordSetHelper SelectAllGroupingByIDGrpLevel(int trialBalanceIntID, int groupingListIntID, int groupingLevel);
 
         /// <summary>
-        /// The amount is a float, which holds about seven significant digits. For example,
-        /// 12345678.91 is stored as 12345679.
+        /// The amount is a double, like the journal entry amounts, so 12345678.91 is stored with
+        /// its cents.
         /// </summary>
-        Int32 InsertBalance(int trialBalanceIntId, int accountIntID, int balanceTypePeriodMappingIntID, float newBalanceAmount);
+        Int32 InsertBalance(int trialBalanceIntId, int accountIntID, int balanceTypePeriodMappingIntID, double newBalanceAmount);
 
         Int32 InsertConsViewList(int trialBalanceIntId, int viewIntID, string name, string doNotDeleteFlg);
 
