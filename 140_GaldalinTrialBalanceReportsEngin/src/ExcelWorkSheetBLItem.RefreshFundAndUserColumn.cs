@@ -147,7 +147,7 @@ namespace Galdalin.TrialBalance.Reports.Engine.Excel.COM
                 .Attribute("value").Value = hideEmptyAccounts.ToString();
 
             if (hideEmptygroups != null)
-                listOfSettings.FirstOrDefault(p => p.Attribute("name").Value.IsStringEqual("HideZeroAccountBalance"))
+                listOfSettings.FirstOrDefault(p => p.Attribute("name").Value.IsStringEqual("HideEmptyGroupsandSubGroups"))
                 .Attribute("value").Value = hideEmptygroups.ToString();
 
             // The workbook stores "hide net income", while the setting stores "net income at
