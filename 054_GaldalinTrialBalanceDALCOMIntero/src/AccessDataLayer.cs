@@ -412,11 +412,11 @@ namespace Galdalin.TrialBalance.DAL.COMInterop
 
         [ComVisible(true)]
         public int InsertBalance(int trialBalanceIntId, int accountIntID,
-            int balanceTypePeriodMappingIntID, float newBalanceAmount)
+            int balanceTypePeriodMappingIntID, double newBalanceAmount)
         {
             try
             {
-                return DataManager.InsertBalance(trialBalanceIntId,accountIntID,balanceTypePeriodMappingIntID,newBalanceAmount);
+                return DataManager.InsertBalance(trialBalanceIntId,accountIntID,balanceTypePeriodMappingIntID,new decimal(newBalanceAmount));
             }
             catch (Exception ex) { throw; }
         }

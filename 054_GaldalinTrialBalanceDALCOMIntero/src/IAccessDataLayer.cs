@@ -677,11 +677,10 @@ namespace Galdalin.TrialBalance.DAL.COMInterop
         ADODB.Recordset GetAllConsAccount(int trialBalanceIntId);
         ADODB.Recordset SelectAllGroupingByIDGrpLevel(int trialBalanceIntID, int groupingListIntID, int groupingLevel);
         /// <summary>
-        /// newBalanceAmount is a single-precision float, unlike the double amounts used for journal
-        /// entries. A float carries about seven significant digits, so 12345678.91 becomes 12345679
-        /// before it reaches the database.
+        /// newBalanceAmount is a double, like the amounts used for journal entries, so 12345678.91
+        /// reaches the database with its cents.
         /// </summary>
-        int InsertBalance(int trialBalanceIntId, int accountIntID, int balanceTypePeriodMappingIntID, float newBalanceAmount);
+        int InsertBalance(int trialBalanceIntId, int accountIntID, int balanceTypePeriodMappingIntID, double newBalanceAmount);
         /// <summary>
         /// This is like InsertViewList, but the caller supplies viewIntID.
         /// </summary>

@@ -589,7 +589,7 @@ namespace Galdalin.TrialBalance.DAL.AdoTemp
             return retval;
         }
 
-        public int InsertBalance( int trialBalanceIntId, int accountIntID, int balanceTypePeriodMappingIntID, float newBalanceAmount )
+        public int InsertBalance( int trialBalanceIntId, int accountIntID, int balanceTypePeriodMappingIntID, decimal newBalanceAmount )
         {
             
 				
@@ -612,8 +612,8 @@ namespace Galdalin.TrialBalance.DAL.AdoTemp
 						cmd.Parameters[ "@i_iTrialBalanceIntId" ].Value = trialBalanceIntId;
 						cmd.Parameters[ "@i_iAccountIntID" ].Value = accountIntID;
 						cmd.Parameters[ "@i_iBalanceTypePeriodMappingIntID" ].Value = balanceTypePeriodMappingIntID;
-						// The amount is a float, which keeps about seven significant digits, so
-						// large balances lose cents before they reach the database.
+						// The amount is a decimal, so large balances reach the database with their
+						// cents.
 						cmd.Parameters[ "@i_iNewBalanceAmount" ].Value = newBalanceAmount;
 						
 									
