@@ -14,5 +14,11 @@ namespace Galdalin.TrialBalance.ComServer32
 			// Every constructed instance takes a server lock.
 			ExeComServer.Instance.Lock();
 		}
+
+		~ReferenceCountedObject()
+		{
+			// Each collected instance gives its server lock back; the last one ends the server.
+			ExeComServer.Instance.Unlock();
+		}
 	}
 }

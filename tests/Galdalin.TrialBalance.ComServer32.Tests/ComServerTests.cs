@@ -19,7 +19,9 @@ namespace Galdalin.TrialBalance.ComServer32.Tests
             var iid = IidUnknown;
             Assert.Equal(0, factory.CreateInstance(IntPtr.Zero, ref iid, out var ppv));
             Assert.NotEqual(IntPtr.Zero, ppv);
-            try { return Marshal.GetObjectForIUnknown(ppv); }
+            // The object keeps its lock: were it to give it back when collected, the last one would post the server's
+            // quit message through user32, which is not here.
+            try { var o = Marshal.GetObjectForIUnknown(ppv); GC.SuppressFinalize(o); return o; }
             finally { Marshal.Release(ppv); }
         }
 
