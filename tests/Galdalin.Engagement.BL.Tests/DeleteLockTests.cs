@@ -3,9 +3,6 @@ using System.Collections.Generic;
 using System.IO;
 using System.Net;
 using System.Net.Sockets;
-using System.Reflection;
-using System.Runtime.Remoting.Messaging;
-using System.Runtime.Remoting.Proxies;
 using System.Text;
 using System.Threading.Tasks;
 using Galdalin.Engagement.BL.Entities;
@@ -35,17 +32,17 @@ namespace Galdalin.Engagement.BL.Tests
                 var request = new DeleteWorkpaperRequest
                 {
                     MachineName = "127.0.0.1", FileRoomGuid = Guid.NewGuid(), BinderGuid = Guid.NewGuid(),
-                    WorkpaperGuid = Guid.NewGuid(), ModifiedBy = Make<IStaffEntity>()
+                    WorkpaperGuid = Guid.NewGuid(), ModifiedBy = Fakes.Make<IStaffEntity>()
                 };
-                var fileRoom = Make<ILocalFileRoomEntity>(m => m.MethodName == "get_FileRoomGuid" ? request.FileRoomGuid : null);
+                var fileRoom = Fakes.Make<ILocalFileRoomEntity>(m => m.MethodName == "get_FileRoomGuid" ? request.FileRoomGuid : null);
                 IWorkpaperEntity workpaper = null;
-                workpaper = Make<IWorkpaperEntity>(m =>
+                workpaper = Fakes.Make<IWorkpaperEntity>(m =>
                 {
                     if (m.MethodName == "Handle") writes.Add("entity:" + server.HeldCount);
                     return m.MethodName == "get_WorkpaperType" ? WorkpaperType.Manual
                          : m.MethodName == "get_CheckedOutByFileRoom" ? (object)fileRoom : null;
                 });
-                var binder = Make<IBinderEntity>(m => m.MethodName == "GetWorkpaper" ? workpaper
+                var binder = Fakes.Make<IBinderEntity>(m => m.MethodName == "GetWorkpaper" ? workpaper
                     : m.MethodName == "get_Workpapers" ? (object)new List<IWorkpaperEntity> { workpaper } : null);
                 var context = Context(binder, null, writes, server);
 
@@ -65,12 +62,12 @@ namespace Galdalin.Engagement.BL.Tests
                 var fileRoomGuid = (FileRoomGuid)Guid.NewGuid();
                 var binderGuid = (BinderGuid)Guid.NewGuid();
                 var tabGuid = (TabGuid)Guid.NewGuid();
-                var tab = Make<ITabEntity>(m => m.MethodName == "get_TabGuid" ? tabGuid
+                var tab = Fakes.Make<ITabEntity>(m => m.MethodName == "get_TabGuid" ? tabGuid
                     : m.MethodName == "get_Workpapers" ? new List<IWorkpaperEntity>()
                     : m.MethodName == "get_Tabs" ? (object)new List<ITabEntity>() : null);
-                var binder = Make<IBinderEntity>(m => m.MethodName == "get_DataModels" ? new BinderDataModels()
+                var binder = Fakes.Make<IBinderEntity>(m => m.MethodName == "get_DataModels" ? new BinderDataModels()
                     : m.MethodName == "get_Tabs" ? (object)new List<ITabEntity> { tab } : null);
-                var fileRoom = Make<ILocalFileRoomEntity>(m => m.MethodName == "get_FileRoomGuid" ? fileRoomGuid
+                var fileRoom = Fakes.Make<ILocalFileRoomEntity>(m => m.MethodName == "get_FileRoomGuid" ? fileRoomGuid
                     : m.MethodName == "get_ComputerName" ? (object)"SQL1" : null);
                 var context = Context(binder, fileRoom, writes, server);
 
@@ -92,39 +89,18 @@ namespace Galdalin.Engagement.BL.Tests
 
         private static IContext Context(IBinderEntity binder, ILocalFileRoomEntity fileRoom, List<string> writes, LockServer server)
         {
-            var sink = Make<IRequestSink>(m =>
+            var sink = Fakes.Make<IRequestSink>(m =>
             {
                 if (m.MethodName == "Handle") writes.Add(m.InArgs[0].GetType().Name + ":" + server.HeldCount);
                 return null;
             });
-            var dataContext = Make<ISqlDataContext>(m => m.MethodName == "get_RequestSink" ? sink
+            var dataContext = Fakes.Make<ISqlDataContext>(m => m.MethodName == "get_RequestSink" ? sink
                 : m.MethodName == "get_SqlComputerName" ? (object)"SQL1" : null);
-            return Make<IContext>(m => m.MethodName == "GetBinder" ? binder
+            return Fakes.Make<IContext>(m => m.MethodName == "GetBinder" ? binder
                 : m.MethodName == "GetLocalFileRoom" ? fileRoom
-                : m.MethodName == "GetStaff" ? Make<IStaffEntity>()
+                : m.MethodName == "GetStaff" ? Fakes.Make<IStaffEntity>()
                 : m.MethodName == "get_DataContext" ? dataContext
-                : m.MethodName == "get_RequestSink" ? (object)Make<IRequestSink>() : null);
-        }
-
-        /// <summary>Answers an interface's calls through a function; value types default when it answers null.</summary>
-        private static T Make<T>(Func<IMethodCallMessage, object> answer = null)
-        {
-            return (T)new Fake(typeof(T), answer ?? (m => null)).GetTransparentProxy();
-        }
-
-        private class Fake : RealProxy
-        {
-            private readonly Func<IMethodCallMessage, object> _answer;
-
-            public Fake(Type type, Func<IMethodCallMessage, object> answer) : base(type) { _answer = answer; }
-
-            public override IMessage Invoke(IMessage msg)
-            {
-                var call = (IMethodCallMessage)msg;
-                var type = ((MethodInfo)call.MethodBase).ReturnType;
-                var value = _answer(call) ?? (type.IsValueType && type != typeof(void) ? Activator.CreateInstance(type) : null);
-                return new ReturnMessage(value, null, 0, call.LogicalCallContext, call);
-            }
+                : m.MethodName == "get_RequestSink" ? (object)Fakes.Make<IRequestSink>() : null);
         }
 
         /// <summary>The resource lock service's side of ResourceLock's protocol, on port 6735; it grants every lock.</summary>
